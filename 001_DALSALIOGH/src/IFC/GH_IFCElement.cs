@@ -1,0 +1,44 @@
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
+using DALSALIO.IFC;
+
+namespace DALSALIO.GH.IFC
+{
+    public class GH_IFCElement : GH_IFCProduct
+    {
+        public GH_IFCElement()
+        {
+        }
+
+        internal GH_IFCElement(GH_IFCElement a)
+            : base((IfcElement)a.Value)
+        {
+
+        }
+
+        internal GH_IFCElement(IfcElement a)
+            : base(a)
+        {
+        }
+
+        /// <summary>
+        /// Picks the most specific wrapper type; any element that is neither a building nor a
+        /// distribution element gets the generic wrapper.
+        /// </summary>
+        internal static GH_IFCElement _create(IfcElement a)
+        {
+            if (a is IfcBuildingElement)
+            {
+                return GH_IFCBuildingElement._create((IfcBuildingElement)a);
+            }
+            // The building-element branch is tested first, so its subtypes never reach this check.
+            if (a is IfcDistributionElement)
+            {
+                return GH_IFCDistributionElement._create((IfcDistributionElement)a);
+            }
+            return new GH_IFCElement(a);
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Data;
+using Grasshopper.Kernel.Types;
+
+using Rhino.Geometry;
+using Rhino;
+
+using DALSALIO.IFC;
+using Grasshopper.GUI.Canvas;
+using Grasshopper.GUI;
+using Rhino.DocObjects;
+using Grasshopper.Kernel.Data;
+using System.IO;
+using Rhino.FileIO;
+
+namespace DALSALIO.GH.IFC
+{
+    /// <summary>
+    /// Places a flow segment of a given type along a curve, choosing the construction by curve
+    /// shape: line, then arc, then polyline, then general curve.
+    /// </summary>
+    public class ggCreateIFCFlowSegment : ggCreateIFCElementGeneric
+    {
+        public override GH_Exposure Exposure => GH_Exposure.tertiary;
+        public ggCreateIFCFlowSegment()
+          : base(Ds.ggFLOW, Cs.ggio, Ds.gec, Cs.tg, "Type") { }
+        protected override void RegisterInputParams(GH_InputParamManager pManager) {
+            pManager.AddGeometryParameter(Ps.hrf, Fs.jau, Ns.hqt, GH_ParamAccess.item);
+            pManager.AddGenericParameter(Fs.jia, Fs.jdm, Fs.jap, GH_ParamAccess.item);
+
+            pManager.AddGenericParameter(Fs.jag, Ns.hwt, Fs.jag, GH_ParamAccess.item);
+            pManager.AddCurveParameter(Es.hbf, Er.dxr, Fs.jaq, GH_ParamAccess.item);
+            ParamIfcCardinalPointReference cardinalPoint = new ParamIfcCardinalPointReference();
+            cardinalPoint.PersistentData.Append(new GH_IFCCardinalPointReference());
+            pManager.AddParameter(cardinalPoint, Fs.jbk, Ms.hwp, Fs.jbk, GH_ParamAccess.item);
+            // Only the element parameters are optional; when they are missing, a GUID is generated
+            // from an empty string.
+            pManager[1].Optional = true;
+        }
+        protected override void RegisterOutputParams(GH_OutputParamManager pManager) {
+            pManager.AddGeometryParameter("Pipe", Er.dxt, "Pipe", GH_ParamAccess.item);
+        }
+
+        protected override void SolveInstance(IGH_DataAccess DA) {
+            base.SolveInstance(DA);
+            GH_IFCObject def = null;
+            if (!DA.GetData<GH_IFCObject>(0, ref def)) return;
+
+            IfcObject ro = def.Value as IfcObject;
+            IfcProduct ab = ro as IfcProduct;
+            IfcDistributionSystem cg = ro as IfcDistributionSystem;
+            // When the host is a distribution system, its product is used as the host and the
+            // system is also passed on separately.
+            if (cg != null) ab = cg.GetProduct();
+
+            GH_IFCElemParams GUID = new GH_IFCElemParams();
+            // The default GH_IFCElemParams supplies the Name, Description, ObjectType and Tag used
+            // below; only its Guid is filled in here.
+            if (!DA.GetData<GH_IFCElemParams>(1, ref GUID)) GUID.Value.Guid = getGuid(string.Empty);
+            GH_IFCFlowSegmentType gs = null;
+            if (!DA.GetData<GH_IFCFlowSegmentType>(2, ref gs)) return;
+            IfcFlowSegmentType ht = gs.Value as IfcFlowSegmentType;
+
+            Grasshopper.Kernel.Types.GH_Curve bac = null;
+            if (!DA.GetData<Grasshopper.Kernel.Types.GH_Curve>(3, ref bac)) return;
+            GH_IFCCardinalPointReference bhd = new GH_IFCCardinalPointReference();
+            // If nothing is read, the default cardinal point reference is kept.
+            DA.GetData<GH_IFCCardinalPointReference>(4, ref bhd);
+            List<int> nfo = new List<int>();
+
+            // Tests are ordered from most specific to least specific, because a straight curve
+            // would also match the arc and polyline tests.
+            if (bac.Value.IsLinear(RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
+            {
+                // Only the end points are kept, which is enough for a curve that is linear within
+                // the model tolerance.
+                Line fdm = new Line(bac.Value.PointAtStart, bac.Value.PointAtEnd);
+                IfcFlowSegment fa = ht.CreateFlowSegment(ab, cg, fdm, bhd.Value, nfo);
+                // A null result gives no output and records no entity labels.
+                if (fa == null) return;
+                fa.Guid = GUID.Value.Guid; fa.Name = GUID.Value.Name; fa.Description = GUID.Value.Description;
+                fa.ObjectType = GUID.Value.ObjectType; fa.Tag = GUID.Value.Tag;
+                GH_IFCFlowSegment del = GH_IFCFlowSegment.Create(fa);
+                setData(nfo);
+                DA.SetData(0, del);
+            }
+            else
+            {
+                Arc tr = Arc.Unset;
+                if (bac.Value.TryGetArc(out tr, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
+                {
+                    // The arc, polyline and general curve branches cast the type to
+                    // IfcPipeSegmentType, so they only accept pipe segment types; the line branch
+                    // accepts any flow segment type.
+                    IfcPipeSegment pipe = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, tr, bhd.Value, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
+                    GH_IFCPipeSegment doom = new GH_IFCPipeSegment(pipe);
+                    setData(nfo);
+                    DA.SetData(0, doom);
+                }
+                else
+                {
+
+                    Polyline ft = new Polyline();
+                    if (bac.Value.TryGetPolyline(out ft))
+                    {
+                        // Unlike the arc and curve branches, the polyline constructor takes no
+                        // cardinal point reference.
+                        IfcPipeSegment pipe = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, ft, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
+                        GH_IFCPipeSegment doom = new GH_IFCPipeSegment(pipe);
+                        setData(nfo);
+                        DA.SetData(0, doom);
+                    }
+                    else
+                    {
+                        Curve crv = bac.Value;
+                        // Fallback for curves that are neither linear, an arc nor a polyline.
+                        IfcPipeSegment context = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, crv, bhd.Value, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
+
+                        GH_IFCPipeSegment tow = new GH_IFCPipeSegment(context);
+                        setData(nfo);
+                        DA.SetData(0, tow);
+                    }
+                }
+            }
+        }
+        public override Guid ComponentGuid => new Guid("B557F405-4326-4D69-ACEB-FE08E9A5EACD");
+        protected override System.Drawing.Bitmap Icon => Properties.Resources.qfm;
+    }
+}

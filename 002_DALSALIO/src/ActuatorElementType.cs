@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Rhino.Geometry;
+using System;
+using DALSALIO.IFC;
+
+internal class ActuatorElementType : IfcDistributionControlElementType
+{
+    #region Attributes
+    internal static string ActuatorKeyWordText = "IFCACTUATORTYPE";
+    public override string KeyWord { get { return ActuatorKeyWordText; } }
+    internal IfcActuatorTypeEnum PredefinedType { get { return PredefinedTypeValue; } set { PredefinedTypeValue = value; } }
+    internal IfcActuatorTypeEnum PredefinedTypeValue = IfcActuatorTypeEnum.NOTDEFINED;
+    #endregion
+
+    internal ActuatorElementType(ActuatorElementType a): base(a) { PredefinedTypeValue = a.PredefinedTypeValue; }
+    internal ActuatorElementType() { }
+    internal ActuatorElementType(STPModelData m, string name, IfcActuatorTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = type; }
+
+    internal static void ParseActuatorFields(ActuatorElementType a, List<string> arrFields, ref int pos)
+    {
+        IfcDistributionControlElementType.parseFields(a, arrFields, ref pos);
+        // The enum is written as ".VALUE." in the file; the dots are removed before parsing, and
+        // an unknown name throws.
+        a.PredefinedTypeValue = (IfcActuatorTypeEnum)Enum.Parse(typeof(IfcActuatorTypeEnum), arrFields[pos++].Replace(".", ""));
+    }
+    internal static ActuatorElementType Parse(string strDef)
+    {
+        ActuatorElementType ans = new ActuatorElementType();
+        int pos = 0;
+        ParseActuatorFields(ans, UtilityIFC.Options.SplitParameters(strDef), ref pos);
+        return ans;
+    }
+    /// <summary>
+    /// Appends the enumerated predefined type after the inherited fields, in the dotted form the
+    /// parser expects.
+    /// </summary>
+    internal override string STPData() { return base.STPData() + ',' + "." + PredefinedTypeValue.ToString() + "."; }
+}

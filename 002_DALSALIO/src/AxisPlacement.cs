@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using DALSALIO.IFC;
+using Rhino.Geometry;
+
+/// <summary>
+/// An IfcSchemaEntity.
+/// </summary>
+internal class AxisPlacement : StepEntity2
+{
+	#region Name
+
+	internal static string AxisPlacementKeyword = "IFCDIRECTION";
+	public override string KeyWord
+	{
+		get
+		{
+			return AxisPlacementKeyword;
+		}
+	}
+
+	#endregion
+
+	/// <summary>
+	/// Both vectors default to the Z axis until a constructor or parser sets them.
+	/// </summary>
+	internal Vector3d Axis = Vector3d.ZAxis;
+	internal Vector3d RefDirection = Vector3d.ZAxis;
+
+	/// <summary>
+	/// STPEntity constructor:
+	/// <para>Call this if the inherited classes need to call their own constructor.</para>
+	/// </summary>
+	internal AxisPlacement()
+	{
+	}
+
+	/// <summary> Copy Constructor </summary>
+	internal AxisPlacement(AxisPlacement other) : base(other)
+	{
+		Axis = other.Axis;
+		RefDirection = other.RefDirection;
+	}
+
+	/// <summary>
+	/// STPEntity constructor: 
+	/// <para>Use this when instantiating via an API</para>
+	/// </summary>
+	internal AxisPlacement(DALSALIO.IFC.STPModelData p, string n, Rhino.Geometry.Vector3d dx,
+	Rhino.Geometry.Vector3d dy, List<int> lines)
+	  : base(p, n,  lines)
+	{
+		Axis = dx;
+		RefDirection = dy;
+	}
+
+
+	#region STEP File Parsing
+
+	/// <summary>
+	/// Parse a STEP line into an STPEntity.
+	/// </summary>
+	internal static AxisPlacement Parse(string strDef)
+	{
+		AxisPlacement ent = new AxisPlacement();
+		int ipos = 0;
+		ParseAxisFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return ent;
+	}
+
+	/// <summary>
+	/// Reads six numbers in order, three for Axis and then three for RefDirection; too few fields
+	/// throw when indexing.
+	/// </summary>
+	internal static void ParseAxisFields(AxisPlacement ent, List<string> arrFields, ref int ipos)
+	{
+		StepEntity2.gdh(ent, arrFields, ref ipos);
+		double x = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		double y = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		double z = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		ent.Axis = new Rhino.Geometry.Vector3d(x, y, z);
+
+		x = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		y = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		z = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		ent.RefDirection = new Rhino.Geometry.Vector3d(x, y, z);
+	}
+	#endregion
+
+
+	#region STEP File Creation
+	/// <summary>
+	/// Writes the same six components in the order ParseAxisFields reads them, so the two must
+	/// change together.
+	/// </summary>
+	internal override string STPData()
+	{
+		var dataFields = new string[]
+		{
+			base.STPData(), ResourceStrings.LookupString(5752),
+
+			// X
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.X), ResourceStrings.LookupString(5752),
+			// Y
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.Y), ResourceStrings.LookupString(5752),
+			// Z
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.Z), ResourceStrings.LookupString(5752),
+			// X
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.X), ResourceStrings.LookupString(5752),
+			// Y
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.Y), ResourceStrings.LookupString(5752),
+			// Z
+			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.Z)
+		};
+		return string.Concat(dataFields);
+	}
+	#endregion
+
+
+}

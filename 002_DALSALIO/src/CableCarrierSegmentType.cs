@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using Rhino.Geometry;
+using Schema;
+using DALSALIO.IFC;
+
+/// <summary>
+/// Segment type whose predefined type is always written.
+/// </summary>
+internal class CableCarrierSegmentType: CableCarrierSegmentTypeBase
+{
+	public override string KeyWord => SegmentTypeKeyword;
+	internal IfcCableCarrierSegmentTypeEnum PredefinedType
+	{
+		get { return PredefinedTypeValue; }
+		set { PredefinedTypeValue = value; }
+	}
+	internal IfcCableCarrierSegmentTypeEnum PredefinedTypeValue = IfcCableCarrierSegmentTypeEnum.NOTDEFINED;
+
+	internal static string SegmentTypeKeyword = "IFCCABLECARRIERSEGMENTTYPE";
+
+	internal CableCarrierSegmentType() { }
+	internal CableCarrierSegmentType(CableCarrierSegmentType obj) : base(obj) { PredefinedTypeValue = obj.PredefinedTypeValue; }
+
+	/// <summary>
+	/// Sets the predefined type only after the base has set the name.
+	/// </summary>
+	internal CableCarrierSegmentType(
+			STPModelData m,
+			string n,
+			IfcCableCarrierSegmentTypeEnum preType,
+			List<int> alIDs)
+			: base(m, n, alIDs)
+	{
+		PredefinedTypeValue = preType;
+	}
+
+	internal static void ParseSegmentTypeFields(CableCarrierSegmentType me, List<string> x, ref int fieldIndex)
+	{
+		CableCarrierSegmentTypeBase.ParseSegmentTypeBaseFields(me, x, ref fieldIndex); // IfcDistributionFlowElementType
+		// The field is required; "$" or an unknown name makes Enum.Parse throw.
+		me.PredefinedTypeValue = (IfcCableCarrierSegmentTypeEnum)Enum.Parse(
+				typeof(IfcCableCarrierSegmentTypeEnum),
+				x[fieldIndex++].Replace(".", ""));
+	}
+	internal static CableCarrierSegmentType Parse(string strDef)
+	{
+		CableCarrierSegmentType me = new CableCarrierSegmentType();
+		int fieldIndex = 0;
+		ParseSegmentTypeFields(me, UtilityIFC.Options.parseFields(strDef), ref fieldIndex);
+		return me;
+	}
+
+	internal override string STPData()
+	{
+		// NOTDEFINED is written as .NOTDEFINED., never "$", so it round-trips through the parser.
+		return base.STPData()
+				+ ",." + PredefinedTypeValue.ToString() + ".";
+	}
+}

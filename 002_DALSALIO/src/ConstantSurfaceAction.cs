@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.IFC;
+
+/// <summary>
+/// An IfcSchemaEntity.
+/// </summary>
+internal class ConstantSurfaceAction : SurfaceLoadAction
+{
+	#region Name
+
+	internal static string ConstantSurfaceActionKeyword = "IFCSTRUCTURALLOADSURFACEPRESSURE";
+	public override string KeyWord
+	{
+		get
+		{
+			return ConstantSurfaceActionKeyword;
+		}
+	}
+
+	#endregion
+
+	/// <summary>
+	/// STPEntity constructor:
+	/// <para>Call this if the inherited classes need to call their own constructor.</para>
+	/// </summary>
+	internal ConstantSurfaceAction()
+	{
+	}
+
+	/// <summary> Copy Constructor </summary>
+	internal ConstantSurfaceAction(ConstantSurfaceAction other) : base(other)
+	{
+		// The base copy constructor already copies this value; the assignment here repeats it.
+		this.ProjectedOrTrueLength = other.ProjectedOrTrueLength;
+	}
+
+	/// <summary>
+	/// STPEntity constructor: 
+	/// </summary>
+	internal ConstantSurfaceAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+		BoundedPlacement surf, bool bSelf, bool bLengthPlan,
+		System.Collections.Generic.List<int> lines)
+	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
+	{
+		// Both constructors reject IfcFinal export, like the base constructor does.
+		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+			throw new System.Exception(ConstantSurfaceActionKeyword + ResourceStrings.LookupString(17740));
+	}
+	internal ConstantSurfaceAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+		CartesianPoint surf, bool bSelf, bool bLengthPlan,
+		System.Collections.Generic.List<int> lines)
+	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
+	{
+		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+			throw new System.Exception(ConstantSurfaceActionKeyword + ResourceStrings.LookupString(17740));
+	}
+
+	#region STEP File Parsing
+
+	/// <summary>
+	/// Parse a STEP line into an STPEntity.
+	/// </summary>
+	internal static ConstantSurfaceAction Parse(string strDef)
+	{
+		ConstantSurfaceAction ent = new ConstantSurfaceAction();
+		int ipos = 0;
+		ParseConstantFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return ent;
+	}
+
+	internal static void ParseConstantFields(ConstantSurfaceAction ent, List<string> arrFields, ref int ipos)
+	{
+		SurfaceLoadAction.ParseActionFields(ent, arrFields, ref ipos);
+	}
+	#endregion
+
+
+	#region STEP File Creation
+	/// <summary>
+	/// Writes only the length enumeration after the base data, so ActivityType is not written for
+	/// this entity even outside IfcFinal; SurfaceLoadAction.STPData runs inside base.STPData and
+	/// its output comes before.
+	/// </summary>
+	internal override string STPData()
+	{
+		return base.STPData() + ResourceStrings.LookupString(5656) +
+			   ProjectedOrTrueLength.ToString() + ".";
+	}
+	#endregion
+
+}

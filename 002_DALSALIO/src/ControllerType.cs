@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.IFC;
+
+internal class ControllerType : IfcDistributionControlElementType
+{
+    // attributes
+    internal IfcControllerTypeEnum PredefinedType
+    {
+        get { return predefinedType; }
+        set { predefinedType = value; }
+    }
+
+    internal IfcControllerTypeEnum predefinedType = IfcControllerTypeEnum.NOTDEFINED;
+
+    // construction
+    internal ControllerType()
+    {
+    }
+
+    internal ControllerType(ControllerType o) : base(o)
+    {
+        predefinedType = o.predefinedType;
+    }
+
+    internal ControllerType(STPModelData f, string name, IfcControllerTypeEnum predefinedType, List<int> secondSetOfEntities) : base(f, name, secondSetOfEntities)
+    {
+        this.predefinedType = predefinedType;
+    }
+
+    public override string KeyWord
+    {
+        get { return ControllerTypeKeyWord; }
+    }
+
+    // methods
+    internal static void ParseControllerTypeFields(ControllerType i, List<string> strList, ref int p)
+    {
+        parseFields(i, strList, ref p);
+        // The type record always carries an enum token; a "$" here makes Enum.Parse throw.
+        i.predefinedType = (IfcControllerTypeEnum) Enum.Parse(typeof (IfcControllerTypeEnum), strList[p++].Replace(".", ""));
+    }
+
+    internal static ControllerType Parse(string strDef)
+    {
+        ControllerType o = new ControllerType();
+        int startIndex = 0;
+        ParseControllerTypeFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        return o;
+    }
+
+    internal override string STPData()
+    {
+        // Always written as ".VALUE.", NOTDEFINED included.
+        return base.STPData() + "." + predefinedType + ".";
+    }
+
+    // data
+    internal static string ControllerTypeKeyWord = "IFCCONTROLLERTYPE";
+}

@@ -1,0 +1,230 @@
+using Rhino;
+using Rhino.Display;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace DALSALIO.IFC
+{
+	public class IfcSite : IfcSpatialStructureElement
+	{
+		internal static string SiteKeyWord = "IFCSITE";
+		public override string KeyWord { get { return SiteKeyWord; } }
+		/// <summary>
+		/// These are write-only. The angle is kept as its written text, and null becomes "$"
+		/// (unset).
+		/// </summary>
+		internal CompoundPlaneAngle RefLatitude { set { RefLatitudeText = (value == null ? "$" : value.ToString()); }}
+		internal string RefLatitudeText = "$";
+		internal CompoundPlaneAngle RefLongitude { set { RefLongitudeText = (value == null ? "$" : value.ToString()); }}
+		internal string RefLongitudeText = "$";
+		internal double RefElevationValue;
+		internal string LandTitleNumber = "$";
+		internal double RefElevation { get { return RefElevationValue; } set { RefElevationValue = value; } }
+		internal int PostalAddressIndex;
+		/// <summary>
+		/// Index 0 means no address. The getter looks the address up in anr.ahd on every read.
+		/// </summary>
+		internal IfcPostalAddress PostalAddress { get { return anr.ahd[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.ann); } }
+
+        internal IfcSite()
+        { }
+
+        /// <summary>
+        /// Copies the raw text and the address index, so the copy points at the same address entry.
+        /// </summary>
+        internal IfcSite(IfcSite a):base(a)
+        {
+            RefLatitudeText = a.RefLatitudeText;
+            RefLongitudeText = a.RefLongitudeText;
+            RefElevationValue = a.RefElevationValue;
+            LandTitleNumber = a.LandTitleNumber;
+            PostalAddressIndex = a.PostalAddressIndex;
+        }
+
+        internal IfcSite(STPModelData m, string name, List<int> ints):base(m,name,ints)
+        {
+        }
+
+        internal IfcSite(string name,IfcRepresentationItem _optRep, List<int> ints) : base(_optRep.anr, name, _optRep, ints)
+        {
+
+        }
+        internal IfcSite(IfcSite a, string name, IfcRepresentationItem _optRep, List<int> ints) : base(a.anr, name, _optRep, ints)
+        {
+            if (a != null)
+                a.AddSubSite(this);
+        }
+
+        internal static void ParseSiteFields(IfcSite ss, List<string> fields, ref int pos)
+        {
+            IfcSpatialStructureElement.parseFields(ss, fields, ref pos);
+            // The read order must match STPData: latitude, longitude, elevation, land title,
+            // address.
+            ss.RefLatitudeText = fields[pos++];
+            ss.RefLongitudeText = fields[pos++];
+            ss.RefElevationValue = UtilityIFC.Options.hgf(fields[pos++]);
+            ss.LandTitleNumber = fields[pos++];
+            ss.PostalAddressIndex = UtilityIFC.Options.hfs(fields[pos++]);
+
+        }
+
+        internal override string STPData()
+        {
+            // The base data is followed by the five site fields, each preceded by a comma.
+            string[] strs = new string[11];
+            strs[0] = base.STPData();
+            strs[1] = ",";
+            strs[2] = RefLatitudeText; strs[3] = ",";
+            strs[4] = RefLongitudeText; strs[5] = ",";
+            strs[6] = UtilityIFC.Options.hgi(RefElevationValue); strs[7] = ",";
+            strs[8] = LandTitleNumber; strs[9] = ",";
+            strs[10] = UtilityIFC.Options.hft(PostalAddressIndex);
+            return strs[0] + strs[1] + strs[2] + strs[3] + strs[4] + strs[5] + strs[6] + strs[7] + strs[8] + strs[9] + strs[10];
+        }
+
+        internal static IfcSite Parse(string strDef)
+		{
+			IfcSite a = new IfcSite();
+			int fieldCount = 0;
+			List<string> fields = UtilityIFC.Options.hfp(strDef);
+			ParseSiteFields(a, fields, ref fieldCount);
+			return a;
+
+		}
+
+
+        internal override void repair()
+        {
+            // Setting null resets PostalAddressIndex to 0 before the base repair runs.
+            PostalAddress = null;
+            base.repair();
+        }
+
+        /// <summary>
+        /// Registers the new site under _f as a sub-site first, then fills it from the layer.
+        /// </summary>
+        internal IfcSite(IfcSite _f, Layer l, double zScale, Dictionary<System.Guid, IfcRepresentationMap> _id, Dictionary<string, IfcMaterial> _mats, HashSet<int> dupes): this(_f,l.Name,null,new List<int>())
+        {
+            import(l, zScale, _id, _mats, dupes);
+        }
+
+        internal IfcSite(STPModelData _f, Layer l, double zScale, Dictionary<System.Guid, IfcRepresentationMap> _id, Dictionary<string, IfcMaterial> _mats, HashSet<int> dupes): this(_f,l.Name,new List<int>())
+        {
+            import(l, zScale, _id, _mats, dupes);
+        }
+        
+        /// <summary>
+        /// Site data comes from the layer's user strings and a named construction plane. Each child
+        /// layer is passed to anr.ajj with this site as parent.
+        /// </summary>
+        void import(Layer l, double zScale, Dictionary<System.Guid, IfcRepresentationMap> _id, Dictionary<string, IfcMaterial> _mats, HashSet<int> dupes)
+        {
+            Guid = l.Id;
+            string LN = l.GetUserString(ResourceStrings.LookupString(7937));
+            LongName = LN;
+            RefLongitude = CompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20336)));
+            RefLatitude = CompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20351)));
+            // If the named plane is missing, Find returns a negative index and RefElevation keeps
+            // its current value.
+            int num2 = RhinoDoc.ActiveDoc.NamedConstructionPlanes.Find(ResourceStrings.LookupString(20331));
+            if(num2 >=0)
+            {
+                Plane pln = RhinoDoc.ActiveDoc.NamedConstructionPlanes[num2].Plane;
+                // The elevation is the negated plane origin: a plane at Z = -12.5 gives
+                // RefElevation 12.5.
+                RefElevation = -pln.OriginZ;
+            }
+            Layer[] childLayers = l.GetChildren();
+            if (childLayers != null)
+            {
+                foreach (Layer level in childLayers)
+                {
+                    anr.ajj(this, level, zScale, _id, _mats, dupes);
+                }
+            }
+        }
+        internal override List<System.Guid> BakeIntoDocument(double zScale, Layer l, bool v, ref int naeItem)
+        {
+            // The layer name falls back from Name to LongName to a resource string.
+            string nl = Name;
+            if (string.IsNullOrEmpty(nl))
+            {
+                nl = LongName;
+                if (string.IsNullOrEmpty(nl))
+                    nl = ResourceStrings.LookupString(23207);
+            }
+            Layer ly = DALSALIO.DALSALIORhino.GGRhino.findLayer(nl, l,true);
+            ly.SetUserString(ResourceStrings.LookupString(7407), ResourceStrings.LookupString(7324));
+            ggBasic.printMessage("Import Site: " + nl + ResourceStrings.LookupString(3800));
+
+            // This replaces the stored placement itself, not a copy, before the base bake uses it.
+            if (VersionInfo.Options.ignoretransformSite)
+            {
+                LocalPlacement2 lp = Placement as LocalPlacement2;
+
+                if (lp != null)
+                {
+                    lp.AxisPlacement = new IfcAxis2Placement3D(anr, new List<int>());
+                }
+            }
+
+            return base.BakeIntoDocument(zScale, ly, v, ref  naeItem);
+        }
+
+        internal bool AddExternalSpatialElement(IfcExternalSpatialElement sp)
+        {
+
+            for (int agi = 0; agi < Aggregates.Count; ++agi)
+            {
+                IfcRelAggregates agg = Aggregates[agi];
+                // The first aggregate whose description ends in "BUILDING" is reused. The
+                // case-insensitive match uses the current culture.
+                if (agg.Description.EndsWith("BUILDING", true, System.Globalization.CultureInfo.CurrentCulture))
+                    return agg.AddRelatedObject(sp);
+            }
+            // With no matching aggregate, a new one is created with description "BUILDING", and
+            // the result is always true.
+            new IfcRelAggregates(anr, KeyWord, "BUILDING", this, sp, new List<int>());
+            return true;
+        }
+
+        internal bool AddSpace2(IfcSpace sp)
+        {
+            return AddSpace(sp);
+        }
+
+        internal bool AddSubSite(IfcSite sp)
+        {
+            // Reuses the first aggregate that either ends in "SITE" or whose first related object
+            // is a site. Empty non-"SITE" aggregates are skipped.
+            for (int agi = 0; agi < Aggregates.Count; ++agi)
+            {
+                IfcRelAggregates agg = Aggregates[agi];
+                if (agg.Description.EndsWith("SITE", true, System.Globalization.CultureInfo.CurrentCulture))
+                {
+                    agg.AddRelatedObject(sp);
+                    return true;
+                }
+                else if (agg.RelatedObjectIds.Count > 0)
+                {
+                    IfcSite s = anr.ahd[agg.RelatedObjectIds[0]] as IfcSite;
+                    if (s == null)
+                        continue;
+                    agg.AddRelatedObject(sp);
+                    return true;
+                }
+
+            }
+
+            List<int> intg = new List<int>();
+            // The new aggregate's description is the same resource string BakeIntoDocument uses as
+            // its last-resort layer name.
+            new IfcRelAggregates(anr, KeyWord, ResourceStrings.LookupString(23207), this, sp, intg);
+            return true;
+        }
+
+
+    }
+}

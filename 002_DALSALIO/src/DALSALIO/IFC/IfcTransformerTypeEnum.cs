@@ -1,0 +1,17 @@
+namespace DALSALIO.IFC
+{
+  /// <summary>
+  /// Schema definition enum type
+  /// </summary>
+  public enum IfcTransformerTypeEnum
+  {
+    /// <summary>
+    /// CURRENT is zero and the default value.
+    /// </summary>
+    CURRENT,
+    FREQUENCY,
+    VOLTAGE,
+    USERDEFINED,
+    NOTDEFINED,
+  }
+}

@@ -1,0 +1,17 @@
+namespace DALSALIO.IFC
+{
+  /// <summary>
+  /// Select type
+  /// </summary>
+  /// <remarks>
+  /// Must be implemented in ENTITY types: IfcTimeOrRatioSelect, IfcTable(Column? Value?), ....
+  /// </remarks>
+  public interface IfcValue
+  {
+    /// <summary>
+    /// getKW is a property despite its name, and Value is boxed as object.
+    /// </summary>
+    string getKW { get; }
+    object Value { get; }
+  }
+}

@@ -1,0 +1,21 @@
+namespace DALSALIO.IFC
+{
+  /// <summary>
+  /// Schema definition enum type
+  /// </summary>
+  public enum ModelView
+  {
+    /// <summary>
+    /// The first member, Ifc4Reference, is the default. The Ifc4 views are noted as only partly
+    /// supported.
+    /// </summary>
+    Ifc4Reference, //: Generic exchange schema for the full range of IFC concepts Partially implemented - for initial ifcXML release
+    Ifc4DesignTransfer, //: Generic exchange schema for a subset of IFC entities Partially implemented - for initial ifcXML release
+    Ifc4NotAssigned, //: File is not assigned to any Model View Definition
+    Ifc2x3Coordination, //: Generic exchange schema for the full range of IFC2x3 concepts
+    /// <summary>
+    /// The name reads If2x3NotAssigned, without the c; any lookup by text must use this spelling.
+    /// </summary>
+    If2x3NotAssigned, //: File is not assigned to any Model View Definition
+  }
+}

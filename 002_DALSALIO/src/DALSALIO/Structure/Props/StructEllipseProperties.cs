@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Rhino.Geometry;
+
+using DALSALIO.IFC;
+
+namespace DALSALIO.Structure.Props
+{
+	public class StructEllipseProperties : StructBasePropertiesTyp
+	{
+		public StructEllipseProperties(String name, double depth, double width) : base(name)
+		{
+			hnf = depth;
+			hng = width;
+		}
+
+		public StructEllipseProperties(StructEllipseProperties p) : base(p)
+		{
+		}
+
+		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
+		{
+			// Casts without a check, so sect2 must also be an elliptical section. A scale of 0
+			// gives this section, 1 gives sect2, and values outside 0..1 extrapolate, e.g. depth
+			// 200 to 300 at 0.5 gives 250.
+			var _sect2 = (StructEllipseProperties)sect2;
+			var depth = hnf + (_sect2.hnf - hnf) * scale;
+			var width = hng + (_sect2.hng - hng) * scale;
+
+			return new StructEllipseProperties("", depth, width);
+		}
+
+		public override StructBaseProperties extrapSect2d(double scale)
+		{
+			return new StructEllipseProperties("", hnf * scale, hng * scale);
+		}
+
+		public override StructBaseProperties scale(double scale)
+		{
+			return new StructEllipseProperties("", hnf * scale, hng * scale);
+		}
+
+		public override void genGeomXSect(double tol)
+		{
+			// Create Geometric section
+			Plane plOrient = Plane.WorldYZ;
+			// The ellipse lies in the world YZ plane with width along Y and depth along Z, so each
+			// radius is half of its overall dimension.
+			var xRad = hng / 2;
+			var yRad = hnf / 2;
+			var ellRat = new Ellipse(plOrient, xRad, yRad);
+			NurbsCurve ellNurb = ellRat.ToNurbsCurve();
+			
+			List<Curve> liEll = new List<Curve> { ellNurb };
+			mGeom = calcXSectFromCurve(liEll, null, tol);
+		}
+		public override String ToString()
+		{
+			// Unnamed sections show their dimensions as "(depth x width)"; named ones show the
+			// stored name.
+			if (!hne)
+			{
+				String[] str = new string[]{
+					"(",
+					hnf.ToString(ggBasic.NumberInfo),
+					"x",
+					hng.ToString(ggBasic.NumberInfo),
+					")"
+				};
+				return String.Concat(str);
+			}
+			else
+			{
+				return mName;
+			}
+		}
+
+		internal override IFC.IfcProfileDef getIFC(IFC.STPModelData md, string name, List<int> genData)
+		{
+			// The export takes semi-axes, so width and depth are halved, in the same order as the
+			// geometric section.
+			return new EllipseProfile(md, name, hng / 2, hnf / 2, genData);
+		}
+
+
+	}
+}

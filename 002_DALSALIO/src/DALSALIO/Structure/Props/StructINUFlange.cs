@@ -1,0 +1,257 @@
+using DALSALIO.DALSALIORhino;
+using Rhino.Geometry;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DALSALIO.Structure.Props
+{
+	public class StructINUFlange :StructIProperties
+	{
+		/// <summary>
+		/// FilletPointY1..Z4 give the first quadrant (+Y, +Z) of the flange outline; the other
+		/// three quadrants mirror them by sign.
+		/// </summary>
+		internal double ToeRadius;
+		internal double WebDepth;
+		internal double XFlangeLocation;
+		internal double FilletPointY1;
+		internal double FilletPointZ1;
+		internal double FilletPointY2;
+		internal double FilletPointZ2;
+		internal double FilletPointY3;
+		internal double FilletPointZ3;
+		internal double FilletPointY4;
+		internal double FilletPointZ4;
+
+		public StructINUFlange(StructINUFlange p) : base(p)
+		{
+			ToeRadius = p.ToeRadius;
+			WebDepth = p.WebDepth;
+			XFlangeLocation = p.XFlangeLocation;
+			FilletPointY1 = p.FilletPointY1;
+			FilletPointZ1 = p.FilletPointZ1;
+			FilletPointY2 = p.FilletPointY2;
+			FilletPointZ2 = p.FilletPointZ2;
+			FilletPointY3 = p.FilletPointY3;
+			FilletPointZ3 = p.FilletPointZ3;
+			FilletPointY4 = p.FilletPointY4;
+			FilletPointZ4 = p.FilletPointZ4;
+		}
+
+		public StructINUFlange(double depth, double width, double webThick, double FlangeThick, 
+			              double rad1, double rad2, double dweb, double xFlangeLoc) 
+		{
+			hnf = depth;
+			hng = width;
+			hnk = webThick;
+			hnl = FlangeThick;
+			RootRadius = rad1;
+			ToeRadius = rad2;
+			WebDepth = dweb;
+			XFlangeLocation = xFlangeLoc;
+		}
+		/// <summary>
+		/// dims must hold at least 30 values in this fixed order: weight, depth, width, web and
+		/// flange thickness, two radii, web depth, flange location, section properties, then the
+		/// four fillet point pairs.
+		/// </summary>
+		public StructINUFlange(String name, double[] dims) 
+		{
+			mName = name;
+			weight = dims[0];
+			hnf = dims[1];
+			hng = dims[2];
+			hnk = dims[3];
+			hnl = dims[4];
+			RootRadius = dims[5];
+			ToeRadius = dims[6];
+			WebDepth = dims[7];
+			XFlangeLocation = dims[8];
+			A = dims[9];
+			Iyy = dims[10];
+			Welyy = dims[11];
+			Wplyy = dims[12];
+			iy = dims[13];
+			Avz = dims[14];
+			Izz = dims[15];
+			Welzz = dims[16];
+			Wplzz = dims[17];
+			iz = dims[18];
+			ss = dims[19];
+			It = dims[20];
+			Iw = dims[21];
+			FilletPointY1 = dims[22];
+			FilletPointZ1 = dims[23];
+			FilletPointY2 = dims[24];
+			FilletPointZ2 = dims[25];
+			FilletPointY3 = dims[26];
+			FilletPointZ3 = dims[27];
+			FilletPointY4 = dims[28];
+			FilletPointZ4 = dims[29];
+		}
+
+		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
+		{
+			// Only depth and width blend with sect2; thicknesses, radii and web depth stay those
+			// of this section. The fillet points are not passed on and keep their default of zero.
+			var _sect2 = (StructIProperties)sect2;
+
+			var depth = hnf + (_sect2.hnf - hnf) * scale;
+			var width = hng + (_sect2.hng - hng) * scale;
+
+			// The flange location is reset to a quarter of the outstand, e.g. width 200 and web 10
+			// give 47.5.
+			return new StructINUFlange(depth, width, hnk, hnl, RootRadius, ToeRadius, WebDepth, (width - hnk) / 4);
+		}
+
+		public override StructBaseProperties extrapSect2d(double scale)
+		{
+			// Only depth and width scale here; unlike scale(), plate thicknesses and radii are
+			// kept.
+			return new StructINUFlange(hnf * scale, hng * scale, hnk, hnl, RootRadius, ToeRadius, WebDepth, (hng * scale - hnk) / 4);
+		}
+
+		public override StructBaseProperties scale(double scale)
+		{
+
+			// Scales every stored dimension uniformly, but the fillet points are not carried over
+			// and keep their default of zero.
+			return new StructINUFlange(hnf * scale, hng * scale, hnk * scale, hnl * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale);
+
+		}
+
+		public override void genGeomXSect(double tol)
+		{
+			Point3d pt0, pt1, pt2;
+			Arc crv;
+			ArcCurve rad;
+			var xSect = new PolyCurve();
+			// The outline starts on the +Y face of the web and runs clockwise in YZ around the
+			// section, ending where it began so it forms one closed curve.
+			pt0 = new Point3d(0, hnk / 2, -WebDepth / 2);
+			pt1 = new Point3d(0, hnk / 2, WebDepth / 2);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			// Add inner radius
+			pt2 = new Point3d(0, hnk / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap,
+				WebDepth / 2 + RootRadius - RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			pt0 = new Point3d(0, FilletPointY1, FilletPointZ1);		// Radial corner
+			crv = new Arc(pt1, pt2, pt0);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add Flange
+			pt1 = pt0;
+			pt0 = new Point3d(0, FilletPointY2, FilletPointZ2);
+			xSect.Append(new LineCurve(pt1, pt0));
+			// Add outer radius
+			pt1 = pt0;
+			pt2 = new Point3d(0, FilletPointY3, FilletPointZ3);
+			pt0 = new Point3d(0, FilletPointY4, FilletPointZ4);
+			crv = new Arc(pt1, pt2, pt0);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add top of Flange
+			pt1 = pt0;
+			// The corner is outside the toe arc, so fillet point 4 must lie on the flange's top or
+			// outer face for these lines to join.
+			pt0 = new Point3d(0, hng / 2, hnf / 2);
+			xSect.Append(new LineCurve(pt1, pt0));
+			pt1 = pt0;
+			pt0 = new Point3d(0, -hng / 2, hnf / 2);
+			xSect.Append(new LineCurve(pt1, pt0));
+
+			pt1 = pt0;
+			// Each remaining quadrant reuses the first-quadrant points with Y and/or Z negated, so
+			// the outline stays symmetric about both axes.
+			pt0 = new Point3d(0, -FilletPointY4, FilletPointZ4);
+			xSect.Append(new LineCurve(pt1, pt0));
+			// Add outer radius
+			pt1 = pt0;
+			pt2 = new Point3d(0, -FilletPointY3, FilletPointZ3);
+			pt0 = new Point3d(0, -FilletPointY2, FilletPointZ2);
+			crv = new Arc(pt1, pt2, pt0);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add Flange (vertical)
+			pt1 = pt0;
+			pt0 = new Point3d(0, -FilletPointY1, FilletPointZ1);
+			xSect.Append(new LineCurve(pt1, pt0));
+
+			// Add inner radius
+			pt1 = pt0;
+			var ptMid1 = new Point3d(0, -hnk / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, WebDepth / 2 + RootRadius - RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			var ptend = new Point3d(0, -hnk / 2, WebDepth / 2);
+			crv = new Arc(pt1, ptMid1, ptend);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add web vertical section
+			pt0 = ptend;
+			pt1 = new Point3d(0, -hnk / 2, -WebDepth / 2);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			// Web fillet rads
+			pt0 = pt1;
+			ptMid1 = new Point3d(0, -hnk / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			ptend = new Point3d(0, -FilletPointY1, -FilletPointZ1);
+			crv = new Arc(pt0, ptMid1, ptend);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			pt0 = ptend;
+			pt1 = new Point3d(0, -FilletPointY2, -FilletPointZ2);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			// Add outer radius
+			pt0 = pt1;
+			ptMid1 = new Point3d(0, -FilletPointY3, -FilletPointZ3);
+			ptend = new Point3d(0, -FilletPointY4, -FilletPointZ4);
+			crv = new Arc(pt0, ptMid1, ptend);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add bottom of Flange
+			pt0 = ptend;
+			pt1 = new Point3d(0, -hng / 2, -hnf / 2);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			pt0 = pt1;
+			pt1 = new Point3d(0, hng / 2, -hnf / 2);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			pt0 = pt1;
+			pt1 = new Point3d(0, FilletPointY4, -FilletPointZ4);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			// Add outer radius
+			pt0 = pt1;
+			ptMid1 = new Point3d(0, FilletPointY3, -FilletPointZ3);
+			ptend = new Point3d(0, FilletPointY2, -FilletPointZ2);
+			crv = new Arc(pt0, ptMid1, ptend);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Now add Flange (vertical)
+			pt0 = ptend;
+			pt1 = new Point3d(0, FilletPointY1, -FilletPointZ1);
+			xSect.Append(new LineCurve(pt0, pt1));
+
+			// Add inner radius
+			pt0 = pt1;
+			ptMid1 = new Point3d(0, hnk / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			ptend = new Point3d(0, hnk / 2, -WebDepth / 2);
+			crv = new Arc(pt0, ptMid1, ptend);
+			rad = new ArcCurve(crv);
+			xSect.Append(rad);
+
+			// Create Geometric section
+			var liEll = new List<Curve> { xSect };
+			// Passes the whole closed PolyCurve as a single boundary with no openings.
+			mGeom = calcXSectFromCurve(liEll, null,  tol);
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using Rhino.Geometry;
+using DALSALIO.IFC;
+
+/// <summary>
+/// Accessory type whose predefined type field is read and written only outside IFC2x3.
+/// </summary>
+internal class DiscreteAccessoryType : IfcElementComponentType
+{
+    public override string KeyWord
+    {
+        get
+        {
+            return DiscreteAccessoryTypeKeyWord;
+        }
+    }
+
+    public IfcDiscreteAccessoryTypeEnum PredefinedType
+    {
+        get
+        {
+            return PredefinedTypeValue;
+        }
+        set
+        {
+            PredefinedTypeValue = value;
+        }
+    }
+
+    internal IfcDiscreteAccessoryTypeEnum PredefinedTypeValue = IfcDiscreteAccessoryTypeEnum.NOTDEFINED;
+
+    // ---------------------------------------------------------------------------------------------------
+
+    internal DiscreteAccessoryType()
+    {
+    }
+
+    /// <summary>
+    /// The copy keeps the default NOTDEFINED; the source's predefined type is not carried over.
+    /// </summary>
+    internal DiscreteAccessoryType(DiscreteAccessoryType p) : base(p)
+    {
+    }
+
+    internal DiscreteAccessoryType(STPModelData repo, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(repo, name, genData)
+    {
+        this.PredefinedTypeValue = predefinedType;
+    }
+
+    // ---------------------------------------------------------------------------------------------------
+    // ---------------------------------------------------------------------------------------------------
+
+    internal static DiscreteAccessoryType Parse(string strDef)
+    {
+        DiscreteAccessoryType ent = new DiscreteAccessoryType();
+        int ipos = 0;
+        ParseAttributes(ent, UtilityIFC.Options.STPFieldSplitter(strDef), ref ipos);
+        return ent;
+    }
+
+    internal static void ParseAttributes(DiscreteAccessoryType p, List<string> arrFields, ref int ipos)
+    {
+        IfcElementComponentType.parseFields(p, arrFields, ref ipos);
+        if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
+            return;
+        string s = arrFields[ipos++];
+        // Indexing s[0] throws on an empty field, unlike StartsWith; a "$" leaves NOTDEFINED.
+        if (s[0] == '.')
+            p.PredefinedTypeValue = (IfcDiscreteAccessoryTypeEnum)Enum.Parse(typeof(IfcDiscreteAccessoryTypeEnum), s.Replace(".", ""));
+    }
+
+    internal override string STPData()
+    {
+        // Same rule as the element: "$" for NOTDEFINED, nothing for IFC2x3.
+        return base.STPData() +
+            (Model.ExportFlag == Schema.IFC2x3 ? "" : (PredefinedTypeValue == IfcDiscreteAccessoryTypeEnum.NOTDEFINED ? "$" : ("." + PredefinedTypeValue.ToString() + ".")));
+    }
+
+    internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
+    {
+        // Places an instance by mapping the first representation map through a transform built
+        // from the plane; RepresentationMaps must hold at least one entry.
+        return new DiscreteAccessory(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(Model, pln, genData), genData), genData);
+    }
+
+    internal static string DiscreteAccessoryTypeKeyWord = ResourceStrings.LookupString(10528);
+}

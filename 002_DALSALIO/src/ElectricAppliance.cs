@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using Rhino.Geometry;
+using Rhino.Collections;
+using DALSALIO.IFC;
+
+using UtilityIFC = DALSALIO.IFC.UtilityIFC;
+
+internal class ElectricAppliance : IfcFlowTerminal
+{
+  public override string KeyWord
+  {
+    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? ElectricAppliance.ElectricApplianceKeyword : base.KeyWord; }
+  }
+
+  /// <summary>
+  /// Predefined types
+  /// </summary>
+  
+  public IfcElectricApplianceTypeEnum PredefinedType
+  {
+    get { return this.PredefinedTypeValue; }
+    set { this.PredefinedTypeValue = value; }
+  }
+
+  internal IfcElectricApplianceTypeEnum PredefinedTypeValue = IfcElectricApplianceTypeEnum.NOTDEFINED;
+
+  internal ElectricAppliance(ElectricAppliance other)
+    : base(other)
+  {
+    PredefinedTypeValue = other.PredefinedTypeValue;
+  }
+
+  internal ElectricAppliance() : base() { }
+
+  /// <summary>
+  /// Passes a null type, so the appliance is created with no type object.
+  /// </summary>
+  internal ElectricAppliance(IfcProduct container, IfcRepresentationItem item, IfcDistributionSystem system, List<int> genData)
+    : base(container, null, item, system, genData)
+  {
+  }
+
+  /// <summary>
+  /// The trailing type field is parsed only when it starts with a dot; an empty field throws on
+  /// s[0].
+  /// </summary>
+  internal static void ParseApplianceFields(ElectricAppliance appliance, List<String> fields, ref int pos)
+  {
+    IfcFlowTerminal.ReadTerminalFields(appliance, fields, ref pos);
+    String s = fields[pos++];
+    if (s[0] == '.')
+      appliance.PredefinedTypeValue = (IfcElectricApplianceTypeEnum)Enum.Parse(typeof(IfcElectricApplianceTypeEnum), s.Substring(1, s.Length - 2));
+  }
+
+  internal static ElectricAppliance Parse(string strDef)
+  {
+    ElectricAppliance appliance = new ElectricAppliance();
+    int pos = 0;
+    ElectricAppliance.ParseApplianceFields(appliance, UtilityIFC.Options.hfp(strDef), ref pos);
+    return appliance;
+  }
+
+  internal override string STPData()
+  {
+    // IFC2X3 omits the field. Otherwise NOTDEFINED is written using hfm and other values in
+    // delimiters.
+    return
+      base.STPData() +
+      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : PredefinedTypeValue == IfcElectricApplianceTypeEnum.NOTDEFINED ? UtilityIFC.Options.hfm :
+        UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft);
+  }
+
+  internal static string ElectricApplianceKeyword = "IFCELECTRICAPPLIANCETYPE";
+}

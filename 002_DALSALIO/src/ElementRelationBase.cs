@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using DALSALIO.Forms;
+using DALSALIO.IFC;
+
+internal class ElementRelationBase : IfcRelConnects
+{
+	internal static string TypeKeyword = "IFCRELCONNECTSELEMENTS";
+
+	internal int ConnectionSpecIndex;
+
+	internal int RelatingElementIndex;
+
+	internal int RelatedElementIndex;
+
+	public override string KeyWord => TypeKeyword;
+	internal StpEntityBase ConnectionSpec
+	{
+		get
+		{
+			return anr.ahd[ConnectionSpecIndex] as StpEntityBase;
+		}
+		set
+		{
+			// A null value is stored as 0.
+			ConnectionSpecIndex = ((value == null) ? 0 : value.ann);
+		}
+	}
+	internal IfcElement RelatingElement => anr.ahd[RelatingElementIndex] as IfcElement;
+
+	internal IfcElement RelatedElement => anr.ahd[RelatedElementIndex] as IfcElement;
+
+	internal ElementRelationBase()
+	{
+	}
+
+	internal ElementRelationBase(ElementRelationBase c)
+		: base(c)
+	{
+		ConnectionSpecIndex = c.ConnectionSpecIndex;
+		RelatingElementIndex = c.RelatingElementIndex;
+		RelatedElementIndex = c.RelatedElementIndex;
+	}
+
+	/// <summary>
+	/// Registers the relation with both elements straight away. The copy constructor does not, so a
+	/// copy stays unregistered until LinkToElements runs.
+	/// </summary>
+	internal ElementRelationBase(IfcElement i, IfcElement j, List<int> b)
+		: base(i.anr, b)
+	{
+		RelatingElementIndex = i.ann;
+		i.arh.Add(this);
+		RelatedElementIndex = j.ann;
+		j.arc.Add(this);
+	}
+
+	internal ElementRelationBase(StpEntityBase k, IfcElement i, IfcElement j, List<int> b)
+		: this(i, j, b)
+	{
+		ConnectionSpecIndex = k.ann;
+	}
+
+	internal static ElementRelationBase Parse(string strDef)
+	{
+		ElementRelationBase elementRelation = new ElementRelationBase();
+		int ipos = 0;
+		ParseFields(elementRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return elementRelation;
+	}
+
+	internal static void ParseFields(ElementRelationBase i, List<string> arrFields, ref int ipos)
+	{
+		parseFields(i, arrFields, ref ipos);
+		// This field order must match STPData: connection spec, relating element, related element.
+		i.ConnectionSpecIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.RelatingElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.RelatedElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+	}
+
+	internal override string STPData()
+	{
+		// A relation missing either element is written as an empty string.
+		if (RelatingElementIndex == 0 || RelatedElementIndex == 0)
+		{
+			return "";
+		}
+		return string.Concat(base.STPData(), ",#", UtilityIFC.Options.hft(ConnectionSpecIndex), ",#", UtilityIFC.Options.hft(RelatingElementIndex), ",#", UtilityIFC.Options.hft(RelatedElementIndex));
+	}
+
+	/// <summary>
+	/// Runs after parsing to repeat the registration the constructor does. Entries that are not
+	/// IfcElement are skipped.
+	/// </summary>
+	internal override void LinkToElements()
+	{
+		IfcElement ifcElement = anr.ahd[RelatingElementIndex] as IfcElement;
+		IfcElement ifcElement2 = anr.ahd[RelatedElementIndex] as IfcElement;
+		if (ifcElement != null)
+		{
+			ifcElement.arh.Add(this);
+		}
+		if (ifcElement2 != null)
+		{
+			ifcElement2.arc.Add(this);
+		}
+		base.LinkToElements();
+	}
+
+	internal IfcElement GetOppositeElement(IfcElement i)
+	{
+		// Any element other than the relating one gives the relating element, even an element that
+		// is in neither slot.
+		return anr.ahd[((RelatingElementIndex == i.ann) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
+	}
+}

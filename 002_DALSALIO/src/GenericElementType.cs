@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.IFC;
+
+/// <summary>
+/// Generic element type; it adds no fields, so reading and writing follow IfcElementType alone.
+/// </summary>
+internal class GenericElementType : IfcElementType
+{
+	public override string KeyWord
+	{
+		get
+		{
+			return ElementTypeKeyWord;
+		}
+	}
+	internal GenericElementType() : base()
+	{
+	}
+
+	internal GenericElementType(GenericElementType copy) : base(copy)
+	{
+	}
+	/// <summary>
+	/// Builds a named type inside the given model.
+	/// </summary>
+	internal GenericElementType(STPModelData mdl, string Name, List<int> genData)
+		: base(mdl, Name, genData)
+	{
+	}
+	internal static void ReadElementTypeFields(GenericElementType f, List<String> strList, ref int lineIndx)
+	{
+		IfcElementType.parseFields(f, strList, ref lineIndx);
+	}
+	internal static GenericElementType Parse(string strDef)
+	{
+		GenericElementType f = new GenericElementType();
+		int lineIndx = 0;
+		ReadElementTypeFields(f, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
+		return f;
+	}
+
+	internal static string ElementTypeKeyWord = ResourceStrings.LookupString(8600);
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using DALSALIO.Forms;
+using DALSALIO.IFC;
+
+internal class IfcRelConnectsElementsDetailed : ElementRelationBase
+{
+	internal static string TypeKeyword2 = "IFCRELCONNECTSWITHREALIZINGELEMENTS";
+
+	internal List<int> RelatingPoints = new List<int>();
+
+	internal List<int> RelatedPoints = new List<int>();
+
+	internal IfcConnectionTypeEnum RelatingConnectionType = IfcConnectionTypeEnum.NOTDEFINED;
+
+	internal IfcConnectionTypeEnum RelatedConnectionType = IfcConnectionTypeEnum.NOTDEFINED;
+
+	public override string KeyWord => TypeKeyword2;
+	internal IfcRelConnectsElementsDetailed()
+	{
+	}
+
+	internal IfcRelConnectsElementsDetailed(IfcRelConnectsElementsDetailed a)
+		: base(a)
+	{
+		// AddRange copies into this object's own lists, so the copy and the source never share
+		// point lists.
+		RelatingPoints.AddRange(a.RelatingPoints);
+		RelatedPoints.AddRange(a.RelatedPoints);
+		RelatingConnectionType = a.RelatingConnectionType;
+		RelatedConnectionType = a.RelatedConnectionType;
+	}
+
+	internal static IfcRelConnectsElementsDetailed Parse(string strDef)
+	{
+		IfcRelConnectsElementsDetailed detailedRelation = new IfcRelConnectsElementsDetailed();
+		int ipos = 0;
+		ParseFields(detailedRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return detailedRelation;
+	}
+
+	internal static void ParseFields(IfcRelConnectsElementsDetailed i, List<string> arrFields, ref int ipos)
+	{
+		ElementRelationBase.ParseFields(i, arrFields, ref ipos);
+		// Read after the base fields, in the order STPData writes them: two point lists, then two
+		// connection types.
+		i.RelatingPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
+		i.RelatedPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
+		// Dots are removed before parsing, so ".NOTDEFINED." becomes "NOTDEFINED". An unknown
+		// token makes Enum.Parse throw.
+		i.RelatingConnectionType = (IfcConnectionTypeEnum)System.Enum.Parse(typeof(IfcConnectionTypeEnum), arrFields[ipos++].Replace(".", ""));
+		i.RelatedConnectionType = (IfcConnectionTypeEnum)System.Enum.Parse(typeof(IfcConnectionTypeEnum), arrFields[ipos++].Replace(".", ""));
+	}
+
+	internal override string STPData()
+	{
+		if (RelatingElementIndex == 0 || RelatedElementIndex == 0)
+		{
+			return "";
+		}
+		string text = base.STPData() + ", (";
+		if (RelatingPoints.Count > 0)
+		{
+			text += UtilityIFC.Options.hft(RelatingPoints[0]);
+			for (int j = 1; j < RelatingPoints.Count; j++)
+			{
+				text = text + ",#" + UtilityIFC.Options.hft(RelatingPoints[j]);
+			}
+		}
+		text += "),(";
+		if (RelatedPoints.Count > 0)
+		{
+			text += UtilityIFC.Options.hft(RelatedPoints[0]);
+			for (int k = 1; k < RelatedPoints.Count; k++)
+			{
+				text = text + ",#" + UtilityIFC.Options.hft(RelatedPoints[k]);
+			}
+		}
+		// The connection types are wrapped in dots again, the reverse of the parsing step.
+		return text + "), ." + RelatingConnectionType.ToString() + ". ," + RelatedConnectionType.ToString() + ".";
+	}
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+
+using DALSALIO.IFC;
+using DALSALIO.Forms;
+
+/// <summary>
+/// Occupant reads the actor reference after the object fields. It accepts the type enum as an
+/// argument but never parses it.
+/// </summary>
+internal class Occupant : ActorSelection
+{
+
+    #region "Properties"
+
+    public override string KeyWord
+    {
+        get { return OccupantKeyWord; }
+    }
+    #endregion
+
+    #region "Variables"
+    internal IfcOccupantTypeEnum OccupantType = IfcOccupantTypeEnum.NOTDEFINED;
+    #endregion
+
+    #region Constructors
+    internal Occupant(Occupant a) : base((ActorSelection)a) { }
+
+    internal Occupant() { }
+
+    internal Occupant(IfcActorSelect a, IfcOccupantTypeEnum b, List<int> c)
+      : base(a, c) { OccupantType = b; }
+    #endregion
+    #region "STEP Functions"
+
+    internal static Occupant Parse(string strDef)
+    {
+        Occupant ifc = new Occupant();
+        int num = 0;
+        Occupant.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+
+        return ifc;
+    }
+
+    internal static void ParseFields(Occupant a, List<string> b, ref int c)
+    {
+        IfcObject.parseFields(a, b, ref c);
+        // Only the actor reference is read, so OccupantType stays NOTDEFINED after parsing.
+        a.SelectIndex = UtilityIFC.Options.hfs(b[c++]);
+    }
+
+    internal override string STPData()
+    {
+        // IFC2x3 always writes the dotted enumeration. Later schemas write "$" when the type is
+        // NOTDEFINED.
+        return base.STPData() + ((anr.ags == Schema.IFC2x3) || (OccupantType != IfcOccupantTypeEnum.NOTDEFINED) ? ",." + OccupantType.ToString() + "." : ",$");
+    }
+    #endregion
+    #region "Data"
+    internal static string OccupantKeyWord = "IFCOCCUPANT";
+    #endregion
+
+}

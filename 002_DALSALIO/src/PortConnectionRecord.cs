@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+
+using DALSALIO.Forms;
+using DALSALIO.IFC;
+
+internal class PortConnectionRecord : IfcRelConnects
+{
+	internal static string TypeKeyword = "IFCRELCONNECTSPORTTOPORT";
+
+	internal int RelatingPortIndex;
+
+	internal int RelatedPortIndex;
+
+	internal int RealizingElementIndex;
+
+	public override string KeyWord => TypeKeyword;
+	internal IfcPort RelatingPort => anr.ahd[RelatingPortIndex] as IfcPort;
+
+	internal IfcPort RelatedPort => anr.ahd[RelatedPortIndex] as IfcPort;
+
+	internal IfcElement Element => anr.ahd[RealizingElementIndex] as IfcElement;
+
+	internal PortConnectionRecord()
+	{
+	}
+
+	internal PortConnectionRecord(PortConnectionRecord a)
+		: base(a)
+	{
+		RelatingPortIndex = a.RelatingPortIndex;
+		RelatedPortIndex = a.RelatedPortIndex;
+		RealizingElementIndex = a.RealizingElementIndex;
+	}
+
+	/// <summary>
+	/// A null realizing element leaves its index at 0. The ports are not linked here; LinkToPorts
+	/// does that.
+	/// </summary>
+	internal PortConnectionRecord(IfcPort a, IfcPort b, IfcElement c, List<int> d)
+		: base(a.anr, d)
+	{
+		RelatingPortIndex = a.ann;
+		RelatedPortIndex = b.ann;
+		if (c != null)
+		{
+			RealizingElementIndex = c.ann;
+		}
+	}
+
+	internal static PortConnectionRecord Parse(string strDef)
+	{
+		PortConnectionRecord portConnectionRecord = new PortConnectionRecord();
+		int ipos = 0;
+		ParseFields(portConnectionRecord, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return portConnectionRecord;
+	}
+
+	internal static void ParseFields(PortConnectionRecord i, List<string> arrFields, ref int ipos)
+	{
+		parseFields(i, arrFields, ref ipos);
+		i.RelatingPortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.RelatedPortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.RealizingElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+	}
+
+	internal override string STPData()
+	{
+		return base.STPData() + ",#" + UtilityIFC.Options.hft(RelatingPortIndex) + ",#" + UtilityIFC.Options.hft(RelatedPortIndex) + ",#" + UtilityIFC.Options.hft(RealizingElementIndex);
+	}
+
+	/// <summary>
+	/// The relating port gets this record as StartTie and the related port gets it as EndTie. Both
+	/// indices must resolve to ports.
+	/// </summary>
+	internal override void LinkToPorts()
+	{
+		IfcPort relatingPort = RelatingPort;
+		IfcPort relatedPort = RelatedPort;
+		relatingPort.StartTie = this;
+		relatedPort.EndTie = this;
+	}
+
+	internal IfcPort GetOppositePort(IfcPort a)
+	{
+		// Passing the related port returns the relating one. Any other port, even one in neither
+		// slot, returns the related port.
+		return anr.ahd[(RelatedPortIndex != a.ann) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
+	}
+}

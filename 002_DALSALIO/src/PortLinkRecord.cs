@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+
+using DALSALIO.Forms;
+using DALSALIO.IFC;
+
+internal class PortLinkRecord : IfcRelConnects
+{
+	internal static string TypeKeyword = "IFCRELCONNECTSPORTTOELEMENT";
+
+	internal int PortIndex;
+
+	internal int ElementIndex;
+
+	public override string KeyWord => TypeKeyword;
+	internal IfcPort Port => anr.ahd[PortIndex] as IfcPort;
+
+	internal IfcElement Element => anr.ahd[ElementIndex] as IfcElement;
+
+	internal PortLinkRecord()
+	{
+	}
+
+	internal PortLinkRecord(PortLinkRecord a)
+		: base(a)
+	{
+		PortIndex = a.PortIndex;
+		ElementIndex = a.ElementIndex;
+	}
+
+	internal PortLinkRecord(IfcPort a, IfcElement b, List<int> c)
+		: base(a.anr, c)
+	{
+		PortIndex = a.ann;
+		// A port holds one such record, and a newer one replaces it. The element's arj list gains
+		// an entry on every link.
+		a.PortLinkRecord = this;
+		ElementIndex = b.ann;
+		b.arj.Add(this);
+	}
+
+	internal static PortLinkRecord Parse(string strDef)
+	{
+		PortLinkRecord portLinkRecord = new PortLinkRecord();
+		int ipos = 0;
+		ParseFields(portLinkRecord, UtilityIFC.Options.hfp(strDef), ref ipos);
+		return portLinkRecord;
+	}
+
+	internal static void ParseFields(PortLinkRecord i, List<string> arrFields, ref int ipos)
+	{
+		parseFields(i, arrFields, ref ipos);
+		i.PortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.ElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+	}
+
+	internal override string STPData()
+	{
+		return base.STPData() + ",#" + UtilityIFC.Options.hft(PortIndex) + ",#" + UtilityIFC.Options.hft(ElementIndex);
+	}
+
+	/// <summary>
+	/// Repeats the constructor's linking after parsing. PortIndex must resolve to an IfcPort and
+	/// ElementIndex to an IfcElement.
+	/// </summary>
+	internal override void LinkToPortAndElement()
+	{
+		IfcPort ifcPort = anr.ahd[PortIndex] as IfcPort;
+		ifcPort.PortLinkRecord = this;
+		(anr.ahd[ElementIndex] as IfcElement).arj.Add(this);
+	}
+}

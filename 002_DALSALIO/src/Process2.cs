@@ -1,0 +1,432 @@
+using DALSALIO.IFC;
+
+/// <summary>
+/// Base for process entities. It holds the predecessor and successor links and the assignments that
+/// the schedule queries below read.
+/// </summary>
+internal abstract class Process2 : IfcObject
+{
+
+        /// <summary>
+        /// The getter turns the default sentinel into "". The setter stores the sentinel for null
+        /// or empty input and strips quote characters before hfq.
+        /// </summary>
+        public string Identification { get { return identification == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(identification); } set { identification = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+
+
+        public string LongDescription { get { return longDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(longDescription); } set { longDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+
+
+
+        internal string identification = ResourceStrings.LookupString(6139);
+
+
+        internal string longDescription = ResourceStrings.LookupString(6139);
+
+
+
+        internal System.Collections.Generic.List<SequenceRelationship> Predecessors = new System.Collections.Generic.List<SequenceRelationship>();
+
+
+
+        internal System.Collections.Generic.List<SequenceRelationship> Successors = new System.Collections.Generic.List<SequenceRelationship>();
+
+
+
+        internal System.Collections.Generic.List<ProcessAssignment> Assignments3 = new System.Collections.Generic.List<ProcessAssignment>();
+
+
+
+        protected Process2() { }
+
+
+        protected Process2(Process2 a) : base(a) { }
+
+
+
+
+        /// <summary>
+        /// Name is set only for the two model views accepted below. Any other view throws after the
+        /// base constructor has already run.
+        /// </summary>
+        protected Process2(STPModelData a, string b, System.Collections.Generic.List<int> c)
+
+
+        : base(a, c)
+
+        {
+
+            if (anr.agu == ModelView.Ifc4NotAssigned)
+
+            {
+
+                Name = b;
+                return;
+
+            }
+
+            if (anr.agu == ModelView.If2x3NotAssigned)
+
+            {
+
+                Name = b;
+                return;
+
+            }
+
+            throw new System.Exception(ResourceStrings.LookupString(12128) + a.IFCModelView.ToString());
+        }
+
+
+
+
+
+        /// <summary>
+        /// Same view check as the constructor above. Here the base also receives the type object c.
+        /// </summary>
+        protected Process2(STPModelData a, string b, IfcTypeProcess c, System.Collections.Generic.List<int> d)
+
+
+        : base(a, c, d)
+
+        {
+
+            if (anr.agu == ModelView.Ifc4NotAssigned)
+
+            {
+
+                Name = b;
+                return;
+
+            }
+
+            if (anr.agu == ModelView.If2x3NotAssigned)
+
+            {
+
+                Name = b;
+                return;
+
+            }
+
+            throw new System.Exception(ResourceStrings.LookupString(12128) + anr.IFCModelView.ToString());
+        }
+
+
+
+
+
+        /// <summary>
+        /// Identification and long description are read only when the schema is not Ifc2x3Final.
+        /// This mirrors the condition in STPData, so reading and writing stay aligned.
+        /// </summary>
+        protected static void ParseFields(Process2 a, System.Collections.Generic.List<string> b, ref int c)
+        {
+
+            parseFields(a, b, ref c);
+
+            if (UtilityIFC.ModelData.ags != Schema.Ifc2x3Final)
+
+            {
+
+                a.identification = b[c++].Replace(ResourceStrings.LookupString(6137), "");
+                a.longDescription = b[c++].Replace(ResourceStrings.LookupString(6137), "");
+            }
+
+        }
+
+
+
+
+        internal override string STPData()
+        {
+            return base.STPData() + (anr.ags != Schema.Ifc2x3Final ? (identification == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + identification + ResourceStrings.LookupString(6068)) + (longDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + longDescription + ResourceStrings.LookupString(6137)) : "");
+        }
+
+
+
+
+
+        /// <summary>
+        /// MinValue means "unknown". A product assignment with a schedule start wins at once. So
+        /// does an actor that is a ProductObject with a schedule start. ActorElement dates are
+        /// collected, and the latest one wins. If nothing is found, predecessors are used, then the
+        /// parent process.
+        /// </summary>
+        internal virtual System.DateTime GetEarliestStart()
+        {
+
+
+            System.DateTime tMax = System.DateTime.MinValue;
+            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+
+            {
+
+                RelAssignsToProduct objProductAssignment = aoh[iAssignment] as RelAssignsToProduct;
+
+                if (objProductAssignment != null)
+
+                {
+
+                    ProductObject objProduct = objProductAssignment.GetRelatingProduct();
+
+                    if (objProduct != null)
+
+                    {
+
+                        System.DateTime t = objProduct.GetScheduleStart();
+
+                        if (t != System.DateTime.MinValue)
+                        {
+
+                            return t;
+
+                        }
+
+                    }
+
+                    // A product assignment without a start is skipped here and never reaches the
+                    // actor checks.
+                    continue;
+
+                }
+
+                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+
+                if (objAssignment == null) continue;
+
+                TaggedIfcObject objRelating = objAssignment.GetRelatingActor();
+
+                ProductObject objProcess = objRelating as ProductObject;
+
+                if (objProcess != null)
+
+                {
+
+                    System.DateTime tAux = objProcess.GetScheduleStart();
+
+                    if (tAux != System.DateTime.MinValue)
+                    {
+
+
+                        return tAux;
+
+
+                    }
+
+                }
+
+
+
+
+                ActorElement objTask = objRelating as ActorElement;
+
+                if (objTask != null)
+
+                {
+
+                    System.DateTime tAux = objTask.gxd();
+
+                    if (tAux != System.DateTime.MinValue)
+                    {
+
+                        // Keeps the latest ActorElement date. For example, day 3 and day 5 give
+                        // day 5.
+                        if (tMax == System.DateTime.MinValue)
+
+
+
+                            tMax = tAux;
+
+
+                        else
+
+
+                        if (tAux > tMax)
+
+
+
+                            tMax = tAux;
+
+                    }
+                }
+
+            }
+
+            if (tMax != System.DateTime.MinValue)
+            {
+
+                return tMax;
+
+            }
+
+
+
+
+            // Reached only when no assignment yielded a date. Predecessor chains must not loop,
+            // because each step recurses through GetEarliestFinish.
+            for (int iPrecedes = 0; iPrecedes < Predecessors.Count; iPrecedes++)
+
+            {
+
+                SequenceRelationship objTaskRel = Predecessors[iPrecedes];
+
+                Process2 objSuccessor = objTaskRel.fpl();
+
+
+
+                System.DateTime t2 = objSuccessor.GetEarliestFinish();
+
+                if (t2 == System.DateTime.MinValue)
+                {
+
+                    continue;
+
+                }
+
+
+                // FINISH_START adds fpn() to that process's finish. START_START adds fpn() to its
+                // start. Any other sequence type uses the finish unchanged.
+                switch (objTaskRel.fpi)
+
+                {
+
+                    case IfcSequenceEnum.FINISH_START:
+
+                        t2 = t2.Add(objTaskRel.fpn());
+
+
+                        break;
+
+                    case IfcSequenceEnum.START_START:
+
+                        t2 = objSuccessor.GetEarliestStart().Add(objTaskRel.fpn());
+
+
+                        break;
+
+                }
+
+                // Keeps the earliest predecessor-derived date, unlike the assignment loop, which
+                // keeps the latest. For example, day 10 and day 12 give day 10.
+                if (tMax == System.DateTime.MinValue)
+
+
+
+                    tMax = t2;
+
+
+                else
+
+
+                if (t2 < tMax)
+
+
+
+                    tMax = t2;
+
+            }
+
+            if (tMax != System.DateTime.MinValue)
+            {
+
+                return tMax;
+
+            }
+
+
+            // Last fallback is the parent process's start. Without a ParentProcess the result is
+            // MinValue.
+            if (aoi == null) return System.DateTime.MinValue;
+
+
+            ParentProcess parentProcess = aoi.ptq as ParentProcess;
+
+            if (parentProcess == null) return System.DateTime.MinValue;
+
+            return parentProcess.GetEarliestStart();
+        }
+
+
+
+
+
+
+        /// <summary>
+        /// The first actor-assigned ProductObject with a schedule finish wins. Otherwise the finish
+        /// is the start plus the duration. For example, a start on day 3 with a 2-day duration
+        /// gives day 5.
+        /// </summary>
+        internal virtual System.DateTime GetEarliestFinish()
+        {
+
+            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+
+            {
+
+                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+
+                if (objAssignment == null) continue;
+
+                ProductObject objTask = objAssignment.GetRelatingActor() as ProductObject;
+
+                if (objTask == null) continue;
+
+                System.DateTime tFinish = objTask.GetScheduleFinish();
+
+                if (tFinish != System.DateTime.MinValue)
+                {
+
+                    return tFinish;
+
+                }
+
+            }
+
+
+            System.DateTime tStart = GetEarliestStart();
+
+            if (tStart != System.DateTime.MinValue)
+            {
+
+
+                // A zero duration makes the finish equal to the start.
+                return tStart.Add(GetDuration());
+
+
+            }
+
+            return System.DateTime.MinValue;
+        }
+
+
+
+
+
+
+        /// <summary>
+        /// Returns the first actor-assigned ProductObject's duration even when it is zero. With no
+        /// such assignment the result is zero.
+        /// </summary>
+        internal virtual System.TimeSpan GetDuration()
+        {
+
+            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+
+            {
+
+                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+
+                if (objAssignment == null) continue;
+
+                ProductObject objTask = objAssignment.GetRelatingActor() as ProductObject;
+
+                if (objTask == null) continue;
+
+                return objTask.GetScheduleDuration();
+
+            }
+
+            return new System.TimeSpan(0, 0, 0);
+        }
+}

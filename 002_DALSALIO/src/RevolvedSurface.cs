@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using DALSALIO.Forms;
+using Rhino.Geometry;
+
+/// <summary>
+/// Surface revolved from the outer profile curve about an axis entity, then placed.
+/// </summary>
+internal class RevolvedSurface : SweptSurface
+{
+	internal static string RevolvedKeyWord = "";
+
+	internal int AxisId;
+
+	public override string KeyWord
+	{
+		get
+		{
+			return RevolvedKeyWord;
+		}
+	}
+
+	internal RevolvedSurface()
+	{
+	}
+
+	internal RevolvedSurface(RevolvedSurface other)
+		: base((SweptSurface)other)
+	{
+		AxisId = other.AxisId;
+	}
+
+	internal RevolvedSurface(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, Axis1Placement axis, List<int> ids)
+		: base(model, profile, position, ids)
+	{
+		// The axis is referenced, not copied, so it must already be registered in the model.
+		AxisId = axis.ann;
+	}
+
+	internal static void ReadRevolutionAttributes(RevolvedSurface entity, List<string> fields, ref int index)
+	{
+		SweptSurface.ReadSurfaceAttributes(entity, fields, ref index);
+		entity.AxisId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+	}
+
+	internal static RevolvedSurface Parse(string strDef)
+	{
+		RevolvedSurface surface = new RevolvedSurface();
+		int startIndex = 0;
+		ReadRevolutionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
+		return surface;
+	}
+
+	internal override string STPData()
+	{
+		return base.STPData() + "," + DALSALIO.IFC.UtilityIFC.Options.hft(AxisId);
+	}
+
+	internal Axis1Placement GetAxis()
+	{
+		return anr.ahd[AxisId] as Axis1Placement;
+	}
+
+	internal override Surface GetSurface()
+	{
+		Curve curve = GetProfileCurve();
+		Axis1Placement axis = anr.ahd[AxisId] as Axis1Placement;
+		// The full revolution is built in profile space and then moved by the placement; a missing
+		// or wrong-typed axis entity throws here.
+		Surface surface = RevSurface.Create(curve, axis.AxisLine());
+		surface.Transform(GetPlacementTransform());
+		return surface;
+	}
+
+	public override void RequestRootNode(TreeNodeBase node, bool expand)
+	{
+		base.RequestRootNode(node, expand: true);
+	}
+
+	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
+	{
+		base.RequestNodes(treeView, node);
+		anr.ahd[AxisId].RequestRootNode(node, expand: false);
+	}
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using DALSALIO.Forms;
+
+/// <summary>
+/// Item set that parses and writes exactly like its base; only the keyword is different.
+/// </summary>
+internal class SurfaceItemSet : ReferencedItemSet
+{
+    static internal string SurfaceKeyword = ResourceStrings.LookupString(15290);
+    override public string KeyWord { get { return SurfaceKeyword; } }
+
+    internal SurfaceItemSet() : base() { }
+    internal SurfaceItemSet(SurfaceItemSet a) : base(a) { }
+
+    internal SurfaceItemSet(DALSALIO.IFC.STPModelData model, List<IGeometryProvider> items, List<int> ids)
+        : base(model, items, ids) {
+        // The check runs after the base constructor has stored the ids; a message is printed for
+        // each surface item, and surfaces stay in the set.
+        for (int i = 0; i < items.Count; i++) {
+            DALSALIO.IFC.IfcSurface ifcSurface = items[i] as DALSALIO.IFC.IfcSurface;
+            if (ifcSurface != null) { DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(15357) + ann); } } }
+
+    internal static void ParseSurfaceFields(SurfaceItemSet a, List<string> fields, ref int pos)
+    {
+        ReferencedItemSet.ParseFields(a, fields, ref pos);
+    }
+    internal static SurfaceItemSet Parse(string strDef) { SurfaceItemSet res = new SurfaceItemSet(); int pos = 0; ParseSurfaceFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+}

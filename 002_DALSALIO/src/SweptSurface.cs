@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using DALSALIO.Forms;
+using Rhino.Geometry;
+
+/// <summary>
+/// Base for surfaces swept from a profile, holding the profile and placement entity numbers written
+/// after the surface fields.
+/// </summary>
+internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
+{
+	internal int ProfileId;
+
+	internal int PlacementId;
+
+	protected SweptSurface()
+	{
+	}
+
+	protected SweptSurface(SweptSurface other)
+		: base((DALSALIO.IFC.IfcSurface)other)
+	{
+		ProfileId = other.ProfileId;
+		PlacementId = other.PlacementId;
+	}
+
+	protected SweptSurface(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, List<int> ids)
+		: base(model, ids)
+	{
+		ProfileId = profile.ann;
+		// Building this creates a new placement entity from position rather than reusing an
+		// existing one.
+		PlacementId = new DALSALIO.IFC.IfcAxis2Placement3D(model, position, ids).ann;
+	}
+
+	protected static void ReadSurfaceAttributes(SweptSurface entity, List<string> fields, ref int index)
+	{
+		DALSALIO.IFC.IfcSurface.parseFields(entity, fields, ref index);
+		entity.ProfileId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.PlacementId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+	}
+
+	internal override string STPData()
+	{
+		string[] array = new string[5];
+		array[0] = base.STPData();
+		array[1] = ",";
+		array[2] = DALSALIO.IFC.UtilityIFC.Options.hft(ProfileId);
+		array[3] = ",";
+		array[4] = DALSALIO.IFC.UtilityIFC.Options.hft(PlacementId);
+		return string.Concat(array);
+	}
+
+	internal DALSALIO.IFC.IfcProfileDef GetProfile()
+	{
+		return anr.ahd[ProfileId] as DALSALIO.IFC.IfcProfileDef;
+	}
+
+	internal override Plane GetPlane()
+	{
+		return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.ahd[PlacementId]).Plane;
+	}
+
+	internal Curve GetProfileCurve()
+	{
+		// Only the outer profile loop is used; inner loops are ignored for swept surfaces.
+		return ((DALSALIO.IFC.IfcProfileDef)anr.ahd[ProfileId]).getOuterProfileCurve(flip: true);
+	}
+
+	internal Transform GetPlacementTransform()
+	{
+		// Entity number 0 means no placement, and identity is used; GetPlane has no such guard.
+		if (PlacementId != 0)
+		{
+			return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.ahd[PlacementId]).Transform;
+		}
+		return Transform.Identity;
+	}
+
+	public override void RequestRootNode(TreeNodeBase node, bool expand)
+	{
+		base.RequestRootNode(node, expand: true);
+	}
+
+	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
+	{
+		base.RequestNodes(treeView, node);
+		anr.ahd[ProfileId].RequestRootNode(node, expand: false);
+		anr.ahd[PlacementId].RequestRootNode(node, expand: false);
+	}
+}
