@@ -19,7 +19,7 @@ using GH_IO.Serialization;
 using DALSALIO;
 
 using DALSALIO.IFC;
-using DALSALIO.IFC.IfcGeometricRepresentationItem;
+using static DALSALIO.IFC.IfcGeometricRepresentationItem;
 using DALSALIO.GH;
 
 namespace DALSALIO.GH
@@ -35,6 +35,12 @@ namespace DALSALIO.GH
         /// instead.
         /// </summary>
         internal static bool useRadians = true;
+        /// <summary>
+        /// Settings each document's new model is made with: bakeAPI picks IFC4A1 over IFC2x3.
+        /// </summary>
+        internal static bool bakeAPI = false;
+        internal static bool bakeAPIparams_virtualFunctor = false;
+        internal static string bakeAPIparams = "";
         internal static bool schemaIfc4 = false;
         internal static bool accuratePreview = true;
         internal static IFCRepMapExport cadExport = IFCRepMapExport.NONE;

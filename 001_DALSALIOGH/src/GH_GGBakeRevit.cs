@@ -23,6 +23,12 @@ namespace DALSALIO.GH
         internal static bool IFCRhinoWave = true;
         internal static bool version2x3 = true;
         internal static bool IFCRevitAccurate = false;
+        /// <summary>
+        /// Settings each document's new model is made with: bakeAPI picks IFC4A1 over IFC2x3.
+        /// </summary>
+        internal static bool bakeAPI = false;
+        internal static bool bakeAPIparams_virtualFunctor = false;
+        internal static string bakeAPIparams = "";
 
         public GH_GGBakeRevit()
           : base(new GH_InstanceDescription(MyPlugIn.RevitName + Text.mIFC, Text.mBAKE, Text.bIFCRevit, MyPlugIn.RevitCategory, MyPlugIn.RevitSubCategory))

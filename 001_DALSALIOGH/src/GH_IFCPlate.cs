@@ -3,9 +3,9 @@ internal class GH_IFCPlate : DALSALIO.GH.IFC.GH_IFCBuildingElement
     /// <summary>
     /// Plates are meshed in planar mode instead of the base setting.
     /// </summary>
-    internal override IfcMeshing.MeshMode MeshSettings
+    internal override MeshGenerator.MeshQuality MeshSettings
     {
-        get { return IfcMeshing.MeshMode.Planar; }
+        get { return MeshGenerator.MeshQuality.Planar; }
     }
 
     public GH_IFCPlate() { }

@@ -1,7 +1,5 @@
 using System;
 using DALSALIO;
-using DALSALIO.OListX;
-using DALSALIO.FElement;
 
 internal class PluginInfo
 {
@@ -31,5 +29,23 @@ internal class PluginInfo
 
     internal static string Culture = "en-GB";
 
-    internal static MelmeBexOptions Options = new MelmeBexOptions(); 
+    /// <summary>
+    /// The core's options (VersionInfo.Options); OwnerHistorySettings.Default is another name.
+    /// </summary>
+    internal static MelmeBexOptions Options { get { return VersionInfo.Options; } }
+
+    internal static string NamePrefix = HiddenText.Of("NamePrefix");
+    internal static string Category = HiddenText.Of("Category");
+    internal static string SubCategory = HiddenText.Of("SubCategory");
+    internal static string SUBCATEGORY_1 = HiddenText.Of("SUBCATEGORY_1");
+
+    /// <summary>
+    /// The shared IFC model of the current document (GHConstants keeps it).
+    /// </summary>
+    internal static DALSALIO.IFC.STPModelData DefaultOwnerHistory { get { return GHConstants.ifcModel; } }
+}
+
+internal class OwnerHistorySettings
+{
+    internal static MelmeBexOptions Default { get { return PluginInfo.Options; } }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DALSALIO.GH;
+using DocumentModelData = ModelDataEntry;
 
 namespace DALSALIO.GH
 {
@@ -170,13 +171,13 @@ internal class GHDocumentReceptor
             // model in place.
             GHConstants.rvtModel = null;
             if (ggiGDistinctRVTDocuments.ContainsKey(rtID))
-                GHConstants.rvtModel = ggiGDistinctRVTDocuments[rtID].modelData;
+                GHConstants.rvtModel = ggiGDistinctRVTDocuments[rtID].ModelData;
             else
             {
                 // The schema is IFC4A1 when the bake API flag is set, otherwise IFC2x3; it is
                 // fixed when the entry is created.
                 DocumentModelData RVTM = new DocumentModelData(rtID, GH_GGBakeRevit.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
-                GHConstants.rvtModel = RVTM.modelData;
+                GHConstants.rvtModel = RVTM.ModelData;
                 DALSALIO.IFC.IfcBuilding ifcBul = new DALSALIO.IFC.IfcBuilding(GHConstants.rvtModel, "Default Structure", (DALSALIO.IFC.IfcRepresentationItem)null);
                 DALSALIO.IFC.IfcProject ifcProj = new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
                 GHConstants.rvtModel.isVirtualModel = GH_GGBakeRevit.bakeAPIparams_virtualFunctor;
@@ -188,12 +189,12 @@ internal class GHDocumentReceptor
             // and stored.
             if (ggiGdistinctIFCDocuments.ContainsKey(rtID))
             {
-                GHConstants.ifcModel = ggiGdistinctIFCDocuments[rtID].modelData;
+                GHConstants.ifcModel = ggiGdistinctIFCDocuments[rtID].ModelData;
                 return;
             }
 
             DocumentModelData IFCM = new DocumentModelData(rtID, GH_GGBakeIFC.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
-            GHConstants.ifcModel = IFCM.modelData;
+            GHConstants.ifcModel = IFCM.ModelData;
             GHConstants.ifcModel.isVirtualModel = GH_GGBakeIFC.bakeAPIparams_virtualFunctor;
             GHConstants.ifcModel.modelInstructions = GH_GGBakeIFC.bakeAPIparams;
             ggiGdistinctIFCDocuments.Add(rtID, IFCM);
@@ -222,12 +223,12 @@ internal class GHDocumentReceptor
         GHConstants.rvtModel = null;
         if (ggiGDistinctRVTDocuments.ContainsKey(runtimeID))
         {
-            GHConstants.rvtModel = ggiGDistinctRVTDocuments[runtimeID].modelData;
+            GHConstants.rvtModel = ggiGDistinctRVTDocuments[runtimeID].ModelData;
         }
         else
         {
             DocumentModelData RVTM = new DocumentModelData(runtimeID, GH_GGBakeRevit.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
-            GHConstants.rvtModel = RVTM.modelData;
+            GHConstants.rvtModel = RVTM.ModelData;
             DALSALIO.IFC.IfcBuilding ifcBul = new DALSALIO.IFC.IfcBuilding(GHConstants.rvtModel, "Default Structure");
             DALSALIO.IFC.IfcProject ifcProj = new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
             GHConstants.rvtModel.isVirtualModel = GH_GGBakeRevit.bakeAPIparams_virtualFunctor;
@@ -237,12 +238,12 @@ internal class GHDocumentReceptor
 
         if (ggiGdistinctIFCDocuments.ContainsKey(runtimeID))
         {
-            GHConstants.ifcModel = ggiGdistinctIFCDocuments[runtimeID].modelData;
+            GHConstants.ifcModel = ggiGdistinctIFCDocuments[runtimeID].ModelData;
             return;
         }
 
         DocumentModelData IFCM = new DocumentModelData(doc.RuntimeID, GH_GGBakeIFC.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
-        GHConstants.ifcModel = IFCM.modelData;
+        GHConstants.ifcModel = IFCM.ModelData;
         GHConstants.ifcModel.isVirtualModel = GH_GGBakeIFC.bakeAPIparams_virtualFunctor;
         GHConstants.ifcModel.modelInstructions = GH_GGBakeIFC.bakeAPIparams;
         ggiGdistinctIFCDocuments.Add(runtimeID, IFCM);

@@ -23,7 +23,7 @@ using DALSALIO;
 using DALSALIO.Properties;
 using DALSALIO.GH;
 using DALSALIO.IFC;
-using DALSALIO.IFC.IfcGeometricRepresentationItem;
+using static DALSALIO.IFC.IfcGeometricRepresentationItem;
 
 using GH_IO;
 namespace DALSALIO.GH
@@ -36,6 +36,10 @@ namespace DALSALIO.GH
     {
         private STPModelData data = null;
         private List<int> records = new List<int>();
+        /// <summary>
+        /// The shared IFC model of the current document (GHConstants keeps it).
+        /// </summary>
+        protected STPModelData m_file { get { return GHConstants.ifcModel; } }
         #region Constructor
 
         public ggGHComp()
@@ -383,5 +387,17 @@ namespace DALSALIO.GH
             }
         }
         #endregion
-    } 
+    }
+
+    /// <summary>
+    /// Base of the resource components: a ggGHComp, so the items they add are destructed when
+    /// their data is cleared.
+    /// </summary>
+    public class valroLixComp : ggGHComp
+    {
+        public valroLixComp(string sName, string sAbbreviation, string sDescription, string sCategory, string sSubCategory)
+            : base(sName, sAbbreviation, sDescription, sCategory, sSubCategory)
+        {
+        }
+    }
 }

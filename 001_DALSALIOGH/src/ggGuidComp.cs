@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IGG;
 using Grasshopper.Kernel;
 using DALSALIO.IFC;
 
@@ -39,6 +38,8 @@ namespace DALSALIO.GH
         /// An explicit id wins: it is tried first in the compact encoding, then as a standard GUID
         /// string. A value that decodes to Guid.Empty falls through to the stored sequence.
         /// </summary>
+        protected Guid getGuid() { return getGuid(""); }
+
         protected Guid getGuid(string id)
         {
             if (!string.IsNullOrEmpty(id))
@@ -83,6 +84,11 @@ namespace DALSALIO.GH
                 ids.Add(m_ids[i]);
             return ids;
         }
+
+        /// <summary>
+        /// The IDs no longer used, which the bake marks as deleted.
+        /// </summary>
+        internal List<string> GetExportIds() { return m_GetIds(); }
 
         /// <summary>
         /// The IDs are kept only while the owner GUID matches, so a copy starts with an empty list

@@ -1,3 +1,5 @@
+using System;
+
 internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALSALIO.IFC.IfcLibrarySelect
 {
     internal string Name = ResourceStrings.LookupString(6139);

@@ -32,7 +32,7 @@ internal class ActorSelection : IfcObject {
 	internal static void ParseActorFields(ActorSelection a, List<string> b, ref int c) {
 		IfcObject.parseFields(a, b, ref c);
 		ActorSelection e = a;
-		StepValueConverter f = UtilityIFC.Options;
+		IfcValueConverter f = UtilityIFC.Options;
 		List<string> g = b;
 		int d;
 		// Reads the select index as the field right after the object fields and moves the position

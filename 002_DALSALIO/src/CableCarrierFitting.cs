@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>
@@ -16,7 +15,7 @@ internal class CableCarrierFitting: PortedFlowElement
 			switch (ModelContext.SchemaVersion)
 			{
 				// IFC2X3 uses the parent keyword and has no predefined type field.
-				case ModelContext.ExportFlag.IFC2X3: return base.KeyWord;
+				case Schema.IFC2X3: return base.KeyWord;
 				default: return CableFittingKeyword;
 			}
 		}
@@ -69,7 +68,7 @@ internal class CableCarrierFitting: PortedFlowElement
 		{
 			// Under IFC2X3 nothing is appended, so output has one field fewer than parsing
 			// expects.
-			case ModelContext.ExportFlag.IFC2X3: break;
+			case Schema.IFC2X3: break;
 			default:
 				{
 					// NOTDEFINED is written as unset "$", so it reads back as NOTDEFINED too.

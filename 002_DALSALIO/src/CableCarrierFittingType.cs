@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>

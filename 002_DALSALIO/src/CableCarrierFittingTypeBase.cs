@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>
@@ -16,7 +15,7 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 			switch (ModelContext.SchemaVersion)
 			{
 				// IFC2X3 falls back to the base keyword and has no predefined type field.
-				case ModelContext.ExportFlag.IFC2X3: return base.KeyWord;
+				case Schema.IFC2X3: return base.KeyWord;
 				default: return CableSegmentOccurrenceKeyword;
 			}
 		}
@@ -102,7 +101,7 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 		// Output matches parsing only in non-IFC2X3 schemas, where the extra field exists.
 		switch (ModelContext.SchemaVersion)
 		{
-			case ModelContext.ExportFlag.IFC2X3: break;
+			case Schema.IFC2X3: break;
 			default:
 				{
 					// NOTDEFINED is written as "$" so it parses back to the default.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>
@@ -25,7 +24,7 @@ internal abstract class CableCarrierSegmentTypeBase: IfcDistributionFlowElementT
 	/// <summary>
 	/// Virtual so derived types can return their own occurrence class.
 	/// </summary>
-	internal virtual CableCarrierSegment MakeOccurrence(
+	internal virtual CableCarrierSegment __n7251274eafa01bbf49e54d46(
 			IfcProduct product,
 			IfcDistributionSystem ds,
 			Line line,

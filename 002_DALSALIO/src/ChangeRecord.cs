@@ -50,7 +50,7 @@ internal class ChangeRecord : STPEntity
   LastModifiedTime = Source.LastModifiedTime;
  }
 
- internal ChangeRecord(PersonAndOrganization NameVal, cc UserVal, IfcChangeActionEnum action) : base(NameVal.ModelContext, new List<int>())
+ internal ChangeRecord(PersonAndOrganization NameVal, ApplicationEntity UserVal, IfcChangeActionEnum action) : base(NameVal.ModelContext, new List<int>())
  {
   ObjectId = NameVal.STPfileInstanceName;
   OwnerId = UserVal.STPfileInstanceName;

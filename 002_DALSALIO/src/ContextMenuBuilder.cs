@@ -8,6 +8,8 @@ using System.Collections.Generic;
 /// </summary>
 class ContextMenuBuilder
 {
+    internal static string hsm = "«hsm»";
+
     internal static void AddContextMenuItems(ContextMenuStrip cMenuStrip, List<ToolStripItem> customMenuItems, 
         EventHandler onClickDelegate, bool bAddAnalysisMenu)
     {
@@ -35,8 +37,10 @@ class ContextMenuBuilder
             cMenuStrip.Items.Add(new ToolStripMenuItem("All Primary", null, onClickDelegate));
             cMenuStrip.Items.Add(new ToolStripMenuItem("All Secondary", null, onClickDelegate));
 
-            cMenuStrip.Items.Add(CreateTypeMenuItem(Type.GetType(ResourceStrings.LookupString(120014)), onClickDelegate));
-            cMenuStrip.Items.Add(CreateTypeMenuItem(Type.GetType(ResourceStrings.LookupString(120032)), onClickDelegate));
+            // A hidden type name that names no type here gives no entry, as for the subtypes below.
+            foreach (Type t in new Type[] { Type.GetType(ResourceStrings.LookupString(120014)), Type.GetType(ResourceStrings.LookupString(120032)) })
+                if (t != null)
+                    cMenuStrip.Items.Add(CreateTypeMenuItem(t, onClickDelegate));
             cMenuStrip.Items.Add(new ToolStripSeparator());
         }
 

@@ -35,7 +35,7 @@ internal class CooledBeam : IfcEnergyConversionDevice
     // methods
     internal static void ParseCooledBeamFields(CooledBeam q, List<string> strList, ref int p)
     {
-        avf(q, strList, ref p);
+        ReadEnergyDeviceFields(q, strList, ref p);
         string str = strList[p++];
         // An empty token makes str[0] throw; "$" keeps NOTDEFINED.
         if (str[0] == '.')

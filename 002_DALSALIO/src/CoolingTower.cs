@@ -35,7 +35,7 @@ internal class CoolingTower : IfcEnergyConversionDevice
     // methods
     internal static void ParseCoolingTowerFields(CoolingTower q, List<string> strList, ref int p)
     {
-        avf(q, strList, ref p);
+        ReadEnergyDeviceFields(q, strList, ref p);
         string str = strList[p++];
         // An empty token makes str[0] throw; "$" keeps NOTDEFINED.
         if (str[0] == '.')

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Rhino.Geometry;
 using Rhino.Geometry.Intersect;
-using Schema;
 using DALSALIO.IFC;
 using Forms = System.Windows.Forms;
 
@@ -35,7 +34,7 @@ internal class CurvePlane: STPEntity
 	internal static void ParseCurvePlaneFields(CurvePlane me, List<string> x, ref int sIndex)
 	{
 		// First field is the list of two curve references, second the offset coordinate list.
-		var listZX = UtilityIFC.Options.parseInteger(x[sIndex++]);
+		var listZX = UtilityIFC.Options.ParseIdList(x[sIndex++]);
 		var str_XYZcoord = UtilityIFC.Options.parseFields(x[sIndex++]);
 		me.Offset.X = UtilityIFC.Options.parseDouble(str_XYZcoord[0]);
 		me.Offset.Y = UtilityIFC.Options.parseDouble(str_XYZcoord[1]);

@@ -49,7 +49,7 @@ internal abstract class DualReferenceEntity : STPEntity
     internal void AttachToPrimary()
     {
         // Throws when the primary id does not resolve to a reference holder.
-        PrimaryEntity.ppa = this;
+        PrimaryEntity.Reference = this;
     }
 
     // tree

@@ -17,9 +17,9 @@ internal class ElementContainment
 	internal ElementContainment() : base() { }
 	internal ElementContainment(ElementContainment p) : base(p)
 	{
-		fhz = p.fhz;
-		fia = p.fia;
-		fib = p.fib;
+		ConnectionSpecIndex = p.ConnectionSpecIndex;
+		RelatingElementIndex = p.RelatingElementIndex;
+		RelatedElementIndex = p.RelatedElementIndex;
 	}
 	/// <summary>
 	/// Starts with the single element given; a label that is null or empty leaves the default. Any
@@ -27,7 +27,7 @@ internal class ElementContainment
 	/// </summary>
 	internal ElementContainment(StpEntityBase owner, IfcElement first, IfcElement second, IfcElement element, string label, List<int> ids) : base(first, second, ids)
 	{
-		pss = owner;
+		ConnectionSpecIndex = owner.ann;
 		RelatedIds.Add(element.ann);
 		if (!string.IsNullOrEmpty(label))
 			Label = label.Replace(ResourceStrings.LookupString(6137), "");

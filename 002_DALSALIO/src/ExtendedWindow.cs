@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DALSALIO.IFC;
-using STEPCSJP;
 /// <summary>
 /// Implementation of IfcWindow entity.
 /// <para>The IfcWindow describes the occurrence of a window. Windows are used to let light and air into the building and to allow for a view to the outside.</para>

@@ -10,7 +10,7 @@ using DALSALIO.IFC;
 
 #region Fan
 
-internal class Fan : DistributionElement2
+internal class Fan : FlowMovingElement
 {
     /// <summary>
     /// Uses IFCFAN for every export version except IFC2x, which falls back to the base keyword.

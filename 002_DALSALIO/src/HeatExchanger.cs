@@ -38,7 +38,7 @@ internal class HeatExchanger : IfcEnergyConversionDevice
   /// </summary>
   internal static void ReadFields(HeatExchanger ifcHeatE, List<string> tokens, ref int ipos)
   {
-    IfcEnergyConversionDevice.ReadDeviceFields(ifcHeatE, tokens, ref ipos);
+    IfcEnergyConversionDevice.ReadEnergyDeviceFields(ifcHeatE, tokens, ref ipos);
     string str = tokens[ipos++];
     if (str[0] != '.')
       return;

@@ -37,7 +37,7 @@ internal class Humidifier : IfcEnergyConversionDevice
   /// </summary>
   internal static void ReadFields(Humidifier a, List<string> b, ref int c)
   {
-    IfcEnergyConversionDevice.ReadDeviceFields(a, b, ref c);
+    IfcEnergyConversionDevice.ReadEnergyDeviceFields(a, b, ref c);
     string str = b[c++];
     if (str[0] != '.')
       return;

@@ -78,12 +78,9 @@ class IfcCrewResourceType : ResourceTypeBase
         PredefinedTypeValue = type;
     }
 
-    /// <summary>
-    /// This call resolves to this same method, not to the base reader, so it recurses without end.
-    /// </summary>
     internal static void ReadTypeFields(IfcCrewResourceType crt, List<string> fields, ref int i)
     {
-        ReadTypeFields(crt, fields, ref i);
+        ResourceTypeBase.ReadTypeFields(crt, fields, ref i);
         crt.PredefinedTypeValue = (IfcCrewResourceTypeEnum)Enum.Parse(typeof(IfcCrewResourceTypeEnum), fields[i++].Replace(".", ""));
     }
 

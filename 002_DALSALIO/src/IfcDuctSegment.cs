@@ -142,7 +142,7 @@ internal class DuctSegmentType : CableCarrierSegmentTypeBase
   internal static void ParseSegmentTypeFields(DuctSegmentType segmentType, List<String> fields, ref int pos)
   {
     CableCarrierSegmentTypeBase.ParseSegmentTypeBaseFields(segmentType, fields, ref pos);
-    segmentType.PredefinedTypeValue = (IfcDuctSegmentTypeEnum)Enum.Parse(typeof(IfcDuctSegmentTypeEnum), fields[pos++].Replace(UtilityIFC.Options.hft, ""));
+    segmentType.PredefinedTypeValue = (IfcDuctSegmentTypeEnum)Enum.Parse(typeof(IfcDuctSegmentTypeEnum), fields[pos++].Replace(".", ""));
   }
 
   internal static DuctSegmentType Parse(string strDef)

@@ -50,7 +50,7 @@ internal class DuctSilencerType : FlowTreatmentDeviceTypeBase
   internal static void ParseSilencerTypeFields(DuctSilencerType silencerType, System.Collections.Generic.List<string> fields, ref int pos)
   {
     FlowTreatmentDeviceTypeBase.ParseTypeBase(silencerType, fields, ref pos);
-    silencerType.PredefinedTypeValue = (IfcDuctSilencerTypeEnum)System.Enum.Parse(typeof(IfcDuctSilencerTypeEnum), fields[pos++].Replace(UtilityIFC.Options.hft, ""));
+    silencerType.PredefinedTypeValue = (IfcDuctSilencerTypeEnum)System.Enum.Parse(typeof(IfcDuctSilencerTypeEnum), fields[pos++].Replace(".", ""));
   }
 
   internal static DuctSilencerType Parse(string strDef)

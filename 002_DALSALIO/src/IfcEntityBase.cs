@@ -24,6 +24,7 @@ abstract class IfcEntityBase : STPEntity, IReferenceHolder, IfcInterface
         get { return ownerdefinition; }
         set { ownerdefinition = value; }
     }
+    public DualReferenceEntity Reference { get { return Owner; } set { Owner = value; } }
 
     protected IfcEntityBase() : base() { }
     /// <summary>
@@ -55,10 +56,10 @@ abstract class IfcEntityBase : STPEntity, IReferenceHolder, IfcInterface
     {
         string[] res = new string[5];
         res[0] = base.STPData();
-        res[1] = (NameValue != NULL) ? "'" + NameValue + "'" : DOLLAR;
-        res[2] = (ObjectTypeName != NULL) ? "'" + ObjectTypeName + "'" : DOLLAR;
-        res[3] = Description;
-        res[4] = (LongName != NULL) ? "'" + LongName + "'" : DOLLAR;
+        res[1] = "," + ((NameValue != NULL) ? "'" + NameValue + "'" : DOLLAR);
+        res[2] = "," + ((ObjectTypeName != NULL) ? "'" + ObjectTypeName + "'" : DOLLAR);
+        res[3] = "," + Description;
+        res[4] = "," + ((LongName != NULL) ? "'" + LongName + "'" : DOLLAR);
         return string.Concat(res);
     }
     /// <summary>

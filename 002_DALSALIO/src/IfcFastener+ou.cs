@@ -116,6 +116,10 @@ internal class ProductVariant : IfcElementComponent
 
         return base.BakeIntoDocument(tol, layer, substituteMaterials, ref projGeomSurfaceCount);
     }
+    internal List<Guid> CollectGuids(double tol, Rhino.DocObjects.Layer layer, bool substituteMaterials, ref int projGeomSurfaceCount)
+    {
+        return BakeIntoDocument(tol, layer, substituteMaterials, ref projGeomSurfaceCount);
+    }
 }
 
 /// <summary>

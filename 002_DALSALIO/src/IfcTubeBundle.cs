@@ -45,7 +45,7 @@ internal class IfcTubeBundle : IfcEnergyConversionDevice
     internal static void ParseFieldsInto(IfcTubeBundle entity, List<string> fields, ref int index)
     {
         // Base fields come first; the index then points at the optional predefined-type field.
-        IfcEnergyConversionDevice.avf(entity, fields, ref index);
+        IfcEnergyConversionDevice.ReadEnergyDeviceFields(entity, fields, ref index);
         string text = fields[index++];
         // Only a value starting with '.' is an enumeration literal; anything else leaves the kind
         // at NOTDEFINED. An empty field would throw here.

@@ -49,7 +49,7 @@ internal class IfcUnitaryEquipment : IfcEnergyConversionDevice
 
     internal static void ParseFieldsInto(IfcUnitaryEquipment entity, List<string> fields, ref int index)
     {
-        IfcEnergyConversionDevice.avf(entity, fields, ref index);
+        IfcEnergyConversionDevice.ReadEnergyDeviceFields(entity, fields, ref index);
         string text = fields[index++];
         // A field not starting with '.' leaves EquipmentKind at NOTDEFINED; an empty string would
         // throw on the index.

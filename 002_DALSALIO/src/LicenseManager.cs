@@ -35,6 +35,7 @@ static class LicenseManager
         Missing,
         Tampered,
         Pending,
+        Valid = Granted,
     }
     private static string licenseFolder;
     private static string licenseFile;
@@ -487,6 +488,14 @@ static class LicenseManager
     internal static LicenseManager.LicenseStatus ValidateLicenseOffline(ref string message)
     {
         return CheckLicense(true, false, ref message);
+    }
+    internal enum Status
+    {
+        Valid = LicenseStatus.Granted,
+    }
+    internal static LicenseManager.Status verify(ref string message)
+    {
+        return (LicenseManager.Status)ValidateLicenseWithMessage(ref message);
     }
     private static LicenseManager.LicenseStatus CheckLicense(bool allowServer, bool allProducts, ref string message)
     {

@@ -38,7 +38,7 @@ internal class MaterialSelection : STPEntity, IfcMaterialSelect, IfcInterface
         // The order matters: the slot of the new set is cleared before its id is changed,
         // otherwise the wrong slot would be emptied.
         this.m.ahd[constituentSet.mid] = null;
-        constituentSet.mid = this.mid;
+        constituentSet.id = this.mid;
         this.m.ahd[this.mid] = constituentSet;
         base.TranslateSchema(schema);
     }

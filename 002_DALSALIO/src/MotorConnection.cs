@@ -36,7 +36,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
 
     internal static void ParseFields(MotorConnection ifc, List<string> lnef, ref int d)
     {
-        IfcEnergyConversionDevice.avf(ifc, lnef, ref d);
+        IfcEnergyConversionDevice.ReadEnergyDeviceFields(ifc, lnef, ref d);
         string str = lnef[d++];
         // Only a dotted enumeration is parsed. "$" leaves ConnectionKind at NOTDEFINED. The
         // Substring call drops the leading and trailing dots, so ".DIRECT." becomes "DIRECT".

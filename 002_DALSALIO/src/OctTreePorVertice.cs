@@ -18,7 +18,7 @@ internal class OctTreePorVertice : NodeOctTree
     /// Creates a vertex item at the given position, inserts it, and returns it. No check is made
     /// for an existing item within tolerance.
     /// </summary>
-    internal override TreeNode __n41ada064598cacdc267014e0(int identificador, Point3d posición)
+    internal override TreeNode Add(int identificador, Point3d posición)
     {
         var nuevoNodo = new NodoOctTreePorVertice(identificador, posición);
         this.Insert(nuevoNodo);

@@ -26,7 +26,7 @@ internal class PipeFitting : PortedFlowElement
     internal PipeFitting(PipeFitting fitting) : base(fitting)
     { }
     internal PipeFitting(IfcDistributionSystem system, PipeFittingType fittingType, IfcDistributionPort sourcePort, IfcDistributionPort targetPort, List<int> prevDef) : 
-        base(system.bev(), fittingType, sourcePort, targetPort, system, prevDef)
+        base(system.GetSpatialElement(), fittingType, sourcePort, targetPort, system, prevDef)
     { }
 
     internal static void ParseFittingFields(PipeFitting fitting, List<String> fields, ref int index)

@@ -99,7 +99,7 @@ internal abstract class PlacedElement : IfcProduct
         anr.ahd[this.sourceItemIndex].RequestRootNode(node, false);
         if (this.localPlacement != null)
         {
-            anr.ahd[this.localPlacement.pta.Index].RequestRootNode(node, false);
+            anr.ahd[this.localPlacement.RelatingItem.Index].RequestRootNode(node, false);
         }
     }
 }

@@ -107,7 +107,7 @@ static class PointCloudTools
         {
             // Points are added by their index in the input list, so the indices collected through
             // l refer to positions in g.
-            p.AddPoint(q, m[q]);
+            p.Add(q, m[q]);
         }
         List<Box> r = p.CollectBoxes(ref l, k);
         if (i.IsValid)

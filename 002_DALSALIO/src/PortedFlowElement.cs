@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
-using Schema;
 using DALSALIO.IFC;
 
 /// <summary>
@@ -62,7 +61,7 @@ internal class PortedFlowElement: IfcDistributionFlowElement
 		IfcDistributionPort dp = new IfcDistributionPort(this, p1, aliasIDs);
 		IfcDistributionPort dpt = new IfcDistributionPort(this, p2, aliasIDs);
 		// Ports are nested by an IfcRelNests only outside IFC2X3.
-		if (ModelContext.SchemaVersion != ModelContext.ExportFlag.IFC2X3)
+		if (ModelContext.SchemaVersion != Schema.IFC2X3)
 			new IfcRelNests(this, dp, dpt, aliasIDs);
 	}
 

@@ -97,7 +97,7 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
             if( surfaceStyle != null ) {
                 var shading = surfaceStyle.FindShading();
                 if( shading != null )
-                    return shading.SurfaceColour.ARGB;
+                    return shading.SurfaceColour.Colour;
             }
         }
         foreach( var item in styles ) {
@@ -105,7 +105,7 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
             if( subStyle != null ) {
                 IColorful ofType = subStyle.ReferencedItem;
                 if( ofType != null )
-                    return ofType.mrgb;
+                    return ofType.Color;
             }
         }
         

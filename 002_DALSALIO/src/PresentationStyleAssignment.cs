@@ -88,7 +88,7 @@ internal class PresentationStyleAssignment:STPEntity,IfcStyleAssignmentSelect,If
 
     public IfcStyleAssignmentSelect Duplicate()
     {
-        return new PresentationStyleAssignment(this){Index=0};
+        return new PresentationStyleAssignment(this){id=0};
     }
 
     #endregion

@@ -158,11 +158,11 @@ internal abstract class Process2 : IfcObject
 
 
             System.DateTime tMax = System.DateTime.MinValue;
-            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+            for (int iAssignment = 0; iAssignment < Assignments.Count; iAssignment++)
 
             {
 
-                RelAssignsToProduct objProductAssignment = aoh[iAssignment] as RelAssignsToProduct;
+                RelAssignsToProduct objProductAssignment = Assignments[iAssignment] as RelAssignsToProduct;
 
                 if (objProductAssignment != null)
 
@@ -191,7 +191,7 @@ internal abstract class Process2 : IfcObject
 
                 }
 
-                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+                RelAssignsToActor objAssignment = Assignments[iAssignment] as RelAssignsToActor;
 
                 if (objAssignment == null) continue;
 
@@ -337,10 +337,10 @@ internal abstract class Process2 : IfcObject
 
             // Last fallback is the parent process's start. Without a ParentProcess the result is
             // MinValue.
-            if (aoi == null) return System.DateTime.MinValue;
+            if (NestingRelation == null) return System.DateTime.MinValue;
 
 
-            ParentProcess parentProcess = aoi.ptq as ParentProcess;
+            ParentProcess parentProcess = NestingRelation.RelatingObject as ParentProcess;
 
             if (parentProcess == null) return System.DateTime.MinValue;
 
@@ -360,11 +360,11 @@ internal abstract class Process2 : IfcObject
         internal virtual System.DateTime GetEarliestFinish()
         {
 
-            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+            for (int iAssignment = 0; iAssignment < Assignments.Count; iAssignment++)
 
             {
 
-                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+                RelAssignsToActor objAssignment = Assignments[iAssignment] as RelAssignsToActor;
 
                 if (objAssignment == null) continue;
 
@@ -411,11 +411,11 @@ internal abstract class Process2 : IfcObject
         internal virtual System.TimeSpan GetDuration()
         {
 
-            for (int iAssignment = 0; iAssignment < aoh.Count; iAssignment++)
+            for (int iAssignment = 0; iAssignment < Assignments.Count; iAssignment++)
 
             {
 
-                RelAssignsToActor objAssignment = aoh[iAssignment] as RelAssignsToActor;
+                RelAssignsToActor objAssignment = Assignments[iAssignment] as RelAssignsToActor;
 
                 if (objAssignment == null) continue;
 

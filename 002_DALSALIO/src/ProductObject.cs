@@ -11,6 +11,8 @@ internal class ProductObject : TaggedIfcObject
 	internal static string TaskTimeKeyword = ResourceStrings.LookupString(19652);
 	public override string KeyWord => TaskTimeKeyword;
 	internal int ActualStartIndex;
+	// The product assignment that names this task time's product, if any.
+	internal RelAssignsToProduct ProductAssignment;
 	internal int EarlyStartIndex;
 	internal int LateStartIndex;
 	internal int ScheduleStartIndex;
@@ -146,25 +148,25 @@ internal class ProductObject : TaggedIfcObject
 	internal DateTime GetActualStart()
 	{
 		if (stp.STP[ActualStartIndex] is IDateStamped stamp)
-			return stamp.DateTimeValue;
+			return stamp.Date;
 		return DateTime.MinValue;
 	}
 	internal DateTime GetActualFinish()
 	{
 		if (stp.STP[ActualFinishIndex] is IDateStamped stamp)
-			return stamp.DateTimeValue;
+			return stamp.Date;
 		return DateTime.MinValue;
 	}
 	internal DateTime GetScheduleStart()
 	{
 		if (stp.STP[ScheduleStartIndex] is IDateStamped stamp)
-			return stamp.DateTimeValue;
+			return stamp.Date;
 		return DateTime.MinValue;
 	}
 	internal DateTime GetScheduleFinish()
 	{
 		if (stp.STP[ScheduleFinishIndex] is IDateStamped stamp)
-			return stamp.DateTimeValue;
+			return stamp.Date;
 		return DateTime.MinValue;
 	}
 	internal TimeSpan GetScheduleDuration()

@@ -71,22 +71,22 @@ internal class PropertyRecord : IfcPropertySetDefinition
 	{
 		IfcPropertySetDefinition.parseFields(pSet, strList, ref lineIndx);
 		pSet.PropertySource = (IfcPropertySourceEnum)Enum.Parse(typeof(IfcPropertySourceEnum), strList[lineIndx++].Replace(ResourceStrings.LookupString(8080), ""));
-		pSet.Reference1 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference2 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference3 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference4 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference5 = UtilityIFC.Options.getReference(strList[lineIndx++]);
+		pSet.Reference1 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference2 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference3 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference4 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference5 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
 		// The label is stored raw and written back unchanged, so any quoting in the file is kept
 		// as it was.
 		pSet.Label = strList[lineIndx++];
-		pSet.Reference6 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference7 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference8 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference9 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference10 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference11 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference12 = UtilityIFC.Options.getReference(strList[lineIndx++]);
-		pSet.Reference13 = UtilityIFC.Options.getReference(strList[lineIndx++]);
+		pSet.Reference6 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference7 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference8 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference9 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference10 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference11 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference12 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
+		pSet.Reference13 = UtilityIFC.Options.ParseId(strList[lineIndx++]);
 	}
 	internal override string STPData()
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using DALSALIO.IFC;
 
-internal class Pump : DistributionElement2
+internal class Pump : FlowMovingElement
 {
     public IfcPumpTypeEnum PredefinedType { get { return PumpPredefinedType; } set { PumpPredefinedType = value; } }
     internal IfcPumpTypeEnum PumpPredefinedType = IfcPumpTypeEnum.NOTDEFINED;

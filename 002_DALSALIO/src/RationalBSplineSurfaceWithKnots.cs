@@ -52,7 +52,7 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 		List<double> nums;
 		List<string> lstrs;
 		// The base fields are read first; index then points at the nested weight list.
-		IfcBSplineSurfaceWithKnots.ParseFields(surface, fields, ref index);
+		IfcBSplineSurfaceWithKnots.ParseKnotFields(surface, fields, ref index);
 		string item = fields[index++];
 		// The outer brackets are removed, then each row's own brackets are removed before its
 		// numbers are split.
@@ -110,7 +110,7 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 	internal override Surface GetSurface()
 	{
 		ControlPoint controlPoint;
-		NurbsSurface nurbsSurface = NurbsSurface.Create(3, true, this.DegreeU + 1, this.DegreeV + 1, this.ControlPointGrid.Count, this.ControlPointGrid[0].Count);
+		NurbsSurface nurbsSurface = NurbsSurface.Create(3, true, this.UDegree + 1, this.VDegree + 1, this.ControlPoints.Count, this.ControlPoints[0].Count);
 		// Control points and knots are set before the weights so the loop below only overwrites
 		// each point's weight.
 		this.setControlPoints(nurbsSurface);

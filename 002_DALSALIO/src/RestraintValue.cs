@@ -49,7 +49,7 @@ internal class RestraintValue
         double tolerance = UtilityIFC.ModelData.Tolerance;
         // Under the older schema -1 and 0 (within tolerance) stand for restrained and free. The
         // number is kept as Value as well, so it is written back unchanged.
-        if (UtilityIFC.ModelData.IFCSchema == IfcTypeManager.IfcSchema.IFC2X3)
+        if (UtilityIFC.ModelData.IFCSchema == Schema.IFC2X3)
         {
             if (Math.Abs(num + 1) < tolerance)
             {

@@ -362,7 +362,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
         Arc sweepArc = GetArc(Transform.Identity);
         Polyline railPly = CurveUtilities.ArcToPolyline(sweepArc, 0.005);
 
-        Brep sweep = DALSALIORhino.GGRhino.mySweep1(new PolylineCurve(railPly), new PolylineCurve(outerPly), false, Vector3d.Unset, ModelContext.Tolerance);
+        Brep sweep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(new PolylineCurve(railPly), new PolylineCurve(outerPly), false, Vector3d.Unset, ModelContext.Tolerance);
         sweep.Transform(this.PositionTransform);
         return sweep;
     }

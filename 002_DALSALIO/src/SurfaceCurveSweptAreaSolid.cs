@@ -62,7 +62,7 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		CurveId = directrix.ann;
 		// The parameter bounds are filled only under this schema; otherwise they stay 0 and are
 		// still written as 0.
-		if (profile.anr.ags == DALSALIO.IFC.IfcSchema.schema2x3)
+		if (profile.anr.ags == DALSALIO.IFC.Schema.IFC2x3)
 		{
 			Interval interval = directrix.domain();
 			if (interval.IsValid)
@@ -118,7 +118,7 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		// interval.
 		Curve rail = ifcCurve.getCurve(new Interval(StartParam, EndParam));
 		Brep brep = null;
-		List<Curve> profileCurves = base.Profile.getProfileCurves(flip: true);
+		List<Curve> profileCurves = base.Profile.getProfileCurves(true);
 		List<Curve> startCaps = new List<Curve>();
 		List<Curve> endCaps = new List<Curve>();
 		List<Brep> breps = new List<Brep>();

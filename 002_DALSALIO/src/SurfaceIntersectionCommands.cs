@@ -501,6 +501,31 @@ internal static class SurfaceIntersectionCommands
         return string.Concat(str2, ResourceStrings.LookupString(24285));
     }
 
+    internal static Rhino.Geometry.Extrusion FromBrepMassComputation(Brep brep, double tolerance, bool flatInX)
+    {
+        return TryCreateExtrusion(brep, tolerance, flatInX);
+    }
+
+    internal static Rhino.Geometry.Extrusion convertBrepToExtrusion(Brep brep, double tolerance, bool flatInX)
+    {
+        return TryCreateExtrusion(brep, tolerance, flatInX);
+    }
+
+    internal static Rhino.Geometry.Extrusion makeNTextrusions(Brep brep, double tolerance, bool flatInX)
+    {
+        return TryCreateExtrusion(brep, tolerance, flatInX);
+    }
+
+    internal static Rhino.Geometry.Extrusion CreateExtrusion(Brep brep, double tolerance, bool flatInX)
+    {
+        return TryCreateExtrusion(brep, tolerance, flatInX);
+    }
+
+    internal static bool getOuterWire(Brep brep, ref Curve topCurve, List<Curve> profiles, ref Vector3d extrusionPathTan, double tolerance)
+    {
+        return TryGetExtrusionProfiles(brep, ref topCurve, profiles, ref extrusionPathTan, tolerance);
+    }
+
     /// <summary>
     /// Preconditions are a valid, closed solid. ShrinkFaces changes the caller's brep in place, so
     /// pass a copy if the original must stay as it was.
@@ -1318,6 +1343,11 @@ internal static class SurfaceIntersectionCommands
         Vector3d vector3d = brep.Faces[0].NormalAt(brep.Faces[0].Domain(0).Mid, brep.Faces[0].Domain(1).Mid);
         vector3d.Unitize();
         return ExtrudeFaces(brep, heightDist * vector3d, true, tolerance);
+    }
+
+    internal static Brep icf(Brep brep, Vector3d pathVector, bool brpBoth, double tolerance)
+    {
+        return ExtrudeFaces(brep, pathVector, brpBoth, tolerance);
     }
 
     /// <summary>

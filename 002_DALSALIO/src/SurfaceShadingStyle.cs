@@ -39,7 +39,7 @@ internal class SurfaceShadingStyle : IfcPresentationStyle, IStepSerializable2, I
 		entity.DiffuseColour = UtilityIFC.ent_id(fields[ptr++]);
 		// The reflectance field is read only outside IFC2x3, so the schema flag must match the
 		// file or later fields shift by one.
-		if (ModelContext.ExportFlag != Schema.IFC2_3)
+		if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2_3)
 			entity.ReflectanceMethod = UtilityIFC.parse_bool(fields[ptr++]);
 	}
 

@@ -63,7 +63,7 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 	internal Curve GetProfileCurve()
 	{
 		// Only the outer profile loop is used; inner loops are ignored for swept surfaces.
-		return ((DALSALIO.IFC.IfcProfileDef)anr.ahd[ProfileId]).getOuterProfileCurve(flip: true);
+		return ((DALSALIO.IFC.IfcProfileDef)anr.ahd[ProfileId]).getOuterProfileCurve(true);
 	}
 
 	internal Transform GetPlacementTransform()

@@ -51,8 +51,8 @@ internal class TrimmedSurface : IfcBoundedSurface
 	internal static void ParseFields(TrimmedSurface surface, List<string> fields, ref int index)
 	{
 		IfcBoundedSurface.parseFields(surface, fields, ref index);
-		StepValueConverter converter = UtilityIFC.Options;
-		surface.SurfaceReference = converter.ParseReference(fields[index++]);
+		IfcValueConverter converter = UtilityIFC.Options;
+		surface.SurfaceReference = converter.ParseId(fields[index++]);
 		surface.U1 = converter.ParseDouble(fields[index++]);
 		surface.V1 = converter.ParseDouble(fields[index++]);
 		surface.U2 = converter.ParseDouble(fields[index++]);

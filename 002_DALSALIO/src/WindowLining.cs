@@ -74,7 +74,7 @@ class WindowLining : PropertyDefinitionBase
     }
     internal static void ReadFields(WindowLining a, List<string> b, ref int c)
     {
-        IfcPropertySetDefinition.cze(a, b, ref c);
+        IfcPropertySetDefinition.ReadFields(a, b, ref c);
         a.FirstValue = UtilityIFC.Options.hgf(b[c++]);
         a.SecondValue = UtilityIFC.Options.hgf(b[c++]);
         a.ThirdValue = UtilityIFC.Options.hgf(b[c++]);

@@ -53,7 +53,7 @@ class WindowPanel : PropertyDefinitionBase
     /// </summary>
     internal static void ReadFields(WindowPanel a, List<string> b, ref int c)
     {
-        IfcPropertySetDefinition.cze(a, b, ref c);
+        IfcPropertySetDefinition.ReadFields(a, b, ref c);
         a.OperationType = (IfcWindowPanelOperationEnum)System.Enum.Parse(typeof(IfcWindowPanelOperationEnum),
             (b[c++].Replace(ResourceStrings.LookupString(8080), "")));
         a.PositionType = (IfcWindowPanelPositionEnum)System.Enum.Parse(typeof(IfcWindowPanelPositionEnum),

@@ -27,6 +27,7 @@ internal abstract class PresentationStyleBase : PresentationItemNamed, IColorful
   /// Always Color.Empty, so callers get no colour from these styles.
   /// </summary>
   public Color DrawingColour { get { return Color.Empty; } }
+  public Color Color { get { return DrawingColour; } }
 }
 
 /// <summary>

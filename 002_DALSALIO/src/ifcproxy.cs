@@ -113,7 +113,7 @@ internal class DuctFittingType : CableCarrierFittingTypeBase
   internal static void ParseFittingTypeFields(DuctFittingType fittingType, List<String> fields, ref int pos)
   {
     CableCarrierFittingTypeBase.ParseTypeBaseFields(fittingType, fields, ref pos);
-    fittingType.PredefinedTypeValue = (IfcDuctFittingTypeEnum)Enum.Parse(typeof(IfcDuctFittingTypeEnum), fields[pos++].Replace(UtilityIFC.Options.hft, ""));
+    fittingType.PredefinedTypeValue = (IfcDuctFittingTypeEnum)Enum.Parse(typeof(IfcDuctFittingTypeEnum), fields[pos++].Replace(".", ""));
   }
 
   internal static DuctFittingType Parse(string strDef)

@@ -24,7 +24,7 @@ namespace DALSALIO
         protected override LoadReturnCode OnLoad(ref string errorMessage)
         {
 			try {
-                dalsaLio.Util.GGRhinoUtil.init(this);
+                DALSALIO.GGRhinoUtil.init(this);
 			}
 			catch (Exception ex) {
 				Rhino.RhinoApp.Write(ex.Message);
@@ -37,7 +37,7 @@ namespace DALSALIO
         /// </summary>
         protected override void OnShutdown()
         {
-            dalsaLio.Util.GGRhinoUtil.unload();
+            DALSALIO.GGRhinoUtil.unload();
         }
 		
 		/// <summary>
@@ -55,7 +55,7 @@ namespace DALSALIO
         /// </summary>
         protected override bool ReadFile(string filename, int index, RhinoDoc doc, FileReadOptions options)
         {
-            dalsaLio.Util.GGRhinoUtil.ImportModel(filename, true);
+            DALSALIO.GGRhinoUtil.ImportModel(filename, true);
             // Tell Rhino that everything went well
             return true;
         }
@@ -72,7 +72,7 @@ namespace DALSALIO
 
         protected override void WriteDocument(RhinoDoc doc, BinaryArchiveWriter archive, FileWriteOptions options)
         {
-            List<string> ids = dalsaLio.Util.GGRhinoUtil.writeDoc();
+            List<string> ids = DALSALIO.GGRhinoUtil.writeDoc();
             // Nothing at all is written when there are no ids, so ReadDocument must cope with a
             // document that has no chunk for this plug-in.
             if (null != ids  &&  ids.Count>0) {
@@ -104,7 +104,7 @@ namespace DALSALIO
                         // stored count.
                         if (!string.IsNullOrEmpty(readId)) ids.Add(readId);
                     }
-                    if (ids.Count>0)  dalsaLio.Util.GGRhinoUtil.ReadDocument(ids);
+                    if (ids.Count>0)  DALSALIO.GGRhinoUtil.ReadDocument(ids);
                 }
             }
             catch (Exception) {
@@ -116,7 +116,7 @@ namespace DALSALIO
             // on ObjectPropertiesPage.
             if (null != pages   &&   typeof(ObjectPropertiesPage).GetProperty("SelectedObjects") != null) {
                 // We have a user interface panel that can display data about the selected object.
-                pages.Add(dalsaLio.Util.GGRhinoUtil.GetIFCPanel());
+                pages.Add(DALSALIO.GGRhinoUtil.GetIFCPanel());
             }
         }
         #endregion

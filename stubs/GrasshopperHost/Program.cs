@@ -1,11 +1,410 @@
-// Stand-in for the host program (see the README); it loads the plug-in and drives it.
+// Stand-in for the host program: loads a .gha as the host does and solves a definition file.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Grasshopper;
+using Grasshopper.GUI;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
+
 namespace GrasshopperHost
 {
+	/// <summary>
+	/// GrasshopperHost plugin.gha definition.txt. Each definition line places one object,
+	/// "id = ClassName 0=value 1=value …", an input given a number, "text", true/false, a point
+	/// x,y,z, a line x,y,z>x,y,z or a wire otherId.outputIndex (repeat an input to give it a list);
+	/// lines starting with ! act on an object as a user does (see Act). Every output of every
+	/// object is printed, with the runtime messages.
+	/// </summary>
 	internal static class Program
 	{
+		private static readonly List<Type> s_types = new List<Type>();
+		private static readonly Dictionary<string, IGH_DocumentObject> s_objects = new Dictionary<string, IGH_DocumentObject>();
+		private static readonly List<string> s_order = new List<string>();
+		private static GH_Document s_document;
+
+		[STAThread]
 		private static int Main(string[] args)
 		{
-			return 0;
+			if (args.Length != 2)
+			{
+				Console.Error.WriteLine("usage: GrasshopperHost <plugin.gha> <definition.txt>");
+				return 2;
+			}
+			Timer dialogs = new Timer();
+			dialogs.Interval = 100;
+			dialogs.Tick += AnswerDialogs;
+			dialogs.Start();
+			try
+			{
+				if (!Load(Path.GetFullPath(args[0])))
+					return 1;
+				s_document = new GH_Document();
+				Instances.DocumentServer.AddDocument(s_document);
+				Instances.ActiveCanvas.Document = s_document;
+				foreach (string line in File.ReadAllLines(args[1]))
+					Run(line.Trim());
+				Solve();
+				Print();
+				Instances.DocumentServer.RemoveDocument(s_document);
+				return 0;
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine(e);
+				return 1;
+			}
+		}
+
+		/// <summary>
+		/// Loads the plug-in as the host does: its assembly info, its priority loaders (any of which
+		/// may abort the load), then one instance of every public component and parameter class.
+		/// </summary>
+		private static bool Load(string path)
+		{
+			Assembly assembly = Assembly.LoadFrom(path);
+			Type[] types;
+			try
+			{
+				types = assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types.Where(t => t != null).ToArray();
+				Console.WriteLine("{0} types failed to load", e.Types.Count(t => t == null));
+			}
+			s_types.AddRange(types);
+			s_types.AddRange(typeof(GH_Component).Assembly.GetTypes());
+
+			foreach (Type type in types.Where(t => typeof(GH_AssemblyInfo).IsAssignableFrom(t) && !t.IsAbstract))
+			{
+				GH_AssemblyInfo info = (GH_AssemblyInfo)Activator.CreateInstance(type);
+				Console.WriteLine("plug-in {0}: {1}", info.Name, info.Description);
+			}
+			foreach (Type type in types.Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
+			{
+				GH_AssemblyPriority priority = (GH_AssemblyPriority)Activator.CreateInstance(type);
+				if (priority.PriorityLoad() == GH_LoadingInstruction.Abort)
+				{
+					Console.WriteLine("{0}.PriorityLoad aborted the load", type.Name);
+					return false;
+				}
+			}
+
+			foreach (string category in Instances.ComponentServer.Categories())
+				Console.WriteLine("category {0}", category);
+
+			int components = 0, parameters = 0, failed = 0;
+			foreach (Type type in types.Where(t => t.IsPublic && !t.IsAbstract && !t.ContainsGenericParameters && typeof(IGH_DocumentObject).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null))
+			{
+				try
+				{
+					object obj = Activator.CreateInstance(type);
+					if (obj is GH_Component)
+						components++;
+					else if (obj is IGH_Param)
+						parameters++;
+				}
+				catch (Exception e)
+				{
+					failed++;
+					Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+					Console.WriteLine("cannot create {0}: {1}", type.Name, inner.Message);
+				}
+			}
+			Console.WriteLine("created {0} components and {1} parameters ({2} failed)", components, parameters, failed);
+			return true;
+		}
+
+		private static readonly Regex s_objectLine = new Regex(@"^(\w+)\s*=\s*([\w.]+)\s*(.*)$");
+		private static readonly Regex s_token = new Regex("[^\\s\"]*\"(?:[^\"\\\\]|\\\\.)*\"|\\S+");
+
+		/// <summary>Runs one definition line: an object with its inputs, or a user action on an object.</summary>
+		private static void Run(string line)
+		{
+			if (line.Length == 0 || line.StartsWith("#"))
+				return;
+			List<string> tokens = s_token.Matches(line).Cast<Match>().Select(m => m.Value).ToList();
+			if (line.StartsWith("!"))
+			{
+				Solve();
+				Act(tokens);
+				s_fileAnswer = null;
+				return;
+			}
+			Match match = s_objectLine.Match(line);
+			if (!match.Success)
+				throw new FormatException("cannot read line: " + line);
+			string id = match.Groups[1].Value;
+			string name = match.Groups[2].Value;
+			Type type = s_types.FirstOrDefault(t => t.FullName == name) ?? s_types.FirstOrDefault(t => t.Name == name);
+			if (type == null)
+				throw new FormatException("no class " + name);
+			IGH_DocumentObject obj = (IGH_DocumentObject)Activator.CreateInstance(type);
+			s_objects.Add(id, obj);
+			s_order.Add(id);
+			s_document.AddObject(obj, false);
+
+			foreach (string token in s_token.Matches(match.Groups[3].Value).Cast<Match>().Select(m => m.Value))
+			{
+				int eq = token.IndexOf('=');
+				int index;
+				if (eq < 0 || !int.TryParse(token.Substring(0, eq), out index))
+					throw new FormatException("cannot read input " + token);
+				IGH_Param input = Input(obj, index);
+				string value = token.Substring(eq + 1);
+				IGH_Param source = Wire(value);
+				if (source != null)
+					input.AddSource(source);
+				else
+					((IGH_ParamHost)input).Given.Add(Value(value));
+			}
+		}
+
+		private static IGH_Param Input(IGH_DocumentObject obj, int index)
+		{
+			GH_Component component = obj as GH_Component;
+			if (component != null)
+				return component.Params.Input[index];
+			if (index != 0)
+				throw new FormatException(obj.NickName + " has one input only");
+			return (IGH_Param)obj;
+		}
+
+		private static IGH_Param Output(IGH_DocumentObject obj, int index)
+		{
+			GH_Component component = obj as GH_Component;
+			if (component != null)
+				return component.Params.Output[index];
+			return (IGH_Param)obj;
+		}
+
+		/// <summary>A wire written otherId.outputIndex, or null.</summary>
+		private static IGH_Param Wire(string value)
+		{
+			Match match = Regex.Match(value, @"^([A-Za-z_]\w*)\.(\d+)$");
+			IGH_DocumentObject source;
+			if (!match.Success || !s_objects.TryGetValue(match.Groups[1].Value, out source))
+				return null;
+			return Output(source, int.Parse(match.Groups[2].Value));
+		}
+
+		/// <summary>A typed value: "text", true/false, a number, a point x,y,z or a line x,y,z>x,y,z.</summary>
+		private static object Value(string value)
+		{
+			if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
+				return Regex.Unescape(value.Substring(1, value.Length - 2));
+			if (value == "true" || value == "false")
+				return value == "true";
+			double number;
+			if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+				return number;
+			GH_Point point = new GH_Point();
+			if (point.CastFrom(value))
+				return point.Value;
+			GH_Line line = new GH_Line();
+			if (line.CastFrom(value))
+				return line.Value;
+			throw new FormatException("cannot read value " + value);
+		}
+
+		/// <summary>Text of an action's word, with its quotes taken off.</summary>
+		private static string Text(string token)
+		{
+			return token.Length >= 2 && token.StartsWith("\"") && token.EndsWith("\"") ? (string)Value(token) : token;
+		}
+
+		/// <summary>Solves what is new or expired.</summary>
+		private static void Solve()
+		{
+			s_document.NewSolution(false);
+		}
+
+		/// <summary>
+		/// A user action: "!menu id "item text" ["choice"]" opens the object's context menu and clicks
+		/// the item; where the item holds a picker, the choice is selected in it and Enter pressed,
+		/// otherwise the choice is the file name typed into a file dialog the click opens.
+		/// "!doubleclick id ["file"]" double-clicks the object, the file answering a file dialog.
+		/// "id.N" instead of "id" acts on input N of component id.
+		/// </summary>
+		private static void Act(List<string> tokens)
+		{
+			IGH_DocumentObject obj;
+			Match input = Regex.Match(tokens.Count < 2 ? "" : tokens[1], @"^(\w+)\.(\d+)$");
+			if (tokens.Count < 2 || !s_objects.TryGetValue(input.Success ? input.Groups[1].Value : tokens[1], out obj))
+				throw new FormatException("cannot read action " + string.Join(" ", tokens));
+			if (input.Success)
+				obj = Input(obj, int.Parse(input.Groups[2].Value));
+			Console.WriteLine(string.Join(" ", tokens));
+			if (tokens[0] == "!doubleclick")
+			{
+				s_fileAnswer = tokens.Count > 2 ? Text(tokens[2]) : null;
+				Console.WriteLine("  {0}", obj.Attributes.RespondToMouseDoubleClick(Instances.ActiveCanvas, new GH_CanvasMouseEvent(MouseButtons.Left)));
+				return;
+			}
+			if (tokens[0] != "!menu" || tokens.Count < 3)
+				throw new FormatException("unknown action " + tokens[0]);
+			string text = Text(tokens[2]);
+			ContextMenuStrip menu = new ContextMenuStrip();
+			((GH_DocumentObject)obj).AppendMenuItems(menu);
+			ToolStripMenuItem item = Find(menu.Items, text);
+			GH_MenuCustomControl picker = item != null ? Pickers(item.DropDownItems).FirstOrDefault() : Pickers(menu.Items).FirstOrDefault(p => p.Control.GetType().Name == text || p.Control.Name == text);
+			s_fileAnswer = picker == null && tokens.Count > 3 ? Text(tokens[3]) : null;
+			if (item != null)
+				item.PerformClick();
+			if (item == null && picker == null)
+			{
+				Console.WriteLine("  no menu item {0}", tokens[2]);
+				return;
+			}
+			if (picker != null)
+			{
+				if (tokens.Count > 3)
+					Choose(picker.Control, Text(tokens[3]));
+				picker.OnKeyDown(new KeyEventArgs(Keys.Enter));
+			}
+			if (item != null)
+				item.DropDown.Close();
+		}
+
+		private static string s_fileAnswer;
+
+		/// <summary>
+		/// Answers the modal dialogs the plug-in opens, as a user would: a file dialog gets the file
+		/// name given with the action typed in and its Save/Open button pressed (cancelled when none
+		/// was given); a message box is read out and its first button pressed. The controls are
+		/// reached through the fields of the framework's own dialogs.
+		/// </summary>
+		private static void AnswerDialogs(object sender, EventArgs e)
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+			{
+				FileDialog dialog = Field(form, "owner") as FileDialog;
+				if (dialog != null)
+				{
+					Console.WriteLine("  file dialog: {0}", s_fileAnswer ?? "cancelled");
+					if (s_fileAnswer == null)
+					{
+						form.DialogResult = DialogResult.Cancel;
+						continue;
+					}
+					((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(s_fileAnswer);
+					s_fileAnswer = null;
+					((Button)Field(dialog, "openSaveButton")).PerformClick();
+					continue;
+				}
+				Button[] buttons = Field(form, "buttons") as Button[];
+				Console.WriteLine("  message: {0}", Field(form, "msgbox_text") ?? form.Text);
+				if (buttons != null && buttons.Length > 0 && buttons[0] != null)
+					buttons[0].PerformClick();
+				else
+					form.DialogResult = DialogResult.OK;
+			}
+		}
+
+		private static object Field(object obj, string name)
+		{
+			for (Type type = obj.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field.GetValue(obj);
+			}
+			return null;
+		}
+
+		private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem entry in items)
+			{
+				ToolStripMenuItem item = entry as ToolStripMenuItem;
+				if (item == null)
+					continue;
+				if (item.Text == text)
+					return item;
+				ToolStripMenuItem inner = Find(item.DropDownItems, text);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		private static IEnumerable<GH_MenuCustomControl> Pickers(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem entry in items)
+				if (entry is ToolStripControlHost && entry.Tag is GH_MenuCustomControl)
+					yield return (GH_MenuCustomControl)entry.Tag;
+		}
+
+		/// <summary>Selects the entry with this text in the picker's first list, or types it into its first text field.</summary>
+		private static void Choose(Control control, string choice)
+		{
+			foreach (Control child in All(control))
+			{
+				ListBox list = child as ListBox;
+				if (list != null)
+				{
+					for (int i = 0; i < list.Items.Count; i++)
+						if (list.GetItemText(list.Items[i]) == choice)
+						{
+							list.SelectedIndex = i;
+							return;
+						}
+				}
+				ComboBox combo = child as ComboBox;
+				if (combo != null)
+				{
+					for (int i = 0; i < combo.Items.Count; i++)
+						if (combo.GetItemText(combo.Items[i]) == choice)
+						{
+							combo.SelectedIndex = i;
+							return;
+						}
+				}
+				if (child is TextBoxBase || child is NumericUpDown)
+				{
+					child.Text = choice;
+					return;
+				}
+			}
+			Console.WriteLine("  no choice {0}", choice);
+		}
+
+		private static IEnumerable<Control> All(Control control)
+		{
+			yield return control;
+			foreach (Control child in control.Controls)
+				foreach (Control inner in All(child))
+					yield return inner;
+		}
+
+		/// <summary>Prints every output of every object and the runtime messages of it and its inputs.</summary>
+		private static void Print()
+		{
+			foreach (string id in s_order)
+			{
+				IGH_DocumentObject obj = s_objects[id];
+				Console.WriteLine("{0} = {1}", id, obj.GetType().Name);
+				GH_Component component = obj as GH_Component;
+				List<IGH_Param> outputs = component != null ? component.Params.Output : new List<IGH_Param> { (IGH_Param)obj };
+				for (int i = 0; i < outputs.Count; i++)
+				{
+					List<string> items = outputs[i].VolatileData.AllData(false).Select(g => g == null ? "null" : g.ToString()).ToList();
+					Console.WriteLine("  {0} {1} ({2}): {3}", i, outputs[i].NickName, items.Count, string.Join(" | ", items));
+				}
+				List<GH_ActiveObject> sources = new List<GH_ActiveObject> { (GH_ActiveObject)obj };
+				if (component != null)
+					sources.AddRange(component.Params.Input.Cast<GH_ActiveObject>());
+				foreach (GH_ActiveObject source in sources)
+					foreach (GH_RuntimeMessageLevel level in new[] { GH_RuntimeMessageLevel.Error, GH_RuntimeMessageLevel.Warning, GH_RuntimeMessageLevel.Remark })
+						foreach (string message in source.RuntimeMessages(level))
+							Console.WriteLine("  {0}{1}: {2}", source == obj ? "" : source.NickName + " ", level, message);
+			}
 		}
 	}
 }

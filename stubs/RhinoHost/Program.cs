@@ -1,11 +1,129 @@
-// Stand-in for the host program (see the README); it loads the plug-in and drives it.
+// Stand-in for the host program (see the README): loads a plug-in (.rhp) as the host does and
+// runs typed command lines from a script file or standard input.
+//   RhinoHost <plugin.rhp> [script]
+// A line is a command name and the answers to its prompts ("prireVikFindId 0aBcD…"). Besides the
+// plug-in's commands there are _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm> and _List.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Rhino;
+using Rhino.Commands;
+using Rhino.DocObjects;
+using Rhino.Runtime;
+
 namespace RhinoHost
 {
 	internal static class Program
 	{
+		[STAThread]
 		private static int Main(string[] args)
 		{
-			return 0;
+			if (args.Length < 1 || args.Length > 2)
+			{
+				Console.Error.WriteLine("usage: RhinoHost <plugin.rhp> [script]");
+				return 2;
+			}
+			string dir = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+			{
+				string f = Path.Combine(dir, new AssemblyName(e.Name).Name + ".dll");
+				return File.Exists(f) ? Assembly.LoadFrom(f) : null;
+			};
+			string error;
+			Rhino.PlugIns.PlugIn plugin;
+			try { plugin = HostUtils.LoadPlugIn(args[0], out error); }
+			catch (Exception ex) { plugin = null; error = ex.Message; }
+			if (plugin == null)
+			{
+				Console.Error.WriteLine("Plug-in not loaded: " + error);
+				return 1;
+			}
+			HostUtils.RegisterBuiltIn("Import", Import);
+			HostUtils.RegisterBuiltIn("Save", Save);
+			HostUtils.RegisterBuiltIn("SaveAs", Save);
+			HostUtils.RegisterBuiltIn("Open", Open);
+			HostUtils.RegisterBuiltIn("List", List);
+
+			TextReader input = args.Length > 1 ? new StreamReader(args[1]) : Console.In;
+			int failures = 0;
+			string line;
+			while ((line = input.ReadLine()) != null)
+			{
+				if (line.Trim().Length == 0) continue;
+				RhinoApp.WriteLine("Command: " + line.Trim());
+				Result rc;
+				try { rc = HostUtils.RunCommandLine(line); }
+				catch (Exception ex)
+				{
+					RhinoApp.WriteLine(ex.ToString());
+					rc = Result.Failure;
+				}
+				if (rc != Result.Success) failures++;
+				RhinoApp.WriteLine("Result: " + rc);
+			}
+			try { HostUtils.ShutDown(); }
+			catch (Exception ex) { RhinoApp.WriteLine(ex.ToString()); }
+			return failures == 0 ? 0 : 1;
+		}
+
+		/// <summary>The next word that is not an option setting (Name=Value).</summary>
+		static string FileWord()
+		{
+			string f = HostUtils.NextWord();
+			while (f != null && f.Contains("=")) f = HostUtils.NextWord();
+			if (string.IsNullOrEmpty(f)) RhinoApp.WriteLine("A file name is needed.");
+			return f;
+		}
+
+		static Result Import(RhinoDoc doc)
+		{
+			string f = FileWord();
+			if (f == null) return Result.Cancel;
+			return HostUtils.ImportFile(f) ? Result.Success : Result.Failure;
+		}
+
+		static Result Save(RhinoDoc doc)
+		{
+			string f = FileWord();
+			if (f == null) return Result.Cancel;
+			return HostUtils.SaveDocument(f) ? Result.Success : Result.Failure;
+		}
+
+		static Result Open(RhinoDoc doc)
+		{
+			string f = FileWord();
+			if (f == null) return Result.Cancel;
+			if (HostUtils.OpenDocument(f)) return Result.Success;
+			RhinoApp.WriteLine("Not a .3dm file of this host: " + f);
+			return Result.Failure;
+		}
+
+		/// <summary>Layers, then objects: id, type, layer and name, each user string on a line of its own.</summary>
+		static Result List(RhinoDoc doc)
+		{
+			foreach (Layer l in doc.Layers)
+			{
+				if (l.IsDeleted) continue;
+				RhinoApp.WriteLine("Layer " + l.LayerIndex + " \"" + l.FullPath + "\"");
+				WriteStrings(l.GetUserStrings());
+			}
+			int n = 0;
+			foreach (RhinoObject o in doc.Objects)
+			{
+				Layer l = doc.Layers[o.Attributes.LayerIndex];
+				string type = o is InstanceObject ? "Instance" : (o.Geometry == null ? "None" : o.Geometry.GetType().Name);
+				RhinoApp.WriteLine("Object " + o.Id + " " + type + " layer \"" + (l == null ? "" : l.FullPath) + "\" name \"" + o.Attributes.Name + "\"" + (o.IsHidden ? " hidden" : ""));
+				WriteStrings(o.Attributes.GetUserStrings());
+				n++;
+			}
+			RhinoApp.WriteLine(n + " objects");
+			return Result.Success;
+		}
+
+		static void WriteStrings(System.Collections.Specialized.NameValueCollection strings)
+		{
+			foreach (string k in strings.AllKeys) RhinoApp.WriteLine("  " + k + " = " + strings[k]);
 		}
 	}
 }

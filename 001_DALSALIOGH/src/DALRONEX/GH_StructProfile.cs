@@ -2,7 +2,7 @@ using System;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;
-using DALRONEX.Structure.Props;
+using DALSALIO.Structure.Props;
 
 namespace DALRONEX
 {

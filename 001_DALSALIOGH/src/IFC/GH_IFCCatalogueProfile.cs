@@ -17,10 +17,7 @@ using System.Drawing;
 using Rhino.DocObjects;
 
 using DALSALIO.IFC;
-using DALSALIO.GH.IFC2x3;
-using DALSALIO.GH.Steel;
 
-using DALSALIO.GH.Utility;
 using Grasshopper.Kernel.Types;
 using DALSALIO.Forms;
 using Grasshopper.GUI;
@@ -80,6 +77,11 @@ namespace DALSALIO.GH.IFC
             ExpireSolution(true);
             return gValProfile;
         }
+
+        /// <summary>
+        /// Rebuilds the profile when a document is added, so it lives in that document's model.
+        /// </summary>
+        internal void ggiGupdatehack() { ReconstructProfile(); }
 
         internal virtual GH_IFCProfileDef getGH(IfcProfileDef pd) { return new GH_IFCProfileDef(pd); }
 

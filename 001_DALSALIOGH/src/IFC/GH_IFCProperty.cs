@@ -2,7 +2,6 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using DALSALIO.IFC;
-using DALSALIO.IO;
 using DALSALIO;
 
 namespace DALSALIO.GH.IFC

@@ -1,7 +1,6 @@
 using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
-using IGG.Rhino.Rhino;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
@@ -34,7 +33,7 @@ namespace DALSALIO.GH.IFC
         /// Fills exactly one geometry slot (Brep, mesh, curve or point), tried in a fixed order of
         /// preference. Every exception is swallowed, so a failure leaves the slots empty.
         /// </summary>
-        internal override void setGeom(MeshSpecs.SpecType meshSettings)
+        internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
             _isRepGeom = true;
             try
@@ -43,7 +42,7 @@ namespace DALSALIO.GH.IFC
 
                 // With ExportMedium a unified Brep is tried first, and a non-null result ends the
                 // method.
-                if (meshSettings == MeshSpecs.SpecType.ExportMedium)
+                if (meshSettings == MeshGenerator.MeshQuality.ExportMedium)
                 {
                     _isUnifiedGeom = true;
                     _rb = hmm.GetBrep(true);
@@ -63,10 +62,10 @@ namespace DALSALIO.GH.IFC
                 }
                 // The single geometry is fetched whenever ExportMedium is requested or no mesh was
                 // produced.
-                if (meshSettings == MeshSpecs.SpecType.ExportMedium || _mesh == null)
+                if (meshSettings == MeshGenerator.MeshQuality.ExportMedium || _mesh == null)
                 {
 
-                    var ass = hmm.getGeom(meshSettings == MeshSpecs.SpecType.ExportMedium);
+                    var ass = hmm.getGeom(meshSettings == MeshGenerator.MeshQuality.ExportMedium);
                     if (ass != null)
                     {
                         // The geometry is duplicated so that assigning it here never aliases the

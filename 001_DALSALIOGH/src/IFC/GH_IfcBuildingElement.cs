@@ -62,8 +62,8 @@ namespace DALSALIO.GH.IFC
     /// </summary>
     public class GH_IFCSlab : GH_IFCBuildingElement
     {
-        internal override MeshSpecs.SpecType MeshSettings
-        { get { return MeshSpecs.SpecType.ExportMedium; } }
+        internal override MeshGenerator.MeshQuality MeshSettings
+        { get { return MeshGenerator.MeshQuality.ExportMedium; } }
 
         public GH_IFCSlab()
         {

@@ -186,4 +186,14 @@ namespace DALSALIO.GH.IFC
             return null;
         }
     }
+
+    // The interfaces the goos implement, each with the members the goos give.
+    public interface IGH_IFCEntity { }
+    public interface IGH_IFCValue { IfcValue IfcValue { get; } }
+    public interface IGH_IFC_IfcResourceObjectSelectWrapper { IfcResourceObjectSelect __IfcResourceObjectSelect { get; } }
+    public interface IGH_IFC_IfcLayeredItemWrapper { IfcLayeredItem __IfcLayeredItem { get; } }
+    public interface IGH_IFC_IfcMaterialSelectWrapper { IfcMaterialSelect IfcMaterialSelect { get; } }
+    public interface IGH_IfcUnit { IfcUnit IfcUnit { get; } }
+    public interface IGH_IfcStyleAssignment { IfcStyleAssignmentSelect IfcStyleAssignment { get; } }
+    public interface IGH_IfcExternalReference { IfcResourceObjectSelect IfcResourceObjectSelect { get; } }
 }

@@ -2,7 +2,6 @@ using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Attributes;
 using Grasshopper.Kernel.Types;
-using IGG.Rhino.Rhino;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;

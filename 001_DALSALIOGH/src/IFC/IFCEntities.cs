@@ -652,7 +652,7 @@ namespace DALSALIO.GH.IFC
         internal GH_IFCProductRepresentation(GH_IFCProductRepresentation other) : this((DALSALIO.IFC.IfcProductRepresentation)(object)other.Value) { }
     }
 
-    public class GH_IFCRepresentation : GH_IFCGEntity, IGH_PreviewData
+    public class GH_IFCRepresentation : GH_IFCGEntity, IGH_IFC_IfcLayeredItemWrapper
     {
         public GH_IFCRepresentation() { }
         internal GH_IFCRepresentation(DALSALIO.IFC.IfcRepresentation entity) : base(entity) { }
@@ -662,7 +662,7 @@ namespace DALSALIO.GH.IFC
         /// The preview gets the representation as a layered item; it is null when the
         /// representation is not one.
         /// </summary>
-        DALSALIO.IFC.IfcLayeredItem IGH_PreviewData.layerMeshes { get { return this.Value as DALSALIO.IFC.IfcLayeredItem; } }
+        DALSALIO.IFC.IfcLayeredItem IGH_IFC_IfcLayeredItemWrapper.__IfcLayeredItem { get { return this.Value as DALSALIO.IFC.IfcLayeredItem; } }
     }
 
     public class GH_IFCStyledRepresentation : GH_IFCRepresentation
@@ -722,7 +722,7 @@ namespace DALSALIO.GH.IFC
         /// The base class fills in the mesh first; this only meshes the boolean solid when the base
         /// left no mesh and a solid exists.
         /// </summary>
-        internal override void setGeom(DALSALIO.IFC.IfcMeshSettings meshSettings)
+        internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
             base.setGeom(meshSettings);
             if (mesh != null || solid == null) { return; }
@@ -779,10 +779,10 @@ namespace DALSALIO.GH.IFC
         /// An existing result is kept unless the settings are GEOMETRY_DEPENDENT, which forces the
         /// face set to be meshed again every call.
         /// </summary>
-        internal override void setGeom(DALSALIO.IFC.IfcMeshSettings meshSettings)
+        internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
             bool done = base.done;
-            if (done && meshSettings != DALSALIO.IFC.IfcMeshSettings.GEOMETRY_DEPENDENT)
+            if (done && meshSettings != MeshGenerator.MeshQuality.GEOMETRY_DEPENDENT)
             {
                 return;
             }

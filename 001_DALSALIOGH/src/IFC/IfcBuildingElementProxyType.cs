@@ -2,14 +2,12 @@ using System;
 using Rhino.Geometry;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
-using GGMath = DALSALIO.GH.Geometry.Math;
 using Grasshopper.Kernel.Parameters;
 using DALSALIO;
 using DALSALIO.IFC;
 using System.Drawing.Imaging;
 using Rhino.Geometry.Collections;
 using Grasshopper.Kernel.Special;
-using IGGV;
 
 namespace DALSALIO.GH.IFC
 {

@@ -4,7 +4,6 @@ using Grasshopper.Kernel;
 
 using Rhino.Geometry;
 
-using GH_DALSALIO;
 
 using DALSALIO.IFC;
 using DALSALIO.Properties;

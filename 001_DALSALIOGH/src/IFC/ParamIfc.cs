@@ -16,7 +16,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCStairFlightType> m_old_options = new List<GH_IFCStairFlightType>();
 
         public ParamIfcStairFlightType()
-          : base(new GH_InstanceDescription("IFC Stair Flight Type", "IFC", "IFC Stair Flight Type", ComponentInfo.Category.NAME, ComponentInfo.Description))
+          : base(new GH_InstanceDescription("IFC Stair Flight Type", "IFC", "IFC Stair Flight Type", ComponentInfo.Category, ComponentInfo.Description))
         {
         }
 
@@ -133,7 +133,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCStairType> m_old_options = new List<GH_IFCStairType>();
 
         public ParamIfcStairType()
-          : base(new GH_InstanceDescription("IFC Stair Type", "IFC", "IFC Stair Type", ComponentInfo.Category.NAME, ComponentInfo.Description))
+          : base(new GH_InstanceDescription("IFC Stair Type", "IFC", "IFC Stair Type", ComponentInfo.Category, ComponentInfo.Description))
         {
         }
 
@@ -214,7 +214,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCWallTypeEnum> m_old_options = new List<GH_IFCWallTypeEnum>();
 
         public ParamIfcWallType()
-          : base(new GH_InstanceDescription("IfcWallType", "IFC", "IfcWallType", ComponentInfo.Category.NAME, ComponentInfo.Description))
+          : base(new GH_InstanceDescription("IfcWallType", "IFC", "IfcWallType", ComponentInfo.Category, ComponentInfo.Description))
         {
         }
 
@@ -308,7 +308,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCMechanicalFastenerTypeEnum> m_old_options = new List<GH_IFCMechanicalFastenerTypeEnum>();
 
         public ParamIfcMechanicalFastenerType()
-          : base(new GH_InstanceDescription("IfcMechanicalFastenerType", "IFC", "IfcMechanicalFastenerType", ComponentInfo.Category.NAME, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
+          : base(new GH_InstanceDescription("IfcMechanicalFastenerType", "IFC", "IfcMechanicalFastenerType", ComponentInfo.Category, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
         {
         }
 
@@ -385,7 +385,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCReinforcingBarRole> m_old_options = new List<GH_IFCReinforcingBarRole>();
 
         public ParamIfcReinforcingBarRole()
-          : base(new GH_InstanceDescription("IfcReinforcingBarRole", "IFC", "IfcReinforcingBarRole", ComponentInfo.Category.NAME, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
+          : base(new GH_InstanceDescription("IfcReinforcingBarRole", "IFC", "IfcReinforcingBarRole", ComponentInfo.Category, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
         {
         }
 
@@ -471,7 +471,7 @@ namespace DALSALIO.GH.IFC
         /// parameter, so the two look identical on the canvas; only the GUID tells them apart.
         /// </summary>
         public ParamIfcReinforcingBarSurface()
-          : base(new GH_InstanceDescription("IfcReinforcingBarRole", "IFC", "IfcReinforcingBarRole", ComponentInfo.Category.NAME, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
+          : base(new GH_InstanceDescription("IfcReinforcingBarRole", "IFC", "IfcReinforcingBarRole", ComponentInfo.Category, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
         {
         }
 
@@ -550,7 +550,7 @@ namespace DALSALIO.GH.IFC
         protected List<GH_IFCTendonType> m_old_options = new List<GH_IFCTendonType>();
 
         public ParamIfcTendonType()
-          : base(new GH_InstanceDescription("IfcTendonType", "IFC", "IfcTendonType", ComponentInfo.Category.NAME, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
+          : base(new GH_InstanceDescription("IfcTendonType", "IFC", "IfcTendonType", ComponentInfo.Category, ComponentInfo.Description + "Ifc Mechanical Fastener Type"))
         {
         }
 

@@ -19,7 +19,6 @@ using Rhino.Geometry;
 using Rhino.Geometry.Collections;
 using Rhino.Runtime;
 
-using IGG.Rhino;
 
 using DALSALIO.IFC;
 using DALSALIO.Forms;

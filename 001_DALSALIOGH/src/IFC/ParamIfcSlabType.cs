@@ -1,10 +1,10 @@
 using Grasshopper.Kernel;
+using Grasshopper.GUI;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DALSALIO.Forms;
 using IfcSlabType = DALSALIO.IFC.IfcSlabTypeEnum;
-using GH_TypeConverter = DALSALIO.Utils.GH_TypeConverter;
 using static DALSALIO.GH.IFC.Headers;
 
 namespace DALSALIO.GH.IFC

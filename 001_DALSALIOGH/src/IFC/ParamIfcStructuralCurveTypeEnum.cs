@@ -16,7 +16,7 @@ using IfcStructuralCurveTypeEnum = DALSALIO.IFC.IfcStructuralCurveTypeEnum;
 using DALSALIO.IFC; 
 using DALSALIO.Forms;
 using DALSALIO.Properties;
-using ggGHp = ggCommon.ggGHBasic;
+using ggGHp = DALSALIO.GH.ggGHBasic;
 using Txt = DALSALIO.Localizations.ggAlpha3;
 using Res = DALSALIO.Localizations.ggBeta3;
 

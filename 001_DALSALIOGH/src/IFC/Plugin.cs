@@ -139,7 +139,7 @@ public class GH_IFCPoint : GH_IFCGeometricRepresentationItem
         // read below.
         if (!geometryReady)
         {
-            setGeom(IfcGeometry.Level.Full);
+            setGeom(MeshGenerator.MeshQuality.Full);
         }
         if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_point))
         {
@@ -202,7 +202,7 @@ public class GH_IFCVertex : GH_IFCTopologicalRepresentationItem
         // The location is available only after the full geometry level is loaded.
         if (!geometryLoaded)
         {
-            setGeom(IfcGeometry.Level.Full);
+            setGeom(MeshGenerator.MeshQuality.Full);
         }
         if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_point))
         {
@@ -256,7 +256,7 @@ public class GH_IFCEdgeCurve : GH_IFCTopologicalRepresentationItem
         // always returns false.
         if (!geometryLoaded)
         {
-            setGeom(IfcGeometry.Level.Full);
+            setGeom(MeshGenerator.MeshQuality.Full);
         }
         target = default(T);
         return false;
@@ -297,7 +297,7 @@ public class GH_IFCFace : GH_IFCTopologicalRepresentationItem
         // As with edges, faces load their geometry but never convert, so casting always fails.
         if (!geometryLoaded)
         {
-            setGeom(IfcGeometry.Level.Full);
+            setGeom(MeshGenerator.MeshQuality.Full);
         }
         target = default(T);
         return false;
@@ -337,7 +337,7 @@ public class GH_IFCBoundedCurve : GH_IFCGeometricRepresentationItem
     {
         if (!geometryLoaded)
         {
-            setGeom(IfcGeometry.Level.Full);
+            setGeom(MeshGenerator.MeshQuality.Full);
         }
         if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_curve))
         {

@@ -9,7 +9,6 @@ using Rhino.Geometry;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
-using IGG.Rhino;
 
 using DALSALIO.IFC;
 

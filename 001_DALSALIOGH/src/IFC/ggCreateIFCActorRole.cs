@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using DALSALIO.GH.IFC;
 using DALSALIO.IFC;
-using DALSALIO.UI;
 using GH_IO.Serialization;
 using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
-using ggYikes.UI;
 
 namespace DALSALIO.GH.IFC
 {

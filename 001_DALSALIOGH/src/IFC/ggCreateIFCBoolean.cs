@@ -3,7 +3,6 @@ using System.Drawing;
 using Grasshopper.Kernel;
 using DALSALIO.GH.IFC;
 using Grasshopper.Kernel.Types;
-using DALSALIO.GH.Parameters;
 using DALSALIO.IFC;
 using GH_IO.Serialization;
 

@@ -12,7 +12,6 @@ using Rhino;
 using Grasshopper.GUI;
 using Grasshopper.GUI.Canvas;
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.IFC.Elements;
 
 namespace DALSALIO.GH.IFC
 {

@@ -7,7 +7,6 @@ using DALSALIO.Properties;
 using GH_IO.Serialization;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
-using ggYikes.UI;
 using Grasshopper.Kernel.Parameters;
 
 namespace DALSALIO.GH.IFC

@@ -5,7 +5,6 @@ using Rhino.Geometry;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
-using DALSALIO.GH.Parameters;
 
 namespace DALSALIO.GH.IFC
 {

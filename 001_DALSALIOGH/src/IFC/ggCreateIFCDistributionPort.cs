@@ -6,6 +6,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
+using static DALSALIO.GH.ggGHBasic;
 using DALSALIO.Properties;
 
 using Rhino.Geometry;

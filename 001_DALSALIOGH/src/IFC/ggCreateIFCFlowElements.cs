@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DALSALIO.IFC;
-using DALSALIO.IFC.Shared;
 
 namespace DALSALIO.GH.IFC
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
+using static DALSALIO.GH.ggGHBasic;
 using DALSALIO.Properties;
 
 using Rhino.Geometry;

@@ -16,7 +16,7 @@ namespace DALSALIO.GH.IFC
   /// Builds an IfcGrid from raw curves and tags, projecting every axis onto the placement plane
   /// before export.
   /// </summary>
-  public class ggCreateIFCGrid : ggGH.ggGuidComp
+  public class ggCreateIFCGrid : ggGuidComp
   {
     public ggCreateIFCGrid()
       : base("Grid", "IFC Grid", @"IfcGrid entity IfcGrid is a spatial planning structure to support the positional relationship between building elements. IfcGrid can be assigned to several spatial structure elements. A grid is composed by using two sets of axes: U axis and V axis. The U axis is the major orientation specified by IfcGrid.UAxes, and the V axis is minor orientation specified by IfcGrid.VAxes. A grid intersection between two axes is optionally defined by IfcGrid.WAxes. ...", "WYMIFCGrid", "PRIREVIKGrid")
@@ -55,8 +55,8 @@ namespace DALSALIO.GH.IFC
             string[] names = System.Enum.GetNames(typeof(IfcGridTypeEnum));
             // The integer input maps onto IfcGridTypeEnum by value, so reordering that enum
             // changes what saved definitions mean.
-            if (pManager.AddIntegerParameter("PredefinedType", "PredefinedType", "IfcGridType\r\n" + ggGH.ggGHBasic.html_table_items(names), GH_ParamAccess.item, (int)IfcGridTypeEnum.RECTANGULAR) >= 0)
-              ggGH.ggGHBasic.created_GH_IntegerParams((pI = pManager[11] as Param_Integer), names);
+            if (pManager.AddIntegerParameter("PredefinedType", "PredefinedType", "IfcGridType\r\n" + ggGHBasic.html_table_items(names), GH_ParamAccess.item, (int)IfcGridTypeEnum.RECTANGULAR) >= 0)
+              ggGHBasic.created_GH_IntegerParams((pI = pManager[11] as Param_Integer), names);
 
 
             pManager.AddTextParameter("UserDefinedType", "UserDefinedType", "Optional.", GH_ParamAccess.item, "");

@@ -6,11 +6,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
-using DALSALIO.GH.Class;
 using DALSALIO.IFC;
-using DALSALIO.IO;
-using PRT = DALSALIO.IFC.PRT;
-using DALSALIO.GH.Forms;
 
 namespace DALSALIO.GH.IFC
 {
@@ -18,7 +14,7 @@ namespace DALSALIO.GH.IFC
   /// Assembles an IfcGrid from axis objects made elsewhere, with no placement and an optional
   /// storey as parent.
   /// </summary>
-  public class ggCreateIFCGridSS : ggGH.ggGuidComp
+  public class ggCreateIFCGridSS : ggGuidComp
   {
     public ggCreateIFCGridSS()
       : base("IFC Grid(SS)", "SSIfcGrid", @"IfcGrid entity IfcGrid is a spatial planning structure to support the positional relationship between building elements. IfcGrid can be assigned to several spatial structure elements. A grid is composed by using two sets of axes: U axis and V axis. The U axis is the major orientation specified by IfcGrid.UAxes, and the V axis is minor orientation specified by IfcGrid.VAxes. A grid intersection between two axes is optionally defined by IfcGrid.WAxes. First we should set ductwork segments, pipe segments,cable carrier segments and fitting to building elements list.Then add these together as flow segments. Finally, add storey as prent. ", "WYMIFCGrid", "SSIfcGrid")

@@ -7,8 +7,6 @@ using Rhino.Geometry;
 using Rhino.Collections;
 
 using DALSALIO.IFC;
-using DALSALIO.GH.Params;
-using DALSALIO.GH.Goos;
 
 namespace DALSALIO.GH.IFC
 {

@@ -12,7 +12,6 @@ using Rhino.Collections;
 using Grasshopper.Kernel.Parameters;
 using Params = Grasshopper.Kernel.Parameters;
 using Grasshopper.GUI.Canvas;
-using static DALSALIO.ghEnum;
 
 namespace DALSALIO.GH.IFC
 {

@@ -11,7 +11,6 @@ using Resources = DALSALIO.Properties.Resources;
 
 using nIFC = DALSALIO.IFC;
 using DALSALIO.IFC;
-using DALSALIO.Tools;
 
 namespace DALSALIO.GH.IFC
 {

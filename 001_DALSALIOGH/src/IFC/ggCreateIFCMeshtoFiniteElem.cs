@@ -12,7 +12,6 @@ using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
 
 using DALSALIO.IFC;
-using DALSALIO.ServiceProcess;
 
 
 namespace DALSALIO.GH.IFC

@@ -14,7 +14,6 @@ using Transform = Rhino.Geometry.Transform;
 
 
 using DALSALIO.IFC;
-using IGG = DALSALIO.IGGRhino;
 
 using Grasshopper.Kernel.Types;
 

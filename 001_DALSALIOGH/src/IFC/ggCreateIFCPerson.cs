@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using DALSALIO.GH.IFC;
 using DALSALIO.IFC;
-using DALSALIO.UI;
 using GH_IO.Serialization;
 using Grasshopper.Kernel;
-using ggYikes.UI;
 
 namespace DALSALIO.GH.IFC
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using DALSALIO.IFC;
-using DALSALIO.IFC.Shared;
 using Rhino.Geometry;
 
 namespace DALSALIO.GH.IFC

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DALSALIO.IFC;
-using DALSALIO.GH.Parameters;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 

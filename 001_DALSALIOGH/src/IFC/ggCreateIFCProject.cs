@@ -5,16 +5,14 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
-using DALSALIO.GH.Class;
 using DALSALIO.IFC;
-using PRT = DALSALIO.IFC.PRT;
 
 namespace DALSALIO.GH.IFC
 {
   /// <summary>
   /// Creates the single IfcProject context, attached to a site or building parent.
   /// </summary>
-  public class ggCreateIFCProject : ggGH.ggGuidComp
+  public class ggCreateIFCProject : ggGuidComp
   {
     internal IfcProject ien;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
-using PRT = DALSALIO.IFC.PRT;
 
 namespace DALSALIO.GH.IFC
 {
@@ -12,7 +11,7 @@ namespace DALSALIO.GH.IFC
   /// Creates the single project library context of the IFC file; it is mutually exclusive with any
   /// other context already set.
   /// </summary>
-  public class ggCreateIFCProjectLibrary : ggGH.ggGuidComp
+  public class ggCreateIFCProjectLibrary : ggGuidComp
   {
     internal IfcProjectLibrary iem;
     public ggCreateIFCProjectLibrary()

@@ -5,7 +5,6 @@ using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
-using GGUL;
 using Rhino;
 using Rhino.Geometry;
 using DALSALIO.DALSALIORhino;

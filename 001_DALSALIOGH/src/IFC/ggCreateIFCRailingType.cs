@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DALSALIO.IFC;
-using DALSALIO.GH.Parameters;
 using DALSALIO.Properties;
 using Grasshopper.Kernel;
 using Rhino.Geometry;

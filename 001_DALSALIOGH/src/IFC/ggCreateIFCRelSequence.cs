@@ -7,7 +7,6 @@ using Grasshopper.Kernel;
 using GH_IO.Serialization;
 using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
-using ggYikes.UI;
 
 namespace DALSALIO.GH.IFC
 {

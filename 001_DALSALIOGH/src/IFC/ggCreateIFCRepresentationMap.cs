@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
 							var rosObj = rhObj.Geometry.Duplicate();
 							// Under IFC2X3 the tolerance is scaled by 1000, for example 0.001
 							// becomes 1; under other schemas zero is passed.
-							IfcRepresentationItem ga = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == IFCSchemaVersion.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
+							IfcRepresentationItem ga = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
 							if (ga != null)
 							{
 								items.Add(ga);
@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
 					// Closed Breps become solid models; open ones become tessellated face sets.
 					if (ght.IsSolid)
 					{
-						IfcSolidModel vht = IfcSolidModel.ConvertBrep(ModelFactory.Instance, ght, ModelFactory.Instance.IFCSchema == IFCSchemaVersion.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, true, "", warnings);
+						IfcSolidModel vht = IfcSolidModel.ConvertBrep(ModelFactory.Instance, ght, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, true, "", warnings);
 						items.Add(vht);
 						vht.OriginatingRhinoObject = gu;
 						continue;

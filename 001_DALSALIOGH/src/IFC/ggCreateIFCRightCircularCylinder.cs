@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using DALSALIO.Utils;
 using DALSALIO.IFC;
 using Grasshopper.GUI;
 using Rhino.Geometry.Collections;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using DALSALIO.Utils;
 using DALSALIO.IFC;
 using Grasshopper.GUI;
 using Rhino.Geometry.Collections;

@@ -4,7 +4,6 @@ using System.Linq;
 using Grasshopper.Kernel;
 using Rhino;
 using Rhino.Geometry;
-using DALSALIO.Utils;
 using DALSALIO.IFC;
 using Grasshopper.GUI;
 using Rhino.Geometry.Collections;

@@ -5,8 +5,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using DALSALIO.IFC;
-using DALSALIO.Utils;
-using DALSALIO.Utils.RhinoConverter;
 
 namespace DALSALIO.GH.IFC
 {
@@ -67,7 +65,7 @@ namespace DALSALIO.GH.IFC
                             BoundingBox brepBoundingBox = brep.GetBoundingBox(false);
                             // IFC2X3 uses a tolerance of 1/500 of the bounding-box diagonal, so a
                             // 500-unit diagonal gives 1.0; other schemas get 0.
-                            double tolerance = StepFileBits.IfcSchemaVersion == IfcSchema.IFC2X3 ? brepBoundingBox.Min.DistanceTo(brepBoundingBox.Max) / 500.0 : 0;
+                            double tolerance = StepFileBits.IfcSchemaVersion == Schema.IFC2X3 ? brepBoundingBox.Min.DistanceTo(brepBoundingBox.Max) / 500.0 : 0;
                             DA.SetData(0, GH_IFCGeometricRepresentationItem.CreateNew(DALSALIO.IFC.IfcSolidModel.Create(StepFileBits.OID(), brep, tolerance, true, "", bits)));
                             setData(bits);
                             return;

@@ -5,7 +5,6 @@ using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
-using DALSALIO.GH.Structure.Param;
 
 namespace DALSALIO.GH.IFC
 {

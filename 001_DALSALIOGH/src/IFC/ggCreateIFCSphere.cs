@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
-using DALSALIO.Utils;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

@@ -1,6 +1,5 @@
 using DALSALIO.IFC;
 using DALSALIO.Properties;
-using GGYMDC;
 using Grasshopper.Kernel;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DALSALIO.IFC;
-using DALSALIO.IFC.Shared;
 
 namespace DALSALIO.GH.IFC
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using DALSALIO.IFC;
-using DALSALIO.GH.Kernel;
 
 using Rhino.Geometry;
 using Grasshopper.Kernel;

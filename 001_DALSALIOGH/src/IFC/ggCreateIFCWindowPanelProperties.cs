@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using DALSALIO.IFC;
-using DALSALIO.GH.Kernel;
 
 using Rhino;
 using Rhino.Geometry;

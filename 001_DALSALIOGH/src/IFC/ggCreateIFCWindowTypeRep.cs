@@ -11,8 +11,6 @@ using Rhino;
 using Grasshopper.GUI;
 using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel.Parameters;
-using DALSALIO.Parameters;
-using DALSALIO.GH.IFC.Param;
 
 
 using Param_Integer = Grasshopper.Kernel.Parameters.Param_Integer;

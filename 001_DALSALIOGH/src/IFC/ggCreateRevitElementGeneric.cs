@@ -1,7 +1,6 @@
 using System;
 
 using Grasshopper.Kernel;
-using GIN;
 
 namespace DALSALIO.GH.IFC
 {

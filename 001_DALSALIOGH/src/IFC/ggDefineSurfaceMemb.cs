@@ -18,7 +18,7 @@ using DALSALIO.Forms;
 using DALSALIO.Properties;
 using IfcStructuralCurveTypeEnum = DALSALIO.IFC.IfcStructuralCurveTypeEnum;
 using IfcStructuralSurfaceTypeEnum = DALSALIO.IFC.IfcStructuralSurfaceTypeEnum;
-using ggGHp = ggCommon.ggGHBasic;
+using ggGHp = DALSALIO.GH.ggGHBasic;
 using Txt = DALSALIO.Localizations.ggAlpha3;
 using Res = DALSALIO.Localizations.ggBeta3;
 

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 
+using Rhino;
 using Rhino.Geometry;
 using Rhino.Display;
 using Rhino.DocObjects;
 using System.Linq;
 
-using DALSALIO.PS;
 
 using DALSALIO.IFC;
 

@@ -8,7 +8,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
-using DALSALIO.Logger;
 
 namespace DALSALIO.GH.IFC
 {

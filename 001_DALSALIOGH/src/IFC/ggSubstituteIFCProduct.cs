@@ -5,8 +5,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
-using DALSALIO.GH.Goos;
-using DALSALIO.GH.Params;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

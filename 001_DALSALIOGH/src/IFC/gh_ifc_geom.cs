@@ -413,7 +413,7 @@ namespace DALSALIO.GH.IFC
 		{
 		}
 
-		internal override void setGeom(aau.aav meshSettings)
+		internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
 		{
 			// The flag is set before meshing, so a failed getMesh is not retried on later calls.
 			// In that case the base class supplies the geometry instead.
@@ -431,7 +431,7 @@ namespace DALSALIO.GH.IFC
 
 	public class GH_IFCSweptAreaSolid : GH_IFCSolidModel
 	{
-		internal override aau.aav MeshSettings
+		internal override MeshGenerator.MeshQuality MeshSettings
 		{
 			get
 			{
@@ -439,9 +439,9 @@ namespace DALSALIO.GH.IFC
 				// in which case Small is used.
 				if (!Value.fDE_Global.TessOnlyDefaultSize)
 				{
-					return aau.aav.Tiny;
+					return MeshGenerator.MeshQuality.Tiny;
 				}
-				return aau.aav.Small;
+				return MeshGenerator.MeshQuality.Small;
 			}
 		}
 

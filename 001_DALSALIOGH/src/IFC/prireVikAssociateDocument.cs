@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using DALSALIO.IFC;
-using DALSALIO.GH.Goos;
 using Grasshopper.Kernel;
 
 namespace DALSALIO.GH.IFC

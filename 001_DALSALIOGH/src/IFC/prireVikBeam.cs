@@ -6,8 +6,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using GH_IO.Serialization;
 
-using DALSALIO.GH.GUI;
-using DALSALIO.GH.GUI.IO;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

@@ -1,15 +1,9 @@
-using DALSALIO.GH.Utils;
 using DALSALIO.IFC;
 using System;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 using Rhino.Geometry;
-using static ggRhinoUtils.General;
-using static ggRhinoUtils.Curves;
-using static ggRhinoUtils.Points;
-using static ggRhinoUtils.Intersection;
-using static ggRhinoUtils.Plans;
 
 namespace DALSALIO.GH.IFC
 {

@@ -5,8 +5,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 
-using DALSALIO.GH.GUI;
-using DALSALIO.GH.GUI.IO;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC {
       List<int> index = new List<int> ();
 
       // Under IFC2x3 the opening type is written into ObjectType unless the caller set one.
-      if (ifcSolver.Schema == Schemas.Ifc2x3 && string.IsNullOrEmpty (param.Value.ObjectType)) {
+      if (ifcSolver.Schema == Schema.Ifc2x3 && string.IsNullOrEmpty (param.Value.ObjectType)) {
         param.Value.ObjectType = opening.ToString ();
       }
 
@@ -214,7 +214,7 @@ namespace DALSALIO.GH.IFC {
       GH_IFCElement relVoid;
       // IFC2x3 has no IfcVoidingFeature, so an IfcOpeningElement of type NOTDEFINED is made and
       // the chosen voiding type survives only in ObjectType.
-      if (ifcSolver.Schema == Schemas.Ifc2x3) {
+      if (ifcSolver.Schema == Schema.Ifc2x3) {
         if (string.IsNullOrEmpty (param.Value.ObjectType)) {
           param.Value.ObjectType = opening.ToString ();
         }

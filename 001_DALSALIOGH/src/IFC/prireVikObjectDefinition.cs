@@ -4,13 +4,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 using Rhino.Geometry;
-using DALSALIO.GH.Utils;
 using DALSALIO.IFC;
-using static ggRhinoUtils.General;
-using static ggRhinoUtils.Curves;
-using static ggRhinoUtils.Points;
-using static ggRhinoUtils.Intersection;
-using static ggRhinoUtils.Plans;
 
 namespace DALSALIO.GH.IFC
 {

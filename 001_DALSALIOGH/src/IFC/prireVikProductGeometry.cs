@@ -1,4 +1,3 @@
-using DALSALIO.GH.Utils;
 using DALSALIO.IFC;
 using System;
 using System.Collections.Generic;
@@ -6,11 +5,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 using Rhino.Geometry;
-using static ggRhinoUtils.General;
-using static ggRhinoUtils.Curves;
-using static ggRhinoUtils.Points;
-using static ggRhinoUtils.Intersection;
-using static ggRhinoUtils.Plans;
 using Rhino.Collections;
 
 namespace DALSALIO.GH.IFC

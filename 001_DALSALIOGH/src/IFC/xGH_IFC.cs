@@ -13,6 +13,7 @@ using System.Drawing;
 using Grasshopper.GUI.Canvas;
 
 using DALSALIO.IFC;
+using static acf;
 using DALSALIO.GH.Structure;
 
 namespace DALSALIO.GH.IFC

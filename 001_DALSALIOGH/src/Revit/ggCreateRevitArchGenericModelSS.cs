@@ -8,7 +8,6 @@ using DALSALIO.IFC;
 using System.Drawing;
 
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.Parameters;
 
 
 namespace DALSALIO.GH.Revit

@@ -6,7 +6,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using DALSALIO.IFC;
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.NonIFC;
 
 namespace DALSALIO.GH.Revit
 {

@@ -5,7 +5,6 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 using DALSALIO.IFC;
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.NonIFC;
 using Grasshopper.Kernel.Types;
 
 namespace DALSALIO.GH.Revit

@@ -6,7 +6,6 @@ using Rhino;
 using Rhino.Geometry;
 using DALSALIO.IFC;
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.NonIFC;
 using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
 

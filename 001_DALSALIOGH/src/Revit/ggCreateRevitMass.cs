@@ -1,5 +1,4 @@
 using DALSALIO.GH.IFC;
-using DALSALIO.GH.Parameters;
 using DALSALIO.IFC;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;

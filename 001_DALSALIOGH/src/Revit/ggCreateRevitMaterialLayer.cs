@@ -6,7 +6,6 @@ using Rhino.Geometry;
 using System.Drawing;
 
 using DALSALIO.IFC;
-using DALSALIO.IO;
 using DALSALIO;
 using DALSALIO.DALSALIORhino;
 

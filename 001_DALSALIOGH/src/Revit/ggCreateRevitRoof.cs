@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 
-using IGG;
 using Rhino.Geometry;
 using DALSALIO.IFC;
 using DALSALIO.GH.IFC;

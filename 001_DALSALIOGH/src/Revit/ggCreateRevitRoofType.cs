@@ -5,7 +5,6 @@ using Rhino.Geometry;
 using System.Drawing;
 
 using DALSALIO.IFC;
-using DALSALIO.IO;
 using DALSALIO;
 
 using DALSALIO.GH.IFC;

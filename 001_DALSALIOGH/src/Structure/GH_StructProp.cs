@@ -1,5 +1,4 @@
 using DALSALIO.Geometry;
-using DALSALIO.GH.Geometry;
 using DALSALIO.Structure;
 using DALSALIO.Structure.Props;
 using GH_IO.Serialization;

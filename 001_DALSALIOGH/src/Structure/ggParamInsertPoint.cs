@@ -9,7 +9,6 @@ using Grasshopper.Kernel.Parameters;
 using System.Drawing;
 using Grasshopper.GUI;
 using DALSALIO.Geometry;
-using DALSALIO.GH.Geometry;
 using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Data;
 using DALSALIO.Structure.Props;

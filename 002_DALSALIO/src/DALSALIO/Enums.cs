@@ -20,6 +20,8 @@ namespace DALSALIO
     {
         IFCSTOREY,
         IFCTYPE,
-        IFCZONE
+        IFCZONE,
+        StructAnalysisNature,
+        IfcType = IFCTYPE
     }
 }

@@ -29,6 +29,7 @@ namespace DALSALIO
         internal static UtilityIFC mModel = new UtilityIFC();
         internal static RHINOEventWatcher mEventWatcher = new RHINOEventWatcher();
         internal static MRhinoUiDockBar mDockbarTreeV = null;
+        internal static string hrh = "«hrh»";
 
     /// <summary>
     /// Saves the application settings when the plugin is unloaded
@@ -40,9 +41,15 @@ namespace DALSALIO
             return true;
         }
 
+        /// <summary>
+        /// The archive's name is asked on the command line; no answer leaves it to the file
+        /// dialog.
+        /// </summary>
         public static bool OpenBcf()
         {
-            BcfArchiveLoader.OpenBcfArchive("");
+            string path = "";
+            RhinoGet.GetString("BCF file", true, ref path);
+            BcfArchiveLoader.OpenBcfArchive(path);
             return true;
         }
 
@@ -61,8 +68,20 @@ namespace DALSALIO
         }
 
 
+        /// <summary>
+        /// Starts a new, empty exchange model. deleteObjs also deletes the objects that carry an
+        /// IFC id, and with entire every object of the document.
+        /// </summary>
         public static Rhino.Commands.Result resetModel(bool entire, bool deleteObjs)
         {
+            UtilityIFC.ModelData = new STPModelData();
+            if (deleteObjs)
+            {
+                foreach (RhinoObject rhObj in RhinoDoc.ActiveDoc.Objects.GetObjectList(new ObjectEnumeratorSettings()).ToList())
+                    if (entire || !string.IsNullOrEmpty(rhObj.Attributes.GetUserString("IFCGlblId")))
+                        RhinoDoc.ActiveDoc.Objects.Delete(rhObj, true);
+                RhinoDoc.ActiveDoc.Views.Redraw();
+            }
             return Result.Success;
          }//resetModel
 
@@ -153,7 +172,15 @@ namespace DALSALIO
         public static List<string> writeDoc()
         {
             List<string> ggCmdLst = new List<string>();
-
+            // The exchange model as the Part 21 lines that ReadDocument decodes; an empty model
+            // gives no lines.
+            STPModelData model = UtilityIFC.ModelData;
+            if (model == null || !model.ahd.Any(e => e != null))
+                return ggCmdLst;
+            ggCmdLst.Add(model.FileID(RhinoDoc.ActiveDoc.Path));
+            foreach (STPEntity e in model.ahd)
+                if (e != null && e.ToString() != "") ggCmdLst.Add(e.ToString());
+            ggCmdLst.Add(model.FileEnd());
             return ggCmdLst;
         }//writeDoc
 
@@ -372,7 +399,7 @@ namespace DALSALIO
                 unit_assignment.AddLengthUnit(rhinounit, lGOHistRepObjs);  
                 lModel.Tolerance = tolerance;
 
-                string nature = hostLayer.GetUserString(StructObj.g_strIFCRI);
+                string nature = hostLayer.GetUserString(Common.GGStringConstants.IFC_KEY);
 
                 // high leve containers
                 string projname = "Default";
@@ -425,7 +452,7 @@ namespace DALSALIO
                         //project layer
                         projname = hostLayer.Name;
                         projguid = hostLayer.Id;
-                        longname = hostLayer.GetUserString(ggSettingsACAD.g_sObjPropNameIFC_Lname);
+                        longname = hostLayer.GetUserString(Common.GGStringConstants.IFC_LongName);
                         description = hostLayer.GetUserString(ResourceStrings.LookupString(7007));
                         objtype = hostLayer.GetUserString(ResourceStrings.LookupString(119998));
                         contextdescription = hostLayer.GetUserString(ResourceStrings.LookupString(120635));
@@ -446,11 +473,11 @@ namespace DALSALIO
 
                         foreach (Layer childlayer in hostlayers)
                         {
-                            nature = childlayer.GetUserString(StructObj.g_strIFCRI);
+                            nature = childlayer.GetUserString(Common.GGStringConstants.IFC_KEY);
                             if (string.IsNullOrEmpty(nature))
                                 continue;
 
-                            if (string.Compare(nature, StructObj.g_strIFCSEntSite, true) == 0)
+                            if (string.Compare(nature, Common.GGStringConstants.IFC_COMMON_SITE, true) == 0)
                             {
                                 // A second site, or a site after a building, needs a common
                                 // parent. The parent site is created once and named after this
@@ -462,16 +489,16 @@ namespace DALSALIO
                                     {
                                         parentSiteObj = new IfcSite(lModel, childlayer.Name, lGOHistRepObjs);
                                         if (siteObj != null)
-                                            parentSiteObj.AddSite(siteObj);
+                                            parentSiteObj.AddSubSite(siteObj);
                                         else
                                             parentSiteObj.AddBuilding(buildObj);
                                     }
                                 }
                                 siteObj = new IfcSite(lModel, childlayer, maxMeshEdge, mapping, lmats, meshCaches);
                                 if (parentSiteObj != null)
-                                    parentSiteObj.AddSite(siteObj);
+                                    parentSiteObj.AddSubSite(siteObj);
                             }
-                            else if (string.Compare(nature, StructObj.g_strIFCAttSectionBuilding, true) == 0)
+                            else if (string.Compare(nature, Common.GGStringConstants.IFC_COMMON_BUILDING, true) == 0)
                             {
                                 // The same rule applies to buildings, but the parent site created
                                 // here takes the host layer's name, not the child's.
@@ -483,12 +510,12 @@ namespace DALSALIO
                                         if (buildObj != null)
                                             parentSiteObj.AddBuilding(buildObj);
                                         else
-                                            parentSiteObj.AddSite(siteObj);
+                                            parentSiteObj.AddSubSite(siteObj);
                                     }
                                 }
                                 // The building keeps the layer's id as its Guid, so repeated
                                 // exports of the same layer give the same identifier.
-                                buildObj = new IfcBuilding(lModel, childlayer.Name, null) { Guid = childlayer.Id, LongName = childlayer.GetUserString(ggSettingsACAD.g_sObjPropNameIFC_Lname) };
+                                buildObj = new IfcBuilding(lModel, childlayer.Name, null) { Guid = childlayer.Id, LongName = childlayer.GetUserString(Common.GGStringConstants.IFC_LongName) };
                                 if (parentSiteObj != null)
                                     parentSiteObj.AddBuilding(buildObj);
 
@@ -513,13 +540,13 @@ namespace DALSALIO
                             }
                         }
                     }
-                    else if (string.Compare(nature, StructObj.g_strIFCSEntSite, true) == 0)
+                    else if (string.Compare(nature, Common.GGStringConstants.IFC_COMMON_SITE, true) == 0)
                     {
                         siteObj = new IfcSite(lModel, hostLayer, maxMeshEdge, mapping, lmats, meshCaches);
                     }
-                    else if (string.Compare(nature, StructObj.g_strIFCAttSectionBuilding, true) == 0)
+                    else if (string.Compare(nature, Common.GGStringConstants.IFC_COMMON_BUILDING, true) == 0)
                     {
-                        buildObj = new IfcBuilding(lModel, hostLayer.Name, null) { Guid = hostLayer.Id, LongName = hostLayer.GetUserString(ggSettingsACAD.g_sObjPropNameIFC_Lname) };
+                        buildObj = new IfcBuilding(lModel, hostLayer.Name, null) { Guid = hostLayer.Id, LongName = hostLayer.GetUserString(Common.GGStringConstants.IFC_LongName) };
                         Layer[] hl = hostLayer.GetChildren();
                         if (hl != null)
                             foreach (Layer llayer in hl)
@@ -553,7 +580,7 @@ namespace DALSALIO
             {
                 // An exception is reported with its message and stack trace, and the method still
                 // returns Success.
-                ggBasic.printMessage(StructModelBase.g_strPlugin + "extract IFC failed:\n" + e.Message + ResourceStrings.LookupString(6385) + e.StackTrace);
+                ggBasic.printMessage(VersionInfo.ProductName + "extract IFC failed:\n" + e.Message + ResourceStrings.LookupString(6385) + e.StackTrace);
             }        
             return (int)Rhino.Commands.Result.Success; //0
             #endregion
@@ -568,7 +595,7 @@ namespace DALSALIO
             for (Layer l = layer; l != null; l = Rhino.RhinoDoc.ActiveDoc.Layers[Rhino.RhinoDoc.ActiveDoc.Layers.Find(l.ParentLayerId, false)])
             {
 
-                string attribute = l.GetUserString(StructObj.g_strIFCRI);
+                string attribute = l.GetUserString(Common.GGStringConstants.IFC_KEY);
                 if (!string.IsNullOrEmpty(attribute) && string.Compare(attribute, IfcBuildingStorey.StoreyKeyWord, true) == 0)
                     if (stories.ContainsKey(l.LayerIndex))
                         return stories[l.LayerIndex];
@@ -594,8 +621,8 @@ namespace DALSALIO
             for (Layer l = layer; l != null; l = Rhino.RhinoDoc.ActiveDoc.Layers[Rhino.RhinoDoc.ActiveDoc.Layers.Find(l.ParentLayerId, false)])
             {
 
-                string attribute = l.GetUserString(StructObj.g_strIFCRI);
-                if (!string.IsNullOrEmpty(attribute) && string.Compare(attribute, IfcBuilding.g_strSerialized, true) == 0)
+                string attribute = l.GetUserString(Common.GGStringConstants.IFC_KEY);
+                if (!string.IsNullOrEmpty(attribute) && string.Compare(attribute, IfcBuilding.buildingKeyword, true) == 0)
                     if (buildings.ContainsKey(l.LayerIndex))
                         return buildings[l.LayerIndex];
                     else

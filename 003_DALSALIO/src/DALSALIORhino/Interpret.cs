@@ -26,7 +26,7 @@ namespace DALSALIO.DALSALIORhino
         {
             // An empty file name is passed; the import runs interactively only when the command
             // itself is interactive.
-            if (dalsaLio.Util.GGRhinoUtil.ImportModel( "", mode == RunMode.Interactive )) return Result.Success;
+            if (DALSALIO.GGRhinoUtil.ImportModel( "", mode == RunMode.Interactive )) return Result.Success;
             return Result.Failure;
         }
     }
@@ -41,7 +41,7 @@ namespace DALSALIO.DALSALIORhino
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
             // Returns the utility's Result unchanged.
-            return dalsaLio.Util.GGRhinoUtil.resetModel(false, true);
+            return DALSALIO.GGRhinoUtil.resetModel(false, true);
         }
     }
     public class Delete : Rhino.Commands.Command
@@ -55,7 +55,7 @@ namespace DALSALIO.DALSALIORhino
         {
             // The utility's return value is cast straight to Result, so its numbers must match the
             // Result enum.
-            return (Result) dalsaLio.Util.GGRhinoUtil.stripOrDeleteStructure();
+            return (Result) DALSALIO.GGRhinoUtil.stripOrDeleteStructure();
         }
     }
 
@@ -73,7 +73,7 @@ namespace DALSALIO.DALSALIORhino
 
         protected override Result RunCommand( RhinoDoc doc, RunMode mode )
         {
-            if (dalsaLio.Util.GGRhinoUtil.OpenBcf()) return Result.Success;
+            if (DALSALIO.GGRhinoUtil.OpenBcf()) return Result.Success;
             return Result.Failure;
         }
     }
@@ -92,7 +92,7 @@ namespace DALSALIO.DALSALIORhino
 
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            return dalsaLio.Util.GGRhinoUtil.requestLicense();
+            return DALSALIO.GGRhinoUtil.requestLicense();
         }
     }
     public class UpdateLicense : Rhino.Commands.Command
@@ -110,7 +110,7 @@ namespace DALSALIO.DALSALIORhino
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
             // Same cast as the delete command; the returned value must line up with Result.
-            return (Result) dalsaLio.Util.GGRhinoUtil.updateLicense();
+            return (Result) DALSALIO.GGRhinoUtil.updateLicense();
         }
     }
 

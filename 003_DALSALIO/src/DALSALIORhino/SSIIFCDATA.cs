@@ -25,7 +25,7 @@ namespace DALSALIO.DALSALIORhino
         {
             // Scripted mode is passed as true, so the utility can avoid prompts when run from a
             // script; its result is cast to Result.
-            return    (Result) dalsaLio.Util.GGRhinoUtil.extractIFC(mode == RunMode.Scripted);
+            return    (Result) DALSALIO.GGRhinoUtil.extractIFC(mode == RunMode.Scripted);
         }
     }
 }

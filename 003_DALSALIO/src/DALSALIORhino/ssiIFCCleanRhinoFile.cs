@@ -5,7 +5,6 @@ using Rhino.Geometry;
 using Rhino.Input;
 using Rhino.Input.Custom;
 using Rhino.DocObjects;
-using dalsaLio.Util;
 
 namespace DALSALIO.DALSALIORhino
 {
@@ -24,7 +23,7 @@ namespace DALSALIO.DALSALIORhino
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
             // The utility's integer result is cast to Result, so its values must follow that enum.
-            return    (Result) dalsaLio.Util.GGRhinoUtil.CleanRhinoFile();
+            return    (Result) DALSALIO.GGRhinoUtil.CleanRhinoFile();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DALSALIO.DALSALIORhino
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
             // Failure here reflects only whether the dialog could be shown.
-            if (dalsaLio.Util.GGRhinoUtil.showTreeDlg()) return Result.Success;
+            if (DALSALIO.GGRhinoUtil.showTreeDlg()) return Result.Success;
             return Result.Failure;
         }
     }

@@ -407,6 +407,11 @@ namespace DALSALIO.dialogs
             set { progressBar.Value = value; }
         }
 
+        // Other names of the three above.
+        internal bool cancel { get { return Cancelled; } }
+        internal int Max { set { Maximum = value; } }
+        internal int State { set { Value = value; } }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

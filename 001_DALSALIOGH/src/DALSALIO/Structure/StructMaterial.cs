@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IfcCat = DALSALIO.IFC;
-using FD = DALSALIO.IFC.FieldDefinition;
 using DALSALIO.IFC;
 
 namespace DALSALIO.Structure {

@@ -1,5 +1,4 @@
 using STR = DALSALIO.STRUCTURE;
-using FD = DALSALIO.IFC.FieldDefinition;
 using DALSALIO.IFC;
 
 namespace DALSALIO.Structure {

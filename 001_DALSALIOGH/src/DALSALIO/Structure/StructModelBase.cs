@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using DALSALIO.SectionCatalogue;
 
-using DALSALIO.Structure.Sections;
 
 namespace DALSALIO.Structure {
 	public class StructModelBase {

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using Rhino.Collections;
 using Rhino.Geometry;
 using System.Runtime.InteropServices;
-using Units;
 using System.Configuration.Assemblies;
 using System.Runtime;
 using System.IO;
@@ -41,7 +40,7 @@ namespace DALSALIO.DALSALIORhino
         /// <summary>
         /// Returns the length unit matching the current document's unit system, metres otherwise.
         /// </summary>
-        public static Length ActiveUnits()
+        public static Units.Length ActiveUnits()
         {
             // Only millimetres, centimetres, inches and feet have their own unit; any other
             // document unit, including metres, returns metres.
@@ -546,7 +545,7 @@ namespace DALSALIO.DALSALIORhino
         /// <param name="msg">Message string to output</param>
         public static void printMessage(string msg)
         {
-            RhinoApp.Write(msg);
+            ggBasic.printMessage(msg);
         }
 
         /// <summary>

@@ -7,8 +7,6 @@ using Rhino.Collections;
 using Rhino;
 using Rhino.Geometry.Intersect;
 
-using DALSALIO.Core.Text;
-
 namespace DALSALIO.Geometry
 {
     public static class BasicOpenNurbs

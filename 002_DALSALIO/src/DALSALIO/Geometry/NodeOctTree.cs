@@ -176,6 +176,18 @@ namespace DALSALIO.Geometry
 		{
 			Add(id, new Point3d(pt.X, pt.Y, pt.Z));
 		}
+		internal TreeNode addNode(int id, Point3d pt)
+		{
+			return Add(id, pt);
+		}
+		internal TreeNode AddNode(int id, Point3d pt)
+		{
+			return Add(id, pt);
+		}
+		internal TreeNode __n41ada064598cacdc267014e0(int id, Point3d pt)
+		{
+			return Add(id, pt);
+		}
 		/// <summary>
 		/// Replaces whatever list the caller passed in leafTreeNodeIDs.
 		/// </summary>

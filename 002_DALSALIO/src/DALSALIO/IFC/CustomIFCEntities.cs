@@ -225,6 +225,7 @@ namespace DALSALIO.IFC
 class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder, DALSALIO.IFC.IfcInterface
 {
   internal GeometricContext() : base() { }
+  public DualReferenceEntity Reference { get; set; }
   internal GeometricContext(GeometricContext p) : base((DALSALIO.IFC.IfcRepresentationContext)p) { CoordinateDimension = p.CoordinateDimension; Precision = p.Precision; ReferenceDirectionId = p.ReferenceDirectionId; }
   protected GeometricContext(DALSALIO.IFC.STPModelData model, string name, List<int> genData) : base(model, name, "", genData) { }
   internal GeometricContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, double precision, List<int> genData) : base(model, name, type, genData)

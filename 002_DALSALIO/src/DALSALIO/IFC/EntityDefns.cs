@@ -4,13 +4,9 @@ using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
 using DALSALIO.DALSALIORhino;
-using GGAL;
 using Rhino;
 using DALSALIO.IFC;
-using DALSALIO.IFC.SPF;
 using DALSALIO.Forms;
-using ggStf;
-using Aec;
 
 namespace DALSALIO.IFC {
 using System;
@@ -23,13 +19,9 @@ using Rhino.Display;
 	using Rhino.FileIO;
 
 	using DALSALIO.DALSALIORhino;
-	using GGAL;
 	using Rhino;
 
-	using DALSALIO.IFC.SPF;
 	using DALSALIO.Forms;
-	using ggStf;
-    using Aec;
 
 
 
@@ -86,7 +78,7 @@ using Rhino.Display;
                                                                             base(container.mModel, name, genData) {
             // Registering in the container's sub-elements happens before the placement is built,
             // so the storey is already reachable from the building while its placement is created.
-            container.mSubElements.Add(this);
+            container.AddStorey(this);
             elevationValue = elev;
             // The placement puts the storey origin at (0, 0, elev) with world X and Y axes, which
             // repair later reads back as the elevation.

@@ -11,12 +11,9 @@ using Rhino.Display;
 	using Rhino.FileIO;
 
 	using DALSALIO.DALSALIORhino;
-	using GGAL;
 	using Rhino;
 
-	using DALSALIO.IFC.SPF;
 	using DALSALIO.Forms;
-	using ggStf;
 #region IfcGeometricRepresentationItem
 	#region IfcSolidModel
 	public abstract class IfcSolidModel : IfcGeometricRepresentationItem, IfcBooleanOperand, IfcInterface {
@@ -52,7 +49,7 @@ using Rhino.Display;
 		}
 
 		internal override Mesh getMesh(double docScale, Transform tr) {
-			Mesh m = getMesh(MeshBuilder.MeshOption.Precise);
+			Mesh m = getMesh(MeshBuilder.MeshOption.Two);
 			if (m != null) {
 				m.Transform(tr);
 				m.Scale(docScale);

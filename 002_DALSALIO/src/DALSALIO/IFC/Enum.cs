@@ -8,7 +8,9 @@ namespace DALSALIO.IFC
         /// Universal is the zero value, so an unset ExportTarget defaults to it.
         /// </summary>
         Universal,
-        Tekla
+        Tekla,
+        // Plain output: arcs and circles go as polylines.
+        Basic
     }
     public enum IfcActionSourceTypeEnum
     {

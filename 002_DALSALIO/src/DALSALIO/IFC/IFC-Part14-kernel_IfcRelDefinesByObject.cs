@@ -25,6 +25,9 @@ namespace DALSALIO.IFC
         protected IfcRelDefines(STPModelData m, List<int> genData)
             : base(m, genData) { }
 
+        // Copies what the relation defines onto a Rhino object's attributes; by default nothing.
+        internal virtual void SetRhinoAttr(ObjectAttributes attr) { }
+
         protected static void parseFields(IfcRelDefines r, List<string> arrFields, ref int ipos)
         {
             IfcRelationship.parseFields(r, arrFields, ref ipos);

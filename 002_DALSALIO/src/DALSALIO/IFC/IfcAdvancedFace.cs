@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
 
         internal override Brep getBrep()
         {
-            IfcSurface fs = model.get(BasisSurface) as IfcSurface;
+            IfcSurface fs = model.get(mnSTPLineNumber_B) as IfcSurface;
 
             if (fs == null)
                 return null;
@@ -33,7 +33,7 @@ namespace DALSALIO.IFC
             Curve c = null;
 
             IfcFaceOuterBound outer = null;
-            foreach (IfcFaceBound fb in bounds)
+            foreach (IfcFaceBound fb in Bounds)
             {
                 IfcFaceOuterBound ob = fb as IfcFaceOuterBound;
                 if (ob != null)
@@ -185,7 +185,7 @@ namespace DALSALIO.IFC
 
         internal static void parseFields(IfcAdvancedFace f, List<string> arrFields, ref int ipos)
         {
-            IfcFaceSurface.bgm(f, arrFields, ref ipos);
+            IfcFaceSurface.parseFields(f, arrFields, ref ipos);
         }
 
         internal class BrepTopo

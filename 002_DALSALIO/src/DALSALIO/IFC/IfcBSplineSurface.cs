@@ -13,6 +13,9 @@ namespace DALSALIO.IFC
 	public abstract class IfcBSplineSurface : IfcBoundedSurface
 	{
 		int _uDegree, _vDegree;
+		// The Rhino surface built from the stored points and knots.
+		internal virtual Surface createRhino() { return null; }
+		internal override Surface GetSurface() { return createRhino(); }
 		/// <summary>IfcInteger</summary>
 		internal int UDegree { get { return _uDegree; } }
 		/// <summary>IfcInteger</summary>

@@ -310,6 +310,6 @@ namespace DALSALIO.IFC
 				}
 			}
 		}
-		internal static string Keyword = LiteralTable.LookupString(1325);
+		internal static string Keyword = ResourceStrings.LookupString(1325);
 	}
 }

@@ -10,7 +10,7 @@ namespace DALSALIO.IFC
         {
             // In read-only STEP mode the boiler is written under the parent device keyword, so the
             // predefined type attribute is also left out of the output.
-            get { return Constants.TYPICAL_FACADE.STEPReadOnlyFile ? IfcEnergyConversionDevice.keyWord : boilerKeyWord; }
+            get { return Constants.TYPICAL_FACADE.STEPReadOnlyFile ? IfcEnergyConversionDevice.EnergyConversionDeviceKeyWord : boilerKeyWord; }
         }
 
         /// <summary>

@@ -159,11 +159,11 @@ namespace DALSALIO.IFC
             string[] legacyFields = new string[13];
             legacyFields[0] = base.STPData();
             legacyFields[1] = ResourceStrings.LookupString(5752);
-            legacyFields[2] = (this.TranslationalRestraintX != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintX.Value.gya) : ResourceStrings.LookupString(6139));
+            legacyFields[2] = (this.TranslationalRestraintX != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[3] = ResourceStrings.LookupString(5752);
-            legacyFields[4] = (this.TranslationalRestraintY != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintY.Value.gya) : ResourceStrings.LookupString(6139));
+            legacyFields[4] = (this.TranslationalRestraintY != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintY.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[5] = ResourceStrings.LookupString(5752);
-            legacyFields[6] = (this.TranslationalRestraintZ != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintZ.Value.gya) : ResourceStrings.LookupString(6139));
+            legacyFields[6] = (this.TranslationalRestraintZ != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintZ.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[7] = ResourceStrings.LookupString(5752);
             legacyFields[8] = (this.RotationalRestraintX != null ? UtilityIFC.Options.hgi(this.RotationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[9] = ResourceStrings.LookupString(5752);

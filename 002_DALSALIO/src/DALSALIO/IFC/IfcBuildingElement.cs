@@ -307,13 +307,26 @@ namespace DALSALIO.IFC
     /// associations, and material associations selecting something else, are skipped. It throws
     /// when no layer set exists.
     /// </summary>
+    /// <summary>
+    /// The body cut by each clipping plane in turn, as nested differences with half spaces; with
+    /// no planes the body itself.
+    /// </summary>
+    protected IfcRepresentationItem setClippings(IfcSweptAreaSolid body, List<Plane> clippings, List<int> genData)
+    {
+      if (clippings == null || clippings.Count == 0) return body;
+      BooleanDifference clSolid = new BooleanDifference(body, new HalfSpace(nTmodel, clippings[0], false, genData), genData);
+      for (int i = 1; i < clippings.Count; i++)
+        clSolid = new BooleanDifference(clSolid, new HalfSpace(nTmodel, clippings[i], false, genData), genData);
+      return clSolid;
+    }
+
     protected void setStandardCaseAreaExtrusion(IfcProfileDef pd, IfcBuildingElementType type,
       double offset, bool positive, Plane pln, List<Plane> clippings, List<int> genData)
     {
       IfcMaterialLayerSet ls = null;
-      for (int i = 0; i < type.Associates.Count; i++)
+      for (int i = 0; i < type.HasAssociations.Count; i++)
       {
-        IfcRelAssociatesMaterial ram = type.Associates[i] as IfcRelAssociatesMaterial;
+        IfcRelAssociatesMaterial ram = type.HasAssociations[i] as IfcRelAssociatesMaterial;
         if (ram == null)
           continue;
         ls = ram.SelectedMaterial as IfcMaterialLayerSet;
@@ -403,9 +416,9 @@ namespace DALSALIO.IFC
       double offset, bool positive, Plane pln, List<Plane> clippings, List<int> genData)
     {
       IfcMaterialLayerSet ls = null;
-      for (int i = 0; i < type.Associates.Count; i++)
+      for (int i = 0; i < type.HasAssociations.Count; i++)
       {
-        IfcRelAssociatesMaterial ram = type.Associates[i] as IfcRelAssociatesMaterial;
+        IfcRelAssociatesMaterial ram = type.HasAssociations[i] as IfcRelAssociatesMaterial;
         if (ram != null)
         {
           ls = ram.SelectedMaterial as IfcMaterialLayerSet;

@@ -23,7 +23,8 @@ namespace DALSALIO.IFC
         private Point3d coord3d = Point3d.Unset;
         private Point2d coord2d = Point2d.Unset;
 
-        internal override Point3d Position3d
+        internal Point3d Position3d { get { return Location; } }
+        internal override Point3d Location
         {
             get
             {

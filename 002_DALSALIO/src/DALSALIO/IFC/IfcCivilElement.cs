@@ -20,7 +20,7 @@ namespace DALSALIO.IFC
         internal IfcCivilElement(IfcProduct ry, CivilElementType typ, IfcRepresentationItem ep, List<int> dind)
             : base(ry, typ, ep, dind) {
             if (Model.Schema == Schema.IFC2X3)
-                throw new Exception(CivilElementKeyWord + LiteralTable.LookupString(12901));
+                throw new Exception(CivilElementKeyWord + ResourceStrings.LookupString(12901));
 		}
 
 		internal static IfcCivilElement Parse(string strDef) {
@@ -36,7 +36,7 @@ namespace DALSALIO.IFC
 			IfcElement.parseFields(c, arrFields, ref ipos);
 		}
 
-		internal static string CivilElementKeyWord = LiteralTable.LookupString(12828);
+		internal static string CivilElementKeyWord = ResourceStrings.LookupString(12828);
 	}
 
 }//DALSALIO.IFC

@@ -670,7 +670,7 @@ namespace DALSALIO.IFC
         return null;
       }
       if (mCfsFaces.Count > 500)
-        ggBasic.printMessage("Connected Faces: " + mCfsFaces.Count + LiteralTable.LookupString(1809));
+        ggBasic.printMessage("Connected Faces: " + mCfsFaces.Count + ResourceStrings.LookupString(1809));
       var rObj = new RMA.OpenNURBS.OnBrep();
       NodeOctTree octTree = new NodeOctTree(ifcStep.Tolerance);
       List<List<ETopo>> edges = new List<List<ETopo>>();

@@ -143,9 +143,9 @@ namespace DALSALIO.IFC
         {
             // Unset strings are written bare as "$"; the rest are quoted, which is why quotes are
             // stripped on set.
-            string str = base.STPData() + (objectType == "$" ? "$" : "'" + objectType + "'") +
-                             (longName == "$" ? "$" : "'" + longName + "'") +
-                             (description == "$" ? "$" : "'" + description + "'");
+            string str = base.STPData() + "," + (objectType == "$" ? "$" : "'" + objectType + "'") +
+                             "," + (longName == "$" ? "$" : "'" + longName + "'") +
+                             "," + (description == "$" ? "$" : "'" + description + "'");
             // Example: ids 5 and 9 with units 12 give ",(#5,#9),#12".
             if (representationContextIds.Count > 0)
             {
@@ -153,9 +153,9 @@ namespace DALSALIO.IFC
                 for (int i = 1; i < representationContextIds.Count; i++)
                     str += "," + UtilityIFC.Options.hft(representationContextIds[i]);
                 // A unit id of 0 means no assignment.
-                return str + "),#" + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
+                return str + ")," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
             }
-            return str + "$,#" + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
+            return str + ",$," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
         }
 
         public override bool Destruct(bool children)
@@ -212,7 +212,7 @@ namespace DALSALIO.IFC
             if (declarations.Count == 0)
                 new IfcRelDeclares(this, o, new List<int>());
             else
-                declarations[0].fnc(o);
+                declarations[0].AddDefinition(o);
         }
 
         internal void AddRepresentationContext(IfcRepresentationContext representationContext)

@@ -6,6 +6,8 @@ namespace DALSALIO.IFC
 {
     public class IfcCovering : IfcBuildingElement
     {
+        // Space boundaries this covering provides (inverse of IfcRelSpaceBoundary).
+        internal List<IfcRelSpaceBoundary> providesBoundary = new List<IfcRelSpaceBoundary>();
         internal IfcRelCoversSpaces CoversSpaces;
         internal IfcRelCoversBldgElements CoversBuildingElements;
 
@@ -80,9 +82,9 @@ namespace DALSALIO.IFC
         public override bool Destruct(bool children)
         {
             if (CoversSpaces != null)
-                CoversSpaces.fms.Remove(ann);
+                CoversSpaces.CoveringIds.Remove(ann);
             if (CoversBuildingElements != null)
-                CoversBuildingElements.fmm(this);
+                CoversBuildingElements.RemoveCovering(this);
             return base.Destruct(children);
         }
 
@@ -94,7 +96,7 @@ namespace DALSALIO.IFC
         {
             if (ari == null && CoversBuildingElements != null)
             {
-                IfcBuildingElement element = ModelContext.ahd[CoversBuildingElements.fmj] as IfcBuildingElement;
+                IfcBuildingElement element = ModelContext.ahd[CoversBuildingElements.RelatingElementId] as IfcBuildingElement;
                 if (element != null && element.ari != null)
                 {
                     ari = element.ari;

@@ -142,11 +142,20 @@ namespace DALSALIO.IFC
 		{
 			return Point3d.Unset;
 		}
+		// The point at a parameter, under the names the subclasses use.
+		internal virtual Point3d PointAt(double t) { return __n54f6c2c8befae0d0c8ac7725(t); }
+		internal virtual Point3d pointAt(double t) { return PointAt(t); }
+		internal virtual Point3d getPointAt(double t) { return PointAt(t); }
+		internal virtual Point3d PointAtNormalizedLength(double t) { return PointAt(t); }
 
 		/// <summary>
 		/// Does nothing by default; subclasses that hold geometry override it.
 		/// </summary>
 		internal virtual void Scale(double scaleFactor) { }
+
+		internal override void TranslateSchema(Schema schema) { ConvertSchema(schema); }
+		// Swaps the curve for one the given schema knows; by default it stays as it is.
+		internal virtual void ConvertSchema(Schema schema) { }
 
 		#endregion // Methods
 	}

@@ -21,7 +21,7 @@ namespace DALSALIO.IFC
     {
       // Schemas other than IFC2X3 write the door keyword; IFC2X3 takes the keyword from
       // TypeKeywords instead.
-      get { return ModelContext.ExportFlag != Schema.IFC2X3 ? DoorTypeKeyword : TypeKeywords.dag; }
+      get { return ModelContext.ExportFlag != Schema.IFC2X3 ? DoorTypeKeyword : TypeKeywords.KeywordText; }
     }
 
     internal static string DoorTypeKeyword = "IFCDOOR";
@@ -109,7 +109,7 @@ namespace DALSALIO.IFC
       {
         // Strips the field delimiter so the name cannot end the quoted value early when written
         // back out.
-        CustomTypeName = customType.Replace(UtilityIFC.Options.hft, "");
+        CustomTypeName = customType.Replace("'", "");
       }
     }
 
@@ -206,7 +206,7 @@ namespace DALSALIO.IFC
       // Fields are read strictly in order: operation type, then the defined flag, then the custom
       // name.
       doorType.IsOperationDefined = UtilityIFC.Options.hgj(strFields[ist_scope++]);
-      doorType.CustomTypeName = strFields[ist_scope++].Replace(UtilityIFC.Options.hft, "");
+      doorType.CustomTypeName = strFields[ist_scope++].Replace("'", "");
     }
 
     internal override string STPData()

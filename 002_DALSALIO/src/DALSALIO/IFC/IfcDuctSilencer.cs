@@ -56,8 +56,8 @@ namespace DALSALIO.IFC
       String s = fields[pos++];
       // Parses the predefined type only when the field starts with the delimiter; any other field
       // leaves NOTDEFINED and does not throw.
-      if (s.StartsWith(UtilityIFC.Options.hft))
-        silencer.PredefinedTypeValue = (IfcDuctSilencerTypeEnum)Enum.Parse(typeof(IfcDuctSilencerTypeEnum), s.Replace(UtilityIFC.Options.hft, ""));
+      if (s.StartsWith("."))
+        silencer.PredefinedTypeValue = (IfcDuctSilencerTypeEnum)Enum.Parse(typeof(IfcDuctSilencerTypeEnum), s.Replace(".", ""));
     }
 
     internal static IfcDuctSilencer Parse(string strDef)

@@ -105,7 +105,7 @@ namespace DALSALIO.IFC {
 				start = new IfcVertexPoint(
 				  model, pc.PointAtStart, genData);
 
-				pointTree.Insert(start.lid, pc.PointAtStart);
+				pointTree.AddNode(start.lid, pc.PointAtStart);
 			}
 			else {
 				start =
@@ -123,7 +123,7 @@ namespace DALSALIO.IFC {
 
 				if (node == null) {
 					end = new IfcVertexPoint(model, curve.PointAtEnd, genData);
-					pointTree.Insert(end.lid, curve.PointAtEnd);
+					pointTree.AddNode(end.lid, curve.PointAtEnd);
 				}
 				else {
 					end = model.IFCObjects[node.Id] as IfcVertexPoint;

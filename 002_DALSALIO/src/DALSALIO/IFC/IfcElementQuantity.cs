@@ -91,7 +91,7 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcElementQuantity quantity, List<string> fields, ref int pos)
         {
-            cze(quantity, fields, ref pos);
+            IfcPropertySetDefinition.ReadFields(quantity, fields, ref pos);
             // A "$" field passes through unchanged and keeps the unset marker.
             quantity.MethodOfMeasurementText = fields[pos++].Replace("'", "");
             quantity.QuantityIndices = UtilityIFC.Options.hfh(fields[pos++]);

@@ -370,7 +370,7 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Each boundary's related building element is added as a collapsed child.
             foreach (var boundRel in BoundedBy)
-                boundRel.relatedBuildingElement.RequestRootNode(node, false);
+                boundRel.mRelatedBuildingElement.RequestRootNode(node, false);
         }
 
         #endregion

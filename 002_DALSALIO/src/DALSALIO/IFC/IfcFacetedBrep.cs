@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
 
             if (anr.aip)
             {
-                Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.Normal);
+                Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.One);
                 if (mesh != null)
                 {
                     // Transforms first and scales second, so the scale is taken about the world
@@ -115,7 +115,7 @@ namespace DALSALIO.IFC
             }
             if (anr.aip)
             {
-                Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.Normal);
+                Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.One);
                 if (mesh != null)
                 {
                     return mesh;

@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Each relationship's projected element is added as a collapsed child.
             foreach (var projRel in projectedBy)
-                projRel.projectedElement.RequestRootNode(node, false);
+                Model.ahd[projRel.RelatedFeatureIndex].RequestRootNode(node, false);
         }
         #endregion
     }

@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
 		{
-			CartesianTransformationOperator3D winGeom = new CartesianTransformationOperator3D(Graph, pln, genData);
+			CartesianTransformationOperator3D winGeom = new CartesianTransformationOperator3D(anr, pln, genData);
 			return new IfcFooting(container, this,
 				new MappedItemEntity(RepresentationMaps[0], winGeom, genData)
 				, genData);

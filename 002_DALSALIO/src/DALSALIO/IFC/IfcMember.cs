@@ -45,7 +45,7 @@ namespace DALSALIO.IFC
         /// The public constructor uses the model tolerance and a new empty owners list.
         /// </summary>
         public IfcMember(IfcProduct container, IfcMemberType type, Rhino.Geometry.Curve c, Rhino.Geometry.Vector3d orient, IfcCardinalPointReference ip, List<Rhino.Geometry.Plane> clippings) :
-            this(container, type, c, orient, ip, clippings, ModelContext.Tolerance, new List<int>())
+            this(container, type, c, orient, ip, clippings, container.ModelContext.Tolerance, new List<int>())
         {
         }
         internal IfcMember(IfcProduct container, IfcMemberType type, Rhino.Geometry.Curve c, Rhino.Geometry.Vector3d orient, IfcCardinalPointReference ip, List<Rhino.Geometry.Plane> clippings, double tol, List<int> owners) :

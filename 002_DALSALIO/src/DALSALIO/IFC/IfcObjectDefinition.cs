@@ -120,7 +120,7 @@ namespace DALSALIO.IFC {
         bool h = AssociationList[i].RelatedObjectIndices.Remove(recordIndex);
       }
       if (DeclaredContext != null)
-        DeclaredContext.RemoveRelatedDefinition(this);
+        DeclaredContext.RemoveDefinition(this);
       return base.Destruct(children);
     }
     internal void NestObject(IfcObjectDefinition a) {
@@ -216,7 +216,7 @@ namespace DALSALIO.IFC {
       foreach (IfcRelAssociates ira in ria) {
         irm = ira as IfcRelAssociatesMaterial;
         if (irm != null) {
-          return irm.RelatingMaterialSelect;
+          return irm.SelectedMaterial;
         }
       }
       return null;
@@ -367,7 +367,7 @@ public virtual IfcStructuralAnalysisModel FindStructAnalysisModel(bool strict) {
           // Material associations are shown as their material rather than as the relation node.
           IfcRelAssociatesMaterial l = AssociationList[k] as IfcRelAssociatesMaterial;
           if (l != null) {
-            IfcMaterialSelect m = l.RelatingMaterialSelect;
+            IfcMaterialSelect m = l.SelectedMaterial;
             if (m != null)
               m.RequestRootNode(node, false);
           }

@@ -76,7 +76,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + ",#" + UtilityIFC.Options.hft(unitId);
+      return base.STPData() + "," + UtilityIFC.Options.hft(unitId);
     }
   }
 }

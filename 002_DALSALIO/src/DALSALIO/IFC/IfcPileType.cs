@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
     internal static void ParseStairTypeFields(IfcStairType a, List<string> b, ref int c)
     {
       IfcBuildingElementType.parseFields(a, b, ref c);
-      a.fwo = (IfcStairTypeEnum)Enum.Parse(typeof(IfcStairTypeEnum), b[c++].Replace(".", ""));
+      a.PredefinedType = (IfcStairTypeEnum)Enum.Parse(typeof(IfcStairTypeEnum), b[c++].Replace(".", ""));
     }
     internal static IfcStairType Parse(string strDef)
     {

@@ -356,7 +356,7 @@ namespace DALSALIO.IFC
             }
             else
             {
-                raiseWarning("The outer loop is not expected geometry. Skip to create this loop.");
+                ggBasic.printMessage("The outer loop is not expected geometry. Skip to create this loop.");
             }
             // True is returned even when the loop could not be added, and only a warning is
             // raised, so callers cannot tell from the result that the loop was skipped.

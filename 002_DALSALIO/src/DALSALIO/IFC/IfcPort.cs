@@ -70,14 +70,14 @@ namespace DALSALIO.IFC
         {
             if (StartTie != null)
             {
-                if (children && StartTie.RealizingElement != null)
-                    StartTie.RealizingElement.Destruct(true);
+                if (children && StartTie.Element != null)
+                    StartTie.Element.Destruct(true);
                 StartTie.Destruct(false);
             }
             if (EndTie != null)
             {
-                if (children && EndTie.RealizingElement != null)
-                    EndTie.RealizingElement.Destruct(true);
+                if (children && EndTie.Element != null)
+                    EndTie.Element.Destruct(true);
                 EndTie.Destruct(false);
             }
 
@@ -106,11 +106,11 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             if (PortLinkRecord != null)
-                Model.IDDictionary[PortLinkRecord.iGlobalParent].RequestRootNode(node, false);
+                Model.IDDictionary[PortLinkRecord.ElementIndex].RequestRootNode(node, false);
             if (StartTie != null)
-                Model.IDDictionary[(StartTie.iTargetObject == NullReferenceID ? StartTie.iSourceObject : StartTie.iTargetObject)].RequestRootNode(node, false);
+                Model.IDDictionary[(StartTie.RelatedPortIndex == 0 ? StartTie.RelatingPortIndex : StartTie.RelatedPortIndex)].RequestRootNode(node, false);
             if (EndTie != null)
-                Model.IDDictionary[(EndTie.iTargetObject == NullReferenceID ? EndTie.iSourceObject : EndTie.iTargetObject)].RequestRootNode(node, false);
+                Model.IDDictionary[(EndTie.RelatedPortIndex == 0 ? EndTie.RelatingPortIndex : EndTie.RelatedPortIndex)].RequestRootNode(node, false);
         }
     }
 }

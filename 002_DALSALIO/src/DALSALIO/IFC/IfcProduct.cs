@@ -21,6 +21,8 @@ namespace DALSALIO.IFC {
         /// Labels are written back on export, so this holds a label, not an object reference.
         /// </summary>
         private int m_PlacementID;
+        // The owner history of the latest change.
+        internal ChangeRecord iterationCounter;
         /// <summary>
         /// Entity label of the product representation; 0 means no shape. Getters and geometry
         /// methods test it with &gt; 0 or != 0 before dereferencing Instances.
@@ -773,7 +775,7 @@ namespace DALSALIO.IFC {
                     // further down.
                     foreach (IfcRelVoidsElement voidingElem in voidingElements) {
 
-                        IfcFeatureElementSubtraction voidElem = voidingElem.RelatedOpeningElement;
+                        IfcFeatureElementSubtraction voidElem = voidingElem.VoidElement;
                         if (voidElem != null) {
                             voids.Add(voidElem);
                         }
@@ -783,7 +785,7 @@ namespace DALSALIO.IFC {
                     foreach (IfcRelCoversBldgElements cover in coverings) {
                         // Covering objects are added to the returned ids, so they end up in the
                         // product's group.
-                        guids.AddRange(cover.getGuids(scale, layer, medial, ref err));
+                        guids.AddRange(cover.CollectObjectIds(scale, layer, medial, ref err));
                     }
                     // Without export, structural members come from member links; during export
                     // they come from assignment relations. Neither adds its ids to guids.

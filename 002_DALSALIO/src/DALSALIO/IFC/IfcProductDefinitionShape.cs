@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
-using DALSALIO.Units;
+using static DALSALIO.Units;
 using Rhino.Geometry;
 using Rhino.DocObjects;
 using DALSALIO.DALSALIORhino;

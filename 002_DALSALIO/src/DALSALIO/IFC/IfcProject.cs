@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DALSALIO.Units;
+using static DALSALIO.Units;
 using Rhino.Geometry;
 using Rhino.DocObjects;
 using DALSALIO.DALSALIORhino;
@@ -312,7 +312,7 @@ namespace DALSALIO.IFC
         internal void CleanAndSave()
         {
             STPModelData model = this.anr;
-            List<IfcMaterialLayerSet> layerSets = IfcSlab.ftp;
+            List<IfcMaterialLayerSet> layerSets = IfcSlab.msuls;
             layerSets.Clear();
             List<IfcRepresentationContext> contexts = RepresentationContexts;
             foreach (IfcRepresentationContext context in contexts)

@@ -29,9 +29,9 @@ namespace DALSALIO.IFC
         internal IfcProjectLibrary(STPModelData im, string nm, Units.Length ul, List<int> lst) : base(im, nm, ul, lst)
         {
             if (im.IFCModelView == ModelView.Ifc2x3NotAssigned || im.IFCModelView == ModelView.Ifc2x3Coordination)
-            { throw new Exception(LiteralTable.LookupString(23837) + im.IFCModelView); }
+            { throw new Exception(ResourceStrings.LookupString(23837) + im.IFCModelView); }
             if (string.IsNullOrEmpty(Name))
-            { Name = LiteralTable.LookupString(23849); }
+            { Name = ResourceStrings.LookupString(23849); }
         }
 
         internal static IfcProjectLibrary Parse(string strDef)
@@ -45,7 +45,7 @@ namespace DALSALIO.IFC
         public override void RequestRootNode(TreeNodeBase node, bool expand)
         {
             // expand enough to see content
-            base.RequestRootNode(node, ( expand || Representations.Count > 0 || declarations.Count > 0 ) );
+            base.RequestRootNode(node, ( expand || RepresentationContexts.Count > 0 || declarations.Count > 0 ) );
         }
 
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
@@ -60,6 +60,6 @@ namespace DALSALIO.IFC
             return;
         }
 
-        internal static string ProjectLibraryKeyWord = LiteralTable.LookupString(24030);
+        internal static string ProjectLibraryKeyWord = ResourceStrings.LookupString(24030);
     }
 }

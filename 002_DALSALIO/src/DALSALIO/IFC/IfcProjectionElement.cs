@@ -31,17 +31,17 @@ namespace DALSALIO.IFC
         {
             IfcFeatureElementAddition.parseFields(ip, lst, ref icnt);
             if (UB.ModelData.ExportFlag != Schema.IFC2X3)
-            { ip.ProjectionType = (IfcProjectionElementTypeEnum)Enum.Parse(typeof(IfcProjectionElementTypeEnum), lst[icnt++].Replace(LiteralTable.LookupString(8080), "")); }
+            { ip.ProjectionType = (IfcProjectionElementTypeEnum)Enum.Parse(typeof(IfcProjectionElementTypeEnum), lst[icnt++].Replace(ResourceStrings.LookupString(8080), "")); }
         }
 
         internal override string STPData()
         {
             // Mirrors the parser: the type is appended only outside IFC2X3, and NOTDEFINED is
             // written as a fixed literal.
-            return base.STPData() + ( ModelContext.ExportFlag != Schema.IFC2X3 ? (ProjectionType == IfcProjectionElementTypeEnum.NOTDEFINED ? LiteralTable.LookupString(6051) : LiteralTable.LookupString(5656) + ProjectionType + LiteralTable.LookupString(8080)) : "");
+            return base.STPData() + ( ModelContext.ExportFlag != Schema.IFC2X3 ? (ProjectionType == IfcProjectionElementTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + ProjectionType + ResourceStrings.LookupString(8080)) : "");
         }
 
-        internal static string ProjectionElementKeyWord = LiteralTable.LookupString(23910);
+        internal static string ProjectionElementKeyWord = ResourceStrings.LookupString(23910);
         public override string KeyWord { get { return ProjectionElementKeyWord; } }
 
         /// <summary>

@@ -79,8 +79,8 @@ namespace DALSALIO.IFC
 
 		protected static void parseString(IfcProperty p, string str, ref int pos)
 		{
-			p.propertyName = UtilityIFC.Options.parseString(str, ref pos);
-			p.propertyDescription = UtilityIFC.Options.parseString(str, ref pos);
+			p.propertyName = UtilityIFC.Options.GetNextParameter(str, ref pos).Replace("'", "");
+			p.propertyDescription = UtilityIFC.Options.GetNextParameter(str, ref pos).Replace("'", "");
 		}
 		#endregion
 

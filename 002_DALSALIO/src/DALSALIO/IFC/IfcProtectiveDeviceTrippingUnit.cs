@@ -32,8 +32,8 @@ namespace DALSALIO.IFC
         {
             IfcDistributionControlElement.ParseControlElementFields(a, lst, ref icnt);
             string s = lst[icnt++];
-            if (s.StartsWith(LiteralTable.LookupString(8080)))
-            { a.TrippingUnitType = (IfcProtectiveDeviceTrippingUnitTypeEnum)Enum.Parse(typeof(IfcProtectiveDeviceTrippingUnitTypeEnum), s.Replace(LiteralTable.LookupString(8080), "")); }
+            if (s.StartsWith(ResourceStrings.LookupString(8080)))
+            { a.TrippingUnitType = (IfcProtectiveDeviceTrippingUnitTypeEnum)Enum.Parse(typeof(IfcProtectiveDeviceTrippingUnitTypeEnum), s.Replace(ResourceStrings.LookupString(8080), "")); }
         }
 
         internal static IfcProtectiveDeviceTrippingUnit Parse(string strDef)
@@ -47,9 +47,9 @@ namespace DALSALIO.IFC
         {
             // Writes the type only outside IFC2X3. NOTDEFINED is written as a fixed literal rather
             // than by name.
-            return base.STPData() + (ModelContext.ExportFlag != Schema.IFC2X3 ? (TrippingUnitType == IfcProtectiveDeviceTrippingUnitTypeEnum.NOTDEFINED ? LiteralTable.LookupString(6051) : LiteralTable.LookupString(5656) + TrippingUnitType + LiteralTable.LookupString(8080)) : "");
+            return base.STPData() + (ModelContext.ExportFlag != Schema.IFC2X3 ? (TrippingUnitType == IfcProtectiveDeviceTrippingUnitTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + TrippingUnitType + ResourceStrings.LookupString(8080)) : "");
         }
 
-        internal static string TrippingUnitKeyWord = LiteralTable.LookupString(23946);
+        internal static string TrippingUnitKeyWord = ResourceStrings.LookupString(23946);
     }
 }

@@ -23,6 +23,11 @@ namespace DALSALIO.IFC
 
 		public override string KeyWord => TypeKeyword;
 		internal IfcMaterialSelect SelectedMaterial => anr.ahd[materialIndex] as IfcMaterialSelect;
+		// Other names of the material and of the related objects used by callers.
+		internal IfcMaterialSelect RelatingMaterial => SelectedMaterial;
+		internal List<int> HasAssociations => RelatedObjectIndices;
+		internal void Add(IfcObjectDefinition o) { AddRelated(o); }
+		internal void adhereTo(IfcObjectDefinition o) { AddRelated(o); }
 
 		internal IfcRelAssociatesMaterial()
 		{

@@ -30,5 +30,9 @@ namespace DALSALIO.IFC
 		{
 			IfcRelationship.parseFields(i, arrFields, ref ipos);
 		}
+
+		internal override void LinkRelations() { LinkToElements(); }
+		// Links the connected elements back to this relation after loading.
+		internal virtual void LinkToElements() { }
 	}
 }

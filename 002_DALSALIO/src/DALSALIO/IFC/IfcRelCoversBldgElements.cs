@@ -227,7 +227,7 @@ namespace DALSALIO.IFC
             List<Guid> lstProcessedIdentifier = new List<Guid>();
             foreach (IfcCovering iCovering in RelatedCoverings)
                 lstProcessedIdentifier.AddRange(
-                    iCovering.BakeToRhino(intOffSet, topLayer, blnOffSetF, ref intCount));
+                    iCovering.BakeIntoDocument(intOffSet, topLayer, blnOffSetF, ref intCount));
             return lstProcessedIdentifier;
         }
 

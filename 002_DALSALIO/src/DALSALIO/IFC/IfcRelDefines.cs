@@ -63,7 +63,7 @@ namespace DALSALIO.IFC
         internal static void ReadFields(IfcRelDefinesByType entity, List<string> strDef, ref int pos)
         {
             parseFields(entity, strDef, ref pos);
-            entity.objectIndices = UtilityIFC.Options.ParseListRef(strDef[pos++]);
+            entity.objectIndices = UtilityIFC.Options.ParseRefs(strDef[pos++]);
             entity.relatingTypeRef = UtilityIFC.Options.ParseRef(strDef[pos++]);
         }
         internal static IfcRelDefinesByType Parse(string strDef)
@@ -351,7 +351,7 @@ internal class OpeningFillRelation : IfcRelConnects
     }
     internal override void LinkRelations()
     {
-        List<OpeningFillRelation> rels = Element.HasOpenings;
+        List<OpeningFillRelation> rels = Element.FillsVoids;
         OpeningFillRelation thisRel = this;
         rels.Add(thisRel);
 

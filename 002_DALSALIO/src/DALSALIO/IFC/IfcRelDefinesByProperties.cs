@@ -145,7 +145,7 @@ namespace DALSALIO.IFC
         {
             IfcRelDefinesByProperties rel = this;
             IfcPropertySetDefinition definition = RelatingPropertyDefinition;
-            definition.DefinesOccurrence = rel;
+            definition.DefinesByProperties = rel;
 
             List<IfcObjectDefinition> l = RelatedObjects;
             for (int j = 0; j < l.Count; j++)

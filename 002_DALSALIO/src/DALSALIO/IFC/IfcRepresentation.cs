@@ -215,19 +215,20 @@ namespace DALSALIO.IFC
 		}
 		internal override string STPData()
 		{
-			// Writes context, identifier and type, using "$" for unset text. For context 12,
-			// identifier "Body" and an unset type, this gives ...,#12'Body'$ before the item ids.
+			// Writes context, identifier, type and the item list, using "$" for unset text. For
+			// context 12, identifier "Body", an unset type and items 5 and 7, this gives
+			// #12,'Body',$,(#5,#7).
 			string ars = (base.STPData() + "," +
-				UtilityIFC.Options.hft(contextId) +
-				((IdentifierValue == ".UNDEFINED.") ? "$" : ("\'" + IdentifierValue + "\'")) +
-				((RepTypeValue == ".UNDEFINED.") ? "$" : "\'" + RepTypeValue + "\'"));
+				UtilityIFC.Options.hft(contextId) + "," +
+				((IdentifierValue == ".UNDEFINED.") ? "$" : ("\'" + IdentifierValue + "\'")) + "," +
+				((RepTypeValue == ".UNDEFINED.") ? "$" : "\'" + RepTypeValue + "\'") + ",(");
 			if (ItemIds.Count > 0)
 			{
 				ars += UtilityIFC.Options.hft(ItemIds[0]);
 				for (int i = 1; i < ItemIds.Count; i++)
 					ars = (ars + "," + UtilityIFC.Options.hft(ItemIds[i]));
 			}
-			return (ars + ");");
+			return (ars + ")");
 		}
 
 
@@ -273,7 +274,7 @@ namespace DALSALIO.IFC
 					IfcStyledItem e = ri[i].Style;
 					if (e != null)
 					{
-						e.pjk = otherReps[i];
+						e.Item = otherReps[i];
 						// The style is detached before Destruct so that destroying the old item
 						// does not take the moved style with it.
 						ri[i].Style = null;
@@ -305,7 +306,7 @@ namespace DALSALIO.IFC
 			// Links are added in both directions so that the context and each item can find this
 			// representation. Calling this twice adds the links twice.
 			if (irc != null)
-				irc.ppr.Add(this);
+				irc.Representations.Add(this);
 
 			List<IfcRepresentationItem> reps = Items;
 			for (int i = 0; i < reps.Count; i++)
@@ -622,7 +623,7 @@ namespace DALSALIO.IFC
 			if (irc == null)
 				return (new List<System.Guid>());
 
-			if (irc.pps == false)
+			if (irc.Active == false)
 				return (new List<System.Guid>());
 
 			if (!incremental)

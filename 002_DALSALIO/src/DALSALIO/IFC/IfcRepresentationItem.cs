@@ -71,7 +71,7 @@ namespace DALSALIO.IFC
         }
         internal virtual Rhino.Geometry.Mesh GetDefaultMesh()
         {
-            return this.getMesh(MeshBuilder.MeshOption.defaultTunning);
+            return this.getMesh(MeshBuilder.MeshOption.Zero);
         }
         internal virtual Rhino.Geometry.Mesh getMesh(MeshBuilder.MeshOption meshShettings)
         {

@@ -156,7 +156,7 @@ namespace DALSALIO.IFC
                 maps.Add(new MappedItemEntity(new IfcRepresentationMap(new IfcShapeRepresentation(temp), auxInfo), auxInfo));
             }
             // IfcShapeRepresentation does not seem to be able to reference objects of different KeyWords
-            return new IfcRepresentationMap(new IfcShapeRepresentation(maps, auxInfo), auxInfo);
+            return new IfcRepresentationMap(new IfcShapeRepresentation(maps.ConvertAll<IfcRepresentationItem>(x => x)), auxInfo);
         }
 
         internal static IfcRepresentationMap FromInstanceDefinition(STPModelData stpModel, RD.InstanceDefinition idef, Dictionary<Guid, IfcRepresentationMap> maps)

@@ -214,7 +214,7 @@ namespace DALSALIO.IFC
 
       foreach (IfcRelVoidsElement rve in HasOpenings)
       {
-        IfcFeatureElementSubtraction fes = rve.RelatedOpeningElement;
+        IfcFeatureElementSubtraction fes = rve.VoidElement;
         List<IfcRepresentationItem> opRepItems = fes.GetRepresentationItems();
 
         // Only openings with a single extruded body are merged; all others are left attached to

@@ -116,7 +116,7 @@ namespace DALSALIO.IFC
         {
             if (s is IfcCovering)
             {
-                CoveringRelations[0].AddElement((IfcCovering)s);
+                CoveringRelations[0].AddCovering((IfcCovering)s);
                 return true;
             }
             return base.AddElement(s);
@@ -165,7 +165,7 @@ namespace DALSALIO.IFC
                     IfcExtrudedAreaSolid extrusion = s as IfcExtrudedAreaSolid;
                     if (extrusion == null)
                         continue;
-                    Line axis = new Line(Point3d.Origin, Point3d.Origin + extrusion.ExtrusionDirection.mDirectionRatios);
+                    Line axis = new Line(Point3d.Origin, Point3d.Origin + extrusion.ExtrusionDirection.Direction3d);
                     axis.Transform(PlacementTransform * extrusion.PositionTransform);
                     // Skips extrusions whose axis is not vertical, within 0.1 degree (0.00174
                     // rad). Only vertical extrusions give a floor area from the profile times
@@ -291,7 +291,7 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             foreach (IfcRelCoversSpaces s in HasCoverings)
             {
-                List<IfcCovering> ves = s.mCoverings;
+                List<IfcCovering> ves = s.Coverings;
                 foreach (IfcCovering c in ves)
                     c.RequestRootNode(node);
             }

@@ -343,7 +343,7 @@ namespace DALSALIO.IFC
             {
                 // The first aggregate whose description ends with the space keyword (ignoring
                 // case) is reused; otherwise a new one is created.
-                if (Aggregates[i].Description.EndsWith(IfcSpace.keyWord, true, System.Globalization.CultureInfo.CurrentCulture))
+                if (Aggregates[i].Description.EndsWith(IfcSpace.StpKeyWord, true, System.Globalization.CultureInfo.CurrentCulture))
                 {
                     return Aggregates[i].AddRelatedObject(s);
                 }
@@ -429,7 +429,7 @@ namespace DALSALIO.IFC
         {
             for (int i = 0; i < Aggregates.Count; i++)
             {
-                if (Aggregates[i].Description.EndsWith(IfcBuilding.keyWord, true, System.Globalization.CultureInfo.CurrentCulture))
+                if (Aggregates[i].Description.EndsWith(IfcBuilding.buildingKeyword, true, System.Globalization.CultureInfo.CurrentCulture))
                 {
                     Aggregates[i].AddRelatedObject(s);
                     return true;
@@ -513,7 +513,7 @@ namespace DALSALIO.IFC
         {
             for (int i = 0; i < Aggregates.Count; i++)
             {
-                if (Aggregates[i].Description.EndsWith(IfcBuildingStorey.keyWord, true, System.Globalization.CultureInfo.CurrentCulture))
+                if (Aggregates[i].Description.EndsWith(IfcBuildingStorey.StoreyKeyWord, true, System.Globalization.CultureInfo.CurrentCulture))
                 {
                     return Aggregates[i].AddRelatedObject(s);
                 }
@@ -523,7 +523,7 @@ namespace DALSALIO.IFC
 
             // A new storey aggregate is described with the building keyword, while the matching
             // test above looks for the storey keyword.
-            new IfcRelAggregates(pModel, IfcBuilding.keyWord, IfcRelDecomposes.keyWord, this, s, ints);
+            new IfcRelAggregates(pModel, IfcBuilding.buildingKeyword, IfcRelDecomposes.keyWord, this, s, ints);
 
             return true;
         }
@@ -532,7 +532,7 @@ namespace DALSALIO.IFC
         {
             for (int j = 0; j < servicesRelations.Count; j++)
             {
-                IfcStructuralAnalysisModel m = servicesRelations[j].getLoadingModel() as IfcStructuralAnalysisModel;
+                IfcStructuralAnalysisModel m = anr.ahd[servicesRelations[j].RelatingSystemIndex] as IfcStructuralAnalysisModel;
 
                 if (m is IfcStructuralAnalysisModel)
                     return m;
@@ -581,7 +581,7 @@ namespace DALSALIO.IFC
 
             for (int i = 0; i < servicesRelations.Count; i++)
             {
-                IfcStructuralAnalysisModel m = servicesRelations[i].getLoadingModel() as IfcStructuralAnalysisModel;
+                IfcStructuralAnalysisModel m = anr.ahd[servicesRelations[i].RelatingSystemIndex] as IfcStructuralAnalysisModel;
 
                 // Analysis model objects are baked first, then this product, then its contained
                 // elements, and the count advances in that order.

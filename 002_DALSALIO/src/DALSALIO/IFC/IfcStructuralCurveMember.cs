@@ -255,7 +255,7 @@ namespace DALSALIO.IFC
                     ProfileAssociation ram;
                     if ((ram = r as ProfileAssociation) != null)
                     {
-                        profile = ram.psr.ProfileDefinition;
+                        profile = ram.ProfileProperties.ProfileDefinition;
                         break;
                     }
                 }

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
             // A missing name is filled from the id, e.g. id 42 gives "struct42".
             if (string.IsNullOrEmpty(Name))
                 Name = "struct" + id;
-            sm.Members.hks(this);
+            sm.Members.Add(this);
         }
         /// <summary>
         /// Parse

@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
 		{
 			// Registers the connection with the model and adds a tree node before the coordinate
 			// id is stored, so the node exists for Destruct to remove.
-			sm.PointConnections.hks(this);
+			sm.PointConnections.Add(this);
 			treeNode = sm.NodeTree.__n41ada064598cacdc267014e0(ann, pt);
 			if (conditionCoord != null) condCoord = conditionCoord.ann;
 		}
@@ -108,7 +108,7 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Throws if no vertex point is found, because FindVertexPoint then returns null.
 		/// </summary>
-		internal Point3d Location { get { return FindVertexPoint().pog; } }
+		internal Point3d Location { get { return FindVertexPoint()._Pt3d; } }
 		/// <summary>
 		/// Walks product shape, then topology representations, then items, and returns the first
 		/// vertex point found, or null if there is none.
@@ -143,7 +143,7 @@ namespace DALSALIO.IFC
 			if (ret)
 			{
 				IfcStructuralAnalysisModel sm = FindStructAnalysisModel(false);
-				if (sm != null) sm.NodeTree.huu(treeNode);
+				if (sm != null) sm.NodeTree.RemoveNode(treeNode);
 			}
 			return ret;
 		}

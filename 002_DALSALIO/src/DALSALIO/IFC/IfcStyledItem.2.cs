@@ -205,6 +205,7 @@ internal abstract class PresentationItemBase : IfcPresentationItem, IColorful, I
             return Color.Empty;
         }
     }
+    public Color Color { get { return DisplayColour; } }
 }
 
 internal class ColourRgbItem : PresentationItemBase, ColourSpecification

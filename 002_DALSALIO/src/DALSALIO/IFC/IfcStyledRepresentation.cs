@@ -44,8 +44,9 @@ namespace DALSALIO.IFC
         /// Public entry point with no generation data; forwards to the internal overload with an
         /// empty list.
         /// </summary>
-        public IfcStyledRepresentation(List<IfcStyledItem> items):this(items,new List<int>())
+        public IfcStyledRepresentation(List<IfcStyledItem> items):this(items[0],new List<int>())
         {
+            for (int i = 1; i < items.Count; i++) ItemIds.Add(items[i].ann);
         }
 
         /// <summary>

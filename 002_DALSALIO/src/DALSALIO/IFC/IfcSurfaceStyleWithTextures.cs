@@ -57,10 +57,10 @@ namespace DALSALIO.IFC
 			bool success = false; Material rhMat = new Material();
 			foreach (int id in TextureIds)
 			{
-				EntityRecord tex = ComponentIfc.Model.get_ent_from_name(id) as EntityRecord;
+				EntityRecord tex = Model.get_ent_from_name(id) as EntityRecord;
 				// Short-circuit: once one texture reports success, the remaining textures are not
 				// asked to fill the material.
-				success = success || tex.__n5af0acca57065538ce20fc86(name, rhMat);
+				success = success || tex.adhereName(name, rhMat);
 			}
 			// The material is added to the document only if some texture succeeded, so
 			// MaterialIndex keeps -1 otherwise.

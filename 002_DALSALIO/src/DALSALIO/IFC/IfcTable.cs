@@ -19,8 +19,8 @@ namespace DALSALIO.IFC
         List<int> RowIds = new List<int>();
         List<int> ColumnIds = new List<int>();
 
-        internal List<IfcTableRow> Rows { get { return this.RowIds.ConvertAll(a => ComponentIfc.Model.get_ent_from_name(a) as IfcTableRow); } }
-        internal List<IfcTableColumn> Columns { get { return this.ColumnIds.ConvertAll(a => ComponentIfc.Model.get_ent_from_name(a) as IfcTableColumn); } }
+        internal List<IfcTableRow> Rows { get { return this.RowIds.ConvertAll(a => Model.get_ent_from_name(a) as IfcTableRow); } }
+        internal List<IfcTableColumn> Columns { get { return this.ColumnIds.ConvertAll(a => Model.get_ent_from_name(a) as IfcTableColumn); } }
 
 		internal IfcTable() { }
 
@@ -95,7 +95,7 @@ namespace DALSALIO.IFC
 		{
 			foreach (var guid in ColumnIds)
 			{
-				IfcTableColumn col = ComponentIfc.Model.get_ent_from_name(guid) as IfcTableColumn;
+				IfcTableColumn col = Model.get_ent_from_name(guid) as IfcTableColumn;
 				// Name matching ignores case; the first matching column wins.
 				if (string.Compare(col.Name, name, true) == 0) return col;
 			} return null;
@@ -112,8 +112,8 @@ namespace DALSALIO.IFC
 		public override void RequestNodes(Forms.TreeViewStrategy treeView, Forms.TreeNodeBase node)
 		{
 			base.RequestNodes(treeView, node);
-			foreach (int row in this.RowIds) ComponentIfc.Model.get_ent_from_name(row).RequestRootNode(node, false);
-			foreach (int col in this.ColumnIds) ComponentIfc.Model.get_ent_from_name(col).RequestRootNode(node, false);
+			foreach (int row in this.RowIds) Model.get_ent_from_name(row).RequestRootNode(node, false);
+			foreach (int col in this.ColumnIds) Model.get_ent_from_name(col).RequestRootNode(node, false);
 		}
 
 	}

@@ -20,7 +20,7 @@ namespace DALSALIO.IFC
 
         internal IfcReference Reference
         {
-            get { return ComponentIfc.Model.get_ent_from_name(referenceId) as IfcReference; }
+            get { return Model.get_ent_from_name(referenceId) as IfcReference; }
             // Setting null stores 0, the id that means no reference.
             set { referenceId = value == null ? 0 : value.ann; }
         }
@@ -93,6 +93,6 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// A UnitIndex of 0 or less means no unit, and no child node is added.
 		/// </summary>
-		public override void RequestNodes(Forms.TreeViewStrategy treeView, Forms.TreeNodeBase node) { base.RequestNodes(treeView, node); if (UnitIndex > 0) ComponentIfc.Model.get_ent_from_name(UnitIndex).RequestRootNode(node, false); }
+		public override void RequestNodes(Forms.TreeViewStrategy treeView, Forms.TreeNodeBase node) { base.RequestNodes(treeView, node); if (UnitIndex > 0) Model.get_ent_from_name(UnitIndex).RequestRootNode(node, false); }
 	}
 }

@@ -64,7 +64,7 @@ public abstract class IfcTypeProcess : IfcTypeObject
         internal static void ParseAttributes(IfcTypeProcess a, System.Collections.Generic.List<string> b, ref int c)
         {
 
-            ass(a, b, ref c);
+            IfcTypeObject.parseFields(a, b, ref c);
 
             a.mIdentification = b[c++].Replace(ResourceStrings.LookupString(6137), "");
             a.mLongDescription = b[c++].Replace(ResourceStrings.LookupString(6137), "");

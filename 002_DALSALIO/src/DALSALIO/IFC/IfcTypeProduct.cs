@@ -134,10 +134,10 @@ namespace DALSALIO.IFC
 
         protected IfcProfileDef checkConsistentExtrusionProfile()
         {
-            IfcRelDefinesByType t = mTypes;
+            IfcRelDefinesByType t = ObjectTypeRelation;
             if (null == t)
                 return null;
-            List<IfcObject> lst = mTypes.TypedObjects;
+            List<IfcObject> lst = ObjectTypeRelation.TypedObjects;
             IfcProfileDef p = null;
             Plane pln = Plane.WorldXY;
             IfcSweptAreaSolid extrd = null;
@@ -171,10 +171,10 @@ namespace DALSALIO.IFC
 
         internal IfcMaterialLayerSet GetMaterialLayerSet()
         {
-            IfcRelDefinesByType t = mTypes;
+            IfcRelDefinesByType t = ObjectTypeRelation;
             if (null == t)
                 return null;
-            List<IfcObject> lst = mTypes.TypedObjects;
+            List<IfcObject> lst = ObjectTypeRelation.TypedObjects;
             IfcMaterialLayerSet l = null;
             int i = 0;
             for (; i < lst.Count; i++)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
 using System;
-using Schema;
 using System.Windows.Forms;
 using DALSALIO.Forms;
 
@@ -76,7 +75,7 @@ namespace DALSALIO.IFC
 			get
 			{
 				// Throws if the pooled entity is not an IfcPoint.
-				return ((IfcPoint)_model.Pool[VertexPoint]).Position3d;
+				return ((IfcPoint)_model.Pool[VertexPoint]).Location;
 			}
 		}
 

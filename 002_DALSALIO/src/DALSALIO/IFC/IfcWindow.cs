@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Rhino.Geometry;
 namespace DALSALIO.IFC
 {
-    using STEPCSJP;
     /// <summary>
     /// Implementation of IfcWindow entity.
     /// <para>The IfcWindow describes the occurrence of a window. Windows are used to let light and air into the building and to allow for a view to the outside.</para>

@@ -1596,6 +1596,7 @@ namespace DALSALIO.IFC
     public class IfcBoolean : IfcSimpleValue, IfcValue
     {
         internal bool Flag;
+        internal bool hai { get { return Flag; } }
 
         public object Value
         {

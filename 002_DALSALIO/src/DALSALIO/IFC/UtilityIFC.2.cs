@@ -125,10 +125,10 @@ namespace DALSALIO.IFC
             if (Direction3d.IsValid)
                 return base.STPData() + "(" + UtilityIFC.Options.toString(Math.Round(Direction3d.X, 8)) + "," 
                                            + UtilityIFC.Options.toString(Math.Round(Direction3d.Y, 8)) + "," 
-                                           + UtilityIFC.Options.toString(Math.Round(Direction3d.Z, 8)) + ")"+EOD;
+                                           + UtilityIFC.Options.toString(Math.Round(Direction3d.Z, 8)) + ")";
             else
                 return base.STPData() + "(" + UtilityIFC.Options.toString(Math.Round(Direction2d.X,8)) + "," 
-                                           + UtilityIFC.Options.toString(Math.Round(Direction2d.Y,8)) + ")"+EOD;
+                                           + UtilityIFC.Options.toString(Math.Round(Direction2d.Y,8)) + ")";
         }
         internal override bool isDuplicate(STPEntity e) 
         {
@@ -218,7 +218,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Both indices must refer to IfcVertexPoint entities, or the casts throw.
         /// </summary>
-        internal virtual Line GetLine() { return new Line(((IfcVertexPoint)m.m[StartIndex]).point, ((IfcVertexPoint)m.m[EndIndex]).point); }
+        internal virtual Line GetLine() { return new Line(((IfcVertexPoint)m.m[StartIndex])._Pt3d, ((IfcVertexPoint)m.m[EndIndex])._Pt3d); }
         internal virtual Curve getCurve() { return new LineCurve(GetLine()); }
         public override GeometryBase getGeom(bool precise) { return getCurve(); }
         internal override List<Guid> AddRhino(IfcProduct product, double scale, Transform tr, ObjectAttributes atts, bool forcedLayer, ref int errorCount)

@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
         public static IfcContext OpenModel(string filename)
         {
             // Without a valid local license nothing is loaded, and null is returned.
-            if (LicenseManager.ValidateLicenseLocally() != LicenseManager.LicenseStatus.Valid) return null;
+            if (LicenseManager.ValidateLicenseLocally() != LicenseManager.LicenseStatus.Granted) return null;
 
             // ModelData is static, so every open replaces the model that all instances share. The
             // constructors overwrite it in the same way.
@@ -352,7 +352,7 @@ namespace DALSALIO.IFC
                         return AirTerminalBoxType.Parse(_args);
                     else if (String.Compare(_ent, IfcAirTerminalType.AirTerminalTypeKeyWord, true) == 0)
                         return IfcAirTerminalType.Parse(_args);
-                    else if (String.Compare(_ent, IfcAirToAirHeatRecovery.HeatRecoveryKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcAirToAirHeatRecovery.AirToAirRecoveryKeyWord, true) == 0)
                         return IfcAirToAirHeatRecovery.Parse(_args);
                     else if (String.Compare(_ent, AirToAirHeatRecoveryType.AirToAirRecoveryTypeKeyWord, true) == 0)
                         return AirToAirHeatRecoveryType.Parse(_args);
@@ -408,7 +408,7 @@ namespace DALSALIO.IFC
 
                     if (String.Compare(_ent, IfcBeam.BeamKeyWord, true) == 0)
                         return IfcBeam.Parse(_args);
-                    else if (String.Compare(_ent, IfcBeamStandardCase.BeamStandardCaseKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcBeamStandardCase.StandardCaseKeyWord, true) == 0)
                         return IfcBeamStandardCase.Parse(_args);
                     else if (String.Compare(_ent, IfcBeamType.BeamTypeKeyWord, true) == 0)
                         return IfcBeamType.Parse(_args);
@@ -444,19 +444,19 @@ namespace DALSALIO.IFC
                         return IfcBurner.Parse(_args);
                     else if (String.Compare(_ent, IfcBurnerType.TypeKeyWord, true) == 0)
                         return IfcBurnerType.Parse(_args);
-                    else if (String.Compare(_ent, IfcBSplineSurfaceWithKnots.BSplineSurfaceKeyword, true) == 0)
+                    else if (String.Compare(_ent, IfcBSplineSurfaceWithKnots.Keyword, true) == 0)
                         return IfcBSplineSurfaceWithKnots.Parse(_args);
-                    else if (String.Compare(_ent, IfcBuilding.BuildingKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcBuilding.buildingKeyword, true) == 0)
                         return IfcBuilding.Parse(_args);
-                    else if (String.Compare(_ent, BuildingElementPart.BuildingElementPartKeyWord, true) == 0)
+                    else if (String.Compare(_ent, BuildingElementPart.buildingElementPartKeyword, true) == 0)
                         return BuildingElementPart.Parse(_args);
-                    else if (String.Compare(_ent, BuildingElementPartType.BuildingElementPartTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, BuildingElementPartType.buildingElementPartTypeKeyword, true) == 0)
                         return BuildingElementPartType.Parse(_args);
-                    else if (String.Compare(_ent, IfcBuildingElementProxy.ProxyKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcBuildingElementProxy.buildingElementProxyKeyword, true) == 0)
                         return IfcBuildingElementProxy.Parse(_args);
-                    else if (String.Compare(_ent, IfcBuildingElementProxyType.ProxyTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcBuildingElementProxyType.buildingElementProxyTypeKeyword, true) == 0)
                         return IfcBuildingElementProxyType.Parse(_args);
-                    else if (String.Compare(_ent, BuildingElementPart.BuildingElementPartKeyWord, true) == 0)
+                    else if (String.Compare(_ent, BuildingElementPart.buildingElementPartKeyword, true) == 0)
                         return BuildingElementPart.Parse(_args);
                     else if (String.Compare(_ent, IfcBuildingStorey.StoreyKeyWord, true) == 0)
                         return IfcBuildingStorey.Parse(_args);
@@ -510,7 +510,7 @@ namespace DALSALIO.IFC
                         return IfcCircleHollowProfileDef.Parse(_args);
                     else if (String.Compare(_ent, IfcCircleProfileDef.CircleKeyWord, true) == 0)
                         return IfcCircleProfileDef.Parse(_args);
-                    else if (String.Compare(_ent, IfcCircularArcSegment2D.ArcSegmentKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcCircularArcSegment2D.sKeyWord, true) == 0)
                         return IfcCircularArcSegment2D.Parse(_args);
                     else if (String.Compare(_ent, IfcCivilElement.CivilElementKeyWord, true) == 0)
                         return IfcCivilElement.Parse(_args);
@@ -656,17 +656,17 @@ namespace DALSALIO.IFC
                         return IfcDocumentInformation.Parse(_args);
                     else if (String.Compare(_ent, IfcDocumentReference.KeyWordValue, true) == 0)
                         return IfcDocumentReference.Parse(_args);
-                    else if (String.Compare(_ent, IfcDoor.DoorKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcDoor.KeywordText, true) == 0)
                         return IfcDoor.Parse(_args);
                     else if (String.Compare(_ent, DoorStandardCase.DoorStandardCaseKeyWord, true) == 0)
                         return DoorStandardCase.Parse(_args);
-                    else if (String.Compare(_ent, ProductRecord.RecordKeyWord, true) == 0)
+                    else if (String.Compare(_ent, ProductRecord.KeywordText, true) == 0)
                         return ProductRecord.Parse(_args);
-                    else if (String.Compare(_ent, EntityRecord2.RecordKeyWord, true) == 0)
+                    else if (String.Compare(_ent, EntityRecord2.KeywordText, true) == 0)
                         return EntityRecord2.Parse(_args);
                     else if (String.Compare(_ent, DoorStandardCase.DoorStandardCaseKeyWord, true) == 0)
                         return DoorStandardCase.Parse(_args);
-                    else if (String.Compare(_ent, TypeKeywords.TypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, TypeKeywords.KeywordText, true) == 0)
                         return TypeKeywords.Parse(_args);
                     else if (String.Compare(_ent, IfcDoorType.DoorTypeKeyword, true) == 0)
                         return IfcDoorType.Parse(_args);
@@ -730,7 +730,7 @@ namespace DALSALIO.IFC
                         return IfcEllipse.Parse(_args);
                     else if (String.Compare(_ent, EllipseProfile.EllipseKeyword, true) == 0)
                         return EllipseProfile.Parse(_args);
-                    else if (String.Compare(_ent, IfcEnergyConversionDevice.EnergyConversionKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcEnergyConversionDevice.EnergyConversionDeviceKeyWord, true) == 0)
                         return IfcEnergyConversionDevice.Parse(_args);
                     else if (String.Compare(_ent, EngineDevice.EngineKeyWord, true) == 0)
                         return EngineDevice.Parse(_args);
@@ -756,7 +756,7 @@ namespace DALSALIO.IFC
 
                 case 'F':
 
-                    if (String.Compare(_ent, IfcFace.FaceKeyWord, true) == 0)
+                    if (String.Compare(_ent, IfcFace.mstrKeyWord, true) == 0)
                         return IfcFace.Parse(_args);
                     else if (String.Compare(_ent, IfcFaceOuterBound.OuterBoundKeyword, true) == 0)
                         return IfcFaceOuterBound.Parse(_args);
@@ -764,7 +764,7 @@ namespace DALSALIO.IFC
                         return IfcFaceBound.Parse(_args);
                     else if (String.Compare(_ent, FaceBasedSurfaceModel.FaceBasedKeyWord, true) == 0)
                         return FaceBasedSurfaceModel.Parse(_args);
-                    else if (String.Compare(_ent, IfcFaceSurface.FaceSurfaceKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcFaceSurface.mstrKeyWord, true) == 0)
                         return IfcFaceSurface.Parse(_args);
                     else if (String.Compare(_ent, IfcFacetedBrep.FacetedBrepKeyword, true) == 0)
                         return IfcFacetedBrep.Parse(_args);
@@ -790,7 +790,7 @@ namespace DALSALIO.IFC
                         return FireSuppressionTerminal.Parse(_args);
                     else if (String.Compare(_ent, FireSuppressionTerminalType.FireSuppressionTypeKeyWord, true) == 0)
                         return FireSuppressionTerminalType.Parse(_args);
-                    else if (String.Compare(_ent, FixedReferenceSweptAreaSolid.SweptAreaKeyWord, true) == 0)
+                    else if (String.Compare(_ent, FixedReferenceSweptAreaSolid.FixedReferenceKeyword, true) == 0)
                         return FixedReferenceSweptAreaSolid.Parse(_args);
                     else if (String.Compare(_ent, FlowElementSubType.FlowElementSubTypeKeyWord, true) == 0)
                         return FlowElementSubType.Parse(_args);
@@ -1036,7 +1036,7 @@ namespace DALSALIO.IFC
                         return IfcPropertySet.Parse(_args);
                     else if (String.Compare(_ent, IfcProductDefinitionShape.ProductDefinitionKeyWord, true) == 0)
                         return IfcProductDefinitionShape.Parse(_args);
-                    else if (String.Compare(_ent, LiteralTable.LookupString(7141), true) == 0)
+                    else if (String.Compare(_ent, ResourceStrings.LookupString(7141), true) == 0)
                         return IfcProfileDef.Parse(_args);
                     else if (String.Compare(_ent, FaceBoundSet.KeyWordText, true) == 0)
                         return FaceBoundSet.Parse(_args);
@@ -1048,13 +1048,13 @@ namespace DALSALIO.IFC
                         return IfcPile.Parse(_args);
                     else if (String.Compare(_ent, IfcPileType.PileTypeKeyWord, true) == 0)
                         return IfcPileType.Parse(_args);
-                    else if (String.Compare(_ent, PipeFitting.PipeFittingKeyWord, true) == 0)
+                    else if (String.Compare(_ent, PipeFitting.altKeyWord, true) == 0)
                         return PipeFitting.Parse(_args);
-                    else if (String.Compare(_ent, PipeFittingType.PipeFittingTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, PipeFittingType.typeKeyWord, true) == 0)
                         return PipeFittingType.Parse(_args);
-                    else if (String.Compare(_ent, PipeSegment.PipeSegmentKeyWord, true) == 0)
+                    else if (String.Compare(_ent, PipeSegment.altKeyWord, true) == 0)
                         return PipeSegment.Parse(_args);
-                    else if (String.Compare(_ent, PipeSegmentType.PipeSegmentTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, PipeSegmentType.typeKeyWord, true) == 0)
                         return PipeSegmentType.Parse(_args);
                     else if (String.Compare(_ent, IndexedEllipse.IndexedEllipseKeyword, true) == 0)
                         return IndexedEllipse.Parse(_args);
@@ -1062,11 +1062,11 @@ namespace DALSALIO.IFC
                         return EllipseCurve.Parse(_args);
                     else if (String.Compare(_ent, IfcPlane.PlaneKeyword, true) == 0)
                         return IfcPlane.Parse(_args);
-                    else if (String.Compare(_ent, IfcPlate.PlateKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcPlate.plateKeyWord, true) == 0)
                         return IfcPlate.Parse(_args);
-                    else if (String.Compare(_ent, IfcPlateStandardCase.PlateStandardCaseKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcPlateStandardCase.standardCaseKeyWord, true) == 0)
                         return IfcPlateStandardCase.Parse(_args);
-                    else if (String.Compare(_ent, IfcPlateType.PlateTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcPlateType.typeKeyWord, true) == 0)
                         return IfcPlateType.Parse(_args);
                     else if (String.Compare(_ent, CurvePoint.CurvePointKeyword, true) == 0)
                         return CurvePoint.Parse(_args);
@@ -1110,7 +1110,7 @@ namespace DALSALIO.IFC
                         return ProtectiveDevice.Parse(_args);
                     else if (String.Compare(_ent, IfcProtectiveDeviceTrippingUnit.TrippingUnitKeyWord, true) == 0)
                         return IfcProtectiveDeviceTrippingUnit.Parse(_args);
-                    else if (String.Compare(_ent, ProtectiveDeviceTrippingUnitType.TrippingUnitTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, ProtectiveDeviceTrippingUnitType.ProtectiveDeviceTrippingUnitTypeKeyWord, true) == 0)
                         return ProtectiveDeviceTrippingUnitType.Parse(_args);
                     else if (String.Compare(_ent, ProtectiveDeviceType.ProtectiveDeviceTypeKeyWord, true) == 0)
                         return ProtectiveDeviceType.Parse(_args);
@@ -1165,19 +1165,19 @@ namespace DALSALIO.IFC
                             return IfcRelAssociatesDocument.Parse(_args);
                         else if (String.Compare(_ent, ExternalItem.ExternalItemKeyWord, true) == 0)
                             return ExternalItem.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelAssociatesMaterial.MaterialKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelAssociatesMaterial.TypeKeyword, true) == 0)
                             return IfcRelAssociatesMaterial.Parse(_args);
-                        else if (String.Compare(_ent, ProfileAssociation.AssociationKeyWord, true) == 0)
+                        else if (String.Compare(_ent, ProfileAssociation.TypeKeyword, true) == 0)
                             return ProfileAssociation.Parse(_args);
-                        else if (String.Compare(_ent, ElementRelationBase.RelationKeyWord, true) == 0)
+                        else if (String.Compare(_ent, ElementRelationBase.TypeKeyword, true) == 0)
                             return ElementRelationBase.Parse(_args);
                         else if (String.Compare(_ent, RelConnectsPathElements.PathElementsKeyWord, true) == 0)
                             return RelConnectsPathElements.Parse(_args);
-                        else if (String.Compare(_ent, PortLinkRecord.PortLinkKeyWord, true) == 0)
+                        else if (String.Compare(_ent, PortLinkRecord.TypeKeyword, true) == 0)
                             return PortLinkRecord.Parse(_args);
-                        else if (String.Compare(_ent, PortConnectionRecord.PortConnectionKeyWord, true) == 0)
+                        else if (String.Compare(_ent, PortConnectionRecord.TypeKeyword, true) == 0)
                             return PortConnectionRecord.Parse(_args);
-                        else if (String.Compare(_ent, StructuralAssignment.AssignmentKeyWord, true) == 0)
+                        else if (String.Compare(_ent, StructuralAssignment.TypeKeyword, true) == 0)
                             return StructuralAssignment.Parse(_args);
                         else if (String.Compare(_ent, ElementMemberLink.ElementKeyword, true) == 0)
                             return ElementMemberLink.Parse(_args);
@@ -1189,19 +1189,19 @@ namespace DALSALIO.IFC
                             return ElementContainment.Parse(_args);
                         else if (String.Compare(_ent, IfcRelContainedInSpatialStructure.KeyWordValue, true) == 0)
                             return IfcRelContainedInSpatialStructure.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelCoversBldgElements.CoversKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelCoversBldgElements.EntityKeyword, true) == 0)
                             return IfcRelCoversBldgElements.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelCoversSpaces.CoversSpacesKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelCoversSpaces.SpaceKeyword, true) == 0)
                             return IfcRelCoversSpaces.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelDeclares.DeclaresKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelDeclares.EntityKeyword, true) == 0)
                             return IfcRelDeclares.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelDefinesByObject.ObjectKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelDefinesByObject.EntityKeyword, true) == 0)
                             return IfcRelDefinesByObject.Parse(_args);
                         else if (String.Compare(_ent, IfcRelDefinesByType.TypeKeyword, true) == 0)
                             return IfcRelDefinesByType.Parse(_args);
                         else if (String.Compare(_ent, OpeningFillRelation.ConnectionKeyword, true) == 0)
                             return OpeningFillRelation.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelNests.NestsKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelNests.cKeyWord, true) == 0)
                             return IfcRelNests.Parse(_args);
                         else if (String.Compare(_ent, SequenceRelationship.SequenceKeyWord, true) == 0)
                             return SequenceRelationship.Parse(_args);
@@ -1213,7 +1213,7 @@ namespace DALSALIO.IFC
                             return IfcRelSpaceBoundary1stLevel.Parse(_args);
                         else if (String.Compare(_ent, IfcRelSpaceBoundary2ndLevel.SecondLevelKeyWord, true) == 0)
                             return IfcRelSpaceBoundary2ndLevel.Parse(_args);
-                        else if (String.Compare(_ent, IfcRelVoidsElement.VoidsKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcRelVoidsElement.VoidsElementKeyword, true) == 0)
                             return IfcRelVoidsElement.Parse(_args);
                     }
                     else
@@ -1242,11 +1242,11 @@ namespace DALSALIO.IFC
                             return TrimmedSurface.Parse(_args);
                         else if (String.Compare(_ent, EntityReference.ReferenceKeyWord, true) == 0)
                             return EntityReference.Parse(_args);
-                        else if (String.Compare(_ent, IfcReference.ReferenceKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcReference.KeywordText, true) == 0)
                             return IfcReference.Parse(_args);
-                        else if (String.Compare(_ent, IfcReinforcingBar.ReinforcingBarKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcReinforcingBar.KeywordText, true) == 0)
                             return IfcReinforcingBar.Parse(_args);
-                        else if (String.Compare(_ent, IfcReinforcingBarType.ReinforcingBarTypeKeyWord, true) == 0)
+                        else if (String.Compare(_ent, IfcReinforcingBarType.KeywordText, true) == 0)
                             return IfcReinforcingBarType.Parse(_args);
                         else if (String.Compare(_ent, IfcRepresentation.KeyWordValue, true) == 0)
                             return IfcRepresentation.Parse(_args);
@@ -1266,7 +1266,7 @@ namespace DALSALIO.IFC
                             return IfcRoofType.Parse(_args);
                         else if (String.Compare(_ent, IfcRoundedRectangleProfileDef.KeyWordText, true) == 0)
                             return IfcRoundedRectangleProfileDef.Parse(_args);
-                        else if (String.Compare(_ent, LiteralTable.LookupString(7070), true) == 0)
+                        else if (String.Compare(_ent, ResourceStrings.LookupString(7070), true) == 0)
                             return RationalBSplineSurfaceWithKnots.Parse(_args);
                     }
                     break;
@@ -1275,17 +1275,17 @@ namespace DALSALIO.IFC
 
                     if (String.Compare(_ent, IfcShapeRepresentation.ShapeRepresentationKeyword, true) == 0)
                         return IfcShapeRepresentation.Parse(_args);
-                    else if (String.Compare(_ent, IfcSanitaryTerminal.SanitaryTerminalKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcSanitaryTerminal.SanitaryTerminalKeyword, true) == 0)
                         return IfcSanitaryTerminal.Parse(_args);
-                    else if (String.Compare(_ent, IfcSanitaryTerminalType.SanitaryTerminalTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcSanitaryTerminalType.SanitaryTypeKeyword, true) == 0)
                         return IfcSanitaryTerminalType.Parse(_args);
-                    else if (String.Compare(_ent, ProductObject.ProductObjectKeyWord, true) == 0)
+                    else if (String.Compare(_ent, ProductObject.TaskTimeKeyword, true) == 0)
                         return ProductObject.Parse(_args);
                     else if (String.Compare(_ent, IfcSectionedSpine.EntityKeyword, true) == 0)
                         return IfcSectionedSpine.Parse(_args);
-                    else if (String.Compare(_ent, IfcSensor.SensorKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcSensor.SensorKeyword, true) == 0)
                         return IfcSensor.Parse(_args);
-                    else if (String.Compare(_ent, IfcSensorType.SensorTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcSensorType.SensorKeyWord, true) == 0)
                         return IfcSensorType.Parse(_args);
                     else if (String.Compare(_ent, IfcShapeAspect.EntityKeyword, true) == 0)
                         return IfcShapeAspect.Parse(_args);
@@ -1341,7 +1341,7 @@ namespace DALSALIO.IFC
                         return StructuralCurveAction.Parse(_args);
                     else if (String.Compare(_ent, StructuralNodeConnection.KeyWordText6, true) == 0)
                         return StructuralNodeConnection.Parse(_args);
-                    else if (String.Compare(_ent, IfcStructuralCurveMember.CurveMemberKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcStructuralCurveMember.m_keyword, true) == 0)
                         return IfcStructuralCurveMember.Parse(_args);
                     else if (String.Compare(_ent, StructuralCurveMemberEntity.TypeKeyword, true) == 0)
                         return StructuralCurveMemberEntity.Parse(_args);
@@ -1385,7 +1385,7 @@ namespace DALSALIO.IFC
                         return SurfaceItem.Parse(_args);
                     else if (String.Compare(_ent, ScalarListItem.ScalarListKeyword, true) == 0)
                         return ScalarListItem.Parse(_args);
-                    else if (String.Compare(_ent, IfcStyledItem.StyledItemKeyWord, true) == 0)
+                    else if (String.Compare(_ent, IfcStyledItem.StyledItemKeyword, true) == 0)
                         return IfcStyledItem.Parse(_args);
                     else if (String.Compare(_ent, IfcStyledRepresentation.KeyWordText, true) == 0)
                         return IfcStyledRepresentation.Parse(_args);
@@ -1425,9 +1425,9 @@ namespace DALSALIO.IFC
                         return IfcTableColumn.Parse(_args);
                     else if (String.Compare(_ent, IfcTableRow.KeyWordName, true) == 0)
                         return IfcTableRow.Parse(_args);
-                    else if (String.Compare(_ent, Tank.TankKeyWord, true) == 0)
+                    else if (String.Compare(_ent, Tank.keyword, true) == 0)
                         return Tank.Parse(_args);
-                    else if (String.Compare(_ent, TankType.TankTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, TankType.keyword, true) == 0)
                         return TankType.Parse(_args);
                     else if (String.Compare(_ent, ParentProcess.ProcessKeyWord, true) == 0)
                         return ParentProcess.Parse(_args);
@@ -1441,9 +1441,9 @@ namespace DALSALIO.IFC
                         return TextLiteral.Parse(_args);
                     else if (String.Compare(_ent, TextLiteralWithExtent.ExtendedKeyword, true) == 0)
                         return TextLiteralWithExtent.Parse(_args);
-                    else if (String.Compare(_ent, SurfaceShadingStyle.ShadingStyleKeyWord, true) == 0)
+                    else if (String.Compare(_ent, SurfaceShadingStyle.keyword, true) == 0)
                         return SurfaceShadingStyle.Parse(_args);
-                    else if (String.Compare(_ent, PresentationItemEntity.PresentationItemKeyWord, true) == 0)
+                    else if (String.Compare(_ent, PresentationItemEntity.keyword, true) == 0)
                         return PresentationItemEntity.Parse(_args);
                     else if (String.Compare(_ent, ReferenceListEntity.ReferenceListKeyword, true) == 0)
                         return ReferenceListEntity.Parse(_args);
@@ -1505,7 +1505,7 @@ namespace DALSALIO.IFC
                 return ValveType.Parse(_args);
             else if (String.Compare(_ent, DirectionVector.DirectionKeyword, true) == 0)
                 return DirectionVector.Parse(_args);
-            else if (String.Compare(_ent, IfcVertexPoint.VertexPointKeyWord, true) == 0)
+            else if (String.Compare(_ent, IfcVertexPoint._keyWord, true) == 0)
                 return IfcVertexPoint.Parse(_args);
             else if (String.Compare(_ent, VoidingFeature.KeyWordText, true) == 0)
                 return VoidingFeature.Parse(_args);
@@ -1761,7 +1761,7 @@ namespace DALSALIO.IFC
         {
             string extN = Path.GetExtension(opFile);
             // The extension test ignores case, so ".ZIP" is handled the same way.
-            if (String.Compare(extN, ".zip", true) == 0)
+            if (String.Compare(extN, ".zip", true) == 0 || String.Compare(extN, ".ifczip", true) == 0)
             {
                 System.IO.Compression.ZipArchive arc = System.IO.Compression.ZipFile.OpenRead(opFile);
                 // An archive is accepted only when it holds exactly one entry, and that entry is
@@ -1784,6 +1784,73 @@ namespace DALSALIO.IFC
         /// These static settings are shared by every user of the class.
         /// </summary>
         internal static IfcValueConverter Options = new IfcValueConverter();
+        internal static IfcValueConverter Helper { get { return Options; } }
+
+        // STEP tokens used by the entity writers and readers.
+        internal const string cNull = "$", str_Dollar_sign = "$", str_IFCspatialstructureelement_Null_value = "$", STEPStringEmpty = "$";
+        internal const string cComma = ",", SplitChar = ",", STEPParamListCOMMON = ",", str_Comma_delimiter2 = ",$";
+        internal const string delimiter = "'", STEPStringOpen = "'", STEPStringCommon = "'";
+        internal const string STEPStringEnumOpen = ".", str_Enumeration_start_delimiter = ".", str_Enumeration_end_delimiter = ".", str_Comma_delimiter = ",.", STPStringEnumClose = ",.";
+        internal const string cEntityLeft = "(", cEntityRight = ")", STEPParamListOPEN = "(", STEPParamListCLOSE = ")", STEPStringListOpen = "(", STEPStringListClose = ")";
+        internal const string TrueValue = ".T.", FalseValue = ".F.";
+        // The schemas, as reached through this class.
+        internal static class Schemas
+        {
+            internal const Schema IFC2x3 = Schema.IFC2x3, IFC4 = Schema.IFC4;
+        }
+        /// <summary>
+        /// Ids of Part 21 lines: the line's own id, and all ids of a line moved up so that "#1"
+        /// becomes "#first" (quoted text is left alone).
+        /// </summary>
+        internal static class StepLine
+        {
+            internal static int GetId(string line)
+            {
+                int id, eq = line.IndexOf('=');
+                return line.StartsWith("#") && eq > 1 && int.TryParse(line.Substring(1, eq - 1).Trim(), out id) ? id : 0;
+            }
+            internal static string Renumber(string line, int first)
+            {
+                StringBuilder sb = new StringBuilder();
+                bool quoted = false;
+                for (int i = 0; i < line.Length; i++)
+                {
+                    sb.Append(line[i]);
+                    if (line[i] == '\'') quoted = !quoted;
+                    if (quoted || line[i] != '#') continue;
+                    int j = i + 1;
+                    while (j < line.Length && char.IsDigit(line[j])) j++;
+                    if (j == i + 1) continue;
+                    sb.Append(int.Parse(line.Substring(i + 1, j - i - 1)) + first - 1);
+                    i = j - 1;
+                }
+                return sb.ToString();
+            }
+        }
+        // Text of a STEP string value to plain text.
+        internal static class TextConverter
+        {
+            internal static string Convert(string s) { return Options.Decode(s); }
+        }
+        internal static List<string> SplitFields(string s) { return Options.Split(s); }
+        internal static int ent_id(string s) { return Options.ParseRefValue(s); }
+        internal static List<int> ent_ids(string s) { return Options.ParseRefs(s); }
+        internal static string ref_entity(int id) { return Options.FormatRefValue(id); }
+        internal static bool parse_bool(string s) { return Options.ParseFlag(s); }
+        internal static string format_bool(bool b) { return b ? TrueValue : FalseValue; }
+        /// <summary>
+        /// A typed value such as IFCLABEL('x') or IFCREAL(2.5): text gives a label, a number a
+        /// measure; "$" gives null.
+        /// </summary>
+        internal static IfcValue parse_ifc(string s)
+        {
+            s = (s ?? "").Trim();
+            int b = s.IndexOf('(');
+            string arg = b > 0 && s.EndsWith(")") ? s.Substring(b + 1, s.Length - b - 2).Trim() : s;
+            if (arg == "$" || arg == "") return null;
+            if (arg.StartsWith("'")) return new IfcLabel(Options.Decode(arg));
+            return new MeasureValue03(Options.ParseReal(arg));
+        }
         internal static bool IsInitialized = false;
     }
 

@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcWall(IfcProduct container, IfcWallType q, Curve c, double height, bool positive, double tolerance, List<int> lsg) : base(container, q, null, lsg)
         {
-            IfcMaterialLayerSet ml = q.asw();
+            IfcMaterialLayerSet ml = q.GetMaterialLayerSet();
             if (ml == null) throw new Exception("Material set for wall not specified: " + q.ToString());
             if (!c.IsClosed) throw new Exception(ResourceStrings.LookupString(31612));
 
@@ -126,7 +126,7 @@ namespace DALSALIO.IFC
             }
 
             {
-                IfcMaterialLayerSet mlayers = fullType.asw();
+                IfcMaterialLayerSet mlayers = fullType.GetMaterialLayerSet();
                 if (mlayers == null) throw new Exception("Material set for wall not specified: " + fullType.ToString());
 
                 STPModelData sdb = fullType.anr;
@@ -243,7 +243,7 @@ namespace DALSALIO.IFC
                 IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profileDef, Plane.WorldXY, height, lsg);
                 // The body is extruded by height and then clipped by the given planes before it is
                 // added after the axis representation.
-                repItems.Add(setClippings(body, clippings, lsg));
+                repItems.Add(new IfcShapeRepresentation(new List<IfcRepresentationItem> { setClippings(body, clippings, lsg) }));
 
                 new IfcProductDefinitionShape(repItems, this, lsg);
             }

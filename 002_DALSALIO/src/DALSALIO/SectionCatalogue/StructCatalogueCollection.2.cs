@@ -67,15 +67,15 @@ namespace DALSALIO.SectionCatalogue
                     StructRegCollection regCol = null;
                     if (profDef.HasExternalReferences.Count > 0)
                     {
-                        DALSALIO.IFC.IfcExternalReference extRef = profDef.HasExternalReferences[0].ppp;
+                        DALSALIO.IFC.IfcExternalReference extRef = profDef.HasExternalReferences[0].ExternalReference;
                         if (extRef != null)
                         {
                             sectText = extRef.Name;
                             if (extRef.HasExternalReferences.Count > 0)
                             {
-                                if (extRef.HasExternalReferences[0].ppp != null)
+                                if (extRef.HasExternalReferences[0].ExternalReference != null)
                                 {
-                                    regText = (extRef.HasExternalReferences[0].ppp.Name);
+                                    regText = (extRef.HasExternalReferences[0].ExternalReference.Name);
                                 }
                             }
                         }

@@ -7,11 +7,11 @@ internal class aak : StepValueConverter
 {
 	internal aak()
 	{
-		Separator = ',';
-		SpecialChars = ResourceStrings.LookupString(7916).ToCharArray();
+		delim = ',';
+		delimSet = ResourceStrings.LookupString(7916).ToCharArray();
 	}
 
-	internal override bool CanConvert(string text)
+	internal override bool pvt_checkValidStr(string text)
 	{
 		System.Globalization.CultureInfo currentCulture = System.Globalization.CultureInfo.CurrentCulture;
 		// Text starting with this prefix is always accepted, whatever its case, using the current
@@ -20,14 +20,14 @@ internal class aak : StepValueConverter
 		{
 			return true;
 		}
-		return base.CanConvert(text);
+		return base.pvt_checkValidStr(text);
 	}
 
 	/// <summary>
 	/// Returns the text before the first '(' , or the whole text if there is none. For example,
 	/// "ABC(1,2)" gives "ABC".
 	/// </summary>
-	internal override string StripArguments(string text)
+	internal override string pvt_slice(string text)
 	{
 		for (int i = 0; i < text.Length; i++)
 		{

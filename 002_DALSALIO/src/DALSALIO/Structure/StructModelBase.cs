@@ -16,6 +16,7 @@ namespace DALSALIO.Structure
         internal bool ShowMessages = false;
         internal static string Prefix = ResourceStrings.LookupString(4997);
         internal static string Suffix = ResourceStrings.LookupString(4997);
+        internal static string g_strPlugin = "«g_strPlugin»";
         private static SectCat.StructCatalogueCollection catalogue = null;
 
         internal double AngleCosineTolerance = Math.Cos(Math.PI / 180.0);

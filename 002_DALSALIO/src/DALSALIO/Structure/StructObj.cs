@@ -35,6 +35,9 @@ namespace DALSALIO.Structure
             public Guid mGlobalID = Guid.Empty;
         }
         internal static string mGHgenKey = "gh:";
+        internal static string g_strIFCRI { get { return Common.GGStringConstants.IFC_KEY; } }
+        internal static string g_strIFCSEntSite { get { return Common.GGStringConstants.IFC_COMMON_SITE; } }
+        internal static string g_strIFCAttSectionBuilding { get { return Common.GGStringConstants.IFC_COMMON_BUILDING; } }
         //********メンバー******************
         //==非継承
 
@@ -66,17 +69,17 @@ namespace DALSALIO.Structure
         /// <summary>
         /// 鉄骨筋違種別・柱常時の構造種別
         /// </summary>
-        internal IfcMemberType mBraceType = IfcMemberType.NOTDEFINED;
+        internal IfcMemberTypeEnum mBraceType = IfcMemberTypeEnum.NOTDEFINED;
 
         /// <summary>
         ///  梁種別
         /// </summary>
-        internal IfcBeamType mBeamType = IfcBeamType.NOTDEFINED;
+        internal IfcBeamTypeEnum mBeamType = IfcBeamTypeEnum.NOTDEFINED;
 
         /// <summary>
         /// 柱種別
         /// </summary>
-        internal IfcColumnType mColumnType = IfcColumnType.NOTDEFINED;
+        internal IfcColumnTypeEnum mColumnType = IfcColumnTypeEnum.NOTDEFINED;
         /// <summary>
         /// ID
         /// </summary>
@@ -177,7 +180,7 @@ namespace DALSALIO.Structure
         {
             // Splits the definition string into fields. A line that yields fewer than two fields
             // returns null, so callers must check for null before reading fields.
-            string[] flds = StructModelBase.ModelStore.SplitFields(strDef);
+            string[] flds = StructModelBase.ModelStore.pvt_split2(strDef);
             if (flds.GetUpperBound(0) < 1)
                 return null;
             return flds;

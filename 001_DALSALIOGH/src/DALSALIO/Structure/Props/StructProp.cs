@@ -2,7 +2,6 @@ using Rhino;
 using System;
 
 using IfcCat = DALSALIO.IFC;
-using FD = DALSALIO.IFC.FieldDefinition;
 using DALSALIO.IFC;
 
 namespace DALSALIO.Structure.Props {

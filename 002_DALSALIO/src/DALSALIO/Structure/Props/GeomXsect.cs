@@ -4,9 +4,7 @@ using Rhino.Geometry;
 using System.Collections.Generic;
 
 using rh = Rhino.Geometry;
-using valleBex;
 
-using DALSALIO.Structure.RevitCatalogue;
 using System.Linq;
 
 namespace DALSALIO.Structure.Props

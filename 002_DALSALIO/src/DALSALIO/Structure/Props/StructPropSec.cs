@@ -430,7 +430,7 @@ namespace DALSALIO.Structure.Props
         {
             if (!GeometryGenerated)
                 initSection(false);
-            BaseProperties?.__n5c328662f5e153059e07f17f();
+            BaseProperties?.UpdateSection();
         }
 
         internal void DoNothing()

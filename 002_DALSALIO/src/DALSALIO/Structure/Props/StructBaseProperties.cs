@@ -15,7 +15,7 @@ namespace DALSALIO.Structure.Props
     /// 
     /// Use the <b>Parse</b> method to perform a simple 'parse' of a string that represents a section, e.g. <b>'160x80RHS5'</b> or <b>'Parse(Taper 228x16mm)'</b>
     /// </summary>
-    public class StructBaseProperties : IStructProfile
+    public partial class StructBaseProperties : IStructProfile
     {
         #region "Geometric Advanced Properties"
         //--------------------------------------------------------------
@@ -161,16 +161,16 @@ namespace DALSALIO.Structure.Props
 
             // The separator and suffix replacements run before the split, so every later branch
             // sees the normalised text with 'x' as the dimension separator.
-            string sect = def.Replace(StringTable.Get(17521), "x");
-            sect = sect.Replace(StringTable.Get(112055), "x");
-            sect = sect.Replace(StringTable.Get(5433), "");
-            sect = sect.Replace(StringTable.Get(19065), "");
-            sect = sect.Replace(StringTable.Get(32205), "");
-            sect = sect.Replace(StringTable.Get(5439), "");
+            string sect = def.Replace(ResourceStrings.Get(17521), "x");
+            sect = sect.Replace(ResourceStrings.Get(112055), "x");
+            sect = sect.Replace(ResourceStrings.Get(5433), "");
+            sect = sect.Replace(ResourceStrings.Get(19065), "");
+            sect = sect.Replace(ResourceStrings.Get(32205), "");
+            sect = sect.Replace(ResourceStrings.Get(5439), "");
             // A single part means a compact form such as '160x80RHS5'; more than one part means a
             // delimited form where parts[0] selects the family and parts[1] names the type and
             // units.
-            string[] parts = sect.Split(StringTable.Get(111981).ToCharArray());
+            string[] parts = sect.Split(ResourceStrings.Get(111981).ToCharArray());
             // Compact forms are read in millimetres and converted to metres, e.g. 160 becomes
             // 0.16.
             double unitScale = 0.001;
@@ -193,13 +193,13 @@ namespace DALSALIO.Structure.Props
                 double dia;
                 // The suffix test is on the upper-cased text but the numeric prefix is taken by
                 // dropping five characters, so the suffix is assumed to be five characters long.
-                if (sect.ToUpper().EndsWith(StringTable.Get(111970)) && double.TryParse(sect.Substring(0, sect.Length - 5).Trim(), out dia))
+                if (sect.ToUpper().EndsWith(ResourceStrings.Get(111970)) && double.TryParse(sect.Substring(0, sect.Length - 5).Trim(), out dia))
                     return new StructCircProperties("", dia * 0.001);
-                if (sect.ToUpper().StartsWith(StringTable.Get(111972)) && double.TryParse(sect.Substring(4), out dia))
+                if (sect.ToUpper().StartsWith(ResourceStrings.Get(111972)) && double.TryParse(sect.Substring(4), out dia))
                     return new StructCircProperties("", dia * 0.001);
-                if (sect.ToUpper().StartsWith(StringTable.Get(111970)) && double.TryParse(sect.Substring(5).Trim(), out dia))
+                if (sect.ToUpper().StartsWith(ResourceStrings.Get(111970)) && double.TryParse(sect.Substring(5).Trim(), out dia))
                     return new StructCircProperties("", dia * 0.001);
-                if (sect.StartsWith(StringTable.Get(111999)) && double.TryParse(sect.Substring(3), out dia))
+                if (sect.StartsWith(ResourceStrings.Get(111999)) && double.TryParse(sect.Substring(3), out dia))
                     return new StructCircProperties("", dia * 0.001);
 
                 // At least three characters are needed because several tests below read sect[1] or
@@ -253,28 +253,28 @@ namespace DALSALIO.Structure.Props
                     // through it still holds where that scan stopped unless a prefix below sets it
                     // again.
                     bool prefixed = false;
-                    if (sect.StartsWith(StringTable.Get(111987)))
+                    if (sect.StartsWith(ResourceStrings.Get(111987)))
                     {
                         prefixed = true;
                         pos = 5;
                     }
-                    else if (sect.StartsWith(StringTable.Get(111989)))
+                    else if (sect.StartsWith(ResourceStrings.Get(111989)))
                     {
                         prefixed = true;
                         pos = 4;
                     }
-                    else if (sect.StartsWith(StringTable.Get(111880)) || sect.StartsWith(StringTable.Get(111885)))
+                    else if (sect.StartsWith(ResourceStrings.Get(111880)) || sect.StartsWith(ResourceStrings.Get(111885)))
                     {
                         prefixed = true;
                         // pos-- moves the start from 3 to 2 for these prefixes, assuming pos still
                         // holds its default of 3.
                         pos--;
                     }
-                    else if (sect.StartsWith(StringTable.Get(111874)))
+                    else if (sect.StartsWith(ResourceStrings.Get(111874)))
                     {
                         prefixed = true;
                     }
-                    else if (sect.StartsWith(StringTable.Get(111878)))
+                    else if (sect.StartsWith(ResourceStrings.Get(111878)))
                     {
                         prefixed = true;
                         pos = 6;
@@ -312,12 +312,12 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111903)))
+                    if (sect.StartsWith(ResourceStrings.Get(111903)))
                     {
-                        string[] dims = sect.Substring(2).Split(StringTable.Get(111900).ToCharArray());
+                        string[] dims = sect.Substring(2).Split(ResourceStrings.Get(111900).ToCharArray());
                         // Four dimensions, or a fifth part equal to a fixed marker, are accepted;
                         // dims[3] is passed for both the second and fourth arguments.
-                        if (dims.Length == 4 || (dims.Length > 4 && dims[4] == StringTable.Get(29786)))
+                        if (dims.Length == 4 || (dims.Length > 4 && dims[4] == ResourceStrings.Get(29786)))
                             return new StructRHSProperties("", ParseLength(dims[0], 0.001), ParseLength(dims[3], 0.001), ParseLength(dims[1], 0.001), ParseLength(dims[3], 0.001));
                     }
 
@@ -332,9 +332,9 @@ namespace DALSALIO.Structure.Props
 
                     // These branches read parts[0] and parts[1] without checking the count, so a
                     // string with too few dimensions throws instead of returning null.
-                    if (sect.StartsWith(StringTable.Get(111889)) || sect.StartsWith(StringTable.Get(111894)) || sect.StartsWith(StringTable.Get(111915)))
+                    if (sect.StartsWith(ResourceStrings.Get(111889)) || sect.StartsWith(ResourceStrings.Get(111894)) || sect.StartsWith(ResourceStrings.Get(111915)))
                     {
-                        parts = sect.Substring(2).Split(StringTable.Get(111900).ToCharArray());
+                        parts = sect.Substring(2).Split(ResourceStrings.Get(111900).ToCharArray());
                         double diameter = ParseLength(parts[0], 0.001);
                         double thickness = ParseLength(parts[1], 0.001);
                         return new StructCHSProperties("", diameter, thickness);
@@ -376,7 +376,7 @@ namespace DALSALIO.Structure.Props
                     }
 
                     // This prefix test ignores case, in the current culture.
-                    if (sect.StartsWith(StringTable.Get(111912), true, CultureInfo.CurrentCulture))
+                    if (sect.StartsWith(ResourceStrings.Get(111912), true, CultureInfo.CurrentCulture))
                     {
                         string[] dims = sect.Substring(3).Split("x".ToCharArray());
                         if (dims.Length == 3)
@@ -389,7 +389,7 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.EndsWith(StringTable.Get(66335), true, CultureInfo.CurrentCulture))
+                    if (sect.EndsWith(ResourceStrings.Get(66335), true, CultureInfo.CurrentCulture))
                     {
                         string[] dims = sect.Substring(0, sect.Length - 2).Split("x".ToCharArray());
                         if (dims.Length == 2)
@@ -401,9 +401,9 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111916)))
+                    if (sect.StartsWith(ResourceStrings.Get(111916)))
                     {
-                        parts = sect.Substring(3).Replace(StringTable.Get(117485), "x").Replace(StringTable.Get(29764), "x").Split("x".ToCharArray());
+                        parts = sect.Substring(3).Replace(ResourceStrings.Get(117485), "x").Replace(ResourceStrings.Get(29764), "x").Split("x".ToCharArray());
                         if (parts.Length == 4)
                         {
                             double webDepth = ParseLength(parts[0], 0.001);
@@ -417,9 +417,9 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111904)))
+                    if (sect.StartsWith(ResourceStrings.Get(111904)))
                     {
-                        parts = sect.Substring(3).Replace(StringTable.Get(117485), "x").Replace(StringTable.Get(29764), "x").Split("x".ToCharArray());
+                        parts = sect.Substring(3).Replace(ResourceStrings.Get(117485), "x").Replace(ResourceStrings.Get(29764), "x").Split("x".ToCharArray());
                         if (parts.Length == 4)
                         {
                             double depth = ParseLength(parts[0], 0.001);
@@ -432,9 +432,9 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111908)))
+                    if (sect.StartsWith(ResourceStrings.Get(111908)))
                     {
-                        parts = sect.Substring(2).Replace(StringTable.Get(117485), "x").Replace(StringTable.Get(29764), "x").Split("x".ToCharArray());
+                        parts = sect.Substring(2).Replace(ResourceStrings.Get(117485), "x").Replace(ResourceStrings.Get(29764), "x").Split("x".ToCharArray());
                         if (parts.Length == 4)
                         {
                             double depth = ParseLength(parts[0], 0.001);
@@ -454,7 +454,7 @@ namespace DALSALIO.Structure.Props
                             return new StructIProperties("", ParseLength(parts[0], 0.001), ParseLength(parts[1], 0.001), ParseLength(parts[3], 0.001), ParseLength(parts[2], 0.001), 0);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111929)))
+                    if (sect.StartsWith(ResourceStrings.Get(111929)))
                     {
                         // The seven-character prefix is skipped; fewer than three parts throws.
                         parts = sect.Substring(7).Split("x".ToCharArray());
@@ -464,7 +464,7 @@ namespace DALSALIO.Structure.Props
                         return new StructRHSProperties("", depth, width, thickness, thickness);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111921)))
+                    if (sect.StartsWith(ResourceStrings.Get(111921)))
                     {
                         parts = sect.Substring(7).Split("x".ToCharArray());
                         double depth = ParseLength(parts[0], 0.001);
@@ -473,7 +473,7 @@ namespace DALSALIO.Structure.Props
                         return new StructRHSProperties("", depth, width, thickness, thickness);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111817)))
+                    if (sect.StartsWith(ResourceStrings.Get(111817)))
                     {
                         parts = sect.Substring(2).Split("x".ToCharArray());
                         double depth = ParseLength(parts[0], 0.001);
@@ -482,7 +482,7 @@ namespace DALSALIO.Structure.Props
                         return new StructRHSProperties("", depth, width, thickness, thickness);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111822)))
+                    if (sect.StartsWith(ResourceStrings.Get(111822)))
                     {
                         parts = sect.Substring(4).Split("x".ToCharArray());
                         double diameter = ParseLength(parts[0], 0.001);
@@ -490,7 +490,7 @@ namespace DALSALIO.Structure.Props
                         return new StructCHSProperties("", diameter, thickness);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111809), true, CultureInfo.CurrentCulture) && char.IsDigit(sect[1]))
+                    if (sect.StartsWith(ResourceStrings.Get(111809), true, CultureInfo.CurrentCulture) && char.IsDigit(sect[1]))
                     {
                         parts = sect.Substring(1).Split("x".ToCharArray());
                         double diameter = ParseLength(parts[0], 0.001);
@@ -498,9 +498,9 @@ namespace DALSALIO.Structure.Props
                         return new StructCHSProperties("", diameter, thickness);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111815)))
+                    if (sect.StartsWith(ResourceStrings.Get(111815)))
                     {
-                        parts = sect.Substring(5).Split(StringTable.Get(111900).ToCharArray());
+                        parts = sect.Substring(5).Split(ResourceStrings.Get(111900).ToCharArray());
                         double depth = ParseLength(parts[0], 0.001);
                         double start = ParseLength(parts[1], 0.001);
                         double end = ParseLength(parts[2], 0.001);
@@ -508,14 +508,14 @@ namespace DALSALIO.Structure.Props
                         return new StructTaperProperties("", depth, end, start);
                     }
 
-                    if (sect.StartsWith(StringTable.Get(111833)) || sect.StartsWith(StringTable.Get(111838)) || sect.StartsWith(StringTable.Get(111825)) || sect.StartsWith(StringTable.Get(111903)) || sect.StartsWith(StringTable.Get(111851)))
+                    if (sect.StartsWith(ResourceStrings.Get(111833)) || sect.StartsWith(ResourceStrings.Get(111838)) || sect.StartsWith(ResourceStrings.Get(111825)) || sect.StartsWith(ResourceStrings.Get(111903)) || sect.StartsWith(ResourceStrings.Get(111851)))
                     {
                         int start = 2;
                         // Skips any letters after the two-character prefix; if no digit follows,
                         // the index runs past the end and the code throws.
                         while (!char.IsDigit(sect[start]))
                             start++;
-                        parts = sect.Substring(start).Split(StringTable.Get(111900).ToCharArray());
+                        parts = sect.Substring(start).Split(ResourceStrings.Get(111900).ToCharArray());
                         if (parts.Length == 5)
                         {
                             double edge = ParseLength(parts[4], 0.001);
@@ -531,7 +531,7 @@ namespace DALSALIO.Structure.Props
                         }
                     }
 
-                    if (sect.EndsWith(StringTable.Get(76352)))
+                    if (sect.EndsWith(ResourceStrings.Get(76352)))
                     {
                         parts = sect.Substring(0, sect.Length - 3).Split("x".ToCharArray());
                         double diameter = ParseLength(parts[0], 0.001);
@@ -550,55 +550,55 @@ namespace DALSALIO.Structure.Props
 
             // The unit checks run in order and the last match wins, so a type that matches several
             // unit tokens takes the last one listed. The feet factor is 12 × 0.0254.
-            if (parts[1].IndexOf(StringTable.Get(111852), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
+            if (parts[1].IndexOf(ResourceStrings.Get(111852), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
                 unitScale = 1;
-            if (parts[1].IndexOf(StringTable.Get(111840), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
+            if (parts[1].IndexOf(ResourceStrings.Get(111840), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
                 unitScale = 0.001;
-            if (parts[1].IndexOf(StringTable.Get(111867), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
+            if (parts[1].IndexOf(ResourceStrings.Get(111867), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
                 unitScale = 0.0254;
-            if (parts[1].IndexOf(StringTable.Get(111870), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
+            if (parts[1].IndexOf(ResourceStrings.Get(111870), System.StringComparison.CurrentCultureIgnoreCase) >= 0)
                 unitScale = 0.30479999999999996;
 
             // The type name is the text of parts[1] before the separator; the unit token may
             // follow it in the same part.
-            string[] typeParts = parts[1].Split(StringTable.Get(29185).ToCharArray());
+            string[] typeParts = parts[1].Split(ResourceStrings.Get(29185).ToCharArray());
             string type = typeParts[0];
             // Parametric family: parts[2] onwards are dimensions in the units found above, and the
             // number of parts read depends on the type, so too few parts throws.
-            if (string.Compare(StringTable.Get(111857), parts[0], true) == 0)
+            if (string.Compare(ResourceStrings.Get(111857), parts[0], true) == 0)
             {
-                if (string.Compare(type, StringTable.Get(111861), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111861), true) == 0)
                     return new StructRectProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale));
-                if (string.Compare(type, StringTable.Get(65817), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(65817), true) == 0)
                     return new StructRHSProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale));
-                if (string.Compare(type, StringTable.Get(111755), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111755), true) == 0)
                     return new StructWeldedBox("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[6], unitScale));
-                if (string.Compare(type, StringTable.Get(9246), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(9246), true) == 0)
                     return new StructCircProperties("", ParseLength(parts[2], unitScale));
-                if (string.Compare(type, StringTable.Get(76352), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(76352), true) == 0)
                     return new StructCHSProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale));
-                if (string.Compare(type, StringTable.Get(116145), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(116145), true) == 0)
                     return new StructIProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), 0);
-                if (string.Compare(type, StringTable.Get(111759), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111759), true) == 0)
                     return null;
                 // parts[4] is passed twice, so this type uses one value for both of those
                 // arguments.
-                if (string.Compare(type, StringTable.Get(29784), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(29784), true) == 0)
                     return new StructTapTeeProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale));
-                if (string.Compare(type, StringTable.Get(111756), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111756), true) == 0)
                     return new StructChannelProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale));
                 // The first and third values are doubled; this type supplies half dimensions.
-                if (string.Compare(type, StringTable.Get(111745), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111745), true) == 0)
                     return new StructIProperties("", ParseLength(parts[2], unitScale) * 2, ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale) * 2, ParseLength(parts[5], unitScale), 0);
-                if (string.Compare(type, StringTable.Get(9242), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(9242), true) == 0)
                     return new StructAngleProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale));
-                if (string.Compare(type, StringTable.Get(111749), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111749), true) == 0)
                     return null;
-                if (string.Compare(type, StringTable.Get(9244), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(9244), true) == 0)
                     return new StructAngleProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale));
-                if (string.Compare(type, StringTable.Get(111770), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111770), true) == 0)
                     return new StructTaperProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale));
-                if (string.Compare(type, StringTable.Get(111775), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111775), true) == 0)
                 {
                     // A fourth value of exactly 1 selects the diamond form; anything else gives an
                     // ellipse, and a non-integer throws.
@@ -608,24 +608,24 @@ namespace DALSALIO.Structure.Props
                 }
                 // parts[5] is passed twice, so this type uses one value for both of those
                 // arguments.
-                if (string.Compare(type, StringTable.Get(111773), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111773), true) == 0)
                     return new StructTapIProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[6], unitScale), ParseLength(parts[7], unitScale));
-                if (string.Compare(type, StringTable.Get(111762), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111762), true) == 0)
                     return new StructTapTeeProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[6], unitScale));
-                if (string.Compare(type, StringTable.Get(111767), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111767), true) == 0)
                     return new StructTapAngProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[6], unitScale));
-                if (string.Compare(type, StringTable.Get(111764), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111764), true) == 0)
                     return new StructTapIProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale), ParseLength(parts[4], unitScale), ParseLength(parts[5], unitScale), ParseLength(parts[6], unitScale), ParseLength(parts[7], unitScale), ParseLength(parts[8], unitScale));
-                if (string.Compare(type, StringTable.Get(111785), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111785), true) == 0)
                     return new StructRectCircProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale));
-                if (string.Compare(type, StringTable.Get(111790), true) == 0)
+                if (string.Compare(type, ResourceStrings.Get(111790), true) == 0)
                     return new StructEllipseProperties("", ParseLength(parts[2], unitScale), ParseLength(parts[3], unitScale));
             }
 
-            if (string.Compare(StringTable.Get(111777), parts[0], true) == 0)
+            if (string.Compare(ResourceStrings.Get(111777), parts[0], true) == 0)
                 return StructUserSectionParser.Parse(sect, unitScale);
 
-            if (string.Compare(StringTable.Get(111781), parts[0], true) == 0)
+            if (string.Compare(ResourceStrings.Get(111781), parts[0], true) == 0)
             {
                 // Looks the section up in the named library first with the last flag false, then
                 // falls back to a second lookup with it true.
@@ -667,7 +667,7 @@ namespace DALSALIO.Structure.Props
                 Rhino.Geometry.PolyCurve poly = planar as Rhino.Geometry.PolyCurve;
                 if (poly == null)
                 {
-                    Rhino.Geometry.Curve simplified = CurveTools.Simplify(planar, tol, Rhino.RhinoDoc.ActiveDoc.ModelAngleToleranceRadians, false);
+                    Rhino.Geometry.Curve simplified = CurveUtilities.SimplifyCurve(planar, tol, Rhino.RhinoDoc.ActiveDoc.ModelAngleToleranceRadians, false);
                     // A simplified curve that is a single arc, for example a circle, has no
                     // straight edges to orient by, so no match is attempted.
                     if (simplified is Rhino.Geometry.ArcCurve)
@@ -815,11 +815,11 @@ namespace DALSALIO.Structure.Props
             return true;
         }
 
-        public bool Transform(Rhino.Geometry.Transform xform)
+        public bool ApplyTransform(Rhino.Geometry.Transform xform)
         {
             if (mGeom == null)
                 return false;
-            mGeom.Transform(xform);
+            mGeom.ApplyTransform(xform);
             return true;
         }
 
@@ -934,12 +934,12 @@ namespace DALSALIO.Structure.Props
 
         public virtual double getWidth()
         {
-            return mGeom.GetWidth();
+            return mGeom.GetHeightY();
         }
 
         public virtual double getDepth()
         {
-            return mGeom.GetDepth();
+            return mGeom.GetHeightZ();
         }
 
         internal virtual bool meshSection(double len, ref Rhino.Geometry.Mesh mesh3d, ref Rhino.Geometry.Mesh mesh3dNoCap, ref Rhino.Geometry.Mesh mesh3dNoFillet, ref Rhino.Geometry.Mesh mesh3dNoCapNoFillet)
@@ -959,7 +959,7 @@ namespace DALSALIO.Structure.Props
             Rhino.Geometry.Mesh mesh3dNoCapNoFillet = null;
             meshSection(1, ref mesh3d, ref mesh3dNoCap, ref mesh3dNoFillet, ref mesh3dNoCapNoFillet);
             GeomXsect geom = new GeomXsect(mName, mesh3d, mesh3dNoCap, mesh3dNoFillet, mesh3dNoCapNoFillet);
-            geom.SetProfileCurves(curves, noFillets, tol);
+            geom.BuildGeometry(curves, noFillets, tol);
             return geom;
         }
 
@@ -969,36 +969,36 @@ namespace DALSALIO.Structure.Props
         }
 
         //--------------------------------------------------------------
-        internal static StructBaseProperties FromProfile(DALRONEX.Structure.Props.IStructProfile profile)
+        internal static StructBaseProperties FromProfile(IStructProfile profile)
         {
-            DALRONEX.Structure.Props.IStructCHSProfile chs = profile as DALRONEX.Structure.Props.IStructCHSProfile;
+            IStructCHSProfile chs = profile as IStructCHSProfile;
             if (chs != null)
-                return new StructCHSProperties("", chs.d, chs.t);
+                return new StructCHSProperties("", chs.Diameter, chs.WallThickness);
 
-            DALRONEX.Structure.Props.IStructCircProfile circ = profile as DALRONEX.Structure.Props.IStructCircProfile;
+            IStructCircProfile circ = profile as IStructCircProfile;
             if (circ != null)
-                return new StructCircProperties("", circ.d);
+                return new StructCircProperties("", circ.Diameter);
 
-            DALRONEX.Structure.Props.IStructIProfile iSect = profile as DALRONEX.Structure.Props.IStructIProfile;
+            IStructIProfile iSect = profile as IStructIProfile;
             if (iSect != null)
-                return new StructIProperties("", iSect.h, iSect.b, iSect.tw, iSect.tf, iSect.r);
+                return new StructIProperties("", iSect.Height, iSect.Width, iSect.WebThickness, iSect.FlangeThickness, iSect.FilletRadius);
 
-            DALRONEX.Structure.Props.IStructAngleProfile angle = profile as DALRONEX.Structure.Props.IStructAngleProfile;
+            IStructAngleProfile angle = profile as IStructAngleProfile;
             if (angle != null)
-                return new StructAngleProperties("", angle.h, angle.b, angle.tf, angle.r);
+                return new StructAngleProperties("", angle.Height, angle.Width, angle.FlangeThickness, angle.FilletRadius);
 
-            DALRONEX.Structure.Props.IStructRHSProfile rhs = profile as DALRONEX.Structure.Props.IStructRHSProfile;
+            IStructRHSProfile rhs = profile as IStructRHSProfile;
             // The last argument is the root radius plus the flange thickness.
             if (rhs != null)
-                return new StructRHSProperties("", rhs.h, rhs.b, rhs.tw, rhs.tf, rhs.r, rhs.r + rhs.tf);
+                return new StructRHSProperties("", rhs.Height, rhs.Width, rhs.WebThickness, rhs.FlangeThickness, rhs.CornerRadius, rhs.CornerRadius + rhs.FlangeThickness);
 
-            DALRONEX.Structure.Props.IStructRectProfile rect = profile as DALRONEX.Structure.Props.IStructRectProfile;
+            IStructRectProfile rect = profile as IStructRectProfile;
             if (rect != null)
-                return new StructRectProperties("", rect.h, rect.b);
+                return new StructRectProperties("", rect.Height, rect.Width);
 
-            DALRONEX.Structure.Props.IStructChannelProfile channel = profile as DALRONEX.Structure.Props.IStructChannelProfile;
+            IStructChannelProfile channel = profile as IStructChannelProfile;
             if (channel != null)
-                return new StructChannelProperties("", channel.h, channel.b, channel.tw, channel.tf, channel.r, channel.er);
+                return new StructChannelProperties("", channel.Height, channel.Width, channel.WebThickness, channel.FlangeThickness, channel.FilletRadius, channel.EdgeRadius);
 
             return null;
         }

@@ -1,0 +1,7 @@
+namespace IGY
+{
+    internal class GGSetup
+    {
+        internal class Global : DALSALIO.Global { }
+    }
+}

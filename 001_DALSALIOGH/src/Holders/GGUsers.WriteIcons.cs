@@ -1,0 +1,7 @@
+internal partial class GGUsers
+{
+    internal enum WriteIconsResult
+    {
+        Done
+    }
+}

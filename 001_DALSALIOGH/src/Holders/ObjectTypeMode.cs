@@ -1,0 +1,8 @@
+/// <summary>
+/// Where an element's ObjectType comes from.
+/// </summary>
+internal enum ObjectTypeMode
+{
+    ObjectType,
+    PredefinedType
+}

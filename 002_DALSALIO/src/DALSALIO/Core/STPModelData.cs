@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using Rhino.Geometry;
+
+namespace DALSALIO.IFC
+{
+    /// <summary>
+    /// The IFC model: the entity table (ahd, indexed by id; slot 0 stays empty), its schema and
+    /// model view, units and the shared default entities. Other names are aliases of these.
+    /// </summary>
+    public partial class STPModelData
+    {
+        internal static STPModelData dummyInstance = new STPModelData();
+
+        internal List<STPEntity> ahd = new List<STPEntity> { null };
+        internal Schema ExportFlag = Schema.IFC2x3;
+        internal ModelView CurrentModelView = ModelView.If2x3NotAssigned;
+        internal double Tolerance = 0.0001;
+        internal double ScaleSI = 1.0;
+        internal double PlaneAngleFactor = 1.0;
+        internal ExportTarget agt = ExportTarget.Universal;
+        // Whether the model is rebuilt (re-organised) before it is written.
+        internal bool Reorganise;
+
+        public STPModelData() { }
+        public STPModelData(bool reorganise, Schema schema)
+        {
+            Reorganise = reorganise;
+            ExportFlag = schema;
+            CurrentModelView = schema == Schema.IFC2x3 ? ModelView.If2x3NotAssigned : ModelView.Ifc4NotAssigned;
+        }
+
+        // Aliases of the table.
+        internal List<STPEntity> Entities { get { return ahd; } }
+        internal List<STPEntity> Instances { get { return ahd; } }
+        internal List<STPEntity> instances { get { return ahd; } }
+        internal List<STPEntity> mSTPObjects { get { return ahd; } }
+        internal List<STPEntity> mEntities { get { return ahd; } }
+        internal List<STPEntity> mInstances { get { return ahd; } }
+        internal List<STPEntity> entitiez { get { return ahd; } }
+        internal List<STPEntity> AllEntities { get { return ahd; } }
+        internal List<STPEntity> allEntities { get { return ahd; } }
+        internal List<STPEntity> hashtable { get { return ahd; } }
+        internal List<STPEntity> BaseDefs { get { return ahd; } }
+        internal List<STPEntity> m_ParseData { get { return ahd; } }
+        internal List<STPEntity> IFCObjects { get { return ahd; } }
+        internal List<STPEntity> ObjDic { get { return ahd; } }
+        internal List<STPEntity> IDDictionary { get { return ahd; } }
+        internal List<STPEntity> ModelInstances { get { return ahd; } }
+        internal List<STPEntity> STP { get { return ahd; } }
+        internal List<STPEntity> ItemsIfc { get { return ahd; } }
+        internal List<STPEntity> STPEntityData { get { return ahd; } }
+        internal List<STPEntity> Pool { get { return ahd; } }
+        internal List<STPEntity> dictIfcEntities { get { return ahd; } }
+        internal List<STPEntity> m { get { return ahd; } }
+        internal List<STPEntity> aeb { get { return ahd; } }
+        internal List<STPEntity> idm { get { return ahd; } }
+        internal STPEntity this[int id] { get { return get_ent_from_name(id); } }
+        internal STPEntity get(int id) { return get_ent_from_name(id); }
+
+        // Aliases of the schema and model view.
+        internal Schema ags { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema Schema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema SchemaVersion { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema iSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema IFCSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema SPFFSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema mFormatSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema mSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema State { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema adq { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema schema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema aSchema { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema Release { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal Schema Version { get { return ExportFlag; } set { ExportFlag = value; } }
+        internal bool IsLegacySchema { get { return ExportFlag == Schema.IFC2x3; } }
+        internal ModelView agu { get { return CurrentModelView; } set { CurrentModelView = value; } }
+        internal ModelView IFCModelView { get { return CurrentModelView; } set { CurrentModelView = value; } }
+        internal ModelView ModelViewDefinition { get { return CurrentModelView; } set { CurrentModelView = value; } }
+        internal ModelView ModelView { get { return CurrentModelView; } set { CurrentModelView = value; } }
+        internal ModelView ads { get { return CurrentModelView; } set { CurrentModelView = value; } }
+        internal ModelView adr { get { return CurrentModelView; } set { CurrentModelView = value; } }
+
+        // Aliases of the angle factor (file angle units to radians).
+        internal double agz { get { return PlaneAngleFactor; } set { PlaneAngleFactor = value; } }
+        internal double DegreeToRadian { get { return PlaneAngleFactor; } }
+        internal double adx { get { return PlaneAngleFactor; } set { PlaneAngleFactor = value; } }
+
+        // Shared default entities, made on first use where callers expect one.
+        private IfcCartesianPoint mOrigin;
+        internal IfcCartesianPoint InstanceZero { get { return mOrigin ?? (mOrigin = new IfcCartesianPoint(this, Point3d.Origin, new List<int>())); } }
+        internal IfcCartesianPoint pis { get { return InstanceZero; } }
+        internal IfcCartesianPoint pit { get { return InstanceZero; } }
+        internal IfcCartesianPoint OriginAxes { get { return InstanceZero; } }
+        private IfcAxis2Placement3D mWorld;
+        internal IfcAxis2Placement3D piu { get { return mWorld ?? (mWorld = new IfcAxis2Placement3D(this, Plane.WorldXY, new List<int>())); } set { mWorld = value; } }
+        internal IfcAxis2Placement3D global3DPlacement { get { return piu; } }
+        internal IfcAxis2Placement3D DefaultAxisPlacement { get { return piu; } }
+        internal IfcAxis2Placement3D originPlacement { get { return piu; } }
+        internal IfcAxis2Placement3D WorldXY { get { return piu; } }
+        internal IfcAxis2Placement3D DefaultLocalPlacement { get { return piu; } }
+        internal IfcAxis2Placement3D WorldCoordinateSystem { get { return piu; } }
+        internal IfcAxis2Placement3D localDefaultAxes, ahm;
+        private IfcDirection mX, mY, mZ;
+        internal IfcDirection m_xAxisIsGlobalX { get { return mX ?? (mX = new IfcDirection(this, Vector3d.XAxis, new List<int>())); } }
+        internal IfcDirection m_yAxisIsGlobalY { get { return mY ?? (mY = new IfcDirection(this, Vector3d.YAxis, new List<int>())); } }
+        internal IfcDirection m_zAxisIsGlobalZ { get { return mZ ?? (mZ = new IfcDirection(this, Vector3d.ZAxis, new List<int>())); } }
+        internal IfcDirection XAxis { get { return m_xAxisIsGlobalX; } }
+        internal IfcDirection ZAxis { get { return m_zAxisIsGlobalZ; } }
+        internal IfcDirection ahi { get { return m_zAxisIsGlobalZ; } }
+        internal IfcDirection ahg { get { return m_xAxisIsGlobalX; } }
+        internal IfcDirection mPositionAdded { get { return m_zAxisIsGlobalZ; } }
+        internal IfcAxis2Placement2D ahn;
+        // The main geometric representation context, and the plan and hydrogram sub-contexts.
+        private GeometricContext mContext;
+        internal GeometricContext ahr { get { return mContext ?? (mContext = new GeometricContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }
+        // The context if the model has one (made by ahr or read); never made here.
+        internal GeometricContext GeometricContext { get { return mContext; } }
+        internal GeometricContext ahs, aht;
+        // The length unit (metre unless set), and area and volume units when the model has them.
+        private IfcNamedUnit mLength;
+        internal IfcNamedUnit aho { get { return mLength ?? (mLength = new SiUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
+        internal IfcNamedUnit ahp, ahq;
+        internal IfcNamedUnit aem { get { return aho; } }
+        internal IfcNamedUnit LengthUnit { get { return aho; } }
+        internal IfcNamedUnit aen { get { return ahp; } set { ahp = value; } }
+        internal IfcNamedUnit AreaUnit { get { return ahp; } set { ahp = value; } }
+        internal IfcNamedUnit aeo { get { return ahq; } set { ahq = value; } }
+        internal IfcNamedUnit VolumeUnit { get { return ahq; } set { ahq = value; } }
+        // Boundary node conditions shared by name.
+        internal Dictionary<string, IfcBoundaryNodeCondition> aih = new Dictionary<string, IfcBoundaryNodeCondition>();
+        internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
+        internal IfcProject aib;
+        internal IfcProject DeclaredTypes { get { return aib; } }
+        internal IfcProject AllowInverseAdd { get { return aib; } }
+        internal IfcProject Project { get { return aib; } }
+        // Id of the world coordinate system read from the file.
+        internal int ahj;
+
+        // Flags set by the exporters.
+        internal bool aio, aip, aha, mbSTEP2, STPHQ, STPFCADExport, mSuppressFaces, mPropertySetsOnly, isVirtualModel;
+        // What the exporters were asked to do, and which native files go with the IFC file.
+        internal string modelInstructions = "";
+        internal IfcGeometricRepresentationItem.IFCRepMapExport IFCRhino_Rep = IfcGeometricRepresentationItem.IFCRepMapExport.NONE;
+        internal IfcGeometricRepresentationItem.IFCRepMapExport adh { get { return IFCRhino_Rep; } set { IFCRhino_Rep = value; } }
+        // Accurate (not meshed) preview of the native geometry, and the version of its format.
+        internal bool IFCRhino_Accurate;
+        internal bool adt { get { return IFCRhino_Accurate; } set { IFCRhino_Accurate = value; } }
+        internal double IFCRhino_Version = 1.0;
+        internal bool SuppressOutput { get { return aio; } set { aio = value; } }
+        internal bool SPWriter { get { return aio; } set { aio = value; } }
+        internal bool use_persistance { get { return aio; } set { aio = value; } }
+        internal bool ForIFC = true, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
+        // Counts the structural items made.
+        internal Counter Tracker = new Counter();
+        internal STPModelData mFileHeader { get { return this; } }
+        internal Schema FileSchema { get { return ExportFlag; } }
+        // Ids of entities that are left out when written.
+        internal HashSet<int> mSkipped = new HashSet<int>();
+        internal bool isSet(int id) { return mSkipped.Contains(id); }
+        internal bool aim = true, ain = true, aik = true, bCreateElement = true, IncludeFasteners = true;
+
+        /// <summary>
+        /// Gives the entity the next id and puts it in the table.
+        /// </summary>
+        internal int AddEntity(STPEntity e)
+        {
+            e.anr = this;
+            e.ann = ahd.Count;
+            ahd.Add(e);
+            return e.ann;
+        }
+
+        /// <summary>
+        /// The entity with this id, or null when there is none.
+        /// </summary>
+        internal STPEntity get_ent_from_name(int id) { return id > 0 && id < ahd.Count ? ahd[id] : null; }
+    }
+
+    /// <summary>
+    /// The model's length tolerances.
+    /// </summary>
+    internal partial class Counter
+    {
+        internal int Count;
+        internal void Increment() { Count++; }
+    }
+
+    internal partial class ModelTolerance
+    {
+        internal double Absolute;
+        internal double dnh;
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.Forms;
+
+namespace DALSALIO.IFC {
+  /// <summary>
+  /// ENTITY IfcMaterialDefinition: no attributes; holds the material associations (mAssociatedTo,
+  /// the first also named Associates).
+  /// </summary>
+  public abstract partial class IfcMaterialDefinition : STPEntity, IfcMaterialSelect, IfcInterface {
+    internal List<IfcRelAssociatesMaterial> mAssociatedTo = new List<IfcRelAssociatesMaterial>();
+    public IfcRelAssociatesMaterial Associates {
+      get {
+        // As for the material usages, the association is made on first use.
+        if (mAssociatedTo.Count == 0)
+          new IfcRelAssociatesMaterial(this, new List<int>());
+        return mAssociatedTo[0];
+      }
+      set {
+        if (mAssociatedTo.Count == 0) mAssociatedTo.Add(value);
+        else mAssociatedTo[0] = value;
+      }
+    }
+    public virtual IfcMaterial Material { get { return null; } }
+
+    protected IfcMaterialDefinition() : base() { }
+    protected IfcMaterialDefinition(IfcMaterialDefinition m) : base(m) { }
+    protected IfcMaterialDefinition(STPModelData m, List<int> genData) : base(m, genData) { }
+
+    protected static void parseFields(IfcMaterialDefinition m, List<string> arrFields, ref int ipos) { }
+
+    /// <summary>
+    /// The associations are destroyed with the material; the related objects stay.
+    /// </summary>
+    public override bool Destruct(bool children) {
+      for (int i = 0; i < mAssociatedTo.Count; i++) {
+        if (mAssociatedTo[i] != null)
+          mAssociatedTo[i].Destruct(false);
+      }
+      return base.Destruct(children);
+    }
+    public override void RequestRootNode(TreeNodeBase node, bool expand) {
+      base.RequestRootNode(node, expand || mAssociatedTo.Count > 0);
+    }
+    public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) {
+      base.RequestNodes(treeView, node);
+      foreach (IfcRelAssociatesMaterial a in mAssociatedTo)
+        a.RequestRootNode(node, false);
+    }
+  }
+}

@@ -1,0 +1,521 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.IFC;
+
+/// <summary>
+/// IfcActorRole: Role, UserDefinedRole, Description.
+/// </summary>
+internal partial class ActorRole : STPEntity
+{
+    internal static string ActorRoleKeyWord = "IFCACTORROLE";
+    public override string KeyWord { get { return ActorRoleKeyWord; } }
+    internal IfcRoleEnum Role = IfcRoleEnum.NOTDEFINED;
+    internal string UserDefinedRole = "$";
+    internal string Description = "$";
+
+    internal ActorRole() { }
+    internal ActorRole(ActorRole r) : base(r)
+    {
+        Role = r.Role;
+        UserDefinedRole = r.UserDefinedRole;
+        Description = r.Description;
+    }
+    internal ActorRole(STPModelData m, IfcRoleEnum role, string userDefinedRole, string description, List<int> genData) : base(m, genData)
+    {
+        Role = role;
+        if (!string.IsNullOrEmpty(userDefinedRole)) UserDefinedRole = userDefinedRole.Replace("'", "");
+        if (!string.IsNullOrEmpty(description)) Description = description.Replace("'", "");
+    }
+
+    internal static ActorRole Parse(string strDef)
+    {
+        ActorRole r = new ActorRole();
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        r.Role = (IfcRoleEnum)Enum.Parse(typeof(IfcRoleEnum), f[0].Replace(".", ""));
+        r.UserDefinedRole = f[1].Replace("'", "");
+        r.Description = f[2].Replace("'", "");
+        return r;
+    }
+    internal override string STPData()
+    {
+        return "." + Role.ToString() + "." + (UserDefinedRole == "$" ? ",$" : ",'" + UserDefinedRole + "'") + (Description == "$" ? ",$" : ",'" + Description + "'");
+    }
+}
+
+/// <summary>
+/// IfcWorkControl: the control fields after the tag are kept as read; gxd gives the start time.
+/// </summary>
+internal abstract partial class ActorElement : TaggedIfcObject
+{
+    internal List<string> ControlFields = new List<string>();
+
+    protected ActorElement() { }
+    protected ActorElement(ActorElement a) : base(a) { ControlFields = new List<string>(a.ControlFields); }
+
+    protected static void ReadControlFields(ActorElement a, List<string> arrFields, ref int ipos)
+    {
+        ParseTagFields(a, arrFields, ref ipos);
+        while (ipos < arrFields.Count)
+            a.ControlFields.Add(arrFields[ipos++]);
+    }
+    internal override string STPData()
+    {
+        return base.STPData() + (ControlFields.Count == 0 ? "" : "," + string.Join(",", ControlFields.ToArray()));
+    }
+
+    /// <summary>
+    /// The start time: the sixth control field under IFC2x3 (after the identifier), the seventh
+    /// otherwise; MinValue when it is not a date written out.
+    /// </summary>
+    internal DateTime gxd()
+    {
+        int i = anr.ExportFlag == Schema.IFC2x3 ? 5 : 6;
+        DateTime t;
+        if (i < ControlFields.Count && DateTime.TryParse(ControlFields[i].Replace("'", ""), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out t))
+            return t;
+        return DateTime.MinValue;
+    }
+}
+
+internal partial class WorkPlan : ActorElement
+{
+    internal static string WorkPlanKeyWord = "IFCWORKPLAN";
+    public override string KeyWord { get { return WorkPlanKeyWord; } }
+    internal WorkPlan() { }
+    internal static WorkPlan Parse(string strDef)
+    {
+        WorkPlan w = new WorkPlan();
+        int ipos = 0;
+        ReadControlFields(w, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return w;
+    }
+}
+
+internal partial class WorkSchedule : ActorElement
+{
+    internal static string WorkScheduleKeyWord = "IFCWORKSCHEDULE";
+    public override string KeyWord { get { return WorkScheduleKeyWord; } }
+    internal WorkSchedule() { }
+    internal static WorkSchedule Parse(string strDef)
+    {
+        WorkSchedule w = new WorkSchedule();
+        int ipos = 0;
+        ReadControlFields(w, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return w;
+    }
+}
+
+/// <summary>
+/// IfcTask: the task fields after the process fields are kept as read.
+/// </summary>
+internal partial class ParentProcess : Process2
+{
+    internal static string ProcessKeyWord = "IFCTASK";
+    public override string KeyWord { get { return ProcessKeyWord; } }
+    internal List<string> TaskFields = new List<string>();
+
+    internal ParentProcess() { }
+    internal ParentProcess(ParentProcess p) : base(p) { TaskFields = new List<string>(p.TaskFields); }
+
+    internal static ParentProcess Parse(string strDef)
+    {
+        ParentProcess p = new ParentProcess();
+        int ipos = 0;
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        ParseFields(p, f, ref ipos);
+        while (ipos < f.Count)
+            p.TaskFields.Add(f[ipos++]);
+        return p;
+    }
+    internal override string STPData()
+    {
+        return base.STPData() + (TaskFields.Count == 0 ? "" : "," + string.Join(",", TaskFields.ToArray()));
+    }
+}
+
+internal partial class TaskTime : ProductObject
+{
+    internal static string TaskTimeKeyWord { get { return TaskTimeKeyword; } }
+}
+
+/// <summary>
+/// IfcRelSequence: RelatingProcess, RelatedProcess, TimeLag, SequenceType,
+/// UserDefinedSequenceType. fpl gives the relating process, fpi the type and fpn the lag.
+/// </summary>
+internal partial class SequenceRelationship : IfcRelConnects
+{
+    internal static string SequenceKeyWord = "IFCRELSEQUENCE";
+    public override string KeyWord { get { return SequenceKeyWord; } }
+    internal int RelatingProcessIndex;
+    internal int RelatedProcessIndex;
+    internal string TimeLag = "$";
+    internal IfcSequenceEnum fpi = IfcSequenceEnum.NOTDEFINED;
+    internal string UserDefinedSequenceType = "$";
+
+    internal SequenceRelationship() { }
+    internal SequenceRelationship(SequenceRelationship r) : base(r)
+    {
+        RelatingProcessIndex = r.RelatingProcessIndex;
+        RelatedProcessIndex = r.RelatedProcessIndex;
+        TimeLag = r.TimeLag;
+        fpi = r.fpi;
+        UserDefinedSequenceType = r.UserDefinedSequenceType;
+    }
+
+    internal Process2 fpl() { return anr.ahd[RelatingProcessIndex] as Process2; }
+    /// <summary>
+    /// A lag written as a number of seconds (IFC2x3); a lag entity or none gives zero.
+    /// </summary>
+    internal TimeSpan fpn()
+    {
+        double s;
+        return double.TryParse(TimeLag, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s) ? TimeSpan.FromSeconds(s) : TimeSpan.Zero;
+    }
+
+    internal static SequenceRelationship Parse(string strDef)
+    {
+        SequenceRelationship r = new SequenceRelationship();
+        int ipos = 0;
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        parseFields(r, f, ref ipos);
+        r.RelatingProcessIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        r.RelatedProcessIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        r.TimeLag = f[ipos++];
+        string s = f[ipos++];
+        if (s[0] == '.') r.fpi = (IfcSequenceEnum)Enum.Parse(typeof(IfcSequenceEnum), s.Replace(".", ""));
+        if (ipos < f.Count) r.UserDefinedSequenceType = f[ipos++].Replace("'", "");
+        return r;
+    }
+    internal override string STPData()
+    {
+        return base.STPData() + "," + UtilityIFC.Options.FormatId(RelatingProcessIndex) + "," + UtilityIFC.Options.FormatId(RelatedProcessIndex)
+            + "," + TimeLag + ",." + fpi.ToString() + "." + (anr.ExportFlag == Schema.IFC2x3 ? "" : UserDefinedSequenceType == "$" ? ",$" : ",'" + UserDefinedSequenceType + "'");
+    }
+    internal override void LinkToElements()
+    {
+        Process2 a = fpl();
+        Process2 b = anr.ahd[RelatedProcessIndex] as Process2;
+        if (a != null && !a.Successors.Contains(this)) a.Successors.Add(this);
+        if (b != null && !b.Predecessors.Contains(this)) b.Predecessors.Add(this);
+    }
+}
+
+/// <summary>
+/// IfcRelAssignsToProcess: RelatingProcess, QuantityInProcess.
+/// </summary>
+internal partial class ProcessAssignment : IfcRelAssigns
+{
+    internal static string ProcessAssignmentKeyWord = "IFCRELASSIGNSTOPROCESS";
+    public override string KeyWord { get { return ProcessAssignmentKeyWord; } }
+    internal int RelatingProcessIndex;
+    internal int QuantityIndex;
+
+    internal ProcessAssignment() { }
+    internal ProcessAssignment(ProcessAssignment r) : base(r)
+    {
+        RelatingProcessIndex = r.RelatingProcessIndex;
+        QuantityIndex = r.QuantityIndex;
+    }
+
+    internal static ProcessAssignment Parse(string strDef)
+    {
+        ProcessAssignment r = new ProcessAssignment();
+        int ipos = 0;
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        parseFields(r, f, ref ipos);
+        r.RelatingProcessIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        r.QuantityIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        return r;
+    }
+    internal override string STPData()
+    {
+        if (RelatedObjectIds.Count == 0)
+            return "";
+        return base.STPData() + ",$," + UtilityIFC.Options.FormatId(RelatingProcessIndex) + "," + UtilityIFC.Options.FormatId(QuantityIndex);
+    }
+    internal override void RegisterReferences()
+    {
+        Process2 p = anr.ahd[RelatingProcessIndex] as Process2;
+        if (p != null && !p.Assignments3.Contains(this))
+            p.Assignments3.Add(this);
+        base.RegisterReferences();
+    }
+}
+
+/// <summary>
+/// IfcRelAssociatesLibrary: RelatingLibrary.
+/// </summary>
+internal partial class ExternalItem : IfcRelAssociates
+{
+    internal static string ExternalItemKeyWord = "IFCRELASSOCIATESLIBRARY";
+    public override string KeyWord { get { return ExternalItemKeyWord; } }
+    internal int RelatingLibraryIndex;
+
+    internal ExternalItem() { }
+    internal ExternalItem(ExternalItem r) : base(r) { RelatingLibraryIndex = r.RelatingLibraryIndex; }
+
+    internal static ExternalItem Parse(string strDef)
+    {
+        ExternalItem r = new ExternalItem();
+        int ipos = 0;
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        parseFields(r, f, ref ipos);
+        r.RelatingLibraryIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        return r;
+    }
+    internal override string STPData()
+    {
+        string s = base.STPData();
+        return s == "" ? "" : s + "," + UtilityIFC.Options.FormatId(RelatingLibraryIndex);
+    }
+}
+
+/// <summary>
+/// IfcAppliedValue: Name, Description, AppliedValue, UnitBasis, ApplicableDate, FixedUntilDate,
+/// and under IFC4 Category, Condition, ArithmeticOperator, Components. The value, dates and
+/// operator are kept as written; dfj and dfk are the two fields a cost value adds under IFC2x3.
+/// </summary>
+internal partial class StepComplexEntity : STPEntity
+{
+    internal static string ComplexKeyWord = "IFCAPPLIEDVALUE";
+    public override string KeyWord { get { return ComplexKeyWord; } }
+    internal string NameValue = "$", DescriptionValue = "$", AppliedValue = "$", ApplicableDate = "$", FixedUntilDate = "$", Category = "$", Condition = "$", ArithmeticOperator = "$";
+    internal int UnitBasisIndex;
+    internal List<int> ComponentIndices = new List<int>();
+    internal string dfj = ResourceStrings.LookupString(6139), dfk = ResourceStrings.LookupString(6139);
+
+    internal StepComplexEntity() { }
+    internal StepComplexEntity(StepComplexEntity e) : base(e)
+    {
+        NameValue = e.NameValue; DescriptionValue = e.DescriptionValue; AppliedValue = e.AppliedValue; UnitBasisIndex = e.UnitBasisIndex;
+        ApplicableDate = e.ApplicableDate; FixedUntilDate = e.FixedUntilDate; Category = e.Category; Condition = e.Condition;
+        ArithmeticOperator = e.ArithmeticOperator; ComponentIndices = new List<int>(e.ComponentIndices); dfj = e.dfj; dfk = e.dfk;
+    }
+    internal StepComplexEntity(STPModelData m, string name, string description, IStepSerializable value, IfcMeasureWithUnit unitBasis, DateTime applicable, DateTime fixedUntil,
+        string category, string condition, IfcArithmeticOperatorEnum op, List<StepComplexEntity> components, List<int> genData) : base(m, genData)
+    {
+        if (!string.IsNullOrEmpty(name)) NameValue = "'" + name.Replace("'", "") + "'";
+        if (!string.IsNullOrEmpty(description)) DescriptionValue = "'" + description.Replace("'", "") + "'";
+        STPEntity v = value as STPEntity;
+        if (v != null) AppliedValue = UtilityIFC.Options.FormatId(v.Index);
+        else if (value != null) AppliedValue = value.ToString();
+        if (unitBasis != null) UnitBasisIndex = unitBasis.Index;
+        if (applicable != DateTime.MinValue) ApplicableDate = "'" + applicable.ToString("yyyy-MM-dd") + "'";
+        if (fixedUntil != DateTime.MinValue) FixedUntilDate = "'" + fixedUntil.ToString("yyyy-MM-dd") + "'";
+        if (!string.IsNullOrEmpty(category)) Category = "'" + category.Replace("'", "") + "'";
+        if (!string.IsNullOrEmpty(condition)) Condition = "'" + condition.Replace("'", "") + "'";
+        ArithmeticOperator = "." + op.ToString() + ".";
+        if (components != null) ComponentIndices = components.ConvertAll(c => c.Index);
+    }
+
+    internal static StepComplexEntity Parse(string strDef)
+    {
+        StepComplexEntity e = new StepComplexEntity();
+        int ipos = 0;
+        dfq(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return e;
+    }
+    internal static void dfq(StepComplexEntity e, List<string> f, ref int ipos)
+    {
+        e.NameValue = f[ipos++];
+        e.DescriptionValue = f[ipos++];
+        e.AppliedValue = f[ipos++];
+        e.UnitBasisIndex = UtilityIFC.Options.ParseId(f[ipos++]);
+        e.ApplicableDate = f[ipos++];
+        e.FixedUntilDate = f[ipos++];
+        if (UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
+            return;
+        e.Category = f[ipos++];
+        e.Condition = f[ipos++];
+        e.ArithmeticOperator = f[ipos++];
+        string s = f[ipos++];
+        e.ComponentIndices = s == "$" ? new List<int>() : UtilityIFC.Options.ParseIdList(s);
+    }
+    internal override string STPData()
+    {
+        string s = NameValue + "," + DescriptionValue + "," + AppliedValue + "," + UtilityIFC.Options.FormatId(UnitBasisIndex) + "," + ApplicableDate + "," + FixedUntilDate;
+        if (anr.ExportFlag == Schema.IFC2x3)
+            return s;
+        string c = "";
+        for (int i = 0; i < ComponentIndices.Count; i++)
+            c += (i == 0 ? "" : ",") + UtilityIFC.Options.FormatId(ComponentIndices[i]);
+        return s + "," + Category + "," + Condition + "," + ArithmeticOperator + (ComponentIndices.Count == 0 ? ",$" : ",(" + c + ")");
+    }
+}
+
+internal partial class AppliedValueEntity : StepComplexEntity
+{
+    internal static string AppliedValueKeyWord { get { return ComplexKeyWord; } }
+}
+
+/// <summary>
+/// The structural load base under its other name: a NamedStpEntity (Name), gdh reading it.
+/// </summary>
+internal abstract partial class StepEntity2 : NamedStpEntity
+{
+    protected StepEntity2() { }
+    protected StepEntity2(StepEntity2 e) : base(e) { }
+    protected StepEntity2(STPModelData m, string name, List<int> genData) : base(m, name, genData) { }
+    protected static void gdh(StepEntity2 e, List<string> f, ref int ipos) { ParseLabel(e, f, ref ipos); }
+}
+
+/// <summary>
+/// IfcStructuralLoadOrResult, and the loads the reader names: their components follow the name,
+/// $ read as 0.
+/// </summary>
+internal abstract partial class PointEntity : StepEntity2
+{
+    internal double[] Components;
+
+    protected PointEntity(int n) { Components = new double[n]; }
+    protected PointEntity(PointEntity e) : base(e) { Components = (double[])e.Components.Clone(); }
+
+    protected static void ReadComponents(PointEntity e, List<string> f, ref int ipos)
+    {
+        gdh(e, f, ref ipos);
+        for (int i = 0; i < e.Components.Length; i++)
+        {
+            string s = f[ipos++];
+            e.Components[i] = s == "$" ? 0 : UtilityIFC.Options.ParseDouble(s);
+        }
+    }
+    internal override string STPData()
+    {
+        string s = base.STPData();
+        foreach (double d in Components)
+            s += "," + UtilityIFC.Options.FormatDouble(d);
+        return s;
+    }
+}
+
+internal partial class CurveLoadRecord : PointEntity
+{
+    internal static string CurveLoadKeyWord = "IFCSTRUCTURALLOADLINEARFORCE";
+    public override string KeyWord { get { return CurveLoadKeyWord; } }
+    internal CurveLoadRecord() : base(6) { }
+    internal static CurveLoadRecord Parse(string strDef)
+    {
+        CurveLoadRecord e = new CurveLoadRecord();
+        int ipos = 0;
+        ReadComponents(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return e;
+    }
+}
+
+internal partial class BoundedPlacement : PointEntity
+{
+    internal static string BoundedPlacementKeyWord = "IFCSTRUCTURALLOADPLANARFORCE";
+    public override string KeyWord { get { return BoundedPlacementKeyWord; } }
+    internal BoundedPlacement() : base(3) { }
+    internal static BoundedPlacement Parse(string strDef)
+    {
+        BoundedPlacement e = new BoundedPlacement();
+        int ipos = 0;
+        ReadComponents(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return e;
+    }
+}
+
+internal partial class DirectedPlacement : PointEntity
+{
+    internal static string DirectedPlacementKeyWord = "IFCSTRUCTURALLOADSINGLEDISPLACEMENT";
+    public override string KeyWord { get { return DirectedPlacementKeyWord; } }
+    internal DirectedPlacement() : base(6) { }
+    internal static DirectedPlacement Parse(string strDef)
+    {
+        DirectedPlacement e = new DirectedPlacement();
+        int ipos = 0;
+        ReadComponents(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        return e;
+    }
+}
+
+/// <summary>
+/// Bases of the dimension entities: they add no fields.
+/// </summary>
+internal abstract partial class EntityBase : STPEntity
+{
+    protected EntityBase() { }
+    protected EntityBase(EntityBase e) : base(e) { }
+    protected static void parseFields(EntityBase e, List<string> f, ref int ipos) { }
+}
+internal abstract partial class EntityTypeBase : EntityBase
+{
+    protected EntityTypeBase() { }
+    protected EntityTypeBase(EntityTypeBase e) : base(e) { }
+}
+
+/// <summary>
+/// Switches read when generic elements are baked into the document.
+/// </summary>
+internal static partial class Graph
+{
+    internal static bool BakeGenericElements = true;
+}
+
+/// <summary>
+/// IfcDateAndTime (IFC2x3): DateComponent, TimeComponent.
+/// </summary>
+internal partial class StepDateReference : STPEntity
+{
+    internal static string DateReferenceKeyWord = "IFCDATEANDTIME";
+    public override string KeyWord { get { return DateReferenceKeyWord; } }
+    internal int DateIndex;
+    internal int TimeIndex;
+
+    internal StepDateReference() { }
+    internal StepDateReference(StepDateReference d) : base(d)
+    {
+        DateIndex = d.DateIndex;
+        TimeIndex = d.TimeIndex;
+    }
+    internal StepDateReference(STPModelData m, CalendarDate date, ScalarPropertyEntity time, List<int> genData) : base(m, genData)
+    {
+        DateIndex = date.Index;
+        TimeIndex = time.Index;
+    }
+
+    internal static StepDateReference Parse(string strDef)
+    {
+        StepDateReference d = new StepDateReference();
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        d.DateIndex = UtilityIFC.Options.ParseId(f[0]);
+        d.TimeIndex = UtilityIFC.Options.ParseId(f[1]);
+        return d;
+    }
+    internal override string STPData()
+    {
+        return UtilityIFC.Options.FormatId(DateIndex) + "," + UtilityIFC.Options.FormatId(TimeIndex);
+    }
+}
+
+/// <summary>
+/// IfcDimensionalExponents: the seven exponents of length, mass, time, electric current,
+/// temperature, amount of substance and luminous intensity.
+/// </summary>
+internal partial class DimensionalExponents : STPEntity
+{
+    internal static string ExponentsKeyWord = "IFCDIMENSIONALEXPONENTS";
+    public override string KeyWord { get { return ExponentsKeyWord; } }
+    internal int[] Exponents = new int[7];
+
+    internal DimensionalExponents() { }
+    internal DimensionalExponents(DimensionalExponents d) : base(d) { Exponents = (int[])d.Exponents.Clone(); }
+    internal DimensionalExponents(STPModelData m, int length, int mass, int time, int current, int temperature, int substance, int intensity, List<int> genData) : base(m, genData)
+    {
+        Exponents = new int[] { length, mass, time, current, temperature, substance, intensity };
+    }
+
+    internal static DimensionalExponents Parse(string strDef)
+    {
+        DimensionalExponents d = new DimensionalExponents();
+        List<string> f = UtilityIFC.Options.SplitFields(strDef);
+        for (int i = 0; i < 7 && i < f.Count; i++)
+            d.Exponents[i] = int.Parse(f[i]);
+        return d;
+    }
+    internal override string STPData()
+    {
+        return string.Join(",", Array.ConvertAll(Exponents, e => e.ToString()));
+    }
+}

@@ -1,0 +1,5 @@
+internal partial class HuffmanTables
+{
+	internal HuffmanNode LiteralTree;
+	internal HuffmanNode DistanceTree;
+}

@@ -1,0 +1,3 @@
+internal partial class IntList : System.Collections.Generic.List<int>
+{
+}

@@ -1,0 +1,6 @@
+namespace DALSALIO.Structure.Props
+{
+    public interface IStructAngleProfile : IStructTypFillet, IStructProfileTypPerim, IStructProfileTyp, IStructProfile
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DALSALIO.Structure.Props
+{
+    public interface IStructIProfile : IStructTypFillet, IStructProfileTypPerim, IStructProfileTyp, IStructProfile
+    {
+    }
+}

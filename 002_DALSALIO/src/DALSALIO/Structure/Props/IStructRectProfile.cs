@@ -1,0 +1,6 @@
+namespace DALSALIO.Structure.Props
+{
+    public interface IStructRectProfile : IStructProfileTyp, IStructProfile
+    {
+    }
+}

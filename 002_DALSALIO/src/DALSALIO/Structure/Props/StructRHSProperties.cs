@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Globalization;
+using Rhino.Geometry;
+using DALSALIO.IFC;
+
+namespace DALSALIO.Structure.Props
+{
+    /// <summary>
+    /// A rectangular hollow section: depth, width, web and flange thickness, outer and inner
+    /// corner radius.
+    /// </summary>
+    public partial class StructRHSProperties : StructBasePropertiesTypPerim, IStructRHSProfile
+    {
+        internal double OuterRadius;
+        internal double InnerRadius;
+
+        public double CornerRadius { get { return OuterRadius; } }
+        internal double mDepth { get { return hnf; } set { hnf = value; } }
+        internal double mWidth { get { return hng; } set { hng = value; } }
+
+        /// <summary>
+        /// Definition text such as "RHS100x50x5" or "SHS100x5", in millimetres after a three
+        /// character prefix; two numbers give a square.
+        /// </summary>
+        public StructRHSProperties(string def) : base(def)
+        {
+            List<double> dims = new List<double>();
+            foreach (string s in def.Substring(3).Split('x', '/'))
+            {
+                double v;
+                if (double.TryParse(s, NumberStyles.Any, ggBasic.niDOT, out v))
+                    dims.Add(v / 1000);
+            }
+            if (dims.Count == 2)
+                dims.Insert(0, dims[0]);
+            if (dims.Count >= 3)
+            {
+                hnf = dims[0];
+                hng = dims[1];
+                hnk = hnl = dims[2];
+            }
+        }
+
+        public StructRHSProperties(string name, double depth, double width, double webThick, double flangeThick) : base(name)
+        {
+            hnf = depth;
+            hng = width;
+            hnk = webThick;
+            hnl = flangeThick;
+        }
+
+        public StructRHSProperties(string name, double depth, double width, double webThick, double flangeThick, double outerRadius, double innerRadius)
+            : this(name, depth, width, webThick, flangeThick)
+        {
+            OuterRadius = outerRadius;
+            InnerRadius = innerRadius;
+        }
+
+        internal StructRHSProperties(StructRHSProperties p) : base(p)
+        {
+            OuterRadius = p.OuterRadius;
+            InnerRadius = p.InnerRadius;
+        }
+
+        public override void genGeomXSect(double tol)
+        {
+            double y = hng / 2, z = hnf / 2, yi = y - hnk, zi = z - hnl;
+            Polyline outer = new Polyline(new Point3d[] { new Point3d(0, -y, z), new Point3d(0, y, z), new Point3d(0, y, -z), new Point3d(0, -y, -z), new Point3d(0, -y, z) });
+            Polyline inner = new Polyline(new Point3d[] { new Point3d(0, -yi, zi), new Point3d(0, yi, zi), new Point3d(0, yi, -zi), new Point3d(0, -yi, -zi), new Point3d(0, -yi, zi) });
+            mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { new PolylineCurve(outer), new PolylineCurve(inner) }), null, tol);
+        }
+
+        public override string ToString()
+        {
+            if (hne) return mName;
+            return "RHS" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + hnk.ToString(ggBasic.NumberInfo);
+        }
+
+        internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
+        {
+            return new IfcRectangleHollowProfileDef(md, name, hnf, hng, hnk, OuterRadius, InnerRadius, genData);
+        }
+    }
+}

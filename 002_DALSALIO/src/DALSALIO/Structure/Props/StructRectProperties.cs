@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using Rhino.Geometry;
+using DALSALIO.IFC;
+
+namespace DALSALIO.Structure.Props
+{
+    /// <summary>
+    /// A solid rectangle, depth along Z and width along Y.
+    /// </summary>
+    public partial class StructRectProperties : StructBasePropertiesTyp, IStructRectProfile
+    {
+        public StructRectProperties(string name, double depth, double width) : base(name)
+        {
+            hnf = depth;
+            hng = width;
+        }
+
+        internal StructRectProperties(StructRectProperties p) : base(p)
+        {
+        }
+
+        public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
+        {
+            StructRectProperties s2 = (StructRectProperties)sect2;
+            return new StructRectProperties("", hnf + (s2.hnf - hnf) * scale, hng + (s2.hng - hng) * scale);
+        }
+
+        public override StructBaseProperties extrapSect2d(double scale)
+        {
+            return new StructRectProperties("", hnf * scale, hng * scale);
+        }
+
+        public override StructBaseProperties scale(double scale)
+        {
+            return new StructRectProperties("", hnf * scale, hng * scale);
+        }
+
+        public override void genGeomXSect(double tol)
+        {
+            Polyline pl = new Polyline(new Point3d[] { new Point3d(0, -hng / 2, hnf / 2), new Point3d(0, hng / 2, hnf / 2), new Point3d(0, hng / 2, -hnf / 2), new Point3d(0, -hng / 2, -hnf / 2), new Point3d(0, -hng / 2, hnf / 2) });
+            mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { new PolylineCurve(pl) }), null, tol);
+        }
+
+        /// <summary>
+        /// Written as Parse reads it back: 'R', width, 'x', depth, in millimetres.
+        /// </summary>
+        public override string ToString()
+        {
+            if (hne) return mName;
+            return "R" + (hng * 1000).ToString(ggBasic.NumberInfo) + "x" + (hnf * 1000).ToString(ggBasic.NumberInfo);
+        }
+
+        internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
+        {
+            return new IfcRectangleProfileDef(md, name, hnf, hng, genData);
+        }
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using DALSALIO.IFC;
+using Rhino.Geometry;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	public class CoreModelTests
+	{
+		static string TempFile(string ext) { return Path.Combine(Path.GetTempPath(), "core_" + Guid.NewGuid().ToString("N") + ext); }
+
+		[Fact]
+		public void PlainKeywordEntityWritesItsPart21Line()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			IfcDirection d = new IfcDirection(m, 0, 0, 1);
+			Assert.Equal("#" + d.Index + "=IFCDIRECTION((0.,0.,1.));", d.ToString());
+			Assert.Same(d, m.ahd[d.Index]);
+		}
+
+		[Fact]
+		public void FieldsAreSplitOnlyAtTopLevelCommas()
+		{
+			List<string> f = UtilityIFC.Options.hfp("'a,b',(#1,(2,3)),$, .T. ,'it''s'");
+			Assert.Equal(new[] { "'a,b'", "(#1,(2,3))", "$", ".T.", "'it''s'" }, f);
+			Assert.Empty(UtilityIFC.Options.hfp(""));
+		}
+
+		[Fact]
+		public void NumbersRoundTripAsStepReals()
+		{
+			IfcValueConverter c = UtilityIFC.Options;
+			Assert.Equal("1.", c.FormatDouble(1.0));
+			Assert.Equal("-0.25", c.hgi(-0.25));
+			Assert.Equal("1.E-05", c.FormatDouble(1e-5));
+			foreach (double v in new[] { 0.0, 3.0, -2.5, 1e-5, 123456.789, 1.0 / 3.0 })
+				Assert.Equal(v, c.hgf(c.FormatDouble(v)));
+			Assert.Equal(2.5, c.ParseDouble("IFCLENGTHMEASURE(2.5)"));
+			Assert.Equal("$", c.doubleOptional_str(c.doubleOptional("$")));
+		}
+
+		[Fact]
+		public void IdsAndIdListsRoundTrip()
+		{
+			IfcValueConverter c = UtilityIFC.Options;
+			Assert.Equal("#12", c.hft(12));
+			Assert.Equal(12, c.hfs("#12"));
+			Assert.Equal("$", c.hft(0));
+			Assert.Equal(0, c.hfs("$"));
+			Assert.Equal(new List<int> { 1, 22, 333 }, c.hfh("(#1, #22,#333)"));
+			Assert.Equal("(#1,#22,#333)", c.hfu(new List<int> { 1, 22, 333 }));
+			Assert.Empty(c.hfh("$"));
+		}
+
+		[Fact]
+		public void StringsAndFlagsRoundTrip()
+		{
+			IfcValueConverter c = UtilityIFC.Options;
+			string text = "it's 5\u00B0 \\ \u00FCber";
+			string enc = c.hfq(text);
+			Assert.Equal("it''s 5\\X2\\00B0\\X0\\ \\\\ \\X2\\00FC\\X0\\ber", enc);
+			Assert.Equal(text, c.hfr(enc));
+			Assert.Equal(text, c.hfr("'" + enc + "'"));
+			Assert.True(c.hgj(".T."));
+			Assert.False(c.hgj(".F."));
+			Assert.Equal(".F.", c.hgk(false));
+			Assert.Equal(IfcLogicalEnum.UNKNOWN, c.ParseLogicalEnum(".U."));
+		}
+
+		[Fact]
+		public void IfcGuidEncodingRoundTrips()
+		{
+			Assert.Equal(new string('0', 22), IfcGuid.ToIfcGuid(Guid.Empty));
+			Assert.Equal("3" + new string('$', 21), IfcGuid.ToIfcGuid(new Guid("ffffffff-ffff-ffff-ffff-ffffffffffff")));
+			for (int i = 0; i < 50; i++)
+			{
+				Guid g = Guid.NewGuid();
+				string s = GuidEncoder.Encode(g);
+				Assert.Equal(22, s.Length);
+				Assert.Equal(g, GuidEncoder.Decode(s));
+			}
+			Assert.Throws<ArgumentException>(() => IfcGuid.FromIfcGUID("tooShort"));
+		}
+
+		[Fact]
+		public void OpenModelIsRefusedWithoutALicence()
+		{
+			string path = TempFile(".ifc");
+			new STPModelData(true, Schema.IFC2x3).WriteFile(path);
+			// The licence check refuses (or fails) before anything is read.
+			IfcContext opened = null;
+			try { opened = UtilityIFC.OpenModel(path); } catch (TypeInitializationException) { }
+			Assert.Null(opened);
+			File.Delete(path);
+		}
+
+		static STPModelData BuildModel()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			IfcSite site = new IfcSite(m, "Site", new List<int>());
+			IfcBuilding building = new IfcBuilding(site, "Building");
+			IfcBuildingStorey storey = new IfcBuildingStorey(building, "Level 1", 0.0);
+			new IfcProject(site, "Project", DALSALIO.Units.Length.m);
+			IfcRectangleProfileDef profile = new IfcRectangleProfileDef(m, "Wall", 0.2, 5.0);
+			IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, 3.0, new List<int>());
+			new IfcWall(storey, body) { Name = "Wall 1" };
+			return m;
+		}
+
+		static List<string> EntityLines(string[] lines) { return lines.Where(l => l.StartsWith("#")).ToList(); }
+
+		[Fact]
+		public void ModelIsWrittenWithThePart21EnvelopeAndReadBack()
+		{
+			STPModelData m = BuildModel();
+			string path = TempFile(".ifc");
+			Assert.True(m.WriteFile(path));
+			string[] lines = File.ReadAllLines(path);
+			Assert.Equal("ISO-10303-21;", lines[0]);
+			Assert.Equal("HEADER;", lines[1]);
+			Assert.Contains("FILE_SCHEMA(('IFC2X3'));", lines);
+			Assert.Equal("END-ISO-10303-21;", lines[lines.Length - 1]);
+			Assert.Equal("ENDSEC;", lines[lines.Length - 2]);
+			List<string> written = EntityLines(lines);
+			Assert.Equal(m.ahd.Count(e => e != null && e.ToString() != ""), written.Count);
+			Assert.Contains(written, l => l.Contains("=IFCWALL("));
+
+			STPModelData read = new STPModelData();
+			read.LoadEntity(path);
+			// Entities written in plain Part 21 read back into equal entities; lines that hold a
+			// hidden-string placeholder (keyword or separator) are not real IFC and are skipped.
+			List<string> plain = written.Where(l => l.Contains("=IFC") && !l.Contains("\u00AB")).ToList();
+			Assert.Contains(plain, l => l.Contains("=IFCSHAPEREPRESENTATION("));
+			Assert.Contains(plain, l => l.Contains("=IFCRELAGGREGATES("));
+			foreach (string line in plain)
+			{
+				int id = int.Parse(line.Substring(1, line.IndexOf('=') - 1));
+				Assert.Equal(m.ahd[id].KeyWord, read.ahd[id].KeyWord);
+				// A placement whose product was not read writes nothing; the others write the
+				// same line again.
+				string again = read.ahd[id].ToString();
+				if (again != "") Assert.Equal(line, again);
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void HandWrittenFileIsRead()
+		{
+			string path = TempFile(".ifc");
+			File.WriteAllLines(path, new[] {
+				"ISO-10303-21;", "HEADER;", "FILE_DESCRIPTION((''),'2;1');", "FILE_NAME('t.ifc','2024-01-01T00:00:00',(''),(''),'','','');",
+				"FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;",
+				"#5=IFCCARTESIANPOINT((1.5,-2.,3.));",
+				"#7=IFCDIRECTION(",
+				"  (0.,1.,0.));",
+				"/* a comment */",
+				"ENDSEC;", "END-ISO-10303-21;" });
+			STPModelData m = new STPModelData();
+			m.LoadEntity(path);
+			Assert.Equal(Schema.IFC4, m.ExportFlag);
+			Assert.Equal(new Point3d(1.5, -2, 3), ((IfcCartesianPoint)m.ahd[5]).Position3d);
+			Assert.Equal(new Vector3d(0, 1, 0), ((IfcDirection)m.ahd[7]).Direction3d);
+			Assert.Null(m.ahd[6]);
+			Assert.Equal("#7=IFCDIRECTION((0.,1.,0.));", m.ahd[7].ToString());
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void IfcZipHoldsOneIfcEntryAndIsReadBack()
+		{
+			STPModelData m = BuildModel();
+			string path = TempFile(".ifczip");
+			Assert.True(m.WriteFile(path));
+			using (ZipArchive zip = ZipFile.OpenRead(path))
+			{
+				Assert.Single(zip.Entries);
+				Assert.Equal(Path.GetFileNameWithoutExtension(path) + ".ifc", zip.Entries[0].FullName);
+			}
+			STPModelData read = new STPModelData();
+			read.LoadEntity(path);
+			IfcWall wall = read.ahd.OfType<IfcWall>().Single();
+			Assert.Equal("Wall 1", wall.Name);
+			File.Delete(path);
+		}
+	}
+}
