@@ -99,11 +99,6 @@ internal partial class Configuration
 {
     internal static PrireVikM modelGUID { get { return GHConstants.ifcModel; } }
 }
-internal partial class Constants
-{
-    internal static PrireVikM IfcGuid { get { return GHConstants.ifcModel; } }
-    internal static PrireVikM aseIFCRoot { get { return GHConstants.ifcModel; } }
-}
 internal partial class Converter
 {
     internal static PrireVikM UnitConvention { get { return GHConstants.ifcModel; } }
@@ -238,6 +233,10 @@ internal partial class ParamIFCComponent
 {
     internal static PrireVikM ModelSettings { get { return GHConstants.ifcModel; } }
 }
+internal partial class pman
+{
+    internal static PrireVikM Model { get { return GHConstants.ifcModel; } }
+}
 internal partial class prireVik
 {
     internal static PrireVikM activeModel { get { return GHConstants.ifcModel; } }
@@ -249,6 +248,10 @@ internal partial class prireVikCategory
 internal partial class PRIREVIKInfo
 {
     internal static PrireVikM hwn { get { return GHConstants.ifcModel; } }
+}
+internal partial class ssc
+{
+    internal static PrireVikM nsSet { get { return GHConstants.ifcModel; } }
 }
 internal partial class StepFileBits
 {
@@ -262,6 +265,14 @@ internal partial class Tab
 internal partial class YSys
 {
     internal static PrireVikM aDatabase { get { return GHConstants.ifcModel; } }
+}
+namespace DALSALIO.GH
+{
+    internal partial class Constants
+    {
+        internal static PrireVikM IfcGuid { get { return GHConstants.ifcModel; } }
+        internal static PrireVikM aseIFCRoot { get { return GHConstants.ifcModel; } }
+    }
 }
 namespace DALSALIO.IFC
 {

@@ -98,7 +98,7 @@ namespace DALSALIO.GH
             // into an ExportTarget.
             String[] strArray = System.Enum.GetNames(typeof(ExportTarget));
             EventHandler eventHandler = new EventHandler(this.SetTarget);
-            int modelview = (int)PRIREVIKInfo.hwn.adr;
+            int modelview = (int)PRIREVIKInfo.hwn.agt;
             int num1 = 0;
             for (; num1 < (int)strArray.Length; ++num1)
             {
@@ -128,7 +128,7 @@ namespace DALSALIO.GH
             try
             {
                 // Text that is not an ExportTarget name throws and leaves the target unchanged.
-                PRIREVIKInfo.hwn.adr = (ExportTarget)Enum.Parse(typeof(ExportTarget), toolStripMenuItem.Text);
+                PRIREVIKInfo.hwn.agt = (ExportTarget)Enum.Parse(typeof(ExportTarget), toolStripMenuItem.Text);
                 Instances.ActiveCanvas.Document.ExpireSolution();
                 // Expiring and then scheduling after 1 ms makes the canvas re-solve with the new
                 // setting.

@@ -101,7 +101,7 @@ namespace DALSALIO.GH
                                         // carries the DELETED change action, so the written file
                                         // marks that element as deleted.
                                         foreach (var id in IDs)
-                                            new IfcBuildingElementProxy(rootElement, DeleteType, StreamedObjectIDs) { GlobalId = id }.OwnerHistory = data.GetOwnerHistory(IfcChangeActionEnum.DELETED);
+                                            new IfcBuildingElementProxy(rootElement, DeleteType, StreamedObjectIDs) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).ann;
                                     }
 
                                 }
@@ -119,7 +119,7 @@ namespace DALSALIO.GH
                                     {
                                         var IDs = IFCComp.GetExportIds();
                                         foreach (var id in IDs)
-                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null) { GlobalId = id }.OwnerHistory = data.GetOwnerHistory(IfcChangeActionEnum.DELETED);
+                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).ann;
                                     }
 
                                 }
@@ -307,7 +307,7 @@ namespace DALSALIO.GH
                             prog.Update();
 
                             if (reps[n] != null)
-                                (reps[n]).function(dir, (o as IfcTypeProduct).GlobalId, data.IFCRhino_Rep);
+                                (reps[n]).ExportMap(dir, (o as IfcTypeProduct).GlobalId, data.IFCRhino_Rep);
                         }
                     }
                     else
@@ -315,7 +315,7 @@ namespace DALSALIO.GH
                     else
                         if (o is IfcBuilding)
                     {
-                        (o as IfcBuilding).function(dir, (o as IfcBuilding).GlobalId, data.IFCRhino_Rep);
+                        (o as IfcBuilding).ExportRepresentationItems(dir, (o as IfcBuilding).GlobalId, data.IFCRhino_Rep);
                     }
                 }
 

@@ -292,3 +292,20 @@ internal class GHDocumentReceptor
     }
     #endregion
 }
+
+/// <summary>
+/// The entry of the current document's IFC model, as GHDocumentReceptor keeps it.
+/// </summary>
+internal static class gr_functions
+{
+    internal static ModelDataEntry gr
+    {
+        get
+        {
+            foreach (ModelDataEntry entry in ggGHInit.ggiGreceptor.ggiGdistinctIFCDocuments.Values)
+                if (entry.ModelData == GHConstants.ifcModel)
+                    return entry;
+            return null;
+        }
+    }
+}

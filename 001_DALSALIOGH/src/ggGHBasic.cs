@@ -45,7 +45,7 @@ namespace DALSALIO.GH
         /// <summary>
         /// Gives the integer input one named value per name, the value being the name's position.
         /// </summary>
-        internal static void huu(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names)
+        internal static void huu(this Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names)
         {
             ggiGinterpolateEntries(pptr, names.ToArray());
         }
@@ -79,7 +79,7 @@ namespace DALSALIO.GH
         internal static string GetCategoryList(IEnumerable<string> names) { return hut(names); }
         internal static void SetEnumNames(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void SetEnumNamedValues(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
-        internal static void AddNamedValues(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
+        internal static void AddNamedValues(this Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void AddNamedValue(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void CSetTypes(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void ChangeIntegerParameterToValueList(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
@@ -98,5 +98,14 @@ namespace DALSALIO.GH
         internal static void printEnumKeyValuePairsToAParam(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void SetIntegerParameterToEnum(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
         internal static void SetupEditorInterface(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
+        internal static void setTipsByArray(this Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { huu(pptr, names); }
+    }
+
+    /// <summary>
+    /// Another name of ggGHBasic for the hint helpers.
+    /// </summary>
+    internal static class valroLixBasic
+    {
+        internal static void setHintValues(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { ggGHBasic.huu(pptr, names); }
     }
 }

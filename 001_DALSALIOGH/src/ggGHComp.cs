@@ -40,6 +40,17 @@ namespace DALSALIO.GH
         /// The shared IFC model of the current document (GHConstants keeps it).
         /// </summary>
         protected STPModelData m_file { get { return GHConstants.ifcModel; } }
+        internal static string IconBasePath = HiddenText.Of("IconBasePath");
+        // Other names of the shared models used by the components (aDALSALIO by the Revit ones).
+        protected STPModelData STPModelA9999 { get { return GHConstants.ifcModel; } }
+        protected STPModelData Study { get { return GHConstants.ifcModel; } }
+        protected STPModelData ifcSolver { get { return GHConstants.ifcModel; } }
+        protected STPModelData aDALSALIO { get { return GHConstants.rvtModel; } }
+        internal static string hidden_IfcProject = HiddenText.Of("hidden_IfcProject");
+        internal static string hidden_IfcSite = HiddenText.Of("hidden_IfcSite");
+        internal static string hidden_IfcBuilding = HiddenText.Of("hidden_IfcBuilding");
+        internal static string ModName = HiddenText.Of("ModName");
+        internal static string SubModName = HiddenText.Of("SubModName");
         #region Constructor
 
         public ggGHComp()

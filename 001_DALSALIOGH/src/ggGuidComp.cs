@@ -17,6 +17,11 @@ namespace DALSALIO.GH
         {
         }
 
+        /// <summary>
+        /// Set by a subclass to hand the whole solve to the base component.
+        /// </summary>
+        protected bool iter = false;
+
         #region PasteSupport
         /// <summary>
         /// Position of the next stored ID to hand out. It is reset to 0 on every ClearData, so each

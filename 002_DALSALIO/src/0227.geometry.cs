@@ -1,6 +1,8 @@
 using System;
 
-internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALSALIO.IFC.IfcLibrarySelect
+namespace DALSALIO.IFC
+{
+internal class IfcLibraryReference : DALSALIO.IFC.IfcExternalReference, DALSALIO.IFC.IfcLibrarySelect
 {
     internal string Name = ResourceStrings.LookupString(6139);
 
@@ -9,14 +11,14 @@ internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALS
     internal System.Collections.Generic.List<ExternalItem> Entries = new System.Collections.Generic.List<ExternalItem>();
 
     internal int ReferenceId = 0;
-    internal ExternalReferenceEntity() : base()
+    internal IfcLibraryReference() : base()
     {
     }
     /// <summary>
     /// Initializing Constructor.
     /// </summary>
     /// <param name="other"> An instance of this class will be initialized with the values of this ifc STEP entity.</param>
-    internal ExternalReferenceEntity(ExternalReferenceEntity other) : base(other)
+    internal IfcLibraryReference(IfcLibraryReference other) : base(other)
     {
         // Entries is not copied and starts empty in the new instance.
         Name = other.Name;
@@ -26,7 +28,7 @@ internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALS
     /// <summary>
     /// Initializing Constructor.
     /// </summary>
-    internal ExternalReferenceEntity(DALSALIO.IFC.STPModelData model, string text1, string text2, string text3, string name, string description, ExternalInformationEntity information, System.Collections.Generic.List<int> genData) : base(model, text1, text2, text3, genData)
+    internal IfcLibraryReference(DALSALIO.IFC.STPModelData model, string text1, string text2, string text3, string name, string description, ExternalInformationEntity information, System.Collections.Generic.List<int> genData) : base(model, text1, text2, text3, genData)
     {
         // Null or empty input leaves the sentinel default in place, so the field is written as
         // unset rather than as an empty quoted string.
@@ -51,14 +53,14 @@ internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALS
     /// <summary>
     /// Parse a string that specifies an instance of this ifc type, which is found in a Part 21 data section.
     /// </summary>
-    internal static ExternalReferenceEntity Parse(string strDef)
+    internal static IfcLibraryReference Parse(string strDef)
     {
-        ExternalReferenceEntity ent = new ExternalReferenceEntity();
+        IfcLibraryReference ent = new IfcLibraryReference();
         int i = 0;
         ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
         return ent;
     }
-    internal static void ReadFields(ExternalReferenceEntity entity, System.Collections.Generic.List<string> fields, ref int index)
+    internal static void ReadFields(IfcLibraryReference entity, System.Collections.Generic.List<string> fields, ref int index)
     {
         parseFields(entity, fields, ref index);
     }
@@ -88,4 +90,5 @@ internal class ExternalReferenceEntity : DALSALIO.IFC.IfcExternalReference, DALS
             return ExternalReferenceKeyword;
         }
     }
+}
 }

@@ -1,31 +1,31 @@
 using System;
 
-internal class LightFixture : DALSALIO.IFC.IfcFlowTerminal
+internal class IfcLightFixture : DALSALIO.IFC.IfcFlowTerminal
 {
     /// <summary>
     /// Attribute: PredefinedType
     /// </summary>
     internal DALSALIO.IFC.IfcLightFixtureTypeEnum LightFixtureKind = DALSALIO.IFC.IfcLightFixtureTypeEnum.NOTDEFINED;
-    internal LightFixture() : base()
+    internal IfcLightFixture() : base()
     {
     }
     /// <summary>
     /// Initializing Constructor.
     /// </summary>
     /// <param name="other"> An instance of this class will be initialized with the values of this ifc STEP entity.</param>
-    internal LightFixture(LightFixture other) : base(other)
+    internal IfcLightFixture(IfcLightFixture other) : base(other)
     {
         LightFixtureKind = other.LightFixtureKind;
     }
     /// <summary>
     /// Initializing Constructor.
     /// </summary>
-    internal LightFixture(DALSALIO.IFC.IfcProduct container, LightFixtureType type, DALSALIO.IFC.IfcRepresentationItem representation, DALSALIO.IFC.IfcDistributionSystem system, System.Collections.Generic.List<int> genData) : base(container, type, representation, system, genData)
+    internal IfcLightFixture(DALSALIO.IFC.IfcProduct container, IfcLightFixtureType type, DALSALIO.IFC.IfcRepresentationItem representation, DALSALIO.IFC.IfcDistributionSystem system, System.Collections.Generic.List<int> genData) : base(container, type, representation, system, genData)
     {
     }
-    internal static void ReadFields(LightFixture entity, System.Collections.Generic.List<string> fields, ref int index)
+    internal static void ReadFields(IfcLightFixture entity, System.Collections.Generic.List<string> fields, ref int index)
     {
-        LightFixture fixture = entity;
+        IfcLightFixture fixture = entity;
         System.Collections.Generic.List<string> values = fields;
         // Inherited terminal fields are read first so the index lands on the kind field.
         DALSALIO.IFC.IfcFlowTerminal.ReadTerminalFields(fixture, values, ref index);
@@ -43,9 +43,9 @@ internal class LightFixture : DALSALIO.IFC.IfcFlowTerminal
     /// <summary>
     /// Parse a string that specifies an instance of this ifc type, which is found in a Part 21 data section.
     /// </summary>
-    internal static LightFixture Parse(string strDef)
+    internal static IfcLightFixture Parse(string strDef)
     {
-        LightFixture ent = new LightFixture();
+        IfcLightFixture ent = new IfcLightFixture();
         int i = 0;
         ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
         return ent;

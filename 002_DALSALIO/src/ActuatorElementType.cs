@@ -3,7 +3,7 @@ using Rhino.Geometry;
 using System;
 using DALSALIO.IFC;
 
-internal class ActuatorElementType : IfcDistributionControlElementType
+internal class IfcActuatorType : IfcDistributionControlElementType
 {
     #region Attributes
     internal static string ActuatorKeyWordText = "IFCACTUATORTYPE";
@@ -12,20 +12,20 @@ internal class ActuatorElementType : IfcDistributionControlElementType
     internal IfcActuatorTypeEnum PredefinedTypeValue = IfcActuatorTypeEnum.NOTDEFINED;
     #endregion
 
-    internal ActuatorElementType(ActuatorElementType a): base(a) { PredefinedTypeValue = a.PredefinedTypeValue; }
-    internal ActuatorElementType() { }
-    internal ActuatorElementType(STPModelData m, string name, IfcActuatorTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = type; }
+    internal IfcActuatorType(IfcActuatorType a): base(a) { PredefinedTypeValue = a.PredefinedTypeValue; }
+    internal IfcActuatorType() { }
+    internal IfcActuatorType(STPModelData m, string name, IfcActuatorTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = type; }
 
-    internal static void ParseActuatorFields(ActuatorElementType a, List<string> arrFields, ref int pos)
+    internal static void ParseActuatorFields(IfcActuatorType a, List<string> arrFields, ref int pos)
     {
         IfcDistributionControlElementType.parseFields(a, arrFields, ref pos);
         // The enum is written as ".VALUE." in the file; the dots are removed before parsing, and
         // an unknown name throws.
         a.PredefinedTypeValue = (IfcActuatorTypeEnum)Enum.Parse(typeof(IfcActuatorTypeEnum), arrFields[pos++].Replace(".", ""));
     }
-    internal static ActuatorElementType Parse(string strDef)
+    internal static IfcActuatorType Parse(string strDef)
     {
-        ActuatorElementType ans = new ActuatorElementType();
+        IfcActuatorType ans = new IfcActuatorType();
         int pos = 0;
         ParseActuatorFields(ans, UtilityIFC.Options.SplitParameters(strDef), ref pos);
         return ans;

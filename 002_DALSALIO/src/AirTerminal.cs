@@ -3,11 +3,13 @@ using DALSALIO.IFC;
 
 using Rhino.Geometry;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Air terminal with a predefined type; when anr.ags is zero it is written and named as a plain
 /// flow terminal.
 /// </summary>
-internal class AirTerminal : IfcFlowTerminal
+internal class IfcAirTerminal : IfcFlowTerminal
 {
     public override string KeyWord
     {
@@ -26,10 +28,10 @@ internal class AirTerminal : IfcFlowTerminal
     }
     internal IfcAirTerminalTypeEnum PredefinedTypeValue = IfcAirTerminalTypeEnum.NOTDEFINED;
 
-    internal AirTerminal(AirTerminal a) : base(a) { }
-    internal AirTerminal() { }
+    internal IfcAirTerminal(IfcAirTerminal a) : base(a) { }
+    internal IfcAirTerminal() { }
 
-    internal AirTerminal(IfcProduct a, IfcAirTerminalType b,
+    internal IfcAirTerminal(IfcProduct a, IfcAirTerminalType b,
         IfcRepresentationItem d, List<int> e) : base(a, b, null, d, e) { }
 
     /// <summary>
@@ -37,7 +39,7 @@ internal class AirTerminal : IfcFlowTerminal
     /// starting with '.' is parsed, with the first and last characters dropped; any other value
     /// leaves NOTDEFINED. The field is always consumed, so the cursor moves on either way.
     /// </summary>
-    internal static void ReadAirTerminalFields(AirTerminal a, List<string> b, ref int c)
+    internal static void ReadAirTerminalFields(IfcAirTerminal a, List<string> b, ref int c)
     {
         do { IfcFlowTerminal.ReadTerminalFields(a, b, ref c); } while (false);
         string e = b[c++];
@@ -45,9 +47,9 @@ internal class AirTerminal : IfcFlowTerminal
             a.PredefinedTypeValue = (IfcAirTerminalTypeEnum)System.Enum.Parse(typeof(IfcAirTerminalTypeEnum), e.Substring(1, e.Length - 2));
     }
 
-    internal static AirTerminal Parse(string strDef)
+    internal static IfcAirTerminal Parse(string strDef)
     {
-        AirTerminal airTerminal = new AirTerminal();
+        IfcAirTerminal airTerminal = new IfcAirTerminal();
         int ipos = 0;
         do
         {
@@ -67,4 +69,5 @@ internal class AirTerminal : IfcFlowTerminal
     }
 
     internal static string AirTerminalKeyWord = ResourceStrings.LookupString(2823);
+}
 }

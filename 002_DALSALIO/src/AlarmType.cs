@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Type object for alarms; its record ends with a predefined type field.
 /// </summary>
-internal class AlarmType : IfcDistributionControlElementType
+internal class IfcAlarmType : IfcDistributionControlElementType
 {
     public override string KeyWord
     {
@@ -17,12 +17,12 @@ internal class AlarmType : IfcDistributionControlElementType
         set { PredefinedTypeValue = value; }
     }
 
-    internal AlarmType(AlarmType a) : base(a)
+    internal IfcAlarmType(IfcAlarmType a) : base(a)
     {
         PredefinedTypeValue = a.PredefinedTypeValue;
     }
-    internal AlarmType() { }
-    internal AlarmType(STPModelData a, string b, IfcAlarmTypeEnum c, List<int> d) : base(a, b, d)
+    internal IfcAlarmType() { }
+    internal IfcAlarmType(STPModelData a, string b, IfcAlarmTypeEnum c, List<int> d) : base(a, b, d)
     {
         PredefinedTypeValue = c;
     }
@@ -30,15 +30,15 @@ internal class AlarmType : IfcDistributionControlElementType
     /// <summary>
     /// The type field is always parsed, so an unknown or empty value throws.
     /// </summary>
-    internal static void ReadAlarmTypeFields(AlarmType a, List<string> b, ref int c)
+    internal static void ReadAlarmTypeFields(IfcAlarmType a, List<string> b, ref int c)
     {
         IfcDistributionControlElementType.parseFields(a, b, ref c);
         a.PredefinedTypeValue = (IfcAlarmTypeEnum)System.Enum.Parse(typeof(IfcAlarmTypeEnum), b[c++].Replace(ResourceStrings.LookupString(8080), ""));
     }
 
-    internal static AlarmType Parse(string strDef)
+    internal static IfcAlarmType Parse(string strDef)
     {
-        AlarmType ifcAlarmType = new AlarmType();
+        IfcAlarmType ifcAlarmType = new IfcAlarmType();
         int ipos = 0;
         do
         {

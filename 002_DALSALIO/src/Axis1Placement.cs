@@ -6,12 +6,12 @@ using DALSALIO.Forms;
 using DALSALIO.IFC;
 
 /// <summary>
-/// Axis placement that writes the IFCAXIS2PLACEMENT2D keyword; its Direction falls back to world X
+/// Axis placement that writes the IFCAXIS1PLACEMENT keyword; its Direction falls back to world X
 /// when it is unset.
 /// </summary>
-internal class Axis1Placement : IfcPlacement
+internal class IfcAxis1Placement : IfcPlacement
 {
-    internal new static string TypeKeyword = "IFCAXIS2PLACEMENT2D";
+    internal new static string TypeKeyword = "IFCAXIS1PLACEMENT";
     public override string KeyWord { get { return TypeKeyword; } }
 
     private int directionId;
@@ -28,11 +28,11 @@ internal class Axis1Placement : IfcPlacement
         }
     }
 
-    internal Axis1Placement() : base() { }
-    internal Axis1Placement(Axis1Placement a) : base((IfcPlacement)a) { directionId = a.directionId; }
-    internal Axis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.ahg.ann; }
-    internal Axis1Placement(STPModelData a, Point3d b, List<int> c) : base(a, b, c) { }
-    internal Axis1Placement(STPModelData a, Point3d b, Vector3d c, List<int> d) : base(a, b, d) 
+    internal IfcAxis1Placement() : base() { }
+    internal IfcAxis1Placement(IfcAxis1Placement a) : base((IfcPlacement)a) { directionId = a.directionId; }
+    internal IfcAxis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.ahg.ann; }
+    internal IfcAxis1Placement(STPModelData a, Point3d b, List<int> c) : base(a, b, c) { }
+    internal IfcAxis1Placement(STPModelData a, Point3d b, Vector3d c, List<int> d) : base(a, b, d) 
     {
         // A direction parallel or antiparallel to world Z is left unset, so Direction reads back
         // as world X in that case rather than Z.
@@ -51,16 +51,16 @@ internal class Axis1Placement : IfcPlacement
         return base.STPData() + "," + UtilityIFC.Options.hft(directionId);
     }
 
-    internal static Axis1Placement Parse(string strDef)
+    internal static IfcAxis1Placement Parse(string strDef)
     {
-        Axis1Placement myPlacement = new Axis1Placement();
+        IfcAxis1Placement myPlacement = new IfcAxis1Placement();
         int ipos = 0;
         ReadFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
 
         return myPlacement;
     }
 
-    internal static void ReadFields(Axis1Placement a, List<string> b, ref int ipos)
+    internal static void ReadFields(IfcAxis1Placement a, List<string> b, ref int ipos)
     {
         IfcPlacement.parseFields(a, b, ref ipos);
         // Direction comes after the IfcPlacement fields, in the same order STPData writes them.

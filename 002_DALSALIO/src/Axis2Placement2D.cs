@@ -6,7 +6,9 @@ using Rhino.Geometry;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
-internal class Axis2Placement2D : CartesianTransformOperator
+namespace DALSALIO.IFC
+{
+internal class IfcCartesianTransformationOperator2D : IfcCartesianTransformationOperator
 {
     /// <summary>
     /// 2D placement; the inherited location may be a 2D or a 3D point.
@@ -17,23 +19,23 @@ internal class Axis2Placement2D : CartesianTransformOperator
         get { return PlacementKeyword; }
     }
 
-    internal Axis2Placement2D()
+    internal IfcCartesianTransformationOperator2D()
     {
     }
 
-    internal Axis2Placement2D(Axis2Placement2D o)
+    internal IfcCartesianTransformationOperator2D(IfcCartesianTransformationOperator2D o)
     : base(o)
     {
     }
 
-    internal Axis2Placement2D(STPModelData m,
+    internal IfcCartesianTransformationOperator2D(STPModelData m,
     		IfcDirection dir, IfcDirection nor,
     		Point2d coo, double sc, List<int> genData)
     : base(m, dir, nor, IfcCartesianPoint.GetOrCreate2d(m, coo, genData), sc, genData)
     {
     }
 
-    internal Axis2Placement2D(STPModelData m, Vector2d dir, Vector2d nor,
+    internal IfcCartesianTransformationOperator2D(STPModelData m, Vector2d dir, Vector2d nor,
     		Point2d coo, double sc, List<int> genData)
     : base(m, dir.Length > 0 ? new IfcDirection(m, dir, genData) : null,
             nor.Length > 0 ? new IfcDirection(m, nor, genData) : null,
@@ -41,7 +43,7 @@ internal class Axis2Placement2D : CartesianTransformOperator
     {
     }
 
-    internal static Axis2Placement2D FromLine(STPModelData m,
+    internal static IfcCartesianTransformationOperator2D FromLine(STPModelData m,
     		Line l, List<int> genData) {
         double from_x = l.FromX;
         double from_y = l.FromY;
@@ -55,20 +57,20 @@ internal class Axis2Placement2D : CartesianTransformOperator
         return mkAxis2Placement2D(m, trans, genData);
     }
 
-    internal static Axis2Placement2D Parse(string strDef)
+    internal static IfcCartesianTransformationOperator2D Parse(string strDef)
     {
-        Axis2Placement2D o = new Axis2Placement2D();
+        IfcCartesianTransformationOperator2D o = new IfcCartesianTransformationOperator2D();
         int i = 0;
         ReadPlacementAttributes(o, UtilityIFC.Options.CrackList(strDef), ref i);
         return o;
     }
 
-    internal static void ReadPlacementAttributes(Axis2Placement2D o, List<string> a, ref int i)
+    internal static void ReadPlacementAttributes(IfcCartesianTransformationOperator2D o, List<string> a, ref int i)
     {
-        CartesianTransformOperator.ReadAttributes(o, a, ref i);
+        IfcCartesianTransformationOperator.ReadAttributes(o, a, ref i);
     }
 
-    private static Axis2Placement2D mkAxis2Placement2D(STPModelData m,
+    private static IfcCartesianTransformationOperator2D mkAxis2Placement2D(STPModelData m,
     		Transform trans, List<int> genData)
     {
         // The x and y axis columns and the translation of the transform become the direction,
@@ -78,6 +80,7 @@ internal class Axis2Placement2D : CartesianTransformOperator
         Vector2d vDir = new Vector2d(m00, m10);
         Vector2d vNor = new Vector2d(trans.M01, trans.M11);
         Point2d pPos = new Point2d(trans.M03, trans.M13);
-        return new Axis2Placement2D(m, vDir, vNor, pPos, 1.0, genData);
+        return new IfcCartesianTransformationOperator2D(m, vDir, vNor, pPos, 1.0, genData);
     }
+}
 }

@@ -5,7 +5,7 @@ using Rhino.Geometry;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class AxisPlacement : StepEntity2
+internal class IfcStructuralLoadSingleForce : StepEntity2
 {
 	#region Name
 
@@ -30,12 +30,12 @@ internal class AxisPlacement : StepEntity2
 	/// STPEntity constructor:
 	/// <para>Call this if the inherited classes need to call their own constructor.</para>
 	/// </summary>
-	internal AxisPlacement()
+	internal IfcStructuralLoadSingleForce()
 	{
 	}
 
 	/// <summary> Copy Constructor </summary>
-	internal AxisPlacement(AxisPlacement other) : base(other)
+	internal IfcStructuralLoadSingleForce(IfcStructuralLoadSingleForce other) : base(other)
 	{
 		Axis = other.Axis;
 		RefDirection = other.RefDirection;
@@ -45,7 +45,7 @@ internal class AxisPlacement : StepEntity2
 	/// STPEntity constructor: 
 	/// <para>Use this when instantiating via an API</para>
 	/// </summary>
-	internal AxisPlacement(DALSALIO.IFC.STPModelData p, string n, Rhino.Geometry.Vector3d dx,
+	internal IfcStructuralLoadSingleForce(DALSALIO.IFC.STPModelData p, string n, Rhino.Geometry.Vector3d dx,
 	Rhino.Geometry.Vector3d dy, List<int> lines)
 	  : base(p, n,  lines)
 	{
@@ -59,9 +59,9 @@ internal class AxisPlacement : StepEntity2
 	/// <summary>
 	/// Parse a STEP line into an STPEntity.
 	/// </summary>
-	internal static AxisPlacement Parse(string strDef)
+	internal static IfcStructuralLoadSingleForce Parse(string strDef)
 	{
-		AxisPlacement ent = new AxisPlacement();
+		IfcStructuralLoadSingleForce ent = new IfcStructuralLoadSingleForce();
 		int ipos = 0;
 		ParseAxisFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return ent;
@@ -71,7 +71,7 @@ internal class AxisPlacement : StepEntity2
 	/// Reads six numbers in order, three for Axis and then three for RefDirection; too few fields
 	/// throw when indexing.
 	/// </summary>
-	internal static void ParseAxisFields(AxisPlacement ent, List<string> arrFields, ref int ipos)
+	internal static void ParseAxisFields(IfcStructuralLoadSingleForce ent, List<string> arrFields, ref int ipos)
 	{
 		StepEntity2.gdh(ent, arrFields, ref ipos);
 		double x = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);

@@ -58,7 +58,7 @@ internal class BoilerType : EnergyConversionDeviceType
     {
         // The predefined type is always written wrapped in enumeration markers, and NOTDEFINED is
         // written as a value rather than as "$".
-        return base.STPData() + Constants.ENUMERATION_START + predefinedTypeValue.ToString() + Constants.ENUMERATION_START;
+        return base.STPData() + "," + Constants.ENUMERATION_START + predefinedTypeValue.ToString() + Constants.ENUMERATION_START;
     }
 
     internal static string boilerTypeKeyWord = "IFCBOILERTYPE";

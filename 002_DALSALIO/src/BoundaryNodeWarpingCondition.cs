@@ -28,7 +28,7 @@ internal class BoundaryNodeWarpingCondition : IfcBoundaryNodeCondition
         this.WarpingRestraint = other.WarpingRestraint;
     }
 
-    internal BoundaryNodeWarpingCondition(STPModelData model, string name, MeasureValue2 translationX, MeasureValue2 translationY, MeasureValue2 translationZ, RestraintValue rotationX, RestraintValue rotationY, RestraintValue rotationZ, SimpleValue warping, List<int> ids) : base(model, name, translationX, translationY, translationZ, rotationX, rotationY, rotationZ, ids)
+    internal BoundaryNodeWarpingCondition(STPModelData model, string name, IfcLinearStiffOrF translationX, IfcLinearStiffOrF translationY, IfcLinearStiffOrF translationZ, IfcRotationalStiffOrF rotationX, IfcRotationalStiffOrF rotationY, IfcRotationalStiffOrF rotationZ, SimpleValue warping, List<int> ids) : base(model, name, translationX, translationY, translationZ, rotationX, rotationY, rotationZ, ids)
     {
         this.WarpingRestraint = warping;
     }

@@ -20,7 +20,7 @@ internal class BuildingElementPart : IfcElementComponent
     {
 
     }
-    internal BuildingElementPart(IfcProduct container, BuildingElementPartType type, IfcObjectPlacement optPlc, IfcRepresentationItem optRep, List<int> genData) : base(container, type, optPlc, optRep, genData)
+    internal BuildingElementPart(IfcProduct container, IfcBuildingElementPartType type, IfcObjectPlacement optPlc, IfcRepresentationItem optRep, List<int> genData) : base(container, type, optPlc, optRep, genData)
     {
 
     }

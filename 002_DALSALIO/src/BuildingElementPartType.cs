@@ -2,11 +2,13 @@ using System.Collections.Generic;
 using System;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Type object for building element parts. It holds the predefined type and builds mapped-item
 /// parts from its first representation map.
 /// </summary>
-internal class BuildingElementPartType : IfcElementComponentType
+internal class IfcBuildingElementPartType : IfcElementComponentType
 {
     internal static string buildingElementPartTypeKeyword = "IFCBUILDINGELEMENTPARTTYPE";
     public override string KeyWord { get { return buildingElementPartTypeKeyword; } }
@@ -15,17 +17,17 @@ internal class BuildingElementPartType : IfcElementComponentType
     internal IfcBuildingElementPartTypeEnum predefinedTypeValue = IfcBuildingElementPartTypeEnum.NOTDEFINED;
 
     #region Constructor
-    internal BuildingElementPartType()
+    internal IfcBuildingElementPartType()
     {
     }
-    internal BuildingElementPartType(BuildingElementPartType el) : base(el)
+    internal IfcBuildingElementPartType(IfcBuildingElementPartType el) : base(el)
     {
         this.predefinedTypeValue = el.predefinedTypeValue;
     }
     /// <summary>
     /// Creating this type for an IFC2x3 model throws.
     /// </summary>
-    internal BuildingElementPartType(STPModelData m, string name, IfcBuildingElementPartTypeEnum pt, List<int> genData) : base(m, null, genData)
+    internal IfcBuildingElementPartType(STPModelData m, string name, IfcBuildingElementPartTypeEnum pt, List<int> genData) : base(m, null, genData)
     {
         if (m.iSchema != Schema.IFC2x3)
         {
@@ -39,7 +41,7 @@ internal class BuildingElementPartType : IfcElementComponentType
 
     #region parse and output.
 
-    internal static void ParseFields(BuildingElementPartType t, System.Collections.Generic.List<string> arrFields, ref int ipos)
+    internal static void ParseFields(IfcBuildingElementPartType t, System.Collections.Generic.List<string> arrFields, ref int ipos)
     {
         IfcElementType.parseFields(t, arrFields, ref ipos);
         // The predefined type field is required here. Enum.Parse throws on an unknown or missing
@@ -48,9 +50,9 @@ internal class BuildingElementPartType : IfcElementComponentType
 
     }
 
-    internal static BuildingElementPartType Parse(string strDef)
+    internal static IfcBuildingElementPartType Parse(string strDef)
     {
-        BuildingElementPartType t = new BuildingElementPartType();
+        IfcBuildingElementPartType t = new IfcBuildingElementPartType();
         int ipos = 0;
         ParseFields(t, UtilityIFC.Options.ParseStringToFields(strDef), ref ipos);
         return t;
@@ -70,8 +72,9 @@ internal class BuildingElementPartType : IfcElementComponentType
     /// </summary>
     internal override IfcElement genMappedItemElement(IfcProduct container, Rhino.Geometry.Plane pln, List<int> genData)
     {
-        var cd = new CartesianTransformationOperator3D(schema, pln, genData);
+        var cd = new IfcCartesianTransformationOperator3D(schema, pln, genData);
 
-        return new BuildingElementPart(container, this, null, new MappedItemEntity(RepresentationMaps[0], cd, genData), genData);
+        return new BuildingElementPart(container, this, null, new IfcMappedItem(RepresentationMaps[0], cd, genData), genData);
     }
+}
 }

@@ -31,9 +31,9 @@ internal abstract class CableCarrierFittingTypeBase: IfcDistributionFlowElementT
 		List<int> aliasIDs,
 		out IfcRepresentationItem fs)
 	{
-		CartesianTransformationOperator3D transformOperator = new CartesianTransformationOperator3D(_model, pln, aliasIDs);
+		IfcCartesianTransformationOperator3D transformOperator = new IfcCartesianTransformationOperator3D(_model, pln, aliasIDs);
 		// Requires at least one representation map; an empty list throws.
-		fs = new MappedItemEntity(RepresentationMaps[0], transformOperator, aliasIDs);
+		fs = new IfcMappedItem(RepresentationMaps[0], transformOperator, aliasIDs);
 		// Returns a plain PortedFlowElement, not a CableCarrierFitting.
 		PortedFlowElement faust = new PortedFlowElement(product, this, fs, ds, aliasIDs);
 		return faust;

@@ -3,9 +3,9 @@ using Rhino.Geometry;
 using DALSALIO.IFC;
 
 /// <summary>
-/// https://standards.buildingsmart.org/IFC/RELEASE/IFC4_2/HTML/schema/ifcmepresource/lexical/ifccablecarriersegment.htm
+/// https://standards.buildingsmart.org/IFC/RELEASE/IFC4_2/HTML/schema/ifcsharedbldgserviceelements/lexical/ifcflowsegment.htm
 /// </summary>
-internal class CableCarrierSegment: IfcDistributionFlowElement
+internal class IfcFlowSegment: IfcDistributionFlowElement
 {
 	public override string KeyWord => SegmentKeyword;
 
@@ -18,10 +18,10 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 			Third,
 			Fourth }
 
-	internal static string SegmentKeyword = "IFCCABLECARRIERSEGMENT";
+	internal static string SegmentKeyword = "IFCFLOWSEGMENT";
 
-	internal CableCarrierSegment() { }
-	internal CableCarrierSegment(CableCarrierSegment obj)
+	internal IfcFlowSegment() { }
+	internal IfcFlowSegment(IfcFlowSegment obj)
 			: base(obj)
 	{
 	}
@@ -29,7 +29,7 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 	/// Builds a segment from an existing representation item; the variants below build the geometry
 	/// instead.
 	/// </summary>
-	internal CableCarrierSegment(
+	internal IfcFlowSegment(
 			IfcProduct product,
 			IfcDistributionFlowElementType fsType,
 			IfcRepresentationItem representation,
@@ -38,9 +38,9 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 			: base(product, fsType, representation, ds, aliasIDs) { }
 
 	// variant
-	internal CableCarrierSegment(
+	internal IfcFlowSegment(
 		IfcProduct product,
-		CableCarrierSegmentTypeBase fsType,
+		IfcFlowSegmentType fsType,
 		IfcDistributionSystem ds,
 		Line line,
 		IfcCardinalPointReference cpr,
@@ -49,9 +49,9 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 	}
 
 	// variant
-	internal CableCarrierSegment(
+	internal IfcFlowSegment(
 		IfcProduct product,
-		CableCarrierSegmentTypeBase fsType,
+		IfcFlowSegmentType fsType,
 		IfcDistributionSystem ds,
 		Polyline polyline,
 		List<int> aliasIDs) : base(product, ds, fsType, aliasIDs)
@@ -64,9 +64,9 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 	}
 
 	// variant
-	internal CableCarrierSegment(
+	internal IfcFlowSegment(
 		IfcProduct product,
-		CableCarrierSegmentTypeBase fsType,
+		IfcFlowSegmentType fsType,
 		IfcDistributionSystem ds,
 		Arc arc,
 		IfcCardinalPointReference cpr,
@@ -75,9 +75,9 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 	}
 
 	// variant
-	internal CableCarrierSegment(
+	internal IfcFlowSegment(
 		IfcProduct product,
-		CableCarrierSegmentTypeBase fsType,
+		IfcFlowSegmentType fsType,
 		IfcDistributionSystem ds,
 		Curve arc,
 		IfcCardinalPointReference cpr,
@@ -88,13 +88,13 @@ internal class CableCarrierSegment: IfcDistributionFlowElement
 	/// <summary>
 	/// Adds no fields of its own beyond the flow element fields.
 	/// </summary>
-	internal static void ParseSegmentFields(CableCarrierSegment me, List<string> x, ref int fieldIndex)
+	internal static void ParseSegmentFields(IfcFlowSegment me, List<string> x, ref int fieldIndex)
 	{
 		IfcDistributionFlowElement.ReadFields(me, x, ref fieldIndex);
 	}
-	internal static CableCarrierSegment Parse(string strDef)
+	internal static IfcFlowSegment Parse(string strDef)
 	{
-		CableCarrierSegment me = new CableCarrierSegment();
+		IfcFlowSegment me = new IfcFlowSegment();
 		int fieldIndex = 0;
 		ParseSegmentFields(me, UtilityIFC.Options.parseFields(strDef), ref fieldIndex);
 		return me;

@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Segment occurrence whose keyword and trailing predefined type depend on the schema.
 /// </summary>
-internal class CableCarrierSegmentOccurrence : CableCarrierSegment
+internal class IfcCableCarrierSegment : IfcFlowSegment
 {
 	public override string KeyWord
 	{
@@ -30,17 +30,17 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 	internal IfcCableCarrierSegmentTypeEnum PredefinedTypeValue = IfcCableCarrierSegmentTypeEnum.NOTDEFINED;
 
 	/// <summary>
-	/// Same keyword string as CableCarrierSegment, so only the extra field tells them apart.
+	/// Same keyword string as IfcFlowSegment, so only the extra field tells them apart.
 	/// </summary>
 	internal static string CableSegmentOccurrenceKeyword = "IFCCABLECARRIERSEGMENT";
 
-	internal CableCarrierSegmentOccurrence() { }
-	internal CableCarrierSegmentOccurrence(CableCarrierSegmentOccurrence obj) : base(obj) { PredefinedTypeValue = obj.PredefinedTypeValue; }
+	internal IfcCableCarrierSegment() { }
+	internal IfcCableCarrierSegment(IfcCableCarrierSegment obj) : base(obj) { PredefinedTypeValue = obj.PredefinedTypeValue; }
 
 	// Constructor 1 : where Localplacement is defined by Line Position
-	internal CableCarrierSegmentOccurrence(
+	internal IfcCableCarrierSegment(
 			IfcProduct product,
-			CableCarrierSegmentType fsType,
+			IfcCableCarrierSegmentType fsType,
 			Line segmentAxis,
 			IfcCardinalPointReference cpr,
 			IfcDistributionSystem ds,
@@ -48,18 +48,18 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 			: base(product, fsType, ds, segmentAxis, cpr, aliasIDs) { }
 
 	// Constructor 2 : where Localplacement is defined by Polyline Position based
-	internal CableCarrierSegmentOccurrence(
+	internal IfcCableCarrierSegment(
 			IfcProduct product,
-			CableSegmentType fsType,
+			IfcCableSegmentType fsType,
 			Polyline segmentAxis,
 			IfcDistributionSystem ds,
 			List<int> aliasIDs)
 			: base(product, fsType, ds, segmentAxis, aliasIDs) { }
 
 	// Constructor 3 : where Localplacement is defined by Arc Based Curve Position
-	internal CableCarrierSegmentOccurrence(
+	internal IfcCableCarrierSegment(
 			IfcProduct product,
-			CableCarrierSegmentType fsType,
+			IfcCableCarrierSegmentType fsType,
 			Arc segmentAxis,
 			IfcCardinalPointReference cpr,
 			IfcDistributionSystem ds,
@@ -67,19 +67,19 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 			: base(product, fsType, ds, segmentAxis, cpr, aliasIDs) { }
 
 	// Constructor 4 : where Localplacement is defined by Curve Position based
-	internal CableCarrierSegmentOccurrence(
+	internal IfcCableCarrierSegment(
 			IfcProduct product,
-			CableCarrierSegmentType fsType,
+			IfcCableCarrierSegmentType fsType,
 			Curve segmentAxis,
 			IfcCardinalPointReference cpr,
 			IfcDistributionSystem ds,
 			List<int> aliasIDs)
 			: base(product, fsType, ds, segmentAxis, cpr, aliasIDs) { }
 
-	internal static void ParseSegmentOccurrenceFields(CableCarrierSegmentOccurrence me, List<string> x, ref int fieldIndex)
+	internal static void ParseSegmentOccurrenceFields(IfcCableCarrierSegment me, List<string> x, ref int fieldIndex)
 	{
 		// The predefined type follows the segment fields.
-		CableCarrierSegment.ParseSegmentFields(me, x, ref fieldIndex);
+		IfcFlowSegment.ParseSegmentFields(me, x, ref fieldIndex);
 		var predefinedType = x[fieldIndex++];
 		// A non-dotted value such as "$" keeps NOTDEFINED; an empty string would throw on [0].
 		if (predefinedType[0] == '.') // Enum is defined
@@ -87,9 +87,9 @@ internal class CableCarrierSegmentOccurrence : CableCarrierSegment
 				typeof(IfcCableCarrierSegmentTypeEnum),
 				predefinedType.Replace(".", ""));
 	}
-	internal static CableCarrierSegmentOccurrence Parse(string strDef)
+	internal static IfcCableCarrierSegment Parse(string strDef)
 	{
-		CableCarrierSegmentOccurrence me = new CableCarrierSegmentOccurrence();
+		IfcCableCarrierSegment me = new IfcCableCarrierSegment();
 		int sIndex = 0;
 		ParseSegmentOccurrenceFields(me, UtilityIFC.Options.parseFields(strDef), ref sIndex);
 		return me;

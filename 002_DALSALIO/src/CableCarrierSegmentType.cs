@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Segment type whose predefined type is always written.
 /// </summary>
-internal class CableCarrierSegmentType: CableCarrierSegmentTypeBase
+internal class IfcCableCarrierSegmentType: IfcFlowSegmentType
 {
 	public override string KeyWord => SegmentTypeKeyword;
 	internal IfcCableCarrierSegmentTypeEnum PredefinedType
@@ -18,13 +18,13 @@ internal class CableCarrierSegmentType: CableCarrierSegmentTypeBase
 
 	internal static string SegmentTypeKeyword = "IFCCABLECARRIERSEGMENTTYPE";
 
-	internal CableCarrierSegmentType() { }
-	internal CableCarrierSegmentType(CableCarrierSegmentType obj) : base(obj) { PredefinedTypeValue = obj.PredefinedTypeValue; }
+	internal IfcCableCarrierSegmentType() { }
+	internal IfcCableCarrierSegmentType(IfcCableCarrierSegmentType obj) : base(obj) { PredefinedTypeValue = obj.PredefinedTypeValue; }
 
 	/// <summary>
 	/// Sets the predefined type only after the base has set the name.
 	/// </summary>
-	internal CableCarrierSegmentType(
+	internal IfcCableCarrierSegmentType(
 			STPModelData m,
 			string n,
 			IfcCableCarrierSegmentTypeEnum preType,
@@ -34,17 +34,17 @@ internal class CableCarrierSegmentType: CableCarrierSegmentTypeBase
 		PredefinedTypeValue = preType;
 	}
 
-	internal static void ParseSegmentTypeFields(CableCarrierSegmentType me, List<string> x, ref int fieldIndex)
+	internal static void ParseSegmentTypeFields(IfcCableCarrierSegmentType me, List<string> x, ref int fieldIndex)
 	{
-		CableCarrierSegmentTypeBase.ParseSegmentTypeBaseFields(me, x, ref fieldIndex); // IfcDistributionFlowElementType
+		IfcFlowSegmentType.ParseSegmentTypeBaseFields(me, x, ref fieldIndex); // IfcDistributionFlowElementType
 		// The field is required; "$" or an unknown name makes Enum.Parse throw.
 		me.PredefinedTypeValue = (IfcCableCarrierSegmentTypeEnum)Enum.Parse(
 				typeof(IfcCableCarrierSegmentTypeEnum),
 				x[fieldIndex++].Replace(".", ""));
 	}
-	internal static CableCarrierSegmentType Parse(string strDef)
+	internal static IfcCableCarrierSegmentType Parse(string strDef)
 	{
-		CableCarrierSegmentType me = new CableCarrierSegmentType();
+		IfcCableCarrierSegmentType me = new IfcCableCarrierSegmentType();
 		int fieldIndex = 0;
 		ParseSegmentTypeFields(me, UtilityIFC.Options.parseFields(strDef), ref fieldIndex);
 		return me;

@@ -5,18 +5,18 @@ using DALSALIO.IFC;
 /// <summary>
 /// Shared base for segment types able to create straight-line occurrences.
 /// </summary>
-internal abstract class CableCarrierSegmentTypeBase: IfcDistributionFlowElementType
+internal abstract class IfcFlowSegmentType: IfcDistributionFlowElementType
 {
-	protected CableCarrierSegmentTypeBase() { }
-	protected CableCarrierSegmentTypeBase(CableCarrierSegmentTypeBase obj) : base(obj) { }
-	protected CableCarrierSegmentTypeBase(
+	protected IfcFlowSegmentType() { }
+	protected IfcFlowSegmentType(IfcFlowSegmentType obj) : base(obj) { }
+	protected IfcFlowSegmentType(
 			STPModelData m,
 			string n,
 			List<int> alIDs)
 			: base(m, n, alIDs)
 	{ }
 
-	protected static void ParseSegmentTypeBaseFields(CableCarrierSegmentTypeBase me, List<string> x, ref int fieldIndex)
+	protected static void ParseSegmentTypeBaseFields(IfcFlowSegmentType me, List<string> x, ref int fieldIndex)
 	{
 		IfcDistributionFlowElementType.parseFields(me, x, ref fieldIndex);
 	}
@@ -24,15 +24,15 @@ internal abstract class CableCarrierSegmentTypeBase: IfcDistributionFlowElementT
 	/// <summary>
 	/// Virtual so derived types can return their own occurrence class.
 	/// </summary>
-	internal virtual CableCarrierSegment __n7251274eafa01bbf49e54d46(
+	internal virtual IfcFlowSegment __n7251274eafa01bbf49e54d46(
 			IfcProduct product,
 			IfcDistributionSystem ds,
 			Line line,
 			IfcCardinalPointReference cpr,
 			List<int> aliasIDs)
 	{
-		// The default creates a plain CableCarrierSegment along the line.
-		CableCarrierSegment cablecarriersegment = new CableCarrierSegment(product, this, ds, line, cpr, aliasIDs);
+		// The default creates a plain IfcFlowSegment along the line.
+		IfcFlowSegment cablecarriersegment = new IfcFlowSegment(product, this, ds, line, cpr, aliasIDs);
 
 		return cablecarriersegment;
 	}

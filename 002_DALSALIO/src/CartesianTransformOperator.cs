@@ -7,11 +7,13 @@ using Rhino.Geometry;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Axis, reference direction and location are kept as entity ids; 0 means not set, and the getters
 /// look them up in the model each time.
 /// </summary>
-internal abstract class CartesianTransformOperator : IfcGeometricRepresentationItem
+internal abstract class IfcCartesianTransformationOperator : IfcGeometricRepresentationItem
 {
     private int idDirRef  = 0;
     private int idNorRef  = 0;
@@ -49,11 +51,11 @@ internal abstract class CartesianTransformOperator : IfcGeometricRepresentationI
 
     private double sf = 1.0;
 
-    protected CartesianTransformOperator()
+    protected IfcCartesianTransformationOperator()
     {
     }
 
-    protected CartesianTransformOperator(CartesianTransformOperator o)
+    protected IfcCartesianTransformationOperator(IfcCartesianTransformationOperator o)
     : base(o)
     {
         this.idDirRef = o.idDirRef;
@@ -62,7 +64,7 @@ internal abstract class CartesianTransformOperator : IfcGeometricRepresentationI
         this.sf = o.sf;
     }
 
-    protected CartesianTransformOperator(STPModelData m, List<int> genData)
+    protected IfcCartesianTransformationOperator(STPModelData m, List<int> genData)
     : base(m, genData)
     {
         // The location starts as the shared zero point, so Transformation always has a point to
@@ -70,7 +72,7 @@ internal abstract class CartesianTransformOperator : IfcGeometricRepresentationI
         this.idCooRef = m.InstanceZero.id;
     }
 
-    protected CartesianTransformOperator(STPModelData m, IfcDirection dir, IfcDirection nor, IfcCartesianPoint coo, double sc, List<int> genData)
+    protected IfcCartesianTransformationOperator(STPModelData m, IfcDirection dir, IfcDirection nor, IfcCartesianPoint coo, double sc, List<int> genData)
     : base(m, genData)
     {
         if (dir != null)
@@ -99,7 +101,7 @@ internal abstract class CartesianTransformOperator : IfcGeometricRepresentationI
         return String.Concat(strData);
     }
 
-    internal static void ReadAttributes(CartesianTransformOperator o, List<string> fields, ref int idx)
+    internal static void ReadAttributes(IfcCartesianTransformationOperator o, List<string> fields, ref int idx)
     {
         IfcGeometricRepresentationItem.parseFields(o, fields, ref idx);
 
@@ -179,4 +181,5 @@ internal abstract class CartesianTransformOperator : IfcGeometricRepresentationI
         if (this.idCooRef > 0)
             ModelContext.Entities[this.idCooRef].RequestRootNode(node, false);
     }
+}
 }

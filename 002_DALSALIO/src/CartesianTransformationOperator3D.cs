@@ -7,11 +7,13 @@ using DALSALIO.IFC;
 using DALSALIO.Forms;
 
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// 3D cartesian transformation operator that adds a third axis, stored as an index into the model's
 /// entity table.
 /// </summary>
-internal class CartesianTransformationOperator3D : CartesianTransformOperator
+internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformationOperator
 {
     #region DATAs
     internal static String PlacementKeyWord = ResourceStrings.LookupString(1148); 
@@ -34,14 +36,14 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
     #endregion
 	
 	#region c&d
-	internal CartesianTransformationOperator3D(){}
-	internal CartesianTransformationOperator3D(CartesianTransformationOperator3D p) : base(p)
+	internal IfcCartesianTransformationOperator3D(){}
+	internal IfcCartesianTransformationOperator3D(IfcCartesianTransformationOperator3D p) : base(p)
 	{
 		fixedReferenceIndex = p.fixedReferenceIndex;
 	}
-	internal CartesianTransformationOperator3D(STPModelData model, List<int> genData) : base(model, genData) { }
+	internal IfcCartesianTransformationOperator3D(STPModelData model, List<int> genData) : base(model, genData) { }
 
-	internal CartesianTransformationOperator3D(STPModelData model, Plane direction, List<int> genData)
+	internal IfcCartesianTransformationOperator3D(STPModelData model, Plane direction, List<int> genData)
         : base(model,
 			         IfcDirection.FindOrCreate(model, direction.XAxis, genData),
 			         IfcDirection.FindOrCreate(model, direction.YAxis, genData),
@@ -53,7 +55,7 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
 	/// Each direction takes a matrix row, e.g. M00,M01,M02 for the first axis. toTransform takes
 	/// columns, so the two ways of building give transposed axes for the same matrix.
 	/// </summary>
-	internal CartesianTransformationOperator3D(STPModelData model, Transform transform, List<int> genData)
+	internal IfcCartesianTransformationOperator3D(STPModelData model, Transform transform, List<int> genData)
         : base(model,
 			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M00, transform.M01, transform.M02), genData),
 			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M10, transform.M11, transform.M12), genData),
@@ -65,7 +67,7 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
 	/// Directions are found or created through IfcDirection.FindOrCreate; the origin point is
 	/// always created as a new entity.
 	/// </summary>
-	internal CartesianTransformationOperator3D(STPModelData model, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis, Point3d ori, 
+	internal IfcCartesianTransformationOperator3D(STPModelData model, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis, Point3d ori, 
 					   double plScale, List<int> genData)
         : base(model,
 			         IfcDirection.FindOrCreate(model, xAxis, genData),
@@ -74,31 +76,31 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
 			         plScale, genData) 
 	{ fixedReferenceIndex = IfcDirection.FindOrCreate(model, zAxis, genData).ann; }
 
-	internal static CartesianTransformationOperator3D FromMirror(STPModelData model, Plane place, List<int> genData) { return toTransform(model, Transform.Mirror(place), genData); }
+	internal static IfcCartesianTransformationOperator3D FromMirror(STPModelData model, Plane place, List<int> genData) { return toTransform(model, Transform.Mirror(place), genData); }
 	/// <summary>
 	/// The planes are passed to Transform.ChangeBasis in reverse, (to, from), to map geometry from
 	/// the first plane into the second.
 	/// </summary>
-	internal static CartesianTransformationOperator3D FromChangeBasis(STPModelData model, Plane from, Plane to, List<int> genData) { return toTransform(model, Transform.ChangeBasis(to, from), genData); }
-	internal static CartesianTransformationOperator3D FromRotation(STPModelData model, Plane rotatePose, double angle, List<int> genData) { return toTransform(model, Transform.Rotation(angle, rotatePose.ZAxis, rotatePose.Origin), genData); }
+	internal static IfcCartesianTransformationOperator3D FromChangeBasis(STPModelData model, Plane from, Plane to, List<int> genData) { return toTransform(model, Transform.ChangeBasis(to, from), genData); }
+	internal static IfcCartesianTransformationOperator3D FromRotation(STPModelData model, Plane rotatePose, double angle, List<int> genData) { return toTransform(model, Transform.Rotation(angle, rotatePose.ZAxis, rotatePose.Origin), genData); }
 	/// <summary>
 	/// The scale is set after the change of basis is built, because toTransform always uses a scale
 	/// of 1.0.
 	/// </summary>
-	internal static CartesianTransformationOperator3D FromPlaneWithScale(STPModelData model, Plane relativePose, double Scale, List<int> genData)
-	{ CartesianTransformationOperator3D moveSolid = CartesianTransformationOperator3D.FromChangeBasis(model, relativePose, Plane.WorldXY, genData); moveSolid.ScaleFactor = Scale; return moveSolid; }
+	internal static IfcCartesianTransformationOperator3D FromPlaneWithScale(STPModelData model, Plane relativePose, double Scale, List<int> genData)
+	{ IfcCartesianTransformationOperator3D moveSolid = IfcCartesianTransformationOperator3D.FromChangeBasis(model, relativePose, Plane.WorldXY, genData); moveSolid.ScaleFactor = Scale; return moveSolid; }
 
 	/// <summary>
 	/// Reads matrix columns as the X, Y and Z axes and the fourth column as the origin, then drops
 	/// any projective row.
 	/// </summary>
-	static CartesianTransformationOperator3D toTransform(STPModelData model, Transform matrix, List<int> genData)
+	static IfcCartesianTransformationOperator3D toTransform(STPModelData model, Transform matrix, List<int> genData)
 	{
 		Vector3d xAxis = new Vector3d(matrix.M00, matrix.M10, matrix.M20);
 		Vector3d yAxis = new Vector3d(matrix.M01, matrix.M11, matrix.M21);
 		Vector3d zAxis = new Vector3d(matrix.M02, matrix.M12, matrix.M22);
 		Point3d ori = new Point3d(matrix.M03, matrix.M13, matrix.M23);
-		return new CartesianTransformationOperator3D(model, xAxis, yAxis, zAxis, ori, 1.0, genData);
+		return new IfcCartesianTransformationOperator3D(model, xAxis, yAxis, zAxis, ori, 1.0, genData);
 	}
     #endregion
 
@@ -107,18 +109,18 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
 	/// Fields are read in order: the base operator's attributes first, then the third-axis index.
 	/// pos ends just past them, so a subtype can read on from there.
 	/// </summary>
-	internal static void ParseFields(CartesianTransformationOperator3D p, List<string> args, ref int pos)
+	internal static void ParseFields(IfcCartesianTransformationOperator3D p, List<string> args, ref int pos)
 	{
-	    CartesianTransformOperator.ReadAttributes(p, args, ref pos);
+	    IfcCartesianTransformationOperator.ReadAttributes(p, args, ref pos);
 	    p.fixedReferenceIndex = UtilityIFC.Options.hfs(args[pos++]);
     }
 	/// <summary>
 	/// Written in the same field order that ParseFields reads.
 	/// </summary>
 	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(fixedReferenceIndex); }
-	internal static CartesianTransformationOperator3D Parse(string strDef)
+	internal static IfcCartesianTransformationOperator3D Parse(string strDef)
 	{
-		CartesianTransformationOperator3D p = new CartesianTransformationOperator3D();
+		IfcCartesianTransformationOperator3D p = new IfcCartesianTransformationOperator3D();
 		int pos = 0;
 	    ParseFields(p, UtilityIFC.Options.hfp(strDef), ref pos);
 		return p;
@@ -151,4 +153,5 @@ internal class CartesianTransformationOperator3D : CartesianTransformOperator
 			ModelContext.ahd[fixedReferenceIndex].RequestRootNode(node, false);
 	}
     #endregion
+}
 }

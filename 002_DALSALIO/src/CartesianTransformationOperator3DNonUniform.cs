@@ -10,7 +10,7 @@ using DALSALIO.IFC;
 /// Operator with separate scale factors: ScaleFactor for the first axis, and scale2 and scale3 for
 /// the other two.
 /// </summary>
-internal class CartesianTransformationOperator3DNonUniform : CartesianTransformationOperator3D {
+internal class CartesianTransformationOperator3DNonUniform : IfcCartesianTransformationOperator3D {
 
 	#region DATA
 	internal static String OperatorKeyWord = ResourceStrings.LookupString(1027);
@@ -52,7 +52,7 @@ internal class CartesianTransformationOperator3DNonUniform : CartesianTransforma
 	/// </summary>
 	internal static void ParseFields(CartesianTransformationOperator3DNonUniform p, List<string> args, ref int pos)
 	{
-	    CartesianTransformationOperator3D.ParseFields(p, args, ref pos);
+	    IfcCartesianTransformationOperator3D.ParseFields(p, args, ref pos);
 	    p.scale2 = UtilityIFC.Options.hgf(args[pos++]);
 	    p.scale3 = UtilityIFC.Options.hgf(args[pos++]);
     }

@@ -33,7 +33,7 @@ internal class CivilElementType : IfcElementType
     /// This needs at least one representation map.
     /// </summary>
     internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) {
-        return new IfcCivilElement(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(Model, pln, genData), genData), genData);
+        return new IfcCivilElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(Model, pln, genData), genData), genData);
     }
 
 	internal static string CivilElementTypeKeyWord = ResourceStrings.LookupString(12812);

@@ -7,7 +7,7 @@ using Rhino.Geometry;
 /// Profile built from several other profiles, held as entity ids and looked up in the model each
 /// time they are used.
 /// </summary>
-internal class CompositeProfileDef : IfcProfileDef
+internal class IfcCompositeProfileDef : IfcProfileDef
 {
   internal static string CompositeKeyWord = ResourceStrings.LookupString(20799);
 
@@ -26,11 +26,11 @@ internal class CompositeProfileDef : IfcProfileDef
 
   private string mLabel = ResourceStrings.LookupString(6139);
 
-  internal CompositeProfileDef()
+  internal IfcCompositeProfileDef()
   {
   }
 
-  internal CompositeProfileDef(CompositeProfileDef other)
+  internal IfcCompositeProfileDef(IfcCompositeProfileDef other)
     : base(other)
   {
     // Copies the id list so the two objects can later change their members independently.
@@ -38,7 +38,7 @@ internal class CompositeProfileDef : IfcProfileDef
     mLabel = other.mLabel;
   }
 
-  private CompositeProfileDef(STPModelData model, string name, string label, List<int> genData)
+  private IfcCompositeProfileDef(STPModelData model, string name, string label, List<int> genData)
     : base(model, name, genData)
   {
     if (ModelContext.CurrentModelView == ModelView.Ifc4NotAssigned)
@@ -48,30 +48,30 @@ internal class CompositeProfileDef : IfcProfileDef
     mLabel = label;
   }
 
-  internal CompositeProfileDef(STPModelData model, string name, List<IfcProfileDef> profiles, string label, List<int> genData)
+  internal IfcCompositeProfileDef(STPModelData model, string name, List<IfcProfileDef> profiles, string label, List<int> genData)
     : this(model, name, label, genData)
   {
     // Only ids are kept, so a member later replaced in the model is seen through the new entity.
     mProfileIds = profiles.ConvertAll(profile => profile.ann);
   }
 
-  internal CompositeProfileDef(STPModelData model, string name, IfcProfileDef first, IfcProfileDef second, string label, List<int> genData)
+  internal IfcCompositeProfileDef(STPModelData model, string name, IfcProfileDef first, IfcProfileDef second, string label, List<int> genData)
     : this(model, name, label, genData)
   {
     mProfileIds.Add(first.ann);
     mProfileIds.Add(second.ann);
   }
 
-  internal static CompositeProfileDef Parse(string strDef)
+  internal static IfcCompositeProfileDef Parse(string strDef)
   {
-    CompositeProfileDef profile = new CompositeProfileDef();
+    IfcCompositeProfileDef profile = new IfcCompositeProfileDef();
     int ipos = 0;
     List<string> arrFields = UtilityIFC.Options.hfp(strDef);
     ReadCompositeFields(profile, arrFields, ref ipos);
     return profile;
   }
 
-  internal static void ReadCompositeFields(CompositeProfileDef profile, List<string> arrFields, ref int ipos)
+  internal static void ReadCompositeFields(IfcCompositeProfileDef profile, List<string> arrFields, ref int ipos)
   {
     IfcProfileDef.parseFields(profile, arrFields, ref ipos);
     // Field order must match the base fields, then the member list, then the label.

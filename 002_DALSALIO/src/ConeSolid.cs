@@ -8,7 +8,7 @@ using DALSALIO;
 /// <summary>
 /// Cone primitive given by radius and height; the geometry is built at WorldXY and then placed.
 /// </summary>
-internal class ConeSolid : IfcCsgPrimitive3D
+internal class IfcRightCircularCone : IfcCsgPrimitive3D
 {
     internal double Radius = 0;
 
@@ -22,11 +22,11 @@ internal class ConeSolid : IfcCsgPrimitive3D
         }
     }
 
-    internal ConeSolid() : base()
+    internal IfcRightCircularCone() : base()
     {
     }
 
-    internal ConeSolid(ConeSolid _IfcCone) : base(_IfcCone)
+    internal IfcRightCircularCone(IfcRightCircularCone _IfcCone) : base(_IfcCone)
     {
 
         this.Radius = _IfcCone.Radius;
@@ -36,7 +36,7 @@ internal class ConeSolid : IfcCsgPrimitive3D
     /// <summary>
     /// Reads the radius before the height; STPData writes them in the same order.
     /// </summary>
-    static internal void ReadFields(ConeSolid _IfcCone, List<string> paramList, ref int index)
+    static internal void ReadFields(IfcRightCircularCone _IfcCone, List<string> paramList, ref int index)
     {
         IfcCsgPrimitive3D.parseFields(_IfcCone, paramList, ref index);
         _IfcCone.Radius = UtilityIFC.Options.StpFormatDouble(paramList[index++]);
@@ -44,11 +44,11 @@ internal class ConeSolid : IfcCsgPrimitive3D
     }
 
 
-    static internal ConeSolid Parse(string strDef)
+    static internal IfcRightCircularCone Parse(string strDef)
     {
-        ConeSolid retDef = new ConeSolid();
+        IfcRightCircularCone retDef = new IfcRightCircularCone();
         int index = 0;
-        ConeSolid.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
+        IfcRightCircularCone.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
 
         return retDef;
     }

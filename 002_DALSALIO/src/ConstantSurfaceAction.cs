@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class ConstantSurfaceAction : SurfaceLoadAction
+internal class IfcStructuralPlanarAction : SurfaceLoadAction
 {
 	#region Name
 
@@ -24,12 +24,12 @@ internal class ConstantSurfaceAction : SurfaceLoadAction
 	/// STPEntity constructor:
 	/// <para>Call this if the inherited classes need to call their own constructor.</para>
 	/// </summary>
-	internal ConstantSurfaceAction()
+	internal IfcStructuralPlanarAction()
 	{
 	}
 
 	/// <summary> Copy Constructor </summary>
-	internal ConstantSurfaceAction(ConstantSurfaceAction other) : base(other)
+	internal IfcStructuralPlanarAction(IfcStructuralPlanarAction other) : base(other)
 	{
 		// The base copy constructor already copies this value; the assignment here repeats it.
 		this.ProjectedOrTrueLength = other.ProjectedOrTrueLength;
@@ -38,8 +38,8 @@ internal class ConstantSurfaceAction : SurfaceLoadAction
 	/// <summary>
 	/// STPEntity constructor: 
 	/// </summary>
-	internal ConstantSurfaceAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
-		BoundedPlacement surf, bool bSelf, bool bLengthPlan,
+	internal IfcStructuralPlanarAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+		IfcStructuralLoadPlanarForce surf, bool bSelf, bool bLengthPlan,
 		System.Collections.Generic.List<int> lines)
 	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
 	{
@@ -47,7 +47,7 @@ internal class ConstantSurfaceAction : SurfaceLoadAction
 		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
 			throw new System.Exception(ConstantSurfaceActionKeyword + ResourceStrings.LookupString(17740));
 	}
-	internal ConstantSurfaceAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+	internal IfcStructuralPlanarAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
 		CartesianPoint surf, bool bSelf, bool bLengthPlan,
 		System.Collections.Generic.List<int> lines)
 	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
@@ -61,15 +61,15 @@ internal class ConstantSurfaceAction : SurfaceLoadAction
 	/// <summary>
 	/// Parse a STEP line into an STPEntity.
 	/// </summary>
-	internal static ConstantSurfaceAction Parse(string strDef)
+	internal static IfcStructuralPlanarAction Parse(string strDef)
 	{
-		ConstantSurfaceAction ent = new ConstantSurfaceAction();
+		IfcStructuralPlanarAction ent = new IfcStructuralPlanarAction();
 		int ipos = 0;
 		ParseConstantFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return ent;
 	}
 
-	internal static void ParseConstantFields(ConstantSurfaceAction ent, List<string> arrFields, ref int ipos)
+	internal static void ParseConstantFields(IfcStructuralPlanarAction ent, List<string> arrFields, ref int ipos)
 	{
 		SurfaceLoadAction.ParseActionFields(ent, arrFields, ref ipos);
 	}

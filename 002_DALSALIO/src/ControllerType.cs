@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
-internal class ControllerType : IfcDistributionControlElementType
+internal class IfcControllerType : IfcDistributionControlElementType
 {
     // attributes
     internal IfcControllerTypeEnum PredefinedType
@@ -14,16 +14,16 @@ internal class ControllerType : IfcDistributionControlElementType
     internal IfcControllerTypeEnum predefinedType = IfcControllerTypeEnum.NOTDEFINED;
 
     // construction
-    internal ControllerType()
+    internal IfcControllerType()
     {
     }
 
-    internal ControllerType(ControllerType o) : base(o)
+    internal IfcControllerType(IfcControllerType o) : base(o)
     {
         predefinedType = o.predefinedType;
     }
 
-    internal ControllerType(STPModelData f, string name, IfcControllerTypeEnum predefinedType, List<int> secondSetOfEntities) : base(f, name, secondSetOfEntities)
+    internal IfcControllerType(STPModelData f, string name, IfcControllerTypeEnum predefinedType, List<int> secondSetOfEntities) : base(f, name, secondSetOfEntities)
     {
         this.predefinedType = predefinedType;
     }
@@ -34,16 +34,16 @@ internal class ControllerType : IfcDistributionControlElementType
     }
 
     // methods
-    internal static void ParseControllerTypeFields(ControllerType i, List<string> strList, ref int p)
+    internal static void ParseControllerTypeFields(IfcControllerType i, List<string> strList, ref int p)
     {
         parseFields(i, strList, ref p);
         // The type record always carries an enum token; a "$" here makes Enum.Parse throw.
         i.predefinedType = (IfcControllerTypeEnum) Enum.Parse(typeof (IfcControllerTypeEnum), strList[p++].Replace(".", ""));
     }
 
-    internal static ControllerType Parse(string strDef)
+    internal static IfcControllerType Parse(string strDef)
     {
-        ControllerType o = new ControllerType();
+        IfcControllerType o = new IfcControllerType();
         int startIndex = 0;
         ParseControllerTypeFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
         return o;
@@ -52,7 +52,7 @@ internal class ControllerType : IfcDistributionControlElementType
     internal override string STPData()
     {
         // Always written as ".VALUE.", NOTDEFINED included.
-        return base.STPData() + "." + predefinedType + ".";
+        return base.STPData() + ",." + predefinedType + ".";
     }
 
     // data

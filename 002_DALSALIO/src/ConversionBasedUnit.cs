@@ -10,7 +10,7 @@ using Rhino.DocObjects;
 /// Named unit defined as a measure of another unit. group holds the label of its
 /// IfcMeasureWithUnit.
 /// </summary>
-internal class ConversionBasedUnit : IfcNamedUnit, IfcResourceObjectSelect, IfcInterface
+internal class IfcConversionBasedUnit : IfcNamedUnit, IfcResourceObjectSelect, IfcInterface
 {
 	public override string KeyWord{get{return conversionKeyword;}}
 
@@ -70,30 +70,30 @@ internal class ConversionBasedUnit : IfcNamedUnit, IfcResourceObjectSelect, IfcI
 	#endregion
 
 	#region Constructors
-	internal ConversionBasedUnit(ConversionBasedUnit u) : base(u)
+	internal IfcConversionBasedUnit(IfcConversionBasedUnit u) : base(u)
 	{
 		name = u.name;
 		group = u.group;
 	}
 
-	internal ConversionBasedUnit() {}
+	internal IfcConversionBasedUnit() {}
 
-	internal ConversionBasedUnit(IfcUnitEnum unitEnum, string strName, IfcMeasureWithUnit measure, List<int> genData)
+	internal IfcConversionBasedUnit(IfcUnitEnum unitEnum, string strName, IfcMeasureWithUnit measure, List<int> genData)
 		: base(measure.Model, unitEnum, true, genData)
 	{
 		this.Name = strName.Replace("$", "");
 		this.group = measure.EntityLabel;
 	}
 
-	internal static ConversionBasedUnit Parse(string strDef)
+	internal static IfcConversionBasedUnit Parse(string strDef)
 	{
-		ConversionBasedUnit aNamedUnit = new ConversionBasedUnit();
+		IfcConversionBasedUnit aNamedUnit = new IfcConversionBasedUnit();
 		int ipos = 0;
 		FillFromFields(aNamedUnit, UtilityIFC.Options.SplitArguments(strDef), ref ipos);
 		return aNamedUnit;
 	}
 
-	internal static void FillFromFields(ConversionBasedUnit conversionBasedUnit, List<string> arrFields, ref int ipos)
+	internal static void FillFromFields(IfcConversionBasedUnit conversionBasedUnit, List<string> arrFields, ref int ipos)
 	{
 		// Base fields come first, then the name and the measure link, matching the order used by
 		// STPData.

@@ -5,7 +5,7 @@ using DALSALIO.Forms;
 /// <summary>
 /// Adds a real offset on top of the conversion factor. The field is written and parsed last.
 /// </summary>
-internal class ConversionBasedUnitWithOffset : ConversionBasedUnit
+internal class ConversionBasedUnitWithOffset : IfcConversionBasedUnit
 {
 	public override string KeyWord{get{return offsetUnitKeyword;}}
 
@@ -40,7 +40,7 @@ internal class ConversionBasedUnitWithOffset : ConversionBasedUnit
 	internal static void FillFromFields(ConversionBasedUnitWithOffset conversionBasedUnit, List<string> arrFields, ref int ipos)
 	{
 		// The inherited fields must be consumed first, so that ipos points at the offset field.
-		ConversionBasedUnit.FillFromFields(conversionBasedUnit, arrFields, ref ipos);
+		IfcConversionBasedUnit.FillFromFields(conversionBasedUnit, arrFields, ref ipos);
 
 		conversionBasedUnit.conversionOffset = UtilityIFC.Options.parseReal(arrFields[ipos++]);
 	}

@@ -53,7 +53,7 @@ internal class CoolingTower : IfcEnergyConversionDevice
     internal override string STPData()
     {
         // Matches KeyWord: no predefined field under RhinoAssembly, "$" for NOTDEFINED.
-        return base.STPData() + (anr.ags == STPWriteOptions.RhinoAssembly ? "" : (predefinedType == IfcCoolingTowerTypeEnum.NOTDEFINED ? "$" : "." + predefinedType + "."));
+        return base.STPData() + (anr.ags == STPWriteOptions.RhinoAssembly ? "" : (predefinedType == IfcCoolingTowerTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedType + "."));
     }
 
     // data

@@ -51,7 +51,7 @@ internal class CoolingTowerType : EnergyConversionDeviceType
     internal override string STPData()
     {
         // Type records always write the enum, NOTDEFINED included.
-        return base.STPData() + "." + predefinedType + ".";
+        return base.STPData() + ",." + predefinedType + ".";
     }
 
     // data

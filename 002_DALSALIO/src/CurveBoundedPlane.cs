@@ -7,14 +7,14 @@ using DALSALIO.IFC;
 /// The plane class is surface defined by a plane in 3D space. - buildingSMART
 /// </summary>
 
-internal class CurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
+internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
 {
     #region constructors
-    internal CurveBoundedPlane()
+    internal IfcCurveBoundedPlane()
     {
 
     }
-    internal CurveBoundedPlane(CurveBoundedPlane copy)
+    internal IfcCurveBoundedPlane(IfcCurveBoundedPlane copy)
         : base(copy)
     {
         this.PlaneIndex = copy.PlaneIndex;
@@ -25,7 +25,7 @@ internal class CurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     /// <summary>
     /// Constructor for the instantiation of the class.
     /// </summary>
-    internal CurveBoundedPlane(DALSALIO.IFC.STPModelData m, DALSALIO.IFC.IfcPlane plane, DALSALIO.IFC.IfcCurve outer, List<DALSALIO.IFC.IfcCurve> inner, List<int> props)
+    internal IfcCurveBoundedPlane(DALSALIO.IFC.STPModelData m, DALSALIO.IFC.IfcPlane plane, DALSALIO.IFC.IfcCurve outer, List<DALSALIO.IFC.IfcCurve> inner, List<int> props)
         : base(m, props)
     {
         this.PlaneIndex = plane.ann;
@@ -41,18 +41,18 @@ internal class CurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     /// <summary>
     /// Constructor for the parsing of the Definition string.
     /// </summary>
-    internal static CurveBoundedPlane Parse(string strDef)
+    internal static IfcCurveBoundedPlane Parse(string strDef)
     {
-      CurveBoundedPlane me = new CurveBoundedPlane();
+      IfcCurveBoundedPlane me = new IfcCurveBoundedPlane();
       int pos = 0;
-      CurveBoundedPlane.ParseCurveBoundedFields(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      IfcCurveBoundedPlane.ParseCurveBoundedFields(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
       return me;
     }
 
     /// <summary>
     /// Reads the attributes from the split definition string.
     /// </summary>
-    internal static void ParseCurveBoundedFields(CurveBoundedPlane me, List<string> lineList, ref int pos)
+    internal static void ParseCurveBoundedFields(IfcCurveBoundedPlane me, List<string> lineList, ref int pos)
     {
       DALSALIO.IFC.IfcBoundedSurface.parseFields(me, lineList, ref pos);
       me.PlaneIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
@@ -87,28 +87,28 @@ internal class CurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
 
 
 
-    internal static CurveBoundedPlane FromCurve(DALSALIO.IFC.STPModelData m, Curve outer, double tol, List<int> props)
+    internal static IfcCurveBoundedPlane FromCurve(DALSALIO.IFC.STPModelData m, Curve outer, double tol, List<int> props)
     {
         // Only the first resulting brep is used. Null when the curve cannot form a planar region.
         Brep[] planarBrep = Brep.CreatePlanarBreps(outer);
         if (planarBrep != null)
         {
-            return CurveBoundedPlane.FromBrep(m, planarBrep[0], tol, props);
+            return IfcCurveBoundedPlane.FromBrep(m, planarBrep[0], tol, props);
         }
         return null;
     }
 
-    internal static CurveBoundedPlane FromCurves(DALSALIO.IFC.STPModelData m, List<Curve> crv, double tol, List<int> props)
+    internal static IfcCurveBoundedPlane FromCurves(DALSALIO.IFC.STPModelData m, List<Curve> crv, double tol, List<int> props)
     {
         Brep[] planarBrep = Brep.CreatePlanarBreps(new Rhino.Collections.CurveList(crv));
         if (planarBrep != null)
         {
-            return CurveBoundedPlane.FromBrep(m, planarBrep[0], tol, props);
+            return IfcCurveBoundedPlane.FromBrep(m, planarBrep[0], tol, props);
         }
         return null;
     }
 
-    internal static CurveBoundedPlane FromBrep(DALSALIO.IFC.STPModelData m, Brep brep, double tol, List<int> props)
+    internal static IfcCurveBoundedPlane FromBrep(DALSALIO.IFC.STPModelData m, Brep brep, double tol, List<int> props)
     {
         Plane plane;
         // The plane is taken from the first face only.
@@ -144,7 +144,7 @@ internal class CurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
                 inner.Add(ifcCrv);
             }
         }
-        return new CurveBoundedPlane(m, ifcPlane, ifcOuter, inner, props);
+        return new IfcCurveBoundedPlane(m, ifcPlane, ifcOuter, inner, props);
     }
 
     internal override Brep getBrep()
@@ -320,7 +320,7 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
         Curve[] crv = brep.DuplicateEdgeCurves(true);
         crv = Curve.JoinCurves(crv, tol);
         // Edges are pulled back into the face's parameter space. The outer loop is chosen by the
-        // largest diagonal, as in CurveBoundedPlane.FromBrep.
+        // largest diagonal, as in IfcCurveBoundedPlane.FromBrep.
         Curve tempOuter = face.Pullback(crv[0], tol);
         BoundingBox bb = crv[0].GetBoundingBox(false);
         double tempLength = bb.Max.DistanceTo(bb.Min);

@@ -61,8 +61,8 @@ internal class CurvePlane: STPEntity
 
 	internal Plane CreatePlane()
 	{
-		var firstLine = (GridLine)_model.Pool[CurveRefs[0]];
-		var secondLine = (GridLine)_model.Pool[CurveRefs[1]];
+		var firstLine = (IfcGridAxis)_model.Pool[CurveRefs[0]];
+		var secondLine = (IfcGridAxis)_model.Pool[CurveRefs[1]];
 		var crvFirst = firstLine.BuildCurve();
 		var crvSecond = secondLine.BuildCurve();
 		double tolerance = ModelContext.ModelTolerances.Absolute;

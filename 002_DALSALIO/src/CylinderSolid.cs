@@ -9,7 +9,7 @@ using DALSALIO;
 /// Cylinder primitive whose base circle lies in WorldXY and which extends along +Z by Height before
 /// placement.
 /// </summary>
-internal class CylinderSolid : IfcCsgPrimitive3D
+internal class IfcRightCircularCylinder : IfcCsgPrimitive3D
 {
     internal double Height = 0;
 
@@ -23,18 +23,18 @@ internal class CylinderSolid : IfcCsgPrimitive3D
         }
     }
 
-    internal CylinderSolid() : base()
+    internal IfcRightCircularCylinder() : base()
     {
     }
 
-    internal CylinderSolid(CylinderSolid _IfcCylinder) : base(_IfcCylinder)
+    internal IfcRightCircularCylinder(IfcRightCircularCylinder _IfcCylinder) : base(_IfcCylinder)
     {
 
         this.Height = _IfcCylinder.Height;
         this.Radius = _IfcCylinder.Radius;
     }
 
-    internal CylinderSolid(STPModelData model, Plane p, double radius, double height, List<int> parseList)
+    internal IfcRightCircularCylinder(STPModelData model, Plane p, double radius, double height, List<int> parseList)
         : base(model, p, parseList)
     {
         this.Radius = radius;
@@ -45,7 +45,7 @@ internal class CylinderSolid : IfcCsgPrimitive3D
     /// Reads the height before the radius, which is the reverse of the cone; STPData uses the same
     /// order.
     /// </summary>
-    static internal void ReadFields(CylinderSolid _IfcCylinder, List<string> paramList, ref int index)
+    static internal void ReadFields(IfcRightCircularCylinder _IfcCylinder, List<string> paramList, ref int index)
     {
         IfcCsgPrimitive3D.parseFields(_IfcCylinder, paramList, ref index);
         _IfcCylinder.Height = UtilityIFC.Options.StpFormatDouble(paramList[index++]);
@@ -53,11 +53,11 @@ internal class CylinderSolid : IfcCsgPrimitive3D
     }
 
 
-    static internal CylinderSolid Parse(string strDef)
+    static internal IfcRightCircularCylinder Parse(string strDef)
     {
-        CylinderSolid retDef = new CylinderSolid();
+        IfcRightCircularCylinder retDef = new IfcRightCircularCylinder();
         int index = 0;
-        CylinderSolid.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
+        IfcRightCircularCylinder.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
 
         return retDef;
     }

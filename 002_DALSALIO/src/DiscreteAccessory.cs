@@ -40,7 +40,7 @@ internal class DiscreteAccessory : IfcElementComponent
         this.PredefinedTypeValue = p.PredefinedTypeValue;
     }
 
-    internal DiscreteAccessory(IfcProduct container, DiscreteAccessoryType type, IfcRepresentationItem rep, List<int> genData) : base(container, type, rep, genData)
+    internal DiscreteAccessory(IfcProduct container, IfcDiscreteAccessoryType type, IfcRepresentationItem rep, List<int> genData) : base(container, type, rep, genData)
     {
     }
 

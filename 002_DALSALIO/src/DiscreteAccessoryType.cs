@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using Rhino.Geometry;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Accessory type whose predefined type field is read and written only outside IFC2x3.
 /// </summary>
-internal class DiscreteAccessoryType : IfcElementComponentType
+internal class IfcDiscreteAccessoryType : IfcElementComponentType
 {
     public override string KeyWord
     {
@@ -32,18 +34,18 @@ internal class DiscreteAccessoryType : IfcElementComponentType
 
     // ---------------------------------------------------------------------------------------------------
 
-    internal DiscreteAccessoryType()
+    internal IfcDiscreteAccessoryType()
     {
     }
 
     /// <summary>
     /// The copy keeps the default NOTDEFINED; the source's predefined type is not carried over.
     /// </summary>
-    internal DiscreteAccessoryType(DiscreteAccessoryType p) : base(p)
+    internal IfcDiscreteAccessoryType(IfcDiscreteAccessoryType p) : base(p)
     {
     }
 
-    internal DiscreteAccessoryType(STPModelData repo, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(repo, name, genData)
+    internal IfcDiscreteAccessoryType(STPModelData repo, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(repo, name, genData)
     {
         this.PredefinedTypeValue = predefinedType;
     }
@@ -51,15 +53,15 @@ internal class DiscreteAccessoryType : IfcElementComponentType
     // ---------------------------------------------------------------------------------------------------
     // ---------------------------------------------------------------------------------------------------
 
-    internal static DiscreteAccessoryType Parse(string strDef)
+    internal static IfcDiscreteAccessoryType Parse(string strDef)
     {
-        DiscreteAccessoryType ent = new DiscreteAccessoryType();
+        IfcDiscreteAccessoryType ent = new IfcDiscreteAccessoryType();
         int ipos = 0;
         ParseAttributes(ent, UtilityIFC.Options.STPFieldSplitter(strDef), ref ipos);
         return ent;
     }
 
-    internal static void ParseAttributes(DiscreteAccessoryType p, List<string> arrFields, ref int ipos)
+    internal static void ParseAttributes(IfcDiscreteAccessoryType p, List<string> arrFields, ref int ipos)
     {
         IfcElementComponentType.parseFields(p, arrFields, ref ipos);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
@@ -81,8 +83,9 @@ internal class DiscreteAccessoryType : IfcElementComponentType
     {
         // Places an instance by mapping the first representation map through a transform built
         // from the plane; RepresentationMaps must hold at least one entry.
-        return new DiscreteAccessory(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(Model, pln, genData), genData), genData);
+        return new DiscreteAccessory(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(Model, pln, genData), genData), genData);
     }
 
     internal static string DiscreteAccessoryTypeKeyWord = ResourceStrings.LookupString(10528);
+}
 }

@@ -74,7 +74,7 @@ internal class DistributionChamberElement : IfcDistributionFlowElement
     {
         // NOTDEFINED becomes "$" so an unset type round-trips as unset.
         return base.STPData() +
-            (Model.ExportFlag == Schema.IFC2x3 ? "" : (this.PredefinedTypeValue == IfcDistributionChamberElementTypeEnum.NOTDEFINED ? "$" : ("." + PredefinedTypeValue.ToString() + ".")));
+            (Model.ExportFlag == Schema.IFC2x3 ? "" : (this.PredefinedTypeValue == IfcDistributionChamberElementTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedTypeValue.ToString() + ".")));
     }
 
     internal static string DistributionChamberKeyWord = "IFCDISTRIBUTIONCHAMBERELEMENT";

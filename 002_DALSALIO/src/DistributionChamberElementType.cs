@@ -53,7 +53,7 @@ internal class DistributionChamberElementType : IfcDistributionFlowElementType
     {
         // Always written dotted, including NOTDEFINED.
         return base.STPData() +
-            "." + ChamberElementType.ToString() + ".";
+            ",." + ChamberElementType.ToString() + ".";
     }
 
     internal static string DistributionChamberTypeKeyWord = "IFCDISTRIBUTIONCHAMBERELEMENTTYPE";

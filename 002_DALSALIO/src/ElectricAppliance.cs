@@ -6,11 +6,13 @@ using DALSALIO.IFC;
 
 using UtilityIFC = DALSALIO.IFC.UtilityIFC;
 
-internal class ElectricAppliance : IfcFlowTerminal
+namespace DALSALIO.IFC
+{
+internal class IfcElectricAppliance : IfcFlowTerminal
 {
   public override string KeyWord
   {
-    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? ElectricAppliance.ElectricApplianceKeyword : base.KeyWord; }
+    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? IfcElectricAppliance.ElectricApplianceKeyword : base.KeyWord; }
   }
 
   /// <summary>
@@ -25,18 +27,18 @@ internal class ElectricAppliance : IfcFlowTerminal
 
   internal IfcElectricApplianceTypeEnum PredefinedTypeValue = IfcElectricApplianceTypeEnum.NOTDEFINED;
 
-  internal ElectricAppliance(ElectricAppliance other)
+  internal IfcElectricAppliance(IfcElectricAppliance other)
     : base(other)
   {
     PredefinedTypeValue = other.PredefinedTypeValue;
   }
 
-  internal ElectricAppliance() : base() { }
+  internal IfcElectricAppliance() : base() { }
 
   /// <summary>
   /// Passes a null type, so the appliance is created with no type object.
   /// </summary>
-  internal ElectricAppliance(IfcProduct container, IfcRepresentationItem item, IfcDistributionSystem system, List<int> genData)
+  internal IfcElectricAppliance(IfcProduct container, IfcRepresentationItem item, IfcDistributionSystem system, List<int> genData)
     : base(container, null, item, system, genData)
   {
   }
@@ -45,7 +47,7 @@ internal class ElectricAppliance : IfcFlowTerminal
   /// The trailing type field is parsed only when it starts with a dot; an empty field throws on
   /// s[0].
   /// </summary>
-  internal static void ParseApplianceFields(ElectricAppliance appliance, List<String> fields, ref int pos)
+  internal static void ParseApplianceFields(IfcElectricAppliance appliance, List<String> fields, ref int pos)
   {
     IfcFlowTerminal.ReadTerminalFields(appliance, fields, ref pos);
     String s = fields[pos++];
@@ -53,23 +55,24 @@ internal class ElectricAppliance : IfcFlowTerminal
       appliance.PredefinedTypeValue = (IfcElectricApplianceTypeEnum)Enum.Parse(typeof(IfcElectricApplianceTypeEnum), s.Substring(1, s.Length - 2));
   }
 
-  internal static ElectricAppliance Parse(string strDef)
+  internal static IfcElectricAppliance Parse(string strDef)
   {
-    ElectricAppliance appliance = new ElectricAppliance();
+    IfcElectricAppliance appliance = new IfcElectricAppliance();
     int pos = 0;
-    ElectricAppliance.ParseApplianceFields(appliance, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcElectricAppliance.ParseApplianceFields(appliance, UtilityIFC.Options.hfp(strDef), ref pos);
     return appliance;
   }
 
   internal override string STPData()
   {
-    // IFC2X3 omits the field. Otherwise NOTDEFINED is written using hfm and other values in
+    // IFC2X3 omits the field. Otherwise NOTDEFINED is written as $ and other values in
     // delimiters.
     return
       base.STPData() +
-      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : PredefinedTypeValue == IfcElectricApplianceTypeEnum.NOTDEFINED ? UtilityIFC.Options.hfm :
-        UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft);
+      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : PredefinedTypeValue == IfcElectricApplianceTypeEnum.NOTDEFINED ? ",$" :
+        ",." + PredefinedTypeValue.ToString() + ".");
   }
 
   internal static string ElectricApplianceKeyword = "IFCELECTRICAPPLIANCETYPE";
+}
 }

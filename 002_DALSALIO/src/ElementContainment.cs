@@ -7,7 +7,7 @@ using DALSALIO.IFC;
 /// Groups one or more elements under a label that is kept in the text form.
 /// </summary>
 internal class ElementContainment
-	: ElementRelationBase
+	: IfcRelConnectsElements
 {
 	public override string KeyWord { get { return ContainmentKeyword; } }
 

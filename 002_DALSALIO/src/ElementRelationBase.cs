@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
-internal class ElementRelationBase : IfcRelConnects
+internal class IfcRelConnectsElements : IfcRelConnects
 {
 	internal static string TypeKeyword = "IFCRELCONNECTSELEMENTS";
 
@@ -29,11 +29,11 @@ internal class ElementRelationBase : IfcRelConnects
 
 	internal IfcElement RelatedElement => anr.ahd[RelatedElementIndex] as IfcElement;
 
-	internal ElementRelationBase()
+	internal IfcRelConnectsElements()
 	{
 	}
 
-	internal ElementRelationBase(ElementRelationBase c)
+	internal IfcRelConnectsElements(IfcRelConnectsElements c)
 		: base(c)
 	{
 		ConnectionSpecIndex = c.ConnectionSpecIndex;
@@ -45,7 +45,7 @@ internal class ElementRelationBase : IfcRelConnects
 	/// Registers the relation with both elements straight away. The copy constructor does not, so a
 	/// copy stays unregistered until LinkToElements runs.
 	/// </summary>
-	internal ElementRelationBase(IfcElement i, IfcElement j, List<int> b)
+	internal IfcRelConnectsElements(IfcElement i, IfcElement j, List<int> b)
 		: base(i.anr, b)
 	{
 		RelatingElementIndex = i.ann;
@@ -54,21 +54,21 @@ internal class ElementRelationBase : IfcRelConnects
 		j.arc.Add(this);
 	}
 
-	internal ElementRelationBase(StpEntityBase k, IfcElement i, IfcElement j, List<int> b)
+	internal IfcRelConnectsElements(StpEntityBase k, IfcElement i, IfcElement j, List<int> b)
 		: this(i, j, b)
 	{
 		ConnectionSpecIndex = k.ann;
 	}
 
-	internal static ElementRelationBase Parse(string strDef)
+	internal static IfcRelConnectsElements Parse(string strDef)
 	{
-		ElementRelationBase elementRelation = new ElementRelationBase();
+		IfcRelConnectsElements elementRelation = new IfcRelConnectsElements();
 		int ipos = 0;
 		ParseFields(elementRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return elementRelation;
 	}
 
-	internal static void ParseFields(ElementRelationBase i, List<string> arrFields, ref int ipos)
+	internal static void ParseFields(IfcRelConnectsElements i, List<string> arrFields, ref int ipos)
 	{
 		parseFields(i, arrFields, ref ipos);
 		// This field order must match STPData: connection spec, relating element, related element.
@@ -84,7 +84,7 @@ internal class ElementRelationBase : IfcRelConnects
 		{
 			return "";
 		}
-		return string.Concat(base.STPData(), ",#", UtilityIFC.Options.hft(ConnectionSpecIndex), ",#", UtilityIFC.Options.hft(RelatingElementIndex), ",#", UtilityIFC.Options.hft(RelatedElementIndex));
+		return string.Concat(base.STPData(), ",", UtilityIFC.Options.hft(ConnectionSpecIndex), ",", UtilityIFC.Options.hft(RelatingElementIndex), ",", UtilityIFC.Options.hft(RelatedElementIndex));
 	}
 
 	/// <summary>

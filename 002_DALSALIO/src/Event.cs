@@ -1,6 +1,6 @@
 using DALSALIO.IFC;
 
-internal class Event : Process2
+internal class Event : IfcProcess
 {
 
         /// <summary>

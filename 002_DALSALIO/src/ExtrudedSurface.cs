@@ -4,9 +4,9 @@ using Rhino.Geometry;
 /// <summary>
 /// Surface extruded from the outer profile curve along a direction by Depth, then placed.
 /// </summary>
-internal class ExtrudedSurface : SweptSurface
+internal class IfcSurfaceOfLinearExtrusion : SweptSurface
 {
-	internal static string ExtrudedKeyWord = "";
+	internal static string ExtrudedKeyWord = "IFCSURFACEOFLINEAREXTRUSION";
 
 	internal int DirectionId;
 
@@ -28,18 +28,18 @@ internal class ExtrudedSurface : SweptSurface
 		}
 	}
 
-	internal ExtrudedSurface()
+	internal IfcSurfaceOfLinearExtrusion()
 	{
 	}
 
-	internal ExtrudedSurface(ExtrudedSurface other)
+	internal IfcSurfaceOfLinearExtrusion(IfcSurfaceOfLinearExtrusion other)
 		: base((SweptSurface)other)
 	{
 		DirectionId = other.DirectionId;
 		Depth = other.Depth;
 	}
 
-	internal ExtrudedSurface(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, Vector3d extrusion, List<int> ids)
+	internal IfcSurfaceOfLinearExtrusion(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, Vector3d extrusion, List<int> ids)
 		: base(model, profile, position, ids)
 	{
 		// Depth keeps the length of extrusion; the direction entity is built from the same vector,
@@ -49,7 +49,7 @@ internal class ExtrudedSurface : SweptSurface
 		DirectionId = new DALSALIO.IFC.IfcDirection(model, extrusion, ids).ann;
 	}
 
-	internal static void ReadExtrusionAttributes(ExtrudedSurface entity, List<string> fields, ref int index)
+	internal static void ReadExtrusionAttributes(IfcSurfaceOfLinearExtrusion entity, List<string> fields, ref int index)
 	{
 		SweptSurface.ReadSurfaceAttributes(entity, fields, ref index);
 		entity.DirectionId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
@@ -58,9 +58,9 @@ internal class ExtrudedSurface : SweptSurface
 		entity.Depth = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
 	}
 
-	internal static ExtrudedSurface Parse(string strDef)
+	internal static IfcSurfaceOfLinearExtrusion Parse(string strDef)
 	{
-		ExtrudedSurface surface = new ExtrudedSurface();
+		IfcSurfaceOfLinearExtrusion surface = new IfcSurfaceOfLinearExtrusion();
 		int startIndex = 0;
 		ReadExtrusionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
 		return surface;

@@ -9,13 +9,15 @@ using DALSALIO.Forms;
 using RMA.OpenNURBS;
 using Rhino.Runtime;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Surface model built from one or more connected face sets, each held as an entity id in the
 /// model.
 /// </summary>
-internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
+internal class IfcFaceBasedSurfaceModel : IfcGeometricRepresentationItem
 {
-    internal static string FaceBasedKeyWord = "IFCFACETEDBREP";
+    internal static string FaceBasedKeyWord = "IFCFACEBASEDSURFACEMODEL";
     public override string KeyWord
     {
         get
@@ -34,12 +36,12 @@ internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
         }
     }
 
-    internal FaceBasedSurfaceModel()
+    internal IfcFaceBasedSurfaceModel()
         : base()
     {
     }
 
-    internal FaceBasedSurfaceModel(FaceBasedSurfaceModel i)
+    internal IfcFaceBasedSurfaceModel(IfcFaceBasedSurfaceModel i)
         : base(i)
     {
         mOuter = new List<int>(i.mOuter.ToArray());
@@ -57,7 +59,7 @@ internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
     /// <summary>
     /// A mesh is turned into a single connected face set.
     /// </summary>
-    internal FaceBasedSurfaceModel(STPModelData m, Mesh brep, List<int> genData)
+    internal IfcFaceBasedSurfaceModel(STPModelData m, Mesh brep, List<int> genData)
         : base(m, genData)
     {
         IfcConnectedFaceSet cfs = new IfcConnectedFaceSet(m, brep, genData);
@@ -65,14 +67,14 @@ internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
     }
 
 
-    internal FaceBasedSurfaceModel(List<IfcConnectedFaceSet> csLoop, List<int> genData)
+    internal IfcFaceBasedSurfaceModel(List<IfcConnectedFaceSet> csLoop, List<int> genData)
         : base(csLoop[0].StpMdl, genData)
     {
         for (int i = 0; i < csLoop.Count; i++)
             mOuter.Add(csLoop[i].mStpID);
     }
 
-    internal FaceBasedSurfaceModel(IfcConnectedFaceSet csLoop, List<int> genData)
+    internal IfcFaceBasedSurfaceModel(IfcConnectedFaceSet csLoop, List<int> genData)
         : base(csLoop.StpMdl, genData)
     {
         // The base constructor already reads csLoop.StpMdl, so a null argument fails before this
@@ -81,15 +83,15 @@ internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
             mOuter.Add(csLoop.mStpID);
     }
 
-    internal static void ParseFields(FaceBasedSurfaceModel b, List<string> arrFields, ref int ipos)
+    internal static void ParseFields(IfcFaceBasedSurfaceModel b, List<string> arrFields, ref int ipos)
     {
         IfcGeometricRepresentationItem.parseFields(b, arrFields, ref ipos);
         b.mOuter = UtilityIFC.Options.ConvertToIntegerArray(arrFields[ipos++]);
     }
 
-    internal static FaceBasedSurfaceModel Parse(string strDef)
+    internal static IfcFaceBasedSurfaceModel Parse(string strDef)
     {
-        FaceBasedSurfaceModel v = new FaceBasedSurfaceModel();
+        IfcFaceBasedSurfaceModel v = new IfcFaceBasedSurfaceModel();
         int ipos = 0;
         ParseFields(v, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return v;
@@ -288,4 +290,5 @@ internal class FaceBasedSurfaceModel : IfcGeometricRepresentationItem
 
     }
 
+}
 }

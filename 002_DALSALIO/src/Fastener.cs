@@ -132,7 +132,7 @@ internal class Fastener : IfcElementComponent
         // A count of zero or below is treated as unset and omitted.
         if (NumberOfShankSectors > 0)
         {
-            lstProperty.Add(new IfcPropertySingleValue(m, "NumberOfShankSectors", "", new IntegerValue(NumberOfShankSectors)
+            lstProperty.Add(new IfcPropertySingleValue(m, "NumberOfShankSectors", "", new IfcInteger(NumberOfShankSectors)
                     , null, genData));
         }
         if (!string.IsNullOrEmpty(ShankSectorsDiameter))

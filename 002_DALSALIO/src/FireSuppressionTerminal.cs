@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Fire-suppression terminal; outside 2x3 mode it takes the keyword of its base flow terminal and
 /// writes no kind.
 /// </summary>
-internal class FireSuppressionTerminal : IfcFlowTerminal
+internal class IfcFireSuppressionTerminal : IfcFlowTerminal
 {
 	public override string KeyWord
 	{
@@ -22,11 +24,11 @@ internal class FireSuppressionTerminal : IfcFlowTerminal
 	}
 	internal IfcFireSuppressionTerminalTypeEnum FireSuppressionKind = IfcFireSuppressionTerminalTypeEnum.NOTDEFINED;
 
-	internal FireSuppressionTerminal() : base()
+	internal IfcFireSuppressionTerminal() : base()
 	{
 	}
 
-	internal FireSuppressionTerminal(FireSuppressionTerminal t) : base(t)
+	internal IfcFireSuppressionTerminal(IfcFireSuppressionTerminal t) : base(t)
 	{
 		FireSuppressionKind = t.FireSuppressionKind;
 	}
@@ -34,7 +36,7 @@ internal class FireSuppressionTerminal : IfcFlowTerminal
 	/// Passes null for the base constructor's third argument; only the type, container and
 	/// representation are given.
 	/// </summary>
-	internal FireSuppressionTerminal(IfcProduct a, FireSuppressionTerminalType type,
+	internal IfcFireSuppressionTerminal(IfcProduct a, IfcFireSuppressionTerminalType type,
 		IfcRepresentationItem b, List<int> genData)
 		: base(a, type, null, b, genData)
 	{
@@ -47,7 +49,7 @@ internal class FireSuppressionTerminal : IfcFlowTerminal
 	/// dropped, so ".X." parses as X. Any other token leaves NOTDEFINED; an empty field throws on
 	/// index 0.
 	/// </summary>
-	internal static void ReadFireSuppressionFields(FireSuppressionTerminal s, List<String> strList, ref int lineIndx)
+	internal static void ReadFireSuppressionFields(IfcFireSuppressionTerminal s, List<String> strList, ref int lineIndx)
 	{
 		IfcFlowTerminal.ReadTerminalFields(s, strList, ref lineIndx);
 		string fieldStr = strList[lineIndx++];
@@ -57,9 +59,9 @@ internal class FireSuppressionTerminal : IfcFlowTerminal
 				typeof(IfcFireSuppressionTerminalTypeEnum), fieldStr.Substring(1, fieldStr.Length - 2));
 		}
 	}
-	internal static FireSuppressionTerminal Parse(string strDef)
+	internal static IfcFireSuppressionTerminal Parse(string strDef)
 	{
-		FireSuppressionTerminal s = new FireSuppressionTerminal();
+		IfcFireSuppressionTerminal s = new IfcFireSuppressionTerminal();
 		int lineIndx = 0;
 		ReadFireSuppressionFields(s, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
 		return s;
@@ -80,4 +82,5 @@ internal class FireSuppressionTerminal : IfcFlowTerminal
 	#endregion
 
 	internal static string FireSuppressionKeyWord = ResourceStrings.LookupString(8530);
+}
 }

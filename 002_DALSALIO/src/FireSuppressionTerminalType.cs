@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Fire-suppression terminal type; it always writes its keyword and kind, with no schema switch.
 /// </summary>
-internal class FireSuppressionTerminalType : IfcFlowTerminalType
+internal class IfcFireSuppressionTerminalType : IfcFlowTerminalType
 {
 	public override string KeyWord
 	{
@@ -20,18 +22,18 @@ internal class FireSuppressionTerminalType : IfcFlowTerminalType
 		set { FireSuppressionTypeKind = value; }
 	}
 	internal IfcFireSuppressionTerminalTypeEnum FireSuppressionTypeKind = IfcFireSuppressionTerminalTypeEnum.NOTDEFINED;
-	internal FireSuppressionTerminalType() : base()
+	internal IfcFireSuppressionTerminalType() : base()
 	{
 	}
 
-	internal FireSuppressionTerminalType(FireSuppressionTerminalType copy) : base(copy)
+	internal IfcFireSuppressionTerminalType(IfcFireSuppressionTerminalType copy) : base(copy)
 	{
 		this.FireSuppressionTypeKind = copy.FireSuppressionTypeKind;
 	}
 	/// <summary>
 	/// Builds a named type in the given model with the kind set directly.
 	/// </summary>
-	internal FireSuppressionTerminalType(STPModelData mdl, string name, IfcFireSuppressionTerminalTypeEnum type, List<int> genData)
+	internal IfcFireSuppressionTerminalType(STPModelData mdl, string name, IfcFireSuppressionTerminalTypeEnum type, List<int> genData)
 		: base(mdl, name, genData)
 	{
 		FireSuppressionTypeKind = type;
@@ -42,14 +44,14 @@ internal class FireSuppressionTerminalType : IfcFlowTerminalType
 	/// The kind field comes after the base type fields and must hold a known enum name once the
 	/// markers are removed, or Enum.Parse throws.
 	/// </summary>
-	internal static void ReadFireSuppressionTypeFields(FireSuppressionTerminalType t, List<String> strList, ref int lineIndx)
+	internal static void ReadFireSuppressionTypeFields(IfcFireSuppressionTerminalType t, List<String> strList, ref int lineIndx)
 	{
 		IfcFlowTerminalType.parseFields(t, strList, ref lineIndx);
 		t.FireSuppressionTypeKind = (IfcFireSuppressionTerminalTypeEnum)Enum.Parse(typeof(IfcFireSuppressionTerminalTypeEnum), strList[lineIndx++].Replace(ResourceStrings.LookupString(8080), ""));
 	}
-	internal static FireSuppressionTerminalType Parse(string strDef)
+	internal static IfcFireSuppressionTerminalType Parse(string strDef)
 	{
-		FireSuppressionTerminalType t = new FireSuppressionTerminalType();
+		IfcFireSuppressionTerminalType t = new IfcFireSuppressionTerminalType();
 		int lineIndx = 0;
 		ReadFireSuppressionTypeFields(t, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
 		return t;
@@ -63,4 +65,5 @@ internal class FireSuppressionTerminalType : IfcFlowTerminalType
 	#endregion
 
 	internal static string FireSuppressionTypeKeyWord = ResourceStrings.LookupString(8527);
+}
 }

@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Flow instrument type; its keyword and kind are written in every mode.
 /// </summary>
-internal class FlowInstrumentType : IfcDistributionControlElementType
+internal class IfcFlowInstrumentType : IfcDistributionControlElementType
 {
 	public override string KeyWord
 	{
@@ -21,13 +21,13 @@ internal class FlowInstrumentType : IfcDistributionControlElementType
 	}
 	internal IfcFlowInstrumentTypeEnum FlowInstrumentTypeKind = IfcFlowInstrumentTypeEnum.NOTDEFINED;
 	#region constructors
-	internal FlowInstrumentType() : base()
+	internal IfcFlowInstrumentType() : base()
 	{ }
-	internal FlowInstrumentType(FlowInstrumentType o) : base(o)
+	internal IfcFlowInstrumentType(IfcFlowInstrumentType o) : base(o)
 	{
 		this.FlowInstrumentTypeKind = o.FlowInstrumentTypeKind;
 	}
-	internal FlowInstrumentType(STPModelData mdl, string Name, IfcFlowInstrumentTypeEnum type, List<int> genData)
+	internal IfcFlowInstrumentType(STPModelData mdl, string Name, IfcFlowInstrumentTypeEnum type, List<int> genData)
 		: base(mdl, Name, genData)
 	{
 		FlowInstrumentTypeKind = type;
@@ -40,14 +40,14 @@ internal class FlowInstrumentType : IfcDistributionControlElementType
 	/// Reads the base type fields, then exactly one kind field. A value that is not a member name
 	/// throws instead of falling back to NOTDEFINED.
 	/// </summary>
-	internal static void ReadFlowInstrumentTypeFields(FlowInstrumentType t, List<String> strList, ref int lineIndx)
+	internal static void ReadFlowInstrumentTypeFields(IfcFlowInstrumentType t, List<String> strList, ref int lineIndx)
 	{
 		IfcDistributionControlElementType.parseFields(t, strList, ref lineIndx);
 		t.FlowInstrumentTypeKind = (IfcFlowInstrumentTypeEnum)Enum.Parse(typeof(IfcFlowInstrumentTypeEnum), strList[lineIndx++].Replace(ResourceStrings.LookupString(8080), ""));
 	}
-	internal static FlowInstrumentType Parse(string strDef)
+	internal static IfcFlowInstrumentType Parse(string strDef)
 	{
-		FlowInstrumentType t = new FlowInstrumentType();
+		IfcFlowInstrumentType t = new IfcFlowInstrumentType();
 		int lineIndx = 0;
 		ReadFlowInstrumentTypeFields(t, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
 		return t;

@@ -7,7 +7,7 @@ using DALSALIO.IFC;
 /// Generic element with no extra fields beyond IfcElement; its line parses and writes with the base
 /// layout.
 /// </summary>
-internal class GenericElement : IfcElement
+internal class IfcFurnishingElement : IfcElement
 {
 	public override string KeyWord
 	{
@@ -19,11 +19,11 @@ internal class GenericElement : IfcElement
 
     #region constructors
 
-	internal GenericElement() : base()
+	internal IfcFurnishingElement() : base()
 	{
 	}
-	internal GenericElement(GenericElement f) : base(f) { }
-	internal GenericElement(IfcProduct container, GenericElementType type, IfcRepresentationItem rep, List<int> genData)
+	internal IfcFurnishingElement(IfcFurnishingElement f) : base(f) { }
+	internal IfcFurnishingElement(IfcProduct container, IfcFurnishingElementType type, IfcRepresentationItem rep, List<int> genData)
 		: base(container, type, rep, genData)
     {
     }
@@ -31,7 +31,7 @@ internal class GenericElement : IfcElement
 	/// The null is cast to IfcElementType to choose this base overload over other constructors with
 	/// the same shape.
 	/// </summary>
-	internal GenericElement(IfcProduct container, IfcRepresentationItem rep, List<int> genData)
+	internal IfcFurnishingElement(IfcProduct container, IfcRepresentationItem rep, List<int> genData)
 		: base(container, (IfcElementType)null, rep, genData)
 	{
 	}
@@ -39,20 +39,20 @@ internal class GenericElement : IfcElement
 	/// Passes null for the base constructor's third argument and hands a whole product
 	/// representation on instead of a single item.
 	/// </summary>
-	internal GenericElement(IfcProduct container, FurnitureType type, IfcProductRepresentation rep, List<int> genData)
+	internal IfcFurnishingElement(IfcProduct container, IfcFurnitureType type, IfcProductRepresentation rep, List<int> genData)
 		: base(container, type, null, rep, genData)
 	{
 	}
     #endregion
 
     #region Parser
-    internal static void ReadElementFields(GenericElement f, List<String> strList, ref int lineIndx)
+    internal static void ReadElementFields(IfcFurnishingElement f, List<String> strList, ref int lineIndx)
 	{
 		IfcElement.parseFields(f, strList, ref lineIndx);
     }
-	internal static GenericElement Parse(string strDef)
+	internal static IfcFurnishingElement Parse(string strDef)
 	{
-		GenericElement f = new GenericElement();
+		IfcFurnishingElement f = new IfcFurnishingElement();
 		int lineIndx = 0;
 		ReadElementFields(f, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
 		return f;

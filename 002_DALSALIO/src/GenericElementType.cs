@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Generic element type; it adds no fields, so reading and writing follow IfcElementType alone.
 /// </summary>
-internal class GenericElementType : IfcElementType
+internal class IfcFurnishingElementType : IfcElementType
 {
 	public override string KeyWord
 	{
@@ -14,27 +14,27 @@ internal class GenericElementType : IfcElementType
 			return ElementTypeKeyWord;
 		}
 	}
-	internal GenericElementType() : base()
+	internal IfcFurnishingElementType() : base()
 	{
 	}
 
-	internal GenericElementType(GenericElementType copy) : base(copy)
+	internal IfcFurnishingElementType(IfcFurnishingElementType copy) : base(copy)
 	{
 	}
 	/// <summary>
 	/// Builds a named type inside the given model.
 	/// </summary>
-	internal GenericElementType(STPModelData mdl, string Name, List<int> genData)
+	internal IfcFurnishingElementType(STPModelData mdl, string Name, List<int> genData)
 		: base(mdl, Name, genData)
 	{
 	}
-	internal static void ReadElementTypeFields(GenericElementType f, List<String> strList, ref int lineIndx)
+	internal static void ReadElementTypeFields(IfcFurnishingElementType f, List<String> strList, ref int lineIndx)
 	{
 		IfcElementType.parseFields(f, strList, ref lineIndx);
 	}
-	internal static GenericElementType Parse(string strDef)
+	internal static IfcFurnishingElementType Parse(string strDef)
 	{
-		GenericElementType f = new GenericElementType();
+		IfcFurnishingElementType f = new IfcFurnishingElementType();
 		int lineIndx = 0;
 		ReadElementTypeFields(f, UtilityIFC.Options.ParseLineIntoFields(strDef), ref lineIndx);
 		return f;

@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// One grid axis: a tag, a curve referenced by entity index and a direction flag, with
 /// back-references to the grid that owns it as U, V or W.
 /// </summary>
-internal class GridLine : STPEntity
+internal class IfcGridAxis : STPEntity
 {
 
   private int CurveID;
@@ -43,24 +43,26 @@ internal class GridLine : STPEntity
       return ModelContext.Entities[this.CurveID] as IfcCurve;
     }
   }
+  internal IfcCurve AxisCurve { get { return Curve; } }
+  internal Rhino.Geometry.Curve dki() { return BuildCurve(); }
 
   internal List<CurvePlane> Annotations = new List<CurvePlane>();
   internal Rhino.Geometry.Transform Transformation = Rhino.Geometry.Transform.Unset;
 
-  internal GridLine() { }
+  internal IfcGridAxis() { }
 
   /// <summary>
   /// Copies only tag, curve index and direction; owners, annotations and transformation are not
   /// carried over.
   /// </summary>
-  internal GridLine(GridLine e)
+  internal IfcGridAxis(IfcGridAxis e)
   {
     this.AxisTag = e.AxisTag;
     this.CurveID = e.CurveID;
     this.SameSense = e.SameSense;
   }
 
-  internal GridLine(STPModelData c, string a, IfcCurve b, bool d, List<int> e) : base(c, e)
+  internal IfcGridAxis(STPModelData c, string a, IfcCurve b, bool d, List<int> e) : base(c, e)
   {
     // A null or empty tag keeps the empty-value marker.
     if (!string.IsNullOrEmpty(a))
@@ -69,15 +71,15 @@ internal class GridLine : STPEntity
     this.SameSense = d;
   }
 
-  internal static GridLine Parse(string strDef)
+  internal static IfcGridAxis Parse(string strDef)
   {
-    GridLine gridLine = new GridLine();
+    IfcGridAxis gridLine = new IfcGridAxis();
     int ipos = 0;
-    GridLine.ReadFields(gridLine, UtilityIFC.Options.ParseAttributes(strDef), ref ipos);
+    IfcGridAxis.ReadFields(gridLine, UtilityIFC.Options.ParseAttributes(strDef), ref ipos);
     return gridLine;
   }
 
-  internal static void ReadFields(GridLine a, List<string> b, ref int c)
+  internal static void ReadFields(IfcGridAxis a, List<string> b, ref int c)
   {
     // The tag token is read first but assigned last, after the curve index and direction, in the
     // order the fields appear.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DALSALIO.IFC;
 using Rhino.Geometry;
 
-internal class CableSegmentType : CableCarrierSegmentTypeBase
+internal class IfcCableSegmentType : IfcFlowSegmentType
 {
     public override string KeyWord { get { return CableSegmentTypeKeyWord; } }
     internal IfcCableSegmentTypeEnum PredefinedType {
@@ -16,14 +16,14 @@ internal class CableSegmentType : CableCarrierSegmentTypeBase
     }
     // Attributes
     internal IfcCableSegmentTypeEnum PredefinedTypeValue = IfcCableSegmentTypeEnum.NOTDEFINED;
-    internal CableSegmentType()
+    internal IfcCableSegmentType()
     : base() {
     }
-    internal CableSegmentType(CableSegmentType p)
+    internal IfcCableSegmentType(IfcCableSegmentType p)
     : base(p) {
         PredefinedTypeValue = p.PredefinedTypeValue;
     }
-    internal CableSegmentType(STPModelData m, string name, IfcCableSegmentTypeEnum predefinedType, List<int> genData)
+    internal IfcCableSegmentType(STPModelData m, string name, IfcCableSegmentTypeEnum predefinedType, List<int> genData)
         : base(m, name, genData) {
         this.PredefinedTypeValue = predefinedType;
     }
@@ -31,20 +31,20 @@ internal class CableSegmentType : CableCarrierSegmentTypeBase
     /// Chains to the constructor without a profile set, then sets MaterialSelect, so the predefined
     /// type is already assigned when the material is attached.
     /// </summary>
-    internal CableSegmentType(STPModelData m, string name, IfcMaterialProfileSet profileSet, IfcCableSegmentTypeEnum predefinedType, List<int> genData)
+    internal IfcCableSegmentType(STPModelData m, string name, IfcMaterialProfileSet profileSet, IfcCableSegmentTypeEnum predefinedType, List<int> genData)
         : this(m, name, predefinedType, genData) {
         MaterialSelect = profileSet;
     }
 
-    internal static void ReadFields(CableSegmentType ee, List<string> arrFields, ref int ipos) {
-        CableCarrierSegmentTypeBase.ParseSegmentTypeBaseFields(ee, arrFields, ref ipos);
+    internal static void ReadFields(IfcCableSegmentType ee, List<string> arrFields, ref int ipos) {
+        IfcFlowSegmentType.ParseSegmentTypeBaseFields(ee, arrFields, ref ipos);
         // Enum.Parse throws on an empty or unknown name, so a type record with an unset predefined
         // field cannot be read.
         ee.PredefinedTypeValue = (IfcCableSegmentTypeEnum)Enum.Parse(typeof(IfcCableSegmentTypeEnum), arrFields[ipos++].Replace(ResourceStrings.LookupString(8080), ""));
     }
 
-    internal static CableSegmentType Parse(string strDef) {
-        CableSegmentType ee = new CableSegmentType();
+    internal static IfcCableSegmentType Parse(string strDef) {
+        IfcCableSegmentType ee = new IfcCableSegmentType();
         int ipos = 0;
         ReadFields(ee, UtilityIFC.Options.SplitLineFields(strDef), ref ipos);
         return ee;
@@ -55,9 +55,9 @@ internal class CableSegmentType : CableCarrierSegmentTypeBase
     }
 
     internal static string CableSegmentTypeKeyWord = ResourceStrings.LookupString(13305);
-}//CableSegmentType
+}//IfcCableSegmentType
 
-internal class CableSegment : CableCarrierSegment
+internal class IfcCableSegment : IfcFlowSegment
 {
     public override string KeyWord {
         get {
@@ -67,9 +67,9 @@ internal class CableSegment : CableCarrierSegment
             return base.KeyWord;
         }
     }
-    internal CableSegment()
+    internal IfcCableSegment()
     : base() { }
-    internal CableSegment(CableSegment e) : base(e) {
+    internal IfcCableSegment(IfcCableSegment e) : base(e) {
         PredefinedTypeValue = e.PredefinedTypeValue;
     }
     public IfcCableSegmentTypeEnum PredefinedType {
@@ -82,16 +82,16 @@ internal class CableSegment : CableCarrierSegment
     }
     internal IfcCableSegmentTypeEnum PredefinedTypeValue = IfcCableSegmentTypeEnum.NOTDEFINED;
 
-    internal CableSegment(IfcProduct ry, CableSegmentType st, Line sp, IfcCardinalPointReference cp,IfcDistributionSystem distributionSystem, List<int> genData)
+    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Line sp, IfcCardinalPointReference cp,IfcDistributionSystem distributionSystem, List<int> genData)
         : base(ry, st, distributionSystem, sp, cp, genData) {
     }
-    internal CableSegment(IfcProduct ry, CableSegmentType st, Polyline sp, IfcDistributionSystem distributionSystem, List<int> genData)
+    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Polyline sp, IfcDistributionSystem distributionSystem, List<int> genData)
         : base(ry, st, distributionSystem, sp, genData) {
     }
-    internal CableSegment(IfcProduct ry, CableSegmentType st, Arc sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
+    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Arc sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
         : base(ry, st, distributionSystem, sp, cp, genData) {
     }
-    internal CableSegment(IfcProduct ry, CableSegmentType st, Curve sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
+    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Curve sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
         : base(ry, st, distributionSystem, sp, cp, genData) {
     }
     /// <summary>
@@ -99,15 +99,15 @@ internal class CableSegment : CableCarrierSegment
     /// field starts with '.', with the first and last characters stripped; otherwise it stays
     /// NOTDEFINED.
     /// </summary>
-    internal static void ReadFields(CableSegment e, List<string> arrFields, ref int ipos) {
-        CableCarrierSegment.ParseSegmentFields(e, arrFields, ref ipos);
+    internal static void ReadFields(IfcCableSegment e, List<string> arrFields, ref int ipos) {
+        IfcFlowSegment.ParseSegmentFields(e, arrFields, ref ipos);
         if (arrFields[ipos++][0] == '.')
         e.PredefinedTypeValue = (IfcCableSegmentTypeEnum)Enum.Parse(typeof(IfcCableSegmentTypeEnum), arrFields[ipos - 1].Substring(1, arrFields[ipos - 1].Length - 2));
 
     }
 
-    internal static CableSegment Parse(string strDef) {
-        CableSegment e = new CableSegment();
+    internal static IfcCableSegment Parse(string strDef) {
+        IfcCableSegment e = new IfcCableSegment();
         int ipos = 0;
         ReadFields(e, UtilityIFC.Options.SplitLineFields(strDef), ref ipos);
         return e;
@@ -120,4 +120,4 @@ internal class CableSegment : CableCarrierSegment
     }
 
     internal static string CableSegmentKeyWord = ResourceStrings.LookupString(13257);
-}//CableSegment
+}//IfcCableSegment

@@ -85,8 +85,8 @@ internal class ChimneyType : IfcBuildingElementType {
     /// representation map. This needs at least one representation map.
     /// </summary>
     internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) {
-        CartesianTransformationOperator3D transform = new CartesianTransformationOperator3D(Model, pln, genData);
-        return new ChimneyElement(container, this, new MappedItemEntity(RepresentationMaps[0], transform, genData), genData);
+        IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(Model, pln, genData);
+        return new ChimneyElement(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
     }
 
 	internal static void ReadFields(ChimneyType ee, List<string> arrFields, ref int ipos) {

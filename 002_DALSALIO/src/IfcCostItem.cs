@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 
-class IfcCostItem : TaggedIfcObject
+class IfcCostItem : IfcControl
 {
     public override string  KeyWord
     {
@@ -21,14 +21,14 @@ class IfcCostItem : TaggedIfcObject
     /// <summary>
     /// Runs the shared constructor first and then nests this item under the parent cost item.
     /// </summary>
-    internal IfcCostItem(STPModelData m, List<ComplexExpression> costValues, List<IfcPhysicalQuantity> quantityValues, IfcCostItem costItem, List<int> genData) : this(m, costValues, quantityValues, genData)
+    internal IfcCostItem(STPModelData m, List<IfcCostValue> costValues, List<IfcPhysicalQuantity> quantityValues, IfcCostItem costItem, List<int> genData) : this(m, costValues, quantityValues, genData)
     {
         costItem.NestObject(this);
     }
     /// <summary>
     /// Runs the shared constructor first and then aggregates this item into the schedule.
     /// </summary>
-    internal IfcCostItem(STPModelData m, List<ComplexExpression> costValues, List<IfcPhysicalQuantity> quantityValues, IfcCostSchedule cSchedule, List<int> genData) : this(m, costValues, quantityValues, genData)
+    internal IfcCostItem(STPModelData m, List<IfcCostValue> costValues, List<IfcPhysicalQuantity> quantityValues, IfcCostSchedule cSchedule, List<int> genData) : this(m, costValues, quantityValues, genData)
     {
         cSchedule.AggregateObject(this);
     }
@@ -37,7 +37,7 @@ class IfcCostItem : TaggedIfcObject
     /// Null or empty lists keep the empty defaults; otherwise only the entity indices of the values
     /// and quantities are stored.
     /// </summary>
-    internal IfcCostItem(STPModelData m, List<ComplexExpression> costValues, List<IfcPhysicalQuantity> quantityValues, List<int> genData) : base(m, genData)
+    internal IfcCostItem(STPModelData m, List<IfcCostValue> costValues, List<IfcPhysicalQuantity> quantityValues, List<int> genData) : base(m, genData)
     {
         if (costValues != null)
         {
@@ -65,7 +65,7 @@ class IfcCostItem : TaggedIfcObject
     /// </summary>
     internal static void ReadFields(IfcCostItem ip, List<string> fields, ref int i)
     { 
-        TaggedIfcObject.ParseTagFields(ip, fields, ref i);
+        IfcControl.ParseTagFields(ip, fields, ref i);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
             return;
         string tmp = fields[i++];

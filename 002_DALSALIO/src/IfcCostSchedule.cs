@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 
-class IfcCostSchedule : TaggedIfcObject
+class IfcCostSchedule : IfcControl
 {
     public override string KeyWord
     {
@@ -84,7 +84,7 @@ class IfcCostSchedule : TaggedIfcObject
     /// </summary>
     internal static void ReadFields(IfcCostSchedule cs, List<string> fields, ref int i)
     {
-        TaggedIfcObject.ParseTagFields(cs, fields, ref i);
+        IfcControl.ParseTagFields(cs, fields, ref i);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
         {
             cs.submitterRef = UtilityIFC.Options.hfs(fields[i++]);

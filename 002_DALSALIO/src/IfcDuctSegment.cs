@@ -5,12 +5,12 @@ using DALSALIO.IFC;
 
 using UtilityIFC = DALSALIO.IFC.UtilityIFC;
 
-internal class DuctSegment : CableCarrierSegment
+internal class IfcDuctSegment : IfcFlowSegment
 {
   public override string KeyWord
   {
     // IFC2X3 uses the base keyword; other schemas use this class's keyword.
-    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? DuctSegment.DuctSegmentKeyword : base.KeyWord; }
+    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? IfcDuctSegment.DuctSegmentKeyword : base.KeyWord; }
   }
 
   /// <summary>
@@ -25,9 +25,9 @@ internal class DuctSegment : CableCarrierSegment
 
   internal IfcDuctSegmentTypeEnum PredefinedTypeValue = IfcDuctSegmentTypeEnum.NOTDEFINED;
 
-  internal DuctSegment() : base() { }
+  internal IfcDuctSegment() : base() { }
 
-  internal DuctSegment(DuctSegment other)
+  internal IfcDuctSegment(IfcDuctSegment other)
     : base(other)
   {
     PredefinedTypeValue = other.PredefinedTypeValue;
@@ -37,7 +37,7 @@ internal class DuctSegment : CableCarrierSegment
   /// Each constructor below passes a different geometry source to the base class, which builds the
   /// representation from it.
   /// </summary>
-  internal DuctSegment(IfcProduct container, DuctSegmentType type, IfcSweptDiskSolid solid, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctSegment(IfcProduct container, IfcDuctSegmentType type, IfcSweptDiskSolid solid, IfcDistributionSystem system, List<int> genData)
     : base(container, type, solid, system, genData)
   {
   }
@@ -46,22 +46,22 @@ internal class DuctSegment : CableCarrierSegment
   /// Only the line, arc and curve overloads take a cardinal point, which positions the profile
   /// relative to the path.
   /// </summary>
-  internal DuctSegment(IfcProduct container, DuctSegmentType type, Line line, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctSegment(IfcProduct container, IfcDuctSegmentType type, Line line, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
     : base(container, type, system, line, cardinalPoint, genData)
   {
   }
 
-  internal DuctSegment(IfcProduct container, DuctSegmentType type, Polyline polyline, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctSegment(IfcProduct container, IfcDuctSegmentType type, Polyline polyline, IfcDistributionSystem system, List<int> genData)
     : base(container, type, system, polyline, genData)
   {
   }
 
-  internal DuctSegment(IfcProduct container, DuctSegmentType type, Arc arc, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctSegment(IfcProduct container, IfcDuctSegmentType type, Arc arc, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
     : base(container, type, system, arc, cardinalPoint, genData)
   {
   }
 
-  internal DuctSegment(IfcProduct container, DuctSegmentType type, Curve curve, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctSegment(IfcProduct container, IfcDuctSegmentType type, Curve curve, IfcCardinalPointReference cardinalPoint, IfcDistributionSystem system, List<int> genData)
     : base(container, type, system, curve, cardinalPoint, genData)
   {
   }
@@ -70,20 +70,20 @@ internal class DuctSegment : CableCarrierSegment
   /// The base segment fields come first. The trailing type field is parsed only when it is
   /// dot-delimited, so "$" leaves NOTDEFINED. An empty field throws.
   /// </summary>
-  internal static void ParseSegmentFields(DuctSegment segment, List<String> fields, ref int pos)
+  internal static void ParseSegmentFields(IfcDuctSegment segment, List<String> fields, ref int pos)
   {
-    CableCarrierSegment.ParseSegmentFields(segment, fields, ref pos);
+    IfcFlowSegment.ParseSegmentFields(segment, fields, ref pos);
     String s = fields[pos++];
     // Substring trims one character from each end, so ".RIGIDSEGMENT." becomes "RIGIDSEGMENT".
     if (s[0] == '.')
       segment.PredefinedTypeValue = (IfcDuctSegmentTypeEnum)Enum.Parse(typeof(IfcDuctSegmentTypeEnum), s.Substring(1, s.Length - 2));
   }
 
-  internal static DuctSegment Parse(string strDef)
+  internal static IfcDuctSegment Parse(string strDef)
   {
-    DuctSegment segment = new DuctSegment();
+    IfcDuctSegment segment = new IfcDuctSegment();
     int pos = 0;
-    DuctSegment.ParseSegmentFields(segment, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctSegment.ParseSegmentFields(segment, UtilityIFC.Options.hfp(strDef), ref pos);
     return segment;
   }
 
@@ -93,18 +93,18 @@ internal class DuctSegment : CableCarrierSegment
     // NOTDEFINED again.
     return
       base.STPData() +
-      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : PredefinedTypeValue == IfcDuctSegmentTypeEnum.NOTDEFINED ? "$" :
-        UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft);
+      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : PredefinedTypeValue == IfcDuctSegmentTypeEnum.NOTDEFINED ? ",$" :
+        ",." + PredefinedTypeValue.ToString() + ".");
   }
 
-  internal static string DuctSegmentKeyword = "IFCDUCTSEGMENTTYPE";
+  internal static string DuctSegmentKeyword = "IFCDUCTSEGMENT";
 }
 
-internal class DuctSegmentType : CableCarrierSegmentTypeBase
+internal class IfcDuctSegmentType : IfcFlowSegmentType
 {
   public override string KeyWord
   {
-    get { return DuctSegmentType.DuctSegmentTypeKeyword; }
+    get { return IfcDuctSegmentType.DuctSegmentTypeKeyword; }
   }
 
   /// <summary>
@@ -119,18 +119,18 @@ internal class DuctSegmentType : CableCarrierSegmentTypeBase
 
   internal IfcDuctSegmentTypeEnum PredefinedTypeValue = IfcDuctSegmentTypeEnum.NOTDEFINED;
 
-  internal DuctSegmentType() : base() { }
+  internal IfcDuctSegmentType() : base() { }
 
   /// <summary>
   /// Copies the predefined type after the base copies the shared type fields.
   /// </summary>
-  internal DuctSegmentType(DuctSegmentType other)
+  internal IfcDuctSegmentType(IfcDuctSegmentType other)
     : base(other)
   {
     PredefinedTypeValue = other.PredefinedTypeValue;
   }
 
-  internal DuctSegmentType(STPModelData model, string name, IfcDuctSegmentTypeEnum type, List<int> genData)
+  internal IfcDuctSegmentType(STPModelData model, string name, IfcDuctSegmentTypeEnum type, List<int> genData)
     : base(model, name, genData)
   {
     PredefinedTypeValue = type;
@@ -139,24 +139,24 @@ internal class DuctSegmentType : CableCarrierSegmentTypeBase
   /// <summary>
   /// The type field is required here; "$" or an unknown name makes Enum.Parse throw.
   /// </summary>
-  internal static void ParseSegmentTypeFields(DuctSegmentType segmentType, List<String> fields, ref int pos)
+  internal static void ParseSegmentTypeFields(IfcDuctSegmentType segmentType, List<String> fields, ref int pos)
   {
-    CableCarrierSegmentTypeBase.ParseSegmentTypeBaseFields(segmentType, fields, ref pos);
+    IfcFlowSegmentType.ParseSegmentTypeBaseFields(segmentType, fields, ref pos);
     segmentType.PredefinedTypeValue = (IfcDuctSegmentTypeEnum)Enum.Parse(typeof(IfcDuctSegmentTypeEnum), fields[pos++].Replace(".", ""));
   }
 
-  internal static DuctSegmentType Parse(string strDef)
+  internal static IfcDuctSegmentType Parse(string strDef)
   {
-    DuctSegmentType segmentType = new DuctSegmentType();
+    IfcDuctSegmentType segmentType = new IfcDuctSegmentType();
     int pos = 0;
-    DuctSegmentType.ParseSegmentTypeFields(segmentType, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctSegmentType.ParseSegmentTypeFields(segmentType, UtilityIFC.Options.hfp(strDef), ref pos);
     return segmentType;
   }
 
   internal override string STPData()
   {
     // The type is always written and delimited, including NOTDEFINED.
-    return base.STPData() + UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft;
+    return base.STPData() + ",." + PredefinedTypeValue.ToString() + ".";
   }
 
   internal static string DuctSegmentTypeKeyword = "IFCDUCTSEGMENTTYPE";

@@ -64,7 +64,7 @@ internal class DuctSilencerType : FlowTreatmentDeviceTypeBase
   internal override string STPData()
   {
     // Always writes the type in delimiters, including NOTDEFINED.
-    return base.STPData() + UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft;
+    return base.STPData() + ",." + PredefinedTypeValue.ToString() + ".";
   }
 
   internal static string DuctSilencerTypeKeyword = "IFCDUCTSILENCERTYPE";

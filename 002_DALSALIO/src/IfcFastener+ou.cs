@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 /// Fastener element record with nominal length and diameter; the predefined type is read and
 /// written only when the schema is not IFC2x3.
 /// </summary>
-internal class ProductVariant : IfcElementComponent
+internal class IfcMechanicalFastener : IfcElementComponent
 {
     internal double NominalLength;
     internal double NominalDiameter;
@@ -20,24 +20,24 @@ internal class ProductVariant : IfcElementComponent
     }
     public override string KeyWord => KeywordText;
 
-    internal ProductVariant()
+    internal IfcMechanicalFastener()
     {
     }
     /// <summary>
     /// The copy constructor copies the nominal length and diameter but not fastenerKind, so a copy
     /// starts as NOTDEFINED.
     /// </summary>
-    internal ProductVariant(ProductVariant c) : base(c)
+    internal IfcMechanicalFastener(IfcMechanicalFastener c) : base(c)
     {
         NominalLength = c.NominalLength;
         NominalDiameter = c.NominalDiameter;
     }
-    internal ProductVariant(IfcProduct container, IfcRepresentationItem optRep, List<int> owners) :
+    internal IfcMechanicalFastener(IfcProduct container, IfcRepresentationItem optRep, List<int> owners) :
         base(container, (IfcElementComponentType)null, optRep, owners) { }
 
-    internal static ProductVariant Parse(string strDef)
+    internal static IfcMechanicalFastener Parse(string strDef)
     {
-        ProductVariant m = new ProductVariant();
+        IfcMechanicalFastener m = new IfcMechanicalFastener();
 
         int pos = 0;
         // pos starts at 0 and each ParseAttributes level advances it past the fields it reads, so
@@ -46,7 +46,7 @@ internal class ProductVariant : IfcElementComponent
         return m;
     }
 
-    internal static void ParseAttributes(ProductVariant t, List<string> attributes, ref int pos)
+    internal static void ParseAttributes(IfcMechanicalFastener t, List<string> attributes, ref int pos)
     {
         IfcElementComponent.parseFields(t, attributes, ref pos);
         // Length and diameter come right after the base fields in both schemas; the predefined
@@ -91,9 +91,9 @@ internal class ProductVariant : IfcElementComponent
         if (width > 0)
             props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9878), "", new IfcPositiveLengthMeasure(width), null, owners));
         if (nbr >= 0)
-            props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9861), "", new MeasureValue02(nbr), null, owners));
+            props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9861), "", new IfcCountMeasure(nbr), null, owners));
         if (nbrWashers >= 0)
-            props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9871), "", new MeasureValue02(nbrWashers), null, owners));
+            props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9871), "", new IfcCountMeasure(nbrWashers), null, owners));
         if (!string.IsNullOrEmpty(material))
             props.Add(new IfcPropertySingleValue(doc, ResourceStrings.LookupString(9914), "", new IfcLabel(material), null, owners));
         if (!string.IsNullOrEmpty(finish))

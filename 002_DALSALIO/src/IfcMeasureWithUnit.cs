@@ -41,7 +41,7 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
 
     internal IfcMeasureWithUnit(double value, IfcUnit unit, List<int> indices) : base(unit.Model, indices)
     {
-        ValueComponent = new RealValue01(value);
+        ValueComponent = new IfcReal(value);
         UnitIndex = unit.Index;
     }
 
@@ -87,7 +87,7 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
 
         if (unit != null)
         {
-            SiUnit siUnit = unit as SiUnit;
+            IfcSIUnit siUnit = unit as IfcSIUnit;
 
             // Units that are not SI units, and a missing unit, use a factor of 1.
             num = ((siUnit != null) ? siUnit.GetFactor() : 1.0);

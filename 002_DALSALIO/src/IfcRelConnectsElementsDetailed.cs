@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
-internal class IfcRelConnectsElementsDetailed : ElementRelationBase
+internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 {
 	internal static string TypeKeyword2 = "IFCRELCONNECTSWITHREALIZINGELEMENTS";
 
@@ -15,11 +15,11 @@ internal class IfcRelConnectsElementsDetailed : ElementRelationBase
 	internal IfcConnectionTypeEnum RelatedConnectionType = IfcConnectionTypeEnum.NOTDEFINED;
 
 	public override string KeyWord => TypeKeyword2;
-	internal IfcRelConnectsElementsDetailed()
+	internal IfcRelConnectsWithRealizingElements()
 	{
 	}
 
-	internal IfcRelConnectsElementsDetailed(IfcRelConnectsElementsDetailed a)
+	internal IfcRelConnectsWithRealizingElements(IfcRelConnectsWithRealizingElements a)
 		: base(a)
 	{
 		// AddRange copies into this object's own lists, so the copy and the source never share
@@ -30,17 +30,17 @@ internal class IfcRelConnectsElementsDetailed : ElementRelationBase
 		RelatedConnectionType = a.RelatedConnectionType;
 	}
 
-	internal static IfcRelConnectsElementsDetailed Parse(string strDef)
+	internal static IfcRelConnectsWithRealizingElements Parse(string strDef)
 	{
-		IfcRelConnectsElementsDetailed detailedRelation = new IfcRelConnectsElementsDetailed();
+		IfcRelConnectsWithRealizingElements detailedRelation = new IfcRelConnectsWithRealizingElements();
 		int ipos = 0;
 		ParseFields(detailedRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return detailedRelation;
 	}
 
-	internal static void ParseFields(IfcRelConnectsElementsDetailed i, List<string> arrFields, ref int ipos)
+	internal static void ParseFields(IfcRelConnectsWithRealizingElements i, List<string> arrFields, ref int ipos)
 	{
-		ElementRelationBase.ParseFields(i, arrFields, ref ipos);
+		IfcRelConnectsElements.ParseFields(i, arrFields, ref ipos);
 		// Read after the base fields, in the order STPData writes them: two point lists, then two
 		// connection types.
 		i.RelatingPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
@@ -63,7 +63,7 @@ internal class IfcRelConnectsElementsDetailed : ElementRelationBase
 			text += UtilityIFC.Options.hft(RelatingPoints[0]);
 			for (int j = 1; j < RelatingPoints.Count; j++)
 			{
-				text = text + ",#" + UtilityIFC.Options.hft(RelatingPoints[j]);
+				text = text + "," + UtilityIFC.Options.hft(RelatingPoints[j]);
 			}
 		}
 		text += "),(";
@@ -72,10 +72,10 @@ internal class IfcRelConnectsElementsDetailed : ElementRelationBase
 			text += UtilityIFC.Options.hft(RelatedPoints[0]);
 			for (int k = 1; k < RelatedPoints.Count; k++)
 			{
-				text = text + ",#" + UtilityIFC.Options.hft(RelatedPoints[k]);
+				text = text + "," + UtilityIFC.Options.hft(RelatedPoints[k]);
 			}
 		}
 		// The connection types are wrapped in dots again, the reverse of the parsing step.
-		return text + "), ." + RelatingConnectionType.ToString() + ". ," + RelatedConnectionType.ToString() + ".";
+		return text + "), ." + RelatingConnectionType.ToString() + ".,." + RelatedConnectionType.ToString() + ".";
 	}
 }

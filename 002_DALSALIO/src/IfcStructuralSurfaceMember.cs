@@ -8,7 +8,7 @@ using System.Drawing;
 using DALSALIO.IFC;
 using System.Windows.Forms;
 
-internal class SurfaceItem : IfcStructuralMember
+internal class IfcStructuralSurfaceMember : IfcStructuralMember
 {
     internal static string SurfaceKeyword = ResourceStrings.LookupString(17509);
     public override string KeyWord { get { return SurfaceKeyword; } }
@@ -16,17 +16,17 @@ internal class SurfaceItem : IfcStructuralMember
     internal IfcStructuralSurfaceTypeEnum SurfaceType = IfcStructuralSurfaceTypeEnum.NOTDEFINED;
     internal double Thickness;
 
-    internal SurfaceItem()
+    internal IfcStructuralSurfaceMember()
     {
     }
-    internal SurfaceItem(SurfaceItem s)
+    internal IfcStructuralSurfaceMember(IfcStructuralSurfaceMember s)
         : base(s)
     {
         // Indices is not copied, so the copy starts with an empty list.
         SurfaceType = s.SurfaceType;
         Thickness = s.Thickness;
     }
-    internal SurfaceItem(IfcStructuralAnalysisModel model, IfcFace face, IfcStructuralSurfaceTypeEnum surfaceType, MaterialLayerSetUsage layerUsage, int index, List<int> genData)
+    internal IfcStructuralSurfaceMember(IfcStructuralAnalysisModel model, IfcFace face, IfcStructuralSurfaceTypeEnum surfaceType, MaterialLayerSetUsage layerUsage, int index, List<int> genData)
         : base(model, new IfcTopologyRepresentation(face, ResourceStrings.LookupString(6171), genData), layerUsage, index, genData)
     {
         // The name is a fixed prefix followed by the index, for example index 7 gives the prefix
@@ -35,35 +35,35 @@ internal class SurfaceItem : IfcStructuralMember
         SurfaceType = surfaceType;
         Thickness = layerUsage.ComputeThickness();
     }
-    internal SurfaceItem(IfcStructuralAnalysisModel model, IfcTriangulatedFaceSet faceSet, IfcStructuralSurfaceTypeEnum surfaceType, MaterialLayerSetUsage layerUsage, int index, List<int> genData)
+    internal IfcStructuralSurfaceMember(IfcStructuralAnalysisModel model, IfcTriangulatedFaceSet faceSet, IfcStructuralSurfaceTypeEnum surfaceType, MaterialLayerSetUsage layerUsage, int index, List<int> genData)
         : base(model, new IfcShapeRepresentation(faceSet, genData), layerUsage, index, genData)
     {
         Name = ResourceStrings.LookupString(17533) + index;
         SurfaceType = surfaceType;
         Thickness = layerUsage.ComputeThickness();
     }
-    internal SurfaceItem(IfcStructuralAnalysisModel model, IfcFace face, IfcStructuralSurfaceTypeEnum surfaceType, double thickness, IfcMaterial material, int index, List<int> genData)
+    internal IfcStructuralSurfaceMember(IfcStructuralAnalysisModel model, IfcFace face, IfcStructuralSurfaceTypeEnum surfaceType, double thickness, IfcMaterial material, int index, List<int> genData)
         : base(model, new IfcTopologyRepresentation(face, ResourceStrings.LookupString(6171), genData), material, index, genData)
     {
         Name = ResourceStrings.LookupString(17533) + index;
         SurfaceType = surfaceType;
         Thickness = thickness;
     }
-    internal SurfaceItem(IfcStructuralAnalysisModel model, IfcTriangulatedFaceSet faceSet, IfcStructuralSurfaceTypeEnum surfaceType, double thickness, IfcMaterial material, int index, List<int> genData)
+    internal IfcStructuralSurfaceMember(IfcStructuralAnalysisModel model, IfcTriangulatedFaceSet faceSet, IfcStructuralSurfaceTypeEnum surfaceType, double thickness, IfcMaterial material, int index, List<int> genData)
         : base(model, new IfcShapeRepresentation(faceSet, genData), material, index, genData)
     {
         Name = ResourceStrings.LookupString(17533) + index;
         SurfaceType = surfaceType;
         Thickness = thickness;
     }
-    internal static SurfaceItem Parse(string strDef)
+    internal static IfcStructuralSurfaceMember Parse(string strDef)
     {
-        SurfaceItem s = new SurfaceItem();
+        IfcStructuralSurfaceMember s = new IfcStructuralSurfaceMember();
         int ipos = 0;
         ReadFields(s, UtilityIFC.Options.hfp(strDef), ref ipos);
         return s;
     }
-    internal static void ReadFields(SurfaceItem s, List<string> arrFields, ref int ipos)
+    internal static void ReadFields(IfcStructuralSurfaceMember s, List<string> arrFields, ref int ipos)
     {
         IfcStructuralMember.ParseFieldsInto(s, arrFields, ref ipos);
         // The logical token is removed before Enum.Parse, and a name outside the enum throws
@@ -95,10 +95,10 @@ internal class SurfaceItem : IfcStructuralMember
     }
 }
 
-internal class ScalarListItem : SurfaceItem
+internal class ScalarListItem : IfcStructuralSurfaceMember
 {
     /// <summary>
-    /// Uses the same keyword as SurfaceItem, so the two record types can't be told apart by
+    /// Uses the same keyword as IfcStructuralSurfaceMember, so the two record types can't be told apart by
     /// keyword.
     /// </summary>
     internal static string ScalarListKeyword = ResourceStrings.LookupString(17509);
@@ -124,7 +124,7 @@ internal class ScalarListItem : SurfaceItem
     }
     internal static void ReadFields(ScalarListItem s, List<string> arrFields, ref int ipos)
     {
-        SurfaceItem.ReadFields(s, arrFields, ref ipos);
+        IfcStructuralSurfaceMember.ReadFields(s, arrFields, ref ipos);
         // The values are a nested list inside one field, parsed on their own, so they add only one
         // to ipos.
         List<string> valueFields = UtilityIFC.Options.hfp(arrFields[ipos++]);

@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Constant load on a curve, taken from a load record or a point
 /// </summary>
-internal class StructuralCurveLoadItem : StructuralCurveAction
+internal class StructuralCurveLoadItem : IfcStructuralCurveAction
 {
     public override string KeyWord { get { return LoadKeyword; } }
     internal static string LoadKeyword = ResourceStrings.LookupString(17354);
@@ -23,7 +23,7 @@ internal class StructuralCurveLoadItem : StructuralCurveAction
     /// <summary>
     /// Both constructors fix the activity type to CONST.
     /// </summary>
-    internal StructuralCurveLoadItem(IfcStructuralLoadCase loadCase, IStepObject target, CurveLoadRecord record,
+    internal StructuralCurveLoadItem(IfcStructuralLoadCase loadCase, IStepObject target, IfcStructuralLoadLinearForce record,
         bool firstFlag, bool secondFlag, List<int> owner)
         : base(loadCase, target, record, firstFlag, secondFlag, IfcStructuralCurveActivityTypeEnum.CONST, owner)
     {
@@ -45,7 +45,7 @@ internal class StructuralCurveLoadItem : StructuralCurveAction
 
     internal static void ParseLoadFields(StructuralCurveLoadItem load, List<string> p, ref int index)
     {
-        StructuralCurveAction.ParseCurveActionFields(load, p, ref index);
+        IfcStructuralCurveAction.ParseCurveActionFields(load, p, ref index);
     }
 }
 

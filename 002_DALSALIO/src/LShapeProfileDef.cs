@@ -8,7 +8,7 @@ using DALSALIO.IFC;
 /// L-shaped section with its corner at the local origin, one leg along +X (Width) and one along +Y
 /// (Depth), both Thickness thick.
 /// </summary>
-internal class LShapeProfileDef : IfcParameterizedProfileDef
+internal class IfcLShapeProfileDef : IfcParameterizedProfileDef
 {
     internal double Depth;
     internal double Width;
@@ -19,8 +19,8 @@ internal class LShapeProfileDef : IfcParameterizedProfileDef
 
     public override string KeyWord => KeyWordText;
 
-    internal LShapeProfileDef() { }
-    internal LShapeProfileDef(LShapeProfileDef c) : base(c)
+    internal IfcLShapeProfileDef() { }
+    internal IfcLShapeProfileDef(IfcLShapeProfileDef c) : base(c)
     {
         Depth = c.Depth;
         Width = c.Width;
@@ -29,7 +29,7 @@ internal class LShapeProfileDef : IfcParameterizedProfileDef
         EdgeRadius = c.EdgeRadius;
         LegSlope = c.LegSlope;
     }
-    internal LShapeProfileDef(STPModelData m, string name, double depth, double width, double thickness,
+    internal IfcLShapeProfileDef(STPModelData m, string name, double depth, double width, double thickness,
                     double filletRadius, double edgeRadius, double legSlope, List<int> genData) : base(m, name, genData)
     {
         Depth = depth;
@@ -44,7 +44,7 @@ internal class LShapeProfileDef : IfcParameterizedProfileDef
     /// LegSlope, the same order STPData writes them in. The three radii and the slope go through
     /// ParseDouble rather than double.Parse.
     /// </summary>
-    internal static void ParseFields(LShapeProfileDef p, List<string> arrFields, ref int ipos)
+    internal static void ParseFields(IfcLShapeProfileDef p, List<string> arrFields, ref int ipos)
     {
         IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
         p.Depth = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
@@ -58,9 +58,9 @@ internal class LShapeProfileDef : IfcParameterizedProfileDef
         if (UtilityIFC.ModelData.ExportFlag == 0)
             ipos += 2;
     }
-    internal static LShapeProfileDef Parse(string strDef)
+    internal static IfcLShapeProfileDef Parse(string strDef)
     {
-        var lShape = new LShapeProfileDef();
+        var lShape = new IfcLShapeProfileDef();
         int ipos = 0;
         ParseFields(lShape, UtilityIFC.Options.SplitLineFields(strDef), ref ipos);
         return lShape;

@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class LoadAction : StructuralLoadItem
+internal class IfcStructuralPointAction : StructuralLoadItem
 {
 	#region Name
 
@@ -25,29 +25,29 @@ internal class LoadAction : StructuralLoadItem
 	/// STPEntity constructor:
 	/// <para>Call this if the inherited classes need to call their own constructor.</para>
 	/// </summary>
-	internal LoadAction()
+	internal IfcStructuralPointAction()
 	{
 	}
 
 	/// <summary>
 	/// STPEntity constructor: 
 	/// </summary>
-	internal LoadAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
-		AxisPlacement surf, bool bSelf,
+	internal IfcStructuralPointAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+		IfcStructuralLoadSingleForce surf, bool bSelf,
 		System.Collections.Generic.List<int> lines)
 	  : base(p, o, surf, bSelf, lines)
 	{
 	}
 
 	/// <summary> Copy Constructor </summary>
-	internal LoadAction(LoadAction other) : base(other)
+	internal IfcStructuralPointAction(IfcStructuralPointAction other) : base(other)
 	{
 	}
 
 	/// <summary>
 	/// Overload for a directed placement; behaves the same as the axis placement overload.
 	/// </summary>
-	internal LoadAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
+	internal IfcStructuralPointAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
 		DirectedPlacement surf, bool bSelf,
 		System.Collections.Generic.List<int> lines)
 	  : base(p, o, surf, bSelf, lines)
@@ -59,15 +59,15 @@ internal class LoadAction : StructuralLoadItem
 	/// <summary>
 	/// Parse a STEP line into an STPEntity.
 	/// </summary>
-	internal static LoadAction Parse(string strDef)
+	internal static IfcStructuralPointAction Parse(string strDef)
 	{
-		LoadAction ent = new LoadAction();
+		IfcStructuralPointAction ent = new IfcStructuralPointAction();
 		int ipos = 0;
 		ParseLoadFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return ent;
 	}
 
-	internal static void ParseLoadFields(LoadAction ent, List<string> arrFields, ref int ipos)
+	internal static void ParseLoadFields(IfcStructuralPointAction ent, List<string> arrFields, ref int ipos)
 	{
 		StructuralLoadItem.ReadValues(ent, arrFields, ref ipos);
 	}

@@ -15,7 +15,7 @@ using DALSALIO.IFC;
 /// A local placement record that links a parent placement and an axis placement by model index; its
 /// transform is the parent transform combined with the local axis plane.
 /// </summary>
-internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
+internal class IfcLocalPlacement : DALSALIO.IFC.IfcObjectPlacement
 {
 	internal static string PlacementKeyword = "IFCLOCALPLACEMENT";
 
@@ -63,30 +63,30 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 	bool transformSet;
 	Transform _transform = Transform.Unset;
 
-	internal LocalPlacement2()
+	internal IfcLocalPlacement()
 		: base()
 	{
 	}
 	/// <summary>
 	/// Copies only the two link indices; the cached transform is rebuilt on first read.
 	/// </summary>
-	internal LocalPlacement2(LocalPlacement2 obj)
+	internal IfcLocalPlacement(IfcLocalPlacement obj)
 		: base(obj)
 	{
 		PlacementRel_to_local = obj.PlacementRel_to_local;
 		RelativePlacement_local = obj.RelativePlacement_local;
 	}
-	internal LocalPlacement2(IfcAxis2Placement P, List<int> refs)
+	internal IfcLocalPlacement(IfcAxis2Placement P, List<int> refs)
 		: base(P.Model, (IfcProduct)null, refs)
 	{
 		RelativePlacement_local = P.Index;
 	}
-	internal LocalPlacement2(IfcObjectPlacement P, IfcAxis2Placement RP, List<int> refs)
+	internal IfcLocalPlacement(IfcObjectPlacement P, IfcAxis2Placement RP, List<int> refs)
 		: this(RP, refs)
 	{
 		PlacementRel_to_local = P.Index;
 	}
-	internal LocalPlacement2(IfcProduct prod, IfcObjectPlacement P, IfcAxis2Placement RP, List<int> refs)
+	internal IfcLocalPlacement(IfcProduct prod, IfcObjectPlacement P, IfcAxis2Placement RP, List<int> refs)
 		: base(RP.Model, prod, refs)
 	{
 		if (P != null)
@@ -95,7 +95,7 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		}
 		RelativePlacement_local = RP.Index;
 	}
-	internal LocalPlacement2(
+	internal IfcLocalPlacement(
 		STPModelData modelData, 
 		IfcProduct toCopy, 
 		Point3d p,
@@ -122,7 +122,7 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		RelativePlacement_local = new DALSALIO.IFC.IfcAxis2Placement3D(modelData, closestPt, refs).Index;
 	}
 
-	internal LocalPlacement2(
+	internal IfcLocalPlacement(
 		STPModelData modelData,
 		IfcProduct toCopy,
 		IfcProduct placementRelTo,
@@ -135,7 +135,7 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		ResolveLocation(toCopy, placementRelTo, refs);
 	}
 
-	internal LocalPlacement2(
+	internal IfcLocalPlacement(
 		STPModelData modelData,
 		IfcProduct toCopy,
 		IfcProduct placementRelTo,
@@ -147,7 +147,7 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		ResolveLocation(toCopy, placementRelTo, refs);
 	}
 
-	internal LocalPlacement2(
+	internal IfcLocalPlacement(
 		STPModelData modelData,
 		Plane p,
 		IfcProduct toCopy,
@@ -157,16 +157,16 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		RelativePlacement_local = new IfcAxis2Placement3D(modelData, p, refs).Index;
 	}
 
-	internal static LocalPlacement2 Parse(string strDef)
+	internal static IfcLocalPlacement Parse(string strDef)
 	{
-		LocalPlacement2 placement = new LocalPlacement2();
+		IfcLocalPlacement placement = new IfcLocalPlacement();
 		int i = 0;
 		ParseFieldsInto(placement, UtilityIFC.Options.SplitArguments(strDef), ref i);
 		return placement;
 	}
 
 	internal static void ParseFieldsInto(
-		LocalPlacement2 placement,
+		IfcLocalPlacement placement,
 		List<string> args,
 		ref int i)
 	{
@@ -199,7 +199,7 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 		{
 			// Without a product to copy, the parent becomes a new placement for placementRelTo at
 			// the world axes.
-			ParentPlacement = new LocalPlacement2(placementRelTo, null, Parent.WorldCoordinateSystem, refs);
+			ParentPlacement = new IfcLocalPlacement(placementRelTo, null, Parent.WorldCoordinateSystem, refs);
 			return;
 		}
 
@@ -244,6 +244,12 @@ internal class LocalPlacement2 : DALSALIO.IFC.IfcObjectPlacement
 				parentPlacement.Dependents.Add(this);
 			}
 		}
+	}
+
+	internal override void RegisterReferences()
+	{
+		RegisterWithPlacement();
+		base.RegisterReferences();
 	}
 
 	internal IfcAxis2Placement GetAxisPlacement()

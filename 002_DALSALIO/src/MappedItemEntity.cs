@@ -11,10 +11,12 @@ using System;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// A geometry item that places a shared representation map through a Cartesian transform operator.
 /// </summary>
-internal class MappedItemEntity : IfcRepresentationItem
+internal class IfcMappedItem : IfcRepresentationItem
 {
     internal static string MappedItemKeyword = "IFCMAPPEDITEM";
 
@@ -34,19 +36,19 @@ internal class MappedItemEntity : IfcRepresentationItem
         }
     }
     int MappingTarget_local;
-    internal CartesianTransformOperator ItemPlacement
+    internal IfcCartesianTransformationOperator ItemPlacement
     {
         get
         {
-            return Parent.ItemsIfc[MappingTarget_local] as CartesianTransformOperator;
+            return Parent.ItemsIfc[MappingTarget_local] as IfcCartesianTransformationOperator;
         }
     }
 
-    internal MappedItemEntity()
+    internal IfcMappedItem()
         : base()
     {
     }
-    internal MappedItemEntity(MappedItemEntity obj)
+    internal IfcMappedItem(IfcMappedItem obj)
         : base(obj)
     {
         MappingSource_local = obj.MappingSource_local;
@@ -55,21 +57,21 @@ internal class MappedItemEntity : IfcRepresentationItem
     /// <summary>
     /// Both links are stored as indices, so map and target must already be in the model.
     /// </summary>
-    internal MappedItemEntity(IfcRepresentationMap map, CartesianTransformOperator target, List<int> refs)
+    internal IfcMappedItem(IfcRepresentationMap map, IfcCartesianTransformationOperator target, List<int> refs)
         : base(map.Parent, refs)
     {
         MappingSource_local = map.Index;
         MappingTarget_local = target.Index;
     }
-    internal MappedItemEntity(IfcRepresentationMap map, List<int> refs)
+    internal IfcMappedItem(IfcRepresentationMap map, List<int> refs)
         : base(map.Parent, refs)
     {
         MappingSource_local = map.Index;
         // Without a given target, a new default 3D transform operator is created and linked.
-        MappingTarget_local = new CartesianTransformationOperator3D(map.Parent, refs).Index;
+        MappingTarget_local = new IfcCartesianTransformationOperator3D(map.Parent, refs).Index;
     }
     internal static void ParseFieldsInto(
-        MappedItemEntity s,
+        IfcMappedItem s,
         List<string> args,
         ref int i
 
@@ -79,9 +81,9 @@ internal class MappedItemEntity : IfcRepresentationItem
         s.MappingSource_local = UtilityIFC.Options.ParseLink(args[i++]);
         s.MappingTarget_local = UtilityIFC.Options.ParseLink(args[i++]);
     }
-    internal static MappedItemEntity Parse(string strDef)
+    internal static IfcMappedItem Parse(string strDef)
     {
-        MappedItemEntity s = new MappedItemEntity();
+        IfcMappedItem s = new IfcMappedItem();
         int i = 0;
         ParseFieldsInto(s, UtilityIFC.Options.SplitArguments(strDef), ref i);
         return s;
@@ -120,13 +122,13 @@ internal class MappedItemEntity : IfcRepresentationItem
     internal List<Mesh> BuildMeshes(double tolerance, Transform tr)
     {
         IfcRepresentationMap map = (IfcRepresentationMap)Parent.ItemsIfc[MappingSource_local];
-        CartesianTransformOperator target = (CartesianTransformOperator)Parent.ItemsIfc[MappingTarget_local];
+        IfcCartesianTransformationOperator target = (IfcCartesianTransformationOperator)Parent.ItemsIfc[MappingTarget_local];
         Transform targetTransform = target.Transformation;
         // The caller's transform is applied after the item's own transform, so tr maps from the
         // placed item into the caller's space.
         return map.GetMeshes(tolerance, tr * targetTransform);
     }
-    internal static MappedItemEntity CreateFromInstance(
+    internal static IfcMappedItem CreateFromInstance(
         STPModelData modelData,
         InstanceObject instance,
         Dictionary<Guid, IfcRepresentationMap> maps,
@@ -137,7 +139,7 @@ internal class MappedItemEntity : IfcRepresentationItem
         // first.
         if (maps.ContainsKey(definitionId))
         {
-            return new MappedItemEntity(maps[definitionId], refs);
+            return new IfcMappedItem(maps[definitionId], refs);
         }
         return null;
     }
@@ -162,4 +164,5 @@ internal class MappedItemEntity : IfcRepresentationItem
         Parent.ItemsIfc[MappingSource_local].RequestRootNode(node, false);
         Parent.ItemsIfc[MappingTarget_local].RequestRootNode(node, false);
     }
+}
 }

@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// A tagged record holding one label and four numbers. Parse and STPData both use the order label,
 /// width, depth, segment count, mass.
 /// </summary>
-internal class MeasuredProductType : TaggedIfcObject
+internal class MeasuredProductType : IfcControl
 {
     internal string Label;
     internal double Width;
@@ -35,7 +35,7 @@ internal class MeasuredProductType : TaggedIfcObject
 
     internal static void ParseFields(MeasuredProductType t, List<string> arrFields, ref int ipos)
     {
-        TaggedIfcObject.ParseTagFields(t, arrFields, ref ipos);
+        IfcControl.ParseTagFields(t, arrFields, ref ipos);
         // The label is kept as raw field text, quotes included, and is written back unchanged.
         t.Label = arrFields[ipos++];
         t.Width = UtilityIFC.Options.ConvertToDoubleInvariant(arrFields[ipos++]);

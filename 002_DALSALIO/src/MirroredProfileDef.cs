@@ -34,7 +34,7 @@ internal class MirroredProfileDef : IfcDerivedProfileDef
     IfcProfileDef parentProfile,
     string label,
     List<int> genData)
-    : base(model, name, parentProfile, new Axis2Placement2D(model, new Vector2d(-1.0, 0.0), new Vector2d(0.0, 1.0), new Point2d(0.0, 0.0), 1.0, genData), label, genData)
+    : base(model, name, parentProfile, new IfcCartesianTransformationOperator2D(model, new Vector2d(-1.0, 0.0), new Vector2d(0.0, 1.0), new Point2d(0.0, 0.0), 1.0, genData), label, genData)
   {
     // Allowed only while no model view is assigned for either schema.
     if (ModelContext.CurrentModelView == ModelView.Ifc4NotAssigned || ModelContext.CurrentModelView == ModelView.If2x3NotAssigned)

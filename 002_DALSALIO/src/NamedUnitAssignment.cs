@@ -26,7 +26,7 @@ internal class NamedUnitAssignment : IfcEntityBase
     /// An empty label or code keeps the default from the field initialisers. Otherwise the text,
     /// with every occurrence of the delimiter string removed, replaces it.
     /// </summary>
-    internal NamedUnitAssignment(STPModelData m, string id, string code, string name, string description, string label, string extra, MeasureValue03 measure, List<int> lst)
+    internal NamedUnitAssignment(STPModelData m, string id, string code, string name, string description, string label, string extra, IfcLengthMeasure measure, List<int> lst)
         : base(m, id, code, name, description, lst)
     {
         if (label != "")

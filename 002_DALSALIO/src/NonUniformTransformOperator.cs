@@ -8,7 +8,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Adds a second scale for the y axis; z is never scaled.
 /// </summary>
-internal class NonUniformTransformOperator : Axis2Placement2D
+internal class NonUniformTransformOperator : IfcCartesianTransformationOperator2D
 {
     internal static string NonUniformKeyword = ResourceStrings.LookupString(1455);
     public override string KeyWord
@@ -43,7 +43,7 @@ internal class NonUniformTransformOperator : Axis2Placement2D
 
     internal static void ReadOperatorAttributes(NonUniformTransformOperator o, List<string> fields, ref int idx)
     {
-        Axis2Placement2D.ReadPlacementAttributes(o, fields, ref idx);
+        IfcCartesianTransformationOperator2D.ReadPlacementAttributes(o, fields, ref idx);
         // The second scale is read after the inherited fields, and unlike the first scale a 0 is
         // kept.
         o.secondScale = UtilityIFC.Options.IFC2Double(fields[idx++]);

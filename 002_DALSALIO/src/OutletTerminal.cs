@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Outlet terminal whose predefined type is written only when the model's export flag is non-zero.
 /// </summary>
-internal class OutletTerminal : IfcFlowTerminal
+internal class IfcOutlet : IfcFlowTerminal
 {
  #region Constants
 
@@ -28,18 +28,18 @@ internal class OutletTerminal : IfcFlowTerminal
 
  #endregion // Fields
 
- internal OutletTerminal() { }
+ internal IfcOutlet() { }
 
- internal OutletTerminal(OutletTerminal Source) : base(Source)
+ internal IfcOutlet(IfcOutlet Source) : base(Source)
  {
   OutletType = Source.OutletType;
  }
 
- internal OutletTerminal(IfcProduct Container, OutletTerminalType Type, IfcRepresentationItem Representation, List<int> HasOpenings) : base(Container, Type, null, Representation, HasOpenings)
+ internal IfcOutlet(IfcProduct Container, OutletTerminalType Type, IfcRepresentationItem Representation, List<int> HasOpenings) : base(Container, Type, null, Representation, HasOpenings)
  {
  }
 
- internal static void ParseFields(OutletTerminal instance, List<string> fieldStrings, ref int currIndex)
+ internal static void ParseFields(IfcOutlet instance, List<string> fieldStrings, ref int currIndex)
  {
   IfcFlowTerminal.ReadTerminalFields(instance, fieldStrings, ref currIndex);
 
@@ -51,9 +51,9 @@ internal class OutletTerminal : IfcFlowTerminal
   if (info[0] == '.') instance.OutletType = (IfcOutletTypeEnum)Enum.Parse(typeof(IfcOutletTypeEnum), info.Substring(1, info.Length - 2));
  }
 
- internal static OutletTerminal Parse(string strDef)
+ internal static IfcOutlet Parse(string strDef)
  {
-  OutletTerminal instance = new OutletTerminal();
+  IfcOutlet instance = new IfcOutlet();
   int fieldIndex = 0;
   ParseFields(instance, UtilityIFC.Options.parseFields(strDef), ref fieldIndex);
   return instance;

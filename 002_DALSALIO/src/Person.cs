@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Writes a person as a STEP record; text fields hold "$" when unset, and list fields keep their
 /// items in stored (quoted) form.
 /// </summary>
-internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcInterface
+internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcInterface
 {
-  internal static string PersonKeyWord = "IFCOWNERHISTORY";
+  internal static string PersonKeyWord = "IFCPERSON";
   public override string KeyWord => PersonKeyWord;
   private string identification = "$";
   private string familyName = "$";
@@ -42,16 +44,16 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
   /// Roles and addresses are kept as record numbers and resolved through the model on read; setting
   /// them needs entities that already carry a number.
   /// </summary>
-  internal List<ActorRole> Roles { get { return roles.ConvertAll(a => anr.ahd[a] as ActorRole); } set { roles = value != null ? value.ConvertAll(a => a.ann) : new List<int>(); } }
+  internal List<IfcActorRole> Roles { get { return roles.ConvertAll(a => anr.ahd[a] as IfcActorRole); } set { roles = value != null ? value.ConvertAll(a => a.ann) : new List<int>(); } }
   internal List<IfcAddress> Addresses { get { return addresses.ConvertAll(a => anr.ahd[a] as IfcAddress); } set { addresses = value != null ? value.ConvertAll(a => a.ann) : new List<int>(); } }
   STPModelData IfcActorSelect.Model => this.anr;
 
-  internal Person() { }
+  internal IfcPerson() { }
   /// <summary>
   /// The copy shares the source's list instances rather than duplicating them, so changing a list
   /// through either object also changes it for the other.
   /// </summary>
-  internal Person(Person a)
+  internal IfcPerson(IfcPerson a)
   {
     this.identification = a.identification;
     this.familyName = a.familyName;
@@ -66,7 +68,7 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
   /// Defaults the identification to the Windows user name. A configured owner role that is not an
   /// enum name becomes a USERDEFINED role carrying that text; NOTDEFINED adds no role.
   /// </summary>
-  internal Person(STPModelData m) : base(m)
+  internal IfcPerson(STPModelData m) : base(m)
   {
     identification = Environment.UserName.Replace("'", "");
     string r = VersionInfo.Options.OwnerRole;
@@ -75,15 +77,15 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
       IfcRoleEnum rls = IfcRoleEnum.NOTDEFINED;
       if (!Enum.TryParse(r, out rls))
       {
-        Roles = new List<ActorRole>() { new ActorRole(m, IfcRoleEnum.USERDEFINED, r, "", new List<int>()) };
+        Roles = new List<IfcActorRole>() { new IfcActorRole(m, IfcRoleEnum.USERDEFINED, r, "", new List<int>()) };
       }
       else if (rls != IfcRoleEnum.NOTDEFINED)
       {
-        Roles = new List<ActorRole>() { new ActorRole(m, rls, "", "", new List<int>()) };
+        Roles = new List<IfcActorRole>() { new IfcActorRole(m, rls, "", "", new List<int>()) };
       }
     }
   }
-  internal Person(STPModelData m, string su, string a, string b, List<int> genData) : base(m, genData)
+  internal IfcPerson(STPModelData m, string su, string a, string b, List<int> genData) : base(m, genData)
   {
     Identification = su;
     FamilyName = a;
@@ -93,7 +95,7 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
   /// Reads eight fields in fixed order starting at ipos and leaves ipos just past them, so that
   /// later readers can go on from there.
   /// </summary>
-  internal static void ParseActorFields(Person s, List<string> arrFields, ref int ipos)
+  internal static void ParseActorFields(IfcPerson s, List<string> arrFields, ref int ipos)
   {
     s.identification = arrFields[ipos++].Replace("'", "");
     s.familyName = arrFields[ipos++].Replace("'", "");
@@ -144,18 +146,17 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
     if (roles.Count == 0) ss += ",$";
     else
     {
-      ss += ",(#" + UtilityIFC.Options.hft(roles[0]);
+      ss += ",(" + UtilityIFC.Options.hft(roles[0]);
       for (int i = 1; i < roles.Count; i++)
-        ss += ",#" + UtilityIFC.Options.hft(roles[i]);
+        ss += "," + UtilityIFC.Options.hft(roles[i]);
       ss += ")";
     }
-    // Unlike the other fields, an empty address list adds "$" without a leading comma.
-    if (addresses.Count == 0) ss += "$";
+    if (addresses.Count == 0) ss += ",$";
     else
     {
-      ss += ",(#" + UtilityIFC.Options.hft(addresses[0]);
+      ss += ",(" + UtilityIFC.Options.hft(addresses[0]);
       for (int i = 1; i < addresses.Count; i++)
-        ss += ",#" + UtilityIFC.Options.hft(addresses[i]);
+        ss += "," + UtilityIFC.Options.hft(addresses[i]);
       ss += ")";
     }
     return ss;
@@ -163,9 +164,9 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
   /// <summary>
   /// Parsing gives a person with no model attached; only the fields are filled in.
   /// </summary>
-  internal static Person Parse(string strDef)
+  internal static IfcPerson Parse(string strDef)
   {
-    Person r = new Person();
+    IfcPerson r = new IfcPerson();
     int pos = 0;
     var arr = UtilityIFC.Options.hfp(strDef);
     ParseActorFields(r, arr, ref pos);
@@ -186,4 +187,5 @@ internal class Person : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcI
     }
     base.repair();
   }
+}
 }

@@ -33,7 +33,7 @@ internal class PersonAndOrganization : STPEntity, IfcActorSelect, IfcResourceObj
   /// </summary>
   internal PersonAndOrganization(STPModelData m) : base(m)
   {
-    thePersonId = new Person(m).ann;
+    thePersonId = new IfcPerson(m).ann;
     theOrganizationId = new ResourceDefinition(m).ann;
   }
   /// <summary>
@@ -57,6 +57,6 @@ internal class PersonAndOrganization : STPEntity, IfcActorSelect, IfcResourceObj
   internal override string STPData()
   {
     // The description is written as stored, so it must already be quoted or "$".
-    return base.STPData() + ",#" + UtilityIFC.Options.hft(thePersonId) + ",#" + UtilityIFC.Options.hft(theOrganizationId) + "," + description;
+    return base.STPData() + "," + UtilityIFC.Options.hft(thePersonId) + "," + UtilityIFC.Options.hft(theOrganizationId) + "," + description;
   }
 }

@@ -12,7 +12,7 @@ using Rhino.DocObjects;
 /// Pipe fitting instance record. Its predefined type is written and read as a trailing field only
 /// outside IFC2X3.
 /// </summary>
-internal class PipeFitting : PortedFlowElement
+internal class IfcPipeFitting : PortedFlowElement
 {
     /// <summary>
     /// IFC2X3 files take the base keyword, and every other schema uses altKeyWord.
@@ -22,14 +22,14 @@ internal class PipeFitting : PortedFlowElement
     internal IfcPipeFittingTypeEnum predefinedType = IfcPipeFittingTypeEnum.NOTDEFINED;
     internal static String altKeyWord = ResourceStrings.LookupString(23471);
 
-    internal PipeFitting() { }
-    internal PipeFitting(PipeFitting fitting) : base(fitting)
+    internal IfcPipeFitting() { }
+    internal IfcPipeFitting(IfcPipeFitting fitting) : base(fitting)
     { }
-    internal PipeFitting(IfcDistributionSystem system, PipeFittingType fittingType, IfcDistributionPort sourcePort, IfcDistributionPort targetPort, List<int> prevDef) : 
+    internal IfcPipeFitting(IfcDistributionSystem system, IfcPipeFittingType fittingType, IfcDistributionPort sourcePort, IfcDistributionPort targetPort, List<int> prevDef) : 
         base(system.GetSpatialElement(), fittingType, sourcePort, targetPort, system, prevDef)
     { }
 
-    internal static void ParseFittingFields(PipeFitting fitting, List<String> fields, ref int index)
+    internal static void ParseFittingFields(IfcPipeFitting fitting, List<String> fields, ref int index)
     {
         PortedFlowElement.ParseFlowFields(fitting, fields, ref index);
         String field;
@@ -43,9 +43,9 @@ internal class PipeFitting : PortedFlowElement
                 fitting.predefinedType = (IfcPipeFittingTypeEnum)Enum.Parse(typeof(IfcPipeFittingTypeEnum), field.Substring(1, field.Length - 2));
         }
     }
-    internal static PipeFitting Parse(String strDef)
+    internal static IfcPipeFitting Parse(String strDef)
     {
-        PipeFitting fitting = new PipeFitting();
+        IfcPipeFitting fitting = new IfcPipeFitting();
         int iField = 0;
         
         ParseFittingFields(fitting, UtilityIFC.Helper.hfp(strDef), ref iField);

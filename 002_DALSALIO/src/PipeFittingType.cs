@@ -11,40 +11,40 @@ using Rhino.DocObjects;
 /// Pipe fitting type. Unlike the instance, its predefined type field is always written and read,
 /// whatever the schema.
 /// </summary>
-internal class PipeFittingType : CableCarrierFittingTypeBase
+internal class IfcPipeFittingType : CableCarrierFittingTypeBase
 {
     public override string KeyWord { get { return typeKeyWord; } }
     internal IfcPipeFittingTypeEnum PredefinedType { get { return predefinedType; } set { predefinedType = value; } }
     internal IfcPipeFittingTypeEnum predefinedType = IfcPipeFittingTypeEnum.NOTDEFINED;
     internal static String typeKeyWord = ResourceStrings.LookupString(23146);
 
-    internal PipeFittingType() { }
-    internal PipeFittingType(PipeFittingType argType) : base(argType)
+    internal IfcPipeFittingType() { }
+    internal IfcPipeFittingType(IfcPipeFittingType argType) : base(argType)
     { predefinedType = argType.predefinedType; }
     /// <summary>
     /// Bend variant: the radius and angle go to CreateBendProperties, and the type is fixed to
     /// BEND.
     /// </summary>
-    internal PipeFittingType(STPModelData m, String name, double angle, double radius, List<int> prevDef)
+    internal IfcPipeFittingType(STPModelData m, String name, double angle, double radius, List<int> prevDef)
                 : base(m, name, prevDef)
     {
         aso.Add(CreateBendProperties(m, radius, angle).ann);
         predefinedType = IfcPipeFittingTypeEnum.BEND;
     }
-    internal PipeFittingType(STPModelData m, String name, IfcPipeFittingTypeEnum type, List<int> prevDef)
+    internal IfcPipeFittingType(STPModelData m, String name, IfcPipeFittingTypeEnum type, List<int> prevDef)
                 : base(m, name, prevDef)
     { predefinedType = type; }
 
-    internal static void ParseFittingTypeFields(PipeFittingType fittingType, List<String> fields, ref int index)
+    internal static void ParseFittingTypeFields(IfcPipeFittingType fittingType, List<String> fields, ref int index)
     {
-        PipeFittingType.ParseTypeBaseFields(fittingType, fields, ref index);
+        IfcPipeFittingType.ParseTypeBaseFields(fittingType, fields, ref index);
         // Every occurrence of resource string 8080 is removed first. A name the enum lacks makes
         // Enum.Parse throw ArgumentException.
         fittingType.predefinedType = (IfcPipeFittingTypeEnum)Enum.Parse(typeof(IfcPipeFittingTypeEnum), fields[index++].Replace(ResourceStrings.LookupString(8080), ""));
     }
-    internal static PipeFittingType Parse(String strDef)
+    internal static IfcPipeFittingType Parse(String strDef)
     {
-        PipeFittingType fittingType = new PipeFittingType();
+        IfcPipeFittingType fittingType = new IfcPipeFittingType();
         int iField = 0;
 
         ParseFittingTypeFields(fittingType, UtilityIFC.Helper.hfp(strDef), ref iField);
@@ -67,7 +67,7 @@ internal class PipeFittingType : CableCarrierFittingTypeBase
         const double zeroLengthMeasure = 0.0;
 
         if (radius > zeroLengthMeasure) 
-            props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23132), "", new MeasureValue06(radius / m.agz), null, prevDef));
+            props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23132), "", new IfcPlaneAngleMeasure(radius / m.agz), null, prevDef));
         if (area > zeroLengthMeasure)
             props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23110), "", new IfcPositiveLengthMeasure(area), null, prevDef));
 
@@ -79,6 +79,6 @@ internal class PipeFittingType : CableCarrierFittingTypeBase
     /// </summary>
     internal override IfcDistributionElement CreateDistributionElement(IfcDistributionPort sourcePort, IfcDistributionPort targetPort, IfcDistributionSystem system, List<int> prevDef)
     {
-        return new PipeFitting(system, this, sourcePort, targetPort, prevDef);
+        return new IfcPipeFitting(system, this, sourcePort, targetPort, prevDef);
     }
 }

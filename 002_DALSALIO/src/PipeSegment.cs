@@ -8,10 +8,10 @@ using Rhino.Display;
 using Rhino.DocObjects;
 
 /// <summary>
-/// Pipe segment instance record. As with PipeFitting, the predefined type is exchanged only outside
+/// Pipe segment instance record. As with IfcPipeFitting, the predefined type is exchanged only outside
 /// IFC2X3.
 /// </summary>
-internal class PipeSegment : CableCarrierSegment
+internal class IfcPipeSegment : IfcFlowSegment
 {
     public override string KeyWord { get { return (anr.ags != Schema.IFC2X3) ? altKeyWord : base.KeyWord; } }
 
@@ -19,26 +19,26 @@ internal class PipeSegment : CableCarrierSegment
     internal IfcPipeSegmentTypeEnum predefinedType = IfcPipeSegmentTypeEnum.NOTDEFINED;
     internal static String altKeyWord = ResourceStrings.LookupString(23071);
 
-    internal PipeSegment() { }
-    internal PipeSegment(PipeSegment segment) : base(segment)
+    internal IfcPipeSegment() { }
+    internal IfcPipeSegment(IfcPipeSegment segment) : base(segment)
     { predefinedType = segment.predefinedType; }
 
-    internal PipeSegment(IfcProduct container, PipeSegmentType segmentType, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, line, cardinalPoint, prevDef)
+    internal IfcPipeSegment(IfcProduct container, IfcPipeSegmentType segmentType, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, line, cardinalPoint, prevDef)
     { }
-    internal PipeSegment(IfcProduct container, PipeSegmentType segmentType, IfcDistributionSystem system, Polyline polyline, List<int> prevDef) : base(container, segmentType, system, polyline, prevDef)
+    internal IfcPipeSegment(IfcProduct container, IfcPipeSegmentType segmentType, IfcDistributionSystem system, Polyline polyline, List<int> prevDef) : base(container, segmentType, system, polyline, prevDef)
     { }
-    internal PipeSegment(IfcProduct container, PipeSegmentType segmentType, IfcDistributionSystem system, Arc arc, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, arc, cardinalPoint, prevDef)
+    internal IfcPipeSegment(IfcProduct container, IfcPipeSegmentType segmentType, IfcDistributionSystem system, Arc arc, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, arc, cardinalPoint, prevDef)
     { }
-    internal PipeSegment(IfcProduct container, PipeSegmentType segmentType, IfcDistributionSystem system, Curve curve, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, curve, cardinalPoint, prevDef)
+    internal IfcPipeSegment(IfcProduct container, IfcPipeSegmentType segmentType, IfcDistributionSystem system, Curve curve, IfcCardinalPointReference cardinalPoint, List<int> prevDef) : base(container, segmentType, system, curve, cardinalPoint, prevDef)
     { }
 
     /// <summary>
     /// Always consumes one field after the segment base fields, whether or not that field holds a
     /// type.
     /// </summary>
-    internal static void ParseSegmentFields(PipeSegment segment, List<String> fields, ref int index)
+    internal static void ParseSegmentFields(IfcPipeSegment segment, List<String> fields, ref int index)
     {
-        CableCarrierSegment.ParseSegmentFields(segment, fields, ref index);
+        IfcFlowSegment.ParseSegmentFields(segment, fields, ref index);
         String field;
         field = fields[index++];
         // Only a field starting with '.' carries a type, and anything else leaves NOTDEFINED.
@@ -46,9 +46,9 @@ internal class PipeSegment : CableCarrierSegment
         if (field[0] == '.')
             segment.predefinedType = (IfcPipeSegmentTypeEnum)Enum.Parse(typeof(IfcPipeSegmentTypeEnum), field.Substring(1, field.Length - 2));
     }
-    internal static PipeSegment Parse(String strDef)
+    internal static IfcPipeSegment Parse(String strDef)
     {
-        PipeSegment segment = new PipeSegment();
+        IfcPipeSegment segment = new IfcPipeSegment();
         int iField = 0;
 
         ParseSegmentFields(segment, UtilityIFC.Helper.hfp(strDef), ref iField);

@@ -10,29 +10,29 @@ using Rhino.DocObjects;
 /// <summary>
 /// Pipe segment type. The predefined type is always its last field, whatever the schema.
 /// </summary>
-internal class PipeSegmentType : pw
+internal class IfcPipeSegmentType : pw
 {
     public override string KeyWord { get { return typeKeyWord; } }
     internal IfcPipeSegmentTypeEnum PredefinedType { get { return predefinedType; } set { predefinedType = value; } }
     internal IfcPipeSegmentTypeEnum predefinedType = IfcPipeSegmentTypeEnum.NOTDEFINED;
     internal static String typeKeyWord = ResourceStrings.LookupString(23052);
 
-    internal PipeSegmentType() { }
-    internal PipeSegmentType(PipeSegmentType segmentType) : base(segmentType)
+    internal IfcPipeSegmentType() { }
+    internal IfcPipeSegmentType(IfcPipeSegmentType segmentType) : base(segmentType)
     { predefinedType = segmentType.predefinedType; }
-    internal PipeSegmentType(STPModelData m, String name, IfcPipeSegmentTypeEnum type, List<int> prevDef) : base(m, name, prevDef)
+    internal IfcPipeSegmentType(STPModelData m, String name, IfcPipeSegmentTypeEnum type, List<int> prevDef) : base(m, name, prevDef)
     { predefinedType = type; }
 
-    internal static void ParseSegmentTypeFields(PipeSegmentType segmentType, List<String> fields, ref int index)
+    internal static void ParseSegmentTypeFields(IfcPipeSegmentType segmentType, List<String> fields, ref int index)
     {
-        PipeSegmentType.ParseSegmentTypeBaseFields(segmentType, fields, ref index);
+        IfcPipeSegmentType.ParseSegmentTypeBaseFields(segmentType, fields, ref index);
         // All occurrences of resource string 8080 are stripped before Enum.Parse, which throws on
         // a name the enum lacks.
         segmentType.predefinedType = (IfcPipeSegmentTypeEnum)Enum.Parse(typeof(IfcPipeSegmentTypeEnum), fields[index++].Replace(ResourceStrings.LookupString(8080), ""));
     }
-    internal static PipeSegmentType Parse(String strDef)
+    internal static IfcPipeSegmentType Parse(String strDef)
     {
-        PipeSegmentType segmentType = new PipeSegmentType();
+        IfcPipeSegmentType segmentType = new IfcPipeSegmentType();
         int iField = 0;
 
         ParseSegmentTypeFields(segmentType, UtilityIFC.Helper.hfp(strDef), ref iField);
@@ -47,8 +47,8 @@ internal class PipeSegmentType : pw
     /// <summary>
     /// Builds this type's pipe segment along a straight line.
     /// </summary>
-    internal override CableCarrierSegment __n7251274eafa01bbf49e54d46(IfcProduct container, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef)
+    internal override IfcFlowSegment __n7251274eafa01bbf49e54d46(IfcProduct container, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef)
     {
-        return new PipeSegment(container, this, system, line, cardinalPoint, prevDef);
+        return new IfcPipeSegment(container, this, system, line, cardinalPoint, prevDef);
     }
 }

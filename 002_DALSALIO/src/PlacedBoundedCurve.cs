@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Half space bounded by a placed curve.
 /// </summary>
-internal class PlacedBoundedCurve : HalfSpace
+internal class PlacedBoundedCurve : IfcHalfSpaceSolid
 {
   internal static string PlacedBoundedCurveKeyword = ResourceStrings.LookupString(14893);
   internal int PlacementRef;
@@ -20,7 +20,7 @@ internal class PlacedBoundedCurve : HalfSpace
   }
   internal static void ReadFields(PlacedBoundedCurve e, List<string> arrFields, ref int ipos)
   {
-    HalfSpace.ReadFields(e, arrFields, ref ipos);
+    IfcHalfSpaceSolid.ReadFields(e, arrFields, ref ipos);
     e.PlacementRef = UtilityIFC.Options.Int(arrFields[ipos++]);
     e.CurveRef = UtilityIFC.Options.Int(arrFields[ipos++]);
   }

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using DALSALIO.Forms;
 using DALSALIO.IFC;
 
-internal class PortConnectionRecord : IfcRelConnects
+internal class IfcRelConnectsPorts : IfcRelConnects
 {
-	internal static string TypeKeyword = "IFCRELCONNECTSPORTTOPORT";
+	internal static string TypeKeyword = "IFCRELCONNECTSPORTS";
 
 	internal int RelatingPortIndex;
 
@@ -20,11 +20,11 @@ internal class PortConnectionRecord : IfcRelConnects
 
 	internal IfcElement Element => anr.ahd[RealizingElementIndex] as IfcElement;
 
-	internal PortConnectionRecord()
+	internal IfcRelConnectsPorts()
 	{
 	}
 
-	internal PortConnectionRecord(PortConnectionRecord a)
+	internal IfcRelConnectsPorts(IfcRelConnectsPorts a)
 		: base(a)
 	{
 		RelatingPortIndex = a.RelatingPortIndex;
@@ -36,7 +36,7 @@ internal class PortConnectionRecord : IfcRelConnects
 	/// A null realizing element leaves its index at 0. The ports are not linked here; LinkToPorts
 	/// does that.
 	/// </summary>
-	internal PortConnectionRecord(IfcPort a, IfcPort b, IfcElement c, List<int> d)
+	internal IfcRelConnectsPorts(IfcPort a, IfcPort b, IfcElement c, List<int> d)
 		: base(a.anr, d)
 	{
 		RelatingPortIndex = a.ann;
@@ -47,15 +47,15 @@ internal class PortConnectionRecord : IfcRelConnects
 		}
 	}
 
-	internal static PortConnectionRecord Parse(string strDef)
+	internal static IfcRelConnectsPorts Parse(string strDef)
 	{
-		PortConnectionRecord portConnectionRecord = new PortConnectionRecord();
+		IfcRelConnectsPorts portConnectionRecord = new IfcRelConnectsPorts();
 		int ipos = 0;
 		ParseFields(portConnectionRecord, UtilityIFC.Options.hfp(strDef), ref ipos);
 		return portConnectionRecord;
 	}
 
-	internal static void ParseFields(PortConnectionRecord i, List<string> arrFields, ref int ipos)
+	internal static void ParseFields(IfcRelConnectsPorts i, List<string> arrFields, ref int ipos)
 	{
 		parseFields(i, arrFields, ref ipos);
 		i.RelatingPortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
@@ -65,7 +65,7 @@ internal class PortConnectionRecord : IfcRelConnects
 
 	internal override string STPData()
 	{
-		return base.STPData() + ",#" + UtilityIFC.Options.hft(RelatingPortIndex) + ",#" + UtilityIFC.Options.hft(RelatedPortIndex) + ",#" + UtilityIFC.Options.hft(RealizingElementIndex);
+		return base.STPData() + "," + UtilityIFC.Options.hft(RelatingPortIndex) + "," + UtilityIFC.Options.hft(RelatedPortIndex) + "," + UtilityIFC.Options.hft(RealizingElementIndex);
 	}
 
 	/// <summary>

@@ -55,7 +55,7 @@ internal class PortLinkRecord : IfcRelConnects
 
 	internal override string STPData()
 	{
-		return base.STPData() + ",#" + UtilityIFC.Options.hft(PortIndex) + ",#" + UtilityIFC.Options.hft(ElementIndex);
+		return base.STPData() + "," + UtilityIFC.Options.hft(PortIndex) + "," + UtilityIFC.Options.hft(ElementIndex);
 	}
 
 	/// <summary>

@@ -50,7 +50,7 @@ internal class PortedFlowElement: IfcDistributionFlowElement
 		pt2.Transform(p2.PlacementTransform);
 		// The element sits midway between the two ports, e.g. ports at (0,0,0) and (4,2,0) give
 		// (2,1,0).
-		LocalPlacement2 lp = new LocalPlacement2(_model,
+		IfcLocalPlacement lp = new IfcLocalPlacement(_model,
 				product,
 				(pt1 + pt2) / 2,
 				aliasIDs);

@@ -29,7 +29,7 @@ internal abstract class PresentationItemNamed : IfcPresentationItem
 
   internal override string STPData()
   {
-    // The label is appended after the delimiter exactly as stored, without escaping.
-    return base.STPData() + UtilityIFC.Options.hft + Label;
+    // The label is appended after a comma exactly as stored, without escaping.
+    return base.STPData() + "," + Label;
   }
 }

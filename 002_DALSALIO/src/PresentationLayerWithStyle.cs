@@ -11,7 +11,7 @@ using DALSALIO.DALSALIORhino;
 /// <summary>
 /// A layer assignment that also carries visibility flags and a list of presentation styles.
 /// </summary>
-internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
+internal class IfcPresentationLayerWithStyle : IfcPresentationLayerAssignment {
     public override string KeyWord { get { return KeyWordValue3; } }
     internal List<IStepSerializable2> PresentationStyles {
         get {
@@ -28,15 +28,15 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
     internal List<int > PresentationStyleIndices = new List<int >();
 
 
-    internal PresentationLayerWithStyle() {
+    internal IfcPresentationLayerWithStyle() {
     }
-    internal PresentationLayerWithStyle( PresentationLayerWithStyle from ) : base(from){
+    internal IfcPresentationLayerWithStyle( IfcPresentationLayerWithStyle from ) : base(from){
 	LayerOn = from.LayerOn;
 	LayerFrozen = from.LayerFrozen;
 	LayerBlocked = from.LayerBlocked;
 	PresentationStyleIndices =new List<int >( from.PresentationStyleIndices.ToArray() );
     }
-    internal PresentationLayerWithStyle(STPModelData m,
+    internal IfcPresentationLayerWithStyle(STPModelData m,
                   string name,
                   string description,
                   List<IfcLayeredItem> assigneditems,
@@ -55,8 +55,8 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
             this.PresentationStyleIndices = styles.ConvertAll(item => item.Index) ;
 	}
     }
-    internal static PresentationLayerWithStyle Parse(string str) {
-        PresentationLayerWithStyle layer = new PresentationLayerWithStyle();
+    internal static IfcPresentationLayerWithStyle Parse(string str) {
+        IfcPresentationLayerWithStyle layer = new IfcPresentationLayerWithStyle();
         int pos = 0;
         // The base fields are read first, so the flags and styles are read from where they end.
         IfcPresentationLayerAssignment.parseString(layer, str, ref pos);
@@ -101,7 +101,7 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
             }
         }
         foreach( var item in styles ) {
-            StyleItem subStyle = item as StyleItem;
+            IfcCurveStyle subStyle = item as IfcCurveStyle;
             if( subStyle != null ) {
                 IColorful ofType = subStyle.ReferencedItem;
                 if( ofType != null )
@@ -127,4 +127,4 @@ internal class PresentationLayerWithStyle : IfcPresentationLayerAssignment {
     }
 
     internal static string KeyWordValue3 = ResourceStrings.LookupString(18381);
-} // PresentationLayerWithStyle
+} // IfcPresentationLayerWithStyle

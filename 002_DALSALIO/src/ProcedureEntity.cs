@@ -8,10 +8,10 @@ using Rhino.DocObjects;
 using Rhino.Geometry;
 
 /// <summary>
-/// Procedure entity; its three own attributes follow the Process2 attributes in both the read and
+/// Procedure entity; its three own attributes follow the IfcProcess attributes in both the read and
 /// write order.
 /// </summary>
-internal class ProcedureEntity : Process2
+internal class ProcedureEntity : IfcProcess
 {
     internal static string ProcedureKeyWord = ResourceStrings.LookupString(23279);
     public override string KeyWord
@@ -22,7 +22,7 @@ internal class ProcedureEntity : Process2
     internal IfcProcedureTypeEnum ProcedureType;
     internal string LongDescription2 = ResourceStrings.LookupString(6139);
     internal ProcedureEntity() { }
-    internal ProcedureEntity(ProcedureEntity other) : base((Process2)other) { ProcedureName = other.ProcedureName; ProcedureType = other.ProcedureType; LongDescription2 = other.LongDescription2; }
+    internal ProcedureEntity(ProcedureEntity other) : base((IfcProcess)other) { ProcedureName = other.ProcedureName; ProcedureType = other.ProcedureType; LongDescription2 = other.LongDescription2; }
 
     internal static ProcedureEntity Parse(string strDef)
     {
@@ -40,7 +40,7 @@ internal class ProcedureEntity : Process2
     /// </summary>
     internal static void ReadAttributes(ProcedureEntity procedure, List<string> fields, ref int index)
     {
-        Process2.ParseFields(procedure, fields, ref index);
+        IfcProcess.ParseFields(procedure, fields, ref index);
         procedure.ProcedureName = fields[index++];
         procedure.ProcedureType = ((IfcProcedureTypeEnum)(Enum.Parse(typeof(IfcProcedureTypeEnum), fields[index++].Replace(ResourceStrings.LookupString(8080), ""))));
         procedure.LongDescription2 = fields[index++];

@@ -1,10 +1,12 @@
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Base for process entities. It holds the predecessor and successor links and the assignments that
 /// the schedule queries below read.
 /// </summary>
-internal abstract class Process2 : IfcObject
+internal abstract class IfcProcess : IfcObject
 {
 
         /// <summary>
@@ -25,11 +27,11 @@ internal abstract class Process2 : IfcObject
 
 
 
-        internal System.Collections.Generic.List<SequenceRelationship> Predecessors = new System.Collections.Generic.List<SequenceRelationship>();
+        internal System.Collections.Generic.List<IfcRelSequence> Predecessors = new System.Collections.Generic.List<IfcRelSequence>();
 
 
 
-        internal System.Collections.Generic.List<SequenceRelationship> Successors = new System.Collections.Generic.List<SequenceRelationship>();
+        internal System.Collections.Generic.List<IfcRelSequence> Successors = new System.Collections.Generic.List<IfcRelSequence>();
 
 
 
@@ -37,10 +39,10 @@ internal abstract class Process2 : IfcObject
 
 
 
-        protected Process2() { }
+        protected IfcProcess() { }
 
 
-        protected Process2(Process2 a) : base(a) { }
+        protected IfcProcess(IfcProcess a) : base(a) { }
 
 
 
@@ -49,7 +51,7 @@ internal abstract class Process2 : IfcObject
         /// Name is set only for the two model views accepted below. Any other view throws after the
         /// base constructor has already run.
         /// </summary>
-        protected Process2(STPModelData a, string b, System.Collections.Generic.List<int> c)
+        protected IfcProcess(STPModelData a, string b, System.Collections.Generic.List<int> c)
 
 
         : base(a, c)
@@ -84,7 +86,7 @@ internal abstract class Process2 : IfcObject
         /// <summary>
         /// Same view check as the constructor above. Here the base also receives the type object c.
         /// </summary>
-        protected Process2(STPModelData a, string b, IfcTypeProcess c, System.Collections.Generic.List<int> d)
+        protected IfcProcess(STPModelData a, string b, IfcTypeProcess c, System.Collections.Generic.List<int> d)
 
 
         : base(a, c, d)
@@ -120,7 +122,7 @@ internal abstract class Process2 : IfcObject
         /// Identification and long description are read only when the schema is not Ifc2x3Final.
         /// This mirrors the condition in STPData, so reading and writing stay aligned.
         /// </summary>
-        protected static void ParseFields(Process2 a, System.Collections.Generic.List<string> b, ref int c)
+        protected static void ParseFields(IfcProcess a, System.Collections.Generic.List<string> b, ref int c)
         {
 
             parseFields(a, b, ref c);
@@ -149,7 +151,7 @@ internal abstract class Process2 : IfcObject
 
         /// <summary>
         /// MinValue means "unknown". A product assignment with a schedule start wins at once. So
-        /// does an actor that is a ProductObject with a schedule start. ActorElement dates are
+        /// does an actor that is a IfcScheduleTimeControl with a schedule start. IfcWorkControl dates are
         /// collected, and the latest one wins. If nothing is found, predecessors are used, then the
         /// parent process.
         /// </summary>
@@ -168,7 +170,7 @@ internal abstract class Process2 : IfcObject
 
                 {
 
-                    ProductObject objProduct = objProductAssignment.GetRelatingProduct();
+                    IfcScheduleTimeControl objProduct = objProductAssignment.GetRelatingProduct();
 
                     if (objProduct != null)
 
@@ -195,9 +197,9 @@ internal abstract class Process2 : IfcObject
 
                 if (objAssignment == null) continue;
 
-                TaggedIfcObject objRelating = objAssignment.GetRelatingActor();
+                IfcControl objRelating = objAssignment.GetRelatingActor();
 
-                ProductObject objProcess = objRelating as ProductObject;
+                IfcScheduleTimeControl objProcess = objRelating as IfcScheduleTimeControl;
 
                 if (objProcess != null)
 
@@ -219,7 +221,7 @@ internal abstract class Process2 : IfcObject
 
 
 
-                ActorElement objTask = objRelating as ActorElement;
+                IfcWorkControl objTask = objRelating as IfcWorkControl;
 
                 if (objTask != null)
 
@@ -230,7 +232,7 @@ internal abstract class Process2 : IfcObject
                     if (tAux != System.DateTime.MinValue)
                     {
 
-                        // Keeps the latest ActorElement date. For example, day 3 and day 5 give
+                        // Keeps the latest IfcWorkControl date. For example, day 3 and day 5 give
                         // day 5.
                         if (tMax == System.DateTime.MinValue)
 
@@ -269,9 +271,9 @@ internal abstract class Process2 : IfcObject
 
             {
 
-                SequenceRelationship objTaskRel = Predecessors[iPrecedes];
+                IfcRelSequence objTaskRel = Predecessors[iPrecedes];
 
-                Process2 objSuccessor = objTaskRel.fpl();
+                IfcProcess objSuccessor = objTaskRel.fpl();
 
 
 
@@ -335,12 +337,12 @@ internal abstract class Process2 : IfcObject
             }
 
 
-            // Last fallback is the parent process's start. Without a ParentProcess the result is
+            // Last fallback is the parent process's start. Without an IfcTask the result is
             // MinValue.
             if (NestingRelation == null) return System.DateTime.MinValue;
 
 
-            ParentProcess parentProcess = NestingRelation.RelatingObject as ParentProcess;
+            IfcTask parentProcess = NestingRelation.RelatingObject as IfcTask;
 
             if (parentProcess == null) return System.DateTime.MinValue;
 
@@ -353,7 +355,7 @@ internal abstract class Process2 : IfcObject
 
 
         /// <summary>
-        /// The first actor-assigned ProductObject with a schedule finish wins. Otherwise the finish
+        /// The first actor-assigned IfcScheduleTimeControl with a schedule finish wins. Otherwise the finish
         /// is the start plus the duration. For example, a start on day 3 with a 2-day duration
         /// gives day 5.
         /// </summary>
@@ -368,7 +370,7 @@ internal abstract class Process2 : IfcObject
 
                 if (objAssignment == null) continue;
 
-                ProductObject objTask = objAssignment.GetRelatingActor() as ProductObject;
+                IfcScheduleTimeControl objTask = objAssignment.GetRelatingActor() as IfcScheduleTimeControl;
 
                 if (objTask == null) continue;
 
@@ -405,7 +407,7 @@ internal abstract class Process2 : IfcObject
 
 
         /// <summary>
-        /// Returns the first actor-assigned ProductObject's duration even when it is zero. With no
+        /// Returns the first actor-assigned IfcScheduleTimeControl's duration even when it is zero. With no
         /// such assignment the result is zero.
         /// </summary>
         internal virtual System.TimeSpan GetDuration()
@@ -419,7 +421,7 @@ internal abstract class Process2 : IfcObject
 
                 if (objAssignment == null) continue;
 
-                ProductObject objTask = objAssignment.GetRelatingActor() as ProductObject;
+                IfcScheduleTimeControl objTask = objAssignment.GetRelatingActor() as IfcScheduleTimeControl;
 
                 if (objTask == null) continue;
 
@@ -429,4 +431,5 @@ internal abstract class Process2 : IfcObject
 
             return new System.TimeSpan(0, 0, 0);
         }
+}
 }

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Schedule times for a task. The eight dates are held as indices of date-time entries in the
 /// model, and durations and floats as seconds.
 /// </summary>
-internal class ProductObject : TaggedIfcObject
+internal class IfcScheduleTimeControl : IfcControl
 {
 	internal static string TaskTimeKeyword = ResourceStrings.LookupString(19652);
 	public override string KeyWord => TaskTimeKeyword;
@@ -31,12 +33,12 @@ internal class ProductObject : TaggedIfcObject
 	internal double ActualWork;
 	internal double PercentComplete;
 	internal RelAssignsToProduct TaskCalendar;
-	internal ProductObject() { }
+	internal IfcScheduleTimeControl() { }
 	/// <summary>
 	/// Constructor
 	/// </summary>
-	/// <param name="a">ProductObject to duplicate</param>
-	internal ProductObject(ProductObject a) : base(a)
+	/// <param name="a">IfcScheduleTimeControl to duplicate</param>
+	internal IfcScheduleTimeControl(IfcScheduleTimeControl a) : base(a)
 	{
 		ActualStartIndex = a.ActualStartIndex;
 		EarlyStartIndex = a.EarlyStartIndex;
@@ -61,7 +63,7 @@ internal class ProductObject : TaggedIfcObject
 	/// A DateTime.MinValue date or a null duration means "not given". The matching index or value
 	/// then stays 0, and no date-time entry is created for it.
 	/// </summary>
-	internal ProductObject(STPModelData m, string name, IfcDuration scheduleDuration, DateTime scheduleStart, DateTime scheduleFinish, DateTime earlyStart, DateTime earlyFinish, DateTime lateStart, DateTime lateFinish, IfcDuration freeFloat, IfcDuration totalFloat, bool isCritical, IfcDuration actualDuration, DateTime actualStart, DateTime actualFinish, IfcDuration remainingTime, double percentComplete, List<int> genData) : base(m, genData)
+	internal IfcScheduleTimeControl(STPModelData m, string name, IfcDuration scheduleDuration, DateTime scheduleStart, DateTime scheduleFinish, DateTime earlyStart, DateTime earlyFinish, DateTime lateStart, DateTime lateFinish, IfcDuration freeFloat, IfcDuration totalFloat, bool isCritical, IfcDuration actualDuration, DateTime actualStart, DateTime actualFinish, IfcDuration remainingTime, double percentComplete, List<int> genData) : base(m, genData)
 	{
 		if (scheduleDuration != null)
 			ScheduleDuration = scheduleDuration.TotalSeconds();
@@ -93,9 +95,9 @@ internal class ProductObject : TaggedIfcObject
 			RemainingDuration = remainingTime.TotalSeconds();
 		PercentComplete = percentComplete;
 	}
-	internal static ProductObject Parse(string strDef)
+	internal static IfcScheduleTimeControl Parse(string strDef)
 	{
-		ProductObject ret = new ProductObject();
+		IfcScheduleTimeControl ret = new IfcScheduleTimeControl();
 		int ipos = 0;
 		ParseTaskTimeFields(ret, UtilityIFC.Options.SplitLineFields(strDef), ref ipos);
 		return ret;
@@ -106,9 +108,9 @@ internal class ProductObject : TaggedIfcObject
 	/// percent complete. This order differs from the constructor's argument order, and STPData must
 	/// keep it.
 	/// </summary>
-	internal static void ParseTaskTimeFields(ProductObject c, List<string> arrFields, ref int ipos)
+	internal static void ParseTaskTimeFields(IfcScheduleTimeControl c, List<string> arrFields, ref int ipos)
 	{
-		TaggedIfcObject.ParseTagFields(c, arrFields, ref ipos);
+		IfcControl.ParseTagFields(c, arrFields, ref ipos);
 		c.ActualStartIndex = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
 		c.EarlyStartIndex = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
 		c.LateStartIndex = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
@@ -175,4 +177,5 @@ internal class ProductObject : TaggedIfcObject
 		// gives 1 day, 1 hour, 1 minute, 1 second.
 		return new TimeSpan(0, 0, (int)ScheduleDuration);
 	}
+}
 }

@@ -82,12 +82,12 @@ internal class ProfileAssociation : IfcRelAssociates
 		{
 			return "";
 		}
-		string text = base.STPData() + ",#" + UtilityIFC.Options.hft(profilePropertiesIndex) + ",#" + UtilityIFC.Options.hft(AuxiliaryIndex) + ",#";
+		string text = base.STPData() + "," + UtilityIFC.Options.hft(profilePropertiesIndex) + "," + UtilityIFC.Options.hft(AuxiliaryIndex) + ",";
 		if (hasMeasureValue)
 		{
 			if (Magnitude == 0.0)
 			{
-				return text;
+				return text + "$";
 			}
 			return text + "IFCDRAUGHTINGORHARCHITECTUREDMATERIAL(" + UtilityIFC.Options.hgi(Magnitude) + ")";
 		}

@@ -7,7 +7,7 @@ using DALSALIO.IFC;
 /// Project order. Its field layout differs between IFC2X3 and later schemas, in both parsing and
 /// writing.
 /// </summary>
-internal class ProjectOrder : TaggedIfcObject
+internal class ProjectOrder : IfcControl
 {
     internal IfcProjectOrderTypeEnum OrderType;
     internal string Reference = ResourceStrings.LookupString(6139);
@@ -36,7 +36,7 @@ internal class ProjectOrder : TaggedIfcObject
     /// </summary>
     internal static void ParseOrderFields(ProjectOrder ipo, List<string> lst, ref int icnt)
     {
-        TaggedIfcObject.ParseTagFields(ipo, lst, ref icnt);
+        IfcControl.ParseTagFields(ipo, lst, ref icnt);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
         { ipo.tagValue = lst[icnt++].Replace(ResourceStrings.LookupString(6137), ""); }
         string s = lst[icnt++];

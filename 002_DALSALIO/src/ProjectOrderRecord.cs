@@ -4,7 +4,7 @@ using System.Linq;
 
 using DALSALIO.IFC;
 
-internal class ProjectOrderRecord : TaggedIfcObject
+internal class ProjectOrderRecord : IfcControl
 {
     internal List<int> RelatedIds = new List<int>();
     internal IfcProjectOrderRecordTypeEnum RecordType;
@@ -32,7 +32,7 @@ internal class ProjectOrderRecord : TaggedIfcObject
     /// </summary>
     internal static void ParseRecordFields(ProjectOrderRecord ipor, List<string> lst, ref int icnt)
     {
-        TaggedIfcObject.ParseTagFields(ipor, lst, ref icnt);
+        IfcControl.ParseTagFields(ipor, lst, ref icnt);
         ipor.RelatedIds = UtilityIFC.Options.SplitListClosedFields(lst[icnt++]);
         ipor.RecordType = (IfcProjectOrderRecordTypeEnum)Enum.Parse(typeof(IfcProjectOrderRecordTypeEnum), lst[icnt++].Replace(ResourceStrings.LookupString(8080), ""));
     }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// A knotted spline surface with a grid of weights; WeightGrid[i][j] belongs to control point (i,
 /// j), with i along U.
 /// </summary>
-internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
+internal class IfcRationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 {
 	internal List<List<double>> WeightGrid = new List<List<double>>();
 
@@ -19,11 +19,11 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 		}
 	}
 
-	internal RationalBSplineSurfaceWithKnots()
+	internal IfcRationalBSplineSurfaceWithKnots()
 	{
 	}
 
-	internal RationalBSplineSurfaceWithKnots(RationalBSplineSurfaceWithKnots source) : base(source)
+	internal IfcRationalBSplineSurfaceWithKnots(IfcRationalBSplineSurfaceWithKnots source) : base(source)
 	{
 		for (int i = 0; i < source.WeightGrid.Count; i++)
 		{
@@ -32,7 +32,7 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 		}
 	}
 
-	internal RationalBSplineSurfaceWithKnots(STPModelData model, NurbsSurface surface, IfcBSplineSurfaceForm form, List<int> indices) : base(model, surface, form, indices)
+	internal IfcRationalBSplineSurfaceWithKnots(STPModelData model, NurbsSurface surface, IfcBSplineSurfaceForm form, List<int> indices) : base(model, surface, form, indices)
 	{
 		// Builds one row per U index, each holding CountV weights, matching the control point grid
 		// layout.
@@ -47,7 +47,7 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 		}
 	}
 
-	internal static void ParseWeightGrid(RationalBSplineSurfaceWithKnots surface, List<string> fields, ref int index)
+	internal static void ParseWeightGrid(IfcRationalBSplineSurfaceWithKnots surface, List<string> fields, ref int index)
 	{
 		List<double> nums;
 		List<string> lstrs;
@@ -70,12 +70,12 @@ internal class RationalBSplineSurfaceWithKnots : IfcBSplineSurfaceWithKnots
 		}
 	}
 
-	internal static RationalBSplineSurfaceWithKnots Parse(string strDef)
+	internal static IfcRationalBSplineSurfaceWithKnots Parse(string strDef)
 	{
-		RationalBSplineSurfaceWithKnots rationalSurface;
-		rationalSurface = new RationalBSplineSurfaceWithKnots();
+		IfcRationalBSplineSurfaceWithKnots rationalSurface;
+		rationalSurface = new IfcRationalBSplineSurfaceWithKnots();
 		int index = 0;
-		RationalBSplineSurfaceWithKnots.ParseWeightGrid(rationalSurface, UtilityIFC.Options.SplitParameters(strDef), ref index);
+		IfcRationalBSplineSurfaceWithKnots.ParseWeightGrid(rationalSurface, UtilityIFC.Options.SplitParameters(strDef), ref index);
 		return rationalSurface;
 	}
 

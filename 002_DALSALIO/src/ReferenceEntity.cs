@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 using Rhino.DocObjects;
 using System.Windows.Forms;
 
-internal class ReferenceEntity : TaggedIfcObject {
+internal class ReferenceEntity : IfcControl {
 	internal ReferenceEntity(ReferenceEntity a) : base(a) {
 	}
 	internal ReferenceEntity() {
@@ -20,7 +20,7 @@ internal class ReferenceEntity : TaggedIfcObject {
 	internal static void ParseReferenceFields(ReferenceEntity a, List<string> b, ref int c) {
 		ReferenceEntity e = a;
 		List<string> f = b;
-		TaggedIfcObject.ParseTagFields(e, f, ref c);
+		IfcControl.ParseTagFields(e, f, ref c);
 		// Under IFC4 the tag is read after the base fields, matching the position where STPData
 		// writes it.
 		if (UtilityIFC.ModelData.SchemaVersion == Schema.if4) {

@@ -4,11 +4,13 @@ using Rhino.DocObjects;
 using DALSALIO;
 using DALSALIO.Forms;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// Set of geometry items held by their model index; the items are looked up only when used, so each
 /// id must already be registered in anr.ahd before ItemList, AddRhino or the tree view run.
 /// </summary>
-internal class ReferencedItemSet : DALSALIO.IFC.IfcGeometricRepresentationItem
+internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
 {
     static internal string KeywordName = ResourceStrings.LookupString(15309);
     override public string KeyWord { get { return KeywordName; } }
@@ -16,19 +18,20 @@ internal class ReferencedItemSet : DALSALIO.IFC.IfcGeometricRepresentationItem
     List<int> itemIds = new List<int>();
 
     /// <summary>
-    /// Items that are not IGeometryProvider become null entries here, so the list keeps the same
+    /// Items that are not IfcGeometricSetSelect become null entries here, so the list keeps the same
     /// count and order as itemIds.
     /// </summary>
-    internal List<IGeometryProvider> ItemList { get { return itemIds.ConvertAll((int a) => anr.ahd[a] as IGeometryProvider); } }
+    internal List<IfcGeometricSetSelect> ItemList { get { return itemIds.ConvertAll((int a) => anr.ahd[a] as IfcGeometricSetSelect); } }
+    internal List<IfcGeometricSetSelect> Elements { get { return ItemList; } }
 
-    internal ReferencedItemSet() : base() { }
-    internal ReferencedItemSet(ReferencedItemSet a) : base(a) { itemIds = new List<int>(a.itemIds.ToArray()); }
+    internal IfcGeometricSet() : base() { }
+    internal IfcGeometricSet(IfcGeometricSet a) : base(a) { itemIds = new List<int>(a.itemIds.ToArray()); }
 
-    internal ReferencedItemSet(DALSALIO.IFC.STPModelData model, List<IGeometryProvider> items, List<int> ids)
+    internal IfcGeometricSet(DALSALIO.IFC.STPModelData model, List<IfcGeometricSetSelect> items, List<int> ids)
         : base(model, ids)
     {
         // Only the items' Index values are kept; the items themselves are not held by this set.
-        itemIds = items.ConvertAll((IGeometryProvider a) => a.Index); }
+        itemIds = items.ConvertAll((IfcGeometricSetSelect a) => a.Index); }
 
     internal override string STPData()
     {
@@ -41,19 +44,19 @@ internal class ReferencedItemSet : DALSALIO.IFC.IfcGeometricRepresentationItem
         return result + ResourceStrings.LookupString(5920);
     }
 
-    internal static void ParseFields(ReferencedItemSet a, List<string> fields, ref int pos)
+    internal static void ParseFields(IfcGeometricSet a, List<string> fields, ref int pos)
     {
         DALSALIO.IFC.IfcGeometricRepresentationItem.parseFields(a, fields, ref pos);
         // The item list is the field right after the base fields, and pos moves past it so later
         // parsing stays aligned.
         a.itemIds = DALSALIO.IFC.UtilityIFC.Options.hfh(fields[pos++]);
     }
-    internal static ReferencedItemSet Parse(string strDef) { ReferencedItemSet res = new ReferencedItemSet(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+    internal static IfcGeometricSet Parse(string strDef) { IfcGeometricSet res = new IfcGeometricSet(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
 
     /// <summary>
     /// The flag is passed unchanged to every item, in itemIds order.
     /// </summary>
-    public List<GeometryBase> GetGeometries(bool a) { return ItemList.ConvertAll((IGeometryProvider b) => b.getGeom(a)); }
+    public List<GeometryBase> GetGeometries(bool a) { return ItemList.ConvertAll((IfcGeometricSetSelect b) => b.getGeom(a)); }
 
     override internal List<System.Guid> AddRhino(DALSALIO.IFC.IfcProduct product, double scale, Transform tr, ObjectAttributes atts, bool forcedLayer, ref int errorCount)
     {
@@ -120,4 +123,5 @@ internal class ReferencedItemSet : DALSALIO.IFC.IfcGeometricRepresentationItem
     /// </summary>
     public override void RequestRootNode(TreeNodeBase node, bool expand) { base.RequestRootNode(node, expand || itemIds.Count > 0); }
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) { base.RequestNodes(treeView, node); for (int i = 0; i < itemIds.Count; i++)anr.ahd[itemIds[i]].RequestRootNode(node, false); }
+}
 }

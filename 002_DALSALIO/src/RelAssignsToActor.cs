@@ -21,19 +21,19 @@ internal class RelAssignsToActor : IfcRelAssigns {
 	#region Constructor
 	internal RelAssignsToActor() { }
 	internal RelAssignsToActor(RelAssignsToActor r) : base(r) { RelatingActorId = r.RelatingActorId; }
-	internal RelAssignsToActor(TaggedIfcObject actor, List<int> genData)
+	internal RelAssignsToActor(IfcControl actor, List<int> genData)
 		: base(actor.model, genData) {
 		RelatingActorId = actor.StepId;
 		// Registers this relation with the actor so that the actor can find what is assigned to
 		// it.
 		actor.OwnedRelations.Add(this);
 	}
-	internal RelAssignsToActor(TaggedIfcObject actor, IfcObjectDefinition related, List<int> genData)
+	internal RelAssignsToActor(IfcControl actor, IfcObjectDefinition related, List<int> genData)
 		: base(related, genData) {
 		RelatingActorId = actor.StepId;
 		actor.OwnedRelations.Add(this);
 	}
-	internal RelAssignsToActor(TaggedIfcObject actor, List<IfcObjectDefinition> relObjects, List<int> genData)
+	internal RelAssignsToActor(IfcControl actor, List<IfcObjectDefinition> relObjects, List<int> genData)
 		: base(relObjects, genData) {
 		RelatingActorId = actor.StepId;
 		actor.OwnedRelations.Add(this);
@@ -67,12 +67,12 @@ internal class RelAssignsToActor : IfcRelAssigns {
 	internal override void RegisterReferences(){
 		// A missing or mistyped actor is ignored, and the related objects are still linked by the
 		// base call.
-		TaggedIfcObject actor = model.Entities[RelatingActorId] as TaggedIfcObject;
+		IfcControl actor = model.Entities[RelatingActorId] as IfcControl;
 		if(actor != null){ actor.OwnedRelations.Add(this); }
 		base.RegisterReferences();
 	}
 	#endregion
 	#region Queries
-	internal TaggedIfcObject GetRelatingActor() { return model.Entities[RelatingActorId] as TaggedIfcObject; }
+	internal IfcControl GetRelatingActor() { return model.Entities[RelatingActorId] as IfcControl; }
 	#endregion
 }

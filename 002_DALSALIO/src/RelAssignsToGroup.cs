@@ -22,18 +22,18 @@ internal class RelAssignsToGroup : IfcRelAssigns {
 	#region Constructor
 	internal RelAssignsToGroup(){}
 	internal RelAssignsToGroup(RelAssignsToGroup i) : base(i){ RelatingGroupId = i.RelatingGroupId; RelatingItemId = i.RelatingItemId; }
-	internal RelAssignsToGroup(ActorSelection group, ActorRole item, List<int> genData)
+	internal RelAssignsToGroup(ActorSelection group, IfcActorRole item, List<int> genData)
 		: base(group.model, genData) {
 		RelatingGroupId = group.StepId;
 		// A null item leaves RelatingItemId at 0, which stands for no item.
 		if(item != null){ RelatingItemId = item.StepId; }
 	}
-	internal RelAssignsToGroup(ActorSelection group, IfcObjectDefinition related, ActorRole item, List<int> genData)
+	internal RelAssignsToGroup(ActorSelection group, IfcObjectDefinition related, IfcActorRole item, List<int> genData)
 		: base(related, genData) {
 		RelatingGroupId = group.StepId;
 		if(item != null){ RelatingItemId = item.StepId; }
 	}
-	internal RelAssignsToGroup(ActorSelection group, List<IfcObjectDefinition> relObjects, ActorRole item, List<int> genData)
+	internal RelAssignsToGroup(ActorSelection group, List<IfcObjectDefinition> relObjects, IfcActorRole item, List<int> genData)
 		: base(relObjects, genData) {
 		RelatingGroupId = group.StepId;
 		if(item != null){ RelatingItemId = item.StepId; }

@@ -13,7 +13,7 @@ internal class RelAssignsToProduct : RelAssignsToActor {
 	/// <summary>
 	/// The converter is cached lazily and shared by all instances.
 	/// </summary>
-	private static Converter<IfcObjectDefinition, ParentProcess> parentProcessConverter;
+	private static Converter<IfcObjectDefinition, IfcTask> parentProcessConverter;
 	#endregion
 
 	#region Properties
@@ -22,7 +22,7 @@ internal class RelAssignsToProduct : RelAssignsToActor {
 	#region Constructor
 	internal RelAssignsToProduct() { }
 	internal RelAssignsToProduct(RelAssignsToProduct r) : base(r) { RelatingProductId = r.RelatingProductId; }
-	internal RelAssignsToProduct(ActorElement actor, ProductObject product, List<int> genData)
+	internal RelAssignsToProduct(IfcWorkControl actor, IfcScheduleTimeControl product, List<int> genData)
 		: base(actor, genData) {
 		if(product != null){
 			RelatingProductId = product.StepId;
@@ -31,7 +31,7 @@ internal class RelAssignsToProduct : RelAssignsToActor {
 			product.ProductAssignment = this;
 		}
 	}
-	internal RelAssignsToProduct(ActorElement actor, ParentProcess related, ProductObject product, List<int> genData)
+	internal RelAssignsToProduct(IfcWorkControl actor, IfcTask related, IfcScheduleTimeControl product, List<int> genData)
 		: base(actor, related, genData) {
 		if(product != null){
 			RelatingProductId = product.StepId;
@@ -63,13 +63,13 @@ internal class RelAssignsToProduct : RelAssignsToActor {
 		return "";
 	}
 	internal override void RegisterReferences(){
-		ProductObject product = model.Entities[RelatingProductId] as ProductObject;
+		IfcScheduleTimeControl product = model.Entities[RelatingProductId] as IfcScheduleTimeControl;
 		// The product link is set before the base registers the actor and the related objects.
 		if(product != null){ product.ProductAssignment = this; }
 		base.RegisterReferences();
 	}
 	public override bool Destruct(bool children) {
-		ProductObject product = model.Entities[RelatingProductId] as ProductObject;
+		IfcScheduleTimeControl product = model.Entities[RelatingProductId] as IfcScheduleTimeControl;
 		// Clears the product back link before the base teardown so the product does not keep
 		// pointing at a removed relation.
 		if(product != null){ product.ProductAssignment = null; }
@@ -77,19 +77,19 @@ internal class RelAssignsToProduct : RelAssignsToActor {
 	}
 	#endregion
 	#region Queries
-	internal ProductObject GetRelatingProduct(){ return model.Entities[RelatingProductId] as ProductObject; }
-	internal ActorElement GetTypedRelatingActor(){ return model.Entities[RelatingActorId] as ActorElement; }
-	internal List<ParentProcess> GetRelatedProducts(){
+	internal IfcScheduleTimeControl GetRelatingProduct(){ return model.Entities[RelatingProductId] as IfcScheduleTimeControl; }
+	internal IfcWorkControl GetTypedRelatingActor(){ return model.Entities[RelatingActorId] as IfcWorkControl; }
+	internal List<IfcTask> GetRelatedProducts(){
 		List<IfcObjectDefinition> arrRelatedObjs = RelatedObjects;
 		if(parentProcessConverter == null){
-			parentProcessConverter = new Converter<IfcObjectDefinition, ParentProcess>(ToParentProcess);
+			parentProcessConverter = new Converter<IfcObjectDefinition, IfcTask>(ToParentProcess);
 		}
-		// Entries that are not ParentProcess come back as null, so the list keeps the same length
+		// Entries that are not IfcTask come back as null, so the list keeps the same length
 		// as RelatedObjectIds.
 		return arrRelatedObjs.ConvertAll(parentProcessConverter);
 	}
 	#endregion
 	#region Data Conversions
-	private static ParentProcess ToParentProcess(IfcObjectDefinition x){ return x as ParentProcess; }
+	private static IfcTask ToParentProcess(IfcObjectDefinition x){ return x as IfcTask; }
 	#endregion
 }

@@ -159,7 +159,7 @@ internal class ResourceDefinition : STPEntity, IfcActorSelect, IfcResourceObject
  /// Ids with no entity of the expected kind map to null entries instead of throwing on a type
  /// mismatch.
  /// </summary>
- internal List<ActorRole> Actors { get => TheActor_Roles.ConvertAll<ActorRole>(i => ModelContext.Entities[i] as ActorRole); set => TheActor_Roles = value != null ? value.ConvertAll<int>(x => x.STPfileInstanceName) : new List<int>(); }
+ internal List<IfcActorRole> Actors { get => TheActor_Roles.ConvertAll<IfcActorRole>(i => ModelContext.Entities[i] as IfcActorRole); set => TheActor_Roles = value != null ? value.ConvertAll<int>(x => x.STPfileInstanceName) : new List<int>(); }
 
  internal List<IfcAddress> Addresses { get => TheActor_Address.ConvertAll<IfcAddress>(i => ModelContext.Entities[i] as IfcAddress); set => TheActor_Address = value != null ? value.ConvertAll<int>(x => x.STPfileInstanceName) : new List<int>(); }
 

@@ -10,7 +10,7 @@ using DALSALIO;
 /// Solid made by revolving a profile around an axis; the axis is held as an index into
 /// ModelContext.BaseDefs rather than as an object.
 /// </summary>
-internal class RevolvedArcSolid : IfcSweptAreaSolid
+internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
 {
     internal int ProfileIndex;
 
@@ -20,34 +20,34 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
     {
         get
         {
-            return RevolvedArcSolid.ArcSolidKeyword;
+            return IfcRevolvedAreaSolid.ArcSolidKeyword;
         }
     }
 
     /// <summary>
-    /// Yields null when the index does not refer to an Axis1Placement, because of the "as" cast.
+    /// Yields null when the index does not refer to an IfcAxis1Placement, because of the "as" cast.
     /// </summary>
-    internal Axis1Placement ResolvedProfile
+    internal IfcAxis1Placement ResolvedProfile
     {
         get
         {
-            return ModelContext.BaseDefs[this.ProfileIndex] as Axis1Placement;
+            return ModelContext.BaseDefs[this.ProfileIndex] as IfcAxis1Placement;
         }
     }
 
-    internal RevolvedArcSolid() : base() { }
+    internal IfcRevolvedAreaSolid() : base() { }
 
     /// <summary>
-    /// Copies only the axis index, so the copy and the source share the same Axis1Placement in
+    /// Copies only the axis index, so the copy and the source share the same IfcAxis1Placement in
     /// BaseDefs.
     /// </summary>
-    internal RevolvedArcSolid(RevolvedArcSolid _IfcExtrudedAreaSolid) : base(_IfcExtrudedAreaSolid)
+    internal IfcRevolvedAreaSolid(IfcRevolvedAreaSolid _IfcExtrudedAreaSolid) : base(_IfcExtrudedAreaSolid)
     {
         this.ProfileIndex = _IfcExtrudedAreaSolid.ProfileIndex;
         this.SweepAngle = _IfcExtrudedAreaSolid.SweepAngle;
     }
 
-    public RevolvedArcSolid(IfcProfileDef _SweptArea, IfcAxis2Placement3D _Position, Axis1Placement _SweptArea_ref, double angle)
+    public IfcRevolvedAreaSolid(IfcProfileDef _SweptArea, IfcAxis2Placement3D _Position, IfcAxis1Placement _SweptArea_ref, double angle)
         : base(_SweptArea, _Position, new List<int>())
     {
     }
@@ -55,7 +55,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
     /// The profile must be planar and both ends of the central line must lie in its plane within
     /// tolerance; otherwise an exception is thrown.
     /// </summary>
-    internal RevolvedArcSolid(STPModelData model, Curve sweepProfile, Line centralLine, double angle, List<int> parseList)
+    internal IfcRevolvedAreaSolid(STPModelData model, Curve sweepProfile, Line centralLine, double angle, List<int> parseList)
         : base(model, parseList)
     {
         Plane plane = new Plane();
@@ -85,7 +85,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
 
         // Because the profile was moved into the local frame, the axis is written as origin along
         // Y, and Position carries the real placement.
-        ProfileIndex = new Axis1Placement(model, Point3d.Origin, Vector3d.YAxis, parseList).index;
+        ProfileIndex = new IfcAxis1Placement(model, Point3d.Origin, Vector3d.YAxis, parseList).index;
         this.SweepAngle = angle;
 
         // Passed into super class IfcSweptAreaSolid
@@ -95,7 +95,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
     /// Only the X and Y of the line ends are kept; Z is dropped, so the axis is projected onto the
     /// profile's XY plane.
     /// </summary>
-    internal RevolvedArcSolid(IfcProfileDef profile, Plane sweepCoordinateSystem, Line centralLine, double angle, List<int> parseList)
+    internal IfcRevolvedAreaSolid(IfcProfileDef profile, Plane sweepCoordinateSystem, Line centralLine, double angle, List<int> parseList)
         : base(profile, sweepCoordinateSystem, parseList)
     {
         Line vLine = new Line(centralLine.From, centralLine.To);
@@ -105,7 +105,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
             Point3d centr1P = vLine.From;
             l1p0 = new Point3d(centr1P.X, vLine.From.Y, 0);
             l1p1 = new Point3d(vLine.To.X, vLine.To.Y, 0);
-            ProfileIndex = new Axis1Placement(profile.Model, l1p0, l1p1 - l1p0, parseList).index;
+            ProfileIndex = new IfcAxis1Placement(profile.Model, l1p0, l1p1 - l1p0, parseList).index;
             SweepAngle = angle;
         }
     }
@@ -122,7 +122,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
     /// <summary>
     /// Field order must match STPData: base fields first, then the axis handle, then the angle.
     /// </summary>
-    static internal void ReadFields(RevolvedArcSolid _IfcExtrudedAreaSolid, List<string> paramList, ref int index)
+    static internal void ReadFields(IfcRevolvedAreaSolid _IfcExtrudedAreaSolid, List<string> paramList, ref int index)
     {
         IfcSweptAreaSolid.parseFields(_IfcExtrudedAreaSolid, paramList, ref index);
         _IfcExtrudedAreaSolid.ProfileIndex = UtilityIFC.Options.IndexOfHandle(paramList[index++]);
@@ -141,11 +141,11 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
 
     }
 
-    static internal RevolvedArcSolid Parse(string strDef)
+    static internal IfcRevolvedAreaSolid Parse(string strDef)
     {
-        RevolvedArcSolid retDef = new RevolvedArcSolid();
+        IfcRevolvedAreaSolid retDef = new IfcRevolvedAreaSolid();
         int index = 0;
-        RevolvedArcSolid.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
+        IfcRevolvedAreaSolid.ReadFields(retDef, UtilityIFC.Options.ParseFieldsInDef(strDef), ref index);
 
         return retDef;
     }
@@ -189,7 +189,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
     /// </summary>
     private Arc GetBaseArc()
     {
-        Axis1Placement axis = ModelContext.BaseDefs[this.ProfileIndex] as Axis1Placement;
+        IfcAxis1Placement axis = ModelContext.BaseDefs[this.ProfileIndex] as IfcAxis1Placement;
         Line axisLine = axis.AxisLine();
         Point3d center = axisLine.ClosestPoint(Point3d.Origin, false);
 
@@ -288,7 +288,7 @@ internal class RevolvedArcSolid : IfcSweptAreaSolid
 
     public override Brep GetBrep(bool precise)
     {
-        Axis1Placement axis = this.ResolvedProfile;
+        IfcAxis1Placement axis = this.ResolvedProfile;
         Point3d axisOrigin = axis.Origin;
         Vector3d axisDirection = axis.Direction;
 

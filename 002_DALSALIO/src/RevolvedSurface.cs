@@ -5,9 +5,9 @@ using Rhino.Geometry;
 /// <summary>
 /// Surface revolved from the outer profile curve about an axis entity, then placed.
 /// </summary>
-internal class RevolvedSurface : SweptSurface
+internal class IfcSurfaceOfRevolution : SweptSurface
 {
-	internal static string RevolvedKeyWord = "";
+	internal static string RevolvedKeyWord = "IFCSURFACEOFREVOLUTION";
 
 	internal int AxisId;
 
@@ -19,32 +19,32 @@ internal class RevolvedSurface : SweptSurface
 		}
 	}
 
-	internal RevolvedSurface()
+	internal IfcSurfaceOfRevolution()
 	{
 	}
 
-	internal RevolvedSurface(RevolvedSurface other)
+	internal IfcSurfaceOfRevolution(IfcSurfaceOfRevolution other)
 		: base((SweptSurface)other)
 	{
 		AxisId = other.AxisId;
 	}
 
-	internal RevolvedSurface(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, Axis1Placement axis, List<int> ids)
+	internal IfcSurfaceOfRevolution(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, IfcAxis1Placement axis, List<int> ids)
 		: base(model, profile, position, ids)
 	{
 		// The axis is referenced, not copied, so it must already be registered in the model.
 		AxisId = axis.ann;
 	}
 
-	internal static void ReadRevolutionAttributes(RevolvedSurface entity, List<string> fields, ref int index)
+	internal static void ReadRevolutionAttributes(IfcSurfaceOfRevolution entity, List<string> fields, ref int index)
 	{
 		SweptSurface.ReadSurfaceAttributes(entity, fields, ref index);
 		entity.AxisId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
 	}
 
-	internal static RevolvedSurface Parse(string strDef)
+	internal static IfcSurfaceOfRevolution Parse(string strDef)
 	{
-		RevolvedSurface surface = new RevolvedSurface();
+		IfcSurfaceOfRevolution surface = new IfcSurfaceOfRevolution();
 		int startIndex = 0;
 		ReadRevolutionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
 		return surface;
@@ -55,15 +55,15 @@ internal class RevolvedSurface : SweptSurface
 		return base.STPData() + "," + DALSALIO.IFC.UtilityIFC.Options.hft(AxisId);
 	}
 
-	internal Axis1Placement GetAxis()
+	internal IfcAxis1Placement GetAxis()
 	{
-		return anr.ahd[AxisId] as Axis1Placement;
+		return anr.ahd[AxisId] as IfcAxis1Placement;
 	}
 
 	internal override Surface GetSurface()
 	{
 		Curve curve = GetProfileCurve();
-		Axis1Placement axis = anr.ahd[AxisId] as Axis1Placement;
+		IfcAxis1Placement axis = anr.ahd[AxisId] as IfcAxis1Placement;
 		// The full revolution is built in profile space and then moved by the placement; a missing
 		// or wrong-typed axis entity throws here.
 		Surface surface = RevSurface.Create(curve, axis.AxisLine());

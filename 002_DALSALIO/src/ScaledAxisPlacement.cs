@@ -4,12 +4,12 @@ using DALSALIO.IFC;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class ScaledAxisPlacement : AxisPlacement
+internal class ScaledAxisPlacement : IfcStructuralLoadSingleForce
 {
 	#region Name
 
 	/// <summary>
-	/// Subclass of AxisPlacement that adds one trailing Scale value after the six vector
+	/// Subclass of IfcStructuralLoadSingleForce that adds one trailing Scale value after the six vector
 	/// components.
 	/// </summary>
 	internal static string ScaledAxisPlacementKeyword = "IFCVECTOR";
@@ -56,7 +56,7 @@ internal class ScaledAxisPlacement : AxisPlacement
 	internal static void ParseScaledFields(ScaledAxisPlacement ent, List<string> arrFields, ref int ipos)
 	{
 		// Base fields must be consumed first so that ipos points at the Scale field.
-		AxisPlacement.ParseAxisFields(ent, arrFields, ref ipos);
+		IfcStructuralLoadSingleForce.ParseAxisFields(ent, arrFields, ref ipos);
 		ent.Scale = UtilityIFC.Options.hgf(arrFields[ipos++]);
 	}
 	#endregion

@@ -4,7 +4,7 @@ using Rhino.Collections;
 using Rhino.Geometry;
 using System.Collections.Generic;
 
-internal class SectionProfileDef : IfcParameterizedProfileDef
+internal class IfcTShapeProfileDef : IfcParameterizedProfileDef
 {
     internal double DepthValue;
     internal double WidthValue;
@@ -78,9 +78,9 @@ internal class SectionProfileDef : IfcParameterizedProfileDef
         set { LipAngleValue = value; }
     }
 
-    internal SectionProfileDef() : base() { }
+    internal IfcTShapeProfileDef() : base() { }
 
-    internal SectionProfileDef(SectionProfileDef a) : base(a)
+    internal IfcTShapeProfileDef(IfcTShapeProfileDef a) : base(a)
     {
         DepthValue = a.DepthValue;
         WidthValue = a.WidthValue;
@@ -95,7 +95,7 @@ internal class SectionProfileDef : IfcParameterizedProfileDef
 
     }
 
-    internal SectionProfileDef(STPModelData a, string name, double v, double w, double x, double y, List<int> curves) : base(a, name, curves)
+    internal IfcTShapeProfileDef(STPModelData a, string name, double v, double w, double x, double y, List<int> curves) : base(a, name, curves)
     {
         DepthValue = v;
         WidthValue = w;
@@ -106,7 +106,7 @@ internal class SectionProfileDef : IfcParameterizedProfileDef
 
     }
 
-    internal static void ParseFields(SectionProfileDef instance, List<string> fields, ref int fieldIndex)
+    internal static void ParseFields(IfcTShapeProfileDef instance, List<string> fields, ref int fieldIndex)
     {
         IfcParameterizedProfileDef.parseFields(instance, fields, ref fieldIndex);
         // The first four dimensions are required; the five after them are optional and go through
@@ -129,14 +129,14 @@ internal class SectionProfileDef : IfcParameterizedProfileDef
     }
 
     /// <summary>
-    /// Parsing a line from a STEP Physical File to construct an <seealso cref="SectionProfileDef"/>.
+    /// Parsing a line from a STEP Physical File to construct an <seealso cref="IfcTShapeProfileDef"/>.
     /// </summary>
-    /// <param name="strDef"> String defining the <seealso cref="SectionProfileDef"/> segment from STEP Physical File</param>
-    /// <returns> The <seealso cref="SectionProfileDef"/> corresponding to <c>strDef</c></returns>
-    internal static SectionProfileDef Parse(string strDef)
+    /// <param name="strDef"> String defining the <seealso cref="IfcTShapeProfileDef"/> segment from STEP Physical File</param>
+    /// <returns> The <seealso cref="IfcTShapeProfileDef"/> corresponding to <c>strDef</c></returns>
+    internal static IfcTShapeProfileDef Parse(string strDef)
     {
 
-        SectionProfileDef aTrapeziumProfile = new SectionProfileDef();
+        IfcTShapeProfileDef aTrapeziumProfile = new IfcTShapeProfileDef();
         int mFieldIndex = 0;
 
 

@@ -7,7 +7,7 @@ using DALSALIO.Forms;
 /// <summary>
 /// SI unit with an optional prefix. It passes gendims as false, so no dimension entity is created.
 /// </summary>
-internal class SiUnit : IfcNamedUnit
+internal class IfcSIUnit : IfcNamedUnit
 {
 	public override string KeyWord{get{return siKeyword;}}
 
@@ -41,16 +41,16 @@ internal class SiUnit : IfcNamedUnit
 	internal IfcSIUnitName UnitName { get { return name; } }
 
 	#region Constructors
-	internal SiUnit(SiUnit u)
+	internal IfcSIUnit(IfcSIUnit u)
 		: base(u)
 	{
 		prefix = u.prefix;
 		name = u.name;
 	}
 
-	internal SiUnit() {}
+	internal IfcSIUnit() {}
 
-	internal SiUnit(STPModelData et, IfcUnitEnum unitEnum, IfcSIPrefix siprefix, IfcSIUnitName unitName, List<int> genData)
+	internal IfcSIUnit(STPModelData et, IfcUnitEnum unitEnum, IfcSIPrefix siprefix, IfcSIUnitName unitName, List<int> genData)
 		:base(et, unitEnum, false, genData)
 	{
 		prefix = siprefix;
@@ -77,7 +77,7 @@ internal class SiUnit : IfcNamedUnit
 	#endregion
 
 	#region ParseFields
-	internal static void FillFromFields(SiUnit namedUnit, List<string> arrFields, ref int ipos)
+	internal static void FillFromFields(IfcSIUnit namedUnit, List<string> arrFields, ref int ipos)
 	{
 		IfcNamedUnit.parseFields(namedUnit, arrFields, ref ipos);				
 		string str = (arrFields[ipos++]); 
@@ -91,9 +91,9 @@ internal class SiUnit : IfcNamedUnit
 		namedUnit.name = (IfcSIUnitName)Enum.Parse(typeof(IfcSIUnitName),arrFields[ipos++].Replace("'", ""));
 	}
 
-	internal static SiUnit Parse(string strDef)
+	internal static IfcSIUnit Parse(string strDef)
 	{
-		SiUnit aSIUnit = new SiUnit();
+		IfcSIUnit aSIUnit = new IfcSIUnit();
 		int ipos = 0;
 		FillFromFields(aSIUnit, UtilityIFC.Options.SplitArguments(strDef), ref ipos);
 		return aSIUnit;

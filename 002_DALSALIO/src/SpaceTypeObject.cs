@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Always writes the predefined type, NOTDEFINED included, whatever the schema.
 /// </summary>
-internal class SpaceTypeObject : IfcSpatialStructureElementType
+internal class IfcSpaceType : IfcSpatialStructureElementType
 {
     public override string KeyWord { get { return StpKeyWord; } }
 
@@ -21,12 +21,12 @@ internal class SpaceTypeObject : IfcSpatialStructureElementType
         }
     }
 
-    internal SpaceTypeObject() : base() { }
-    internal SpaceTypeObject(SpaceTypeObject be) : base(be) { PredefinedTypeValue = be.PredefinedTypeValue; }
+    internal IfcSpaceType() : base() { }
+    internal IfcSpaceType(IfcSpaceType be) : base(be) { PredefinedTypeValue = be.PredefinedTypeValue; }
 
-    internal SpaceTypeObject(STPModelData m, string name, IfcSpaceTypeEnum pred, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = pred; }
+    internal IfcSpaceType(STPModelData m, string name, IfcSpaceTypeEnum pred, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = pred; }
 
-    internal static void ParseFields(SpaceTypeObject s, List<string> arrFields, ref int ipos)
+    internal static void ParseFields(IfcSpaceType s, List<string> arrFields, ref int ipos)
     {
         IfcSpatialStructureElementType.parseFields(s, arrFields, ref ipos);
         // A field that fails to parse leaves the type as NOTDEFINED. The catch also hides a
@@ -38,9 +38,9 @@ internal class SpaceTypeObject : IfcSpatialStructureElementType
         catch (Exception) { }
     }
 
-    internal static SpaceTypeObject Parse(string strDef)
+    internal static IfcSpaceType Parse(string strDef)
     {
-        SpaceTypeObject s = new SpaceTypeObject();
+        IfcSpaceType s = new IfcSpaceType();
         int ipos=0;
 		ParseFields(s, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return s;

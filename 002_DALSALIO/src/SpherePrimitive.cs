@@ -5,10 +5,10 @@ using Rhino.Geometry;
 using DALSALIO.IFC;
 
 /// <summary>
-/// Class <c>SpherePrimitive</c> defines a Sphere a 3D IFC primitive.
+/// Class <c>IfcSphere</c> defines a Sphere a 3D IFC primitive.
 /// <seealso cref="IfcCsgPrimitive3D"/>
 /// </summary>
-internal class SpherePrimitive : IfcCsgPrimitive3D
+internal class IfcSphere : IfcCsgPrimitive3D
 {
     /// <summary>
     /// Entity Key Word.
@@ -21,7 +21,7 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
     /// <summary>
     /// Class Constructor.
     /// </summary>
-    internal SpherePrimitive()
+    internal IfcSphere()
       : base()
     {
     }
@@ -29,8 +29,8 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
     /// <summary>
     /// Copy-Constructor.
     /// </summary>
-    /// <param name="sph">Source <c>SpherePrimitive</c>.</param>
-    internal SpherePrimitive(SpherePrimitive sph)
+    /// <param name="sph">Source <c>IfcSphere</c>.</param>
+    internal IfcSphere(IfcSphere sph)
       : base(sph)
     {
         Radius = sph.Radius;
@@ -43,7 +43,7 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
     /// <param name="center">Sphere Center Wcs <see cref="Point3d"/>.</param>
     /// <param name="radius">Sphere Radius.</param>
     /// <param name="genData">List of generic data.</param>
-    internal SpherePrimitive(STPModelData sd, Point3d center,
+    internal IfcSphere(STPModelData sd, Point3d center,
                        double radius, List<int> genData)
       : base(sd, new Plane(center, Vector3d.ZAxis), genData)
     {
@@ -53,10 +53,10 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
     /// <summary>
     /// Parse Implementation.
     /// </summary>
-    /// <param name="sph">Destination <c>SpherePrimitive</c>.</param>
+    /// <param name="sph">Destination <c>IfcSphere</c>.</param>
     /// <param name="arrFields">Source tokens.</param>
     /// <param name="ipos">Source position.</param>
-    internal static void ReadFields(SpherePrimitive sph,
+    internal static void ReadFields(IfcSphere sph,
       List<string> arrFields, ref int ipos)
     {
         IfcCsgPrimitive3D.parseFields(sph, arrFields, ref ipos);
@@ -67,12 +67,12 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
     /// Parse Definition.
     /// </summary>
     /// <param name="strDef">Source data.</param>
-    /// <returns>An <c>SpherePrimitive</c>.</returns>
-    internal static SpherePrimitive Parse(string strDef)
+    /// <returns>An <c>IfcSphere</c>.</returns>
+    internal static IfcSphere Parse(string strDef)
     {
-        SpherePrimitive sph = new SpherePrimitive();
+        IfcSphere sph = new IfcSphere();
         int ipos = 0;
-        SpherePrimitive.ReadFields(sph, UtilityIFC.Options.hfp(strDef), ref ipos);
+        IfcSphere.ReadFields(sph, UtilityIFC.Options.hfp(strDef), ref ipos);
         return sph;
     }
 
@@ -121,5 +121,5 @@ internal class SpherePrimitive : IfcCsgPrimitive3D
 
     #endregion
 
-    // End of SpherePrimitive Implementation.
+    // End of IfcSphere Implementation.
 }

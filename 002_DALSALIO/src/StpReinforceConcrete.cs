@@ -573,27 +573,27 @@ internal class TransformerType : EnergyConversionDeviceType
 }
 #endregion TransformerType
 
-#region ElementEntity
-internal class ElementEntity : IfcElement
+#region IfcTransportElement
+internal class IfcTransportElement : IfcElement
 {
     public override string KeyWord { get { return ElementEntityKeyword; } }
 
     internal static string ElementEntityKeyword = ResourceStrings.LookupString(31208);
 
-    internal ElementEntity() { }
-    internal ElementEntity(ElementEntity e) : base(e) { }
+    internal IfcTransportElement() { }
+    internal IfcTransportElement(IfcTransportElement e) : base(e) { }
 
     /// <summary>
     /// The object placement is always passed as null.
     /// </summary>
-    internal ElementEntity(IfcProduct ifcproduct, IfcRepresentationItem ifcrepresentationitem, IfcTransportElementType type, List<int> args) :
+    internal IfcTransportElement(IfcProduct ifcproduct, IfcRepresentationItem ifcrepresentationitem, IfcTransportElementType type, List<int> args) :
         base(ifcproduct, type, (IfcObjectPlacement)null, ifcrepresentationitem, args)
     {
     }
 
-    internal static ElementEntity Parse(string strDef)
+    internal static IfcTransportElement Parse(string strDef)
     {
-        ElementEntity p = new ElementEntity();
+        IfcTransportElement p = new IfcTransportElement();
         int p1 = 0;
         ParseFields(p, UtilityIFC.Options.StepSplitter(strDef), ref p1);
         return p;
@@ -602,9 +602,9 @@ internal class ElementEntity : IfcElement
     /// <summary>
     /// No fields beyond those of IfcElement are read, so pos ends where the base parse leaves it.
     /// </summary>
-    internal static void ParseFields(ElementEntity entity, List<string> fieldStrings, ref int pos)
+    internal static void ParseFields(IfcTransportElement entity, List<string> fieldStrings, ref int pos)
     {
         IfcElement.parseFields(entity, fieldStrings, ref pos);
     }
 }
-#endregion ElementEntity
+#endregion IfcTransportElement

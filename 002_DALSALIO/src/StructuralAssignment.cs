@@ -60,7 +60,7 @@ internal class StructuralAssignment : IfcRelConnects
 
 	internal override string STPData()
 	{
-		return base.STPData() + ",#" + UtilityIFC.Options.hft(relatingItemIndex) + ",#" + UtilityIFC.Options.hft(relatedIndex);
+		return base.STPData() + "," + UtilityIFC.Options.hft(relatingItemIndex) + "," + UtilityIFC.Options.hft(relatedIndex);
 	}
 
 	/// <summary>

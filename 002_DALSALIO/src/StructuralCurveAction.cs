@@ -4,23 +4,23 @@ using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
 
-internal class StructuralCurveAction : StructuralLoadItem
+internal class IfcStructuralCurveAction : StructuralLoadItem
 {
     public override string KeyWord { get { return KeyWordText5; } }
 
     internal IfcProjectedOrTrueLengthEnum ProjectedOrTrueLength = IfcProjectedOrTrueLengthEnum.TRUE_LENGTH;
     internal IfcStructuralCurveActivityTypeEnum ActivityType = IfcStructuralCurveActivityTypeEnum.NOTDEFINED;
 
-    internal StructuralCurveAction() { }
+    internal IfcStructuralCurveAction() { }
 
-    internal StructuralCurveAction(StructuralCurveAction orig)
+    internal IfcStructuralCurveAction(IfcStructuralCurveAction orig)
         : base(orig)
     {
         ProjectedOrTrueLength = orig.ProjectedOrTrueLength;
         ActivityType = orig.ActivityType;
     }
 
-    internal StructuralCurveAction(IfcStructuralLoadCase lc, IStepObject SAppliedLoad, NamedStpEntity ge,
+    internal IfcStructuralCurveAction(IfcStructuralLoadCase lc, IStepObject SAppliedLoad, NamedStpEntity ge,
             bool isConstVector, bool isloadTLength, IfcStructuralCurveActivityTypeEnum pt,List<int> actIds) : base(lc,  SAppliedLoad,  ge,
            isConstVector, actIds)
     {
@@ -29,15 +29,15 @@ internal class StructuralCurveAction : StructuralLoadItem
         ActivityType = pt;
     }
 
-    internal static StructuralCurveAction Parse(string strDef)
+    internal static IfcStructuralCurveAction Parse(string strDef)
     {
-        StructuralCurveAction pt = new StructuralCurveAction();
+        IfcStructuralCurveAction pt = new IfcStructuralCurveAction();
         int pos = 0;
         ParseCurveActionFields(pt, UtilityIFC.Options.parseLstFields(strDef), ref pos);
         return pt;
     }
 
-    internal static void ParseCurveActionFields(StructuralCurveAction pt, List<string> arrFields, ref int ipos)
+    internal static void ParseCurveActionFields(IfcStructuralCurveAction pt, List<string> arrFields, ref int ipos)
     {
 
         StructuralLoadItem.ReadValues(pt, arrFields, ref ipos);

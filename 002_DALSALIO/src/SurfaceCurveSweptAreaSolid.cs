@@ -7,7 +7,7 @@ using Rhino.Geometry;
 /// Solid made by sweeping a profile along a directrix curve that lies on a reference surface; only
 /// a plane reference yields geometry.
 /// </summary>
-internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
+internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 {
 	internal static string SurfaceCurveKeyWord = "";
 
@@ -43,11 +43,11 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		}
 	}
 
-	internal SurfaceCurveSweptAreaSolid()
+	internal IfcSurfaceCurveSweptAreaSolid()
 	{
 	}
 
-	internal SurfaceCurveSweptAreaSolid(SurfaceCurveSweptAreaSolid other)
+	internal IfcSurfaceCurveSweptAreaSolid(IfcSurfaceCurveSweptAreaSolid other)
 		: base((DALSALIO.IFC.IfcSweptAreaSolid)other)
 	{
 		CurveId = other.CurveId;
@@ -56,7 +56,7 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		SurfaceId = other.SurfaceId;
 	}
 
-	internal SurfaceCurveSweptAreaSolid(DALSALIO.IFC.IfcProfileDef profile, Plane position, DALSALIO.IFC.IfcCurve directrix, DALSALIO.IFC.IfcSurface referenceSurface, List<int> ids)
+	internal IfcSurfaceCurveSweptAreaSolid(DALSALIO.IFC.IfcProfileDef profile, Plane position, DALSALIO.IFC.IfcCurve directrix, DALSALIO.IFC.IfcSurface referenceSurface, List<int> ids)
 		: base(profile, position, ids)
 	{
 		CurveId = directrix.ann;
@@ -74,7 +74,7 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		SurfaceId = referenceSurface.ann;
 	}
 
-	internal static void ReadSurfaceCurveAttributes(SurfaceCurveSweptAreaSolid entity, List<string> fields, ref int index)
+	internal static void ReadSurfaceCurveAttributes(IfcSurfaceCurveSweptAreaSolid entity, List<string> fields, ref int index)
 	{
 		DALSALIO.IFC.IfcSweptAreaSolid.parseFields(entity, fields, ref index);
 		entity.CurveId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
@@ -85,9 +85,9 @@ internal class SurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		entity.SurfaceId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
 	}
 
-	internal static SurfaceCurveSweptAreaSolid Parse(string strDef)
+	internal static IfcSurfaceCurveSweptAreaSolid Parse(string strDef)
 	{
-		SurfaceCurveSweptAreaSolid solid = new SurfaceCurveSweptAreaSolid();
+		IfcSurfaceCurveSweptAreaSolid solid = new IfcSurfaceCurveSweptAreaSolid();
 		int startIndex = 0;
 		ReadSurfaceCurveAttributes(solid, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
 		return solid;

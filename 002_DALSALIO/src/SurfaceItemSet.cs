@@ -4,15 +4,15 @@ using DALSALIO.Forms;
 /// <summary>
 /// Item set that parses and writes exactly like its base; only the keyword is different.
 /// </summary>
-internal class SurfaceItemSet : ReferencedItemSet
+internal class IfcGeometricCurveSet : DALSALIO.IFC.IfcGeometricSet
 {
     static internal string SurfaceKeyword = ResourceStrings.LookupString(15290);
     override public string KeyWord { get { return SurfaceKeyword; } }
 
-    internal SurfaceItemSet() : base() { }
-    internal SurfaceItemSet(SurfaceItemSet a) : base(a) { }
+    internal IfcGeometricCurveSet() : base() { }
+    internal IfcGeometricCurveSet(IfcGeometricCurveSet a) : base(a) { }
 
-    internal SurfaceItemSet(DALSALIO.IFC.STPModelData model, List<IGeometryProvider> items, List<int> ids)
+    internal IfcGeometricCurveSet(DALSALIO.IFC.STPModelData model, List<IfcGeometricSetSelect> items, List<int> ids)
         : base(model, items, ids) {
         // The check runs after the base constructor has stored the ids; a message is printed for
         // each surface item, and surfaces stay in the set.
@@ -20,9 +20,9 @@ internal class SurfaceItemSet : ReferencedItemSet
             DALSALIO.IFC.IfcSurface ifcSurface = items[i] as DALSALIO.IFC.IfcSurface;
             if (ifcSurface != null) { DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(15357) + ann); } } }
 
-    internal static void ParseSurfaceFields(SurfaceItemSet a, List<string> fields, ref int pos)
+    internal static void ParseSurfaceFields(IfcGeometricCurveSet a, List<string> fields, ref int pos)
     {
-        ReferencedItemSet.ParseFields(a, fields, ref pos);
+        DALSALIO.IFC.IfcGeometricSet.ParseFields(a, fields, ref pos);
     }
-    internal static SurfaceItemSet Parse(string strDef) { SurfaceItemSet res = new SurfaceItemSet(); int pos = 0; ParseSurfaceFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+    internal static IfcGeometricCurveSet Parse(string strDef) { IfcGeometricCurveSet res = new IfcGeometricCurveSet(); int pos = 0; ParseSurfaceFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
 }

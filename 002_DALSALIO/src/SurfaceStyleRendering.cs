@@ -8,7 +8,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Shading extended with the rendering values of a surface style.
 /// </summary>
-internal class SurfaceStyleRendering : IfcSurfaceStyleShading
+internal class IfcSurfaceStyleRendering : IfcSurfaceStyleShading
 {
     #region stp stuff
 
@@ -23,7 +23,7 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
     internal ColourSpecification DiffuseTransmissionColour;
     internal ColourSpecification ReflectionColour;
     internal ColourSpecification SpecularColour;
-    internal IRatioValue SpecularHighlight;
+    internal IfcSpecularHighlightSelect SpecularHighlight;
     internal IfcReflectanceMethodEnum ReflectanceMethod = IfcReflectanceMethodEnum.NOTDEFINED;
 
     internal static string KeyWordText7 = ResourceStrings.LookupString(17934);
@@ -35,9 +35,9 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
     /// <summary>
     /// Leaves all colour specifications null and the reflectance method NOTDEFINED.
     /// </summary>
-    internal SurfaceStyleRendering() { }
+    internal IfcSurfaceStyleRendering() { }
 
-    internal SurfaceStyleRendering(SurfaceStyleRendering i) : base(i)
+    internal IfcSurfaceStyleRendering(IfcSurfaceStyleRendering i) : base(i)
     {
         this.Transparency = i.Transparency;
         // Colour specifications and the highlight are shared with the source, not copied.
@@ -50,8 +50,8 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
         this.ReflectanceMethod = i.ReflectanceMethod;
     }
 
-    internal SurfaceStyleRendering(STPModelData m, Color surface, double transparency, Color diffuseColour, Color transmissionColour,
-        Color reflectionColour, Color specularColour, IRatioValue specularHighlight, IfcReflectanceMethodEnum reflectanceMethod, List<int> genData)
+    internal IfcSurfaceStyleRendering(STPModelData m, Color surface, double transparency, Color diffuseColour, Color transmissionColour,
+        Color reflectionColour, Color specularColour, IfcSpecularHighlightSelect specularHighlight, IfcReflectanceMethodEnum reflectanceMethod, List<int> genData)
         : base(m, surface, genData)
     {
         this.Transparency = transparency;
@@ -76,7 +76,7 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
         this.ReflectanceMethod = reflectanceMethod;
     }
 
-    internal static void ParseFields(SurfaceStyleRendering s, List<string> arrFields, ref int ipos)
+    internal static void ParseFields(IfcSurfaceStyleRendering s, List<string> arrFields, ref int ipos)
     {
         // The shading colour reference comes first, then transparency and the rendering values.
         IfcSurfaceStyleShading.ParseFields(s, arrFields, ref ipos);
@@ -116,11 +116,11 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
             // trailing character before parsing with the invariant culture.
             if (field.StartsWith(ResourceStrings.LookupString(17947)))
             {
-                s.SpecularHighlight = new RatioValue(double.Parse(field.Substring(21, field.Length - 22), CultureInfo.InvariantCulture));
+                s.SpecularHighlight = new IfcSpecularRoughness(double.Parse(field.Substring(21, field.Length - 22), CultureInfo.InvariantCulture));
             }
             else
             {
-                s.SpecularHighlight = new RealValue02(double.Parse(field.Substring(20, field.Length - 21), CultureInfo.InvariantCulture));
+                s.SpecularHighlight = new IfcSpecularExponent(double.Parse(field.Substring(20, field.Length - 21), CultureInfo.InvariantCulture));
             }
         }
 
@@ -132,9 +132,9 @@ internal class SurfaceStyleRendering : IfcSurfaceStyleShading
         }
     }
 
-    internal static new SurfaceStyleRendering Parse(string strDef)
+    internal static new IfcSurfaceStyleRendering Parse(string strDef)
     {
-        SurfaceStyleRendering instance = new SurfaceStyleRendering();
+        IfcSurfaceStyleRendering instance = new IfcSurfaceStyleRendering();
         int parsePosition = 0;
         ParseFields(instance, UtilityIFC.Options.SplitLineFields(strDef), ref parsePosition);
 

@@ -7,7 +7,7 @@ using Rhino;
 using Rhino.DocObjects;
 
 // ABSTRACT SUPER CLASS
-internal abstract class TaggedIfcObject : IfcObject {
+internal abstract partial class IfcControl : IfcObject {
   public string Tag {
     get { return tagValue == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.DecodeString(tagValue); }
     // The tag is stripped of the delimiter string before encoding, so a stored value cannot end
@@ -16,25 +16,25 @@ internal abstract class TaggedIfcObject : IfcObject {
   }
   internal string tagValue = ResourceStrings.LookupString(6139);
   internal List<RelAssignsToActor> OwnedRelations = new List<RelAssignsToActor>();
-  protected TaggedIfcObject() : base() { }
-  protected TaggedIfcObject(TaggedIfcObject a) : base(a) {
+  protected IfcControl() : base() { }
+  protected IfcControl(IfcControl a) : base(a) {
     tagValue = a.tagValue;
   }
-  protected TaggedIfcObject(STPModelData a, List<int> b): base(a, b) {
+  protected IfcControl(STPModelData a, List<int> b): base(a, b) {
     // Only the two NotAssigned model views are accepted; any other view throws.
     if (modelData.ModelViewDefinition != ModelView.Ifc4NotAssigned) {
       if (modelData.ModelViewDefinition != ModelView.If2x3NotAssigned)
         throw new Exception(ResourceStrings.LookupString(6052) + a.IFCModelView.ToString());
     }
   }
-  protected static void ParseTagFields(TaggedIfcObject a, List<string> b, ref int c) {
-    TaggedIfcObject f = a;
+  protected static void ParseTagFields(IfcControl a, List<string> b, ref int c) {
+    IfcControl f = a;
     List<string> g = b;
     IfcObject.parseFields(f, g, ref c);
     // The tag field is read here only for schemas other than IFC4; ReferenceEntity reads it for
     // IFC4.
     if (UtilityIFC.ModelData.SchemaVersion != Schema.if4) {
-      TaggedIfcObject i = a;
+      IfcControl i = a;
       List<string> j = b;
       int d;
       c = (d = c) + 1;

@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Tagged object carrying one label field after the tag fields.
 /// </summary>
-internal class TextLabelEntity : TaggedIfcObject
+internal class TextLabelEntity : IfcControl
 {
  #region Constants
 
@@ -40,7 +40,7 @@ internal class TextLabelEntity : TaggedIfcObject
 
  internal static void ParseFields(TextLabelEntity instance, List<string> fieldStrings, ref int currIndex)
  {
-  TaggedIfcObject.ParseTagFields(instance, fieldStrings, ref currIndex);
+  IfcControl.ParseTagFields(instance, fieldStrings, ref currIndex);
   // The field is kept raw, with no quote stripping or "$" handling.
   instance.LabelText = fieldStrings[currIndex++];
  }

@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 /// <summary>
 /// Tagged object carrying one text field after the tag fields.
 /// </summary>
-internal class TextValueEntity : TaggedIfcObject
+internal class TextValueEntity : IfcControl
 {
  #region Constants
 
@@ -40,7 +40,7 @@ internal class TextValueEntity : TaggedIfcObject
 
  internal static void ParseFields(TextValueEntity instance, List<string> fieldStrings, ref int currIndex)
  {
-  TaggedIfcObject.ParseTagFields(instance, fieldStrings, ref currIndex);
+  IfcControl.ParseTagFields(instance, fieldStrings, ref currIndex);
   // The field is kept as written, quotes included, so STPData can write it back unchanged.
   instance.TextValue = fieldStrings[currIndex++];
  }

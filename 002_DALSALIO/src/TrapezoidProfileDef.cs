@@ -4,7 +4,7 @@ using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
 
-internal class TrapezoidProfileDef : IfcParameterizedProfileDef
+internal class IfcTrapeziumProfileDef : IfcParameterizedProfileDef
 {
     internal double BottomWidth;
     internal double TopWidth;
@@ -18,9 +18,9 @@ internal class TrapezoidProfileDef : IfcParameterizedProfileDef
             return KeyWordText;
         }
     }
-    internal TrapezoidProfileDef() : base() { }
+    internal IfcTrapeziumProfileDef() : base() { }
 
-    internal TrapezoidProfileDef(TrapezoidProfileDef a) : base(a)
+    internal IfcTrapeziumProfileDef(IfcTrapeziumProfileDef a) : base(a)
     {
         BottomWidth = a.BottomWidth;
         TopWidth = a.TopWidth;
@@ -28,7 +28,7 @@ internal class TrapezoidProfileDef : IfcParameterizedProfileDef
         TopOffset = a.TopOffset;
     }
 
-    internal TrapezoidProfileDef(STPModelData a, string name, List<int> curves) : base(a, name, curves)
+    internal IfcTrapeziumProfileDef(STPModelData a, string name, List<int> curves) : base(a, name, curves)
     {
         // Only the two unassigned model views accept this profile; any other view throws, so
         // construction fails rather than producing a record outside the view.
@@ -40,7 +40,7 @@ internal class TrapezoidProfileDef : IfcParameterizedProfileDef
         }
     }
 
-    internal static void ParseFields(TrapezoidProfileDef instance, List<string> fields, ref int fieldIndex)
+    internal static void ParseFields(IfcTrapeziumProfileDef instance, List<string> fields, ref int fieldIndex)
     {
         IfcParameterizedProfileDef.parseFields(instance, fields, ref fieldIndex);
         // The four dimensions follow the inherited fields in this fixed order, which STPData
@@ -53,13 +53,13 @@ internal class TrapezoidProfileDef : IfcParameterizedProfileDef
     }
 
     /// <summary>
-    /// Parsing a line from a STEP Physical File to construct an <seealso cref="TrapezoidProfileDef"/>.
+    /// Parsing a line from a STEP Physical File to construct an <seealso cref="IfcTrapeziumProfileDef"/>.
     /// </summary>
-    /// <param name="strDef"> String defining the <seealso cref="TrapezoidProfileDef"/> segment from STEP Physical File</param>
-    /// <returns> The <seealso cref="TrapezoidProfileDef"/> corresponding to <c>strDef</c></returns>
-    internal static TrapezoidProfileDef Parse(string strDef)
+    /// <param name="strDef"> String defining the <seealso cref="IfcTrapeziumProfileDef"/> segment from STEP Physical File</param>
+    /// <returns> The <seealso cref="IfcTrapeziumProfileDef"/> corresponding to <c>strDef</c></returns>
+    internal static IfcTrapeziumProfileDef Parse(string strDef)
     {
-        TrapezoidProfileDef a = new TrapezoidProfileDef();
+        IfcTrapeziumProfileDef a = new IfcTrapeziumProfileDef();
         int fieldIndex = 0;
 
 

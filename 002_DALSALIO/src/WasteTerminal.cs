@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 /// Implementation of IfcWasteTerminal entity.
 /// <para>The IfcWasteTerminal defines an endpoint of a waste (sullage and foul) flow system (sanitation system).</para>
 /// </summary>
-class WasteTerminal : IfcFlowTerminal
+class IfcWasteTerminal : IfcFlowTerminal
 {
     /// <summary>
     /// NOTDEFINED is written as a separate token, not as the enum name.
@@ -33,14 +33,14 @@ class WasteTerminal : IfcFlowTerminal
         get { return PredefinedTypeValue; }
         set { PredefinedTypeValue = value; }
     }
-    internal WasteTerminal() : base() { }
+    internal IfcWasteTerminal() : base() { }
 
-    internal WasteTerminal(WasteTerminal a)
+    internal IfcWasteTerminal(IfcWasteTerminal a)
         : base(a)
     {
         this.PredefinedTypeValue = a.PredefinedTypeValue;
     }
-    internal WasteTerminal(IfcProduct a, WasteTerminalType b, IfcRepresentationItem c,
+    internal IfcWasteTerminal(IfcProduct a, WasteTerminalType b, IfcRepresentationItem c,
         List<int> d)
         : base(a, (IfcFlowTerminalType)b, null, c, d) { }
     /// <summary>
@@ -48,16 +48,16 @@ class WasteTerminal : IfcFlowTerminal
     /// marker, returns and keeps NOTDEFINED. The first and last characters are stripped, so ".X."
     /// becomes "X". An unknown name throws.
     /// </summary>
-    internal static void ReadFields(WasteTerminal a, List<string> b, ref int c)
+    internal static void ReadFields(IfcWasteTerminal a, List<string> b, ref int c)
     {
         IfcFlowTerminal.ReadTerminalFields(a, b, ref c);
         string d; if ((d = b[c++])[0] != '.') return;
         a.PredefinedTypeValue = (IfcWasteTerminalTypeEnum)System.Enum.Parse(typeof(IfcWasteTerminalTypeEnum), d.Substring(1, d.Length - 2));
     }
-    internal static WasteTerminal Parse(string strDef)
+    internal static IfcWasteTerminal Parse(string strDef)
     {
         int i;
-        WasteTerminal rv = new WasteTerminal();
+        IfcWasteTerminal rv = new IfcWasteTerminal();
 
         for (i = 0; i < 1; i++)
             ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using DALSALIO.IFC;
 using System;
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// The twelve values are read and written strictly in declaration order. The style id sits between
 /// the eighth and ninth values, and the last three exist only for schemas after IFC2x3.
 /// </summary>
-class WindowLining : PropertyDefinitionBase
+class IfcWindowLiningProperties : PropertyDefinitionBase
 {
     internal double FirstValue;
     internal double SecondValue;
@@ -26,9 +28,9 @@ class WindowLining : PropertyDefinitionBase
     {
         get { return WindowLiningKeyWord; }
     }
-    internal WindowLining() : base() { }
+    internal IfcWindowLiningProperties() : base() { }
 
-    internal WindowLining(WindowLining a) : base(a)
+    internal IfcWindowLiningProperties(IfcWindowLiningProperties a) : base(a)
     {
         this.FirstValue = a.FirstValue;
         this.SecondValue = a.SecondValue;
@@ -43,7 +45,7 @@ class WindowLining : PropertyDefinitionBase
         this.TenthValue = a.TenthValue;
         this.EleventhValue = a.EleventhValue;
     }
-    internal WindowLining(STPModelData a, string b, double c, double d, double e, double f,
+    internal IfcWindowLiningProperties(STPModelData a, string b, double c, double d, double e, double f,
         double g, double h, double i, double l, double m, double n, double o,
         List<int> p) : base(a, b, p)
     {
@@ -62,17 +64,17 @@ class WindowLining : PropertyDefinitionBase
         this.TenthValue = n;
         this.EleventhValue = o;
     }
-    internal static WindowLining Parse(string strDef)
+    internal static IfcWindowLiningProperties Parse(string strDef)
     {
         int i;
-        WindowLining rv = new WindowLining();
+        IfcWindowLiningProperties rv = new IfcWindowLiningProperties();
 
         for (i = 0; i < 1; i++)
             ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
 
         return rv;
     }
-    internal static void ReadFields(WindowLining a, List<string> b, ref int c)
+    internal static void ReadFields(IfcWindowLiningProperties a, List<string> b, ref int c)
     {
         IfcPropertySetDefinition.ReadFields(a, b, ref c);
         a.FirstValue = UtilityIFC.Options.hgf(b[c++]);
@@ -113,4 +115,5 @@ class WindowLining : PropertyDefinitionBase
             ));
     }
     internal static string WindowLiningKeyWord = ResourceStrings.LookupString(31248);
+}
 }

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using DALSALIO.IFC;
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// The field order is: operation, position, two sizes, style id. STPData writes in this same order.
 /// </summary>
-class WindowPanel : PropertyDefinitionBase
+class IfcWindowPanelProperties : PropertyDefinitionBase
 {
     internal IfcWindowPanelOperationEnum OperationType;
     internal IfcWindowPanelPositionEnum PositionType;
@@ -19,9 +21,9 @@ class WindowPanel : PropertyDefinitionBase
     {
         get { return WindowPanelKeyWord; }
     }
-    internal WindowPanel() : base() { }
+    internal IfcWindowPanelProperties() : base() { }
 
-    internal WindowPanel(WindowPanel a) : base(a)
+    internal IfcWindowPanelProperties(IfcWindowPanelProperties a) : base(a)
     {
         this.OperationType = a.OperationType;
         this.PositionType = a.PositionType;
@@ -29,7 +31,7 @@ class WindowPanel : PropertyDefinitionBase
         this.SecondSize = a.SecondSize;
         this.ShapeAspectStyleId = a.ShapeAspectStyleId;
     }
-    internal WindowPanel(STPModelData a, string b, IfcWindowPanelOperationEnum c, IfcWindowPanelPositionEnum d,
+    internal IfcWindowPanelProperties(STPModelData a, string b, IfcWindowPanelOperationEnum c, IfcWindowPanelPositionEnum d,
         double e, double f, List<int> g) : base(a, b, g)
     {
         this.OperationType = c;
@@ -37,10 +39,10 @@ class WindowPanel : PropertyDefinitionBase
         this.FirstSize = e;
         this.SecondSize = f;
     }
-    internal static WindowPanel Parse(string strDef)
+    internal static IfcWindowPanelProperties Parse(string strDef)
     {
         int i;
-        WindowPanel rv = new WindowPanel();
+        IfcWindowPanelProperties rv = new IfcWindowPanelProperties();
 
         for (i = 0; i < 1; i++)
             ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
@@ -51,7 +53,7 @@ class WindowPanel : PropertyDefinitionBase
     /// Both enums are required. An unset or unknown token throws from Enum.Parse, unlike the
     /// window's tolerant reading.
     /// </summary>
-    internal static void ReadFields(WindowPanel a, List<string> b, ref int c)
+    internal static void ReadFields(IfcWindowPanelProperties a, List<string> b, ref int c)
     {
         IfcPropertySetDefinition.ReadFields(a, b, ref c);
         a.OperationType = (IfcWindowPanelOperationEnum)System.Enum.Parse(typeof(IfcWindowPanelOperationEnum),
@@ -71,4 +73,5 @@ class WindowPanel : PropertyDefinitionBase
             ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ShapeAspectStyleId);
     }
     internal static string WindowPanelKeyWord = ResourceStrings.LookupString(31242);
+}
 }

@@ -55,7 +55,7 @@ internal interface IDateStamped : DALSALIO.IFC.IfcInterface
     DateTime Date { get; }
 }
 
-internal interface IGeometryProvider : DALSALIO.IFC.IfcInterface
+internal interface IfcGeometricSetSelect : DALSALIO.IFC.IfcInterface
 {
     /// <summary>
     /// The precise flag picks between exact geometry and a cheaper approximation.

@@ -5,13 +5,13 @@ using DALSALIO.IFC;
 
 using UtilityIFC = DALSALIO.IFC.UtilityIFC;
 
-internal class DuctFitting : PortedFlowElement
+internal class IfcDuctFitting : PortedFlowElement
 {
   public override string KeyWord
   {
     // IFC2X3 falls back to the base keyword because that schema has no separate fitting keyword
     // here.
-    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? DuctFitting.DuctFittingKeyword : base.KeyWord; }
+    get { return ModelContext.ExportFlag != Schema.IFC2X3 ? IfcDuctFitting.DuctFittingKeyword : base.KeyWord; }
   }
 
   /// <summary>
@@ -26,15 +26,15 @@ internal class DuctFitting : PortedFlowElement
 
   internal IfcDuctFittingTypeEnum FittingTypeValue = IfcDuctFittingTypeEnum.NOTDEFINED;
 
-  internal DuctFitting() : base() { }
+  internal IfcDuctFitting() : base() { }
 
-  internal DuctFitting(DuctFitting other)
+  internal IfcDuctFitting(IfcDuctFitting other)
     : base(other)
   {
     FittingTypeValue = other.FittingTypeValue;
   }
 
-  internal DuctFitting(IfcProduct container, DuctFittingType type, IfcRepresentationItem item, IfcDistributionSystem system, List<int> genData)
+  internal IfcDuctFitting(IfcProduct container, IfcDuctFittingType type, IfcRepresentationItem item, IfcDistributionSystem system, List<int> genData)
     : base(container, type, item, system, genData)
   {
   }
@@ -43,7 +43,7 @@ internal class DuctFitting : PortedFlowElement
   /// The predefined type is the last field and is parsed only when it starts with a dot. A "$" or
   /// other unset value leaves NOTDEFINED. An empty field would throw on s[0].
   /// </summary>
-  internal static void ParseFittingFields(DuctFitting fitting, List<String> fields, ref int pos)
+  internal static void ParseFittingFields(IfcDuctFitting fitting, List<String> fields, ref int pos)
   {
     IfcDistributionFlowElement.ReadFields(fitting, fields, ref pos);
     String s = fields[pos++];
@@ -52,9 +52,9 @@ internal class DuctFitting : PortedFlowElement
       fitting.FittingTypeValue = (IfcDuctFittingTypeEnum)Enum.Parse(typeof(IfcDuctFittingTypeEnum), s.Substring(1, s.Length - 2));
   }
 
-  internal static DuctFitting Parse(string strDef)
+  internal static IfcDuctFitting Parse(string strDef)
   {
-    DuctFitting ifcductfitting = new DuctFitting();
+    IfcDuctFitting ifcductfitting = new IfcDuctFitting();
     int ist_scope = 0;
 
     ParseFittingFields(ifcductfitting, UtilityIFC.Options.hfp(strDef), ref ist_scope);
@@ -66,18 +66,18 @@ internal class DuctFitting : PortedFlowElement
   {
     return
       base.STPData() +
-      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : FittingTypeValue == IfcDuctFittingTypeEnum.NOTDEFINED ? "$" :
-        UtilityIFC.Options.hft + FittingTypeValue.ToString() + UtilityIFC.Options.hft);
+      (ModelContext.ExportFlag == Schema.IFC2X3 ? "" : FittingTypeValue == IfcDuctFittingTypeEnum.NOTDEFINED ? ",$" :
+        ",." + FittingTypeValue.ToString() + ".");
   }
 
-  internal static string DuctFittingKeyword = "IFCDUCTFITTINGTYPE";
+  internal static string DuctFittingKeyword = "IFCDUCTFITTING";
 }
 
-internal class DuctFittingType : CableCarrierFittingTypeBase
+internal class IfcDuctFittingType : CableCarrierFittingTypeBase
 {
   public override string KeyWord
   {
-    get { return DuctFittingType.DuctFittingTypeKeyword; }
+    get { return IfcDuctFittingType.DuctFittingTypeKeyword; }
   }
 
   /// <summary>
@@ -92,15 +92,15 @@ internal class DuctFittingType : CableCarrierFittingTypeBase
 
   internal IfcDuctFittingTypeEnum PredefinedTypeValue = IfcDuctFittingTypeEnum.NOTDEFINED;
 
-  internal DuctFittingType() : base() { }
+  internal IfcDuctFittingType() : base() { }
 
-  internal DuctFittingType(DuctFittingType other)
+  internal IfcDuctFittingType(IfcDuctFittingType other)
     : base(other)
   {
     PredefinedTypeValue = other.PredefinedTypeValue;
   }
 
-  internal DuctFittingType(STPModelData model, string name, IfcDuctFittingTypeEnum type, List<int> genData)
+  internal IfcDuctFittingType(STPModelData model, string name, IfcDuctFittingTypeEnum type, List<int> genData)
     : base(model, name, genData)
   {
     PredefinedTypeValue = type;
@@ -110,24 +110,24 @@ internal class DuctFittingType : CableCarrierFittingTypeBase
   /// Here the type field is always parsed, with delimiters stripped, so an unset "$" makes
   /// Enum.Parse throw.
   /// </summary>
-  internal static void ParseFittingTypeFields(DuctFittingType fittingType, List<String> fields, ref int pos)
+  internal static void ParseFittingTypeFields(IfcDuctFittingType fittingType, List<String> fields, ref int pos)
   {
     CableCarrierFittingTypeBase.ParseTypeBaseFields(fittingType, fields, ref pos);
     fittingType.PredefinedTypeValue = (IfcDuctFittingTypeEnum)Enum.Parse(typeof(IfcDuctFittingTypeEnum), fields[pos++].Replace(".", ""));
   }
 
-  internal static DuctFittingType Parse(string strDef)
+  internal static IfcDuctFittingType Parse(string strDef)
   {
-    DuctFittingType fittingType = new DuctFittingType();
+    IfcDuctFittingType fittingType = new IfcDuctFittingType();
     int pos = 0;
-    DuctFittingType.ParseFittingTypeFields(fittingType, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctFittingType.ParseFittingTypeFields(fittingType, UtilityIFC.Options.hfp(strDef), ref pos);
     return fittingType;
   }
 
   internal override string STPData()
   {
     // Always written, including NOTDEFINED, because type records carry the field in every schema.
-    return base.STPData() + UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft;
+    return base.STPData() + ",." + PredefinedTypeValue.ToString() + ".";
   }
   internal static string DuctFittingTypeKeyword = "IFCDUCTFITTINGTYPE";
 }

@@ -9,7 +9,7 @@ using Rhino.Geometry;
 using Rhino.Collections;
 
 
-internal class VoidedFacetedBrep : IfcFacetedBrep
+internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
 {
     #region Properties
     public override string KeyWord
@@ -25,13 +25,13 @@ internal class VoidedFacetedBrep : IfcFacetedBrep
 
     #region Constructors
 
-    internal VoidedFacetedBrep() : base() { }
+    internal IfcFacetedBrepWithVoids() : base() { }
     /// <summary>
     /// Copies the id list, so changing the shells of the copy does not change the original.
     /// </summary>
-    internal VoidedFacetedBrep(VoidedFacetedBrep other) : base(other) { this.ShellIds = new List<int>(other.ShellIds.ToArray()); }
-    internal VoidedFacetedBrep(IfcClosedShell outer, List<IfcClosedShell> voids, List<int> genData) : base(outer, genData) { this.ShellIds = voids.ConvertAll<int>(shell => shell.ann); }
-    internal VoidedFacetedBrep(STPModelData model, Rhino.Geometry.Mesh mesh, List<IfcClosedShell> voids, List<int> genData) : base(model, mesh, genData)
+    internal IfcFacetedBrepWithVoids(IfcFacetedBrepWithVoids other) : base(other) { this.ShellIds = new List<int>(other.ShellIds.ToArray()); }
+    internal IfcFacetedBrepWithVoids(IfcClosedShell outer, List<IfcClosedShell> voids, List<int> genData) : base(outer, genData) { this.ShellIds = voids.ConvertAll<int>(shell => shell.ann); }
+    internal IfcFacetedBrepWithVoids(STPModelData model, Rhino.Geometry.Mesh mesh, List<IfcClosedShell> voids, List<int> genData) : base(model, mesh, genData)
     {
         for (int i = 0; i < voids.Count; i++)
         {
@@ -42,15 +42,15 @@ internal class VoidedFacetedBrep : IfcFacetedBrep
 
     #region Methods
 
-    internal static new VoidedFacetedBrep Parse(string strDef)
+    internal static new IfcFacetedBrepWithVoids Parse(string strDef)
     {
-        VoidedFacetedBrep brep = new VoidedFacetedBrep();
+        IfcFacetedBrepWithVoids brep = new IfcFacetedBrepWithVoids();
         int pos = 0;
         ParseShellIds(brep, UtilityIFC.Options.hfp(strDef), ref pos);
         return brep;
     }
 
-    internal static void ParseShellIds(VoidedFacetedBrep brep, List<string> fields, ref int pos)
+    internal static void ParseShellIds(IfcFacetedBrepWithVoids brep, List<string> fields, ref int pos)
     {
         IfcManifoldSolidBrep.ReadBrepFields(brep, fields, ref pos);
         // The void shell ids come in the field that follows the ordinary brep fields, so this read
@@ -123,7 +123,7 @@ internal class VoidedFacetedBrep : IfcFacetedBrep
 
 
 
-internal class FixedReferenceSweptAreaSolid : IfcSweptAreaSolid
+internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
 {
 
     #region Properties
@@ -156,8 +156,8 @@ internal class FixedReferenceSweptAreaSolid : IfcSweptAreaSolid
 
     #region Constructors
 
-    internal FixedReferenceSweptAreaSolid() : base() { }
-    internal FixedReferenceSweptAreaSolid(FixedReferenceSweptAreaSolid other) : base(other)
+    internal IfcFixedReferenceSweptAreaSolid() : base() { }
+    internal IfcFixedReferenceSweptAreaSolid(IfcFixedReferenceSweptAreaSolid other) : base(other)
     {
         this.CurveId = other.CurveId;
         this.StartParam = other.StartParam;
@@ -168,8 +168,8 @@ internal class FixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     /// Finds a matching direction or makes a new one, so the same reference vector can be shared
     /// instead of being written twice.
     /// </summary>
-    internal FixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcBoundedCurve directrix, Vector3d fixedReference, List<int> genData) : this(profile, directrix, IfcDirection.FindOrCreate(profile.anr, fixedReference, genData), genData) { }
-    internal FixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcCurve directrix, IfcDirection fixedReference, List<int> genData) : base(profile, Rhino.Geometry.Plane.WorldXY, genData)
+    internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcBoundedCurve directrix, Vector3d fixedReference, List<int> genData) : this(profile, directrix, IfcDirection.FindOrCreate(profile.anr, fixedReference, genData), genData) { }
+    internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcCurve directrix, IfcDirection fixedReference, List<int> genData) : base(profile, Rhino.Geometry.Plane.WorldXY, genData)
     {
         this.CurveId = directrix.ann;
         this.DirectionId = fixedReference.ann;
@@ -178,7 +178,7 @@ internal class FixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     #endregion
 
     #region Methods
-    internal static void ParseFields(FixedReferenceSweptAreaSolid solid, List<string> fields, ref int pos)
+    internal static void ParseFields(IfcFixedReferenceSweptAreaSolid solid, List<string> fields, ref int pos)
     {
         IfcSweptAreaSolid.parseFields(solid, fields, ref pos);
         solid.CurveId = UtilityIFC.Options.hfs(fields[pos++]);
@@ -188,9 +188,9 @@ internal class FixedReferenceSweptAreaSolid : IfcSweptAreaSolid
         solid.EndParam = double.Parse(fields[pos++], ggBasic.NumberInfo);
         solid.DirectionId = UtilityIFC.Options.hfs(fields[pos++]);
     }
-    internal static FixedReferenceSweptAreaSolid Parse(string strDef)
+    internal static IfcFixedReferenceSweptAreaSolid Parse(string strDef)
     {
-        FixedReferenceSweptAreaSolid solid = new FixedReferenceSweptAreaSolid();
+        IfcFixedReferenceSweptAreaSolid solid = new IfcFixedReferenceSweptAreaSolid();
         int pos = 0;
         ParseFields(solid, UtilityIFC.Options.hfp(strDef), ref pos);
         return solid;

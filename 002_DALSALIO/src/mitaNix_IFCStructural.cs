@@ -5,60 +5,66 @@ using Rhino.ApplicationSettings;
 
 using DALSALIO.IFC;
 
-internal class MeasureValue2
+namespace DALSALIO.IFC
 {
-    internal bool BoolValue;
-    internal DerivedMeasure03 Value;
+public abstract partial class IfcBoundaryCondition
+{
+    internal class IfcLinearStiffOrF
+    {
+        internal bool BoolValue;
+        internal IfcLinearStiffnessMeasure Value;
 
-    internal MeasureValue2(bool b)
-    {
-        BoolValue = b;
-    }
-    internal MeasureValue2(double d)
-    {
-        Value = new DerivedMeasure03(d);
-    }
-    internal MeasureValue2(DerivedMeasure03 m)
-    {
-        Value = m;
-    }
-    internal static MeasureValue2 Parse(string str)
-    {
-        // Checks run in order: the unset marker gives null, then the typed forms, then a logical
-        // token, and anything else is read as a plain number.
-        if (str == ResourceStrings.LookupString(6139))
-            return null;
-        else if (str.StartsWith(ResourceStrings.LookupString(16595)))
-            return new MeasureValue2(((IfcBoolean)STPEntity.any(str)).hai);
-        else if (str.StartsWith(ResourceStrings.LookupString(17438)))
-            return new MeasureValue2((DerivedMeasure03)STPEntity.anw(str));
-        else if (str.StartsWith(ResourceStrings.LookupString(8080)))
-            return new MeasureValue2(UtilityIFC.Options.hgj(str));
-        else
+        internal IfcLinearStiffOrF(bool b)
         {
-            double d = UtilityIFC.Options.hgf(str);
-            double tol = UtilityIFC.ModelData.Tolerance;
-            // Under schema 0, values within tolerance of -1 or 0 also set a boolean, while still
-            // keeping the number in Value.
-            if ((int)UtilityIFC.ModelData.IFCSchema == 0)
+            BoolValue = b;
+        }
+        internal IfcLinearStiffOrF(double d)
+        {
+            Value = new IfcLinearStiffnessMeasure(d);
+        }
+        internal IfcLinearStiffOrF(IfcLinearStiffnessMeasure m)
+        {
+            Value = m;
+        }
+        internal static IfcLinearStiffOrF Parse(string str)
+        {
+            // Checks run in order: the unset marker gives null, then the typed forms, then a logical
+            // token, and anything else is read as a plain number.
+            if (str == ResourceStrings.LookupString(6139))
+                return null;
+            else if (str.StartsWith(ResourceStrings.LookupString(16595)))
+                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.any(str)).hai);
+            else if (str.StartsWith(ResourceStrings.LookupString(17438)))
+                return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.anw(str));
+            else if (str.StartsWith(ResourceStrings.LookupString(8080)))
+                return new IfcLinearStiffOrF(UtilityIFC.Options.hgj(str));
+            else
             {
-                if (Math.Abs(d + 1.0) < tol)
-                    return new MeasureValue2(true) { Value = new DerivedMeasure03(-1.0) };
-                if (Math.Abs(d) < tol)
-                    return new MeasureValue2(false) { Value = new DerivedMeasure03(0.0) };
+                double d = UtilityIFC.Options.hgf(str);
+                double tol = UtilityIFC.ModelData.Tolerance;
+                // Under schema 0, values within tolerance of -1 or 0 also set a boolean, while still
+                // keeping the number in Value.
+                if ((int)UtilityIFC.ModelData.IFCSchema == 0)
+                {
+                    if (Math.Abs(d + 1.0) < tol)
+                        return new IfcLinearStiffOrF(true) { Value = new IfcLinearStiffnessMeasure(-1.0) };
+                    if (Math.Abs(d) < tol)
+                        return new IfcLinearStiffOrF(false) { Value = new IfcLinearStiffnessMeasure(0.0) };
+                }
+                return new IfcLinearStiffOrF(new IfcLinearStiffnessMeasure(d));
             }
-            return new MeasureValue2(new DerivedMeasure03(d));
+        }
+        public override string ToString()
+        {
+            // Value takes priority, so the boolean form is written only when no measure was set, as
+            // with the bool-only constructor.
+            if (Value != null)
+                return Value.ToString();
+            else
+                return ResourceStrings.LookupString(5922) + UtilityIFC.Options.hgk(BoolValue) + ResourceStrings.LookupString(5920);
         }
     }
-    public override string ToString()
-    {
-        // Value takes priority, so the boolean form is written only when no measure was set, as
-        // with the bool-only constructor.
-        if (Value != null)
-            return Value.ToString();
-        else
-            return ResourceStrings.LookupString(5922) + UtilityIFC.Options.hgk(BoolValue) + ResourceStrings.LookupString(5920);
-    }
+}
 }
 
 internal class SimpleValue

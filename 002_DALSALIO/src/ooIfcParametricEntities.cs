@@ -11,7 +11,7 @@ using DALSALIO.IFC;
 /// A named measurement definition with an index reference, a dimension and four flags. Description
 /// and Tag default to the 6139 string, which also acts as the "not set" marker when writing.
 /// </summary>
-internal class MeasureDefinition : STPEntity, IIndexedEntity, IfcInterface
+internal class MeasureDefinition : ParametricValueSelect, IfcInterface
 {
     internal string Name5;
     internal int ReferenceIndex;
@@ -152,7 +152,7 @@ internal class MeasureDefinition : STPEntity, IIndexedEntity, IfcInterface
 /// A named value with an optional unit reference. Parse and STPData share the same four-field
 /// order: name, description, value, unit index.
 /// </summary>
-internal class MeasureValue : STPEntity, IIndexedEntity, IfcInterface
+internal class MeasureValue : ParametricValueSelect, IfcInterface
 {
     internal string Name6;
     internal IfcValue Value;
@@ -242,11 +242,13 @@ internal class MeasureValue : STPEntity, IIndexedEntity, IfcInterface
     #endregion
 }
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// An operator applied to lists of input and output indices. The operator name is stored as the
 /// enum member name.
 /// </summary>
-internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
+internal class IfcParametricFormula : ParametricValueSelect, IfcInterface
 {
     internal string Name7;
     internal IfcParametricOperatorEnum Operator;
@@ -262,7 +264,7 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
     }
     #region Constructor
 
-    internal OperatorExpression()
+    internal IfcParametricFormula()
     {
     }
 
@@ -270,7 +272,7 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
     /// Inputs and Outputs are copied into new lists, so changing the copy's lists never alters the
     /// source.
     /// </summary>
-    internal OperatorExpression(OperatorExpression other)
+    internal IfcParametricFormula(IfcParametricFormula other)
     {
         this.Name7 = other.Name7;
         this.Description = other.Description;
@@ -281,7 +283,7 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
         this.IsValid = other.IsValid;
     }
 
-    internal OperatorExpression(STPModelData model, string name, string description, List<IIndexedEntity> inputs, List<IIndexedEntity> outputs, IfcParametricOperatorEnum op, string label, bool isValid, List<int> _inverseIndices)
+    internal IfcParametricFormula(STPModelData model, string name, string description, List<IIfcParametricValueSelect> inputs, List<IIfcParametricValueSelect> outputs, IfcParametricOperatorEnum op, string label, bool isValid, List<int> _inverseIndices)
         : base(model, _inverseIndices)
     {
         if ((!string.IsNullOrEmpty(name)))
@@ -296,11 +298,11 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
         // one.
         if ((inputs != null && inputs.Count > 0))
         {
-            this.Inputs = inputs.ConvertAll<int>(delegate (IIndexedEntity e) { return e.Index; });
+            this.Inputs = inputs.ConvertAll<int>(delegate (IIfcParametricValueSelect e) { return e.Index; });
         }
         // Each entity is reduced to its Index at construction. Later changes to those entities do
         // not update the stored numbers.
-        this.Outputs = outputs.ConvertAll<int>(delegate (IIndexedEntity e) { return e.Index; });
+        this.Outputs = outputs.ConvertAll<int>(delegate (IIfcParametricValueSelect e) { return e.Index; });
         this.Operator = op;
         if ((!string.IsNullOrEmpty(label)))
         {
@@ -312,18 +314,18 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
     #endregion
     #region Parse Methods
 
-    internal static OperatorExpression Parse(string strDef)
+    internal static IfcParametricFormula Parse(string strDef)
     {
-        OperatorExpression ent = new OperatorExpression();
+        IfcParametricFormula ent = new IfcParametricFormula();
         int pos = 0;
-        OperatorExpression.ReadFields(ent, UtilityIFC.Options.SplitLineToArray(strDef), ref pos);
+        IfcParametricFormula.ReadFields(ent, UtilityIFC.Options.SplitLineToArray(strDef), ref pos);
         return ent;
     }
 
     /// <summary>
     /// Six tokens are consumed: name, description, inputs, outputs, operator and validity.
     /// </summary>
-    internal static void ReadFields(OperatorExpression ent, List<string> param, ref int pos)
+    internal static void ReadFields(IfcParametricFormula ent, List<string> param, ref int pos)
     {
         ent.Name7 = param[pos++].Replace(ResourceStrings.LookupString(6137), "");
         ent.Description = param[pos++].Replace(ResourceStrings.LookupString(6137), "");
@@ -353,6 +355,7 @@ internal class OperatorExpression : STPEntity, IIndexedEntity, IfcInterface
     }
 
     #endregion
+}
 }
 
 /// <summary>
@@ -385,10 +388,10 @@ internal class ItemCollection : STPEntity
     }
 
     /// <summary>
-    /// Items are stored by EntityIndex, not by IIndexedEntity.Index. A null items list leaves the
+    /// Items are stored by EntityIndex, not by IIfcParametricValueSelect.Index. A null items list leaves the
     /// default empty list.
     /// </summary>
-    internal ItemCollection(STPModelData model, string name, string description, IMeasureMarker marker, List<OperatorExpression> items, List<int> _inverseIndices)
+    internal ItemCollection(STPModelData model, string name, string description, IMeasureMarker marker, List<IfcParametricFormula> items, List<int> _inverseIndices)
         : base(model, _inverseIndices)
     {
         if ((!string.IsNullOrEmpty(name)))
@@ -405,7 +408,7 @@ internal class ItemCollection : STPEntity
         }
         if ((items != null))
         {
-            this.ItemIndices = items.ConvertAll<int>(delegate (OperatorExpression e) { return e.EntityIndex; });
+            this.ItemIndices = items.ConvertAll<int>(delegate (IfcParametricFormula e) { return e.EntityIndex; });
         }
     }
 

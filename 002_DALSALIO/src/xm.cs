@@ -63,12 +63,12 @@ internal class Valve : FlowElementSubType
 
     /// <summary>
     /// The 2x3 schema has no predefined type attribute, so nothing is appended. Otherwise
-    /// NOTDEFINED is written as "$" and any other value as ".'NAME'.".
+    /// NOTDEFINED is written as "$" and any other value as ".NAME.", after a comma.
     /// </summary>
     internal override string STPData()
     {
         string vat = (Schema.ifc2x3 == anr.ags ? "" :
-            predefinedTypeValue == IfcValveTypeEnum.NOTDEFINED ? "$" : ".'" + predefinedTypeValue.ToString() + "'.");
+            predefinedTypeValue == IfcValveTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue.ToString() + ".");
         return base.STPData() + vat;
     }
 
@@ -105,9 +105,8 @@ internal class ValveType : DistributionFlowElementType
     internal static void ReadAttributes(ValveType ms, List<string> arrFields, ref int ipos)
     {
         DistributionFlowElementType.ReadTypeFields(ms, arrFields, ref ipos);
-        // Only single quotes are removed; the surrounding dots stay in the text passed to
-        // Enum.Parse.
-        ms.predefinedTypeValue = (IfcValveTypeEnum)Enum.Parse(typeof(IfcValveTypeEnum), arrFields[ipos++].Replace("'", ""));
+        // The surrounding dots are removed before Enum.Parse.
+        ms.predefinedTypeValue = (IfcValveTypeEnum)Enum.Parse(typeof(IfcValveTypeEnum), arrFields[ipos++].Replace(".", ""));
     }
 
     internal static ValveType Parse(string strDef)
@@ -123,7 +122,7 @@ internal class ValveType : DistributionFlowElementType
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + ".'" + predefinedTypeValue.ToString() + "'.";
+        return base.STPData() + ",." + predefinedTypeValue.ToString() + ".";
     }
 
 };
@@ -226,22 +225,21 @@ internal class VibrationIsolator : IfcElementComponent
         if (Schema.ifc2x3 != UtilityIFC.ModelData.ags)
         {
             string s = arrFields[ipos++];
-            // Only a value starting with a quote is parsed; after the quotes are stripped, any
-            // dots remain in the name.
-            if (s.StartsWith("'") == true) ms.predefinedTypeValue = (IfcVibrationIsolatorTypeEnum)Enum.Parse(typeof(IfcVibrationIsolatorTypeEnum), s.Replace("'", ""));
+            // Only a value starting with a dot is parsed; "$" leaves NOTDEFINED.
+            if (s.StartsWith(".") == true) ms.predefinedTypeValue = (IfcVibrationIsolatorTypeEnum)Enum.Parse(typeof(IfcVibrationIsolatorTypeEnum), s.Replace(".", ""));
         }
 
     }
 
     /// <summary>
-    /// Nothing is appended for 2x3, "$" for NOTDEFINED, otherwise the name wrapped in ".'" and "'".
+    /// Nothing is appended for 2x3, "$" for NOTDEFINED, otherwise the name wrapped in dots.
     /// </summary>
     internal override string STPData()
     {
         return base.STPData() +
             (Schema.ifc2x3 == anr.ags ? "" :
-            predefinedTypeValue == IfcVibrationIsolatorTypeEnum.NOTDEFINED ? "$"
-            : ".'" + predefinedTypeValue + "'");
+            predefinedTypeValue == IfcVibrationIsolatorTypeEnum.NOTDEFINED ? ",$"
+            : ",." + predefinedTypeValue + ".");
     }
 };
 
@@ -275,7 +273,7 @@ internal class VibrationIsolatorType : IfcElementComponentType
     internal static void ReadAttributes(VibrationIsolatorType ms, List<string> arrFields, ref int ipos)
     {
         IfcElementComponentType.parseFields(ms, arrFields, ref ipos);
-        ms.predefinedTypeValue = (IfcVibrationIsolatorTypeEnum)Enum.Parse(typeof(IfcVibrationIsolatorTypeEnum), arrFields[ipos++].Replace("'", ""));
+        ms.predefinedTypeValue = (IfcVibrationIsolatorTypeEnum)Enum.Parse(typeof(IfcVibrationIsolatorTypeEnum), arrFields[ipos++].Replace(".", ""));
     }
 
     internal static VibrationIsolatorType Parse(string strDef)
@@ -288,7 +286,7 @@ internal class VibrationIsolatorType : IfcElementComponentType
 
     internal override string STPData()
     {
-        return base.STPData() + ".'" + predefinedTypeValue + "'";
+        return base.STPData() + ",." + predefinedTypeValue + ".";
     }
 };
 
@@ -320,7 +318,7 @@ internal class GenericElement2 : IfcElement
 };
 
 
-internal class VoidingFeature : IfcFeatureElementSubtraction
+internal class IfcVoidingFeature : IfcFeatureElementSubtraction
 {
     public override string KeyWord => KeyWordText;
 
@@ -329,20 +327,20 @@ internal class VoidingFeature : IfcFeatureElementSubtraction
     /// </summary>
     internal IfcVoidingFeatureTypeEnum voidingFeatureTypeValue = IfcVoidingFeatureTypeEnum.NOTDEFINED;
     internal static readonly string KeyWordText = "IFCVOIDINGFEATURE";
-    internal VoidingFeature() { }
-    internal VoidingFeature(VoidingFeature i) : base(i) { voidingFeatureTypeValue = i.voidingFeatureTypeValue; }
-    internal VoidingFeature(IfcRepresentationItem rep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(rep, lsg)
+    internal IfcVoidingFeature() { }
+    internal IfcVoidingFeature(IfcVoidingFeature i) : base(i) { voidingFeatureTypeValue = i.voidingFeatureTypeValue; }
+    internal IfcVoidingFeature(IfcRepresentationItem rep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(rep, lsg)
     {
         voidingFeatureTypeValue = t;
     }
-    internal VoidingFeature(IfcProduct container, IfcRepresentationItem optRep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(container, optRep, lsg)
+    internal IfcVoidingFeature(IfcProduct container, IfcRepresentationItem optRep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(container, optRep, lsg)
     {
         voidingFeatureTypeValue = t;
     }
 
-    internal static VoidingFeature Parse(string strDef)
+    internal static IfcVoidingFeature Parse(string strDef)
     {
-        VoidingFeature ms = new VoidingFeature();
+        IfcVoidingFeature ms = new IfcVoidingFeature();
         int ipos = 0;
         ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
         return ms;
@@ -351,17 +349,17 @@ internal class VoidingFeature : IfcFeatureElementSubtraction
     /// The voiding feature type field exists only outside 2x3 and, when present, must hold a valid
     /// enum name.
     /// </summary>
-    internal static void ReadAttributes(VoidingFeature ms, List<string> arrFields, ref int ipos)
+    internal static void ReadAttributes(IfcVoidingFeature ms, List<string> arrFields, ref int ipos)
     {
         IfcFeatureElementSubtraction.parseFields(ms, arrFields, ref ipos);
-        if (Schema.ifc2x3 != UtilityIFC.ModelData.ags) ms.voidingFeatureTypeValue = (IfcVoidingFeatureTypeEnum)Enum.Parse(typeof(IfcVoidingFeatureTypeEnum), arrFields[ipos++].Replace("'", ""));
+        if (Schema.ifc2x3 != UtilityIFC.ModelData.ags) ms.voidingFeatureTypeValue = (IfcVoidingFeatureTypeEnum)Enum.Parse(typeof(IfcVoidingFeatureTypeEnum), arrFields[ipos++].Replace(".", ""));
     }
     /// <summary>
     /// Writes the type even when it is NOTDEFINED, never as "$".
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + (Schema.ifc2x3 == anr.ags ? "" : ".'" + voidingFeatureTypeValue + "'");
+        return base.STPData() + (Schema.ifc2x3 == anr.ags ? "" : ",." + voidingFeatureTypeValue + ".");
     }
     /// <summary>
     /// Voiding features add no objects to the document; an empty list is returned.

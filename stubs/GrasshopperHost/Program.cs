@@ -54,6 +54,11 @@ namespace GrasshopperHost
 				Instances.DocumentServer.RemoveDocument(s_document);
 				return 0;
 			}
+			catch (FormatException e)
+			{
+				Console.Error.WriteLine("definition: " + e.Message);
+				return 1;
+			}
 			catch (Exception e)
 			{
 				Console.Error.WriteLine(e);
@@ -143,8 +148,8 @@ namespace GrasshopperHost
 			string id = match.Groups[1].Value;
 			string name = match.Groups[2].Value;
 			Type type = s_types.FirstOrDefault(t => t.FullName == name) ?? s_types.FirstOrDefault(t => t.Name == name);
-			if (type == null)
-				throw new FormatException("no class " + name);
+			if (type == null || !typeof(IGH_DocumentObject).IsAssignableFrom(type))
+				throw new FormatException("no component or parameter class " + name);
 			IGH_DocumentObject obj = (IGH_DocumentObject)Activator.CreateInstance(type);
 			s_objects.Add(id, obj);
 			s_order.Add(id);
@@ -259,7 +264,7 @@ namespace GrasshopperHost
 				item.PerformClick();
 			if (item == null && picker == null)
 			{
-				Console.WriteLine("  no menu item {0}", tokens[2]);
+				Console.WriteLine("  no menu item {0}; the menu has: {1}", tokens[2], string.Join(", ", Texts(menu.Items).Select(t => "\"" + t + "\"")));
 				return;
 			}
 			if (picker != null)
@@ -334,6 +339,16 @@ namespace GrasshopperHost
 			return null;
 		}
 
+		private static IEnumerable<string> Texts(ToolStripItemCollection items)
+		{
+			foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+			{
+				yield return item.Text;
+				foreach (string inner in Texts(item.DropDownItems))
+					yield return inner;
+			}
+		}
+
 		private static IEnumerable<GH_MenuCustomControl> Pickers(ToolStripItemCollection items)
 		{
 			foreach (ToolStripItem entry in items)
@@ -372,7 +387,15 @@ namespace GrasshopperHost
 					return;
 				}
 			}
-			Console.WriteLine("  no choice {0}", choice);
+			List<string> entries = new List<string>();
+			foreach (Control child in All(control))
+			{
+				if (child is ListBox)
+					entries.AddRange(((ListBox)child).Items.Cast<object>().Select(((ListBox)child).GetItemText));
+				else if (child is ComboBox)
+					entries.AddRange(((ComboBox)child).Items.Cast<object>().Select(((ComboBox)child).GetItemText));
+			}
+			Console.WriteLine("  no choice {0}; the picker has: {1}", choice, string.Join(", ", entries));
 		}
 
 		private static IEnumerable<Control> All(Control control)

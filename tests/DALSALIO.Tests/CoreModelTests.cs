@@ -188,5 +188,50 @@ namespace DALSALIO.Tests
 			Assert.Equal("Wall 1", wall.Name);
 			File.Delete(path);
 		}
+
+		[Fact]
+		public void PlainLinesReadBackUnchanged()
+		{
+			// Object type, placement and shape, quoted names, single-hash references, the pile
+			// type's own fields and the axis placement keyword, each written back as read.
+			string[] lines = {
+				"#3=IFCAXIS1PLACEMENT(#1,#2);",
+				"#4=IFCPROPERTYSINGLEVALUE('Name','it''s',$,$);",
+				"#6=IFCWALL('0aBcDeFgHiJkLmNoPqRsTu',$,'W',$,'Partition',#3,#4,$,.SHEAR.);",
+				"#7=IFCRELCONNECTSPORTTOELEMENT('1aBcDeFgHiJkLmNoPqRsTu',$,$,$,#8,#6);",
+				"#9=IFCPERSONANDORGANIZATION(#10,#11,$);",
+				"#12=IFCPILETYPE('2aBcDeFgHiJkLmNoPqRsTu',$,'P',$,$,$,$,$,$,.COHESION.);",
+				"#16=IFCSITE('6aBcDeFgHiJkLmNoPqRsTu',$,'S',$,$,$,$,$,$,$,$,0.,$,$);",
+				"#17=IFCBUILDING('7aBcDeFgHiJkLmNoPqRsTu',$,'B',$,$,$,$,$,.ELEMENT.,0.,0.,$);",
+				"#18=IFCBUILDINGSTOREY('8aBcDeFgHiJkLmNoPqRsTu',$,'L',$,$,$,$,$,.ELEMENT.,3.);" };
+			STPModelData m = new STPModelData();
+			m.decode(new[] { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;" }.Concat(lines).ToList());
+			foreach (string line in lines)
+				Assert.Equal(line, m.ahd[int.Parse(line.Substring(1, line.IndexOf('=') - 1))].ToString());
+			Assert.IsType<IfcPileType>(m.ahd[12]);
+			Assert.Equal("Partition", ((IfcWall)m.ahd[6]).ObjectType);
+		}
+
+		[Fact]
+		public void CatalogueIndexReadsBackWhatItWrites()
+		{
+			// The hidden separator is one character that no digit can match.
+			DALSALIO.SectionCatalogue.CatalogueIndex ci = DALSALIO.SectionCatalogue.CatalogueIndex.Parse(new DALSALIO.SectionCatalogue.CatalogueIndex(12, 70, 3).ToString());
+			Assert.Equal(new[] { 12, 70, 3 }, new[] { ci.regIndex, ci.typeIndex, ci.serialIndex });
+		}
+
+		[Fact]
+		public void BcfMarkupIsWrittenAsXmlAndReadBack()
+		{
+			// Hidden element and attribute names are valid XML names; the declaration is real.
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			System.Xml.XmlElement root = new Markup(new ProjectInfo("p1", "Project")).ToMarkupXml(doc);
+			root.AppendChild(new Topic(Guid.NewGuid()).ToTopicXml(doc, root.NamespaceURI));
+			System.Xml.XmlDocument back = new System.Xml.XmlDocument();
+			back.LoadXml(doc.OuterXml);
+			ProjectInfo info = ProjectInfo.Parse(back.DocumentElement.FirstChild);
+			Assert.Equal("p1", info.projectId);
+			Assert.Equal("Project", info.projectName);
+		}
 	}
 }

@@ -55,6 +55,9 @@ namespace DALSALIO.Tests
 			Assert.True(found.isEditable);
 			Assert.Equal("HEA200", found.ToString());
 			Assert.Null(cat.ResolveProperties("HEB 300"));
+			// The region owning a section is found by its title, in any case.
+			Assert.Same(reg, cat.hfy("hea200"));
+			Assert.Null(cat.hfy("HEB300"));
 		}
 
 		[Fact]

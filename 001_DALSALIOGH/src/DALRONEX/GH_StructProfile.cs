@@ -25,12 +25,12 @@ namespace DALRONEX
         {
             // Geometry is built once here at the active document's absolute tolerance, centred, so
             // later tolerance changes do not reach existing instances.
-            mBrep = v.Face(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, InsertPoint.Centre, true);
+            mBrep = v.Face(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, InsertPoint.CENTROID, true);
             // Only the first mesh from the Brep is kept; a multi-face Brep previews just that
             // part.
             if (mBrep != null)
                 mMesh = Mesh.CreateFromBrep(mBrep, MeshingParameters.Minimal)[0];
-            mCurve = v.Profile(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, InsertPoint.Centre, true);
+            mCurve = v.Profile(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, InsertPoint.CENTROID, true);
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace DALSALIO.GH.IFC
                         // The CompositionType text is passed to getGuid rather than stored as a
                         // composition type. Storeys with different CompositionType text can
                         // therefore receive different Guids.
-                        IfcBuildingStorey buildingstorey = new IfcBuildingStorey(ifcbuilding.Value, name, elev, GnIDs) { Guid = getGuid(comp), Description = desc };
+                        IfcBuildingStorey buildingstorey = new IfcBuildingStorey((IfcBuilding)ifcbuilding.Value, name, elev, GnIDs) { Guid = getGuid(comp), Description = desc };
 
                         GH_IFCBuildingStorey gh_buildingstorey = new GH_IFCBuildingStorey(buildingstorey);
 
@@ -158,7 +158,7 @@ namespace DALSALIO.GH.IFC
 
                         // Every storey here passes an empty string to getGuid, in place of the
                         // CompositionType text the other component uses.
-                        IfcBuildingStorey buildingstorey = new IfcBuildingStorey(ifcbuilding.Value, name, elev, GnIDs) { Guid = getGuid(""), Description = desc };
+                        IfcBuildingStorey buildingstorey = new IfcBuildingStorey((IfcBuilding)ifcbuilding.Value, name, elev, GnIDs) { Guid = getGuid(""), Description = desc };
                         GH_IFCBuildingStorey gh_buildingstorey = new GH_IFCBuildingStorey(buildingstorey);
 
                         ifcbuilding.iiz(gh_buildingstorey);

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCBeam() { }
         internal GH_IFCBeam(IfcBeam a) : base(a) { }
-        internal GH_IFCBeam(GH_IFCBeam a) : this(a.Value) { }
+        internal GH_IFCBeam(GH_IFCBeam a) : this((DALSALIO.IFC.IfcBeam)a.Value) { }
     }
 }

@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCBeamType() { }
         internal GH_IFCBeamType(DALSALIO.IFC.IfcBeamType a) : base(a) { }
-        internal GH_IFCBeamType(GH_IFCBeamType a) : this(a.Value) { }
+        internal GH_IFCBeamType(GH_IFCBeamType a) : this((DALSALIO.IFC.IfcBeamType)a.Value) { }
     }
 }

@@ -21,10 +21,11 @@ namespace DALSALIO.GH.IFC
         /// <summary>
         /// Copies only the wrapped value; the storey list starts empty on the copy.
         /// </summary>
-        internal GH_IFCBuilding(GH_IFCBuilding a) : base(a.Value) { }
+        internal GH_IFCBuilding(GH_IFCBuilding a) : this((IfcBuilding)a.Value) { }
         internal GH_IFCBuilding(IfcBuilding a) : base(a) { }
 
         internal void AddStorey(GH_IFCBuildingStorey a) { storeys.Add(a); }
+        internal void iiz(GH_IFCBuildingStorey a) { AddStorey(a); }
         internal  void RemoveStorey(GH_IFCBuildingStorey a) { storeys.Remove(a); }
 
         /// <summary>

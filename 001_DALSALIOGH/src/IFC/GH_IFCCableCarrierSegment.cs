@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCableCarrierSegment() { }
         internal GH_IFCCableCarrierSegment(IfcCableCarrierSegment a) : base(a) { }
-        internal GH_IFCCableCarrierSegment(GH_IFCCableCarrierSegment a) : this(a.Value) { }
+        internal GH_IFCCableCarrierSegment(GH_IFCCableCarrierSegment a) : this((IfcCableCarrierSegment)a.Value) { }
     }
 }

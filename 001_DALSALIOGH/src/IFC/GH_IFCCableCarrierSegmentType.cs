@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCableCarrierSegmentType() { }
         internal GH_IFCCableCarrierSegmentType(IfcCableCarrierSegmentType a) : base(a) { }
-        internal GH_IFCCableCarrierSegmentType(GH_IFCCableCarrierSegmentType a) : this(a.Value) { }
+        internal GH_IFCCableCarrierSegmentType(GH_IFCCableCarrierSegmentType a) : this((IfcCableCarrierSegmentType)a.Value) { }
     }
 }

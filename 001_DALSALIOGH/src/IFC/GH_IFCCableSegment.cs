@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCableSegment() { }
         internal GH_IFCCableSegment(IfcCableSegment a) : base(a) { }
-        internal GH_IFCCableSegment(GH_IFCCableSegment a) : this(a.Value) { }
+        internal GH_IFCCableSegment(GH_IFCCableSegment a) : this((IfcCableSegment)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCableSegmentType() { }
         internal GH_IFCCableSegmentType(IfcCableSegmentType a) : base(a) { }
-        internal GH_IFCCableSegmentType(GH_IFCCableSegmentType a) : this(a.Value) { }
+        internal GH_IFCCableSegmentType(GH_IFCCableSegmentType a) : this((IfcCableSegmentType)a.Value) { }
     }
 }

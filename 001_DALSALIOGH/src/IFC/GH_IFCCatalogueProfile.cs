@@ -27,6 +27,7 @@ namespace DALSALIO.GH.IFC
     public class GH_IFCCatalogueProfile : GH_Param<GH_IFCProfileDef>, IGH_StateAwareObject
     {
         internal GH_IFCProfileDef gValProfile;
+        internal GH_IFCProfileDef innerObj { get { return gValProfile; } }
         private STPModelData m;
 
 		/// <summary>

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCColumn() { }
         public GH_IFCColumn(IfcColumn r) : base(r) { }
-        public GH_IFCColumn(GH_IFCColumn r) : this(r.Value) { }
+        public GH_IFCColumn(GH_IFCColumn r) : this((DALSALIO.IFC.IfcColumn)r.Value) { }
     }
 }

@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCColumnType() { }
         internal GH_IFCColumnType(DALSALIO.IFC.IfcColumnType a) : base(a) { }
-        internal GH_IFCColumnType(GH_IFCColumnType a) : this(a.Value) { }
+        internal GH_IFCColumnType(GH_IFCColumnType a) : this((DALSALIO.IFC.IfcColumnType)a.Value) { }
     }
 }

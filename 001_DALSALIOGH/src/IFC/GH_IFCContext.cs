@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCContext(){}
         internal GH_IFCContext(DALSALIO.IFC.IfcContext a) : base(a) { }
-        internal GH_IFCContext(GH_IFCContext a) : this(a.Value) { }
+        internal GH_IFCContext(GH_IFCContext a) : this((DALSALIO.IFC.IfcContext)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCControl() { }
         internal GH_IFCControl(IfcControl a) : base(a) { }
-        internal GH_IFCControl(GH_IFCControl a) : this(a.Value) { }
+        internal GH_IFCControl(GH_IFCControl a) : this((IfcControl)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCostSchedule() { }
         internal GH_IFCCostSchedule(IfcCostSchedule a) : base(a) { }
-        internal GH_IFCCostSchedule(GH_IFCCostSchedule a) : this(a.Value) { }
+        internal GH_IFCCostSchedule(GH_IFCCostSchedule a) : this((IfcCostSchedule)a.Value) { }
     }
 }

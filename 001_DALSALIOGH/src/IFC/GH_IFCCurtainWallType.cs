@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCCurtainWallType() { }
         internal GH_IFCCurtainWallType(DALSALIO.IFC.IfcCurtainWallType a) : base(a) { }
-        internal GH_IFCCurtainWallType(GH_IFCCurtainWallType a) : this(a.Value) { }
+        internal GH_IFCCurtainWallType(GH_IFCCurtainWallType a) : this((DALSALIO.IFC.IfcCurtainWallType)a.Value) { }
     }
 }

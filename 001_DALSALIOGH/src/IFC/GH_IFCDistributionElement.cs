@@ -13,7 +13,7 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDistributionElement() { }
         internal GH_IFCDistributionElement(IfcDistributionElement a) : base(a) { }
-        internal GH_IFCDistributionElement(GH_IFCDistributionElement a) : this(a.Value) { }
+        internal GH_IFCDistributionElement(GH_IFCDistributionElement a) : this((DALSALIO.IFC.IfcDistributionElement)a.Value) { }
         /// <summary>
         /// Always returns the plain distribution element wrapper, whatever the runtime subtype of
         /// the input.

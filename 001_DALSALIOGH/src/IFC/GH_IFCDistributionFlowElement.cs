@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDistributionFlowElement() { }
         internal GH_IFCDistributionFlowElement(IfcDistributionFlowElement a) : base(a) { }
-        internal GH_IFCDistributionFlowElement(GH_IFCDistributionFlowElement a) : this(a.Value) { }
+        internal GH_IFCDistributionFlowElement(GH_IFCDistributionFlowElement a) : this((DALSALIO.IFC.IfcDistributionFlowElement)a.Value) { }
     }
 }

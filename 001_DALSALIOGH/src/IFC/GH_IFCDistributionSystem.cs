@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDistributionSystem() { }
         internal GH_IFCDistributionSystem(IfcDistributionSystem a) : base(a) { }
-        internal GH_IFCDistributionSystem(GH_IFCDistributionSystem a) : this(a.Value) { }
+        internal GH_IFCDistributionSystem(GH_IFCDistributionSystem a) : this((DALSALIO.IFC.IfcDistributionSystem)a.Value) { }
     }
 }

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDoor() { }
         internal GH_IFCDoor(IfcDoor a) : base(a) { }
-        internal GH_IFCDoor(GH_IFCDoor a) : this(a.Value) { }
+        internal GH_IFCDoor(GH_IFCDoor a) : this((DALSALIO.IFC.IfcDoor)a.Value) { }
     }
 }

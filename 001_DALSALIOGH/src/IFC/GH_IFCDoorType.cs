@@ -26,7 +26,7 @@ namespace DALSALIO.GH.IFC
         /// <summary>
         /// The copy constructor carries both lining values across so they survive duplication.
         /// </summary>
-        internal GH_IFCDoorType(GH_IFCDoorType a) : this(a.Value, a.LiningDepth, a.LiningThickness) { 
+        internal GH_IFCDoorType(GH_IFCDoorType a) : this((DALSALIO.IFC.IfcDoorType)a.Value, a.LiningDepth, a.LiningThickness) { 
         }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDuctSegment() { }
         internal GH_IFCDuctSegment(IfcDuctSegment a) : base(a) { }
-        internal GH_IFCDuctSegment(GH_IFCDuctSegment a) : this(a.Value) { }
+        internal GH_IFCDuctSegment(GH_IFCDuctSegment a) : this((IfcDuctSegment)a.Value) { }
     }
 }

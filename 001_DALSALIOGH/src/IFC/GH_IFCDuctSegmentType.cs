@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCDuctSegmentType() { }
         internal GH_IFCDuctSegmentType(IfcDuctSegmentType a) : base(a) { }
-        internal GH_IFCDuctSegmentType(GH_IFCDuctSegmentType a) : this(a.Value) { }
+        internal GH_IFCDuctSegmentType(GH_IFCDuctSegmentType a) : this((IfcDuctSegmentType)a.Value) { }
     }
 }

@@ -27,6 +27,9 @@ namespace DALSALIO.GH.IFC
         /// Picks the most specific wrapper type; any element that is neither a building nor a
         /// distribution element gets the generic wrapper.
         /// </summary>
+        // Another name of _create.
+        internal static GH_IFCElement GetGeometry(IfcElement a) { return _create(a); }
+
         internal static GH_IFCElement _create(IfcElement a)
         {
             if (a is IfcBuildingElement)

@@ -17,6 +17,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCElementAssemblyType() { }
         internal GH_IFCElementAssemblyType(IfcElementAssemblyType a) : base(a) { }
-        internal GH_IFCElementAssemblyType(GH_IFCElementAssemblyType a) : this(a.Value) { }
+        internal GH_IFCElementAssemblyType(GH_IFCElementAssemblyType a) : this((DALSALIO.IFC.IfcElementAssemblyType)a.Value) { }
     }
 }

@@ -1,4 +1,5 @@
 using Grasshopper.Kernel.Types;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -6,7 +7,7 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCFlowSegment() { }
         internal GH_IFCFlowSegment(IfcFlowSegment a) : base(a) { }
-        internal GH_IFCFlowSegment(GH_IFCFlowSegment a) : this(a.Value) { }
+        internal GH_IFCFlowSegment(GH_IFCFlowSegment a) : this((IfcFlowSegment)a.Value) { }
         /// <summary>
         /// Picks the most specific wrapper by runtime type, falling back to the generic segment;
         /// add new segment subtypes here before the fallback.

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCFlowSegmentType() { }
         internal GH_IFCFlowSegmentType(IfcFlowSegmentType a) : base(a) { }
-        internal GH_IFCFlowSegmentType(GH_IFCFlowSegmentType a) : this(a.Value) { }
+        internal GH_IFCFlowSegmentType(GH_IFCFlowSegmentType a) : this((IfcFlowSegmentType)a.Value) { }
     }
 }

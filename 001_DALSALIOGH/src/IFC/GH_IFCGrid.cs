@@ -15,7 +15,7 @@ namespace DALSALIO.GH.IFC
     public class GH_IFCGrid : GH_IFCProduct
     {
         public GH_IFCGrid() { }
-        internal GH_IFCGrid(GH_IFCGrid a) : base(a.Value) { }
+        internal GH_IFCGrid(GH_IFCGrid a) : base((DALSALIO.IFC.IfcProduct)a.Value) { }
         internal GH_IFCGrid(IfcGrid a) : base(a) { }
     }
 }

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCGroup() { }
         internal GH_IFCGroup(IfcGroup a) : base(a) { }
-        internal GH_IFCGroup(GH_IFCGroup a) : this(a.Value) { }
+        internal GH_IFCGroup(GH_IFCGroup a) : this((DALSALIO.IFC.IfcGroup)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -16,6 +17,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCMechanicalFastenerType() { }
         internal GH_IFCMechanicalFastenerType(IfcMechanicalFastenerType a) : base(a) { }
-        internal GH_IFCMechanicalFastenerType(GH_IFCMechanicalFastenerType a) : this(a.Value) { }
+        internal GH_IFCMechanicalFastenerType(GH_IFCMechanicalFastenerType a) : this((IfcMechanicalFastenerType)a.Value) { }
     }
 }

@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCMemberType() { }
         internal GH_IFCMemberType(DALSALIO.IFC.IfcMemberType a) : base(a) { }
-        internal GH_IFCMemberType(GH_IFCMemberType a) : this(a.Value) { }
+        internal GH_IFCMemberType(GH_IFCMemberType a) : this((DALSALIO.IFC.IfcMemberType)a.Value) { }
     }
 }

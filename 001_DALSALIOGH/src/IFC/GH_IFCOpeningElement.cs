@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCOpeningElement() { }
         internal GH_IFCOpeningElement(IfcOpeningElement a) : base(a) { }
-        internal GH_IFCOpeningElement(GH_IFCOpeningElement a) : this(a.Value) { }
+        internal GH_IFCOpeningElement(GH_IFCOpeningElement a) : this((DALSALIO.IFC.IfcOpeningElement)a.Value) { }
     }
 }

@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCPileType() { }
         internal GH_IFCPileType(DALSALIO.IFC.IfcPileType a) : base(a) { }
-        internal GH_IFCPileType(GH_IFCPileType a) : this(a.Value) { }
+        internal GH_IFCPileType(GH_IFCPileType a) : this((DALSALIO.IFC.IfcPileType)a.Value) { }
     }
 }

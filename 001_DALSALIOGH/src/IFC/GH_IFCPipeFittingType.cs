@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -16,6 +17,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCPipeFittingType() { }
         internal GH_IFCPipeFittingType(IfcPipeFittingType a) : base(a) { }
-        internal GH_IFCPipeFittingType(GH_IFCPipeFittingType a) : this(a.Value) { }
+        internal GH_IFCPipeFittingType(GH_IFCPipeFittingType a) : this((IfcPipeFittingType)a.Value) { }
     }
 }

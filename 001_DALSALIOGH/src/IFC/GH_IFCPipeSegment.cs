@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCPipeSegment() { }
         internal GH_IFCPipeSegment(IfcPipeSegment a) : base(a) { }
-        internal GH_IFCPipeSegment(GH_IFCPipeSegment a) : this(a.Value) { }
+        internal GH_IFCPipeSegment(GH_IFCPipeSegment a) : this((IfcPipeSegment)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCPipeSegmentType() { }
         internal GH_IFCPipeSegmentType(IfcPipeSegmentType a) : base(a) { }
-        internal GH_IFCPipeSegmentType(GH_IFCPipeSegmentType a) : this(a.Value) { }
+        internal GH_IFCPipeSegmentType(GH_IFCPipeSegmentType a) : this((IfcPipeSegmentType)a.Value) { }
     }
 }

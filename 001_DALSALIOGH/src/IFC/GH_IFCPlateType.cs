@@ -16,7 +16,7 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCPlateType() { }
         internal GH_IFCPlateType(DALSALIO.IFC.IfcPlateType a) : base(a) { }
-        internal GH_IFCPlateType(GH_IFCPlateType a) : this(a.Value) { }
+        internal GH_IFCPlateType(GH_IFCPlateType a) : this((DALSALIO.IFC.IfcPlateType)a.Value) { }
 
         internal override void DrawVPMeshes(GH_PreviewMeshArgs args)
         {

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCProcess() { }
         internal GH_IFCProcess(IfcProcess a) : base(a) { }
-        internal GH_IFCProcess(GH_IFCProcess a) : this(a.Value) { }
+        internal GH_IFCProcess(GH_IFCProcess a) : this((IfcProcess)a.Value) { }
     }
 }

@@ -22,7 +22,7 @@ namespace DALSALIO.GH.IFC
             : base(p)
         { }
         internal GH_IFCProject(GH_IFCProject a)
-            : this(a.Value)
+            : this((DALSALIO.IFC.IfcProject)a.Value)
         { }
 
         /// <summary>

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCProjectLibrary() { }
         internal GH_IFCProjectLibrary(IfcProjectLibrary a) : base(a) { }
-        internal GH_IFCProjectLibrary(GH_IFCProjectLibrary a) : this(a.Value) { }
+        internal GH_IFCProjectLibrary(GH_IFCProjectLibrary a) : this((DALSALIO.IFC.IfcProjectLibrary)a.Value) { }
     }
 }

@@ -120,7 +120,7 @@ namespace DALSALIO.GH.IFC
         public override bool BakeGeometry(Rhino.RhinoDoc doc, Rhino.DocObjects.ObjectAttributes att, out Guid obj_guid)
         {
             // Bakes with the identity transform.
-            return BakeGeometry(doc, att, Transform.Identity, out obj_guid);
+            return BakeGeometry(doc, att, Rhino.Geometry.Transform.Identity, out obj_guid);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace DALSALIO.GH.IFC
             int o = 0;
             // The transform tr is not used; the item is always added with the identity transform,
             // and only the first returned id is reported.
-            var bkResult = mr.AddRhino(null, 1, Transform.Identity, att, false, ref o);
+            var bkResult = mr.AddRhino(null, 1, Rhino.Geometry.Transform.Identity, att, false, ref o);
             if (bkResult != null && bkResult.Count > 0)
             {
                 obj_guid = bkResult[0];

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCRoofType() { }
         internal GH_IFCRoofType(IfcRoofType a) : base(a) { }
-        internal GH_IFCRoofType(GH_IFCRoofType a) : this(a.Value) { }
+        internal GH_IFCRoofType(GH_IFCRoofType a) : this((DALSALIO.IFC.IfcRoofType)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCScheduleTimeControl() { }
         internal GH_IFCScheduleTimeControl(IfcScheduleTimeControl a) : base(a) { }
-        internal GH_IFCScheduleTimeControl(GH_IFCScheduleTimeControl a) : this(a.Value) { }
+        internal GH_IFCScheduleTimeControl(GH_IFCScheduleTimeControl a) : this((IfcScheduleTimeControl)a.Value) { }
     }
 }

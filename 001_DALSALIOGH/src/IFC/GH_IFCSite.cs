@@ -20,7 +20,7 @@ namespace DALSALIO.GH.IFC
 		/// <summary>
 		/// Copies only the wrapped value; the building list starts empty on the copy.
 		/// </summary>
-		internal GH_IFCSite(GH_IFCSite a) : this(a.Value) { }
+		internal GH_IFCSite(GH_IFCSite a) : this((DALSALIO.IFC.IfcSite)a.Value) { }
 
 		internal void AddBuilding(GH_IFCBuilding a) { buildings.Add(a); }
 		internal  void RemoveBuilding(GH_IFCBuilding a) { buildings.Remove(a); }

@@ -16,7 +16,7 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCSlabType() { }
         internal GH_IFCSlabType(DALSALIO.IFC.IfcSlabType a) : base(a) { }
-        internal GH_IFCSlabType(GH_IFCSlabType a) : this(a.Value) { }
+        internal GH_IFCSlabType(GH_IFCSlabType a) : this((DALSALIO.IFC.IfcSlabType)a.Value) { }
         internal override void DrawVPMeshes(GH_PreviewMeshArgs args)
         {
         }

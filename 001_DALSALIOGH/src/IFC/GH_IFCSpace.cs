@@ -15,7 +15,7 @@ namespace DALSALIO.GH.IFC
     public class GH_IFCSpace : GH_IFCSpatialStructureElement
     {
         public GH_IFCSpace() { }
-        internal GH_IFCSpace(GH_IFCSpace a) : this(a.Value) { }
+        internal GH_IFCSpace(GH_IFCSpace a) : this((IfcSpace)a.Value) { }
         internal GH_IFCSpace(IfcSpace a) : base(a) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCSpaceType() { }
         internal GH_IFCSpaceType(IfcSpaceType a) : base(a) { }
-        internal GH_IFCSpaceType(GH_IFCSpaceType a) : this(a.Value) { }
+        internal GH_IFCSpaceType(GH_IFCSpaceType a) : this((IfcSpaceType)a.Value) { }
     }
 }

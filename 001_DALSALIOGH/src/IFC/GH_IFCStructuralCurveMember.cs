@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCStructuralCurveMember() { }
         internal GH_IFCStructuralCurveMember(IfcStructuralCurveMember a) : base(a) { }
-        internal GH_IFCStructuralCurveMember(GH_IFCStructuralCurveMember a) : this(a.Value) { }
+        internal GH_IFCStructuralCurveMember(GH_IFCStructuralCurveMember a) : this((DALSALIO.IFC.IfcStructuralCurveMember)a.Value) { }
     }
 }

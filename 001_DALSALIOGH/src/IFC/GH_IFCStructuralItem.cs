@@ -17,6 +17,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCStructuralItem() { }
         internal GH_IFCStructuralItem(IfcStructuralItem a) : base(a) { }
-        internal GH_IFCStructuralItem(GH_IFCStructuralItem a) : this(a.Value) { }
+        internal GH_IFCStructuralItem(GH_IFCStructuralItem a) : this((DALSALIO.IFC.IfcStructuralItem)a.Value) { }
     }
 }

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCStructuralLoadCase() { }
         internal GH_IFCStructuralLoadCase(IfcStructuralLoadCase a) : base(a) { }
-        internal GH_IFCStructuralLoadCase(GH_IFCStructuralLoadCase a) : this(a.Value) { }
+        internal GH_IFCStructuralLoadCase(GH_IFCStructuralLoadCase a) : this((DALSALIO.IFC.IfcStructuralLoadCase)a.Value) { }
     }
 }

@@ -16,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCStructuralPointConnection() { }
         internal GH_IFCStructuralPointConnection(IfcStructuralPointConnection a) : base(a) { }
-        internal GH_IFCStructuralPointConnection(GH_IFCStructuralPointConnection a) : this(a.Value) { }
+        internal GH_IFCStructuralPointConnection(GH_IFCStructuralPointConnection a) : this((DALSALIO.IFC.IfcStructuralPointConnection)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCStructuralSurfaceMember() { }
         internal GH_IFCStructuralSurfaceMember(IfcStructuralSurfaceMember a) : base(a) { }
-        internal GH_IFCStructuralSurfaceMember(GH_IFCStructuralSurfaceMember a) : this(a.Value) { }
+        internal GH_IFCStructuralSurfaceMember(GH_IFCStructuralSurfaceMember a) : this((IfcStructuralSurfaceMember)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCTask() { }
         internal GH_IFCTask(IfcTask a) : base(a) { }
-        internal GH_IFCTask(GH_IFCTask a) : this(a.Value) { }
+        internal GH_IFCTask(GH_IFCTask a) : this((IfcTask)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCTaskType() { }
         internal GH_IFCTaskType(IfcTaskType a) : base(a) { }
-        internal GH_IFCTaskType(GH_IFCTaskType a) : this(a.Value) { }
+        internal GH_IFCTaskType(GH_IFCTaskType a) : this((IfcTaskType)a.Value) { }
     }
 }

@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWall() { }
         internal GH_IFCWall(DALSALIO.IFC.IfcWall a) : base(a) { }
-        internal GH_IFCWall(GH_IFCWall a) : this(a.Value) { }
+        internal GH_IFCWall(GH_IFCWall a) : this((DALSALIO.IFC.IfcWall)a.Value) { }
     }
 }

@@ -17,7 +17,7 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWallType() { }
         internal GH_IFCWallType(IfcWallType a) : base(a) { }
-        internal GH_IFCWallType(GH_IFCWallType a) : this(a.Value) { }
+        internal GH_IFCWallType(GH_IFCWallType a) : this((DALSALIO.IFC.IfcWallType)a.Value) { }
 
         internal override void DrawVPMeshes(GH_PreviewMeshArgs args)
         {

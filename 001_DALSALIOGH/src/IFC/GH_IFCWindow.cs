@@ -15,6 +15,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWindow() { }
         internal GH_IFCWindow(DALSALIO.IFC.IfcWindow a) : base(a) { }
-        internal GH_IFCWindow(GH_IFCWindow a) : this(a.Value) { }
+        internal GH_IFCWindow(GH_IFCWindow a) : this((DALSALIO.IFC.IfcWindow)a.Value) { }
     }
 }

@@ -26,6 +26,6 @@ namespace DALSALIO.GH.IFC
         /// <summary>
         /// The copy constructor carries both lining values across so they survive duplication.
         /// </summary>
-        internal GH_IFCWindowType(GH_IFCWindowType a) : this(a.Value, a.LiningDepth, a.LiningThickness) { }
+        internal GH_IFCWindowType(GH_IFCWindowType a) : this((DALSALIO.IFC.IfcWindowType)a.Value, a.LiningDepth, a.LiningThickness) { }
     }
 }

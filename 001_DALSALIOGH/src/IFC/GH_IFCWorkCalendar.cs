@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWorkCalendar() { }
         internal GH_IFCWorkCalendar(IfcWorkCalendar a) : base(a) { }
-        internal GH_IFCWorkCalendar(GH_IFCWorkCalendar a) : this(a.Value) { }
+        internal GH_IFCWorkCalendar(GH_IFCWorkCalendar a) : this((IfcWorkCalendar)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWorkControl() { }
         internal GH_IFCWorkControl(IfcWorkControl a) : base(a) { }
-        internal GH_IFCWorkControl(GH_IFCWorkControl a) : this(a.Value) { }
+        internal GH_IFCWorkControl(GH_IFCWorkControl a) : this((IfcWorkControl)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWorkPlan() { }
         internal GH_IFCWorkPlan(IfcWorkPlan a) : base(a) { }
-        internal GH_IFCWorkPlan(GH_IFCWorkPlan a) : this(a.Value) { }
+        internal GH_IFCWorkPlan(GH_IFCWorkPlan a) : this((IfcWorkPlan)a.Value) { }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Display;
 using Rhino.Geometry;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -15,6 +16,6 @@ namespace DALSALIO.GH.IFC
     {
         public GH_IFCWorkSchedule() { }
         internal GH_IFCWorkSchedule(IfcWorkSchedule a) : base(a) { }
-        internal GH_IFCWorkSchedule(GH_IFCWorkSchedule a) : this(a.Value) { }
+        internal GH_IFCWorkSchedule(GH_IFCWorkSchedule a) : this((IfcWorkSchedule)a.Value) { }
     }
 }

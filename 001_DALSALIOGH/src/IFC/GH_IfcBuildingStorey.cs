@@ -27,7 +27,7 @@ namespace DALSALIO.GH.IFC
         {
             // The plane sits on the world Z axis at the storey elevation; for example an elevation
             // of 3000 gives origin (0, 0, 3000) with a +Z normal.
-            _plane = new Plane(new Rhino.Geometry.Point3d(0, 0, a.mElevation), Vector3d.ZAxis);
+            _plane = new Plane(new Rhino.Geometry.Point3d(0, 0, a.Elevation), Vector3d.ZAxis);
         }
 
 

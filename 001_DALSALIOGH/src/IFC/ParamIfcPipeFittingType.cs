@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections.Generic;
 
 using System.Windows;
-using Forms = System.Windows.Forms;
 
 using Grasshopper;
 using Grasshopper.Kernel;
@@ -25,6 +24,8 @@ using DALSALIO.Forms;
 
 namespace DALSALIO.GH.IFC
 {
+    using Forms = System.Windows.Forms;
+
     /// <summary>
     /// Persistent parameter holding an IfcPipeFittingTypeEnum, edited through a custom dropdown
     /// panel in the context menu.

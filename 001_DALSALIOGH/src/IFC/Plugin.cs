@@ -112,12 +112,12 @@ public class GH_IFCPoint : GH_IFCGeometricRepresentationItem
     /// </summary>
     internal GH_IFCPoint(GH_IFCPoint a) : base((IfcGeometricRepresentationItem)a.Value)
     {
-        location = ((IfcPoint)a.Value).Coordinates;
+        location = ((IfcPoint)a.Value).Location;
     }
 
     internal GH_IFCPoint(IfcPoint a) : base(a)
     {
-        location = a.Coordinates;
+        location = a.Location;
     }
 
     public override IGH_GeometricGoo DuplicateGeometry()

@@ -1,4 +1,5 @@
 using System;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -8,7 +9,7 @@ namespace DALSALIO.GH.IFC
     /// </summary>
     public partial class RootParams
     {
-        public Guid GlobalId = Guid.Empty;
+        public Id GlobalId;
         public string Name = "";
         public string Description = "";
 
@@ -21,10 +22,28 @@ namespace DALSALIO.GH.IFC
             Description = description;
         }
 
-        public Guid Guid { get { return GlobalId; } set { GlobalId = value; } }
-        public Guid guid { get { return GlobalId; } set { GlobalId = value; } }
-        public Guid IFCGuid { get { return GlobalId; } set { GlobalId = value; } }
+        public Id Guid { get { return GlobalId; } set { GlobalId = value; } }
+        public Id guid { get { return GlobalId; } set { GlobalId = value; } }
+        public Id IFCGuid { get { return GlobalId; } set { GlobalId = value; } }
         public string name { get { return Name; } set { Name = value; } }
         public string description { get { return Description; } set { Description = value; } }
+        public Id czd { get { return GlobalId; } set { GlobalId = value; } }
+        public Id pwz { get { return GlobalId; } set { GlobalId = value; } }
+        public string cze { get { return Name; } set { Name = value; } }
+        public string czf { get { return Description; } set { Description = value; } }
+
+        /// <summary>
+        /// The GlobalId, read and written either as a GUID or as its encoded IFC text; an unset id
+        /// (Guid.Empty) is the empty text.
+        /// </summary>
+        public struct Id
+        {
+            private System.Guid value;
+
+            public static implicit operator Id(System.Guid g) { return new Id { value = g }; }
+            public static implicit operator Id(string s) { return new Id { value = string.IsNullOrEmpty(s) ? System.Guid.Empty : GuidEncoder.Decode(s) }; }
+            public static implicit operator System.Guid(Id id) { return id.value; }
+            public static implicit operator string(Id id) { return id.value == System.Guid.Empty ? "" : GuidEncoder.Encode(id.value); }
+        }
     }
 }

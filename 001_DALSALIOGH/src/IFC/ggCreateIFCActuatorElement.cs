@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
             List<int> indices = new List<int>();
             // The second and fourth constructor arguments are passed as null; indices is filled
             // during construction.
-            var _Ia = new IfcActuator(ghSSE.Value,null,ghRp.Value,null,indices)
+            var _Ia = new IfcActuator((IfcProduct)ghSSE.Value,null,(IfcRepresentationItem)ghRp.Value,null,indices)
             {
                 Guid = getGuid(""),
                 Name = gName.Value,

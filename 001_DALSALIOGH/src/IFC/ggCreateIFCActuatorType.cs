@@ -107,8 +107,8 @@ namespace DALSALIO.GH.IFC
                 Guid = getGuid(aGuid),
                 Description = gDescr,
                 Tag = gTag,
-                PredefinedType = gPreType,
-                RepresentationMaps = new List<IfcRepresentationMap>() { ghRprsMap.Value },
+                ElementType = gPreType,
+                RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)ghRprsMap.Value },
                 MaterialSelect = mtrl
             };
 

@@ -22,10 +22,10 @@ namespace DALSALIO.GH.IFC
         /// Subcategory the panel. If you use non-existing tab or panel names, 
         /// new tabs/panels will automatically be created.
         public ggCreateIFCAirTerminalElement()
-            : base(ComponentName: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcAirTerminal,
-                NickName: DALSALIO.IFC.Language.prireVikEntityMarker.IfcAirTerminal,
-                Description: DALSALIO.IFC.Language.prireVikEntityDescription.IfcAirTerminal,
-                category: DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, subcategory: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
+            : base(DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcAirTerminal,
+                DALSALIO.IFC.Language.prireVikEntityMarker.IfcAirTerminal,
+                DALSALIO.IFC.Language.prireVikEntityDescription.IfcAirTerminal,
+                DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
         {
             this.Hidden = true;
         }
@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                     // Guid input.
                     IAT.Guid = base.getGuid("");
                     IAT.Name = Name.Value;
-                    IAT.AirTerminalType = PT.Value;
+                    IAT.PredefinedType = PT.Value;
                     GH_IFCElement LEG = new GH_IFCElement((IfcElement)IAT);
                     // ucnt is passed on only after the element is built, once the constructor has
                     // had the chance to fill it.

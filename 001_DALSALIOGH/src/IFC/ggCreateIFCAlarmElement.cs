@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
       List<int> indices = new List<int>();
       // Null is passed for the second and fourth arguments; the constructor records indices used
       // below.
-      var _Ia = new IfcAlarm(ghSSE.Value,null,ghRp.Value,null,indices)
+      var _Ia = new IfcAlarm((IfcProduct)ghSSE.Value,null,(IfcRepresentationItem)ghRp.Value,null,indices)
       {
         Name = gName,
         PredefinedType = ghPreType.Value,

@@ -106,9 +106,9 @@ namespace DALSALIO.GH.IFC
                 Guid = getGuid(aGuid),
                 Description = gDescr,
                 Tag = gTag,
-                PredefinedType = gPreType,
+                ElementType = gPreType,
                 MaterialSelect = mtrl,
-                RepresentationMaps = new List<IfcRepresentationMap>() { ghRprsMap.Value }
+                RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)ghRprsMap.Value }
             };
 
             var ifcTypeProduct = new GH_IFCTypeProduct(_IfcTypeProduct);

@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 					// IfcMaterial throws here instead of becoming null.
 					if (DA.GetData(4, ref pMat)) mat = (IfcMaterial)pMat.Value; // Element may have material without Type
 
-					var tmpElem = new IfcBeam(pProd.Value, null, pItem.Value, tmpRel)
+					var tmpElem = new IfcBeam((IfcProduct)pProd.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
 					{
 						GlobalId = pPar.Value.GlobalId,
 						Name = pPar.Value.Name,

@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
 
 					// The predefined type goes straight onto the beam. No IfcBeamType or material
 					// relation is made, and the beam is not added to the host's containment.
-					var tmpElem = new IfcBeam(pSStruct.Value, null, pItem.Value, tmpRel)
+					var tmpElem = new IfcBeam((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement

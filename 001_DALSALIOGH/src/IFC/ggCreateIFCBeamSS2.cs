@@ -72,7 +72,7 @@ namespace DALSALIO.GH.IFC
 
 					List<int> relationships = new List<int>();
 
-					var nBeam = new IfcBeam(host.Value, null, shape.Value, relationships)
+					var nBeam = new IfcBeam((IfcProduct)host.Value, null, (IfcRepresentationItem)shape.Value, relationships)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement

@@ -37,7 +37,7 @@ namespace DALSALIO.GH.IFC
             // 0
             pManager.AddGeometryParameter("Body", "B", "IfcProductDefinitionShape.Representation.Item", GH_ParamAccess.item);
             // 1
-            pManager.AddGenericParameter("IfcElementParams", "eParam", IfcBeamStandardCase.cdm, GH_ParamAccess.item);
+            pManager.AddGenericParameter("IfcElementParams", "eParam", HiddenText.Of("IfcBeamStandardCase.cdm"), GH_ParamAccess.item);
             // 2
             pManager.AddGenericParameter("IfcBeamType", "BT", "IfcBeamType", GH_ParamAccess.item);
             // 3
@@ -180,8 +180,8 @@ namespace DALSALIO.GH.IFC
                     Line l = new Line(aGH_Curve.Value.PointAtStart, aGH_Curve.Value.PointAtEnd);
                     l.Transform(Transform.Scale(Point3d.Origin, scale));
 
-                    IfcBeamStandardCase aIfcBeamStandardCase = new IfcBeamStandardCase(aGH_IFCProduct.Value,
-                      aGH_IFCBeamType.Value, l,
+                    IfcBeamStandardCase aIfcBeamStandardCase = new IfcBeamStandardCase((IfcProduct)aGH_IFCProduct.Value,
+                      (IfcBeamType)aGH_IFCBeamType.Value, l,
                       aGH_Vector.Value, aGH_IFCCardinalPointReference.Value, plist, geometryLabels)
                     {
                         // set the attributes of the created IfcBeamStandardCase
@@ -211,8 +211,8 @@ namespace DALSALIO.GH.IFC
                     if (aGH_Curve.Value.TryGetArc(out aArc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                     {
                         aArc.Transform(Transform.Scale(Point3d.Origin, scale));
-                        IfcBeamStandardCase aIfcBeamStandardCase = new IfcBeamStandardCase(aGH_IFCProduct.Value,
-                      aGH_IFCBeamType.Value, aArc,
+                        IfcBeamStandardCase aIfcBeamStandardCase = new IfcBeamStandardCase((IfcProduct)aGH_IFCProduct.Value,
+                      (IfcBeamType)aGH_IFCBeamType.Value, aArc,
                       aGH_Vector.Value, aGH_IFCCardinalPointReference.Value, plist, geometryLabels)
                         {
                             // set the attributes of the created IfcBeamStandardCase
@@ -238,8 +238,8 @@ namespace DALSALIO.GH.IFC
                         // place.
                         Curve dupCurve = aGH_Curve.Value.DuplicateCurve();
                         dupCurve.Transform(Transform.Scale(Point3d.Origin, scale));
-                        IfcBeam aIfcBeamStandardCase = new IfcBeam(aGH_IFCProduct.Value,
-                          aGH_IFCBeamType.Value, dupCurve,
+                        IfcBeam aIfcBeamStandardCase = new IfcBeam((IfcProduct)aGH_IFCProduct.Value,
+                          (IfcBeamType)aGH_IFCBeamType.Value, dupCurve,
                           aGH_Vector.Value, aGH_IFCCardinalPointReference.Value, plist,
                           RhinoDoc.ActiveDoc.ModelAbsoluteTolerance * scale, geometryLabels)
                         {

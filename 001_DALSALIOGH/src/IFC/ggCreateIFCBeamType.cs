@@ -115,7 +115,7 @@ namespace DALSALIO.GH.IFC
                                 Guid=getGuid(gid),
                                 Description=description,
                                 Tag = tag,
-                                PredefinedType = predefinedType,
+                                ElementType = predefinedType,
                                 RepresentationMaps = new List<IfcRepresentationMap>() { igRepMap.Value as IfcRepresentationMap }
                             }));
                             setData(batchId);
@@ -134,7 +134,7 @@ namespace DALSALIO.GH.IFC
                     Guid = getGuid(gid),
                     Description=description,
                     Tag = tag,
-                    PredefinedType = predefinedType
+                    ElementType = predefinedType
                 };
 
                 // setData runs before the output is set here; the column component uses the

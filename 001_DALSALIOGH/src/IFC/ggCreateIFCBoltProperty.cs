@@ -119,21 +119,21 @@ namespace DALSALIO.GH.IFC
                 GH_Boolean _bStd = null;
                 if (DA.GetData(3, ref _bStd))
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "IsStandard", "", new IfcBoolean(_bStd.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsStandard", "", new IfcBoolean(_bStd.Value), null, lstID));
 
                 }
 
                 GH_Boolean  _bMotorized = null;
                 if (DA.GetData(4, ref _bMotorized)) 
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "Motorized", "", new IfcBoolean(_bMotorized.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Motorized", "", new IfcBoolean(_bMotorized.Value), null, lstID));
                 }
 
                 GH_Number ghD = null;
                 // Input 6 is G_diamater; only positive values become a property.
                 if (DA.GetData(6, ref ghD) && ghD.Value > 0)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "G_diameter", "", new IfcDecimalMeasure(ghD.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "G_diameter", "", new IfcDecimalMeasure(ghD.Value), null, lstID));
                 }
 
                 GH_Number ghH2 = null;
@@ -141,7 +141,7 @@ namespace DALSALIO.GH.IFC
                 // "H_Shank_Length".
                 if (DA.GetData(7, ref ghH2) && ghH2.Value > 0)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "H_Shank_Length", "", new IfcDecimalMeasure(ghH2.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "H_Shank_Length", "", new IfcDecimalMeasure(ghH2.Value), null, lstID));
                 }
 
 
@@ -152,7 +152,7 @@ namespace DALSALIO.GH.IFC
 
                     if (string.IsNullOrEmpty(ghStr.Value) == false)
                     {
-                        hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "ShankType", "", new IfcLabel(ghStr.Value), null, lstID));
+                        hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "ShankType", "", new IfcLabel(ghStr.Value), null, lstID));
 
 
                         // Any non-empty shank type other than "Plain" (case-insensitive) counts as
@@ -171,7 +171,7 @@ namespace DALSALIO.GH.IFC
                 GH_Number gH_Number3 = new GH_Number(0);
                 if (DA.GetData(9, ref gH_Number3) && gH_Number3.Value > 0)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, bThread ? "ThreadedShankLength" : "NonThreadedShankLength", "", new IfcDecimalMeasure(gH_Number3.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, bThread ? "ThreadedShankLength" : "NonThreadedShankLength", "", new IfcDecimalMeasure(gH_Number3.Value), null, lstID));
                 }
 
 
@@ -181,14 +181,14 @@ namespace DALSALIO.GH.IFC
                 // Input 10 is H_shank_length, written under the property name "K_height".
                 if (DA.GetData(10, ref ghH) && ghH.Value > 0)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "K_height", "", new IfcDecimalMeasure(ghH.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "K_height", "", new IfcDecimalMeasure(ghH.Value), null, lstID));
                 }
                 GH_Number ghD2 = new GH_Number(0);
                 // Input 11 is DH_diameter, written as a second "G_diameter" property, so both
                 // inputs 6 and 11 can produce entries with the same name.
                 if (DA.GetData(11, ref ghD2) && ghD2.Value > 0)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(DALSALIO.DALSALIORhino.GGRhino.sBase, "G_diameter", "", new IfcDecimalMeasure(ghD2.Value), null, lstID));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "G_diameter", "", new IfcDecimalMeasure(ghD2.Value), null, lstID));
                 }
 
 
@@ -205,7 +205,7 @@ namespace DALSALIO.GH.IFC
                 // Threaded=false gives predefined type USERDEFINED, and the element type becomes
                 // "Non-Standard" through pqw.
                 IfcMechanicalFastenerType ifcBolt = new IfcMechanicalFastenerType(
-                      DALSALIO.DALSALIORhino.GGRhino.sBase,//Name
+                      GHConstants.ifcModel,//Name
                        "",//Description
                        gH_Number.Value,//NominalDiameter
                        gH_Number2.Value,//NominalLength

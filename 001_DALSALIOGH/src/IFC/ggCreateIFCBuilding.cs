@@ -21,7 +21,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         public ggCreateIFCBuilding()
               : base("Create IFC Building", "CrtBldg", "Create an IfcBuilding",
-                  CommandCatogory.Create, SubCategory.CreateIfcObject)
+                  CommandCatogory.Create, global::SubCategory.CreateIfcObject)
         { Hidden = true; }
         public override GH_Exposure Exposure { get { return GH_Exposure.secondary; } }
         /// <summary>
@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                     GH_IFCRepresentationItem shapeGH = geomInput as GH_IFCRepresentationItem;
                     if (shapeGH != null)
                     {
-                        geom = shapeGH.Value;
+                        geom = (IfcRepresentationItem)shapeGH.Value;
                     }
                     else
                     {
@@ -85,7 +85,7 @@ namespace DALSALIO.GH.IFC
                         {
                             // Wrapping a map fills lstTempId with ids, so this has to run before
                             // the building is constructed with the same list.
-                            geom = new AgGeomItemstp(mapGH.Value, lstTempId);
+                            geom = new IfcMappedItem((IfcRepresentationMap)mapGH.Value, lstTempId);
                         }
                         else
                         {
@@ -117,8 +117,8 @@ namespace DALSALIO.GH.IFC
                         ObjectType = objectType,
                         LongName = longName,
                         CompositionType = buildingCompositionType.Value,
-                        prd = prd,
-                        pre = pre
+                        ElevationOfRefHeight = prd,
+                        ElevationOfTerrain = pre
                     };
                     // setData receives the list only after both the geometry wrapper and the
                     // IfcBuilding constructor have added their ids.
@@ -195,7 +195,7 @@ namespace DALSALIO.GH.IFC
                         }
                         // Adds the building to the parent's own object, so the upstream element is
                         // changed in place.
-                        GH_temp.Value.Add(building);
+                        ((IfcObjectDefinition)GH_temp.Value).AggregateObject(building);
                     }
                 }
             }

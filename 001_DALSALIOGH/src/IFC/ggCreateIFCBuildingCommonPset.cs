@@ -44,14 +44,16 @@ namespace DALSALIO.GH.IFC
             pManager.AddTextParameter("Comments", "Comments", "Comments", GH_ParamAccess.item);
 
             pManager.AddTextParameter("ReferenceExtIdentifier", "ReferenceExtIdentifier", "ReferenceExtIdentifier", GH_ParamAccess.item);
-            pManager.AddParameter(new ParamIfcLogical(new GH_IFCLogical()), "FireEvacuationReference", "FireEvacuationReference", "FireEvacuationReference", GH_ParamAccess.item);
+            var pLogical = new ParamIfcLogical(); pLogical.PersistentData.Append(new GH_IFCLogical());
+            pManager.AddParameter(pLogical, "FireEvacuationReference", "FireEvacuationReference", "FireEvacuationReference", GH_ParamAccess.item);
             pManager.AddTextParameter("StatusOfBuilding", "StatusOfBuilding", "StatusOfBuilding", GH_ParamAccess.item);
 
             // Runs before AreaUnits is added, so only the twelve property inputs are optional.
             // AreaUnits stays required, and SolveInstance produces nothing until it has a value.
             for (int i = 0; i < pManager.ParamCount; i++) pManager[i].Optional = true;
 
-            pManager.AddParameter(new ParamAreaUnit(new GH_AreaUnit()), "AreaUnits", "AreaUnits", "AreaUnits", GH_ParamAccess.item);
+            var pAreaUnit = new ParamAreaUnit(); pAreaUnit.PersistentData.Append(new GH_AreaUnit());
+            pManager.AddParameter(pAreaUnit, "AreaUnits", "AreaUnits", "AreaUnits", GH_ParamAccess.item);
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
@@ -97,10 +99,10 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData<GH_AreaUnit>(12, ref unitlength))
             {
                 double factor = 1;
-                // Centimeter keeps factor 1 and skips the lookup. Every other unit scales both
+                // Square metres keep factor 1 and skip the lookup. Every other unit scales both
                 // floor areas by Units.getAreaUnitFactor, so an area of 50 with factor 2 is stored
                 // as 100.
-                if (unitlength.Value != AreaUnits.Centimeter) factor = Units.getAreaUnitFactor(unitlength.Value);
+                if (unitlength.Value != Units.Area.m2) factor = Units.getAreaUnitFactor(unitlength.Value);
 
                 // This one list is passed to every property and to the set, and is then handed to
                 // setData, so all entities created in this solve share it.
@@ -109,21 +111,21 @@ namespace DALSALIO.GH.IFC
                 List<IfcProperty> Properties = new List<IfcProperty>();
 
                 // The order of these checks sets the order of the properties inside the set.
-                if (ReferenceID != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "ReferenceID", "", new IfcText(ReferenceID.Value), null, GnIDs));
+                if (ReferenceID != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "ReferenceID", "", new IfcText(ReferenceID.Value), null, GnIDs));
 
-                if (NominalDimensions != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "NominalDimensions", "", new IfcText(NominalDimensions.Value), null, GnIDs));
-                if (IsExterior != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "IsExterior", "", new IfcBoolean(IsExterior.Value), null, GnIDs));
-                if (Entrances != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "Entrances", "", new IfcLabel(Entrances.Value), null, GnIDs));
-                if (FunctionType != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "FunctionType", "", new IfcLabel(FunctionType.Value), null, GnIDs));
-                if (GrossFloorArea != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "GrossFloorArea", "", new IfcAreaMeasure(GrossFloorArea.Value * factor), null, GnIDs));
-                if (NetFloorArea != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "NetFloorArea", "", new IfcAreaMeasure(NetFloorArea.Value * factor), null, GnIDs));
+                if (NominalDimensions != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NominalDimensions", "", new IfcText(NominalDimensions.Value), null, GnIDs));
+                if (IsExterior != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExterior", "", new IfcBoolean(IsExterior.Value), null, GnIDs));
+                if (Entrances != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Entrances", "", new IfcLabel(Entrances.Value), null, GnIDs));
+                if (FunctionType != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "FunctionType", "", new IfcLabel(FunctionType.Value), null, GnIDs));
+                if (GrossFloorArea != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "GrossFloorArea", "", new IfcAreaMeasure(GrossFloorArea.Value * factor), null, GnIDs));
+                if (NetFloorArea != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NetFloorArea", "", new IfcAreaMeasure(NetFloorArea.Value * factor), null, GnIDs));
                 // The integer is stored as given, with no unit factor and no range check.
-                if (NumberOfStoreys != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "NumberOfStoreys", "", new IfcInteger(NumberOfStoreys.Value), null, GnIDs));
-                if (Comments != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "Comments", "", new IfcLabel(Comments.Value), null, GnIDs)); 
+                if (NumberOfStoreys != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NumberOfStoreys", "", new IfcInteger(NumberOfStoreys.Value), null, GnIDs));
+                if (Comments != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Comments", "", new IfcLabel(Comments.Value), null, GnIDs)); 
 
-                if (ReferenceExtIdentifier != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "ReferenceExtIdentifier", "", new IfcLabel(ReferenceExtIdentifier.Value), null, GnIDs));
-                if (FireEvacuationReference != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "FireEvacuationReference", "", new IfcIdentifier(FireEvacuationReference.Value), null, GnIDs));
-                if (StatusOfBuilding != null) Properties.Add(new IfcPropertySingleValue(IfcProperty.COMMONTEXT, "StatusOfBuilding", "", new IfcLabel(StatusOfBuilding.Value), null, GnIDs));
+                if (ReferenceExtIdentifier != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "ReferenceExtIdentifier", "", new IfcLabel(ReferenceExtIdentifier.Value), null, GnIDs));
+                if (FireEvacuationReference != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "FireEvacuationReference", "", new IfcIdentifier(FireEvacuationReference.Value.ToString()), null, GnIDs));
+                if (StatusOfBuilding != null) Properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "StatusOfBuilding", "", new IfcLabel(StatusOfBuilding.Value), null, GnIDs));
               
 
 

@@ -87,9 +87,9 @@ namespace DALSALIO.GH.IFC
 
           // The item's Uid is reused only when the mapped representation holds exactly one item
           // with a non-empty Uid, so a type made from a single object keeps that object's id.
-          if (ifcRepItems.Count == 1 && ifcRepItems[0].Uid != Guid.Empty)
+          if (ifcRepItems.Count == 1 && ifcRepItems[0].RhinoObjectId != Guid.Empty)
           {
-            ifcGuid = ifcRepItems[0].Uid;
+            ifcGuid = ifcRepItems[0].RhinoObjectId;
           }
           else
           {

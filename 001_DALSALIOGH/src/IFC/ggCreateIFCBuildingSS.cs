@@ -17,7 +17,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         public ggCreateIFCBuildingSS()
               : base("Create IFC Building", "CrtBldg", "Create an IfcBuilding",
-                  CommandCatogory.Create, SubCategory.CreateIfcObject)
+                  CommandCatogory.Create, global::SubCategory.CreateIfcObject)
         { Hidden = true; }
         public override GH_Exposure Exposure { get { return GH_Exposure.hidden; } }
         /// <summary>

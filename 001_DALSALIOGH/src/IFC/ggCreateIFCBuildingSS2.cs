@@ -20,7 +20,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         public ggCreateIFCBuildingSS2()
               : base("Create IFC Building", "CrtBldg", "Create an IfcBuilding",
-                  CommandCatogory.Create, SubCategory.CreateIfcObject)
+                  CommandCatogory.Create, global::SubCategory.CreateIfcObject)
         { Hidden = true; }
         public override GH_Exposure Exposure { get { return GH_Exposure.hidden; } }
         /// <summary>
@@ -74,8 +74,8 @@ namespace DALSALIO.GH.IFC
                         GH_IFCSite site = root as GH_IFCSite;
                         if (site != null)
                         {
-                            // A site root receives the wrapped building through its own method.
-                            site.addBuilding(ghBuilding);
+                            // A site root aggregates the building.
+                            ((IfcObjectDefinition)site.Value).AggregateObject(building);
                         }
                         else
                         {
@@ -86,9 +86,9 @@ namespace DALSALIO.GH.IFC
                                 // then holds only this building. Any earlier children are dropped,
                                 // and a project without relations throws, which ends up in the
                                 // catch.
-                                IfcRelAggregates rel = proj.Value.Relations[0];
+                                IfcRelAggregates rel = ((IfcObjectDefinition)proj.Value).Aggregates[0];
                                 rel.RelatedObjects.Clear();
-                                rel.RelatedObjects.Add(building.id);
+                                rel.RelatedObjects.Add(building);
                             }
                             else
                             {

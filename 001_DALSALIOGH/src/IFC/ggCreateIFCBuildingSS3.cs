@@ -18,7 +18,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         public ggCreateIFCBuildingSS3()
               : base("Create IFC Building", "CrtBldg", "Create an IfcBuilding",
-                  CommandCatogory.Create, SubCategory.CreateIfcObject)
+                  CommandCatogory.Create, global::SubCategory.CreateIfcObject)
         { Hidden = true; }
         public override GH_Exposure Exposure { get { return GH_Exposure.hidden; } }
         /// <summary>
@@ -66,14 +66,14 @@ namespace DALSALIO.GH.IFC
                     GH_IFCRepresentationItem shapeGH = geomInput as GH_IFCRepresentationItem;
                     if (shapeGH != null)
                     {
-                        geom = shapeGH.Value;
+                        geom = (IfcRepresentationItem)shapeGH.Value;
                     }
                     else
                     {
                         GH_IFCRepresentationMap mapGH = geomInput as GH_IFCRepresentationMap;
                         if (mapGH != null)
                         {
-                            geom = new AgGeomItemstp(mapGH.Value, lstTempId);
+                            geom = new IfcMappedItem((IfcRepresentationMap)mapGH.Value, lstTempId);
                         }
                         else
                         {
@@ -175,7 +175,7 @@ namespace DALSALIO.GH.IFC
                             }
                         }
                         // Mutates the upstream element by adding this building to it.
-                        GH_temp.Value.Add(building);
+                        ((IfcObjectDefinition)GH_temp.Value).AggregateObject(building);
                     }
                 }
             }

@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
 			IfcTypeProduct apply_product = null;
 			// The burner entity is built only when the schema is not IFC2X3. IFC2X3 files get a
 			// gas terminal type instead.
-			if (IFCSingleFile.GetInstance().SchemaVersion == IfcSchemaVersion.IFC2X3)
+			if (IFCSingleFile.GetInstance().SchemaVersion == Schema.IFC2X3)
 			{
 				// If parsing fails, the predefined type is NOTDEFINED for an empty ObjectType and
 				// USERDEFINED otherwise, and the text is kept as ObjectType.
@@ -103,11 +103,11 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(element_guid),
 					Description = description,
 					Tag = tag,
-					ObjectType = object_type,
+					ElementType = object_type,
 					MaterialSelect = ifc_material,
 					RepresentationMaps = new List<IfcRepresentationMap>()
 					{
-						ifcrepresentationMap.Value
+						(IfcRepresentationMap)ifcrepresentationMap.Value
 					}
 				};
 			}
@@ -121,11 +121,11 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(element_guid),
 					Description = description,
 					Tag = tag,
-					ObjectType = object_type,
+					ElementType = object_type,
 					MaterialSelect = ifc_material,
 					RepresentationMaps = new List<IfcRepresentationMap>()
 					{
-						ifcrepresentationMap.Value
+						(IfcRepresentationMap)ifcrepresentationMap.Value
 					}
 				};
 			}

@@ -37,7 +37,7 @@ namespace DALSALIO.GH.IFC
             // The description lists the enum names and the integer input gets them as value
             // choices, so the index follows the declaration order of
             // IfcCableCarrierSegmentTypeEnum.
-            pManager.AddIntegerParameter(Ms.hwh, Es.hwl, "Segment Type" + ggGHBasic.enumList(types), GH_ParamAccess.item, (int)IfcCableCarrierSegmentTypeEnum.LADDERSEGMENT); ggGHBasic.enumItemList(pManager[0] as Param_Integer, types);
+            pManager.AddIntegerParameter(Ms.hwh, Es.hwl, "Segment Type" + ggGHBasic.enumList(types), GH_ParamAccess.item, (int)IfcCableCarrierSegmentTypeEnum.CABLELADDERSEGMENT); ggGHBasic.enumItemList(pManager[0] as Param_Integer, types);
             pManager.AddGenericParameter("Material", Ps.hrd, "Material", GH_ParamAccess.item);
             pManager.AddTextParameter(Ms.hwh, Es.hwl, Ms.hwg, GH_ParamAccess.item, string.Empty);
             pManager.AddTextParameter(Ms.hwj, Es.hwl, Ms.hwj, GH_ParamAccess.item);
@@ -54,7 +54,7 @@ namespace DALSALIO.GH.IFC
         protected override void SolveInstance(IGH_DataAccess DA) {
             base.SolveInstance(DA);
             int st = 0;
-            IfcCableCarrierSegmentTypeEnum cmt = IfcCableCarrierSegmentTypeEnum.LADDERSEGMENT;
+            IfcCableCarrierSegmentTypeEnum cmt = IfcCableCarrierSegmentTypeEnum.CABLELADDERSEGMENT;
             if (DA.GetData<int>(0, ref st))
                 try {
                     // Casting an int to an enum never throws, so an out-of-range index passes
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
             if (profile != null) {
                 IfcMaterialProfile materialProfile = profile.Value as IfcMaterialProfile;
                 // Outside IFC2x3, a profile that already belongs to a set is rejected.
-                if (materialProfile.ProfileSet != null && IFCSettings.Database.Release != ReleaseVersion.IFC2x3) {
+                if (materialProfile.ProfileSet != null && IFCSettings.Database.Schema != Schema.IFC2x3) {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Invalid material profile.");
                     return;
                 }
@@ -97,7 +97,7 @@ namespace DALSALIO.GH.IFC
                 ss = profileSet.Value as IfcMaterialProfileSet;
             }
             // The material is attached through MaterialSelect after construction.
-            IfcCableCarrierSegmentType cst = new IfcCableCarrierSegmentType(IFCSettings.Database, name, cmt, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ObjectType = objectType, MaterialSelect = ss };
+            IfcCableCarrierSegmentType cst = new IfcCableCarrierSegmentType(IFCSettings.Database, name, cmt, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ElementType = objectType, MaterialSelect = ss };
             setData(entityLabels);
             DA.SetData(0, new GH_IFCCableCarrierSegmentType(cst));
         }

@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
             if (profile != null) {
                 IfcMaterialProfile materialProfile = profile.Value as IfcMaterialProfile;
                 // Outside IFC2x3, a profile that already belongs to a set is rejected.
-                if (materialProfile.ProfileSet != null && IFCSettings.Database.Release != ReleaseVersion.IFC2x3) {
+                if (materialProfile.ProfileSet != null && IFCSettings.Database.Schema != Schema.IFC2x3) {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Invalid material profile.");
                     return;
                 }
@@ -93,7 +93,7 @@ namespace DALSALIO.GH.IFC
             }
             // Here the profile set is a constructor argument instead of being assigned through
             // MaterialSelect.
-            IfcCableSegmentType cst = new IfcCableSegmentType(IFCSettings.Database, name, ss, cmt, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ObjectType = objectType, };
+            IfcCableSegmentType cst = new IfcCableSegmentType(IFCSettings.Database, name, ss, cmt, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ElementType = objectType, };
             setData(entityLabels);
             DA.SetData(0, new GH_IFCCableSegmentType(cst));
         }

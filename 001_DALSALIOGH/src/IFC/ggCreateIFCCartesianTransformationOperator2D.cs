@@ -35,11 +35,11 @@ namespace DALSALIO.GH.IFC
             {
                 // Origin is taken as a vector, not a point; only its X and Y are used.
                 var m0 = pManager.AddVectorParameter("Origin", "Origin", "Origin", GH_ParamAccess.item);
-                m0.Optional = true;
+                pManager[m0].Optional = true;
             }
             {
                 var m1 = pManager.AddVectorParameter("Direction", "Direction", "Direction", GH_ParamAccess.item);
-                m1.Optional = true;
+                pManager[m1].Optional = true;
             }
             {
                 pManager.AddPointParameter("Location", "Location", "Location", GH_ParamAccess.item);

@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
 
             // Global.IfcInstanceId is passed to the factory together with the rebuilt plane, and
             // the factory fills in the key list.
-            var entity = IfcCartesianTransformationOperator3D.CreateMirror
+            var entity = IfcCartesianTransformationOperator3D.FromMirror
                 (Global.IfcInstanceId, m, export_keys1);
             setData(export_keys1);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));

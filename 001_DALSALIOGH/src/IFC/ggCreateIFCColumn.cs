@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
 					DA.GetData(3, ref pColumnType);
 					List<int> tmpRel = new List<int>();
 					// *** Build IfcColumn supertype object
-					var tmpElem = new IfcColumn(pSStruct.Value, null, pItem.Value, tmpRel)
+					var tmpElem = new IfcColumn((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement

@@ -36,7 +36,7 @@ namespace DALSALIO.GH.IFC
             // 0
             pManager.AddGeometryParameter("Body", "B", "IfcProductDefinitionShape.Representation.Item", GH_ParamAccess.item);
             // 1
-            pManager.AddGenericParameter("IfcElementParams", "eParam", IfcColumnStandardCase.cdm, GH_ParamAccess.item);
+            pManager.AddGenericParameter("IfcElementParams", "eParam", HiddenText.Of("IfcColumnStandardCase.cdm"), GH_ParamAccess.item);
             // 2
             pManager.AddGenericParameter("IfcColumnType", "CT", "IfcColumnType", GH_ParamAccess.item);
             // 3
@@ -121,8 +121,8 @@ namespace DALSALIO.GH.IFC
                     }
                 }
 
-                IfcColumnStandardCase aIfcColumnStandardCase = new IfcColumnStandardCase(aGH_IFCProduct.Value,
-                  aGH_IFCColumnType.Value, aLine,
+                IfcColumnStandardCase aIfcColumnStandardCase = new IfcColumnStandardCase((IfcProduct)aGH_IFCProduct.Value,
+                  (IfcColumnType)aGH_IFCColumnType.Value, aLine,
                   aGH_Vector.Value, aGH_IFCCardinalPointReference.Value, plist, geometryLabels)
                 {
                     // set the attributes of the created IfcColumnStandardCase

@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                     Guid = getGuid(gid),
                     Description = description,
                     Tag = tag,
-                    PredefinedType = predefinedType,
+                    ElementType = predefinedType,
                 };
 
                 // The output is set before setData, which is the reverse of the beam and slab

@@ -59,8 +59,8 @@ namespace DALSALIO.GH.IFC
 				DA.GetData(2, ref s);
 				DA.GetData(3, ref us);
 				// The output is the string from ToIFCString, not the angle object itself.
-				IfcPlaneAngleMeasureCount IfcPlaneAngleMeasureCount = new IfcPlaneAngleMeasureCount(d, m, s, us);
-				DA.SetData(0, (object)(IfcPlaneAngleMeasureCount.ToIFCString()) );
+				IfcPlaneAngleMeasureCount angle = new IfcPlaneAngleMeasureCount(d, m, s, us);
+				DA.SetData(0, (object)(angle.ToIFCString()) );
 			}
 			catch (Exception ex)
 			{

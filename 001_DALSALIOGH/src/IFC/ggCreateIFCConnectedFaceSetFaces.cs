@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
             IfcVertexPoint gVPs = (IfcVertexPoint)gVertStart.Value;
             IfcVertexPoint gVPe = (IfcVertexPoint)gVertEnd.Value;
 
-            IfcPolyline gPLine = new IfcPolyline((IfcCartesianPoint)gVPs.VertexGeometry, (IfcCartesianPoint)gVPe.VertexGeometry, iComponentID);
+            IfcPolyline gPLine = new IfcPolyline((IfcCartesianPoint)gVPs.VertexIfcPoint, (IfcCartesianPoint)gVPe.VertexIfcPoint, iComponentID);
 
             // The same start and end vertices are passed to both the polyline and the edge, so the
             // edge's direction matches the order of the inputs.

@@ -71,7 +71,7 @@ namespace DALSALIO.GH.IFC
 			GH_IFCControllerType element_type = new GH_IFCControllerType();
 			DA.GetData<GH_IFCControllerType>(3, ref element_type);
 			List<int> attr_positions = new List<int>();
-			IfcController ifc_element = new IfcController(container_select.Value, null, representation_select.Value, null, attr_positions)
+			IfcController ifc_element = new IfcController((IfcProduct)container_select.Value, null, (IfcRepresentationItem)representation_select.Value, null, attr_positions)
 			{
 				Guid = getGuid(""),
 				Name = name

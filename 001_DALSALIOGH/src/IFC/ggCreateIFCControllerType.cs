@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC
 				// Material is optional, so MaterialSelect stays null when it is not connected.
 				if (DA.GetData<GH_IFCMaterial>(2, ref ifcmaterial))
 				{
-					value = ifcmaterial.Value;
+					value = (IfcMaterial)ifcmaterial.Value;
 				}
 				string element_guid = "";
 				string name = "";
@@ -107,11 +107,11 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(element_guid),
 					Description = description,
 					Tag = tag,
-					ObjectType = object_type,
+					ElementType = object_type,
 					MaterialSelect = value,
 					RepresentationMaps = new List<IfcRepresentationMap>()
 					{
-						ifcrepresentationMap.Value
+						(IfcRepresentationMap)ifcrepresentationMap.Value
 					}
 				});
 				// Runs after the object is built so that the positions collected during

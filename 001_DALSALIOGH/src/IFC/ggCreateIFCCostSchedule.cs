@@ -97,7 +97,7 @@ namespace DALSALIO.GH.IFC
 
                 var requiredClasses = new List<int>();
 
-                IFCEntity entity = null;
+                STPEntity entity = null;
 
                 // The context is checked after the optional fields are read; without it the
                 // component returns without output or class report.
@@ -109,14 +109,14 @@ namespace DALSALIO.GH.IFC
                 if (gIFCProject is GH_IFCProject)
                 {
                     var costOrSchedule = gIFCProject as GH_IFCProject;
-                    var schedule = new IFCCostSchedule(YSys.aDatabase, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, costOrSchedule.Value, requiredClasses);
+                    var schedule = new IfcCostSchedule(YSys.aDatabase, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, (IfcProject)costOrSchedule.Value, requiredClasses);
 
                     // getGuid derives the Guid from keyid, so an unchanged id should keep the same
                     // Guid across solutions.
                     schedule.Guid = getGuid(keyid);
                     schedule.Name = valName;
                     schedule.Description = valDescription;
-                    schedule.pStatus = valStatus;
+                    schedule.Identifier = valStatus;
 
                     entity = schedule;
                 }
@@ -128,7 +128,7 @@ namespace DALSALIO.GH.IFC
 
                 // Reported only after a schedule was built, so failed paths never call setData.
                 setData(requiredClasses);
-                DA.SetData(0, new GH_IFCCostSchedule(entity as IFCCostSchedule));
+                DA.SetData(0, new GH_IFCCostSchedule(entity as IfcCostSchedule));
 
             }
         }

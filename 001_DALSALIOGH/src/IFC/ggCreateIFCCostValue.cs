@@ -135,10 +135,10 @@ namespace DALSALIO.GH.IFC
                 // args is handed to the IfcCostValue constructor and then to setData, so setData
                 // only runs after construction.
                 List<int> args = new List<int>();
-                // The entity is created against the shared GH_IFC_Document.stp_data.
+                // The entity is created against the shared Grasshopper model.
                 DA.SetData(0, new GH_IFCCostValue(new global::DALSALIO.IFC.IfcCostValue(
-                    GH_IFC_Document.stp_data, name, element, inputcostValue,
-                    unitBasis == null ? null : unitBasis.Value,
+                    GHConstants.ifcModel, name, element, inputcostValue,
+                    unitBasis == null ? null : (IfcMeasureWithUnit)unitBasis.Value,
                     (DateTime)startDate.Value, (DateTime)endDate.Value, category, source, _operator,
                     icostValues.ConvertAll<DALSALIO.IFC.IfcCostValue>(x => (DALSALIO.IFC.IfcCostValue)x.Value), args)));
                 // Called after SetData, with the list the constructor received.

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
                 List<int> outIndexList = new List<int>();
                 // A missing type input or a type wrapper with a null Value both pass null as the
                 // type.
-                GH_IFCElement ifc = new GH_IFCElement (new IfcCurtainWall(inProduct.Value, !(inIfcType == null || inIfcType.Value == null) ? inIfcType.Value : null, outIndexList)
+                GH_IFCElement ifc = new GH_IFCElement (new IfcCurtainWall((IfcProduct)inProduct.Value, !(inIfcType == null || inIfcType.Value == null) ? (IfcCurtainWallType)inIfcType.Value : null, null, outIndexList)
                 {
                     GlobalId = inElemParam.Value.GlobalId,
                     Name = inElemParam.Value.Name,

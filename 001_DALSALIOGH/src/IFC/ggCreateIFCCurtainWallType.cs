@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
                             Description = Description,
                             Tag = Tag,
                             pqw = Const,
-                            RepresentationMaps = new List<IfcRepresentationMap> { (goo as GH_IFCRepresentationMap).Value }
+                            RepresentationMaps = new List<IfcRepresentationMap> { (IfcRepresentationMap)(goo as GH_IFCRepresentationMap).Value }
                         };
                     }
                     else if (goo is GH_IFCMaterialLayerSet)
@@ -92,7 +92,7 @@ namespace DALSALIO.GH.IFC
                             Description = Description,
                             Tag = Tag,
                             pqw = Const,
-                            MaterialSelect = (goo as GH_IFCMaterialLayerSet).Value
+                            MaterialSelect = (IfcMaterialSelect)(goo as GH_IFCMaterialLayerSet).Value
                         };
                     }
                     else if (goo is GH_IFCMaterialLayer)

@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC
                 // With no usable curves the output stays empty and no message is shown.
                 if (curves.Count > 0)
                 {
-                   IfcCurveBoundedPlane Plane =  IfcCurveBoundedPlane.Create(IFCFile.File, curves, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, errors);
+                   IfcCurveBoundedPlane Plane =  IfcCurveBoundedPlane.FromCurves(IFCFile.File, curves, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, errors);
                    // When Create returns null, nothing is output and the collected errors are not
                    // reported.
                    if (Plane != null)

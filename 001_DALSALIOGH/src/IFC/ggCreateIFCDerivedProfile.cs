@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
                     ComponentDefaults.Model,
                     guid,
                     profile,
-                    op_GH.Value,
+                    (IfcCartesianTransformationOperator2D)op_GH.Value,
                     func_GH.Value, errors)
                 { ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE };
 

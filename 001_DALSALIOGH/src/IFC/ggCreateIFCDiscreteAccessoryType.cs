@@ -151,7 +151,7 @@ namespace DALSALIO.GH.IFC
 
                     DA.GetData(6, ref sPQW);
 
-                    DALSALIO.IFC.IfcDiscreteAccessoryType ifcIns = new DALSALIO.IFC.IfcDiscreteAccessoryType(DALSALIO.DALSALIORhino.GGRhino.sBase, sName, ifcEleType, idLst)
+                    DALSALIO.IFC.IfcDiscreteAccessoryType ifcIns = new DALSALIO.IFC.IfcDiscreteAccessoryType(GHConstants.ifcModel, sName, ifcEleType, idLst)
                     {
                         Guid = getGuid(sGuid),
 
@@ -160,7 +160,7 @@ namespace DALSALIO.GH.IFC
                         Tag = sTag,
                         pqw = sPQW,
 
-                        RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap> { ghRM.Value },
+                        RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap> { (DALSALIO.IFC.IfcRepresentationMap)ghRM.Value },
                     };
 
 

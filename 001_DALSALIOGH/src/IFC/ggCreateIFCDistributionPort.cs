@@ -153,7 +153,7 @@ namespace DALSALIO.GH.IFC
 					flowDirection,
 					portType,
 					systemType,
-					element.Value, 
+					(DALSALIO.IFC.IfcDistributionElementType)element.Value, 
 					new Plane (pt, Vector3d.XAxis, Vector3d.YAxis), 
 					styleids)
 				{

@@ -136,7 +136,7 @@ namespace DALSALIO.GH.IFC
 				// generated id. The type name is read from input 6 but is not passed to the
 				// system.
 				DA.SetData(0, new GH_IFCDistributionSystem(new DALSALIO.IFC.IfcDistributionSystem(
-					spatialElement.Value, 
+					(DALSALIO.IFC.IfcSpatialElement)spatialElement.Value, 
 					name,
 					longName,
 					eIfcDistributionSystemEnum.Value,

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
 using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
 using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC

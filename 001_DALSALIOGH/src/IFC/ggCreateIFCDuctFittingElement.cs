@@ -64,12 +64,12 @@ namespace DALSALIO.GH.IFC
 
             // An unconnected Name yields an empty string, and an unconnected Type leaves the
             // default-constructed wrapper's value.
-            IfcElement ifcEle = new IfcDuctFitting(GH_SpatialStructure.Value, null, ghrep.Value, null, AdaptiveGuids)
+            IfcElement ifcEle = new IfcDuctFitting((IfcProduct)GH_SpatialStructure.Value, null, (IfcRepresentationItem)ghrep.Value, null, AdaptiveGuids)
             {
                 Guid = getGuid(""),
                 Name = GH_Name.Value,
 
-                _Type = GH_Type.Value
+                FittingType = GH_Type.Value
             };
             GH_IFCElement ifcelem = new GH_IFCElement(ifcEle);
 

@@ -21,10 +21,10 @@ namespace DALSALIO.GH.IFC
         /// Subcategory the panel. If you use non-existing tab or panel names, 
         /// new tabs/panels will automatically be created.
         public ggCreateIFCElectricApplianceElement()
-            : base(ComponentName: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcElectricAppliance,
-                NickName: DALSALIO.IFC.Language.prireVikEntityMarker.IfcElectricAppliance,
-                Description: DALSALIO.IFC.Language.prireVikEntityDescription.IfcElectricAppliance,
-                category: DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, subcategory: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
+            : base(DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcElectricAppliance,
+                DALSALIO.IFC.Language.prireVikEntityMarker.IfcElectricAppliance,
+                DALSALIO.IFC.Language.prireVikEntityDescription.IfcElectricAppliance,
+                DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
         {
             this.Hidden = true;
         }
@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                     // input.
                     IAT.Guid = base.getGuid("");
                     IAT.Name = Name;
-                    IAT.ElectricApplianceType = PT.Value;
+                    IAT.PredefinedType = PT.Value;
                     GH_IFCElement LEG = new GH_IFCElement((IfcElement)IAT);
                     // ucnt is forwarded only after construction, once the element constructor may
                     // have filled it.

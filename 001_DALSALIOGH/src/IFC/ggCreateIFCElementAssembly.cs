@@ -76,13 +76,14 @@ namespace DALSALIO.GH.IFC
 				}
 			}
 			List<int> equivalentTree = new List<int>();
-			IfcElementAssembly result = new IfcElementAssembly(input.Value, input2 == null ? null : (IfcElementAssemblyType)input2.Value, type, equivalentTree)
+			IfcElementAssembly result = new IfcElementAssembly((IfcProduct)input.Value, input2 == null ? null : (IfcElementAssemblyType)input2.Value, IfcElementAssemblyTypeEnum.NOTDEFINED, equivalentTree)
 			{
+				AssemblyPlace = type,
 				Guid = gh.Value.GlobalId,
 				Name = gh.Value.Name,
 				Description = gh.Value.Description,
 				ObjectType = gh.Value.ObjectType,
-				Tag = gh.Value.Tags
+				Tag = gh.Value.Tag
 			};
 			if (result == null)
 				return;

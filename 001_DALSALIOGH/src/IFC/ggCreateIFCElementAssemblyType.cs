@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
 			// This list is passed to the constructor before setData receives it, so keep this
 			// order.
 			List<int> equivalentTree = new List<int>();
-			IfcElementAssemblyType result = new IfcElementAssemblyType(DNAElementIds.IfcElementAssemblyType, Name, type, equivalentTree)
+			IfcElementAssemblyType result = new IfcElementAssemblyType(GHConstants.ifcModel, Name, type, equivalentTree)
 			{
 				Guid = getGuid(Guid),
 				Description = Description,

@@ -197,7 +197,7 @@ namespace DALSALIO.GH.IFC
                         // Every quantity and unit above shares list l, which setData receives
                         // after the element quantity has been linked to the object.
                         var elementQuantity = new IfcElementQuantity(n.Value, m.Value, q,l) { Description = d.Value };
-                        elementQuantity.IfcProperties.forRelatingPropertyDefinition(obj.Value);
+                        elementQuantity.DefinesByProperties.AddRelatedObject((IfcObjectDefinitionSelect)obj.Value);
                         var value1 = new GH_IFCEntity(elementQuantity);
                         setData(l);
                         DA.SetData(0, value1);

@@ -106,7 +106,7 @@ namespace DALSALIO.GH.IFC
                 {
                     sumLength += gh_Length.Value;
 
-                    var value = new IfcQuantityArea(Schema.Instance, gh_Name.Value, gh_Description.Value + "長度加總",
+                    var value = new IfcQuantityArea(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "長度加總",
                         null, gh_Length.Value, "", ids);
                     quantities.Add(value);
                 }
@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
                 {
                     sumWidth += gh_Width.Value;
 
-                    var value = new IfcQuantityLength(Schema.Instance, gh_Name.Value, gh_Description.Value + "長度寬度加總",
+                    var value = new IfcQuantityLength(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "長度寬度加總",
                         null, gh_Width.Value, "", ids);
                     quantities.Add(value);
                 }
@@ -126,7 +126,7 @@ namespace DALSALIO.GH.IFC
                 {
                     sumHeight += gh_Height.Value;
 
-                    var value = new IfcQuantityLength(Schema.Instance, gh_Name.Value, gh_Description.Value + "長度寬度高加總",
+                    var value = new IfcQuantityLength(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "長度寬度高加總",
                         null, gh_Height.Value, "", ids);
                     quantities.Add(value);
                 }
@@ -136,7 +136,7 @@ namespace DALSALIO.GH.IFC
                 {
                     sumVolume += gh_Volume.Value;
 
-                    var value = new IfcQuantityVolume(Schema.Instance, gh_Name.Value, gh_Description.Value + "體積加總",
+                    var value = new IfcQuantityVolume(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "體積加總",
                         null, gh_Volume.Value, "", ids);
                     quantities.Add(value);
                 }
@@ -148,7 +148,7 @@ namespace DALSALIO.GH.IFC
                 };
                 // The cast requires the geometry input to carry an IfcObject. Any other value
                 // throws, and the catch reports it as a runtime error.
-                elementQuantity.RelatedObjects.Add((IfcObject)gh_GeometryObject.Value);
+                elementQuantity.DefinesByProperties.AddRelatedObject((IfcObject)gh_GeometryObject.Value);
                 var ret = new GH_IFCEntity(elementQuantity);
                 setData(ids);
                 DA.SetData(0, ret);

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
             GH_IFCProfileDef _IFCProfile = _Profile as GH_IFCProfileDef;
             if (_IFCProfile != null) // Item is an IFCProfileDef
             {
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(_IFCProfile.Value, oPlane, dHeight, oPropList);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, oPlane, dHeight, oPropList);
                 base.setData(oPropList);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
                 }
                 // createFromBrep writes its own plane into oPlane2, but the solid still uses
                 // oPlane as its placement.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcArbitraryClosedProfileDef.createFromBrep(IfcDB.getInstance(), "",
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "",
                         brp, dTol, oPlane.ZAxis, oPropList, out oPlane2), oPlane, dHeight, oPropList);
                 // A null result is reported as a non-closed or non-planar profile, and no output
                 // is set.

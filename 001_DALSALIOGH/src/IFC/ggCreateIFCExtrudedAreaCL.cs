@@ -46,7 +46,7 @@ namespace DALSALIO.GH.IFC
             {
                 // Lowering the placement by half the length centres the solid: Length 4 runs from
                 // z=-2 to z=2.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(_IFCProfile.Value,
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value,
                     new IfcAxis2Placement3D(IfcDB.getInstance(), new Plane(new Point3d(0.0, 0.0, -dLength / 2.0), Vector3d.XAxis, Vector3d.YAxis), oPropList),
                     IfcDirection.createFromVector(IfcDB.getInstance(), new Vector3d(0.0, 0.0, 1.0), oPropList),
                     dLength, oPropList);

@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
             {
                 // A profile definition is placed at the shared WorldXY placement; only the
                 // direction is taken from the vector, so a zero vector gives zero depth.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(_IFCProfile.Value, IfcDB.getInstance().WorldXY, IfcDirection.createFromVector(IfcDB.getInstance(), oDirection, oPropList), oDirection.Length, oPropList);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, IfcDB.getInstance().WorldXY, IfcDirection.createFromVector(IfcDB.getInstance(), oDirection, oPropList), oDirection.Length, oPropList);
                 base.setData(oPropList);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
@@ -59,7 +59,7 @@ namespace DALSALIO.GH.IFC
                 Brep brp = _Brep.DuplicateBrep();
                 // For brep and curve profiles, the placement and direction are worked out by the
                 // factory, which returns null when the profile is not a closed planar shape.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.createFromBrepDirection(IfcDB.getInstance(), brp, oDirection, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrepAlongVector(IfcDB.getInstance(), brp, oDirection, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
             if (_Profile.CastTo(out _Curve))
             {
                 Curve crv = _Curve.DuplicateCurve();
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.createFromCurveDirection(IfcDB.getInstance(), crv, oDirection, "", oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurveAlongVector(IfcDB.getInstance(), crv, oDirection, "", oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");

@@ -121,14 +121,14 @@ namespace DALSALIO.GH.IFC
                 _Brep2.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane));
                 // The profile is moved into world XY before conversion, so the profile definition
                 // is local to oPlane.
-                _IFCBaseProfileDef = IfcArbitraryClosedProfileDef.createFromBrep(IfcDB.getInstance(), "", _Brep2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
+                _IFCBaseProfileDef = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _Brep2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
 
                 // The top plane is moved to the foot of the base origin on the top plane and given
                 // the base axes, so both profiles share one local frame and differ only by a shift
                 // along the normal.
                 oPlane2 = new Plane(oPlane2.ClosestPoint(oPlane.Origin), oPlane.XAxis, oPlane.YAxis);
                 _BrepA2.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane2));
-                _IFCBaseProfileDefA = IfcArbitraryClosedProfileDef.createFromBrep(IfcDB.getInstance(), "", _BrepA2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
+                _IFCBaseProfileDefA = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _BrepA2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
             }
             else if (_Curve1.CastTo(out _Curve2B))
             {

@@ -111,7 +111,7 @@ namespace DALSALIO.GH.IFC
         l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"GrooveAngle", @"", new IfcLabel(_GrooveAngle.Value), null, historyIds));
 
       if (_ConnectionType != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ConnectionType", @"", new IfcIdentifier(_ConnectionType.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ConnectionType", @"", new IfcIdentifier(_ConnectionType.Value.ToString()), null, historyIds));
 
       if (_BasicDesign != null)
         l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"BasicDesign", @"", new IfcLabel(_BasicDesign.Value), null, historyIds));

@@ -23,10 +23,10 @@ namespace DALSALIO.GH.IFC
         /// Subcategory the panel. If you use non-existing tab or panel names, 
         /// new tabs/panels will automatically be created.
         public ggCreateIFCFireSuppressionTerminalElement()
-            : base(ComponentName: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Element",
-                NickName: DALSALIO.IFC.Language.prireVikEntityMarker.IfcFireSuppressionTerminal,
-                Description: DALSALIO.IFC.Language.prireVikEntityDescription.IfcFireSuppressionTerminal,
-                category: DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, subcategory: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
+            : base(DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Element",
+                DALSALIO.IFC.Language.prireVikEntityMarker.IfcFireSuppressionTerminal,
+                DALSALIO.IFC.Language.prireVikEntityDescription.IfcFireSuppressionTerminal,
+                DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
         {
             this.Hidden = true;
         }
@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
                     // any input.
                     yFCAirTerminal.Guid = getGuid("");
                     yFCAirTerminal.Name = Guid.Value;
-                    yFCAirTerminal.FireSuppressionTerminalType = PT.Value;
+                    yFCAirTerminal.PredefinedType = PT.Value;
                     GH_IFCElement LEG = new GH_IFCElement((IfcElement)yFCAirTerminal);
                     // The rule list is passed on after construction, so anything the constructor
                     // added is included.

@@ -21,10 +21,10 @@ namespace DALSALIO.GH.IFC
         /// Subcategory the panel. If you use non-existing tab or panel names, 
         /// new tabs/panels will automatically be created.
         public ggCreateIFCFireSuppressionTerminalType()
-            : base(ComponentName: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Type",
-                NickName: DALSALIO.IFC.Language.prireVikEntityMarker.IfcFireSuppressionTerminal,
-                Description: DALSALIO.IFC.Language.prireVikEntityName.IfcTypeProduct + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Type",
-                category: DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, subcategory: DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
+            : base(DALSALIO.IFC.Language.prireVikEntityCategory.IfcPrefix + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Type",
+                DALSALIO.IFC.Language.prireVikEntityMarker.IfcFireSuppressionTerminal,
+                DALSALIO.IFC.Language.prireVikEntityName.IfcTypeProduct + DALSALIO.IFC.Language.prireVikEntityName.IfcFireSuppressionTerminal + "Type",
+                DALSALIO.IFC.Language.prireVikEntityCategory.IfcKernel, DALSALIO.IFC.Language.prireVikEntityCategory.IfcPanel + DALSALIO.IFC.Language.prireVikEntitySubCategory.IfcCreateElement)
         {
             this.Hidden = true;
         }
@@ -99,7 +99,7 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(6, ref Tag);
                         DA.GetData(7, ref Type);
                         List<int> StoreIfcruleVar = new List<int>();
-                        DALSALIO.IFC.IfcFireSuppressionTerminalType yFCAirTerminalType = new DALSALIO.IFC.IfcFireSuppressionTerminalType(DALSALIO.IFC.Language.prireVikEntityCategory.IfcFireSuppressionTerminal, Name, PredefinedType.Value, StoreIfcruleVar);
+                        DALSALIO.IFC.IfcFireSuppressionTerminalType yFCAirTerminalType = new DALSALIO.IFC.IfcFireSuppressionTerminalType(GHConstants.ifcModel, Name, PredefinedType.Value, StoreIfcruleVar);
                         // Guid is always empty at this point, because this line runs only when
                         // reading input 3 failed.
                         yFCAirTerminalType.Guid = getGuid(Guid);

@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
             {
                 // With no ElementParams wired, the default wrapper's Tag is set to this
                 // component's Guid.
-                elemParams.Value.Tag = getGuid("");
+                elemParams.Value.Tag = getGuid("").ToString();
             }
 
             GH_IFCPipeFittingType connType = null;

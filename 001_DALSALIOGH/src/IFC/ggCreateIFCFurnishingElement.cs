@@ -65,7 +65,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(3, ref worldCoordinates);
             List<int> list = new List<int>();
             // A null object placement is passed to the constructor.
-            IfcFurnishingElement furnishingElement = new IfcFurnishingElement(spatial.Value, (IfcObjectPlacement) null, representation.Value, list);
+            IfcFurnishingElement furnishingElement = new IfcFurnishingElement((IfcProduct)spatial.Value, (IfcFurnishingElementType) null, (IfcRepresentationItem)representation.Value, list);
             furnishingElement.Guid = getGuid("");
             furnishingElement.Name = name.Value;
             GH_IFCElement element = new GH_IFCElement(furnishingElement);

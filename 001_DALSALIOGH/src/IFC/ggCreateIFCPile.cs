@@ -31,9 +31,9 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
-            pManager.AddTextParameter(Params.param_elementParams, Params.param_elementParams, Params.param_elementParams, GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_Placement, Params.param_Placement, Params.param_Placement, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddTextParameter(ParamNames.param_elementParams, ParamNames.param_elementParams, ParamNames.param_elementParams, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_Placement, ParamNames.param_Placement, ParamNames.param_Placement, GH_ParamAccess.item);
             pManager.AddParameter(new DALSALIO.GH.IFC.ParamIfcPileType(), IFC2x3.Keys.ifcPileType, IFC2x3.Keys.ifcPileType, IFC2x3.Keys.ifcPileType, GH_ParamAccess.item);
 
             pManager.AddParameter(new DALSALIO.GH.IFC.ParamIfcPileConstruction(), "PileConstruction", "PileConstruction", "PileConstruction", GH_ParamAccess.item);
@@ -47,7 +47,7 @@ namespace DALSALIO.GH.IFC
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcPile, Params.param_IfcPile, Params.param_IfcPile, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcPile, ParamNames.param_IfcPile, ParamNames.param_IfcPile, GH_ParamAccess.item);
         }
 
 

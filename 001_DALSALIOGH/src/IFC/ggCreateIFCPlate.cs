@@ -31,10 +31,10 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_Placement, Params.param_Placement, Params.param_Placement, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_Placement, ParamNames.param_Placement, ParamNames.param_Placement, GH_ParamAccess.item);
 
-            pManager.AddGenericParameter(Params.param_ContainedInStructure, Params.param_ContainedInStructure, "The structure containing the slab", GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_ContainedInStructure, ParamNames.param_ContainedInStructure, "The structure containing the slab", GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
 
             string[] plateTypeNames = Enum.GetNames(typeof(IfcPlateTypeEnum));
             // The type input is an integer index into IfcPlateTypeEnum and defaults to NOTDEFINED
@@ -46,7 +46,7 @@ namespace DALSALIO.GH.IFC
             ggGHBasic.SetNamedValues((Param_Integer)pManager[3], plateTypeNames);
 
 
-            pManager.AddGenericParameter(Params.param_Material, Params.param_MaterialNick, Params.param_MaterialDesc, GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_Material, ParamNames.param_MaterialNick, ParamNames.param_MaterialDesc, GH_ParamAccess.item);
 
 
             // Only the element parameters and the material may be left empty.
@@ -55,7 +55,7 @@ namespace DALSALIO.GH.IFC
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcWall, Params.param_IfcWall, Params.param_IfcWall, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcWall, ParamNames.param_IfcWall, ParamNames.param_IfcWall, GH_ParamAccess.item);
         }
 
 

@@ -6,6 +6,7 @@ using DALSALIO.IFC;
 using Grasshopper.GUI;
 using Rhino.Geometry.Collections;
 using Grasshopper.Kernel.Types;
+using DALSALIO.Properties;
 
 namespace DALSALIO.GH.IFC
 {

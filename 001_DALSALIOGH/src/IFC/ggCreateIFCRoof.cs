@@ -29,19 +29,19 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_RoofPrimitive, Params.param_RoofPrimitive, "Roof Primitive Geometry as a data handler", GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_RoofPrimitive, ParamNames.param_RoofPrimitive, "Roof Primitive Geometry as a data handler", GH_ParamAccess.item);
 
-            pManager.AddGenericParameter(Params.param_ContainedInStructure, Params.param_ContainedInStructure, "The structure containing the slab", GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
-            pManager.AddGenericParameter(Params.param_SlabType, Params.param_SlabType, Params.param_SlabType, GH_ParamAccess.item);
-            pManager.AddGenericParameter(Params.param_Material, Params.param_MaterialNick, Params.param_Material, GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_ContainedInStructure, ParamNames.param_ContainedInStructure, "The structure containing the slab", GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_SlabType, ParamNames.param_SlabType, ParamNames.param_SlabType, GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_Material, ParamNames.param_MaterialNick, ParamNames.param_Material, GH_ParamAccess.item);
 
             pManager[1].Optional = pManager[3].Optional = pManager[4].Optional = true;
 
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcWall, Params.param_IfcWall, Params.param_IfcWall, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcWall, ParamNames.param_IfcWall, ParamNames.param_IfcWall, GH_ParamAccess.item);
         }
 
 

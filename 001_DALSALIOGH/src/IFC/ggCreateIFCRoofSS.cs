@@ -29,9 +29,9 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
-            pManager.AddTextParameter(Params.param_elementParams, Params.param_elementParams, Params.param_elementParams, GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_Placement, Params.param_Placement, Params.param_Placement, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddTextParameter(ParamNames.param_elementParams, ParamNames.param_elementParams, ParamNames.param_elementParams, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_Placement, ParamNames.param_Placement, ParamNames.param_Placement, GH_ParamAccess.item);
             pManager.AddParameter(new DALSALIO.GH.IFC.ParamIfcRoofType(), IFC2x3.Keys.ifcRoofType, IFC2x3.Keys.ifcRoofType, IFC2x3.Keys.ifcRoofType, GH_ParamAccess.item);
 
             // Only the name and the roof type may be left empty.
@@ -40,7 +40,7 @@ namespace DALSALIO.GH.IFC
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcWall, Params.param_IfcWall, Params.param_IfcWall, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcWall, ParamNames.param_IfcWall, ParamNames.param_IfcWall, GH_ParamAccess.item);
         }
 
 

@@ -29,10 +29,10 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
-            pManager.AddTextParameter(Params.param_elementParams, Params.param_elementParams, Params.param_elementParams, GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_Placement, Params.param_Placement, Params.param_Placement, GH_ParamAccess.item);
-            pManager.AddGenericParameter(Params.param_SlabType, Params.param_SlabType, Params.param_SlabType, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddTextParameter(ParamNames.param_elementParams, ParamNames.param_elementParams, ParamNames.param_elementParams, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_Placement, ParamNames.param_Placement, ParamNames.param_Placement, GH_ParamAccess.item);
+            pManager.AddGenericParameter(ParamNames.param_SlabType, ParamNames.param_SlabType, ParamNames.param_SlabType, GH_ParamAccess.item);
 
             // Only the name and the roof type may be left empty.
             pManager[1].Optional = pManager[3].Optional = true;
@@ -40,7 +40,7 @@ namespace DALSALIO.GH.IFC
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcWall, Params.param_IfcWall, Params.param_IfcWall, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcWall, ParamNames.param_IfcWall, ParamNames.param_IfcWall, GH_ParamAccess.item);
         }
 
 

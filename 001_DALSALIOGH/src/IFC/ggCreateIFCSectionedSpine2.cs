@@ -8,6 +8,7 @@ using DALSALIO.IFC;
 using Grasshopper.GUI;
 using Rhino.Geometry.Collections;
 using Grasshopper.Kernel.Types;
+using DALSALIO.Properties;
 
 namespace DALSALIO.GH.IFC
 {

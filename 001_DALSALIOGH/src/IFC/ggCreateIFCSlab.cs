@@ -30,12 +30,12 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_representation, Params.param_representation, "Representation as a data handler", GH_ParamAccess.item);
-            pManager.AddTextParameter(Params.param_elementParams, Params.param_elementParams, Params.param_elementParams, GH_ParamAccess.item);
-            pManager.AddGeometryParameter(Params.param_Placement, Params.param_Placement, "Address as a data handler", GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_representation, ParamNames.param_representation, "Representation as a data handler", GH_ParamAccess.item);
+            pManager.AddTextParameter(ParamNames.param_elementParams, ParamNames.param_elementParams, ParamNames.param_elementParams, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_Placement, ParamNames.param_Placement, "Address as a data handler", GH_ParamAccess.item);
             pManager.AddParameter(new DALSALIO.GH.IFC.ParamIfcSlabType(), IFC2x3.Keys.ifcSlabType, IFC2x3.Keys.ifcSlabType, IFC2x3.Keys.ifcSlabType, GH_ParamAccess.item);
             pManager.AddGenericParameter("Material", "Material (gg)", "Material", GH_ParamAccess.item);
-            pManager.AddGenericParameter(Params.param_PropertySet, Params.param_PropertySet, Params.param_PropertySet, GH_ParamAccess.list);
+            pManager.AddGenericParameter(ParamNames.param_PropertySet, ParamNames.param_PropertySet, ParamNames.param_PropertySet, GH_ParamAccess.list);
 
             // The name, slab type, material and property sets may all be left empty.
             pManager[1].Optional = pManager[3].Optional = pManager[4].Optional = pManager[5].Optional = true;
@@ -43,7 +43,7 @@ namespace DALSALIO.GH.IFC
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter(Params.param_IfcSlab, Params.param_IfcSlab, Params.param_IfcSlab, GH_ParamAccess.item);
+            pManager.AddGeometryParameter(ParamNames.param_IfcSlab, ParamNames.param_IfcSlab, ParamNames.param_IfcSlab, GH_ParamAccess.item);
         }
 
 

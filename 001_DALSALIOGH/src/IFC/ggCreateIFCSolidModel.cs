@@ -5,6 +5,7 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using DALSALIO.IFC;
+using DALSALIO.Properties;
 
 namespace DALSALIO.GH.IFC
 {

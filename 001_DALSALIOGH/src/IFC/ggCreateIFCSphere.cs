@@ -4,6 +4,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using DALSALIO.IFC;
+using DALSALIO.Properties;
 
 namespace DALSALIO.GH.IFC
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DALSALIO.IFC;
 namespace DALSALIO.GH.IFC
 {
 	/// <summary>

@@ -142,6 +142,24 @@ namespace DALSALIO.GH.IFC
         internal bool mHasGeometry;
         internal bool mReCalcGeometry;
 
+        // Other names of the fields above, used by the subclasses.
+        internal Mesh _mesh { get { return mMesh; } set { mMesh = value; } }
+        internal Brep _rb { get { return mBrep; } set { mBrep = value; } }
+        internal Curve _crv { get { return mCurve; } set { mCurve = value; } }
+        internal Point3d _centre { get { return mPt; } set { mPt = value; } }
+        internal bool _isRepGeom { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
+        internal bool _isUnifiedGeom { get { return mHasGeometry; } set { mHasGeometry = value; } }
+        internal bool done { get { return mHasGeometry; } set { mHasGeometry = value; } }
+        internal Curve mCrv { get { return mCurve; } set { mCurve = value; } }
+        internal Curve curve { get { return mCurve; } set { mCurve = value; } }
+        internal Mesh mGeom { get { return mMesh; } set { mMesh = value; } }
+        internal Mesh mesh { get { return mMesh; } set { mMesh = value; } }
+        internal Brep solid { get { return mBrep; } set { mBrep = value; } }
+        internal Point3d location { get { return mPt; } set { mPt = value; } }
+        internal bool mClearGeom2Calc { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
+        internal bool geometryReady { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
+        internal bool geometryLoaded { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
+
         public BoundingBox mBB = BoundingBox.Unset;
 
         public GH_IFCGEntity()
@@ -473,6 +491,9 @@ namespace DALSALIO.GH.IFC
         internal GH_IFCObjectDefinition(IfcObjectDefinition ic) : base(ic) { }
         internal GH_IFCObjectDefinition(GH_IFCObjectDefinition ic) : this((IfcObjectDefinition)ic.Value) { }
 
+        // Another name of constructClass.
+        internal static GH_IFCObjectDefinition newGoo(IfcObjectDefinition ic) { return constructClass(ic); }
+
         internal static GH_IFCObjectDefinition constructClass(IfcObjectDefinition ic)
         {
             // Subclasses are tested before their bases. IfcContext and IfcTypeObject get their own
@@ -523,6 +544,9 @@ namespace DALSALIO.GH.IFC
         internal GH_IFCProduct(IfcProduct ic) : base(ic) { }
         internal GH_IFCProduct(GH_IFCProduct ic) : this((IfcProduct)ic.Value) { }
 
+        // Another name of constructClass.
+        internal static GH_IFCProduct newGoo(IfcProduct ifcProduct) { return constructClass(ifcProduct); }
+
         internal static GH_IFCProduct constructClass(IfcProduct ifcProduct)
         {
             if (ifcProduct == null) return null;
@@ -535,7 +559,7 @@ namespace DALSALIO.GH.IFC
                 List<GH_IFCRepresentationItem> gh_IFCReps = new List<GH_IFCRepresentationItem>();
                 foreach (var r in reps)
                 {
-                    var ril = r.RepresentationItems;
+                    var ril = r.Items;
                     if (ril != null)
                     {
                         for (int j = 0; j < ril.Count; j++)
@@ -636,7 +660,7 @@ namespace DALSALIO.GH.IFC
                 }
 
                 // Get the mesh geometry
-                mMesh = el.getMesh(true, meshSettings);
+                mMesh = el.getMesh(true, (MeshBuilder.MeshOption)meshSettings);
                 if (mMesh != null) return;
 
                 mBrep = el.getBrep(true, meshSettings == MeshGenerator.MeshQuality.Quality);
@@ -716,6 +740,12 @@ namespace DALSALIO.GH.IFC
         {
             mElements.Add(elm);
         }
+        // Other names of AddElm.
+        internal void addIfcProduct(GH_IFCElement elm) { AddElm(elm); }
+        internal void AddRelContainedInSpatialStructure(GH_IFCElement elm) { AddElm(elm); }
+        internal void AddElement(GH_IFCElement elm) { AddElm(elm); }
+        internal void AddIFCObject(GH_IFCElement elm) { AddElm(elm); }
+        internal void SetSpatialStructureElement(GH_IFCElement elm) { AddElm(elm); }
         internal void RemoveElm(GH_IFCElement elm)
         {
             mElements.Remove(elm);

@@ -1,3 +1,5 @@
+using mh = global::IfcGridAxis;
+
 namespace DALSALIO.GH.IFC
 {
 	public class GH_IFCGridAxis : GH_IFCGEntity
@@ -418,7 +420,7 @@ namespace DALSALIO.GH.IFC
 			// The flag is set before meshing, so a failed getMesh is not retried on later calls.
 			// In that case the base class supplies the geometry instead.
 			mClearGeom2Calc = true;
-			if (Value is DALSALIO.IFC.IfcFacetedBrep ifcFacetedBrep && ifcFacetedBrep.getMesh(meshSettings) is Rhino.Geometry.Mesh mesh)
+			if (Value is DALSALIO.IFC.IfcFacetedBrep ifcFacetedBrep && ifcFacetedBrep.getMesh((MeshBuilder.MeshOption)meshSettings) is Rhino.Geometry.Mesh mesh)
 			{
 				mGeom = mesh;
 			}
@@ -763,7 +765,8 @@ namespace DALSALIO.GH.IFC
 			{
 				// Baking can add several objects, but only the first id is reported. An empty
 				// result counts as a failed bake and returns Guid.Empty.
-				System.Collections.Generic.List<System.Guid> list = ifcRepresentationMap.AddRhino(null, 1.0, Rhino.Geometry.Transform.Identity, att, bakeIFCguid: false, out var _);
+				int errorCount = 0;
+				System.Collections.Generic.List<System.Guid> list = ifcRepresentationMap.AddRhino(null, 1.0, Rhino.Geometry.Transform.Identity, att, false, ref errorCount);
 				if (list.Count > 0)
 				{
 					obj_guid = list[0];

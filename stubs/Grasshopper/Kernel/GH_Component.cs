@@ -169,7 +169,7 @@ namespace Grasshopper.Kernel
 				return AddParameter(new Param_GenericObject(), name, nickname, description, access);
 			}
 
-			public int AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access)
+			public int AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access = GH_ParamAccess.item)
 			{
 				return AddParameter(new Param_Geometry(), name, nickname, description, access);
 			}

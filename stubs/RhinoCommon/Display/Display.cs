@@ -24,6 +24,7 @@ namespace Rhino.Display
 	public class DisplayPipeline
 	{
 		public bool ShadingRequired { get { return false; } }
+		public bool SupportsShading { get { return false; } }
 		public void EnableDepthTesting(bool enable) { }
 		public void EnableDepthWriting(bool enable) { }
 		public void DrawArrow(Line line, Color color) { }

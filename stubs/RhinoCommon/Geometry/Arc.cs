@@ -82,9 +82,15 @@ namespace Rhino.Geometry
 		double m_radius;
 		Interval m_angle;
 
-		public Arc(Plane plane, double radius, double angleRadians) { m_plane = plane; m_radius = radius; m_angle = new Interval(0, angleRadians); }
-		public Arc(Plane plane, Point3d center, double radius, double angleRadians) { m_plane = plane; m_plane.Origin = center; m_radius = radius; m_angle = new Interval(0, angleRadians); }
-		public Arc(Circle circle, double angleRadians) { m_plane = circle.Plane; m_radius = circle.Radius; m_angle = new Interval(0, angleRadians); }
+		/// <summary>A negative angle sweeps clockwise: the plane's y axis is turned round so the angle stays positive.</summary>
+		public Arc(Plane plane, double radius, double angleRadians)
+		{
+			m_plane = angleRadians < 0 ? new Plane(plane.Origin, plane.XAxis, -plane.YAxis) : plane;
+			m_radius = radius;
+			m_angle = new Interval(0, Math.Abs(angleRadians));
+		}
+		public Arc(Plane plane, Point3d center, double radius, double angleRadians) : this(new Plane(center, plane.XAxis, plane.YAxis), radius, angleRadians) { }
+		public Arc(Circle circle, double angleRadians) : this(circle.Plane, circle.Radius, angleRadians) { }
 		public Arc(Circle circle, Interval angleIntervalRadians) { m_plane = circle.Plane; m_radius = circle.Radius; m_angle = angleIntervalRadians; }
 
 		/// <summary>Arc through start, interior and end point.</summary>
@@ -154,16 +160,18 @@ namespace Rhino.Geometry
 
 		public Point3d ClosestPoint(Point3d testPoint) { return PointAt(ClosestParameter(testPoint)); }
 
+		/// <summary>Ends plus the points where each world coordinate is extreme, when they lie on the arc.</summary>
 		public BoundingBox BoundingBox()
 		{
 			var bb = new BoundingBox(new[] { StartPoint, EndPoint });
-			int n = 64;
-			for (int i = 1; i < n; i++) bb.Union(PointAt(m_angle.ParameterAt((double)i / n)));
-			// axis extremes
-			for (int k = -8; k <= 8; k++)
+			for (int i = 0; i < 3; i++)
 			{
-				double a = k * Math.PI / 2;
-				if (a > m_angle.T0 && a < m_angle.T1) bb.Union(PointAt(a));
+				double t = Math.Atan2(m_plane.YAxis[i], m_plane.XAxis[i]);
+				for (int k = -6; k <= 6; k++)
+				{
+					double a = t + k * Math.PI;
+					if (a > m_angle.Min && a < m_angle.Max) bb.Union(PointAt(a));
+				}
 			}
 			return bb;
 		}

@@ -45,12 +45,13 @@ namespace Rhino.Geometry
 			{
 				if (m_edges != null) return m_edges;
 				m_edges = new List<BrepEdge>();
+				var grid = new EdgeGrid(Math.Max(m_tolerance, RhinoMath.SqrtEpsilon));
 				for (int f = 0; f < m_faces.Count; f++)
 					foreach (var loop in m_faces[f].m_loops)
 						foreach (var seg in loop.DuplicateSegments())
 						{
-							var hit = m_edges.FirstOrDefault(e => e.SameAs(seg, Math.Max(m_tolerance, RhinoMath.SqrtEpsilon)));
-							if (hit == null) { hit = new BrepEdge(this, m_edges.Count, seg); m_edges.Add(hit); }
+							var hit = grid.Find(seg);
+							if (hit == null) { hit = new BrepEdge(this, m_edges.Count, seg); m_edges.Add(hit); grid.Add(hit); }
 							hit.m_faces.Add(f);
 						}
 				return m_edges;
@@ -297,10 +298,16 @@ namespace Rhino.Geometry
 			var group = Enumerable.Range(0, list.Count).ToArray();
 			Func<int, int> find = null;
 			find = i => group[i] == i ? i : (group[i] = find(group[i]));
-			var boxes = list.Select(b => { var bb = b.GetBoundingBox(false); bb.Inflate(tol); return bb; }).ToList();
+			var grid = new EdgeGrid(tol);
+			var index = new Dictionary<Brep, int>();
+			for (int i = 0; i < list.Count; i++) index[list[i]] = i;
 			for (int i = 0; i < list.Count; i++)
-				for (int j = i + 1; j < list.Count; j++)
-					if (BoundingBox.Intersection(boxes[i], boxes[j]).IsValid && list[i].EdgeList.Any(a => list[j].EdgeList.Any(b => b.SameAs(a, tol)))) group[find(i)] = find(j);
+				foreach (var e in list[i].EdgeList)
+				{
+					var hit = grid.Find(e);
+					if (hit == null) grid.Add(e);
+					else group[find(index[hit.Brep])] = find(i);
+				}
 			var res = new List<Brep>();
 			foreach (var g in Enumerable.Range(0, list.Count).GroupBy(find))
 			{
@@ -519,6 +526,42 @@ namespace Rhino.Geometry
 		internal double VolumeTerm() { double a, v; Vector3d am, vm; Integrals(out a, out am, out v, out vm); return v; }
 	}
 
+	/// <summary>Edges filed by the midpoint of their chord, to find an edge with the same ends and middle quickly.</summary>
+	class EdgeGrid
+	{
+		readonly double m_tol, m_cell;
+		readonly Dictionary<Tuple<long, long, long>, List<BrepEdge>> m_cells = new Dictionary<Tuple<long, long, long>, List<BrepEdge>>();
+
+		public EdgeGrid(double tolerance) { m_tol = tolerance; m_cell = 4 * tolerance; }
+
+		Tuple<long, long, long> Key(Curve c, int dx, int dy, int dz)
+		{
+			var m = 0.5 * (c.PointAtStart + c.PointAtEnd);
+			return Tuple.Create((long)Math.Floor(m.X / m_cell) + dx, (long)Math.Floor(m.Y / m_cell) + dy, (long)Math.Floor(m.Z / m_cell) + dz);
+		}
+
+		public void Add(BrepEdge e)
+		{
+			List<BrepEdge> l;
+			var k = Key(e, 0, 0, 0);
+			if (!m_cells.TryGetValue(k, out l)) m_cells[k] = l = new List<BrepEdge>();
+			l.Add(e);
+		}
+
+		public BrepEdge Find(Curve c)
+		{
+			for (int dx = -1; dx <= 1; dx++)
+				for (int dy = -1; dy <= 1; dy++)
+					for (int dz = -1; dz <= 1; dz++)
+					{
+						List<BrepEdge> l;
+						if (!m_cells.TryGetValue(Key(c, dx, dy, dz), out l)) continue;
+						foreach (var e in l) if (e.SameAs(c, m_tol)) return e;
+					}
+			return null;
+		}
+	}
+
 	[Serializable]
 	public partial class BrepEdge : Curve
 	{
@@ -544,6 +587,7 @@ namespace Rhino.Geometry
 		public override Curve DuplicateCurve() { return m_curve.DuplicateCurve(); }
 		public override NurbsCurve ToNurbsCurve() { return m_curve.ToNurbsCurve(); }
 		public override int Degree { get { return m_curve.Degree; } }
+		protected override Curve TrimIncreasing(double t0, double t1) { return m_curve.Trim(t0, t1); }
 
 		/// <summary>Same ends (either way round) and same midpoint within tolerance.</summary>
 		internal bool SameAs(Curve c, double tol)

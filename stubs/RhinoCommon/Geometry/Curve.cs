@@ -1,8 +1,8 @@
 // Stand-in for the host API (Rhino.Geometry.Curve), written from the callers in this tree.
 // Lines, polylines, arcs and poly curves are exact; other curves are handled by sampling.
-// Kernel work no served package does (curve booleans, offsets, fillets other than between straight
-// pieces, extension to geometry, simplification) gives a plain answer (null, false or the input) as
-// noted at each member.
+// Kernel work no served package does (curve booleans, offsets other than of lines and arcs, fillets
+// other than between straight pieces, extension to geometry, simplification) gives a plain answer
+// (null, false or the input) as noted at each member.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -267,10 +267,12 @@ namespace Rhino.Geometry
 			double dev;
 			if (Plane.FitPlaneToPoints(pts, out plane, out dev) == PlaneFitResult.Failure) return false;
 			if (dev > Math.Max(tolerance, RhinoMath.SqrtEpsilon)) { plane = Plane.Unset; return false; }
-			// x axis towards the start point, normal by the right-hand turn of a closed curve
+			// origin at the start, x axis along the start tangent, normal by the right-hand turn of a closed curve
 			var pl = plane;
-			var x = PointAtStart - pl.Origin;
-			if (!x.IsTiny()) plane = new Plane(pl.Origin, x - (x * pl.ZAxis) * pl.ZAxis, Vector3d.CrossProduct(pl.ZAxis, x));
+			var x = TangentAtStart;
+			x = x - (x * pl.ZAxis) * pl.ZAxis;
+			if (x.IsTiny(RhinoMath.SqrtEpsilon)) x = pl.XAxis;
+			plane = new Plane(pl.ClosestPoint(PointAtStart), x, Vector3d.CrossProduct(pl.ZAxis, x));
 			if (IsClosed && SignedArea(plane) < 0) plane = new Plane(plane.Origin, plane.XAxis, -plane.YAxis);
 			return true;
 		}
@@ -303,10 +305,12 @@ namespace Rhino.Geometry
 		public bool IsArc(double tolerance) { Arc a; return TryGetArc(out a, tolerance); }
 		public bool TryGetArc(out Arc arc) { return TryGetArc(out arc, RhinoMath.ZeroTolerance); }
 
-		/// <summary>Arc through start, middle and end that every sample lies on within tolerance.</summary>
+		/// <summary>Arc through start, middle and end that every sample lies on within tolerance (never a polyline).</summary>
 		public virtual bool TryGetArc(out Arc arc, double tolerance)
 		{
 			arc = Arc.Unset;
+			Polyline pl;
+			if (TryGetPolyline(out pl)) return false;
 			var d = Domain;
 			Point3d a = PointAtStart, m = PointAt(d.Mid), b = PointAtEnd;
 			if (IsClosed)
@@ -422,9 +426,14 @@ namespace Rhino.Geometry
 		public Curve Extend(CurveEnd side, CurveExtensionStyle style, IEnumerable<GeometryBase> geometry) { return null; }
 		public Curve ExtendByLine(CurveEnd side, IEnumerable<GeometryBase> geometry) { return null; }
 
-		/// <summary>Offsets: kernel work, not done here (null).</summary>
-		public Curve[] Offset(Plane plane, double distance, double tolerance, CurveOffsetCornerStyle cornerStyle) { return null; }
-		public Curve[] Offset(Point3d directionPoint, Vector3d normal, double distance, double tolerance, CurveOffsetCornerStyle cornerStyle) { return null; }
+		/// <summary>Offset towards the direction point, in the plane of the normal: lines and arcs here, other curves are kernel work (null).</summary>
+		public Curve[] Offset(Point3d directionPoint, Vector3d normal, double distance, double tolerance, CurveOffsetCornerStyle cornerStyle)
+		{
+			var c = OffsetShape(directionPoint, normal, distance);
+			return c == null ? null : new[] { c };
+		}
+
+		internal virtual Curve OffsetShape(Point3d directionPoint, Vector3d normal, double distance) { return null; }
 
 		/// <summary>Simplifying: kernel work, not done here (null, as when nothing could be simplified).</summary>
 		public Curve Simplify(CurveSimplifyOptions options, double distanceTolerance, double angleToleranceRadians) { return null; }

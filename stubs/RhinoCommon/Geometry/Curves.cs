@@ -36,6 +36,16 @@ namespace Rhino.Geometry
 		public override BoundingBox GetBoundingBox(bool accurate) { return m_line.BoundingBox; }
 		public override NurbsCurve ToNurbsCurve() { return NurbsCurve.CreateFromPolyline(new[] { m_line.From, m_line.To }, m_domain); }
 		protected override Curve TrimIncreasing(double t0, double t1) { return new LineCurve(new Line(PointAt(t0), PointAt(t1)), t0, t1); }
+		internal override Curve OffsetShape(Point3d directionPoint, Vector3d normal, double distance)
+		{
+			var d = Vector3d.CrossProduct(normal, m_line.UnitTangent);
+			if (!d.Unitize()) return null;
+			if ((directionPoint - m_line.From) * d < 0) d = -d;
+			var l = m_line;
+			l.Transform(Geometry.Transform.Translation(d * distance));
+			return new LineCurve(l, m_domain.T0, m_domain.T1);
+		}
+
 		internal override Curve ExtendShape(CurveEnd side, double length, CurveExtensionStyle style)
 		{
 			var l = m_line;
@@ -146,11 +156,6 @@ namespace Rhino.Geometry
 		public override bool SetStartPoint(Point3d point) { if (m_points.Count == 0) return false; m_points[0] = point; return true; }
 		public override bool SetEndPoint(Point3d point) { if (m_points.Count == 0) return false; m_points[m_points.Count - 1] = point; return true; }
 		public override bool TryGetPolyline(out Polyline polyline) { polyline = new Polyline(m_points); return true; }
-		public override bool TryGetArc(out Arc arc, double tolerance)
-		{
-			arc = Arc.Unset;
-			return m_points.Count > 8 && base.TryGetArc(out arc, tolerance);
-		}
 		public override BoundingBox GetBoundingBox(bool accurate) { return new BoundingBox(m_points); }
 		public override GeometryBase Duplicate() { var c = (PolylineCurve)base.Duplicate(); c.m_points = new Polyline(m_points); c.m_t = (double[])m_t.Clone(); return c; }
 		public override NurbsCurve ToNurbsCurve() { return NurbsCurve.CreateFromPolyline(m_points, m_domain, m_t); }
@@ -221,6 +226,7 @@ namespace Rhino.Geometry
 		public override bool Transform(Transform xform) { return m_arc.Transform(xform); }
 		public override bool Reverse() { m_arc.Reverse(); return true; }
 		public override bool TryGetArc(out Arc arc, double tolerance) { arc = m_arc; return true; }
+		public override bool TryGetPlane(out Plane plane, double tolerance) { plane = m_arc.Plane; return true; }
 		public override bool IsLinear(double tolerance) { return false; }
 		public override BoundingBox GetBoundingBox(bool accurate) { return m_arc.BoundingBox(); }
 		public override NurbsCurve ToNurbsCurve() { var n = m_arc.ToNurbsCurve(); n.Domain = m_domain; return n; }
@@ -230,6 +236,17 @@ namespace Rhino.Geometry
 			a.AngleDomain = new Interval(Angle(t0), Angle(t1));
 			return new ArcCurve(a, t0, t1);
 		}
+		/// <summary>Concentric arc: larger when the direction point lies outside the circle.</summary>
+		internal override Curve OffsetShape(Point3d directionPoint, Vector3d normal, double distance)
+		{
+			if (m_arc.Plane.ZAxis.IsParallelTo(normal) == 0) return null;
+			double r = m_arc.Center.DistanceTo(m_arc.Plane.ClosestPoint(directionPoint)) > m_arc.Radius ? m_arc.Radius + distance : m_arc.Radius - distance;
+			if (!(r > 0)) return null;
+			var a = m_arc;
+			a.Radius = r;
+			return new ArcCurve(a, m_domain.T0, m_domain.T1);
+		}
+
 		internal override Curve ExtendShape(CurveEnd side, double length, CurveExtensionStyle style)
 		{
 			if (style == CurveExtensionStyle.Line) return null;

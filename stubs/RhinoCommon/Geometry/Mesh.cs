@@ -1,5 +1,5 @@
 // Stand-in for the host API (Rhino.Geometry.Mesh and its lists), written from the callers in this tree.
-// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep gives an empty array.
+// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep gives one empty mesh per face.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -186,9 +186,9 @@ namespace Rhino.Geometry
 
 		public double Volume() { return Math.Abs(SignedVolume()); }
 
-		/// <summary>Meshing breps: kernel work, not done here (empty array).</summary>
-		public static Mesh[] CreateFromBrep(Brep brep) { return new Mesh[0]; }
-		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return new Mesh[0]; }
+		/// <summary>Meshing breps: kernel work, not done here (one empty mesh per face).</summary>
+		public static Mesh[] CreateFromBrep(Brep brep) { return CreateFromBrep(brep, MeshingParameters.Default); }
+		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return brep == null ? null : brep.m_faces.Select(f => new Mesh()).ToArray(); }
 	}
 }
 

@@ -134,6 +134,53 @@ namespace Rhino.Geometry
 			return true;
 		}
 
+		/// <summary>The piece between t0 and t1, cut out after raising both knots to full multiplicity.</summary>
+		protected override Curve TrimIncreasing(double t0, double t1)
+		{
+			var c = (NurbsCurve)Duplicate();
+			c.InsertKnot(t0);
+			c.InsertKnot(t1);
+			int p = c.Degree;
+			int s = Array.IndexOf(c.m_knots, t0), e = Array.IndexOf(c.m_knots, t1);
+			if (s < 0 || e <= s) return null;
+			var r = new NurbsCurve(3, m_rational, m_order, e - s + 1);
+			Array.Copy(c.m_cv, s, r.m_cv, 0, e - s + 1);
+			Array.Copy(c.m_knots, s, r.m_knots, 0, e - s + p);
+			return r;
+		}
+
+		/// <summary>Inserts knot t (Boehm) until it has multiplicity degree.</summary>
+		void InsertKnot(double t)
+		{
+			int p = Degree;
+			while (m_knots.Count(x => x == t) < p)
+			{
+				int n = m_cv.Length;
+				var u = new double[n + p + 1];
+				u[0] = m_knots[0];
+				for (int i = 0; i < m_knots.Length; i++) u[i + 1] = m_knots[i];
+				u[n + p] = m_knots[m_knots.Length - 1];
+				int k = p;
+				while (k < n - 1 && t >= u[k + 1]) k++;
+				var q = new Point4d[n + 1];
+				for (int i = 0; i <= n; i++)
+				{
+					if (i <= k - p) q[i] = m_cv[i];
+					else if (i >= k + 1) q[i] = m_cv[i - 1];
+					else
+					{
+						double den = u[i + p] - u[i], a = den == 0 ? 0 : (t - u[i]) / den;
+						Point4d a0 = m_cv[i - 1], a1 = m_cv[i];
+						q[i] = new Point4d((1 - a) * a0.X + a * a1.X, (1 - a) * a0.Y + a * a1.Y, (1 - a) * a0.Z + a * a1.Z, (1 - a) * a0.W + a * a1.W);
+					}
+				}
+				var kn = new List<double>(m_knots);
+				kn.Insert(k, t);
+				m_cv = q;
+				m_knots = kn.ToArray();
+			}
+		}
+
 		/// <summary>Knots of full multiplicity where the tangents differ.</summary>
 		public override bool GetNextDiscontinuity(Continuity continuityType, double t0, double t1, out double t)
 		{

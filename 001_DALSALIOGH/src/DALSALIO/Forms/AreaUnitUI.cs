@@ -22,5 +22,7 @@ namespace DALSALIO.Forms
         {
             listBox1.SelectedIndex = (int)val;
         }
+        internal Units.Area getUnit() { return getSelectedValue(); }
+        internal void setUnit(Units.Area val) { setSelectedValue(val); }
     }
 }

@@ -28,6 +28,8 @@ namespace DALSALIO.Forms
         {
             this.IEnumUI.SelectedIndex = (int)i;
         }
+        internal Units.Force getUnit() { return getIndex(); }
+        internal void setUnit(Units.Force i) { setIndex(i); }
     }
     public class MomentUnitUI : SSIenumUI
     {
@@ -47,6 +49,8 @@ namespace DALSALIO.Forms
         {
             this.IEnumUI.SelectedIndex = (int)i;
         }
+        internal Units.Moment getUnit() { return getIndex(); }
+        internal void setUnit(Units.Moment i) { setIndex(i); }
     }
     public class ForcePerLengthUnitUI : SSIenumUI
     {
@@ -64,6 +68,8 @@ namespace DALSALIO.Forms
         {
             this.IEnumUI.SelectedIndex = (int)i;
         }
+        internal Units.ForcePerLength getUnit() { return getIndex(); }
+        internal void setUnit(Units.ForcePerLength i) { setIndex(i); }
     }
     public class MassUnitUI : SSIenumUI
     {
@@ -99,5 +105,7 @@ namespace DALSALIO.Forms
         {
             this.IEnumUI.SelectedIndex = (int)i;
         }
+        internal Units.Stress getUnit() { return getIndex(); }
+        internal void setUnit(Units.Stress i) { setIndex(i); }
     }
 }

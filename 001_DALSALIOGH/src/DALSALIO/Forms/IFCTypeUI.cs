@@ -35,6 +35,45 @@ namespace DALSALIO.Forms
         {
             listBox1.SelectedIndex = i;
         }
+
+        // Other names of getIndex and setIndex, used by the parameter menus.
+        internal int SelectedItem { get { return getIndex(); } set { setIndex(value); } }
+        internal int Value { get { return getIndex(); } }
+        internal int GetSelectedEnumValue() { return getIndex(); }
+        internal int GetIFCLoftType() { return getIndex(); }
+        internal int GetValue() { return getIndex(); }
+        internal int get_PlaneType() { return getIndex(); }
+        internal int GetIndex() { return getIndex(); }
+        internal int GetData() { return getIndex(); }
+        internal int T_NRW() { return getIndex(); }
+        internal int SelectedType() { return getIndex(); }
+        internal int GetSel() { return getIndex(); }
+        internal int getLogical() { return getIndex(); }
+        internal int SelectedOption() { return getIndex(); }
+        internal int GetSelected() { return getIndex(); }
+        internal int GetIFCStructuralSurfaceTypeEnum() { return getIndex(); }
+        internal int GetIFCActionTypeEnum() { return getIndex(); }
+        internal int GetIFCActionSourceTypeEnum() { return getIndex(); }
+        internal int GetEnum() { return getIndex(); }
+        internal int SensorType() { return getIndex(); }
+        internal int getValue() { return getIndex(); }
+        internal int GetActiveButton() { return getIndex(); }
+        internal int GetSelectedIndex() { return getIndex(); }
+        internal void UpdateIFCEnum(int i) { setIndex(i); }
+        internal void SelectedEnumValue(int i) { setIndex(i); }
+        internal void SetValue(int i) { setIndex(i); }
+        internal void SetIndex(int i) { setIndex(i); }
+        internal void SetSelected(int i) { setIndex(i); }
+        internal void setValue(int i) { setIndex(i); }
+        internal void SetActiveButton(int i) { setIndex(i); }
+        internal void SelectedType(int i) { setIndex(i); }
+        internal void OpenHatch(int i) { setIndex(i); }
+        internal void S_Select_Type_Planel(int i) { setIndex(i); }
+        internal void AP_LDM(int i) { setIndex(i); }
+        internal void DropInLoft(int i) { setIndex(i); }
+        internal void SetSelectedIndex(int i) { setIndex(i); }
+        internal void SensorType(int i) { setIndex(i); }
+        internal void SetData(int i) { setIndex(i); }
         /// <summary>
         /// The designer container is disposed only on explicit disposal, not during finalization.
         /// </summary>
@@ -97,8 +136,8 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcActionTypeEnum));
-            // Same rule: NOTKNOWN's underlying value must equal its position in the list.
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcActionTypeEnum.NOTKNOWN;
+            // Same rule: NOTDEFINED's underlying value must equal its position in the list.
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcActionTypeEnum.NOTDEFINED;
         }
     }
     public class IFCInternalOrExternalEnumUI : IFCTypeUI
@@ -179,7 +218,7 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcBuildingElementPartTypeEnum));
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcBuildingElementPartTypeEnum.SLAB;
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcBuildingElementPartTypeEnum.NOTDEFINED;
         }
     }
     public class IFCBuildingElementProxyTypeUI : IFCTypeUI
@@ -436,9 +475,8 @@ namespace DALSALIO.Forms
         public IFCPileTypeUI()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcPileTypeEnum));
-            // The member is written Pile here, and its underlying value is used as the list
-            // position.
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcPileTypeEnum.Pile;
+            // The member's underlying value is used as the list position.
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcPileTypeEnum.NOTDEFINED;
         }
     }
     public class IFCPileConstructionUI : IFCTypeUI
@@ -503,7 +541,7 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcReinforcingBarSurfaceEnum));
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcReinforcingBarSurfaceEnum.TWISTED;
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcReinforcingBarSurfaceEnum.NONE;
         }
     }
     public class IFCRoofTypeUI : IFCTypeUI
@@ -514,7 +552,7 @@ namespace DALSALIO.Forms
         public IFCRoofTypeUI()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcRoofTypeEnum));
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcRoofTypeEnum.ROOF;
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcRoofTypeEnum.NOTDEFINED;
         }
     }
     public class IFCSanitaryTerminalTypeUI : IFCTypeUI
@@ -590,8 +628,8 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcStairTypeEnum));
-            // HALF_WINDER is selected by its underlying value, which must equal its list position.
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcStairTypeEnum.HALF_WINDER;
+            // HALF_WINDING_STAIR is selected by its underlying value, which must equal its list position.
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcStairTypeEnum.HALF_WINDING_STAIR;
         }
     }
     public class IFCStatusUI : IFCTypeUI
@@ -609,7 +647,7 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcTendonTypeEnum));
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcTendonTypeEnum.CABLE;
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcTendonTypeEnum.NOTDEFINED;
         }
     }
     public class IFCTransportElementTypeUI : IFCTypeUI
@@ -647,7 +685,7 @@ namespace DALSALIO.Forms
             : base()
         {
             listBox1.DataSource = Enum.GetValues(typeof(DALSALIO.IFC.IfcWindowPanelOperationEnum));
-            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcWindowPanelOperationEnum.USERDEFINED;
+            listBox1.SelectedIndex = (int)DALSALIO.IFC.IfcWindowPanelOperationEnum.OTHEROPERATION;
         }
     }
     public class IFCWindowPanelPositionUI : IFCTypeUI

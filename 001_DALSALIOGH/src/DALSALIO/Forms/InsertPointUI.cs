@@ -22,5 +22,7 @@ namespace DALSALIO.Forms
         {
             listBox1.SelectedIndex = (int)val;
         }
+        internal DALSALIO.Structure.Props.InsertPoint getIndex() { return getSelectedValue(); }
+        internal void updateUI(DALSALIO.Structure.Props.InsertPoint val) { setSelectedValue(val); }
     }
 }

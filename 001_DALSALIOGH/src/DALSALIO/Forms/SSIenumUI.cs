@@ -12,6 +12,7 @@ namespace DALSALIO.Forms
     {
         private System.ComponentModel.IContainer components;
         internal System.Windows.Forms.ListBox listBox1;
+        internal System.Windows.Forms.ListBox IEnumUI { get { return listBox1; } }
 
         public SSIenumUI()
         {

@@ -8,17 +8,21 @@ namespace DALSALIO.IFC
     /// IfcCompoundPlaneAngleMeasure: degrees, minutes, seconds and millionths of a second, written
     /// as the list "(52,30,15,0)".
     /// </summary>
-    public partial class CompoundPlaneAngle
+    public partial class IfcCompoundPlaneAngle
     {
         internal List<int> Parts = new List<int>();
+
+        internal IfcCompoundPlaneAngle() { }
+        // From decimal degrees, as Parse reads them.
+        internal IfcCompoundPlaneAngle(double degrees) { Parts = Parse(degrees.ToString("R", CultureInfo.InvariantCulture)).Parts; }
 
         /// <summary>
         /// Reads "52,30,15[,0]" (brackets allowed) or decimal degrees "52.504"; empty text gives null.
         /// </summary>
-        internal static CompoundPlaneAngle Parse(string text)
+        internal static IfcCompoundPlaneAngle Parse(string text)
         {
             if (string.IsNullOrEmpty(text) || text.Trim() == "$") return null;
-            CompoundPlaneAngle a = new CompoundPlaneAngle();
+            IfcCompoundPlaneAngle a = new IfcCompoundPlaneAngle();
             List<string> parts = UtilityIFC.Options.Split(text.Trim().TrimStart('(').TrimEnd(')'));
             if (parts.Count > 1)
             {

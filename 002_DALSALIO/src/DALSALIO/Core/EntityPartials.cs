@@ -12,6 +12,7 @@ namespace DALSALIO.IFC
     public abstract partial class IfcElement
     {
         // The fill relations (door or window into an opening) this element takes part in.
-        internal List<OpeningFillRelation> FillsVoids = new List<OpeningFillRelation>();
+        internal List<IfcRelFillsElement> FillsVoids = new List<IfcRelFillsElement>();
+        internal List<IfcRelFillsElement> ConnectionToHost { get { return FillsVoids; } }
     }
 }

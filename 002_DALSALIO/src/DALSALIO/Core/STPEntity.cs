@@ -77,12 +77,14 @@ namespace DALSALIO.IFC
         protected STPEntity() { }
         protected STPEntity(STPEntity e) { anr = e.anr; args = e.args; }
         /// <summary>
-        /// Adds the new entity to the model's table under the next free id.
+        /// Adds the new entity to the model's table under the next free id, and that id to genData
+        /// (the ids a component made, removed again when its data is cleared).
         /// </summary>
         protected STPEntity(STPModelData m) : this(m, null) { }
         protected STPEntity(STPModelData m, List<int> genData)
         {
             if (m != null) m.AddEntity(this);
+            if (m != null && genData != null) genData.Add(ann);
         }
 
         public virtual string KeyWord { get { return GetType().Name.ToUpperInvariant(); } }
@@ -124,7 +126,7 @@ namespace DALSALIO.IFC
         internal static IfcValue anw(string s)
         {
             double v = UtilityIFC.Options.ParseReal(s);
-            return s.TrimStart().StartsWith(DerivedMeasure03.KeywordText) ? (IfcValue)new DerivedMeasure03(v) : new DerivedMeasure11(v);
+            return s.TrimStart().StartsWith(IfcLinearStiffnessMeasure.KeywordText) ? (IfcValue)new IfcLinearStiffnessMeasure(v) : new IfcRotationalStiffnessMeasure(v);
         }
         internal static IfcValue ParseValue(string s) { return UtilityIFC.parse_ifc(s); }
         internal static ColourSpecification ParseColourSpecification(string s)

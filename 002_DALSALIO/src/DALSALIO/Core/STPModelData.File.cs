@@ -147,7 +147,7 @@ namespace DALSALIO.IFC
                 foreach (STPEntity e in read)
                 {
                     if (aib == null && e is IfcProject) aib = (IfcProject)e;
-                    if (mContext == null && e is GeometricContext && !(e is GeometricSubContext)) mContext = (GeometricContext)e;
+                    if (mContext == null && e is IfcGeometricRepresentationContext && !(e is IfcGeometricRepresentationSubContext)) mContext = (IfcGeometricRepresentationContext)e;
                 }
                 if (get_ent_from_name(ahj) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)ahd[ahj];
                 if (aib != null) aib.ApplyTolerance();
@@ -310,7 +310,7 @@ namespace DALSALIO.IFC
                         Transform t = inst.InstanceXform;
                         Point3d origin = Point3d.Origin, px = new Point3d(1, 0, 0), py = new Point3d(0, 1, 0);
                         origin.Transform(t); px.Transform(t); py.Transform(t);
-                        proxy = new IfcBuildingElementProxy(host, new MappedItemEntity(map, new CartesianTransformationOperator3D(this, new Plane(origin * scale, px - origin, py - origin), genData), genData), genData);
+                        proxy = new IfcBuildingElementProxy(host, new IfcMappedItem(map, new IfcCartesianTransformationOperator3D(this, new Plane(origin * scale, px - origin, py - origin), genData), genData), genData);
                     }
                     else
                     {

@@ -112,14 +112,14 @@ namespace DALSALIO.IFC
         internal IfcDirection mPositionAdded { get { return m_zAxisIsGlobalZ; } }
         internal IfcAxis2Placement2D ahn;
         // The main geometric representation context, and the plan and hydrogram sub-contexts.
-        private GeometricContext mContext;
-        internal GeometricContext ahr { get { return mContext ?? (mContext = new GeometricContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }
+        private IfcGeometricRepresentationContext mContext;
+        internal IfcGeometricRepresentationContext ahr { get { return mContext ?? (mContext = new IfcGeometricRepresentationContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }
         // The context if the model has one (made by ahr or read); never made here.
-        internal GeometricContext GeometricContext { get { return mContext; } }
-        internal GeometricContext ahs, aht;
+        internal IfcGeometricRepresentationContext GeometricContext { get { return mContext; } }
+        internal IfcGeometricRepresentationContext ahs, aht;
         // The length unit (metre unless set), and area and volume units when the model has them.
         private IfcNamedUnit mLength;
-        internal IfcNamedUnit aho { get { return mLength ?? (mLength = new SiUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
+        internal IfcNamedUnit aho { get { return mLength ?? (mLength = new IfcSIUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
         internal IfcNamedUnit ahp, ahq;
         internal IfcNamedUnit aem { get { return aho; } }
         internal IfcNamedUnit LengthUnit { get { return aho; } }

@@ -6,9 +6,9 @@ namespace DALSALIO.IFC
     public partial interface IMeasureSelect { }
 
     /// <summary>
-    /// A ratio value.
+    /// SELECT IfcSpecularHighlightSelect: a specular exponent or a specular roughness.
     /// </summary>
-    public partial interface IRatioValue { }
+    public partial interface IfcSpecularHighlightSelect { }
 
     /// <summary>
     /// A value that can serve as a bending parameter of a reinforcing bar.

@@ -4,11 +4,11 @@ using DALSALIO.IFC;
 using System;
 using System.Collections.Generic;
 
-class FurnitureElement : GenericElement
+class FurnitureElement : IfcFurnishingElement
 {
   internal FurnitureElement() : base() { }
-  internal FurnitureElement(FurnitureElement p) : base((GenericElement)p) { FurnitureTypeValue = p.FurnitureTypeValue; }
-  internal FurnitureElement(IfcProduct host, FurnitureType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (GenericElementType)mType, geometryOverride, genData) { }
+  internal FurnitureElement(FurnitureElement p) : base((IfcFurnishingElement)p) { FurnitureTypeValue = p.FurnitureTypeValue; }
+  internal FurnitureElement(IfcProduct host, IfcFurnitureType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcFurnishingElementType)mType, geometryOverride, genData) { }
   internal FurnitureElement(IfcProduct host, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, geometryOverride, genData) { }
 
   internal IfcFurnitureTypeEnum FurnitureTypeValue = IfcFurnitureTypeEnum.NOTDEFINED;
@@ -17,10 +17,10 @@ class FurnitureElement : GenericElement
   /// When anr.ags is 0, this element is written under the generic element keyword and the furniture
   /// type field is left off (see STPData).
   /// </summary>
-  public override string KeyWord { get { return anr.ags == 0 ? GenericElement.ElementKeyWord : FurnitureKeyWord; } }
+  public override string KeyWord { get { return anr.ags == 0 ? IfcFurnishingElement.ElementKeyWord : FurnitureKeyWord; } }
   internal static void ParseFurnitureFields(FurnitureElement c, List<string> strUsage, ref int pos)
   {
-    GenericElement.ReadElementFields(c, strUsage, ref pos);
+    IfcFurnishingElement.ReadElementFields(c, strUsage, ref pos);
     string str = strUsage[pos++];
     // The type field is applied only when it starts with the enumeration marker. Anything else
     // leaves FurnitureTypeValue at NOTDEFINED. Enum.Parse throws on a name that is not in the
@@ -33,21 +33,21 @@ class FurnitureElement : GenericElement
   internal override string STPData() { return base.STPData() + (anr.ags == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
 }
 
-class GenericEntity : TaggedIfcObject
+class GenericEntity : IfcControl
 {
   internal GenericEntity() : base() { }
-  internal GenericEntity(GenericEntity p) : base((TaggedIfcObject)p) { }
+  internal GenericEntity(GenericEntity p) : base((IfcControl)p) { }
   internal static string GenericKeyWord = ResourceStrings.LookupString(8638);
   public override string KeyWord { get { return GenericKeyWord; } }
   internal static GenericEntity Parse(string strDef) { GenericEntity modelRep = new GenericEntity(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGenericFields(modelRep, fieldData, ref pos); return modelRep; }
-  internal static void ParseGenericFields(GenericEntity e, List<string> strUsage, ref int pos) { TaggedIfcObject.ParseTagFields(e, strUsage, ref pos); }
+  internal static void ParseGenericFields(GenericEntity e, List<string> strUsage, ref int pos) { IfcControl.ParseTagFields(e, strUsage, ref pos); }
 }
 
-class FurnitureType : GenericElementType
+class IfcFurnitureType : IfcFurnishingElementType
 {
-  internal FurnitureType() : base() { }
-  internal FurnitureType(FurnitureType p) : base((GenericElementType)p) { AssemblyPlace = p.AssemblyPlace; FurnitureKind = p.FurnitureKind; }
-  internal FurnitureType(STPModelData model, string name, IfcAssemblyPlaceEnum aPlace, IfcFurnitureTypeEnum fType, List<int> contextIds) : base(model, name, contextIds)
+  internal IfcFurnitureType() : base() { }
+  internal IfcFurnitureType(IfcFurnitureType p) : base((IfcFurnishingElementType)p) { AssemblyPlace = p.AssemblyPlace; FurnitureKind = p.FurnitureKind; }
+  internal IfcFurnitureType(STPModelData model, string name, IfcAssemblyPlaceEnum aPlace, IfcFurnitureTypeEnum fType, List<int> contextIds) : base(model, name, contextIds)
   {
     AssemblyPlace = aPlace; FurnitureKind = fType;
     // When anr.ags is not 0 and no name was given, the type takes its name from the furniture
@@ -59,9 +59,9 @@ class FurnitureType : GenericElementType
   public override string KeyWord { get { return FurnitureTypeKeyWord; } }
   internal IfcAssemblyPlaceEnum AssemblyPlace = IfcAssemblyPlaceEnum.NOTDEFINED;
   internal IfcFurnitureTypeEnum FurnitureKind = IfcFurnitureTypeEnum.NOTDEFINED;
-  internal static void ParseFurnitureTypeFields(FurnitureType t, List<string> strUsage, ref int pos)
+  internal static void ParseFurnitureTypeFields(IfcFurnitureType t, List<string> strUsage, ref int pos)
   {
-    GenericElementType.ReadElementTypeFields(t, strUsage, ref pos);
+    IfcFurnishingElementType.ReadElementTypeFields(t, strUsage, ref pos);
     // The assembly place is always present. The furniture kind field exists only when
     // UtilityIFC.ModelData.ags is not 0; otherwise parsing stops here and FurnitureKind stays
     // NOTDEFINED.
@@ -73,7 +73,7 @@ class FurnitureType : GenericElementType
       t.FurnitureKind = (IfcFurnitureTypeEnum)Enum.Parse(typeof(IfcFurnitureTypeEnum), str.Replace(ResourceStrings.LookupString(8080), ""));
     return;
   }
-  internal static FurnitureType Parse(string strDef) { FurnitureType modelRep = new FurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static IfcFurnitureType Parse(string strDef) { IfcFurnitureType modelRep = new IfcFurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
   /// When anr.ags is 0, the assembly place closes the record; otherwise the furniture kind follows
   /// it.
@@ -82,14 +82,14 @@ class FurnitureType : GenericElementType
   /// <summary>
   /// This uses the first representation map, so at least one map must exist.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new FurnitureElement(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new FurnitureElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
 }
 
-class GasTerminalType : IfcFlowTerminalType
+class IfcGasTerminalType : IfcFlowTerminalType
 {
-  internal GasTerminalType() : base() { }
-  internal GasTerminalType(GasTerminalType p) : base((IfcFlowTerminalType)p) { GasTerminalValue = p.GasTerminalValue; }
-  internal GasTerminalType(STPModelData model, string name, IfcGasTerminalTypeEnum gtType, List<int> contextIds) : base(model, name, contextIds) { GasTerminalValue = gtType; }
+  internal IfcGasTerminalType() : base() { }
+  internal IfcGasTerminalType(IfcGasTerminalType p) : base((IfcFlowTerminalType)p) { GasTerminalValue = p.GasTerminalValue; }
+  internal IfcGasTerminalType(STPModelData model, string name, IfcGasTerminalTypeEnum gtType, List<int> contextIds) : base(model, name, contextIds) { GasTerminalValue = gtType; }
 
   internal IfcGasTerminalTypeEnum GasTerminalValue = IfcGasTerminalTypeEnum.NOTDEFINED;
   internal static string GasTerminalKeyWord = ResourceStrings.LookupString(8260);
@@ -98,14 +98,14 @@ class GasTerminalType : IfcFlowTerminalType
   /// <summary>
   /// Enum.Parse throws if the field, once the marker is removed, is not a gas terminal type name.
   /// </summary>
-  internal static void ParseGasTerminalFields(GasTerminalType t, List<string> strUsage, ref int pos) { IfcDistributionFlowElementType.parseFields(t, strUsage, ref pos); t.GasTerminalValue = (IfcGasTerminalTypeEnum)Enum.Parse(typeof(IfcGasTerminalTypeEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); }
-  internal static GasTerminalType Parse(string strDef) { GasTerminalType modelRep = new GasTerminalType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGasTerminalFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static void ParseGasTerminalFields(IfcGasTerminalType t, List<string> strUsage, ref int pos) { IfcDistributionFlowElementType.parseFields(t, strUsage, ref pos); t.GasTerminalValue = (IfcGasTerminalTypeEnum)Enum.Parse(typeof(IfcGasTerminalTypeEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); }
+  internal static IfcGasTerminalType Parse(string strDef) { IfcGasTerminalType modelRep = new IfcGasTerminalType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGasTerminalFields(modelRep, fieldData, ref pos); return modelRep; }
   internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (GasTerminalValue) + ResourceStrings.LookupString(8080); }
   /// <summary>
   /// The new terminal is built with a null fourth argument and is mapped from the first
   /// representation map.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcFlowTerminal(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(anr, pln, genData), genData), null, genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcFlowTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), null, genData); }
 }
 
 class MaterialColour : MaterialReferenceBase
@@ -136,7 +136,7 @@ namespace DALSALIO.IFC
     /// This typed constructor refuses to build when anr.ags is 0. The untyped one above does not
     /// check.
     /// </summary>
-    internal IfcGeographicElement(IfcProduct host, GeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (anr.ags == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
+    internal IfcGeographicElement(IfcProduct host, IfcGeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (anr.ags == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
 
     internal static string GeographicElementKeyWord = ResourceStrings.LookupString(8212);
     public override string KeyWord { get { return GeographicElementKeyWord; } }
@@ -157,20 +157,20 @@ namespace DALSALIO.IFC
   }
 }
 
-class GeographicElementType : IfcElementType
+class IfcGeographicElementType : IfcElementType
 {
-  internal GeographicElementType() : base() { }
-  internal GeographicElementType(GeographicElementType p) : base((IfcElementType)p) { GeographicElementKind = p.GeographicElementKind; }
+  internal IfcGeographicElementType() : base() { }
+  internal IfcGeographicElementType(IfcGeographicElementType p) : base((IfcElementType)p) { GeographicElementKind = p.GeographicElementKind; }
   /// <summary>
   /// Construction throws when model.ags is 0, after the kind has been assigned.
   /// </summary>
-  internal GeographicElementType(STPModelData model, string name, IfcGeographicElementTypeEnum gType, List<int> contextIds) : base(model, name, contextIds) { GeographicElementKind = gType; if (model.ags == 0) throw new Exception(GeographicElementTypeKeyWord + ResourceStrings.LookupString(12901)); }
+  internal IfcGeographicElementType(STPModelData model, string name, IfcGeographicElementTypeEnum gType, List<int> contextIds) : base(model, name, contextIds) { GeographicElementKind = gType; if (model.ags == 0) throw new Exception(GeographicElementTypeKeyWord + ResourceStrings.LookupString(12901)); }
 
   internal static string GeographicElementTypeKeyWord = ResourceStrings.LookupString(8203);
   public override string KeyWord { get { return GeographicElementTypeKeyWord; } }
   internal IfcGeographicElementTypeEnum GeographicElementKind = IfcGeographicElementTypeEnum.NOTDEFINED;
-  internal static GeographicElementType Parse(string strDef) { GeographicElementType modelRep = new GeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
-  internal static void ParseGeographicTypeFields(GeographicElementType t, List<string> strUsage, ref int pos) { IfcElementType.parseFields(t, strUsage, ref pos); string str = strUsage[pos++]; if (str.StartsWith(ResourceStrings.LookupString(8080))) t.GeographicElementKind = (IfcGeographicElementTypeEnum)Enum.Parse(typeof(IfcGeographicElementTypeEnum), str.Replace(ResourceStrings.LookupString(8080), "")); return; }
+  internal static IfcGeographicElementType Parse(string strDef) { IfcGeographicElementType modelRep = new IfcGeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static void ParseGeographicTypeFields(IfcGeographicElementType t, List<string> strUsage, ref int pos) { IfcElementType.parseFields(t, strUsage, ref pos); string str = strUsage[pos++]; if (str.StartsWith(ResourceStrings.LookupString(8080))) t.GeographicElementKind = (IfcGeographicElementTypeEnum)Enum.Parse(typeof(IfcGeographicElementTypeEnum), str.Replace(ResourceStrings.LookupString(8080), "")); return; }
   /// <summary>
   /// Writes nothing when anr.ags is 0, mirroring the constructor check.
   /// </summary>
@@ -178,7 +178,7 @@ class GeographicElementType : IfcElementType
   /// <summary>
   /// This uses the first representation map; the element constructor throws if anr.ags is 0.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcGeographicElement(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcGeographicElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
 }
 
 namespace DALSALIO.IFC
@@ -222,19 +222,21 @@ namespace DALSALIO.IFC
   }
 }
 
-class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder, DALSALIO.IFC.IfcInterface
+namespace DALSALIO.IFC
 {
-  internal GeometricContext() : base() { }
+class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder, DALSALIO.IFC.IfcInterface
+{
+  internal IfcGeometricRepresentationContext() : base() { }
   public DualReferenceEntity Reference { get; set; }
-  internal GeometricContext(GeometricContext p) : base((DALSALIO.IFC.IfcRepresentationContext)p) { CoordinateDimension = p.CoordinateDimension; Precision = p.Precision; ReferenceDirectionId = p.ReferenceDirectionId; }
-  protected GeometricContext(DALSALIO.IFC.STPModelData model, string name, List<int> genData) : base(model, name, "", genData) { }
-  internal GeometricContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, double precision, List<int> genData) : base(model, name, type, genData)
+  internal IfcGeometricRepresentationContext(IfcGeometricRepresentationContext p) : base((DALSALIO.IFC.IfcRepresentationContext)p) { CoordinateDimension = p.CoordinateDimension; Precision = p.Precision; ReferenceDirectionId = p.ReferenceDirectionId; }
+  protected IfcGeometricRepresentationContext(DALSALIO.IFC.STPModelData model, string name, List<int> genData) : base(model, name, "", genData) { }
+  internal IfcGeometricRepresentationContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, double precision, List<int> genData) : base(model, name, type, genData)
   {
     CoordinateDimension = cDim;
     // Precision is never stored below 1e-8. For example, 0 or -1 becomes 1e-8, while 1e-5 is kept.
     Precision = Math.Max(1e-8, precision);
   }
-  internal GeometricContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, Plane worldCoordSystem, Vector2d trueNorth, double precision, List<int> genData) : this(model, name, type, cDim, precision, genData)
+  internal IfcGeometricRepresentationContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, Plane worldCoordSystem, Vector2d trueNorth, double precision, List<int> genData) : this(model, name, type, cDim, precision, genData)
   {
     // The world coordinate system is written into the shared placement anr.piu only when the plane
     // is valid and differs from the world axes. That means the origin lies beyond the model
@@ -258,7 +260,7 @@ class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder
   internal int CoordinateDimension;
   internal double Precision = 0.00000001;
   internal int ReferenceDirectionId; // TrueNorth
-  internal static void ParseGeometricContextFields(GeometricContext t, List<string> strUsage, ref int pos)
+  internal static void ParseGeometricContextFields(IfcGeometricRepresentationContext t, List<string> strUsage, ref int pos)
   {
     DALSALIO.IFC.IfcRepresentationContext.ParseContextFields(t, strUsage, ref pos);
     // Fields are read in the order STPData writes them, and each read advances pos. Reordering
@@ -276,7 +278,7 @@ class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder
   {
     // A sub-context writes a fixed token in place of the parent's dimension, precision, world
     // system and true-north fields, then appends its own fields in its own STPData.
-    if (this is GeometricSubContext)
+    if (this is IfcGeometricRepresentationSubContext)
       return base.STPData() + ResourceStrings.LookupString(8403);
     // The world coordinate system is written from anr.piu.ann, not from a stored field. A zero
     // dimension, zero precision or zero ReferenceDirectionId is written as the omitted-value
@@ -284,8 +286,8 @@ class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder
     return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hgi(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(anr.piu.ann) + ResourceStrings.LookupString(5752) +
       (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hft(ReferenceDirectionId));
   }
-  internal static GeometricContext Parse(string strDef) { GeometricContext modelRep = new GeometricContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
-  internal List<GeometricSubContext> SubContexts { get { return mSubContexts; } }
+  internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal List<IfcGeometricRepresentationSubContext> SubContexts { get { return mSubContexts; } }
   public DualReferenceEntity ParentContext { get { return mParent; } set { mParent = value; } }
   private DualReferenceEntity mParent = null;
   /// <summary>
@@ -311,19 +313,20 @@ class GeometricContext : DALSALIO.IFC.IfcRepresentationContext, IReferenceHolder
   /// <summary>
   /// Matching ignores case, and the first match wins. Returns null when no sub-context matches.
   /// </summary>
-  public GeometricSubContext FindSubContext(string identifier) { foreach (GeometricSubContext elem in mSubContexts) if (string.Compare(identifier, elem.Identifier, true) == 0) return elem; return null; }
-  private List<GeometricSubContext> mSubContexts = new List<GeometricSubContext>();
+  public IfcGeometricRepresentationSubContext FindSubContext(string identifier) { foreach (IfcGeometricRepresentationSubContext elem in mSubContexts) if (string.Compare(identifier, elem.Identifier, true) == 0) return elem; return null; }
+  private List<IfcGeometricRepresentationSubContext> mSubContexts = new List<IfcGeometricRepresentationSubContext>();
   internal override void repair() { }
 }
+}
 
-class GeometricSubContext : GeometricContext
+class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationContext
 {
-  internal GeometricSubContext() : base() { }
-  internal GeometricSubContext(GeometricSubContext p) : base((GeometricContext)p) { ParentId = p.ParentId; ScaleFactor = p.ScaleFactor; mProjection = p.mProjection; ProjectionLabel = p.ProjectionLabel; }
+  internal IfcGeometricRepresentationSubContext() : base() { }
+  internal IfcGeometricRepresentationSubContext(IfcGeometricRepresentationSubContext p) : base((IfcGeometricRepresentationContext)p) { ParentId = p.ParentId; ScaleFactor = p.ScaleFactor; mProjection = p.mProjection; ProjectionLabel = p.ProjectionLabel; }
   /// <summary>
   /// Sub-contexts are built with an empty type, then take the parent's ContextType.
   /// </summary>
-  internal GeometricSubContext(string name, GeometricContext context, double scaleFac, IfcGeometricProjectionEnum representationType, string bimType, List<int> genData) : base(context.anr, name, genData)
+  internal IfcGeometricRepresentationSubContext(string name, IfcGeometricRepresentationContext context, double scaleFac, IfcGeometricProjectionEnum representationType, string bimType, List<int> genData) : base(context.anr, name, genData)
   {
     // The parent is held by its entity number rather than by reference.
     ParentId = context.ann;
@@ -343,13 +346,13 @@ class GeometricSubContext : GeometricContext
   /// Parsing reads the full context fields first, then the parent id, scale, projection and label,
   /// in the order STPData writes them.
   /// </summary>
-  internal static void ParseSubContextFields(GeometricSubContext v, List<string> strUsage, ref int pos) { GeometricContext.ParseGeometricContextFields(v, strUsage, ref pos); v.ParentId = UtilityIFC.Options.hfs(strUsage[pos++]); v.ScaleFactor = UtilityIFC.Options.hgf(strUsage[pos++]); v.mProjection = (IfcGeometricProjectionEnum)Enum.Parse(typeof(IfcGeometricProjectionEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); v.ProjectionLabel = strUsage[pos++]; }
-  internal static GeometricSubContext Parse(string strDef) { GeometricSubContext modelRep = new GeometricSubContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseSubContextFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static void ParseSubContextFields(IfcGeometricRepresentationSubContext v, List<string> strUsage, ref int pos) { IfcGeometricRepresentationContext.ParseGeometricContextFields(v, strUsage, ref pos); v.ParentId = UtilityIFC.Options.hfs(strUsage[pos++]); v.ScaleFactor = UtilityIFC.Options.hgf(strUsage[pos++]); v.mProjection = (IfcGeometricProjectionEnum)Enum.Parse(typeof(IfcGeometricProjectionEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); v.ProjectionLabel = strUsage[pos++]; }
+  internal static IfcGeometricRepresentationSubContext Parse(string strDef) { IfcGeometricRepresentationSubContext modelRep = new IfcGeometricRepresentationSubContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseSubContextFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
-  /// Registration silently does nothing if ParentId does not name a GeometricContext. Otherwise the
+  /// Registration silently does nothing if ParentId does not name a IfcGeometricRepresentationContext. Otherwise the
   /// active flag is copied from the parent, and calling this twice adds the sub-context twice.
   /// </summary>
-  internal void RegisterWithParent() { GeometricContext c = anr.ahd[ParentId] as GeometricContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
+  internal void RegisterWithParent() { IfcGeometricRepresentationContext c = anr.ahd[ParentId] as IfcGeometricRepresentationContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
   /// <summary>
   /// Base output already ends with the sub-context token; the parent id, scale, projection and
   /// label follow in that order.

@@ -82,7 +82,7 @@ using Rhino.Display;
             elevationValue = elev;
             // The placement puts the storey origin at (0, 0, elev) with world X and Y axes, which
             // repair later reads back as the elevation.
-            new LocalPlacement2(mModel, new Plane(new Point3d(0, 0, elev), Vector3d.XAxis, Vector3d.YAxis), this, genData);
+            new IfcLocalPlacement(mModel, new Plane(new Point3d(0, 0, elev), Vector3d.XAxis, Vector3d.YAxis), this, genData);
         }
         #endregion
 
@@ -97,7 +97,7 @@ using Rhino.Display;
         }
         internal override string STPData() {
             // Elevation is written last, matching the order ReadStoreyFields expects.
-            return base.STPData() + ",\n		" +
+            return base.STPData() + "," +
                 UtilityIFC.Options.dblToStr(elevationValue);
         }
         internal static IfcBuildingStorey Parse(string strDef)
@@ -342,11 +342,10 @@ using Rhino.Display;
         }
         internal override string STPData() {
             // Type and label are written only for IFC4; other schemas write just the inherited
-            // fields. The label is written before the type, which is the reverse of the order
-            // ReadBuildingSystemFields reads them in.
+            // fields. The type comes first, in the order ReadBuildingSystemFields reads them.
             return base.STPData() + (mModel.Schema != Release.IFC4 ? "" : 
-                               (SystemLabel == "$" ? ",$,." : ",\n\t\t'" + SystemLabel + "'\t,\n\t\t.") 
-                               + SystemType.ToString() + ".");
+                               ",." + SystemType.ToString() + "."
+                               + (SystemLabel == "$" ? ",$" : ",'" + SystemLabel + "'"));
         }
         #endregion
     }
@@ -404,8 +403,7 @@ using Rhino.Display;
             return c;
         }
         internal override string STPData() {
-            // NOTDEFINED is written as a bare "." rather than as an enumeration name.
-            return base.STPData() + (mModel.Schema != Release.IFC4 ? "" : BurnerType == IfcBurnerTypeEnum.NOTDEFINED ? ",." : ",\n		." + BurnerType.ToString() + ".");
+            return base.STPData() + (mModel.Schema != Release.IFC4 ? "" : ",." + BurnerType.ToString() + ".");
         }
         #endregion
     }
@@ -461,7 +459,7 @@ using Rhino.Display;
             return b;
         }
         internal override string STPData() {
-            return base.STPData() + ",\n	." + PredefinedTypeValue.ToString() + ".";
+            return base.STPData() + ",." + PredefinedTypeValue.ToString() + ".";
         }
         #endregion
 
@@ -469,8 +467,8 @@ using Rhino.Display;
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) {
             // Uses only the first representation map, so the type must have at least one or this
             // throws.
-            MappedItemEntity mpd = new MappedItemEntity(RepresentationMaps[0],
-                                            new CartesianTransformationOperator3D(mModel, pln, genData), genData);
+            IfcMappedItem mpd = new IfcMappedItem(RepresentationMaps[0],
+                                            new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData);
             return new IfcBurner(container, this, mpd, null, genData);
         }
         #endregion

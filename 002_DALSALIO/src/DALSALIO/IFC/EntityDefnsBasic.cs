@@ -65,6 +65,7 @@ using Rhino.Display;
 			// converting.
 			return CreateRepresentation(m, brep, 100 * m.Tolerance, true, "", new List<int>());
 		}
+		internal static IfcGeometricRepresentationItem Create(STPModelData m, Brep brep, double precision, bool optimize, string note, List<int> genData) { return CreateRepresentation(m, brep, precision, optimize, note, genData); }
 		internal static IfcGeometricRepresentationItem CreateRepresentation(STPModelData m, Brep brep, double precision, bool optimize, string note, List<int> genData) {
 			if (brep == null) return null;
 			// Only closed solids are converted; open breps give null.
@@ -164,7 +165,7 @@ using Rhino.Display;
 			p.mIdxOuter = UtilityIFC.Options.strToInt(arrFields[ipos++]);
 		}
 		internal override string STPData() {
-			return base.STPData() + ",\n\t\t" + UtilityIFC.Options.intToStr(mIdxOuter);
+			return base.STPData() + "," + UtilityIFC.Options.intToStr(mIdxOuter);
 		}
 		#endregion
 

@@ -229,18 +229,18 @@ namespace DALSALIO.IFC {
         internal List<Guid> ExportProducts(double offset, Rhino.DocObjects.Layer layer, bool bOpenings, ref int iTotalSegments){
 			List<Guid> gl = new List<Guid>();
 			List<IfcObjectDefinition> arrDecomposed = RelatedObjects;
-            List<ProductVariant> arrVariants = new List<ProductVariant>();
+            List<IfcMechanicalFastener> arrVariants = new List<IfcMechanicalFastener>();
             // Product variants are deferred so that all plain products are baked first and their
             // guids lead the list.
             foreach (IfcObjectDefinition iod in arrDecomposed){
                 IfcProduct ip = iod as IfcProduct;
                 if (ip == null) { continue; }
-                ProductVariant pv = ip as ProductVariant;
+                IfcMechanicalFastener pv = ip as IfcMechanicalFastener;
                 if (pv != null) { arrVariants.Add(pv); continue; }
                 // iTotalSegments is accumulated by reference across every product baked.
                 gl.AddRange(ip.BakeIntoDocument(offset, layer, bOpenings, ref iTotalSegments));
             }
-            foreach (ProductVariant pv in arrVariants)
+            foreach (IfcMechanicalFastener pv in arrVariants)
             {
                 gl.AddRange(pv.CollectGuids(offset, layer, bOpenings, ref iTotalSegments));
             }

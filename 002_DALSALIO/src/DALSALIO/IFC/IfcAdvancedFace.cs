@@ -124,14 +124,14 @@ namespace DALSALIO.IFC
 
             if (bcs.Count > 0)
             {
-                // RevolvedSurface and Axis1Placement are used here as they stand; every trim curve
+                // IfcSurfaceOfRevolution and IfcAxis1Placement are used here as they stand; every trim curve
                 // is moved 500 units along the unit direction from the revolution axis to the
                 // surface box centre before splitting.
-                RevolvedSurface rev = fs as RevolvedSurface;
+                IfcSurfaceOfRevolution rev = fs as IfcSurfaceOfRevolution;
 
                 if (rev != null)
                 {
-                    Axis1Placement axis = rev.GetAxis();
+                    IfcAxis1Placement axis = rev.GetAxis();
                     Line l = axis.AxisLine();
                     l.Transform(rev.GetPlacementTransform());
                     Vector3d dir = bsbb.Center - l.ClosestPoint(bsbb.Center, false);

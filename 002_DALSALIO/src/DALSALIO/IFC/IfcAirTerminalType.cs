@@ -4,7 +4,7 @@ using Rhino.Geometry;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Air terminal type; it can place AirTerminal occurrences through its first representation
+    /// Air terminal type; it can place IfcAirTerminal occurrences through its first representation
     /// map.
     /// </summary>
     public class IfcAirTerminalType : IfcFlowTerminalType
@@ -73,8 +73,8 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
         {
-            CartesianTransformationOperator3D transform = new CartesianTransformationOperator3D(anr, pln, genData);
-            return new AirTerminal(container, this, new MappedItemEntity(RepresentationMaps[0], transform, genData), genData);
+            IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(anr, pln, genData);
+            return new IfcAirTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
         }
         internal static string AirTerminalTypeKeyWord = ResourceStrings.LookupString(3022);
     }

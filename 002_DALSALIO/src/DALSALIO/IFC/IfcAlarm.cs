@@ -25,7 +25,7 @@ namespace DALSALIO.IFC
 
         internal IfcAlarm(IfcAlarm a) : base(a) { PredefinedTypeValue = a.PredefinedTypeValue; }
         internal IfcAlarm() { }
-        internal IfcAlarm(IfcProduct a, AlarmType b, IfcRepresentationItem c, IfcDistributionSystem d, List<int> e) : base(a, b, c, d, e) { }
+        internal IfcAlarm(IfcProduct a, IfcAlarmType b, IfcRepresentationItem c, IfcDistributionSystem d, List<int> e) : base(a, b, c, d, e) { }
 
         /// <summary>
         /// The control element fields come first, then one type field that is always consumed; it

@@ -107,7 +107,7 @@ namespace DALSALIO.IFC
             // into the opening.
             Rhino.Geometry.Point3d origin1 = plane2.Origin + plane2.YAxis * (num1 - (flag ? 0 : num2)) - (flag1 ? plane2.XAxis * height : new Rhino.Geometry.Vector3d(0, 0, 0)) + new Rhino.Geometry.Vector3d(0, 0, origin.Z);
 			Rhino.Geometry.Plane plane3 = new Rhino.Geometry.Plane(origin1, plane2.XAxis, plane2.YAxis);
-			LocalPlacement2 ifcLocalPlacement = new LocalPlacement2(placement, new IfcAxis2Placement3D(ModelContext, plane3, genData), genData);
+			IfcLocalPlacement ifcLocalPlacement = new IfcLocalPlacement(placement, new IfcAxis2Placement3D(ModelContext, plane3, genData), genData);
 			// The default extrusion axes are built once per model and shared by every opening made
 			// here.
 			if (ModelContext.localDefaultAxes == null)
@@ -130,10 +130,10 @@ namespace DALSALIO.IFC
 			origin.Transform(transform);
 			pointd.Transform(transform);
 			pointd1.Transform(transform);
-			LocalPlacement2 ifcLocalPlacement1 = new LocalPlacement2(this, ifcLocalPlacement, new IfcAxis2Placement3D(ModelContext, new Rhino.Geometry.Plane(origin, pointd, pointd1), genData), genData);
+			IfcLocalPlacement ifcLocalPlacement1 = new IfcLocalPlacement(this, ifcLocalPlacement, new IfcAxis2Placement3D(ModelContext, new Rhino.Geometry.Plane(origin, pointd, pointd1), genData), genData);
 			// The opening must be linked both as filled by this door and as voiding the wall.
 			// Without both relations it is neither cut nor filled.
-			new OpeningFillRelation(ifcOpeningStandardCase, this, genData);
+			new IfcRelFillsElement(ifcOpeningStandardCase, this, genData);
 			new IfcRelVoidsElement(w, ifcOpeningStandardCase, genData);
 			IfcPolyline ifcPolyline = type.GetOrCreatePolyline(height, width);
 			new IfcProductDefinitionShape("", "", new IfcShapeRepresentation(ifcPolyline, genData), this, genData);
@@ -299,6 +299,7 @@ namespace DALSALIO.IFC
 		private IfcRelDefinesByProperties maindp;
 
 		internal List<IfcTypeObject> ObjectTypes = new List<IfcTypeObject>();
+		internal IfcRelDefinesByProperties RelationaDefines { get { return DefinesByProperties; } }
 
 		/// <summary>
 		/// The relation is created on first access and named after the set at that moment. A later
@@ -433,7 +434,9 @@ internal abstract class PropertyDefinitionBase : IfcPropertySetDefinition
 	}
 }
 
-internal class ProductRecord : PropertyDefinitionBase
+namespace DALSALIO.IFC
+{
+internal class IfcDoorLiningProperties : PropertyDefinitionBase
 {
     internal double ValueOne;
     internal double ValueTwo;
@@ -456,11 +459,11 @@ internal class ProductRecord : PropertyDefinitionBase
         }
     }
 
-    internal ProductRecord()
+    internal IfcDoorLiningProperties()
     {
     }
 
-    internal ProductRecord(ProductRecord i) : base(i)
+    internal IfcDoorLiningProperties(IfcDoorLiningProperties i) : base(i)
     {
         this.ValueOne = i.ValueOne;
         this.ValueTwo = i.ValueTwo;
@@ -481,7 +484,7 @@ internal class ProductRecord : PropertyDefinitionBase
     /// The arguments map in order to ValueOne through ValueTwelve. casingThickness is not set here
     /// and stays 0.
     /// </summary>
-    internal ProductRecord(STPModelData m, string name, double ld, double lt, double td, double tt, double tr, double to, double cd, double cta, double lo, double to1, double cto, double cj, List<int> genData) : base(m, name, genData)
+    internal IfcDoorLiningProperties(STPModelData m, string name, double ld, double lt, double td, double tt, double tr, double to, double cd, double cta, double lo, double to1, double cto, double cj, List<int> genData) : base(m, name, genData)
     {
         this.ValueOne = ld;
         this.ValueTwo = lt;
@@ -497,11 +500,11 @@ internal class ProductRecord : PropertyDefinitionBase
         this.ValueTwelve = cj;
     }
 
-    internal static ProductRecord Parse(string strDef)
+    internal static IfcDoorLiningProperties Parse(string strDef)
     {
-        ProductRecord ifcDoorLiningProperty = new ProductRecord();
+        IfcDoorLiningProperties ifcDoorLiningProperty = new IfcDoorLiningProperties();
         int num = 0;
-        ProductRecord.ReadFields(ifcDoorLiningProperty, UtilityIFC.Options.parseFields(strDef), ref num);
+        IfcDoorLiningProperties.ReadFields(ifcDoorLiningProperty, UtilityIFC.Options.parseFields(strDef), ref num);
         return ifcDoorLiningProperty;
     }
 
@@ -509,7 +512,7 @@ internal class ProductRecord : PropertyDefinitionBase
     /// Ten doubles come first, then the integer casingThickness. IFC2x3 files end there, and later
     /// schemas add ValueEleven and ValueTwelve. The order must match STPData.
     /// </summary>
-    internal static void ReadFields(ProductRecord f, List<string> arrFields, ref int ipos)
+    internal static void ReadFields(IfcDoorLiningProperties f, List<string> arrFields, ref int ipos)
     {
         IfcPropertySetDefinition.ReadFields(f, arrFields, ref ipos);
         f.ValueOne = UtilityIFC.Options.parseDouble(arrFields[ipos++]);
@@ -558,8 +561,11 @@ internal class ProductRecord : PropertyDefinitionBase
 
     internal static string KeywordText = ResourceStrings.LookupString(11035);
 }
+}
 
-internal class EntityRecord2 : PropertyDefinitionBase
+namespace DALSALIO.IFC
+{
+internal class IfcDoorPanelProperties : PropertyDefinitionBase
 {
 	internal double PanelWidth;
 
@@ -579,11 +585,11 @@ internal class EntityRecord2 : PropertyDefinitionBase
 		}
 	}
 
-	internal EntityRecord2()
+	internal IfcDoorPanelProperties()
 	{
 	}
 
-	internal EntityRecord2(EntityRecord2 i) : base(i)
+	internal IfcDoorPanelProperties(IfcDoorPanelProperties i) : base(i)
 	{
 		this.PanelWidth = i.PanelWidth;
 		this.PanelOperation = i.PanelOperation;
@@ -596,7 +602,7 @@ internal class EntityRecord2 : PropertyDefinitionBase
 	/// pd goes to PanelWidth and pw goes to PanelHeight. shapeAspectStyle is not set here and stays
 	/// 0.
 	/// </summary>
-	internal EntityRecord2(STPModelData m, string name, double pd, IfcDoorPanelOperationEnum o, double pw, IfcDoorPanelPositionEnum p, List<int> genData) : base(m, name, genData)
+	internal IfcDoorPanelProperties(STPModelData m, string name, double pd, IfcDoorPanelOperationEnum o, double pw, IfcDoorPanelPositionEnum p, List<int> genData) : base(m, name, genData)
 	{
 		this.PanelWidth = pd;
 		this.PanelOperation = o;
@@ -604,11 +610,11 @@ internal class EntityRecord2 : PropertyDefinitionBase
 		this.PanelPosition = p;
 	}
 
-	internal static EntityRecord2 Parse(string strDef)
+	internal static IfcDoorPanelProperties Parse(string strDef)
 	{
-		EntityRecord2 ifcDoorPanelProperty = new EntityRecord2();
+		IfcDoorPanelProperties ifcDoorPanelProperty = new IfcDoorPanelProperties();
 		int num = 0;
-		EntityRecord2.ReadFields(ifcDoorPanelProperty, UtilityIFC.Options.parseFields(strDef), ref num);
+		IfcDoorPanelProperties.ReadFields(ifcDoorPanelProperty, UtilityIFC.Options.parseFields(strDef), ref num);
 		return ifcDoorPanelProperty;
 	}
 
@@ -616,7 +622,7 @@ internal class EntityRecord2 : PropertyDefinitionBase
 	/// The wrapping characters are stripped before Enum.Parse. An unknown enum name throws an
 	/// ArgumentException instead of falling back to a default.
 	/// </summary>
-	internal static void ReadFields(EntityRecord2 f, List<string> arrFields, ref int ipos)
+	internal static void ReadFields(IfcDoorPanelProperties f, List<string> arrFields, ref int ipos)
 	{
 		IfcPropertySetDefinition.ReadFields(f, arrFields, ref ipos);
 		f.PanelWidth = UtilityIFC.Options.parseDouble(arrFields[ipos++]);
@@ -648,6 +654,7 @@ internal class EntityRecord2 : PropertyDefinitionBase
 	}
 
 	internal static string KeywordText = ResourceStrings.LookupString(11059);
+}
 }
 
 internal class DoorInWall : IfcDoor

@@ -76,8 +76,8 @@ namespace DALSALIO.IFC
             // the attribute count matched to the keyword chosen in KeyWord.
             return base.STPData() +
                 (Constants.TYPICAL_FACADE.STEPReadOnlyFile ? "" : 
-                (predefinedType == IfcBoilerTypeEnum.NOTDEFINED ? Constants.DOLLAR_STRING :
-                Constants.ENUMERATION_START + predefinedType.ToString() + Constants.ENUMERATION_START));
+                (predefinedType == IfcBoilerTypeEnum.NOTDEFINED ? "," + Constants.DOLLAR_STRING :
+                "," + Constants.ENUMERATION_START + predefinedType.ToString() + Constants.ENUMERATION_START));
         }
 
         internal static string boilerKeyWord = "IFCBOILER";

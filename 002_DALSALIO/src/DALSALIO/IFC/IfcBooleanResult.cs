@@ -110,7 +110,7 @@ namespace DALSALIO.IFC
             if (brep1.SolidOrientation == BrepSolidOrientation.Inward) brep1.Flip();
 
             double tol = ModelContext.Tolerance;
-            HalfSpace halfSpace = second as HalfSpace;
+            IfcHalfSpaceSolid halfSpace = second as IfcHalfSpaceSolid;
             if (halfSpace != null)
             {
                 if (op == IfcBooleanOperator.DIFFERENCE)
@@ -264,7 +264,7 @@ namespace DALSALIO.IFC
             if (this.op != IfcBooleanOperator.DIFFERENCE) return null;
             var first = FirstOperand;
             var second = SecondOperand;
-            var secondHalfSpace = second as HalfSpace;
+            var secondHalfSpace = second as IfcHalfSpaceSolid;
             if (secondHalfSpace == null) return null;
             secondHalfSpace.GetPlane();
             // Use hardwired IFC Extruded Area Parameters.
@@ -281,7 +281,7 @@ namespace DALSALIO.IFC
                 if (booleanResult != null && booleanResult.Operator == IfcBooleanOperator.DIFFERENCE)
                 {
                     extrudedArea = booleanResult.FirstOperand as IfcExtrudedAreaSolid;
-                    secondHalfSpace = booleanResult.SecondOperand as HalfSpace;
+                    secondHalfSpace = booleanResult.SecondOperand as IfcHalfSpaceSolid;
                     if (extrudedArea != null && !(extrudedArea is IfcExtrudedAreaSolidTapered) && secondHalfSpace != null)
                     {
                         extrusion = extrudedArea.BuildExtrusion(1, Transform.Identity);

@@ -10,17 +10,17 @@ namespace DALSALIO.IFC
     {
         internal static string EntityKeyword;
 
-        internal MeasureValue2 TranslationalRestraintX;
+        internal IfcLinearStiffOrF TranslationalRestraintX;
 
-        internal MeasureValue2 TranslationalRestraintY;
+        internal IfcLinearStiffOrF TranslationalRestraintY;
 
-        internal MeasureValue2 TranslationalRestraintZ;
+        internal IfcLinearStiffOrF TranslationalRestraintZ;
 
-        internal RestraintValue RotationalRestraintX;
+        internal IfcRotationalStiffOrF RotationalRestraintX;
 
-        internal RestraintValue RotationalRestraintY;
+        internal IfcRotationalStiffOrF RotationalRestraintY;
 
-        internal RestraintValue RotationalRestraintZ;
+        internal IfcRotationalStiffOrF RotationalRestraintZ;
 
         public override string KeyWord
         {
@@ -57,7 +57,7 @@ namespace DALSALIO.IFC
         {
         }
 
-        internal IfcBoundaryNodeCondition(STPModelData model, string name, bool restrainX, bool restrainY, bool restrainZ, bool restrainXX, bool restrainYY, bool restrainZZ, List<int> ids) : this(model, name, new MeasureValue2(restrainX), new MeasureValue2(restrainY), new MeasureValue2(restrainZ), new RestraintValue(restrainXX), new RestraintValue(restrainYY), new RestraintValue(restrainZZ), ids)
+        internal IfcBoundaryNodeCondition(STPModelData model, string name, bool restrainX, bool restrainY, bool restrainZ, bool restrainXX, bool restrainYY, bool restrainZZ, List<int> ids) : this(model, name, new IfcLinearStiffOrF(restrainX), new IfcLinearStiffOrF(restrainY), new IfcLinearStiffOrF(restrainZ), new IfcRotationalStiffOrF(restrainXX), new IfcRotationalStiffOrF(restrainYY), new IfcRotationalStiffOrF(restrainZZ), ids)
         {
         }
 
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
         /// Under the older schema a restraint cannot be a flag, so a flag becomes a number:
         /// restrained gives -1.0 and free gives 0.0.
         /// </summary>
-        internal IfcBoundaryNodeCondition(STPModelData model, string name, MeasureValue2 translationX, MeasureValue2 translationY, MeasureValue2 translationZ, RestraintValue rotationX, RestraintValue rotationY, RestraintValue rotationZ, List<int> ids) : base(model, name, ids)
+        internal IfcBoundaryNodeCondition(STPModelData model, string name, IfcLinearStiffOrF translationX, IfcLinearStiffOrF translationY, IfcLinearStiffOrF translationZ, IfcRotationalStiffOrF rotationX, IfcRotationalStiffOrF rotationY, IfcRotationalStiffOrF rotationZ, List<int> ids) : base(model, name, ids)
         {
             if (model.ags != Schema.IFC2X3)
             {
@@ -83,27 +83,27 @@ namespace DALSALIO.IFC
                 // false with no value becomes 0.0.
                 if (translationX != null && (translationX.BoolValue || translationX.Value == null))
                 {
-                    this.TranslationalRestraintX = new MeasureValue2(translationX.BoolValue ? -1.0 : 0.0);
+                    this.TranslationalRestraintX = new IfcLinearStiffOrF(translationX.BoolValue ? -1.0 : 0.0);
                 }
                 if (translationY != null && (translationY.BoolValue || translationY.Value == null))
                 {
-                    this.TranslationalRestraintY = new MeasureValue2(translationY.BoolValue ? -1.0 : 0.0);
+                    this.TranslationalRestraintY = new IfcLinearStiffOrF(translationY.BoolValue ? -1.0 : 0.0);
                 }
                 if (translationZ != null && (translationZ.BoolValue || translationZ.Value == null))
                 {
-                    this.TranslationalRestraintZ = new MeasureValue2(translationZ.BoolValue ? -1.0 : 0.0);
+                    this.TranslationalRestraintZ = new IfcLinearStiffOrF(translationZ.BoolValue ? -1.0 : 0.0);
                 }
                 if (rotationX != null && (rotationX.IsRestrained || rotationX.Value == null))
                 {
-                    this.RotationalRestraintX = new RestraintValue(rotationX.IsRestrained ? -1.0 : 0.0);
+                    this.RotationalRestraintX = new IfcRotationalStiffOrF(rotationX.IsRestrained ? -1.0 : 0.0);
                 }
                 if (rotationY != null && (rotationY.IsRestrained || rotationY.Value == null))
                 {
-                    this.RotationalRestraintY = new RestraintValue(rotationY.IsRestrained ? -1.0 : 0.0);
+                    this.RotationalRestraintY = new IfcRotationalStiffOrF(rotationY.IsRestrained ? -1.0 : 0.0);
                 }
                 if (rotationZ != null && (rotationZ.IsRestrained || rotationZ.Value == null))
                 {
-                    this.RotationalRestraintZ = new RestraintValue(rotationZ.IsRestrained ? -1.0 : 0.0);
+                    this.RotationalRestraintZ = new IfcRotationalStiffOrF(rotationZ.IsRestrained ? -1.0 : 0.0);
                 }
             }
         }
@@ -123,12 +123,12 @@ namespace DALSALIO.IFC
         internal static void ReadValues(IfcBoundaryNodeCondition condition, List<string> values, ref int index)
         {
             IfcBoundaryCondition.parseFields(condition, values, ref index);
-            condition.TranslationalRestraintX = MeasureValue2.Parse(values[index++]);
-            condition.TranslationalRestraintY = MeasureValue2.Parse(values[index++]);
-            condition.TranslationalRestraintZ = MeasureValue2.Parse(values[index++]);
-            condition.RotationalRestraintX = RestraintValue.Parse(values[index++]);
-            condition.RotationalRestraintY = RestraintValue.Parse(values[index++]);
-            condition.RotationalRestraintZ = RestraintValue.Parse(values[index++]);
+            condition.TranslationalRestraintX = IfcLinearStiffOrF.Parse(values[index++]);
+            condition.TranslationalRestraintY = IfcLinearStiffOrF.Parse(values[index++]);
+            condition.TranslationalRestraintZ = IfcLinearStiffOrF.Parse(values[index++]);
+            condition.RotationalRestraintX = IfcRotationalStiffOrF.Parse(values[index++]);
+            condition.RotationalRestraintY = IfcRotationalStiffOrF.Parse(values[index++]);
+            condition.RotationalRestraintZ = IfcRotationalStiffOrF.Parse(values[index++]);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal static IfcBoundaryNodeCondition CreateFromFlags(STPModelData model, bool freeByDefault, bool restrainX, bool restrainY, bool restrainZ, bool restrainXX, bool restrainYY, bool restrainZZ)
         {
-            return IfcBoundaryNodeCondition.CreateCached(model, freeByDefault, new MeasureValue2(restrainX), new MeasureValue2(restrainY), new MeasureValue2(restrainZ), new RestraintValue(restrainXX), new RestraintValue(restrainYY), new RestraintValue(restrainZZ));
+            return IfcBoundaryNodeCondition.CreateCached(model, freeByDefault, new IfcLinearStiffOrF(restrainX), new IfcLinearStiffOrF(restrainY), new IfcLinearStiffOrF(restrainZ), new IfcRotationalStiffOrF(restrainXX), new IfcRotationalStiffOrF(restrainYY), new IfcRotationalStiffOrF(restrainZZ));
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace DALSALIO.IFC
         /// freeByDefault is set and T otherwise. Conditions that share a key share one cached
         /// instance.
         /// </summary>
-        internal static IfcBoundaryNodeCondition CreateCached(STPModelData model, bool freeByDefault, MeasureValue2 translationX, MeasureValue2 translationY, MeasureValue2 translationZ, RestraintValue rotationX, RestraintValue rotationY, RestraintValue rotationZ)
+        internal static IfcBoundaryNodeCondition CreateCached(STPModelData model, bool freeByDefault, IfcLinearStiffOrF translationX, IfcLinearStiffOrF translationY, IfcLinearStiffOrF translationZ, IfcRotationalStiffOrF rotationX, IfcRotationalStiffOrF rotationY, IfcRotationalStiffOrF rotationZ)
         {
             string str = "";
             bool hasValue = false;

@@ -30,6 +30,8 @@ namespace DALSALIO.IFC
 			return CreateWithDefaultTolerance(m, crv, new List<int>());
 		}
 
+		internal static IfcBoundedCurve Create(STPModelData m, Curve curve, List<int> genData) { return CreateWithDefaultTolerance(m, curve, genData); }
+		internal static IfcBoundedCurve Create(STPModelData m, Curve curve, double tol, List<int> genData) { return CreateWithTolerance(m, curve, tol, genData); }
 		internal static IfcBoundedCurve CreateWithDefaultTolerance(STPModelData m, Curve curve, List<int> genData)
 		{
 			return CreateWithTolerance(m, curve, m.Tolerance, genData);

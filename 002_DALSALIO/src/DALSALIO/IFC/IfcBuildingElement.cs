@@ -179,7 +179,7 @@ namespace DALSALIO.IFC
       IfcAxis2Placement3D fap = new IfcAxis2Placement3D(m, pln, genData);
       // A local placement is registered for this element, and the fitted, offset plane is then set
       // as its axis placement.
-      new LocalPlacement2(m, null, this, genData).AxisPlacement = fap;
+      new IfcLocalPlacement(m, null, this, genData).AxisPlacement = fap;
       // The returned profile is built from the local-frame copy, not the caller's polyline.
       return
         new IfcArbitraryClosedProfileDef(m, name, test, genData);
@@ -208,7 +208,7 @@ namespace DALSALIO.IFC
         dir.Unitize();
         pln = new Plane(pln.Origin + offset * dir, pln.XAxis, pln.YAxis);
       }
-      new LocalPlacement2(m, GetContainer(), this, pln, genData);
+      new IfcLocalPlacement(m, GetContainer(), this, pln, genData);
       return profile;
     }
 
@@ -297,7 +297,7 @@ namespace DALSALIO.IFC
         dir.Unitize();
         pln = new Plane(pln.Origin + offset * dir, pln.XAxis, pln.YAxis);
       }
-      new LocalPlacement2(m, GetContainer(), this, pln, genData);
+      new IfcLocalPlacement(m, GetContainer(), this, pln, genData);
       return
         IfcProfileDef.FromCurve(m, name, test, tol, genData);
     }
@@ -314,9 +314,9 @@ namespace DALSALIO.IFC
     protected IfcRepresentationItem setClippings(IfcSweptAreaSolid body, List<Plane> clippings, List<int> genData)
     {
       if (clippings == null || clippings.Count == 0) return body;
-      BooleanDifference clSolid = new BooleanDifference(body, new HalfSpace(nTmodel, clippings[0], false, genData), genData);
+      IfcBooleanClippingResult clSolid = new IfcBooleanClippingResult(body, new IfcHalfSpaceSolid(nTmodel, clippings[0], false, genData), genData);
       for (int i = 1; i < clippings.Count; i++)
-        clSolid = new BooleanDifference(clSolid, new HalfSpace(nTmodel, clippings[i], false, genData), genData);
+        clSolid = new IfcBooleanClippingResult(clSolid, new IfcHalfSpaceSolid(nTmodel, clippings[i], false, genData), genData);
       return clSolid;
     }
 
@@ -380,14 +380,14 @@ namespace DALSALIO.IFC
           }
         }
         // Differences are nested in list order. The first clip cuts the solid, and each later clip
-        // wraps the previous result, so n clippings give n nested BooleanDifference levels.
-        BooleanDifference clSolid =
-          new BooleanDifference(solid, new HalfSpace(nTmodel, clips[0],
+        // wraps the previous result, so n clippings give n nested IfcBooleanClippingResult levels.
+        IfcBooleanClippingResult clSolid =
+          new IfcBooleanClippingResult(solid, new IfcHalfSpaceSolid(nTmodel, clips[0],
           false, genData), genData);
         for (int i = 1; i < clips.Count; i++)
         {
-          clSolid = new BooleanDifference(clSolid,
-            new HalfSpace(nTmodel, clips[i], false, genData), genData);
+          clSolid = new IfcBooleanClippingResult(clSolid,
+            new IfcHalfSpaceSolid(nTmodel, clips[i], false, genData), genData);
         }
         IfcShapeRepresentation sr = new IfcShapeRepresentation(clSolid, genData);
         new IfcProductDefinitionShape(Name, Description, sr, this, genData);
@@ -405,7 +405,7 @@ namespace DALSALIO.IFC
         op.Products.Remove(this);
         op.Destruct(true);
       }
-      this.Placement = new LocalPlacement2(nTmodel, pln, this, genData);
+      this.Placement = new IfcLocalPlacement(nTmodel, pln, this, genData);
     }
 
     /// <summary>
@@ -724,7 +724,7 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       return base.STPData()
-       + ""
+       + ","
        + CChar.point + predefinedTypeValue.ToString() + CChar.point;
     }
 
@@ -735,9 +735,9 @@ namespace DALSALIO.IFC
     internal override IfcElement
       genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
     {
-      MappedItemEntity mi =
-        new MappedItemEntity(RepresentationMaps[0],
-        new CartesianTransformationOperator3D(nTmodel, pln, genData),
+      IfcMappedItem mi =
+        new IfcMappedItem(RepresentationMaps[0],
+        new IfcCartesianTransformationOperator3D(nTmodel, pln, genData),
         genData);
       return
         new IfcBeam(container, this, mi, genData);

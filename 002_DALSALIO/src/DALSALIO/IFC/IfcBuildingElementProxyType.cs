@@ -72,8 +72,8 @@ namespace DALSALIO.IFC
             // Unlike the part type, the map is positioned by a local placement relative to the
             // container, and the mapped item gets no transformation operator. RepresentationMaps
             // must not be empty.
-            var lpl = new LocalPlacement2(schema, container, null, pln, genData);
-            return new IfcBuildingElementProxy(container, this, lpl, new MappedItemEntity(RepresentationMaps[0], genData), genData);
+            var lpl = new IfcLocalPlacement(schema, container, null, pln, genData);
+            return new IfcBuildingElementProxy(container, this, lpl, new IfcMappedItem(RepresentationMaps[0], genData), genData);
         }
 
     }

@@ -184,7 +184,7 @@ namespace DALSALIO.IFC
             if (ModelContext.SuppressOutput)
                 return "";
 
-            GeometricContext context = ModelContext.GeometricContext;
+            IfcGeometricRepresentationContext context = ModelContext.GeometricContext;
             // Without a geometric context, coordinates below 1e-6 are written as zero; with one,
             // the limit is the precision / 100, so a precision of 1e-5 gives 1e-7. This keeps
             // values like -0.0 or 3e-17 out of the output.

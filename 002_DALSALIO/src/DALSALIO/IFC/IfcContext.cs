@@ -31,7 +31,7 @@ namespace DALSALIO.IFC
             set { longName = String.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.hfq(value.Replace("'", "")); }
         }
 
-        internal string Description
+        internal string Phase
         {
             get { return description == "$" ? "" : UtilityIFC.Options.hfr(description); }
             // Quotes are stripped for the same reason as LongName; empty becomes "$" and is
@@ -245,7 +245,7 @@ namespace DALSALIO.IFC
             {
                 // The first geometric context found sets the model tolerance; later ones are
                 // ignored.
-                GeometricContext c = anr.ahd[representationContextIds[i]] as GeometricContext;
+                IfcGeometricRepresentationContext c = anr.ahd[representationContextIds[i]] as IfcGeometricRepresentationContext;
                 if (c != null)
                 {
                     anr.Tolerance = c.Precision;

@@ -27,7 +27,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Predefined type stays NOTDEFINED; it comes only from parsing or the setter.
         /// </summary>
-        internal IfcController(IfcProduct f, ControllerType ifcControllerType, IfcRepresentationItem representation, IfcDistributionSystem distributionSystem, List<int> secondSetOfEntities) : base(f, ifcControllerType, representation, distributionSystem,
+        internal IfcController(IfcProduct f, IfcControllerType ifcControllerType, IfcRepresentationItem representation, IfcDistributionSystem distributionSystem, List<int> secondSetOfEntities) : base(f, ifcControllerType, representation, distributionSystem,
             secondSetOfEntities)
         {
         }
@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
             // NOTDEFINED is written as "$" and other values as ".VALUE.".
             return base.STPData() + (anr.ags == STPWriteOptions.RhinoAssembly
                                          ? ""
-                                         : (predefinedType == IfcControllerTypeEnum.NOTDEFINED ? "$" : "." + predefinedType + "."));
+                                         : (predefinedType == IfcControllerTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedType + "."));
         }
 
         // data

@@ -171,7 +171,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
         {
-            return new IfcCovering(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(ModelContext, pln, genData), genData), genData);
+            return new IfcCovering(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(ModelContext, pln, genData), genData), genData);
         }
 
         internal static string CoveringTypeKeyword = ResourceStrings.LookupString(14241);

@@ -9,7 +9,7 @@ namespace DALSALIO.IFC
 	/// Base for every exported curve; subclasses supply the Rhino curve through getCurve, and a
 	/// null from it makes AddRhino add nothing and IsPlanar return false.
 	/// </summary>
-	public abstract class IfcCurve : IfcGeometricRepresentationItem, IGeometryProvider, IfcInterface
+	public abstract class IfcCurve : IfcGeometricRepresentationItem, IfcGeometricSetSelect, IfcInterface
 	{
 		#region Fields
 		internal IfcEdgeCurve EdgeCurve;

@@ -26,11 +26,11 @@ namespace DALSALIO.IFC
       }
     }
 
-    internal Axis2Placement2D Operator
+    internal IfcCartesianTransformationOperator2D Operator
     {
       get
       {
-        return ModelContext.ahd[mOperator] as Axis2Placement2D;
+        return ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D;
       }
     }
 
@@ -50,7 +50,7 @@ namespace DALSALIO.IFC
       STPModelData model,
       string name,
       IfcProfileDef parentProfile,
-      Axis2Placement2D transformOperator,
+      IfcCartesianTransformationOperator2D transformOperator,
       string label,
       List<int> genData)
       : base(model, name, genData)
@@ -98,7 +98,7 @@ namespace DALSALIO.IFC
     protected override void fillProfileCurves(bool precise)
     {
       IfcProfileDef parent = ModelContext.ahd[mParentProfile] as IfcProfileDef;
-      Axis2Placement2D transformOperator = ModelContext.ahd[mOperator] as Axis2Placement2D;
+      IfcCartesianTransformationOperator2D transformOperator = ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D;
       if (precise)
       {
         mCurves = parent.getProfileCurves(true);
@@ -131,7 +131,7 @@ namespace DALSALIO.IFC
       {
         // The operator is applied first, then the base placement, since the right factor acts
         // first.
-        return base.Transform * (ModelContext.ahd[mOperator] as Axis2Placement2D).Transformation;
+        return base.Transform * (ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D).Transformation;
       }
     }
 

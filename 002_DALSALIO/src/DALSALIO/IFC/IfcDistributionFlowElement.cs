@@ -80,13 +80,13 @@ namespace DALSALIO.IFC
         /// fewer than 2 points nothing is added. h must be empty on entry, or the connectors pair
         /// up with older segments.
         /// </summary>
-        internal static void BuildPolylineFlow(IfcProduct a, Polyline b, CableCarrierSegmentTypeBase c, IfcDistributionFlowElementType d, IfcDistributionSystem e,
-            IfcCardinalPointReference f, List<int> g, List<CableCarrierSegment> h, List<IfcDistributionElement> i, List<IfcRepresentationItem> l, List<Transform> m)
+        internal static void BuildPolylineFlow(IfcProduct a, Polyline b, IfcFlowSegmentType c, IfcDistributionFlowElementType d, IfcDistributionSystem e,
+            IfcCardinalPointReference f, List<int> g, List<IfcFlowSegment> h, List<IfcDistributionElement> i, List<IfcRepresentationItem> l, List<Transform> m)
         {
             for (int j = 1; j < b.Count; j++)
             {
                 var line0 = new Line(b[j - 1], b[j]);
-                CableCarrierSegment segment = c.__n7251274eafa01bbf49e54d46(a, e, line0, f, g);
+                IfcFlowSegment segment = c.__n7251274eafa01bbf49e54d46(a, e, line0, f, g);
                 h.Add(segment);
                 // Only the first representation item of each segment is collected.
                 l.Add(segment.GetRepresentationItems()[0]);
@@ -104,12 +104,12 @@ namespace DALSALIO.IFC
         /// </summary>
         protected virtual void genPorts(Plane source, Plane sink, IfcDistributionFlowElementType t, List<int> genData)
         {
-            if (t is CableCarrierSegmentTypeBase)
+            if (t is IfcFlowSegmentType)
             {
                 IfcDistributionPortTypeEnum portType;
-                if (t is CableSegmentType) portType = IfcDistributionPortTypeEnum.CABLE;
-                else if (t is CableCarrierSegmentType) portType = IfcDistributionPortTypeEnum.CABLECARRIER;
-                else if (t is DuctSegmentType) portType = IfcDistributionPortTypeEnum.DUCT;
+                if (t is IfcCableSegmentType) portType = IfcDistributionPortTypeEnum.CABLE;
+                else if (t is IfcCableCarrierSegmentType) portType = IfcDistributionPortTypeEnum.CABLECARRIER;
+                else if (t is IfcDuctSegmentType) portType = IfcDistributionPortTypeEnum.DUCT;
                 else if (t is pw) portType = IfcDistributionPortTypeEnum.PIPE;
                 else portType = IfcDistributionPortTypeEnum.NOTDEFINED;
                 // Without a system the ports get NOTDEFINED as their system type.

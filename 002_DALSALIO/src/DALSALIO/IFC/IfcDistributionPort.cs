@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
       PortType = pt;
       SystemType = ds;
       if (location.IsValid)
-        new LocalPlacement2(t.model, location, this, owner_history);
+        new IfcLocalPlacement(t.model, location, this, owner_history);
     }
 
     internal IfcDistributionPort(IfcFlowDirectionEnum fd, IfcDistributionPortTypeEnum pt, IfcDistributionSystemEnum ds, IfcDistributionElement t, Plane location, List<int> owner_history)
@@ -56,7 +56,7 @@ namespace DALSALIO.IFC
       PortType = pt;
       SystemType = ds;
       if (location.IsValid)
-        new LocalPlacement2(this, (IfcObjectPlacement)null, new IfcAxis2Placement3D(model, location, owner_history), owner_history);
+        new IfcLocalPlacement(this, (IfcObjectPlacement)null, new IfcAxis2Placement3D(model, location, owner_history), owner_history);
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
       // the new port sits at the same point.
       Point3d location = Point3d.Origin;
       location.Transform(source.PlacementTransform);
-      LocalPlacement2 lp = new LocalPlacement2(model, elem, location, ownHist);
+      IfcLocalPlacement lp = new IfcLocalPlacement(model, elem, location, ownHist);
       lp.Products.Add(this);
       Placement = lp;
     }
@@ -151,9 +151,9 @@ namespace DALSALIO.IFC
         lipsv.Add(new IfcPropertySingleValue(model, NominalHeightName, "", new IfcPositiveLengthMeasure(nominalHeight), null, ownerHistory));
 
       if (Math.Abs(dryBulbTemperature) > tolerance)
-        lipsv.Add(new IfcPropertySingleValue(model, DryBulbTemperatureName, "", new MeasureValue09(dryBulbTemperature), null, ownerHistory));
+        lipsv.Add(new IfcPropertySingleValue(model, DryBulbTemperatureName, "", new IfcThermodynamicTemperatureMeasure(dryBulbTemperature), null, ownerHistory));
       if (Math.Abs(wetBulbTemperature) > tolerance)
-        lipsv.Add(new IfcPropertySingleValue(model, WetBulbTemperatureName, "", new MeasureValue09(wetBulbTemperature), null, ownerHistory));
+        lipsv.Add(new IfcPropertySingleValue(model, WetBulbTemperatureName, "", new IfcThermodynamicTemperatureMeasure(wetBulbTemperature), null, ownerHistory));
 
       if (volumetricFlowRate > tolerance)
         lipsv.Add(new IfcPropertySingleValue(model, VolumetricFlowRateName, "", new IfcVolumetricFlowRateMeasure(volumetricFlowRate), null, ownerHistory));

@@ -24,7 +24,7 @@ namespace DALSALIO.IFC
       get { return ModelContext.ExportFlag != Schema.IFC2X3 ? DoorTypeKeyword : TypeKeywords.KeywordText; }
     }
 
-    internal static string DoorTypeKeyword = "IFCDOOR";
+    internal static string DoorTypeKeyword = "IFCDOORTYPE";
 
     /// <summary>
     /// Predefinded styles, Set to NOTDEFINED if not specified
@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
     internal IfcDoorType
       (
         STPModelData model, string name, IfcDoorTypeEnum type, IfcDoorTypeOperationEnum operation,
-        string customType, ProductRecord record, List<EntityRecord2> records,
+        string customType, IfcDoorLiningProperties record, List<IfcDoorPanelProperties> records,
         List<int> genData
       )
       : base(model, name, genData)
@@ -161,9 +161,9 @@ namespace DALSALIO.IFC
     {
       // Only the first representation map is used, so the type needs at least one map before
       // mapped items are made.
-      CartesianTransformationOperator3D transform = new CartesianTransformationOperator3D(anr, pln, genData);
+      IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(anr, pln, genData);
 
-      return new IfcDoor(container, this, new MappedItemEntity(RepresentationMaps[0], transform, genData), genData);
+      return new IfcDoor(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
     }
 
     private List<IfcPolyline> polylines = new List<IfcPolyline>();
@@ -217,13 +217,12 @@ namespace DALSALIO.IFC
         String.Concat
         (
           base.STPData(),
-          ModelContext.ExportFlag != Schema.IFC2X3 ? UtilityIFC.Options.hft + this.PredefinedType.ToString() + ".' ," : UtilityIFC.Options.hft,
-          this.DoorOperationType.ToString(),
-          ModelContext.ExportFlag == Schema.IFC2X3 ? "," : "",
-          UtilityIFC.Options.hft,
+          ModelContext.ExportFlag != Schema.IFC2X3 ? ",." + this.PredefinedType.ToString() + "." : "",
+          ",." + this.DoorOperationType.ToString() + ".",
+          ",",
           UtilityIFC.Options.hgk(this.IsOperationDefined),
-          ModelContext.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.hft + UtilityIFC.Options.hgk(false) :
-          this.CustomTypeName == "$" ? "$" : UtilityIFC.Options.hft + CustomTypeName + UtilityIFC.Options.hft
+          ModelContext.ExportFlag == Schema.IFC2X3 ? "," + UtilityIFC.Options.hgk(false) :
+          this.CustomTypeName == "$" ? ",$" : ",'" + CustomTypeName + "'"
         );
     }
   }

@@ -75,7 +75,7 @@ namespace DALSALIO.IFC
       return
         base.STPData() +
         (ModelContext.ExportFlag == Schema.IFC2X3 ? "" :
-          PredefinedTypeValue == IfcDuctSilencerTypeEnum.NOTDEFINED ? UtilityIFC.Options.hfm : UtilityIFC.Options.hft + PredefinedTypeValue.ToString() + UtilityIFC.Options.hft);
+          PredefinedTypeValue == IfcDuctSilencerTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedTypeValue.ToString() + ".");
     }
   }
 }

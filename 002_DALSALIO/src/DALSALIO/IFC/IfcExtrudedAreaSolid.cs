@@ -195,12 +195,12 @@ namespace DALSALIO.IFC
                     var invVect = endMiter.PointAt(-brepCrv.MiterPlaneNormalAtStart.X, -brepCrv.MiterPlaneNormalAtStart.Y, -brepCrv.MiterPlaneNormalAtStart.Z);
                     // The start cut passes false and the end cut below passes true. Keep each flag
                     // paired with its own end when changing either one.
-                    BooleanDifference neededsolids = new BooleanDifference(returnSolid, new HalfSpace(model, new Plane(endMiter.Origin, invVect - endMiter.Origin), false, reusableIndexList), reusableIndexList);
+                    IfcBooleanClippingResult neededsolids = new IfcBooleanClippingResult(returnSolid, new IfcHalfSpaceSolid(model, new Plane(endMiter.Origin, invVect - endMiter.Origin), false, reusableIndexList), reusableIndexList);
 
                     endMiter = brepCrv.GetPathPlane(1);
                     invVect = endMiter.PointAt(-brepCrv.MiterPlaneNormalAtEnd.X, -brepCrv.MiterPlaneNormalAtEnd.Y, -brepCrv.MiterPlaneNormalAtEnd.Z);
                     // The second difference wraps the first, so both ends are cut from one solid.
-                    return new BooleanDifference(neededsolids, new HalfSpace(model, new Plane(endMiter.Origin, invVect - endMiter.Origin), true, reusableIndexList), reusableIndexList);
+                    return new IfcBooleanClippingResult(neededsolids, new IfcHalfSpaceSolid(model, new Plane(endMiter.Origin, invVect - endMiter.Origin), true, reusableIndexList), reusableIndexList);
                 }
                 else
                 {
@@ -208,7 +208,7 @@ namespace DALSALIO.IFC
 
                     Plane invMiter = brepCrv.GetPathPlane(0);
                     var startVect = invMiter.PointAt(-brepCrv.MiterPlaneNormalAtStart.X, -brepCrv.MiterPlaneNormalAtStart.Y, -brepCrv.MiterPlaneNormalAtStart.Z);
-                    return new BooleanDifference(returnSolid, new HalfSpace(model, new Plane(invMiter.Origin, startVect - invMiter.Origin), false, reusableIndexList), reusableIndexList);
+                    return new IfcBooleanClippingResult(returnSolid, new IfcHalfSpaceSolid(model, new Plane(invMiter.Origin, startVect - invMiter.Origin), false, reusableIndexList), reusableIndexList);
                 }
             }
 
@@ -220,7 +220,7 @@ namespace DALSALIO.IFC
 
                 Plane invMiter = brepCrv.GetPathPlane(1);
                 var endVect = invMiter.PointAt(-brepCrv.MiterPlaneNormalAtEnd.X, -brepCrv.MiterPlaneNormalAtEnd.Y, -brepCrv.MiterPlaneNormalAtEnd.Z);
-                return new BooleanDifference(returnSolid, new HalfSpace(model, new Plane(invMiter.Origin, endVect - invMiter.Origin), true, reusableIndexList), reusableIndexList);
+                return new IfcBooleanClippingResult(returnSolid, new IfcHalfSpaceSolid(model, new Plane(invMiter.Origin, endVect - invMiter.Origin), true, reusableIndexList), reusableIndexList);
             }
 
             // No miters: a plain extrusion along the unmodified path.
@@ -1012,7 +1012,7 @@ namespace DALSALIO.IFC
                 return null;
 
             // Composite profiles give null, so callers use their brep fallbacks.
-            if (profile is CompositeProfileDef)
+            if (profile is IfcCompositeProfileDef)
                 return null;
 
             //Extrusion Direction

@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
 		}
 		internal IfcFlowInstrument() : base()
 		{ }
-		internal IfcFlowInstrument(IfcProduct container, FlowInstrumentType type,
+		internal IfcFlowInstrument(IfcProduct container, IfcFlowInstrumentType type,
 			IfcRepresentationItem body, IfcDistributionSystem sys, List<int> genData)
 			: base(container, type, body, sys, genData)
 		{ }

@@ -55,9 +55,9 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
 		{
-			CartesianTransformationOperator3D winGeom = new CartesianTransformationOperator3D(anr, pln, genData);
+			IfcCartesianTransformationOperator3D winGeom = new IfcCartesianTransformationOperator3D(anr, pln, genData);
 			return new IfcFooting(container, this,
-				new MappedItemEntity(RepresentationMaps[0], winGeom, genData)
+				new IfcMappedItem(RepresentationMaps[0], winGeom, genData)
 				, genData);
 		}
         #endregion

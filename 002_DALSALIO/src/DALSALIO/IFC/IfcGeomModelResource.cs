@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
   /// Subclasses supply geometry through GetSurface or getBrep; the base versions return null, and
   /// the Rhino import methods then add nothing.
   /// </summary>
-  public abstract class IfcSurface : IfcGeometricRepresentationItem, IGeometryProvider, IfcInterface
+  public abstract class IfcSurface : IfcGeometricRepresentationItem, IfcGeometricSetSelect, IfcInterface
   {
     protected IfcSurface() : base() { }
     protected IfcSurface(IfcSurface p) : base((IfcGeometricRepresentationItem)p) { }
@@ -94,7 +94,7 @@ namespace DALSALIO.IFC
       {
         // Rational surfaces need weights, so they are written as the rational B-spline type; all
         // others are written without weights.
-        if (nurbs.IsRational) return new RationalBSplineSurfaceWithKnots(m, nurbs, IfcBSplineSurfaceForm.UNSPECIFIED, genData);
+        if (nurbs.IsRational) return new IfcRationalBSplineSurfaceWithKnots(m, nurbs, IfcBSplineSurfaceForm.UNSPECIFIED, genData);
         return new IfcBSplineSurfaceWithKnots(m, nurbs, IfcBSplineSurfaceForm.UNSPECIFIED, genData);
       }
       // Null when the surface cannot be converted to NURBS.

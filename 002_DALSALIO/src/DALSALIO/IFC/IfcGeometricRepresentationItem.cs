@@ -58,7 +58,7 @@ namespace DALSALIO.IFC
                 }
                 else
                 {
-                    return new FaceBasedSurfaceModel(IfcConnectedFaceSet.Convert(m, Brep, surTol, genData), genData);
+                    return new IfcFaceBasedSurfaceModel(IfcConnectedFaceSet.Convert(m, Brep, surTol, genData), genData);
                 }
             }
             Rhino.Geometry.Curve c = go as Rhino.Geometry.Curve;
@@ -75,7 +75,7 @@ namespace DALSALIO.IFC
                 }
                 else
                 {
-                    return new FaceBasedSurfaceModel(m, myMesh, genData);
+                    return new IfcFaceBasedSurfaceModel(m, myMesh, genData);
                 }
             }
             return null;
@@ -114,7 +114,7 @@ namespace DALSALIO.IFC
                     {
                         IfcStyledItem iStyle = new IfcStyledItem(cfs, stylesA, "", genData);
                     }
-                    return new FaceBasedSurfaceModel(cfs, genData);
+                    return new IfcFaceBasedSurfaceModel(cfs, genData);
                 }
             }
             return null;
@@ -150,7 +150,7 @@ namespace DALSALIO.IFC
                     { IfcStyledItem iStyle = new IfcStyledItem(ios, stylesA, "", genData); }
                     List<IfcConnectedFaceSet> cfe = new List<IfcConnectedFaceSet>();
                     cfe.Add(ios);
-                    return new FaceBasedSurfaceModel(cfe, genData);
+                    return new IfcFaceBasedSurfaceModel(cfe, genData);
                 }
             }
             return null;

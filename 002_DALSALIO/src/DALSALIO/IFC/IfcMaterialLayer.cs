@@ -18,6 +18,7 @@ namespace DALSALIO.IFC
         internal int MaterialIndex = 0;
         internal double LayerThickness;
         internal IfcLogicalEnum Ventilated = IfcLogicalEnum.UNKNOWN;
+        internal IfcLogicalEnum IsVentilated { get { return Ventilated; } set { Ventilated = value; } }
         internal string LayerName = Constants.notDef;
         internal string DescriptionText = Constants.notDef;
         internal string Category = Constants.notDef;
@@ -330,6 +331,8 @@ namespace DALSALIO.IFC
             }
             return totalThickness;
         }
+        // The total thickness of the layers.
+        internal double Thickness { get { return RecalculateThickness(); } }
 
         /// <summary>
         /// Reuses a usage with the same direction and sense whose offset is within model.Tolerance,

@@ -60,7 +60,7 @@ namespace DALSALIO.IFC
         {
             // This takes RepresentationMaps[0] without a check, so it throws if the type has no
             // representation map.
-            return new IfcMember(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(anr, pln, genData), genData), genData); 
+            return new IfcMember(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); 
         }
         #endregion
         #region "STEP Functions"

@@ -34,6 +34,9 @@ namespace DALSALIO.IFC {
       get { return typeRelation; }
       set { typeRelation = value; }
     }
+    internal bool IsTyped { get { return typeRelation != null; } }
+    // A user defined predefined type is written as the object type.
+    internal string UserDefinedPredefinedType { get { return ObjectType; } set { ObjectType = value; } }
     public List<IfcRelDefinesByProperties> IsDefinedBy {
       get { return PropertyDefinitions; }
     }
@@ -59,15 +62,13 @@ namespace DALSALIO.IFC {
       List<string> list = arrFields;
       int num;
       ipos = (num = ipos) + 1;
-      // Reads one field and advances the position by one; the replaced resource string is removed
-      // from the raw text.
-      string str = list[num].Replace(ResourceStrings.LookupString(6137), "");
-      ifcObject.ObjectTypeValue = str;
+      // Reads one field and advances the position by one; "$" gives the not-set sentinel.
+      string str = list[num];
+      ifcObject.ObjectTypeValue = str == "$" ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.EncodeString(UtilityIFC.Options.DecodeString(str));
     }
     internal override string STPData() {
-      // The not-set sentinel writes a fixed token; otherwise the value is wrapped between two
-      // resource strings.
-      return base.STPData() + (ObjectTypeValue == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(6027) + ObjectTypeValue + ResourceStrings.LookupString(6137));
+      // The not-set sentinel writes $; otherwise the value is written as a quoted string.
+      return base.STPData() + "," + (ObjectTypeValue == ResourceStrings.LookupString(6139) ? "$" : "'" + ObjectTypeValue + "'");
     }
 
     /// <summary>

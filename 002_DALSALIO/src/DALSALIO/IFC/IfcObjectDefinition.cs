@@ -34,6 +34,9 @@ namespace DALSALIO.IFC {
     public List<IfcRelAggregates> IsDecomposedBy {
       get { return Aggregates; }
     }
+    // The aggregation this object is a part of, and the context declaring it.
+    internal IfcRelAggregates Decomposes { get { return AggregateRelation; } }
+    internal IfcRelDeclares HasDefinitions { get { return DeclaredContext; } }
     internal List<IfcRelAssigns> AssignedRelations { get { return Assignments; } }
     internal List<IfcRelNests> NestedRelations { get { return Nests; } }
     public List<IfcRelAssociates> HasAssociations {

@@ -18,7 +18,7 @@ namespace DALSALIO.IFC
     /// checks these lists.
     /// </summary>
     internal List<IfcProduct> Products = new List<IfcProduct>();
-    internal List<LocalPlacement2> Dependents = new List<LocalPlacement2>();
+    internal List<IfcLocalPlacement> Dependents = new List<IfcLocalPlacement>();
     internal IfcProduct Product;
 
     /// <summary>

@@ -46,8 +46,8 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       return base.STPData() +
-        ((int)anr.ags != 0 && pileKind == IfcPileTypeEnum.NOTDEFINED ? "$" : "." + pileKind.ToString() + ".") +
-        (constructionType == IfcPileConstructionEnum.NOTDEFINED ? "$" : "." + constructionType.ToString() + ".");
+        ((int)anr.ags != 0 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
+        (constructionType == IfcPileConstructionEnum.NOTDEFINED ? ",$" : ",." + constructionType.ToString() + ".");
     }
     // IFCPILE( 'network_158',#325,$,'0001B:394',#4643,#28959,$,$,$,.PILE.,.WRAPPED_DRIVEN.);
     internal static void ParsePileFields(IfcPile a, List<string> b, ref int c)

@@ -32,21 +32,21 @@ namespace DALSALIO.IFC
     /// </summary>
     internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
     {
-      CartesianTransformationOperator3D iMap = new CartesianTransformationOperator3D(this.anr, pln, genData);
-      return new IfcPile(container, this, new MappedItemEntity(RepresentationMaps[0], iMap, genData), genData);
+      IfcCartesianTransformationOperator3D iMap = new IfcCartesianTransformationOperator3D(this.anr, pln, genData);
+      return new IfcPile(container, this, new IfcMappedItem(RepresentationMaps[0], iMap, genData), genData);
     }
     // IfcPileType : IFCPILETYPE(#51,#48,#49,#50,#29,(#47),#54,'4764:1424',$,$,(#35),'0001B4764300000006164E44000004DC',.INSERT.);
-    internal static void ParseStairTypeFields(IfcStairType a, List<string> b, ref int c)
+    internal static void ParsePileTypeFields(IfcPileType a, List<string> b, ref int c)
     {
       IfcBuildingElementType.parseFields(a, b, ref c);
-      a.PredefinedType = (IfcStairTypeEnum)Enum.Parse(typeof(IfcStairTypeEnum), b[c++].Replace(".", ""));
+      a.pileTypeKind = (IfcPileTypeEnum)Enum.Parse(typeof(IfcPileTypeEnum), b[c++].Replace(".", ""));
     }
-    internal static IfcStairType Parse(string strDef)
+    internal static IfcPileType Parse(string strDef)
     {
-      IfcStairType r = new IfcStairType();
+      IfcPileType r = new IfcPileType();
       int pos = 0;
       var arr = UtilityIFC.Options.hfp(strDef);
-      ParseStairTypeFields(r, arr, ref pos);
+      ParsePileTypeFields(r, arr, ref pos);
       return r;
     }
     /// <summary>

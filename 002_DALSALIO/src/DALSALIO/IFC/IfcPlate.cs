@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
             Plane pln = Plane.WorldXY;
             if (brep.Faces[0].TryGetPlane(out pln, tol))
             {
-                CurveBoundedPlane boundedPlane = CurveBoundedPlane.FromBrep(anr, brep, tol, prevDef);
+                IfcCurveBoundedPlane boundedPlane = IfcCurveBoundedPlane.FromBrep(anr, brep, tol, prevDef);
                 IfcShapeRepresentation shp = new IfcShapeRepresentation(boundedPlane, prevDef);
                 new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
             }
@@ -145,7 +145,7 @@ namespace DALSALIO.IFC
             // A boundary that is planar within tol becomes one bounded plane.
             if (boundary.TryGetPlane(out pln, tol))
             {
-                CurveBoundedPlane ep = CurveBoundedPlane.FromCurve(anr, boundary, tol, prevDef);
+                IfcCurveBoundedPlane ep = IfcCurveBoundedPlane.FromCurve(anr, boundary, tol, prevDef);
                 IfcShapeRepresentation shp = new IfcShapeRepresentation(ep, prevDef);
                 new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
             }

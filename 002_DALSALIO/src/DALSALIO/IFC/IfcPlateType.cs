@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
         {
-            return new IfcPlate(container, this, new MappedItemEntity(RepresentationMaps[0], new CartesianTransformationOperator3D(anr, pln, genData), genData), genData);
+            return new IfcPlate(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData);
         }
     }
 }

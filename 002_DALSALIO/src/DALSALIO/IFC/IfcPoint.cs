@@ -7,7 +7,7 @@ using STValue = System.Collections.Generic.List<int>;
 
 namespace DALSALIO.IFC
 {
-	public abstract class IfcPoint : IfcGeometricRepresentationItem, IGeometryProvider, ConnectionGeometry, IfcInterface
+	public abstract class IfcPoint : IfcGeometricRepresentationItem, IfcGeometricSetSelect, ConnectionGeometry, IfcInterface
 	{
 		internal abstract Point3d Location { get; }
 		protected IfcPoint() : base() { }

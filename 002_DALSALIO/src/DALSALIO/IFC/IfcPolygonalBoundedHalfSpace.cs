@@ -30,7 +30,7 @@ namespace DALSALIO.IFC
 
         internal CartesianPointPairEntity() { }
         internal CartesianPointPairEntity(STPModelData model,
-                                      OperatorExpression expression,
+                                      IfcParametricFormula expression,
                                       IfcPoint firstPoint,
                                       IfcPoint secondPoint,
                                       List<int> aggrhasProperties)
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
 
         internal VertexPairEntity() { }
         internal VertexPairEntity(STPModelData model,
-                                      OperatorExpression expression,
+                                      IfcParametricFormula expression,
                                       LineEntity firstVertex,
                                       LineEntity secondVertex,
                                       List<int> aggrhasProperties)

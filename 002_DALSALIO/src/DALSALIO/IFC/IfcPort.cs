@@ -8,8 +8,8 @@ namespace DALSALIO.IFC
     public abstract class IfcPort : IfcProduct
     {
         internal PortLinkRecord PortLinkRecord;
-        internal PortConnectionRecord StartTie;
-        internal PortConnectionRecord EndTie;
+        internal IfcRelConnectsPorts StartTie;
+        internal IfcRelConnectsPorts EndTie;
 
         protected IfcPort() { }
         protected IfcPort(IfcPort q) : base(q) { }
@@ -56,7 +56,7 @@ namespace DALSALIO.IFC
             // A non-null port also gets a connection record tying the two ports.
             if (flowDirection != null)
             {
-                new PortConnectionRecord(this, flowDirection, null, genData);
+                new IfcRelConnectsPorts(this, flowDirection, null, genData);
             }
         }
 

@@ -60,6 +60,8 @@ namespace DALSALIO.IFC {
                 m_PlacementID = value == null ? 0 : value.m_EntityLabel;
             }
         }
+        internal IfcObjectPlacement ObjectPlacement { get { return Placement; } set { Placement = value; } }
+        internal IfcTypeProduct RelatingType { get { return TypeRelation == null ? null : TypeRelation.RelatingType as IfcTypeProduct; } }
 
         /// <summary>
         /// Representation possibly referenced or created from Referenced attributes
@@ -73,14 +75,14 @@ namespace DALSALIO.IFC {
             }
             set {
                 this.m_ShapeID = value == null ? 0 : value.m_EntityLabel;
-                // Setting a shape on a product with no placement builds a default LocalPlacement2,
+                // Setting a shape on a product with no placement builds a default IfcLocalPlacement,
                 // so geometry always has a placement to transform by once it has a shape.
                 if (m_PlacementID == 0) {
                     //in this case, default position need to constructed
                     IfcElement elem = this as IfcElement;
                     // Non-elements get a null storey as their container, so the new placement is
                     // not tied to a storey.
-                    this.m_PlacementID = (new LocalPlacement2(m_Model, elem == null ? null : elem.getStory(), this, new List<int>())).m_EntityLabel;
+                    this.m_PlacementID = (new IfcLocalPlacement(m_Model, elem == null ? null : elem.getStory(), this, new List<int>())).m_EntityLabel;
                 }
 
             }
@@ -359,7 +361,7 @@ namespace DALSALIO.IFC {
                 else {
                     // Otherwise a fresh placement relative to the container is created; container
                     // may be null here.
-                    this.m_PlacementID = new LocalPlacement2(m_Model, container, this, genData).m_EntityLabel;
+                    this.m_PlacementID = new IfcLocalPlacement(m_Model, container, this, genData).m_EntityLabel;
                 }
             }
         }
@@ -439,12 +441,11 @@ namespace DALSALIO.IFC {
         /// </summary>
         /// <returns>Returns all necessary data in get-away format</returns>
         internal override string STPData() {
-            // The "$" entries are written between the base data, the placement and the shape, so
-            // the inherited and own fields line up in schema order.
+            // The placement and the shape follow the inherited fields, in schema order.
             return base.STPData()
-        	+ @",$,"
+        	+ ","
         	+ UtilityIFC.Options.writeRef(m_PlacementID)
-        	+ @",$,"
+        	+ ","
         	+ UtilityIFC.Options.writeRef(m_Model.m_Cloning ? 0 : m_ShapeID);
         }
 
@@ -935,6 +936,12 @@ namespace DALSALIO.IFC {
                     pl.Products.Add(this);
                 }
             }
+        }
+
+        internal override void RegisterReferences() {
+            RegisterWithPlacement();
+            RegisterWithRepresentation();
+            base.RegisterReferences();
         }
 
         /// <summary>

@@ -317,13 +317,13 @@ namespace DALSALIO.IFC
             List<IfcRepresentationContext> contexts = RepresentationContexts;
             foreach (IfcRepresentationContext context in contexts)
             {
-                GeometricContext geometricContext = context as GeometricContext;
+                IfcGeometricRepresentationContext geometricContext = context as IfcGeometricRepresentationContext;
                 if (geometricContext != null)
                 {
-                    List<GeometricSubContext> subContexts = geometricContext.SubContexts;
+                    List<IfcGeometricRepresentationSubContext> subContexts = geometricContext.SubContexts;
                     // Destruct runs inside foreach over SubContexts, so this only works if
                     // Destruct does not remove the item from that same list.
-                    foreach (GeometricSubContext subContext in subContexts)
+                    foreach (IfcGeometricRepresentationSubContext subContext in subContexts)
                     {
                         if (subContext.Projection == IfcGeometricProjectionEnum.SKETCH_VIEW)
                         {

@@ -71,10 +71,11 @@ namespace DALSALIO.IFC
 		#region ParseFields
 		protected static void parseFields(IfcProperty p, List<string> arrFields, ref int ipos)
 		{
-			// Every '$' is stripped, so a null description field becomes "" here, not "$". It is
-			// then written back quoted, not as $.
-			p.propertyName = arrFields[ipos++].Replace("$", "");
-			p.propertyDescription = arrFields[ipos++].Replace("$", "");
+			// The fields are read without their quotes, which STPData adds again; "$" stays the
+			// not-set description.
+			p.propertyName = UtilityIFC.Options.streamString(UtilityIFC.Options.parseString(arrFields[ipos++]));
+			string desc = arrFields[ipos++];
+			p.propertyDescription = desc == "$" ? "$" : UtilityIFC.Options.streamString(UtilityIFC.Options.parseString(desc));
 		}
 
 		protected static void parseString(IfcProperty p, string str, ref int pos)

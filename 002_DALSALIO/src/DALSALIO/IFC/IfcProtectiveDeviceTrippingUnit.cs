@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
 
         internal IfcProtectiveDeviceTrippingUnit() { }
 
-        internal IfcProtectiveDeviceTrippingUnit(IfcProduct p, FlowInstrumentType t, IfcRepresentationItem r, IfcDistributionSystem d, List<int> i) : base(p, t, r, d, i) { }
+        internal IfcProtectiveDeviceTrippingUnit(IfcProduct p, IfcFlowInstrumentType t, IfcRepresentationItem r, IfcDistributionSystem d, List<int> i) : base(p, t, r, d, i) { }
 
         /// <summary>
         /// A token that fails the prefix test keeps NOTDEFINED instead of throwing, unlike the

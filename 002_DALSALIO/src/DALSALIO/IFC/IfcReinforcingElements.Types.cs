@@ -134,8 +134,8 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Rhino.Geometry.Plane pln, List<int> genData)
         {
-            CartesianTransformationOperator3D transform = new CartesianTransformationOperator3D(ModelContext, pln, genData);
-            return new IfcReinforcingBar(container, this, new MappedItemEntity(RepresentationMaps[0], transform, genData), genData);
+            IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(ModelContext, pln, genData);
+            return new IfcReinforcingBar(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
         }
     }
 }

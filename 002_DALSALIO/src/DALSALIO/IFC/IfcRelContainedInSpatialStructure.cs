@@ -715,7 +715,7 @@ namespace DALSALIO.IFC
                             if (column != null) { Columns.Add(column); continue; }
                             IfcCovering cover = build as IfcCovering;
                             if (cover != null) { Coverings.Add(cover); continue; }
-                            CurtainWall curWall = build as CurtainWall;
+                            IfcCurtainWall curWall = build as IfcCurtainWall;
                             if (curWall != null) { CurtainWalls.Add(curWall); continue; }
                             IfcDoor dor = build as IfcDoor;
                             if (dor != null) { Doors.Add(dor); continue; }
@@ -756,7 +756,7 @@ namespace DALSALIO.IFC
                         if (control != null) { ControlElements.Add(control); continue; }
                         IfcFeatureElement et = build as IfcFeatureElement;
                         if (et != null) { FeatureElements.Add(et); continue; }
-                        GenericElement generic = build as GenericElement;
+                        IfcFurnishingElement generic = build as IfcFurnishingElement;
                         if (generic != null) { ProxyElements.Add(generic); continue; }
                         IfcElementAssembly ea = build as IfcElementAssembly;
                         if (ea != null) { Assemblies.Add(ea); continue; }

@@ -39,6 +39,7 @@ namespace DALSALIO.IFC
                 return Model.Instances[mRelatingContext] as IfcContext;
             }
         }
+        internal IfcContext RelatingObject { get { return Context; } }
 
         private List<int> mRelatedDefinitions = new List<int>();
         /// <summary>

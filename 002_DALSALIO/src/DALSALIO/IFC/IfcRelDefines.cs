@@ -12,7 +12,7 @@ namespace DALSALIO.IFC
 	*/
     public class IfcRelDefinesByType : IfcRelDefines
     {
-        internal static string TypeKeyword = "IfcRelDefinesByType";
+        internal static string TypeKeyword = "IFCRELDEFINESBYTYPE";
         /// <summary>
         /// Keyword name, IFC file identifier.
         /// </summary>
@@ -97,6 +97,7 @@ namespace DALSALIO.IFC
                 o.TypeRelation.objectIndices.Remove(o.Index);
             o.TypeRelation = this;
         }
+        internal void Add(IfcObject o) { AssignObject(o); }
 
         public override void RequestRootNode(TreeNodeBase node, bool expand)
         {
@@ -119,7 +120,7 @@ namespace DALSALIO.IFC
 	*/
     public class IfcRelNests : IfcRelDecomposes
     {
-        internal static string cKeyWord = "IfcRelNests";
+        internal static string cKeyWord = "IFCRELNESTS";
         /// <summary>
         /// Keyword name, IFC file identifier.
         /// </summary>
@@ -213,7 +214,7 @@ namespace DALSALIO.IFC
                 IfcDistributionPort port = l[i] as IfcDistributionPort;
                 if(port!=null)
                 {
-                    CableCarrierSegment segment = thisObject as CableCarrierSegment;
+                    IfcFlowSegment segment = thisObject as IfcFlowSegment;
                     if(segment!=null)
                     {
                         if (port.FlowDirection == IfcFlowDirectionEnum.SOURCE)
@@ -301,7 +302,7 @@ namespace DALSALIO.IFC
     }
 }
 
-internal class OpeningFillRelation : IfcRelConnects
+internal class IfcRelFillsElement : IfcRelConnects
 {
     internal static string ConnectionKeyword = ResourceStrings.LookupString(19906);
     /// <summary>
@@ -314,32 +315,34 @@ internal class OpeningFillRelation : IfcRelConnects
 
     internal IfcOpeningElement Opening { get { return Model.Instances[openingRef] as IfcOpeningElement; } }
     internal IfcElement Element { get { return Model.Instances[elementRef] as IfcElement; } }
+    internal IfcElement IfcElement { get { return Element; } }
+    internal IfcOpeningElement RelatedOpeningElement { get { return Opening; } }
 
-    internal OpeningFillRelation()
+    internal IfcRelFillsElement()
         : base()
     {
     }
-    internal OpeningFillRelation(OpeningFillRelation copy)
+    internal IfcRelFillsElement(IfcRelFillsElement copy)
         : base(copy)
     {
         this.openingRef = copy.openingRef;
         this.elementRef = copy.elementRef;
     }
-    internal OpeningFillRelation(IfcOpeningElement opening, IfcElement element, List<int> splitEntities)
+    internal IfcRelFillsElement(IfcOpeningElement opening, IfcElement element, List<int> splitEntities)
         : base(opening.Model, splitEntities)
     {
         openingRef = opening.Index;
         elementRef = element.Index;
     }
 
-    internal static OpeningFillRelation Parse(string strDef)
+    internal static IfcRelFillsElement Parse(string strDef)
     {
-        OpeningFillRelation rel = new OpeningFillRelation();
+        IfcRelFillsElement rel = new IfcRelFillsElement();
         int pos = 0;
         ReadFields(rel, UtilityIFC.Options.splitLineFields(strDef), ref pos);
         return rel;
     }
-    internal static void ReadFields(OpeningFillRelation entity, List<string> strDef, ref int pos)
+    internal static void ReadFields(IfcRelFillsElement entity, List<string> strDef, ref int pos)
     {
         IfcRelConnects.parseFields(entity, strDef, ref pos);
         entity.openingRef = UtilityIFC.Options.ParseRef(strDef[pos++]);
@@ -351,8 +354,8 @@ internal class OpeningFillRelation : IfcRelConnects
     }
     internal override void LinkRelations()
     {
-        List<OpeningFillRelation> rels = Element.FillsVoids;
-        OpeningFillRelation thisRel = this;
+        List<IfcRelFillsElement> rels = Element.FillsVoids;
+        IfcRelFillsElement thisRel = this;
         rels.Add(thisRel);
 
         Opening.Voids.Add(this);

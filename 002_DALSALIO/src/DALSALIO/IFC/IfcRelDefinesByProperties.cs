@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
 {
     public class IfcRelDefinesByProperties : IfcRelDefines
     {
-        internal static string PropertiesKeyword = "IfcRelDefinesByProperties";
+        internal static string PropertiesKeyword = "IFCRELDEFINESBYPROPERTIES";
         /// <summary>
         /// Keyword name, IFC file identifier.
         /// </summary>
@@ -120,6 +120,9 @@ namespace DALSALIO.IFC
             relatedObjects.Add(o.Index);
             o.IsDefinedBy.Add(this);
         }
+        internal void Assign(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
+        internal void AssignObject(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
+        internal void fie(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
         internal void AddRelatedObjects(List<IfcObjectDefinitionSelect> related)
         {
             for (int i = 0; i < related.Count; i++)

@@ -18,6 +18,7 @@ namespace DALSALIO.IFC
 		int voidIndex;
 		internal IfcElement HostElement => stp.STP[hostIndex] as IfcElement;
 		internal IfcFeatureElementSubtraction VoidElement => stp.STP[voidIndex] as IfcFeatureElementSubtraction;
+		internal IfcFeatureElementSubtraction Opening => VoidElement;
 		internal IfcRelVoidsElement() { }
 		/// <summary>
 		/// Constructor

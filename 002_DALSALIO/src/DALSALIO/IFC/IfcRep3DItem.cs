@@ -4,7 +4,7 @@ using Rhino.Geometry;
 using Rhino.DocObjects;
 using DALSALIO.IFC;
 
-internal class Block : IfcGeometricRepresentationItem
+internal class IfcBoundingBox : IfcGeometricRepresentationItem
 {
 	#region members
 	int m_corner;
@@ -22,12 +22,12 @@ internal class Block : IfcGeometricRepresentationItem
 	#endregion
 
 	#region constructor
-	internal Block()
+	internal IfcBoundingBox()
 		: base()
 	{
 	}
 	
-	internal Block(Block a)
+	internal IfcBoundingBox(IfcBoundingBox a)
 		: base(a)
 	{
 		m_corner = a.m_corner;
@@ -36,14 +36,14 @@ internal class Block : IfcGeometricRepresentationItem
 		m_z = a.m_z;
 	}
 
-	internal Block(STPModelData m, Rhino.Geometry.Point3d pCorner, double xLength, double yLength, double zLength, List<int> owned)
+	internal IfcBoundingBox(STPModelData m, Rhino.Geometry.Point3d pCorner, double xLength, double yLength, double zLength, List<int> owned)
 		: this(	m, 
 				new IfcCartesianPoint(m, pCorner, owned), 
 				xLength, yLength, zLength, 
 				owned)
 	{	}
 
-	internal Block(STPModelData m, IfcCartesianPoint pCorner, double xLength, double yLength, double zLength, List<int> owned)
+	internal IfcBoundingBox(STPModelData m, IfcCartesianPoint pCorner, double xLength, double yLength, double zLength, List<int> owned)
 		: base(m, owned)
 	{
 		m_corner = pCorner.ID;
@@ -54,15 +54,15 @@ internal class Block : IfcGeometricRepresentationItem
 	#endregion
 
 	#region static methods
-	internal static Block Parse(string strDef)
+	internal static IfcBoundingBox Parse(string strDef)
 	{
-		Block ifcContent = new Block();
+		IfcBoundingBox ifcContent = new IfcBoundingBox();
 		int pos = 0;
 		ReadFields(ifcContent, UtilityIFC.Options.splitLimitedSTPAggregates(strDef), ref pos);
 		return ifcContent;
 	}
 
-	internal static void ReadFields(Block ifc, List<string> fields, ref int pos)
+	internal static void ReadFields(IfcBoundingBox ifc, List<string> fields, ref int pos)
 	{
 		parseFields(ifc, fields, ref pos);
 		// Field order after the base fields is corner reference, then x, y and z lengths; STPData
@@ -183,9 +183,11 @@ internal class Block : IfcGeometricRepresentationItem
 	}
 	#endregion
 }
-#region HalfSpace class
+#region IfcHalfSpaceSolid class
 
-internal class HalfSpace : IfcGeometricRepresentationItem
+namespace DALSALIO.IFC
+{
+internal class IfcHalfSpaceSolid : IfcGeometricRepresentationItem
 	, IfcBooleanOperand
 	, IfcInterface
 {
@@ -203,18 +205,18 @@ internal class HalfSpace : IfcGeometricRepresentationItem
 	internal bool Agreement { get { return m_agreement; } }
 	#endregion
 	#region constructor
-	internal HalfSpace()
+	internal IfcHalfSpaceSolid()
 	{
 	}
 
-	internal HalfSpace(HalfSpace a)
+	internal IfcHalfSpaceSolid(IfcHalfSpaceSolid a)
 		: base(a)
 	{
 		m_surface = a.m_surface;
 		m_agreement = a.m_agreement;
 	}
 
-	internal HalfSpace(STPModelData m, Rhino.Geometry.Plane p, bool apos, List<int> owned) 
+	internal IfcHalfSpaceSolid(STPModelData m, Rhino.Geometry.Plane p, bool apos, List<int> owned) 
 		:base(m, owned)
 	{
 		m_surface = (new IfcPlane(m, p, owned)).ID;
@@ -223,7 +225,7 @@ internal class HalfSpace : IfcGeometricRepresentationItem
 	#endregion
 	#region static methods
 
-	internal static void ReadFields(HalfSpace ifc, List<string> fields, ref int pos)
+	internal static void ReadFields(IfcHalfSpaceSolid ifc, List<string> fields, ref int pos)
 	{
 		parseFields(ifc, fields, ref pos);
 		// The surface reference is read before the agreement flag, matching STPData.
@@ -231,9 +233,9 @@ internal class HalfSpace : IfcGeometricRepresentationItem
 		ifc.m_agreement = UtilityIFC.Options.parseBoolean(fields[pos++]);
 	}
 
-	internal static HalfSpace Parse(string strDef)
+	internal static IfcHalfSpaceSolid Parse(string strDef)
 	{
-		HalfSpace ifcContent = new HalfSpace();
+		IfcHalfSpaceSolid ifcContent = new IfcHalfSpaceSolid();
 		int pos = 0;
 		ReadFields(ifcContent, UtilityIFC.Options.splitLimitedSTPAggregates(strDef), ref pos);
 		return ifcContent;
@@ -363,13 +365,14 @@ internal class HalfSpace : IfcGeometricRepresentationItem
 	#endregion
 
 }
+}
 
 #endregion
 
 #region BoxedHalfSpace class
 
 
-internal class BoxedHalfSpace : HalfSpace
+internal class BoxedHalfSpace : IfcHalfSpaceSolid
 {
 	#region members
 	private int m_enclosure;
@@ -379,7 +382,7 @@ internal class BoxedHalfSpace : HalfSpace
 	#region properties
 	public override string KeyWord { get { return BoxedHalfSpaceKeyword; } }
 
-	internal Block Enclosure { get { return ModelContext.instances[m_enclosure] as Block; } }
+	internal IfcBoundingBox Enclosure { get { return ModelContext.instances[m_enclosure] as IfcBoundingBox; } }
 
 	#endregion
 
@@ -399,7 +402,7 @@ internal class BoxedHalfSpace : HalfSpace
 
 	internal static void ReadFields(BoxedHalfSpace ifc, List<string> fields, ref int pos)
 	{
-		HalfSpace.ReadFields(ifc, fields, ref pos);
+		IfcHalfSpaceSolid.ReadFields(ifc, fields, ref pos);
 		// The enclosure reference follows all half-space fields, so the base reader must run
 		// first.
 		ifc.m_enclosure = UtilityIFC.Options.parseIfcEntityRef(fields[pos++]);
@@ -424,7 +427,7 @@ internal class BoxedHalfSpace : HalfSpace
 
 	internal override Rhino.Geometry.Brep SplitBrep(Rhino.Geometry.Brep brep, double tol)
 	{
-		Block enclosure = Enclosure;
+		IfcBoundingBox enclosure = Enclosure;
 		IfcPlane sPlane = BaseSurface as IfcPlane;
 		if (sPlane == null) return brep;
 		Rhino.Geometry.Plane pln = sPlane.PlaneGeometry;

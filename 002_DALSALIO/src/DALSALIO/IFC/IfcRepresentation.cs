@@ -170,7 +170,7 @@ namespace DALSALIO.IFC
 			if (itri != null)
 				return IfcTopologyRepresentation.FromTopologicalItem(itri, genData);
 
-			MappedItemEntity mi = ari as MappedItemEntity;
+			IfcMappedItem mi = ari as IfcMappedItem;
 			if (mi == null)
 				return null;
 			return new IfcShapeRepresentation(mi, genData);
@@ -326,12 +326,12 @@ namespace DALSALIO.IFC
 				IfcRepresentationItem ari = anr.ahd[ItemIds[i]] as IfcRepresentationItem;
 				double tol = anr.Tolerance;
 				IfcExtrudedAreaSolid ira;
-				MappedItemEntity ii;
+				IfcMappedItem ii;
 				// Finding an extruded solid or a mapped item ends the scan at once and returns
 				// true, leaving later items unchanged.
 				if ((ira = (ari as IfcExtrudedAreaSolid)) != null)
 					return true;
-				if ((ii = (ari as MappedItemEntity)) != null)
+				if ((ii = (ari as IfcMappedItem)) != null)
 					return true;
 				IfcFacetedBrep ifb;
 				if ((ifb = (ari as IfcFacetedBrep)) != null)
@@ -463,12 +463,12 @@ namespace DALSALIO.IFC
 				if (ari == null)
 					continue;
 
-				ReferencedItemSet igs = ari as ReferencedItemSet;
+				IfcGeometricSet igs = ari as IfcGeometricSet;
 				if (igs != null)
 					lb.AddRange(igs.GetGeometries(true));
 				else
 				{
-					FaceBasedSurfaceModel imsb = ari as FaceBasedSurfaceModel;
+					IfcFaceBasedSurfaceModel imsb = ari as IfcFaceBasedSurfaceModel;
 					if (imsb != null)
 					{
 						// When this model flag is set, a face-based model is added as one mesh
@@ -553,10 +553,10 @@ namespace DALSALIO.IFC
 				STPEntity ascs = anr.ahd[ItemIds[i]];
 				IfcGeometricRepresentationItem igsi;
 				IfcTopologicalRepresentationItem itri;
-				MappedItemEntity ogg;
+				IfcMappedItem ogg;
 				// Mapped items are tested first and can add several meshes. Items of any other
 				// type are skipped silently.
-				if ((ogg = (ascs as MappedItemEntity)) != null)
+				if ((ogg = (ascs as IfcMappedItem)) != null)
 				{
 					List<Mesh> lba = ogg.BuildMeshes(ffb, yfb);
 					if (lba != null)

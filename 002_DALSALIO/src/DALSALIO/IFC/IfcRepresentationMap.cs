@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
         /// Filled by other code; neither the copy constructor nor the parser sets it.
         /// </summary>
         internal List<IfcShapeAspect> ShapeAspectItems = new List<IfcShapeAspect>();
-        internal List<MappedItemEntity> MappedItems = new List<MappedItemEntity>();
+        internal List<IfcMappedItem> MappedItems = new List<IfcMappedItem>();
         /// <summary>
         /// Index of the block definition made from this map; -1 until DefineInstance adds one.
         /// </summary>
@@ -57,6 +57,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcAxis2Placement Placement => anr.ahd[PlacementIndex] as IfcAxis2Placement;
         internal IfcRepresentation Representation => anr.ahd[RepresentationIndex] as IfcRepresentation;
+        internal IfcRepresentation MappedRepresentation => Representation;
 
         /// <summary>
         /// A list of IfcShapeAspect relationships between an IfcShapeModel and one or more IfcPropertySetDefinition that define the shape aspects of that IfcShapeModel. Shape aspects may cover (being assigned to) the entire shape model (more than one shape aspect can be assigned to the same shape model) or a portion of it (partial shape model).
@@ -150,10 +151,10 @@ namespace DALSALIO.IFC
                     valuePairs.Add(key, new List<IfcRepresentationItem> { item });
                 }
             }
-            List<MappedItemEntity> maps = new List<MappedItemEntity>();
+            List<IfcMappedItem> maps = new List<IfcMappedItem>();
             foreach (List<IfcRepresentationItem> temp in valuePairs.Values)
             {
-                maps.Add(new MappedItemEntity(new IfcRepresentationMap(new IfcShapeRepresentation(temp), auxInfo), auxInfo));
+                maps.Add(new IfcMappedItem(new IfcRepresentationMap(new IfcShapeRepresentation(temp), auxInfo), auxInfo));
             }
             // IfcShapeRepresentation does not seem to be able to reference objects of different KeyWords
             return new IfcRepresentationMap(new IfcShapeRepresentation(maps.ConvertAll<IfcRepresentationItem>(x => x)), auxInfo);
@@ -181,7 +182,7 @@ namespace DALSALIO.IFC
                 if (rhinoInstance != null)
                 {
                     // The mapped item is created but not added to pkg.
-                    MappedItemEntity.CreateFromInstance(stpModel, rhinoInstance, maps, auxInfo);
+                    IfcMappedItem.CreateFromInstance(stpModel, rhinoInstance, maps, auxInfo);
                     continue;
                 }
 

@@ -48,7 +48,7 @@ namespace DALSALIO.IFC
 		internal override string STPData()
 		{
 			// NOTDEFINED is written as "$" so it reads back as the default.
-			return base.STPData() + (stp.ExportFlag == 0 ? "" : (PredefinedTypeValue == IfcSanitaryTerminalTypeEnum.NOTDEFINED ? "$" : "." + PredefinedTypeValue.ToString() + "."));
+			return base.STPData() + (stp.ExportFlag == 0 ? "" : (PredefinedTypeValue == IfcSanitaryTerminalTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedTypeValue.ToString() + "."));
 		}
 	}
 }

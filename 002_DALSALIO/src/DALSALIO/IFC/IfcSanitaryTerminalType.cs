@@ -45,7 +45,7 @@ namespace DALSALIO.IFC
 		{
 			// Unlike IfcSanitaryTerminal, the type is always written in dotted form, NOTDEFINED
 			// included, whatever ExportFlag is.
-			return base.STPData() + "." +  PredefinedTypeValue.ToString() + ".";
+			return base.STPData() + ",." +  PredefinedTypeValue.ToString() + ".";
 		}
 		/// <summary>
 		/// Builds an instance that reuses this type's first representation map, placed by a
@@ -54,8 +54,8 @@ namespace DALSALIO.IFC
 		/// </summary>
 		internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
 		{
-			CartesianTransformationOperator3D mi = new CartesianTransformationOperator3D(stp, pln, genData);
-			return new IfcSanitaryTerminal(container, this, new MappedItemEntity(RepresentationMaps[0], mi, genData), null, genData);
+			IfcCartesianTransformationOperator3D mi = new IfcCartesianTransformationOperator3D(stp, pln, genData);
+			return new IfcSanitaryTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], mi, genData), null, genData);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace DALSALIO.IFC
 		}
 		internal IfcSensor() { }
 
-		internal IfcSensor(IfcProduct a, FlowInstrumentType b, IfcRepresentationItem c, IfcDistributionSystem d, List<int> e) : base(a, b, c, d, e) { }
+		internal IfcSensor(IfcProduct a, IfcFlowInstrumentType b, IfcRepresentationItem c, IfcDistributionSystem d, List<int> e) : base(a, b, c, d, e) { }
 
 		internal static void ParseSensorFields(IfcSensor c, List<string> arrFields, ref int ipos)
 		{
@@ -45,7 +45,7 @@ namespace DALSALIO.IFC
 		internal override string STPData()
 		{
 			// NOTDEFINED is written as "$" so it parses back to the default.
-			return base.STPData() + (stp.ExportFlag == 0 ? "" : (SensorType == IfcSensorTypeEnum.NOTDEFINED ? "$" : "." + SensorType.ToString() + "."));
+			return base.STPData() + (stp.ExportFlag == 0 ? "" : (SensorType == IfcSensorTypeEnum.NOTDEFINED ? ",$" : ",." + SensorType.ToString() + "."));
 		}
 	}
 }

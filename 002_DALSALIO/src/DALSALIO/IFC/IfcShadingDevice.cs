@@ -115,8 +115,8 @@ internal class ShadingDeviceTypeMapping : DALSALIO.IFC.IfcBuildingElementType
     /// </summary>
     internal override DALSALIO.IFC.IfcElement genMappedItemElement(DALSALIO.IFC.IfcProduct container, Rhino.Geometry.Plane pln, System.Collections.Generic.List<int> genData)
     {
-        CartesianTransformationOperator3D transform = new CartesianTransformationOperator3D(anr, pln, genData);
-        MappedItemEntity mi = new MappedItemEntity(RepresentationMaps[0], transform, genData);
+        DALSALIO.IFC.IfcCartesianTransformationOperator3D transform = new DALSALIO.IFC.IfcCartesianTransformationOperator3D(anr, pln, genData);
+        DALSALIO.IFC.IfcMappedItem mi = new DALSALIO.IFC.IfcMappedItem(RepresentationMaps[0], transform, genData);
         return new DALSALIO.IFC.IfcShadingDevice(container, this, mi, genData);
     }
 

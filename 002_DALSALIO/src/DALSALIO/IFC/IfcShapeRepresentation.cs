@@ -80,7 +80,7 @@ namespace DALSALIO.IFC
         {
             // A difference result is tagged "Clipping" rather than the "CSG" passed to the base;
             // any other boolean result keeps "CSG".
-            BooleanDifference bcr = bres as BooleanDifference;
+            IfcBooleanClippingResult bcr = bres as IfcBooleanClippingResult;
             if (bcr != null)
                 RepTypeValue = "Clipping";
         }
@@ -144,9 +144,9 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Class Constructor.
         /// </summary>
-        /// <param name="cfssm">Source <see cref="FaceBasedSurfaceModel"/>.</param>
+        /// <param name="cfssm">Source <see cref="IfcFaceBasedSurfaceModel"/>.</param>
         /// <param name="genData">List of generic data.</param>
-        internal IfcShapeRepresentation(FaceBasedSurfaceModel cfssm, List<int> genData)
+        internal IfcShapeRepresentation(IfcFaceBasedSurfaceModel cfssm, List<int> genData)
           : base(cfssm as IfcRepresentationItem, "Body", ResourceStrings.LookupString(15954), genData)
         { 
         }
@@ -154,9 +154,9 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Class Constructor.
         /// </summary>
-        /// <param name="ofssm">Source <see cref="ReferencedItemSet"/>.</param>
+        /// <param name="ofssm">Source <see cref="IfcGeometricSet"/>.</param>
         /// <param name="genData">List of generic data.</param>
-        internal IfcShapeRepresentation(ReferencedItemSet ofssm, List<int> genData)
+        internal IfcShapeRepresentation(IfcGeometricSet ofssm, List<int> genData)
           : base(ofssm as IfcRepresentationItem, "Body", ResourceStrings.LookupString(15937), genData)
         { 
         }
@@ -164,9 +164,9 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Class Constructor.
         /// </summary>
-        /// <param name="mi">Source <see cref="MappedItemEntity"/>.</param>
+        /// <param name="mi">Source <see cref="IfcMappedItem"/>.</param>
         /// <param name="genData">List of generic data.</param>
-        internal IfcShapeRepresentation(MappedItemEntity mi, List<int> genData)
+        internal IfcShapeRepresentation(IfcMappedItem mi, List<int> genData)
           : base(mi as IfcRepresentationItem, "Body", "Annotation2D", genData)
         {
         }
@@ -187,7 +187,7 @@ namespace DALSALIO.IFC
         /// <param name="rm">Source <see cref="IfcRepresentationMap"/>.</param>
         /// <param name="genData">List of generic data.</param>
         internal IfcShapeRepresentation(IfcRepresentationMap rm, List<int> genData)
-          : base(new MappedItemEntity(rm, genData) as IfcRepresentationItem, ResourceStrings.LookupString(7382), "Annotation2D", genData)
+          : base(new IfcMappedItem(rm, genData) as IfcRepresentationItem, ResourceStrings.LookupString(7382), "Annotation2D", genData)
         { 
         }
 
@@ -387,10 +387,10 @@ namespace DALSALIO.IFC
             IfcFacetedBrep fc = ri as IfcFacetedBrep;
             if (fc != null)
                 return new IfcShapeRepresentation(fc, genData);
-            FaceBasedSurfaceModel cssm = ri as FaceBasedSurfaceModel;
+            IfcFaceBasedSurfaceModel cssm = ri as IfcFaceBasedSurfaceModel;
             if (cssm != null)
                 return new IfcShapeRepresentation(cssm, genData);
-            ReferencedItemSet ossm = ri as ReferencedItemSet;
+            IfcGeometricSet ossm = ri as IfcGeometricSet;
             if (ossm != null)
                 return new IfcShapeRepresentation(ossm, genData);
             IfcPoint vrt = ri as IfcPoint;
@@ -484,10 +484,10 @@ namespace DALSALIO.IFC
         /// IFC <c>IfcShapeRepresentation</c> Rule.
         /// </summary>
         /// <param name="sd"><c>STPModelData</c> Input Data.</param>
-        /// <param name="bndrep"><see cref="SurfaceItemSet"/> Input Data.</param>
+        /// <param name="bndrep"><see cref="IfcGeometricCurveSet"/> Input Data.</param>
         /// <param name="genData">List of Generic Data.</param>
         /// <returns>A new <c>IfcShapeRepresentation</c>.</returns>
-        internal static IfcShapeRepresentation FromGenericItem(STPModelData sd, SurfaceItemSet bndrep, List<int> genData)
+        internal static IfcShapeRepresentation FromGenericItem(STPModelData sd, IfcGeometricCurveSet bndrep, List<int> genData)
         {
             // A bounding box item is always tagged "Box" and "BoundingBox", whatever it holds.
             return new IfcShapeRepresentation(sd, bndrep, "Box", "BoundingBox", genData);
@@ -537,7 +537,7 @@ namespace DALSALIO.IFC
                 // precedence.
                 IdentifierValue = "Body";
                 RepTypeValue = "Annotation2D";
-                MappedItemEntity mi = ri as MappedItemEntity;
+                IfcMappedItem mi = ri as IfcMappedItem;
                 if (mi != null)
                     return true;
 
@@ -562,7 +562,7 @@ namespace DALSALIO.IFC
                 // The identifier is set again here, but it already holds "Body" at this point.
                 IdentifierValue = "Body";
                 RepTypeValue = ResourceStrings.LookupString(15954);
-                FaceBasedSurfaceModel cfssm = ri as FaceBasedSurfaceModel;
+                IfcFaceBasedSurfaceModel cfssm = ri as IfcFaceBasedSurfaceModel;
                 if (cfssm != null)
                     return true;
                 IfcShellBasedSurfaceModel cssm = ri as IfcShellBasedSurfaceModel;

@@ -15,10 +15,14 @@ namespace DALSALIO.IFC
 		/// These are write-only. The angle is kept as its written text, and null becomes "$"
 		/// (unset).
 		/// </summary>
-		internal CompoundPlaneAngle RefLatitude { set { RefLatitudeText = (value == null ? "$" : value.ToString()); }}
+		internal IfcCompoundPlaneAngle RefLatitude { set { RefLatitudeText = (value == null ? "$" : value.ToString()); }}
 		internal string RefLatitudeText = "$";
-		internal CompoundPlaneAngle RefLongitude { set { RefLongitudeText = (value == null ? "$" : value.ToString()); }}
+		internal IfcCompoundPlaneAngle RefLongitude { set { RefLongitudeText = (value == null ? "$" : value.ToString()); }}
 		internal string RefLongitudeText = "$";
+		// The names the site components set.
+		internal IfcCompoundPlaneAngle XAngle { set { RefLatitude = value; } }
+		internal IfcCompoundPlaneAngle OffsetY { set { RefLongitude = value; } }
+		internal double ElevationOfRefHeight { get { return RefElevation; } set { RefElevation = value; } }
 		internal double RefElevationValue;
 		internal string LandTitleNumber = "$";
 		internal double RefElevation { get { return RefElevationValue; } set { RefElevationValue = value; } }
@@ -124,8 +128,8 @@ namespace DALSALIO.IFC
             Guid = l.Id;
             string LN = l.GetUserString(ResourceStrings.LookupString(7937));
             LongName = LN;
-            RefLongitude = CompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20336)));
-            RefLatitude = CompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20351)));
+            RefLongitude = IfcCompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20336)));
+            RefLatitude = IfcCompoundPlaneAngle.Parse(l.GetUserString(ResourceStrings.LookupString(20351)));
             // If the named plane is missing, Find returns a negative index and RefElevation keeps
             // its current value.
             int num2 = RhinoDoc.ActiveDoc.NamedConstructionPlanes.Find(ResourceStrings.LookupString(20331));
@@ -162,7 +166,7 @@ namespace DALSALIO.IFC
             // This replaces the stored placement itself, not a copy, before the base bake uses it.
             if (VersionInfo.Options.ignoretransformSite)
             {
-                LocalPlacement2 lp = Placement as LocalPlacement2;
+                IfcLocalPlacement lp = Placement as IfcLocalPlacement;
 
                 if (lp != null)
                 {

@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
         /// Registers the space with its parent and creates one covering relation straight away.
         /// AddElement relies on CoveringRelations[0] existing.
         /// </summary>
-        internal IfcSpace(IfcSpatialStructureElement s, string name, SpaceTypeObject t, IfcRepresentationItem representation, List<int> genData)
+        internal IfcSpace(IfcSpatialStructureElement s, string name, IfcSpaceType t, IfcRepresentationItem representation, List<int> genData)
             : base(s.Model, name, representation, genData)
         {
 
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
 		internal override string STPData()
 		{
 			return base.STPData() +
-                (Model.mSchema == Schema.IFC2x3 || PredefinedTypeValue != IfcSpaceTypeEnum.NOTDEFINED ? ",." + PredefinedTypeValue.ToString() + "." : IFC.NOTDEF) +
+                (Model.mSchema == Schema.IFC2x3 || PredefinedTypeValue != IfcSpaceTypeEnum.NOTDEFINED ? ",." + PredefinedTypeValue.ToString() + "." : IFC.NOTDEF) + "," +
                 UtilityIFC.Options.PackageDoubleForIFC(Elevation);
 		}
 
@@ -251,7 +251,7 @@ namespace DALSALIO.IFC
             List<IfcRepresentationItem> reps = GetRepresentationItems();
             foreach (IfcRepresentationItem r in reps)
             {
-                Block mr = r as Block;
+                IfcBoundingBox mr = r as IfcBoundingBox;
                 if (mr == null)
                     continue;
 

@@ -82,7 +82,7 @@ namespace DALSALIO.IFC
             if (Constants.TYPICAL_FACADE.STEPReadOnlyFile)
                 return;
 
-            PlacementObject = new LocalPlacement2(m, this, null, genData);
+            PlacementObject = new IfcLocalPlacement(m, this, null, genData);
             PlacementObject.Product = this;
         }
 
@@ -95,7 +95,7 @@ namespace DALSALIO.IFC
             if (Constants.TYPICAL_FACADE.STEPReadOnlyFile)
                 return;
 
-            PlacementObject = new LocalPlacement2(m, this, null, genData);
+            PlacementObject = new IfcLocalPlacement(m, this, null, genData);
             PlacementObject.Product = this;
         }
 
@@ -116,9 +116,8 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override String STPData()
         {
-            // The "$" placed before the long name fills the attribute that sits between the
-            // product fields and the long name.
-            return base.STPData() + ",$," + (longName == Constants.DOLLAR_STRING ? Constants.DOLLAR_STRING : Constants.STRING_DELIMITER + longName + Constants.STRING_DELIMITER);
+            // The long name follows the product fields.
+            return base.STPData() + "," + (longName == Constants.DOLLAR_STRING ? Constants.DOLLAR_STRING : Constants.STRING_DELIMITER + longName + Constants.STRING_DELIMITER);
         }
 
         public override bool Destruct(bool children)

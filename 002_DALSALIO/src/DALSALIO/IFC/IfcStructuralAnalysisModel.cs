@@ -205,7 +205,7 @@ namespace DALSALIO.IFC
         /// Builds one surface member per mesh face. Vertices shared between faces, and any that lie
         /// within snapTol of each other or of existing nodes, map onto one point connection.
         /// </summary>
-        internal List<SurfaceItem> CreateSurfaceMembers(string NameStruc, string DescriptionStruc, Rhino.Geometry.Mesh msh,
+        internal List<IfcStructuralSurfaceMember> CreateSurfaceMembers(string NameStruc, string DescriptionStruc, Rhino.Geometry.Mesh msh,
             IfcStructuralSurfaceTypeEnum st, double thickness, IfcMaterial mat, double snapTol, int startID, int eleID, List<int> actIds)
         {
             int Vsz = msh.Vertices.Count;
@@ -213,7 +213,7 @@ namespace DALSALIO.IFC
             List<IfcStructuralPointConnection> pts = new List<IfcStructuralPointConnection>(Vsz);
             List<IfcCartesianPoint> cpts = new List<IfcCartesianPoint>(Vsz);
             List<Point3d> l_uix = new List<Point3d>(Vsz);
-            List<SurfaceItem> Trifaces = new List<SurfaceItem>(TFsz);
+            List<IfcStructuralSurfaceMember> Trifaces = new List<IfcStructuralSurfaceMember>(TFsz);
             int ID = eleID;
             for (int i = 0; i < Vsz; i++)
             {
@@ -247,7 +247,7 @@ namespace DALSALIO.IFC
                 IfcFaceSurface ff = new IfcFaceSurface(faceB,
                         new IfcPlane(ifcProject, new Plane(l_uix[fc.A], l_uix[fc.B], l_uix[fc.C]), actIds), true, actIds);
 
-                SurfaceItem Tri = new SurfaceItem(this, ff, st, thickness, mat, mat_ref, actIds);
+                IfcStructuralSurfaceMember Tri = new IfcStructuralSurfaceMember(this, ff, st, thickness, mat, mat_ref, actIds);
                 Tri.Name = "Triangle";
                 Tri.Description = i.ToString();
                 Trifaces.Add(Tri);

@@ -100,8 +100,8 @@ namespace DALSALIO.IFC
 		internal override string STPData()
 		{
 			// The condition coordinate is only written when the export schema is not IfcFinal; in
-			// that case a 0 id becomes "$", otherwise "#id".
-			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IfcFinal ? "" : string.Concat(condCoord == 0 ? "$" : string.Concat("#", condCoord)));
+			// that case a 0 id becomes "$", otherwise "#id", after a comma.
+			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IfcFinal ? "" : "," + UtilityIFC.Options.hft(condCoord));
 		}
 		#endregion
 

@@ -83,7 +83,7 @@ namespace DALSALIO.IFC
             }
         }
     }
-    public abstract class IfcPresentationStyle : STPEntity, IfcStyleAssignmentSelect, IfcInterface
+    public abstract class IfcPresentationStyle : STPEntity, IfcStyleAssignmentSelect, IfcPresentationStyleSelect, IfcInterface
     {
         public abstract IfcStyleAssignmentSelect Duplicate();
         public override string Name
@@ -269,7 +269,7 @@ internal class ColourRgbItem : PresentationItemBase, ColourSpecification
     }
 }
 
-internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterface
+internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInterface
 {
     internal static string StyleKeyword = ResourceStrings.LookupString(17445);
     public override string KeyWord { get { return StyleKeyword; } }
@@ -288,10 +288,10 @@ internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterfac
         }
     }
 
-    internal StyleItem()
+    internal IfcCurveStyle()
     {
     }
-    internal StyleItem(StyleItem s)
+    internal IfcCurveStyle(IfcCurveStyle s)
         : base(s)
     {
         SourceIndex = s.SourceIndex;
@@ -299,7 +299,7 @@ internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterfac
         RegistryIndex = s.RegistryIndex;
         IsEnabled = s.IsEnabled;
     }
-    internal StyleItem(STPModelData m, string name, IColoured colour, IMeasureSelect measure, IColorful item, List<int> genData)
+    internal IfcCurveStyle(STPModelData m, string name, IColoured colour, IMeasureSelect measure, IColorful item, List<int> genData)
         : base(m, name, genData)
     {
         // Any argument left null keeps its default: index 0, or the unset marker for StyleText.
@@ -310,7 +310,7 @@ internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterfac
         if (item != null)
             RegistryIndex = item.Index;
     }
-    internal static void ReadFields(StyleItem s, List<string> arrFields, ref int ipos)
+    internal static void ReadFields(IfcCurveStyle s, List<string> arrFields, ref int ipos)
     {
         IfcPresentationStyle.parseFields(s, arrFields, ref ipos);
         s.SourceIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
@@ -321,9 +321,9 @@ internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterfac
         if ((int)UtilityIFC.ModelData.ags != 0)
             s.IsEnabled = UtilityIFC.Options.hgj(arrFields[ipos++]);
     }
-    internal static StyleItem Parse(string strDef)
+    internal static IfcCurveStyle Parse(string strDef)
     {
-        StyleItem s = new StyleItem();
+        IfcCurveStyle s = new IfcCurveStyle();
         int ipos = 0;
         ReadFields(s, UtilityIFC.Options.hfp(strDef), ref ipos);
         return s;
@@ -342,6 +342,6 @@ internal class StyleItem : IfcPresentationStyle, IStepSerializable2, IfcInterfac
     public override IfcStyleAssignmentSelect Duplicate()
     {
         // The copy has ann set to 0 while keeping every other field.
-        return new StyleItem(this) { ann = 0 };
+        return new IfcCurveStyle(this) { ann = 0 };
     }
 }

@@ -29,7 +29,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Unlike the other records, this keyword is mixed case.
         /// </summary>
-        internal static string KeyWordText = "IfcSurfaceStyleRefraction";
+        internal static string KeyWordText = "IFCSURFACESTYLEREFRACTION";
 
 
         #endregion

@@ -18,6 +18,7 @@ namespace DALSALIO.IFC {
 			get { return model.IFCObjects[profileId] as IfcProfileDef; }
 			set { profileId = value.lid; }
 		}
+		internal IfcProfileDef SweptArea { get { return Profile; } set { Profile = value; } }
 
 		internal IfcAxis2Placement3D Position {
 			get { return model.IFCObjects[positionId] as IfcAxis2Placement3D; }

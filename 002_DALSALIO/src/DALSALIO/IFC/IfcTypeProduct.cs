@@ -260,6 +260,10 @@ namespace DALSALIO.IFC
         /// Quotes are stripped on set so the value cannot break the quoted form written by STPData.
         /// </summary>
         internal string ElementTypeName { get { return mPredefinedType == "$" ? "" : mPredefinedType; } set { mPredefinedType = string.IsNullOrEmpty(value) ? "$" : value.Replace("'", ""); } }
+        // Other names of the element type text.
+        internal string ElementType { get { return ElementTypeName; } set { ElementTypeName = value; } }
+        internal string PredefinedType { get { return ElementTypeName; } set { ElementTypeName = value; } }
+        internal string pqw { get { return ElementTypeName; } set { ElementTypeName = value; } }
         private string mPredefinedType = "$";
 
         protected IfcElementType() { }

@@ -55,24 +55,24 @@ namespace DALSALIO.IFC
         {
             if (length == ModelUnits.Length.mm)
             {
-                unitIndices.Add(new SiUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).ann);
+                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).ann);
                 // Millimetre units give ScaleSI 0.001, so 2500 model units are 2.5 m.
                 anr.ScaleSI = 0.001;
             }
             else if (length == ModelUnits.Length.cm)
             {
-                unitIndices.Add(new SiUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).ann);
+                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).ann);
                 anr.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.inch)
             {
-                unitIndices.Add(new ConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new MeasureValue03(0.0254), anr.aho, references), references).ann);
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.aho, references), references).ann);
                 // Inch units define 1 inch as 0.0254 m against the length unit anr.aho.
                 anr.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.ft)
             {
-                unitIndices.Add(new ConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new MeasureValue03(ModelUnits.FeetToMetre), anr.aho, references), references).ann);
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.aho, references), references).ann);
                 anr.ScaleSI = 0.01;
             }
             else
@@ -98,20 +98,20 @@ namespace DALSALIO.IFC
             }
             if (FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT) == null)
             {
-                SiUnit radian = new SiUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
+                IfcSIUnit radian = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
                 // If anr.agz is not 1.0, angles are given in degrees: 1 degree =
                 // 0.017453292519943295 rad, i.e. pi/180.
-                unitIndices.Add((anr.agz != 1.0) ? new ConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new MeasureValue06(0.017453292519943295), radian, references), references).ann : radian.ann);
+                unitIndices.Add((anr.agz != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).ann : radian.ann);
             }
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
-                SiUnit second = new SiUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
+                IfcSIUnit second = new IfcSIUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
                 // With anr.aha set, time is in days defined as 86400 seconds; otherwise plain
                 // seconds.
                 if (anr.aha)
                 {
                     global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new MeasureValue10(86400.0), second, references);
-                    unitIndices.Add(new ConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).ann);
+                    unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).ann);
                 }
                 else
                 {
@@ -136,7 +136,7 @@ namespace DALSALIO.IFC
             IfcNamedUnit forceUnit = FindNamedUnit(IfcUnitEnum.FORCEUNIT);
             if (forceUnit == null)
             {
-                forceUnit = new SiUnit(model, IfcUnitEnum.FORCEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.NEWTON, references);
+                forceUnit = new IfcSIUnit(model, IfcUnitEnum.FORCEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.NEWTON, references);
                 unitIndices.Add(forceUnit.ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.TORQUEUNIT) == null)
@@ -162,20 +162,20 @@ namespace DALSALIO.IFC
             // a scaled one is used as is.
             if (timeUnit == null || Math.Abs(timeUnit.GetFactor() - 1.0) < anr.Tolerance)
             {
-                timeUnit = new SiUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
+                timeUnit = new IfcSIUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
             }
             // Acceleration is length x time^-2, e.g. m/s². These units are added even if already
             // present.
             unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 1, references), new DerivedUnitElement(timeUnit, -2, references), IfcDerivedUnitEnum.ACCELERATIONUNIT, references).ann);
-            unitIndices.Add(new SiUnit(model, IfcUnitEnum.PRESSUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.PASCAL, references).ann);
+            unitIndices.Add(new IfcSIUnit(model, IfcUnitEnum.PRESSUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.PASCAL, references).ann);
             // Section modulus is length cubed, moment of inertia length to the fourth power.
             unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 3, references), IfcDerivedUnitEnum.SECTIONMODULUSUNIT, references).ann);
             unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 4, references), IfcDerivedUnitEnum.MOMENTOFINERTIAUNIT, references).ann);
             // A non-SI mass unit counts as missing, so kilogram is added alongside it.
-            IfcNamedUnit massUnit = FindNamedUnit(IfcUnitEnum.MASSUNIT) as SiUnit;
+            IfcNamedUnit massUnit = FindNamedUnit(IfcUnitEnum.MASSUNIT) as IfcSIUnit;
             if (massUnit == null)
             {
-                massUnit = new SiUnit(model, IfcUnitEnum.MASSUNIT, IfcSIPrefix.KILO, IfcSIUnitName.GRAM, references);
+                massUnit = new IfcSIUnit(model, IfcUnitEnum.MASSUNIT, IfcSIPrefix.KILO, IfcSIUnitName.GRAM, references);
                 unitIndices.Add(massUnit.ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MASSDENSITYUNIT) == null)
@@ -183,10 +183,10 @@ namespace DALSALIO.IFC
                 // Density is mass x volume^-1 and uses anr.ahq as the volume unit.
                 unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.ahq, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).ann);
             }
-            IfcNamedUnit temperatureUnit = FindNamedUnit(IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT) as SiUnit;
+            IfcNamedUnit temperatureUnit = FindNamedUnit(IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT) as IfcSIUnit;
             if (temperatureUnit == null)
             {
-                temperatureUnit = new SiUnit(model, IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.KELVIN, references);
+                temperatureUnit = new IfcSIUnit(model, IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.KELVIN, references);
                 unitIndices.Add(temperatureUnit.ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.THERMALEXPANSIONCOEFFICIENTUNIT) == null)
@@ -200,7 +200,7 @@ namespace DALSALIO.IFC
             // derivation.
             if (angleUnit == null || Math.Abs(angleUnit.GetFactor() - 1.0) < anr.Tolerance)
             {
-                angleUnit = new SiUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
+                angleUnit = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
             }
             // Rotational stiffness is force x length x angle^-1, e.g. N·m/rad.
             unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).ann);
@@ -271,7 +271,7 @@ namespace DALSALIO.IFC
             return null;
         }
 
-        internal void ReplaceUnit(ConversionBasedUnit unit)
+        internal void ReplaceUnit(IfcConversionBasedUnit unit)
         {
             // Only the first unit of the same unit type is replaced; if none matches, the list is
             // unchanged.
@@ -342,12 +342,12 @@ namespace DALSALIO.IFC
                     {
                         continue;
                     }
-                    SiUnit siUnit = ifcNamedUnit as SiUnit;
+                    IfcSIUnit siUnit = ifcNamedUnit as IfcSIUnit;
                     if (siUnit != null)
                     {
                         return siUnit.GetFactor();
                     }
-                    ConversionBasedUnit conversionBasedUnit = ifcNamedUnit as ConversionBasedUnit;
+                    IfcConversionBasedUnit conversionBasedUnit = ifcNamedUnit as IfcConversionBasedUnit;
                     if (conversionBasedUnit != null)
                     {
                         return conversionBasedUnit.GetFactor();

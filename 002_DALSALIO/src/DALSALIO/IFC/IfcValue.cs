@@ -6,7 +6,7 @@ namespace DALSALIO.IFC
   /// <remarks>
   /// Must be implemented in ENTITY types: IfcTimeOrRatioSelect, IfcTable(Column? Value?), ....
   /// </remarks>
-  public interface IfcValue
+  public interface IfcValue : IStepSerializable
   {
     /// <summary>
     /// getKW is a property despite its name, and Value is boxed as object.

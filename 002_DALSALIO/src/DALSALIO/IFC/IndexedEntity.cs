@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Base for entities that carry one index taken from an OperatorExpression. Subclasses add
+    /// Base for entities that carry one index taken from an IfcParametricFormula. Subclasses add
     /// their own fields after it.
     /// </summary>
     class IndexedEntity : ReferenceBase
@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// EntityIndex takes the Id of the expression.
         /// </summary>
-        internal IndexedEntity(STPModelData model, OperatorExpression expression, List<int> aggrhasProperties) : base(model, aggrhasProperties)
+        internal IndexedEntity(STPModelData model, IfcParametricFormula expression, List<int> aggrhasProperties) : base(model, aggrhasProperties)
         {
             this.EntityIndex = expression.Id;
         }

@@ -31,7 +31,7 @@ internal class DatedEntity : StepEntity
         this.EndDate = a.EndDate;
     }
 
-    internal DatedEntity(STPModelData a, string b, IfcDataOriginEnum c, string d, EntityReference e, DateTime f, DateTime g, List<int> h)
+    internal DatedEntity(STPModelData a, string b, IfcDataOriginEnum c, string d, IfcRecurrencePattern e, DateTime f, DateTime g, List<int> h)
         : base(a, b, c, d, h)
     {
         // A null reference leaves ReferenceId at 0.
@@ -85,7 +85,7 @@ internal class DatedEntity : StepEntity
         // The start date and the end date use different token pairs, and each is checked against
         // the unset marker separately. An unset start writes one placeholder token, while an unset
         // end writes the marker string itself. This mirrors the two trailing fields that
-        // ComplexExpression writes for IFC2x3.
+        // IfcCostValue writes for IFC2x3.
         return string.Concat(new string[]
 		{
 			base.STPData(),
@@ -258,7 +258,7 @@ internal class DerivedMeasure02 : IfcDerivedMeasureValue, IfcValue
 	internal static string KeywordText = ResourceStrings.LookupString(32024);
 }
 
-internal class DerivedMeasure03 : IfcDerivedMeasureValue, IfcValue
+internal class IfcLinearStiffnessMeasure : IfcDerivedMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -278,7 +278,7 @@ internal class DerivedMeasure03 : IfcDerivedMeasureValue, IfcValue
         }
     }
 
-    internal DerivedMeasure03(double a)
+    internal IfcLinearStiffnessMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -292,7 +292,7 @@ internal class DerivedMeasure03 : IfcDerivedMeasureValue, IfcValue
     {
         get
         {
-            return DerivedMeasure03.KeywordText;
+            return IfcLinearStiffnessMeasure.KeywordText;
         }
     }
 
@@ -630,7 +630,7 @@ namespace DALSALIO.IFC
     }
 }
 
-internal class DerivedMeasure11 : IfcDerivedMeasureValue, IfcValue
+internal class IfcRotationalStiffnessMeasure : IfcDerivedMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -650,7 +650,7 @@ internal class DerivedMeasure11 : IfcDerivedMeasureValue, IfcValue
         }
     }
 
-    internal DerivedMeasure11(double a)
+    internal IfcRotationalStiffnessMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -664,7 +664,7 @@ internal class DerivedMeasure11 : IfcDerivedMeasureValue, IfcValue
     {
         get
         {
-            return DerivedMeasure11.KeywordText;
+            return IfcRotationalStiffnessMeasure.KeywordText;
         }
     }
 
@@ -920,7 +920,7 @@ internal class DerivedMeasure16 : IfcDerivedMeasureValue, IfcValue
     internal static string KeywordText = ResourceStrings.LookupString(31927);
 }
 
-internal class MeasureValue01 : IfcMeasureValue, IfcValue
+internal class IfcAreaMeasure : IfcMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -940,7 +940,7 @@ internal class MeasureValue01 : IfcMeasureValue, IfcValue
         }
     }
 
-    internal MeasureValue01(double a)
+    internal IfcAreaMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -954,14 +954,16 @@ internal class MeasureValue01 : IfcMeasureValue, IfcValue
     {
         get
         {
-            return MeasureValue01.KeywordText;
+            return IfcAreaMeasure.KeywordText;
         }
     }
 
 	internal static string KeywordText = ResourceStrings.LookupString(21593);
 }
 
-internal class ComplexExpression : StepComplexEntity
+namespace DALSALIO.IFC
+{
+internal class IfcCostValue : StepComplexEntity
 {
     public override string KeyWord
     {
@@ -971,29 +973,34 @@ internal class ComplexExpression : StepComplexEntity
         }
     }
 
-    internal ComplexExpression()
+    internal IfcCostValue()
     {
     }
 
-    internal ComplexExpression(ComplexExpression a)
+    internal IfcCostValue(IfcCostValue a)
         : base(a)
     {
     }
 
-    internal ComplexExpression(STPModelData a, string b, string c, IStepSerializable d, IfcMeasureWithUnit e, DateTime f, DateTime g, string h, string i, IfcArithmeticOperatorEnum l, List<StepComplexEntity> m,
+    internal IfcCostValue(STPModelData a, string b, string c, IStepSerializable d, IfcMeasureWithUnit e, DateTime f, DateTime g, string h, string i, IfcArithmeticOperatorEnum l, List<StepComplexEntity> m,
         List<int> n) : base(a, b, c, d, e, f, g, h, i, l, m, n)
     {
     }
 
-    internal static ComplexExpression Parse(string strDef)
+    internal IfcCostValue(STPModelData a, string b, string c, IfcValue d, STPEntity e, DateTime f, DateTime g, string h, string i, IfcArithmeticOperatorEnum l, List<IfcCostValue> m,
+        List<int> n) : this(a, b, c, (IStepSerializable)d, e as IfcMeasureWithUnit, f, g, h, i, l, m == null ? null : m.ConvertAll<StepComplexEntity>(x => x), n)
     {
-        ComplexExpression expression = new ComplexExpression();
+    }
+
+    internal static IfcCostValue Parse(string strDef)
+    {
+        IfcCostValue expression = new IfcCostValue();
         int num = 0;
-        ComplexExpression.ReadFields(expression, UtilityIFC.Options.hfp(strDef), ref num);
+        IfcCostValue.ReadFields(expression, UtilityIFC.Options.hfp(strDef), ref num);
         return expression;
     }
 
-    internal static void ReadFields(ComplexExpression a, List<string> b, ref int c)
+    internal static void ReadFields(IfcCostValue a, List<string> b, ref int c)
     {
         StepComplexEntity.dfq(a, b, ref c);
         // The two trailing fields exist only in the IFC2x3 layout. For other schemas they are not
@@ -1016,8 +1023,9 @@ internal class ComplexExpression : StepComplexEntity
 
     internal static string KeywordText = ResourceStrings.LookupString(31919);
 }
+}
 
-internal class MeasureValue02 : IfcMeasureValue, IfcValue
+internal class IfcCountMeasure : IfcMeasureValue, IfcValue
 {
     internal int Magnitude;
 
@@ -1038,7 +1046,7 @@ internal class MeasureValue02 : IfcMeasureValue, IfcValue
         }
     }
 
-    internal MeasureValue02(int a)
+    internal IfcCountMeasure(int a)
     {
         this.Magnitude = a;
     }
@@ -1060,7 +1068,7 @@ internal class MeasureValue02 : IfcMeasureValue, IfcValue
     {
         get
         {
-            return MeasureValue02.KeywordText;
+            return IfcCountMeasure.KeywordText;
         }
     }
 
@@ -1109,7 +1117,7 @@ internal struct TextMeasureValue : IfcMeasureValue, IfcValue, IMeasureSelect
 	internal static string KeywordText = ResourceStrings.LookupString(32586);
 }
 
-internal class MeasureValue03 : IfcMeasureValue, IfcValue, IMeasureSelect, IfcBendingParameterSelect
+internal class IfcLengthMeasure : IfcMeasureValue, IfcValue, IMeasureSelect, IfcBendingParameterSelect
 {
     internal double Magnitude;
 
@@ -1129,7 +1137,7 @@ internal class MeasureValue03 : IfcMeasureValue, IfcValue, IMeasureSelect, IfcBe
         }
     }
 
-    internal MeasureValue03(double a)
+    internal IfcLengthMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -1143,7 +1151,7 @@ internal class MeasureValue03 : IfcMeasureValue, IfcValue, IMeasureSelect, IfcBe
     {
         get
         {
-            return MeasureValue03.KeywordText;
+            return IfcLengthMeasure.KeywordText;
         }
     }
 
@@ -1245,7 +1253,7 @@ internal class MeasureValue05 : IfcMeasureValue, IfcValue, ColourSpecification
 	internal static string KeywordText = ResourceStrings.LookupString(32529);
 }
 
-internal struct MeasureValue06 : IfcMeasureValue, IfcValue, IfcBendingParameterSelect
+internal struct IfcPlaneAngleMeasure : IfcMeasureValue, IfcValue, IfcBendingParameterSelect
 {
     internal double Magnitude;
 
@@ -1265,7 +1273,7 @@ internal struct MeasureValue06 : IfcMeasureValue, IfcValue, IfcBendingParameterS
         }
     }
 
-    internal MeasureValue06(double a)
+    internal IfcPlaneAngleMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -1279,7 +1287,7 @@ internal struct MeasureValue06 : IfcMeasureValue, IfcValue, IfcBendingParameterS
     {
         get
         {
-            return MeasureValue06.KeywordText;
+            return IfcPlaneAngleMeasure.KeywordText;
         }
     }
     
@@ -1468,7 +1476,7 @@ internal struct MeasureValue08 : IfcMeasureValue, IfcValue, ITextual
 	internal static string KeywordText = ResourceStrings.LookupString(32753);
 }
 
-internal class MeasureValue09 : IfcMeasureValue, IfcValue
+internal class IfcThermodynamicTemperatureMeasure : IfcMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -1488,7 +1496,7 @@ internal class MeasureValue09 : IfcMeasureValue, IfcValue
         }
     }
 
-    internal MeasureValue09(double a)
+    internal IfcThermodynamicTemperatureMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -1502,7 +1510,7 @@ internal class MeasureValue09 : IfcMeasureValue, IfcValue
     {
         get
         {
-            return MeasureValue09.KeywordText;
+            return IfcThermodynamicTemperatureMeasure.KeywordText;
         }
     }
 
@@ -1550,7 +1558,7 @@ internal class MeasureValue10 : IfcMeasureValue, IfcValue
 	internal static string KeywordText = ResourceStrings.LookupString(32642);
 }
 
-internal class MeasureValue11 : IfcMeasureValue, IfcValue
+internal class IfcVolumeMeasure : IfcMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -1570,7 +1578,7 @@ internal class MeasureValue11 : IfcMeasureValue, IfcValue
         }
     }
 
-    internal MeasureValue11(double a)
+    internal IfcVolumeMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -1584,7 +1592,7 @@ internal class MeasureValue11 : IfcMeasureValue, IfcValue
     {
         get
         {
-            return MeasureValue11.KeywordText;
+            return IfcVolumeMeasure.KeywordText;
         }
     }
 
@@ -1626,7 +1634,7 @@ namespace DALSALIO.IFC
     }
 }
 
-internal class TextValue01 : IfcSimpleValue, IfcValue
+internal class IfcIdentifier : IfcSimpleValue, IfcValue
 {
     internal string Text;
 
@@ -1638,7 +1646,7 @@ internal class TextValue01 : IfcSimpleValue, IfcValue
         }
     }
 
-    internal TextValue01(string a)
+    internal IfcIdentifier(string a)
     {
         // The delimiter token is removed, but a null argument throws here, unlike the IfcLabel
         // constructor.
@@ -1659,7 +1667,7 @@ internal class TextValue01 : IfcSimpleValue, IfcValue
     }
 }
 
-internal class IntegerValue : IfcSimpleValue, IfcValue
+internal class IfcInteger : IfcSimpleValue, IfcValue
 {
     internal int Number;
 
@@ -1671,7 +1679,7 @@ internal class IntegerValue : IfcSimpleValue, IfcValue
         }
     }
 
-    internal IntegerValue(int a)
+    internal IfcInteger(int a)
     {
         this.Number = a;
     }
@@ -1758,7 +1766,7 @@ internal struct LogicalValue : IfcSimpleValue, IfcValue
     }
 }
 
-internal class RealValue01 : IfcSimpleValue, IfcValue
+internal class IfcReal : IfcSimpleValue, IfcValue
 {
     internal double Real;
 
@@ -1770,7 +1778,7 @@ internal class RealValue01 : IfcSimpleValue, IfcValue
         }
     }
 
-    internal RealValue01(double a)
+    internal IfcReal(double a)
     {
         this.Real = a;
     }
@@ -1789,7 +1797,7 @@ internal class RealValue01 : IfcSimpleValue, IfcValue
     }
 }
 
-internal class RealValue02 : IfcSimpleValue, IfcValue, IRatioValue
+internal class IfcSpecularExponent : IfcSimpleValue, IfcValue, IfcSpecularHighlightSelect
 {
     internal double Real;
 
@@ -1801,7 +1809,7 @@ internal class RealValue02 : IfcSimpleValue, IfcValue, IRatioValue
         }
     }
 
-    internal RealValue02(double a)
+    internal IfcSpecularExponent(double a)
     {
         this.Real = a;
     }
@@ -1820,7 +1828,7 @@ internal class RealValue02 : IfcSimpleValue, IfcValue, IRatioValue
     }
 }
 
-internal class RatioValue : IfcSimpleValue, IfcValue, IRatioValue
+internal class IfcSpecularRoughness : IfcSimpleValue, IfcValue, IfcSpecularHighlightSelect
 {
     internal double Ratio;
 
@@ -1832,7 +1840,7 @@ internal class RatioValue : IfcSimpleValue, IfcValue, IRatioValue
         }
     }
 
-    internal RatioValue(double a)
+    internal IfcSpecularRoughness(double a)
     {
         // The ratio is clamped to 0..1 as it is stored. A value of 1.5 is kept as 1.0 and -0.2 as
         // 0.0, so the original value is lost.
@@ -1853,7 +1861,7 @@ internal class RatioValue : IfcSimpleValue, IfcValue, IRatioValue
     }
 }
 
-internal class TextValue02 : IfcSimpleValue, IfcValue
+internal class IfcText : IfcSimpleValue, IfcValue
 {
     internal string Text;
 
@@ -1865,7 +1873,7 @@ internal class TextValue02 : IfcSimpleValue, IfcValue
         }
     }
 
-    internal TextValue02(string a)
+    internal IfcText(string a)
     {
         // This follows the same rules as IfcLabel: null or empty input becomes "", the delimiter
         // token is removed, and then hfq is applied.

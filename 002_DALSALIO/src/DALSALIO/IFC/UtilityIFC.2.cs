@@ -42,6 +42,7 @@ namespace DALSALIO.IFC
         /// Z, so those unit vectors are written once and reused. A vector pointing the opposite
         /// way, such as (-1,0,0), gets a new instance.
         /// </summary>
+        internal static IfcDirection createFromVector(STPModelData m, Vector3d v, List<int> local) { return new IfcDirection(m, v, local); }
         internal static IfcDirection FindOrCreate(STPModelData m, Vector3d v, List<int> local)
         {
             const double tol = 0.0001;

@@ -249,7 +249,7 @@ namespace DALSALIO.IFC
                     }
                     else Rs.Destruct(true);
 
-                    MappedItemEntity h3d = new MappedItemEntity(Rm, _cLayerOrder);
+                    IfcMappedItem h3d = new IfcMappedItem(Rm, _cLayerOrder);
 
                     // The product's representation list is replaced by one shape representation
                     // holding only the mapped item.
@@ -334,18 +334,18 @@ namespace DALSALIO.IFC
             {
                 case 'A':
 
-                    if (String.Compare(_ent, ActorRole.ActorRoleKeyWord, true) == 0)
-                        return ActorRole.Parse(_args);
+                    if (String.Compare(_ent, IfcActorRole.ActorRoleKeyWord, true) == 0)
+                        return IfcActorRole.Parse(_args);
                     else if (String.Compare(_ent, IfcActuator.ActuatorKeyWord, true) == 0)
                         return IfcActuator.Parse(_args);
-                    else if (String.Compare(_ent, ActuatorElementType.ActuatorKeyWordText, true) == 0)
-                        return ActuatorElementType.Parse(_args);
+                    else if (String.Compare(_ent, IfcActuatorType.ActuatorKeyWordText, true) == 0)
+                        return IfcActuatorType.Parse(_args);
                     else if (String.Compare(_ent, IfcAdvancedBrep.AdvancedBrepKeyWord, true) == 0)
                         return IfcAdvancedBrep.Parse(_args);
                     else if (String.Compare(_ent, IfcAdvancedFace.TypeKeyword, true) == 0)
                         return IfcAdvancedFace.Parse(_args);
-                    else if (String.Compare(_ent, AirTerminal.AirTerminalKeyWord, true) == 0)
-                        return AirTerminal.Parse(_args);
+                    else if (String.Compare(_ent, IfcAirTerminal.AirTerminalKeyWord, true) == 0)
+                        return IfcAirTerminal.Parse(_args);
                     else if (String.Compare(_ent, AirTerminalBox.AirTerminalBoxKeyWord, true) == 0)
                         return AirTerminalBox.Parse(_args);
                     else if (String.Compare(_ent, AirTerminalBoxType.AirTerminalBoxTypeKeyWord, true) == 0)
@@ -358,8 +358,8 @@ namespace DALSALIO.IFC
                         return AirToAirHeatRecoveryType.Parse(_args);
                     else if (String.Compare(_ent, IfcAlarm.AlarmKeyWord, true) == 0)
                         return IfcAlarm.Parse(_args);
-                    else if (String.Compare(_ent, AlarmType.AlarmTypeKeyWord, true) == 0)
-                        return AlarmType.Parse(_args);
+                    else if (String.Compare(_ent, IfcAlarmType.AlarmTypeKeyWord, true) == 0)
+                        return IfcAlarmType.Parse(_args);
                     else if (String.Compare(_ent, AlignmentSegment.AlignmentKeyword, true) == 0)
                         return AlignmentSegment.Parse(_args);
                     else if (String.Compare(_ent, DistanceExpression.DistanceKeyword, true) == 0)
@@ -388,16 +388,16 @@ namespace DALSALIO.IFC
                         return IfcArbitraryClosedProfileDef.Parse(_args);
                     else if (String.Compare(_ent, CurveProfileDef.CurveKeyWord, true) == 0)
                         return CurveProfileDef.Parse(_args);
-                    else if (String.Compare(_ent, CompositeProfileDef.CompositeKeyWord, true) == 0)
-                        return CompositeProfileDef.Parse(_args);
+                    else if (String.Compare(_ent, IfcCompositeProfileDef.CompositeKeyWord, true) == 0)
+                        return IfcCompositeProfileDef.Parse(_args);
                     else if (String.Compare(_ent, AsymmetricIShapeProfile.AsymmetricIShapeKeyword, true) == 0)
                         return AsymmetricIShapeProfile.Parse(_args);
                     else if (String.Compare(_ent, AudioVisualAppliance.ApplianceKeyWord, true) == 0)
                         return AudioVisualAppliance.Parse(_args);
                     else if (String.Compare(_ent, AudioVisualApplianceType.ApplianceTypeKeyWord, true) == 0)
                         return AudioVisualApplianceType.Parse(_args);
-                    else if (String.Compare(_ent, Axis1Placement.TypeKeyword, true) == 0)
-                        return Axis1Placement.Parse(_args);
+                    else if (String.Compare(_ent, IfcAxis1Placement.TypeKeyword, true) == 0)
+                        return IfcAxis1Placement.Parse(_args);
                     else if (String.Compare(_ent, IfcAxis2Placement2D.TypeKeyword, true) == 0)
                         return IfcAxis2Placement2D.Parse(_args);
                     else if (String.Compare(_ent, IfcAxis2Placement3D.TypeKeyword, true) == 0)
@@ -434,8 +434,8 @@ namespace DALSALIO.IFC
                         return IfcBoundaryNodeCondition.Parse(_args);
                     else if (String.Compare(_ent, BoundaryNodeWarpingCondition.EntityKeyword8, true) == 0)
                         return BoundaryNodeWarpingCondition.Parse(_args);
-                    else if (String.Compare(_ent, Block.BlockKeyword, true) == 0)
-                        return Block.Parse(_args);
+                    else if (String.Compare(_ent, IfcBoundingBox.BlockKeyword, true) == 0)
+                        return IfcBoundingBox.Parse(_args);
                     else if (String.Compare(_ent, BoxedHalfSpace.BoxedHalfSpaceKeyword, true) == 0)
                         return BoxedHalfSpace.Parse(_args);
                     else if (String.Compare(_ent, IfcBSplineCurveWithKnots.BSplineKeyword, true) == 0)
@@ -450,8 +450,8 @@ namespace DALSALIO.IFC
                         return IfcBuilding.Parse(_args);
                     else if (String.Compare(_ent, BuildingElementPart.buildingElementPartKeyword, true) == 0)
                         return BuildingElementPart.Parse(_args);
-                    else if (String.Compare(_ent, BuildingElementPartType.buildingElementPartTypeKeyword, true) == 0)
-                        return BuildingElementPartType.Parse(_args);
+                    else if (String.Compare(_ent, IfcBuildingElementPartType.buildingElementPartTypeKeyword, true) == 0)
+                        return IfcBuildingElementPartType.Parse(_args);
                     else if (String.Compare(_ent, IfcBuildingElementProxy.buildingElementProxyKeyword, true) == 0)
                         return IfcBuildingElementProxy.Parse(_args);
                     else if (String.Compare(_ent, IfcBuildingElementProxyType.buildingElementProxyTypeKeyword, true) == 0)
@@ -474,18 +474,18 @@ namespace DALSALIO.IFC
                         return CableCarrierFitting.Parse(_args);
                     else if (String.Compare(_ent, CableCarrierFittingType.FittingTypeKeyword, true) == 0)
                         return CableCarrierFittingType.Parse(_args);
-                    else if (String.Compare(_ent, CableCarrierSegmentType.SegmentTypeKeyword, true) == 0)
-                        return CableCarrierSegmentType.Parse(_args);
-                    else if (String.Compare(_ent, CableCarrierSegmentOccurrence.CableSegmentOccurrenceKeyword, true) == 0)
-                        return CableCarrierSegmentOccurrence.Parse(_args);
+                    else if (String.Compare(_ent, IfcCableCarrierSegmentType.SegmentTypeKeyword, true) == 0)
+                        return IfcCableCarrierSegmentType.Parse(_args);
+                    else if (String.Compare(_ent, IfcCableCarrierSegment.CableSegmentOccurrenceKeyword, true) == 0)
+                        return IfcCableCarrierSegment.Parse(_args);
                     else if (String.Compare(_ent, CableFitting.CableFittingKeyWord, true) == 0)
                         return CableFitting.Parse(_args);
                     else if (String.Compare(_ent, CableFittingType.CableFittingTypeKeyWord, true) == 0)
                         return CableFittingType.Parse(_args);
-                    else if (String.Compare(_ent, CableSegment.CableSegmentKeyWord, true) == 0)
-                        return CableSegment.Parse(_args);
-                    else if (String.Compare(_ent, CableSegmentType.CableSegmentTypeKeyWord, true) == 0)
-                        return CableSegmentType.Parse(_args);
+                    else if (String.Compare(_ent, IfcCableSegment.CableSegmentKeyWord, true) == 0)
+                        return IfcCableSegment.Parse(_args);
+                    else if (String.Compare(_ent, IfcCableSegmentType.CableSegmentTypeKeyWord, true) == 0)
+                        return IfcCableSegmentType.Parse(_args);
                     else if (String.Compare(_ent, CalendarDate.CalendarDateKeyWord, true) == 0)
                         return CalendarDate.Parse(_args);
                     else if (String.Compare(_ent, IfcCartesianPointList3D.PointList3dKeyword, true) == 0)
@@ -494,8 +494,8 @@ namespace DALSALIO.IFC
                         return IfcCartesianPointList2D.Parse(_args);
                     else if (String.Compare(_ent, CartesianTransform2D.PlacementKeyword, true) == 0)
                         return CartesianTransform2D.Parse(_args);
-                    else if (String.Compare(_ent, CartesianTransformationOperator3D.PlacementKeyWord, true) == 0)
-                        return CartesianTransformationOperator3D.Parse(_args);
+                    else if (String.Compare(_ent, IfcCartesianTransformationOperator3D.PlacementKeyWord, true) == 0)
+                        return IfcCartesianTransformationOperator3D.Parse(_args);
                     else if (String.Compare(_ent, CartesianTransformationOperator3DNonUniform.OperatorKeyWord, true) == 0)
                         return CartesianTransformationOperator3DNonUniform.Parse(_args);
                     else if (String.Compare(_ent, OffsetProfileDef.OffsetKeyWord, true) == 0)
@@ -516,8 +516,8 @@ namespace DALSALIO.IFC
                         return IfcCivilElement.Parse(_args);
                     else if (String.Compare(_ent, CivilElementType.CivilElementTypeKeyWord, true) == 0)
                         return CivilElementType.Parse(_args);
-                    else if (String.Compare(_ent, ClassificationEntity.ClassificationKeyWord, true) == 0)
-                        return ClassificationEntity.Parse(_args);
+                    else if (String.Compare(_ent, IfcClassification.ClassificationKeyWord, true) == 0)
+                        return IfcClassification.Parse(_args);
                     else if (String.Compare(_ent, ClassificationReferenceEntity.ReferenceKeyWord, true) == 0)
                         return ClassificationReferenceEntity.Parse(_args);
                     else if (String.Compare(_ent, ClassificationItemEntity.ItemKeyWord, true) == 0)
@@ -572,10 +572,10 @@ namespace DALSALIO.IFC
                         return IndexPair2.Parse(_args);
                     else if (String.Compare(_ent, IfcController.ControllerKeyWord, true) == 0)
                         return IfcController.Parse(_args);
-                    else if (String.Compare(_ent, ControllerType.ControllerTypeKeyWord, true) == 0)
-                        return ControllerType.Parse(_args);
-                    else if (String.Compare(_ent, ConversionBasedUnit.conversionKeyword, true) == 0)
-                        return ConversionBasedUnit.Parse(_args);
+                    else if (String.Compare(_ent, IfcControllerType.ControllerTypeKeyWord, true) == 0)
+                        return IfcControllerType.Parse(_args);
+                    else if (String.Compare(_ent, IfcConversionBasedUnit.conversionKeyword, true) == 0)
+                        return IfcConversionBasedUnit.Parse(_args);
                     else if (String.Compare(_ent, ConversionBasedUnitWithOffset.offsetUnitKeyword, true) == 0)
                         return ConversionBasedUnitWithOffset.Parse(_args);
                     else if (String.Compare(_ent, CooledBeam.CooledBeamKeyWord, true) == 0)
@@ -586,8 +586,8 @@ namespace DALSALIO.IFC
                         return CoolingTowerType.Parse(_args);
                     else if (String.Compare(_ent, IfcCostItem.CostItemKeyword, true) == 0)
                         return IfcCostItem.Parse(_args);
-                    else if (String.Compare(_ent, ComplexExpression.KeywordText, true) == 0)
-                        return ComplexExpression.Parse(_args);
+                    else if (String.Compare(_ent, IfcCostValue.KeywordText, true) == 0)
+                        return IfcCostValue.Parse(_args);
                     else if (String.Compare(_ent, IfcCovering.CoveringKeyword, true) == 0)
                         return IfcCovering.Parse(_args);
                     else if (String.Compare(_ent, IfcCoveringType.CoveringTypeKeyword, true) == 0)
@@ -600,14 +600,14 @@ namespace DALSALIO.IFC
                         return IfcCsgSolid.Parse(_args);
                     else if (String.Compare(_ent, CShapeProfile.CShapeKeyword, true) == 0)
                         return CShapeProfile.Parse(_args);
-                    else if (String.Compare(_ent, CurtainWall.CurtainWallKeyWord, true) == 0)
-                        return CurtainWall.Parse(_args);
+                    else if (String.Compare(_ent, IfcCurtainWall.CurtainWallKeyWord, true) == 0)
+                        return IfcCurtainWall.Parse(_args);
                     else if (String.Compare(_ent, IfcCurtainWallType.CurtainWallTypeKeyWord, true) == 0)
                         return IfcCurtainWallType.Parse(_args);
-                    else if (String.Compare(_ent, CurveBoundedPlane.CurveBoundedPlaneKeyword, true) == 0)
-                        return CurveBoundedPlane.Parse(_args);
-                    else if (String.Compare(_ent, StyleItem.StyleKeyword, true) == 0)
-                        return StyleItem.Parse(_args);
+                    else if (String.Compare(_ent, IfcCurveBoundedPlane.CurveBoundedPlaneKeyword, true) == 0)
+                        return IfcCurveBoundedPlane.Parse(_args);
+                    else if (String.Compare(_ent, IfcCurveStyle.StyleKeyword, true) == 0)
+                        return IfcCurveStyle.Parse(_args);
                     else if (String.Compare(_ent, NamedReferenceList.KeyWordValue, true) == 0)
                         return NamedReferenceList.Parse(_args);
                     else if (String.Compare(_ent, PresentationNamedItem.KeyWordValue, true) == 0)
@@ -636,8 +636,8 @@ namespace DALSALIO.IFC
                         return DimensionalExponents.Parse(_args);
                     else if (String.Compare(_ent, DiscreteAccessory.DiscreteAccessoryKeyWord, true) == 0)
                         return DiscreteAccessory.Parse(_args);
-                    else if (String.Compare(_ent, DiscreteAccessoryType.DiscreteAccessoryTypeKeyWord, true) == 0)
-                        return DiscreteAccessoryType.Parse(_args);
+                    else if (String.Compare(_ent, IfcDiscreteAccessoryType.DiscreteAccessoryTypeKeyWord, true) == 0)
+                        return IfcDiscreteAccessoryType.Parse(_args);
                     else if (String.Compare(_ent, DistributionChamberElement.DistributionChamberKeyWord, true) == 0)
                         return DistributionChamberElement.Parse(_args);
                     else if (String.Compare(_ent, DistributionChamberElementType.DistributionChamberTypeKeyWord, true) == 0)
@@ -660,10 +660,10 @@ namespace DALSALIO.IFC
                         return IfcDoor.Parse(_args);
                     else if (String.Compare(_ent, DoorStandardCase.DoorStandardCaseKeyWord, true) == 0)
                         return DoorStandardCase.Parse(_args);
-                    else if (String.Compare(_ent, ProductRecord.KeywordText, true) == 0)
-                        return ProductRecord.Parse(_args);
-                    else if (String.Compare(_ent, EntityRecord2.KeywordText, true) == 0)
-                        return EntityRecord2.Parse(_args);
+                    else if (String.Compare(_ent, IfcDoorLiningProperties.KeywordText, true) == 0)
+                        return IfcDoorLiningProperties.Parse(_args);
+                    else if (String.Compare(_ent, IfcDoorPanelProperties.KeywordText, true) == 0)
+                        return IfcDoorPanelProperties.Parse(_args);
                     else if (String.Compare(_ent, DoorStandardCase.DoorStandardCaseKeyWord, true) == 0)
                         return DoorStandardCase.Parse(_args);
                     else if (String.Compare(_ent, TypeKeywords.KeywordText, true) == 0)
@@ -676,14 +676,14 @@ namespace DALSALIO.IFC
                         return ColourRgbStyle.Parse(_args);
                     else if (String.Compare(_ent, ColourRgbStyle.ColourRgbStyleKeyword, true) == 0)
                         return ColourRgbStyle.Parse(_args);
-                    else if (String.Compare(_ent, DuctFitting.DuctFittingKeyword, true) == 0)
-                        return DuctFitting.Parse(_args);
-                    else if (String.Compare(_ent, DuctFittingType.DuctFittingTypeKeyword, true) == 0)
-                        return DuctFittingType.Parse(_args);
-                    else if (String.Compare(_ent, DuctSegment.DuctSegmentKeyword, true) == 0)
-                        return DuctSegment.Parse(_args);
-                    else if (String.Compare(_ent, DuctSegmentType.DuctSegmentTypeKeyword, true) == 0)
-                        return DuctSegmentType.Parse(_args);
+                    else if (String.Compare(_ent, IfcDuctFitting.DuctFittingKeyword, true) == 0)
+                        return IfcDuctFitting.Parse(_args);
+                    else if (String.Compare(_ent, IfcDuctFittingType.DuctFittingTypeKeyword, true) == 0)
+                        return IfcDuctFittingType.Parse(_args);
+                    else if (String.Compare(_ent, IfcDuctSegment.DuctSegmentKeyword, true) == 0)
+                        return IfcDuctSegment.Parse(_args);
+                    else if (String.Compare(_ent, IfcDuctSegmentType.DuctSegmentTypeKeyword, true) == 0)
+                        return IfcDuctSegmentType.Parse(_args);
                     break;
 
                 case 'E':
@@ -696,10 +696,10 @@ namespace DALSALIO.IFC
                         return IfcEdgeCurve.Parse(_args);
                     else if (String.Compare(_ent, IfcEdgeLoop.EdgeLoopKeyWord, true) == 0)
                         return IfcEdgeLoop.Parse(_args);
-                    else if (String.Compare(_ent, ElectricAppliance.ElectricApplianceKeyword, true) == 0)
-                        return ElectricAppliance.Parse(_args);
-                    else if (String.Compare(_ent, ElectricApplianceType.ApplianceTypeKeyWord, true) == 0)
-                        return ElectricApplianceType.Parse(_args);
+                    else if (String.Compare(_ent, IfcElectricAppliance.ElectricApplianceKeyword, true) == 0)
+                        return IfcElectricAppliance.Parse(_args);
+                    else if (String.Compare(_ent, IfcElectricApplianceType.ApplianceTypeKeyWord, true) == 0)
+                        return IfcElectricApplianceType.Parse(_args);
                     else if (String.Compare(_ent, ElectricDistributionBoard.DistributionBoardKeyWord, true) == 0)
                         return ElectricDistributionBoard.Parse(_args);
                     else if (String.Compare(_ent, ElectricDistributionBoardType.DistributionBoardTypeKeyWord, true) == 0)
@@ -762,16 +762,16 @@ namespace DALSALIO.IFC
                         return IfcFaceOuterBound.Parse(_args);
                     else if (String.Compare(_ent, IfcFaceBound.FaceBoundKeyWord, true) == 0)
                         return IfcFaceBound.Parse(_args);
-                    else if (String.Compare(_ent, FaceBasedSurfaceModel.FaceBasedKeyWord, true) == 0)
-                        return FaceBasedSurfaceModel.Parse(_args);
+                    else if (String.Compare(_ent, IfcFaceBasedSurfaceModel.FaceBasedKeyWord, true) == 0)
+                        return IfcFaceBasedSurfaceModel.Parse(_args);
                     else if (String.Compare(_ent, IfcFaceSurface.mstrKeyWord, true) == 0)
                         return IfcFaceSurface.Parse(_args);
                     else if (String.Compare(_ent, IfcFacetedBrep.FacetedBrepKeyword, true) == 0)
                         return IfcFacetedBrep.Parse(_args);
-                    else if (String.Compare(_ent, VoidedFacetedBrep.VoidedBrepKeyword, true) == 0)
-                        return VoidedFacetedBrep.Parse(_args);
-                    else if (String.Compare(_ent, VoidedFacetedBrep.VoidedBrepKeyword, true) == 0)
-                        return VoidedFacetedBrep.Parse(_args);
+                    else if (String.Compare(_ent, IfcFacetedBrepWithVoids.VoidedBrepKeyword, true) == 0)
+                        return IfcFacetedBrepWithVoids.Parse(_args);
+                    else if (String.Compare(_ent, IfcFacetedBrepWithVoids.VoidedBrepKeyword, true) == 0)
+                        return IfcFacetedBrepWithVoids.Parse(_args);
                     else if (String.Compare(_ent, FanDevice.FanKeyWord, true) == 0)
                         return FanDevice.Parse(_args);
                     else if (String.Compare(_ent, FanType.FanTypeKeyWord, true) == 0)
@@ -786,12 +786,12 @@ namespace DALSALIO.IFC
                         return FilterDevice.Parse(_args);
                     else if (String.Compare(_ent, FilterType.FilterTypeKeyWord, true) == 0)
                         return FilterType.Parse(_args);
-                    else if (String.Compare(_ent, FireSuppressionTerminal.FireSuppressionKeyWord, true) == 0)
-                        return FireSuppressionTerminal.Parse(_args);
-                    else if (String.Compare(_ent, FireSuppressionTerminalType.FireSuppressionTypeKeyWord, true) == 0)
-                        return FireSuppressionTerminalType.Parse(_args);
-                    else if (String.Compare(_ent, FixedReferenceSweptAreaSolid.FixedReferenceKeyword, true) == 0)
-                        return FixedReferenceSweptAreaSolid.Parse(_args);
+                    else if (String.Compare(_ent, IfcFireSuppressionTerminal.FireSuppressionKeyWord, true) == 0)
+                        return IfcFireSuppressionTerminal.Parse(_args);
+                    else if (String.Compare(_ent, IfcFireSuppressionTerminalType.FireSuppressionTypeKeyWord, true) == 0)
+                        return IfcFireSuppressionTerminalType.Parse(_args);
+                    else if (String.Compare(_ent, IfcFixedReferenceSweptAreaSolid.FixedReferenceKeyword, true) == 0)
+                        return IfcFixedReferenceSweptAreaSolid.Parse(_args);
                     else if (String.Compare(_ent, FlowElementSubType.FlowElementSubTypeKeyWord, true) == 0)
                         return FlowElementSubType.Parse(_args);
                     else if (String.Compare(_ent, IfcDistributionElementType.KeyWordText2, true) == 0)
@@ -802,16 +802,16 @@ namespace DALSALIO.IFC
                         return IfcDistributionElementType.Parse(_args);
                     else if (String.Compare(_ent, IfcFlowInstrument.FlowInstrumentKeyWord, true) == 0)
                         return IfcFlowInstrument.Parse(_args);
-                    else if (String.Compare(_ent, FlowInstrumentType.FlowInstrumentTypeKeyWord, true) == 0)
-                        return FlowInstrumentType.Parse(_args);
+                    else if (String.Compare(_ent, IfcFlowInstrumentType.FlowInstrumentTypeKeyWord, true) == 0)
+                        return IfcFlowInstrumentType.Parse(_args);
                     else if (String.Compare(_ent, FlowMeter.FlowMeterKeyWord, true) == 0)
                         return FlowMeter.Parse(_args);
                     else if (String.Compare(_ent, FlowMeterType.FlowMeterTypeKeyWord, true) == 0)
                         return FlowMeterType.Parse(_args);
                     else if (String.Compare(_ent, FlowMovingElement.FlowMovingKeyWord, true) == 0)
                         return FlowMovingElement.Parse(_args);
-                    else if (String.Compare(_ent, CableCarrierSegment.SegmentKeyword, true) == 0)
-                        return CableCarrierSegment.Parse(_args);
+                    else if (String.Compare(_ent, IfcFlowSegment.SegmentKeyword, true) == 0)
+                        return IfcFlowSegment.Parse(_args);
                     else if (String.Compare(_ent, DistributionElement.ElementKeyWord, true) == 0)
                         return DistributionElement.Parse(_args);
                     else if (String.Compare(_ent, IfcFlowTerminal.FlowTerminalKeyWord, true) == 0)
@@ -822,42 +822,42 @@ namespace DALSALIO.IFC
                         return IfcFooting.Parse(_args);
                     else if (String.Compare(_ent, IfcFootingType.FootingTypeKeyWord, true) == 0)
                         return IfcFootingType.Parse(_args);
-                    else if (String.Compare(_ent, GenericElement.ElementKeyWord, true) == 0)
-                        return GenericElement.Parse(_args);
-                    else if (String.Compare(_ent, GenericElementType.ElementTypeKeyWord, true) == 0)
-                        return GenericElementType.Parse(_args);
+                    else if (String.Compare(_ent, IfcFurnishingElement.ElementKeyWord, true) == 0)
+                        return IfcFurnishingElement.Parse(_args);
+                    else if (String.Compare(_ent, IfcFurnishingElementType.ElementTypeKeyWord, true) == 0)
+                        return IfcFurnishingElementType.Parse(_args);
                     else if (String.Compare(_ent, FurnitureElement.FurnitureKeyWord, true) == 0)
                         return FurnitureElement.Parse(_args);
                     else if (String.Compare(_ent, GenericEntity.GenericKeyWord, true) == 0)
                         return GenericEntity.Parse(_args);
-                    else if (String.Compare(_ent, FurnitureType.FurnitureTypeKeyWord, true) == 0)
-                        return FurnitureType.Parse(_args);
+                    else if (String.Compare(_ent, IfcFurnitureType.FurnitureTypeKeyWord, true) == 0)
+                        return IfcFurnitureType.Parse(_args);
                     break;
 
                 case 'G':
 
-                    if (String.Compare(_ent, GasTerminalType.GasTerminalKeyWord, true) == 0)
-                        return GasTerminalType.Parse(_args);
+                    if (String.Compare(_ent, IfcGasTerminalType.GasTerminalKeyWord, true) == 0)
+                        return IfcGasTerminalType.Parse(_args);
                     else if (String.Compare(_ent, IfcGeneralProfileProperties.mKW, true) == 0)
                         return IfcGeneralProfileProperties.Parse(_args);
                     else if (String.Compare(_ent, MaterialColour.ColourKeyWord, true) == 0)
                         return MaterialColour.Parse(_args);
                     else if (String.Compare(_ent, IfcGeographicElement.GeographicElementKeyWord, true) == 0)
                         return IfcGeographicElement.Parse(_args);
-                    else if (String.Compare(_ent, GeographicElementType.GeographicElementTypeKeyWord, true) == 0)
-                        return GeographicElementType.Parse(_args);
-                    else if (String.Compare(_ent, GeometricContext.GeometricContextKeyWord, true) == 0)
-                        return GeometricContext.Parse(_args);
-                    else if (String.Compare(_ent, SurfaceItemSet.SurfaceKeyword, true) == 0)
-                        return SurfaceItemSet.Parse(_args);
-                    else if (String.Compare(_ent, GeometricSubContext.GeometricSubContextKeyWord, true) == 0)
-                        return GeometricSubContext.Parse(_args);
-                    else if (String.Compare(_ent, ReferencedItemSet.KeywordName, true) == 0)
-                        return ReferencedItemSet.Parse(_args);
+                    else if (String.Compare(_ent, IfcGeographicElementType.GeographicElementTypeKeyWord, true) == 0)
+                        return IfcGeographicElementType.Parse(_args);
+                    else if (String.Compare(_ent, IfcGeometricRepresentationContext.GeometricContextKeyWord, true) == 0)
+                        return IfcGeometricRepresentationContext.Parse(_args);
+                    else if (String.Compare(_ent, IfcGeometricCurveSet.SurfaceKeyword, true) == 0)
+                        return IfcGeometricCurveSet.Parse(_args);
+                    else if (String.Compare(_ent, IfcGeometricRepresentationSubContext.GeometricSubContextKeyWord, true) == 0)
+                        return IfcGeometricRepresentationSubContext.Parse(_args);
+                    else if (String.Compare(_ent, IfcGeometricSet.KeywordName, true) == 0)
+                        return IfcGeometricSet.Parse(_args);
                     else if (String.Compare(_ent, IfcGrid.GridKeyWord, true) == 0)
                         return IfcGrid.Parse(_args);
-                    else if (String.Compare(_ent, GridLine.GridLineKeyWord, true) == 0)
-                        return GridLine.Parse(_args);
+                    else if (String.Compare(_ent, IfcGridAxis.GridLineKeyWord, true) == 0)
+                        return IfcGridAxis.Parse(_args);
                     else if (String.Compare(_ent, LocalPlacement.LocalPlacementKeyWord, true) == 0)
                         return LocalPlacement.Parse(_args);
                     else if (String.Compare(_ent, IfcGroup.GroupKeyWord, true) == 0)
@@ -902,22 +902,24 @@ namespace DALSALIO.IFC
 
                 case 'L':
 
-                    if (String.Compare(_ent, LocalPlacement2.PlacementKeyword, true) == 0)
-                        return LocalPlacement2.Parse(_args);
+                    if (String.Compare(_ent, IfcLocalPlacement.PlacementKeyword, true) == 0)
+                        return IfcLocalPlacement.Parse(_args);
+                    else if (String.Compare(_ent, IfcLagTime.LagTimeKeyWord, true) == 0)
+                        return IfcLagTime.Parse(_args);
                     else if (String.Compare(_ent, LaborResource.LaborResourceKeyWord, true) == 0)
                         return LaborResource.Parse(_args);
-                    else if (String.Compare(_ent, LampDevice.LampKeyWord, true) == 0)
-                        return LampDevice.Parse(_args);
+                    else if (String.Compare(_ent, IfcLamp.LampKeyWord, true) == 0)
+                        return IfcLamp.Parse(_args);
                     else if (String.Compare(_ent, LampType.LampTypeKeyWord, true) == 0)
                         return LampType.Parse(_args);
                     else if (String.Compare(_ent, ExternalInformationEntity.ExternalInformationKeyword, true) == 0)
                         return ExternalInformationEntity.Parse(_args);
-                    else if (String.Compare(_ent, ExternalReferenceEntity.ExternalReferenceKeyword, true) == 0)
-                        return ExternalReferenceEntity.Parse(_args);
-                    else if (String.Compare(_ent, LightFixture.LightFixtureKeyword, true) == 0)
-                        return LightFixture.Parse(_args);
-                    else if (String.Compare(_ent, LightFixtureType.LightFixtureTypeKeyword, true) == 0)
-                        return LightFixtureType.Parse(_args);
+                    else if (String.Compare(_ent, IfcLibraryReference.ExternalReferenceKeyword, true) == 0)
+                        return IfcLibraryReference.Parse(_args);
+                    else if (String.Compare(_ent, IfcLightFixture.LightFixtureKeyword, true) == 0)
+                        return IfcLightFixture.Parse(_args);
+                    else if (String.Compare(_ent, IfcLightFixtureType.LightFixtureTypeKeyword, true) == 0)
+                        return IfcLightFixtureType.Parse(_args);
                     else if (String.Compare(_ent, LineEntity.LineKeyword, true) == 0)
                         return LineEntity.Parse(_args);
                     else if (String.Compare(_ent, IfcLineSegment2D.LineSegmentKeyword, true) == 0)
@@ -926,16 +928,16 @@ namespace DALSALIO.IFC
                         return ScalarPropertyEntity.Parse(_args);
                     else if (String.Compare(_ent, IfcLoop.LoopKeyWord, true) == 0)
                         return IfcLoop.Parse(_args);
-                    else if (String.Compare(_ent, LShapeProfileDef.KeyWordText, true) == 0)
-                        return LShapeProfileDef.Parse(_args);
+                    else if (String.Compare(_ent, IfcLShapeProfileDef.KeyWordText, true) == 0)
+                        return IfcLShapeProfileDef.Parse(_args);
                     break;
 
                 case 'M':
 
                     if (String.Compare(_ent, TransformEntity.TransformKeyword, true) == 0)
                         return TransformEntity.Parse(_args);
-                    else if (String.Compare(_ent, MappedItemEntity.MappedItemKeyword, true) == 0)
-                        return MappedItemEntity.Parse(_args);
+                    else if (String.Compare(_ent, IfcMappedItem.MappedItemKeyword, true) == 0)
+                        return IfcMappedItem.Parse(_args);
                     else if (String.Compare(_ent, IfcMaterial.mKW, true) == 0)
                         return IfcMaterial.Parse(_args);
                     else if (String.Compare(_ent, MaterialClassification.ClassificationKeyWord, true) == 0)
@@ -968,14 +970,14 @@ namespace DALSALIO.IFC
                         return IfcMaterialProfileSetUsageTapering.Parse(_args);
                     else if (String.Compare(_ent, IfcMaterialProfileWithOffsets.OffsetsKeyWord, true) == 0)
                         return IfcMaterialProfileWithOffsets.Parse(_args);
-                    else if (String.Compare(_ent, MaterialPropertiesEntity.PropertiesKeyWord, true) == 0)
-                        return MaterialPropertiesEntity.Parse(_args);
+                    else if (String.Compare(_ent, IfcMaterialProperties.PropertiesKeyWord, true) == 0)
+                        return IfcMaterialProperties.Parse(_args);
                     else if (String.Compare(_ent, IfcMeasureWithUnit.KeyWordName, true) == 0)
                         return IfcMeasureWithUnit.Parse(_args);
                     else if (String.Compare(_ent, MechanicalFastener.FastenerKeyWord, true) == 0)
                         return MechanicalFastener.Parse(_args);
-                    else if (String.Compare(_ent, ProductVariant.KeywordText, true) == 0)
-                        return ProductVariant.Parse(_args);
+                    else if (String.Compare(_ent, IfcMechanicalFastener.KeywordText, true) == 0)
+                        return IfcMechanicalFastener.Parse(_args);
                     else if (String.Compare(_ent, ProductVariantType.TypeKeywordText, true) == 0)
                         return ProductVariantType.Parse(_args);
                     else if (String.Compare(_ent, MechanicalMaterial.MaterialKeyWord, true) == 0)
@@ -1018,8 +1020,8 @@ namespace DALSALIO.IFC
                         return ResourceDefinition.Parse(_args);
                     else if (String.Compare(_ent, IfcOrientedEdge.OrientedEdgeKeyword, true) == 0)
                         return IfcOrientedEdge.Parse(_args);
-                    else if (String.Compare(_ent, OutletTerminal.KeyWordExtended, true) == 0)
-                        return OutletTerminal.Parse(_args);
+                    else if (String.Compare(_ent, IfcOutlet.KeyWordExtended, true) == 0)
+                        return IfcOutlet.Parse(_args);
                     else if (String.Compare(_ent, OutletTerminalType.KeyWordText4, true) == 0)
                         return OutletTerminalType.Parse(_args);
                     else if (String.Compare(_ent, ChangeRecord.KeyWordText, true) == 0)
@@ -1040,22 +1042,22 @@ namespace DALSALIO.IFC
                         return IfcProfileDef.Parse(_args);
                     else if (String.Compare(_ent, FaceBoundSet.KeyWordText, true) == 0)
                         return FaceBoundSet.Parse(_args);
-                    else if (String.Compare(_ent, Person.PersonKeyWord, true) == 0)
-                        return Person.Parse(_args);
+                    else if (String.Compare(_ent, IfcPerson.PersonKeyWord, true) == 0)
+                        return IfcPerson.Parse(_args);
                     else if (String.Compare(_ent, PersonAndOrganization.PersonAndOrganizationKeyWord, true) == 0)
                         return PersonAndOrganization.Parse(_args);
                     else if (String.Compare(_ent, IfcPile.PileKeyWord, true) == 0)
                         return IfcPile.Parse(_args);
                     else if (String.Compare(_ent, IfcPileType.PileTypeKeyWord, true) == 0)
                         return IfcPileType.Parse(_args);
-                    else if (String.Compare(_ent, PipeFitting.altKeyWord, true) == 0)
-                        return PipeFitting.Parse(_args);
-                    else if (String.Compare(_ent, PipeFittingType.typeKeyWord, true) == 0)
-                        return PipeFittingType.Parse(_args);
-                    else if (String.Compare(_ent, PipeSegment.altKeyWord, true) == 0)
-                        return PipeSegment.Parse(_args);
-                    else if (String.Compare(_ent, PipeSegmentType.typeKeyWord, true) == 0)
-                        return PipeSegmentType.Parse(_args);
+                    else if (String.Compare(_ent, IfcPipeFitting.altKeyWord, true) == 0)
+                        return IfcPipeFitting.Parse(_args);
+                    else if (String.Compare(_ent, IfcPipeFittingType.typeKeyWord, true) == 0)
+                        return IfcPipeFittingType.Parse(_args);
+                    else if (String.Compare(_ent, IfcPipeSegment.altKeyWord, true) == 0)
+                        return IfcPipeSegment.Parse(_args);
+                    else if (String.Compare(_ent, IfcPipeSegmentType.typeKeyWord, true) == 0)
+                        return IfcPipeSegmentType.Parse(_args);
                     else if (String.Compare(_ent, IndexedEllipse.IndexedEllipseKeyword, true) == 0)
                         return IndexedEllipse.Parse(_args);
                     else if (String.Compare(_ent, EllipseCurve.EllipseKeyword, true) == 0)
@@ -1080,8 +1082,8 @@ namespace DALSALIO.IFC
                         return IfcPostalAddress.Parse(_args);
                     else if (String.Compare(_ent, IfcPresentationLayerAssignment.KeyWordValue, true) == 0)
                         return IfcPresentationLayerAssignment.Parse(_args);
-                    else if (String.Compare(_ent, PresentationLayerWithStyle.KeyWordValue3, true) == 0)
-                        return PresentationLayerWithStyle.Parse(_args);
+                    else if (String.Compare(_ent, IfcPresentationLayerWithStyle.KeyWordValue3, true) == 0)
+                        return IfcPresentationLayerWithStyle.Parse(_args);
                     else if (String.Compare(_ent, PresentationStyleAssignment.KeyWordText, true) == 0)
                         return PresentationStyleAssignment.Parse(_args);
                     else if (String.Compare(_ent, IfcProductRepresentation.ProductKeyword, true) == 0)
@@ -1094,8 +1096,8 @@ namespace DALSALIO.IFC
                         return ProjectionElement.Parse(_args);
                     else if (String.Compare(_ent, IfcProjectLibrary.ProjectLibraryKeyWord, true) == 0)
                         return IfcProjectLibrary.Parse(_args);
-                    else if (String.Compare(_ent, PropertyBoundedValue.BoundedValueKeyWord, true) == 0)
-                        return PropertyBoundedValue.Parse(_args);
+                    else if (String.Compare(_ent, IfcPropertyBoundedValue.BoundedValueKeyWord, true) == 0)
+                        return IfcPropertyBoundedValue.Parse(_args);
                     else if (String.Compare(_ent, PropertyDependency.DependencyKeyWord, true) == 0)
                         return PropertyDependency.Parse(_args);
                     else if (String.Compare(_ent, PropertyEnumeratedValue.EnumeratedValueKeyWord, true) == 0)
@@ -1169,14 +1171,14 @@ namespace DALSALIO.IFC
                             return IfcRelAssociatesMaterial.Parse(_args);
                         else if (String.Compare(_ent, ProfileAssociation.TypeKeyword, true) == 0)
                             return ProfileAssociation.Parse(_args);
-                        else if (String.Compare(_ent, ElementRelationBase.TypeKeyword, true) == 0)
-                            return ElementRelationBase.Parse(_args);
+                        else if (String.Compare(_ent, IfcRelConnectsElements.TypeKeyword, true) == 0)
+                            return IfcRelConnectsElements.Parse(_args);
                         else if (String.Compare(_ent, RelConnectsPathElements.PathElementsKeyWord, true) == 0)
                             return RelConnectsPathElements.Parse(_args);
                         else if (String.Compare(_ent, PortLinkRecord.TypeKeyword, true) == 0)
                             return PortLinkRecord.Parse(_args);
-                        else if (String.Compare(_ent, PortConnectionRecord.TypeKeyword, true) == 0)
-                            return PortConnectionRecord.Parse(_args);
+                        else if (String.Compare(_ent, IfcRelConnectsPorts.TypeKeyword, true) == 0)
+                            return IfcRelConnectsPorts.Parse(_args);
                         else if (String.Compare(_ent, StructuralAssignment.TypeKeyword, true) == 0)
                             return StructuralAssignment.Parse(_args);
                         else if (String.Compare(_ent, ElementMemberLink.ElementKeyword, true) == 0)
@@ -1199,12 +1201,12 @@ namespace DALSALIO.IFC
                             return IfcRelDefinesByObject.Parse(_args);
                         else if (String.Compare(_ent, IfcRelDefinesByType.TypeKeyword, true) == 0)
                             return IfcRelDefinesByType.Parse(_args);
-                        else if (String.Compare(_ent, OpeningFillRelation.ConnectionKeyword, true) == 0)
-                            return OpeningFillRelation.Parse(_args);
+                        else if (String.Compare(_ent, IfcRelFillsElement.ConnectionKeyword, true) == 0)
+                            return IfcRelFillsElement.Parse(_args);
                         else if (String.Compare(_ent, IfcRelNests.cKeyWord, true) == 0)
                             return IfcRelNests.Parse(_args);
-                        else if (String.Compare(_ent, SequenceRelationship.SequenceKeyWord, true) == 0)
-                            return SequenceRelationship.Parse(_args);
+                        else if (String.Compare(_ent, IfcRelSequence.SequenceKeyWord, true) == 0)
+                            return IfcRelSequence.Parse(_args);
                         else if (String.Compare(_ent, IfcRelServicesBuildings.ServicesKeyWord, true) == 0)
                             return IfcRelServicesBuildings.Parse(_args);
                         else if (String.Compare(_ent, IfcRelSpaceBoundary.SpaceBoundaryKeyWord, true) == 0)
@@ -1230,8 +1232,8 @@ namespace DALSALIO.IFC
                             return RationalBSplineCurve.Parse(_args);
                         else if (String.Compare(_ent, RationalBSplineCurveWithKnots.RationalCurveWithKnotsKeyword, true) == 0)
                             return RationalBSplineCurveWithKnots.Parse(_args);
-                        else if (String.Compare(_ent, RationalBSplineSurfaceWithKnots.RationalSurfaceKeyword, true) == 0)
-                            return RationalBSplineSurfaceWithKnots.Parse(_args);
+                        else if (String.Compare(_ent, IfcRationalBSplineSurfaceWithKnots.RationalSurfaceKeyword, true) == 0)
+                            return IfcRationalBSplineSurfaceWithKnots.Parse(_args);
                         else if (String.Compare(_ent, IfcRectangleHollowProfileDef.mKW, true) == 0)
                             return IfcRectangleHollowProfileDef.Parse(_args);
                         else if (String.Compare(_ent, IfcRectangleProfileDef.mKW, true) == 0)
@@ -1240,8 +1242,8 @@ namespace DALSALIO.IFC
                             return RectangularPyramid.Parse(_args);
                         else if (String.Compare(_ent, TrimmedSurface.TrimmedSurfaceKeyword, true) == 0)
                             return TrimmedSurface.Parse(_args);
-                        else if (String.Compare(_ent, EntityReference.ReferenceKeyWord, true) == 0)
-                            return EntityReference.Parse(_args);
+                        else if (String.Compare(_ent, IfcRecurrencePattern.ReferenceKeyWord, true) == 0)
+                            return IfcRecurrencePattern.Parse(_args);
                         else if (String.Compare(_ent, IfcReference.KeywordText, true) == 0)
                             return IfcReference.Parse(_args);
                         else if (String.Compare(_ent, IfcReinforcingBar.KeywordText, true) == 0)
@@ -1254,12 +1256,12 @@ namespace DALSALIO.IFC
                             return IfcRepresentationMap.Parse(_args);
                         else if (String.Compare(_ent, IfcResourceConstraintRelationship.KeyWordText, true) == 0)
                             return IfcResourceConstraintRelationship.Parse(_args);
-                        else if (String.Compare(_ent, RevolvedArcSolid.ArcSolidKeyword, true) == 0)
-                            return RevolvedArcSolid.Parse(_args);
-                        else if (String.Compare(_ent, ConeSolid.ConeKeyword, true) == 0)
-                            return ConeSolid.Parse(_args);
-                        else if (String.Compare(_ent, CylinderSolid.CylinderKeyword, true) == 0)
-                            return CylinderSolid.Parse(_args);
+                        else if (String.Compare(_ent, IfcRevolvedAreaSolid.ArcSolidKeyword, true) == 0)
+                            return IfcRevolvedAreaSolid.Parse(_args);
+                        else if (String.Compare(_ent, IfcRightCircularCone.ConeKeyword, true) == 0)
+                            return IfcRightCircularCone.Parse(_args);
+                        else if (String.Compare(_ent, IfcRightCircularCylinder.CylinderKeyword, true) == 0)
+                            return IfcRightCircularCylinder.Parse(_args);
                         else if (String.Compare(_ent, IfcRoof.RoofKeyWord, true) == 0)
                             return IfcRoof.Parse(_args);
                         else if (String.Compare(_ent, IfcRoofType.RoofTypeKeyWord, true) == 0)
@@ -1267,7 +1269,7 @@ namespace DALSALIO.IFC
                         else if (String.Compare(_ent, IfcRoundedRectangleProfileDef.KeyWordText, true) == 0)
                             return IfcRoundedRectangleProfileDef.Parse(_args);
                         else if (String.Compare(_ent, ResourceStrings.LookupString(7070), true) == 0)
-                            return RationalBSplineSurfaceWithKnots.Parse(_args);
+                            return IfcRationalBSplineSurfaceWithKnots.Parse(_args);
                     }
                     break;
 
@@ -1279,8 +1281,8 @@ namespace DALSALIO.IFC
                         return IfcSanitaryTerminal.Parse(_args);
                     else if (String.Compare(_ent, IfcSanitaryTerminalType.SanitaryTypeKeyword, true) == 0)
                         return IfcSanitaryTerminalType.Parse(_args);
-                    else if (String.Compare(_ent, ProductObject.TaskTimeKeyword, true) == 0)
-                        return ProductObject.Parse(_args);
+                    else if (String.Compare(_ent, IfcScheduleTimeControl.TaskTimeKeyword, true) == 0)
+                        return IfcScheduleTimeControl.Parse(_args);
                     else if (String.Compare(_ent, IfcSectionedSpine.EntityKeyword, true) == 0)
                         return IfcSectionedSpine.Parse(_args);
                     else if (String.Compare(_ent, IfcSensor.SensorKeyword, true) == 0)
@@ -1299,8 +1301,8 @@ namespace DALSALIO.IFC
                         return IfcShellBasedSurfaceModel.Parse(_args);
                     else if (String.Compare(_ent, IfcSite.SiteKeyWord, true) == 0)
                         return IfcSite.Parse(_args);
-                    else if (String.Compare(_ent, SiUnit.siKeyword, true) == 0)
-                        return SiUnit.Parse(_args);
+                    else if (String.Compare(_ent, IfcSIUnit.siKeyword, true) == 0)
+                        return IfcSIUnit.Parse(_args);
                     else if (String.Compare(_ent, IfcSlab.KeyWordText, true) == 0)
                         return IfcSlab.Parse(_args);
                     else if (String.Compare(_ent, IfcSlabStandardCase.KeyWordStandardCase, true) == 0)
@@ -1319,12 +1321,12 @@ namespace DALSALIO.IFC
                         return SpaceHeaterTerminal.Parse(_args);
                     else if (String.Compare(_ent, SpaceHeaterType.StpKeyWord, true) == 0)
                         return SpaceHeaterType.Parse(_args);
-                    else if (String.Compare(_ent, SpaceTypeObject.StpKeyWord, true) == 0)
-                        return SpaceTypeObject.Parse(_args);
-                    else if (String.Compare(_ent, SpherePrimitive.KeywordText, true) == 0)
-                        return SpherePrimitive.Parse(_args);
-                    else if (String.Compare(_ent, StackTerminal.StackTerminalKeyWord, true) == 0)
-                        return StackTerminal.Parse(_args);
+                    else if (String.Compare(_ent, IfcSpaceType.StpKeyWord, true) == 0)
+                        return IfcSpaceType.Parse(_args);
+                    else if (String.Compare(_ent, IfcSphere.KeywordText, true) == 0)
+                        return IfcSphere.Parse(_args);
+                    else if (String.Compare(_ent, IfcStackTerminal.StackTerminalKeyWord, true) == 0)
+                        return IfcStackTerminal.Parse(_args);
                     else if (String.Compare(_ent, StackTerminalType.StackTerminalTypeKeyWord, true) == 0)
                         return StackTerminalType.Parse(_args);
                     else if (String.Compare(_ent, IfcStair.StairKeyWord, true) == 0)
@@ -1337,8 +1339,8 @@ namespace DALSALIO.IFC
                         return IfcStairType.Parse(_args);
                     else if (String.Compare(_ent, IfcStructuralAnalysisModel.KeyWordText, true) == 0)
                         return IfcStructuralAnalysisModel.Parse(_args);
-                    else if (String.Compare(_ent, StructuralCurveAction.KeyWordText5, true) == 0)
-                        return StructuralCurveAction.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralCurveAction.KeyWordText5, true) == 0)
+                        return IfcStructuralCurveAction.Parse(_args);
                     else if (String.Compare(_ent, StructuralNodeConnection.KeyWordText6, true) == 0)
                         return StructuralNodeConnection.Parse(_args);
                     else if (String.Compare(_ent, IfcStructuralCurveMember.m_keyword, true) == 0)
@@ -1355,20 +1357,20 @@ namespace DALSALIO.IFC
                         return StructuralPointList.Parse(_args);
                     else if (String.Compare(_ent, IfcStructuralLoadGroup.LoadGroupKeyWord, true) == 0)
                         return IfcStructuralLoadGroup.Parse(_args);
-                    else if (String.Compare(_ent, CurveLoadRecord.CurveLoadKeyWord, true) == 0)
-                        return CurveLoadRecord.Parse(_args);
-                    else if (String.Compare(_ent, BoundedPlacement.BoundedPlacementKeyWord, true) == 0)
-                        return BoundedPlacement.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralLoadLinearForce.CurveLoadKeyWord, true) == 0)
+                        return IfcStructuralLoadLinearForce.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralLoadPlanarForce.BoundedPlacementKeyWord, true) == 0)
+                        return IfcStructuralLoadPlanarForce.Parse(_args);
                     else if (String.Compare(_ent, DirectedPlacement.DirectedPlacementKeyWord, true) == 0)
                         return DirectedPlacement.Parse(_args);
-                    else if (String.Compare(_ent, AxisPlacement.AxisPlacementKeyword, true) == 0)
-                        return AxisPlacement.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralLoadSingleForce.AxisPlacementKeyword, true) == 0)
+                        return IfcStructuralLoadSingleForce.Parse(_args);
                     else if (String.Compare(_ent, CartesianPoint.CartesianPointKeyword, true) == 0)
                         return CartesianPoint.Parse(_args);
-                    else if (String.Compare(_ent, ConstantSurfaceAction.ConstantSurfaceActionKeyword, true) == 0)
-                        return ConstantSurfaceAction.Parse(_args);
-                    else if (String.Compare(_ent, LoadAction.LoadActionKeyword, true) == 0)
-                        return LoadAction.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralPlanarAction.ConstantSurfaceActionKeyword, true) == 0)
+                        return IfcStructuralPlanarAction.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralPointAction.LoadActionKeyword, true) == 0)
+                        return IfcStructuralPointAction.Parse(_args);
                     else if (String.Compare(_ent, IfcStructuralPointConnection.ConnectionKeyword, true) == 0)
                         return IfcStructuralPointConnection.Parse(_args);
                     else if (String.Compare(_ent, ElementAction.ElementActionKeyword, true) == 0)
@@ -1381,24 +1383,24 @@ namespace DALSALIO.IFC
                         return RenderingStyle.Parse(_args);
                     else if (String.Compare(_ent, ConnectionItem.ConnectionKeyword, true) == 0)
                         return ConnectionItem.Parse(_args);
-                    else if (String.Compare(_ent, SurfaceItem.SurfaceKeyword, true) == 0)
-                        return SurfaceItem.Parse(_args);
+                    else if (String.Compare(_ent, IfcStructuralSurfaceMember.SurfaceKeyword, true) == 0)
+                        return IfcStructuralSurfaceMember.Parse(_args);
                     else if (String.Compare(_ent, ScalarListItem.ScalarListKeyword, true) == 0)
                         return ScalarListItem.Parse(_args);
                     else if (String.Compare(_ent, IfcStyledItem.StyledItemKeyword, true) == 0)
                         return IfcStyledItem.Parse(_args);
                     else if (String.Compare(_ent, IfcStyledRepresentation.KeyWordText, true) == 0)
                         return IfcStyledRepresentation.Parse(_args);
-                    else if (String.Compare(_ent, SurfaceCurveSweptAreaSolid.SurfaceCurveKeyWord, true) == 0)
-                        return SurfaceCurveSweptAreaSolid.Parse(_args);
-                    else if (String.Compare(_ent, ExtrudedSurface.ExtrudedKeyWord, true) == 0)
-                        return ExtrudedSurface.Parse(_args);
-                    else if (String.Compare(_ent, RevolvedSurface.RevolvedKeyWord, true) == 0)
-                        return RevolvedSurface.Parse(_args);
+                    else if (String.Compare(_ent, IfcSurfaceCurveSweptAreaSolid.SurfaceCurveKeyWord, true) == 0)
+                        return IfcSurfaceCurveSweptAreaSolid.Parse(_args);
+                    else if (String.Compare(_ent, IfcSurfaceOfLinearExtrusion.ExtrudedKeyWord, true) == 0)
+                        return IfcSurfaceOfLinearExtrusion.Parse(_args);
+                    else if (String.Compare(_ent, IfcSurfaceOfRevolution.RevolvedKeyWord, true) == 0)
+                        return IfcSurfaceOfRevolution.Parse(_args);
                     else if (String.Compare(_ent, IfcSurfaceStyle.KeyWordText, true) == 0)
                         return IfcSurfaceStyle.Parse(_args);
-                    else if (String.Compare(_ent, SurfaceStyleRendering.KeyWordText7, true) == 0)
-                        return SurfaceStyleRendering.Parse(_args);
+                    else if (String.Compare(_ent, IfcSurfaceStyleRendering.KeyWordText7, true) == 0)
+                        return IfcSurfaceStyleRendering.Parse(_args);
                     else if (String.Compare(_ent, IfcSurfaceStyleWithTextures.KeyWordName, true) == 0)
                         return IfcSurfaceStyleWithTextures.Parse(_args);
                     else if (String.Compare(_ent, IfcSurfaceStyleShading.KeyWordText, true) == 0)
@@ -1413,8 +1415,8 @@ namespace DALSALIO.IFC
                         return IfcSystem.Parse(_args);
                     else if (String.Compare(_ent, SystemFurnitureElement.SystemFurnitureKeyWord, true) == 0)
                         return SystemFurnitureElement.Parse(_args);
-                    else if (String.Compare(_ent, SystemFurnitureElementType.SystemFurnitureTypeKeyWord, true) == 0)
-                        return SystemFurnitureElementType.Parse(_args);
+                    else if (String.Compare(_ent, IfcSystemFurnitureElementType.SystemFurnitureTypeKeyWord, true) == 0)
+                        return IfcSystemFurnitureElementType.Parse(_args);
                     break;
 
                 case 'T':
@@ -1429,10 +1431,14 @@ namespace DALSALIO.IFC
                         return Tank.Parse(_args);
                     else if (String.Compare(_ent, TankType.keyword, true) == 0)
                         return TankType.Parse(_args);
-                    else if (String.Compare(_ent, ParentProcess.ProcessKeyWord, true) == 0)
-                        return ParentProcess.Parse(_args);
-                    else if (String.Compare(_ent, TaskTime.TaskTimeKeyWord, true) == 0)
-                        return TaskTime.Parse(_args);
+                    else if (String.Compare(_ent, IfcTask.ProcessKeyWord, true) == 0)
+                        return IfcTask.Parse(_args);
+                    else if (String.Compare(_ent, IfcTaskTime.TaskTimeKeyWord, true) == 0)
+                        return IfcTaskTime.Parse(_args);
+                    else if (String.Compare(_ent, IfcTaskType.TaskTypeKeyWord, true) == 0)
+                        return IfcTaskType.Parse(_args);
+                    else if (String.Compare(_ent, IfcTimePeriod.TimePeriodKeyWord, true) == 0)
+                        return IfcTimePeriod.Parse(_args);
                     else if (String.Compare(_ent, TendonElement.TendonKeyWord, true) == 0)
                         return TendonElement.Parse(_args);
                     else if (String.Compare(_ent, TendonAnchor.TendonAnchorKeyWord, true) == 0)
@@ -1459,18 +1465,18 @@ namespace DALSALIO.IFC
                         return TransformerDevice.Parse(_args);
                     else if (String.Compare(_ent, TransformerType.TransformerTypeKeyword, true) == 0)
                         return TransformerType.Parse(_args);
-                    else if (String.Compare(_ent, ElementEntity.ElementEntityKeyword, true) == 0)
-                        return ElementEntity.Parse(_args);
+                    else if (String.Compare(_ent, IfcTransportElement.ElementEntityKeyword, true) == 0)
+                        return IfcTransportElement.Parse(_args);
                     else if (String.Compare(_ent, IfcTransportElementType.TransportKeyword, true) == 0)
                         return IfcTransportElementType.Parse(_args);
-                    else if (String.Compare(_ent, TrapezoidProfileDef.KeyWordText, true) == 0)
-                        return TrapezoidProfileDef.Parse(_args);
+                    else if (String.Compare(_ent, IfcTrapeziumProfileDef.KeyWordText, true) == 0)
+                        return IfcTrapeziumProfileDef.Parse(_args);
                     else if (String.Compare(_ent, IfcTriangulatedFaceSet.TriangulatedKeyword, true) == 0)
                         return IfcTriangulatedFaceSet.Parse(_args);
                     else if (String.Compare(_ent, TrimmedCurve2.KeywordText, true) == 0)
                         return TrimmedCurve2.Parse(_args);
-                    else if (String.Compare(_ent, SectionProfileDef.KeyWordText, true) == 0)
-                        return SectionProfileDef.Parse(_args);
+                    else if (String.Compare(_ent, IfcTShapeProfileDef.KeyWordText, true) == 0)
+                        return IfcTShapeProfileDef.Parse(_args);
                     else if (String.Compare(_ent, IfcTubeBundle.TubeBundleKeyword, true) == 0)
                         return IfcTubeBundle.Parse(_args);
                     else if (String.Compare(_ent, IfcTubeBundleType.IfcTubeBundleTypeKeyword, true) == 0)
@@ -1507,8 +1513,8 @@ namespace DALSALIO.IFC
                 return DirectionVector.Parse(_args);
             else if (String.Compare(_ent, IfcVertexPoint._keyWord, true) == 0)
                 return IfcVertexPoint.Parse(_args);
-            else if (String.Compare(_ent, VoidingFeature.KeyWordText, true) == 0)
-                return VoidingFeature.Parse(_args);
+            else if (String.Compare(_ent, IfcVoidingFeature.KeyWordText, true) == 0)
+                return IfcVoidingFeature.Parse(_args);
             else if (String.Compare(_ent, GenericElement2.KeyWordText, true) == 0)
                 return GenericElement2.Parse(_args);
             else if (String.Compare(_ent, CurvePlane.PlaneKeyword, true) == 0)
@@ -1519,28 +1525,30 @@ namespace DALSALIO.IFC
                 return IfcWallType.Parse(_args);
             else if (String.Compare(_ent, IfcWallStandardCase.KeyWordText3, true) == 0)
                 return IfcWallStandardCase.Parse(_args);
-            else if (String.Compare(_ent, WasteTerminal.WasteTerminalKeyWord, true) == 0)
-                return WasteTerminal.Parse(_args);
+            else if (String.Compare(_ent, IfcWasteTerminal.WasteTerminalKeyWord, true) == 0)
+                return IfcWasteTerminal.Parse(_args);
             else if (String.Compare(_ent, WasteTerminalType.WasteTerminalTypeKeyWord, true) == 0)
                 return WasteTerminalType.Parse(_args);
             else if (String.Compare(_ent, IfcWindow.WindowKeyWord, true) == 0)
                 return IfcWindow.Parse(_args);
-            else if (String.Compare(_ent, WindowLining.WindowLiningKeyWord, true) == 0)
-                return WindowLining.Parse(_args);
-            else if (String.Compare(_ent, WindowPanel.WindowPanelKeyWord, true) == 0)
-                return WindowPanel.Parse(_args);
+            else if (String.Compare(_ent, IfcWindowLiningProperties.WindowLiningKeyWord, true) == 0)
+                return IfcWindowLiningProperties.Parse(_args);
+            else if (String.Compare(_ent, IfcWindowPanelProperties.WindowPanelKeyWord, true) == 0)
+                return IfcWindowPanelProperties.Parse(_args);
             else if (String.Compare(_ent, ExtendedWindow.ExtendedWindowKeyWord, true) == 0)
                 return ExtendedWindow.Parse(_args);
             else if (String.Compare(_ent, WindowStyle.WindowStyleKeyWord, true) == 0)
                 return WindowStyle.Parse(_args);
             else if (String.Compare(_ent, IfcWindowType.WindowTypeKeyWord, true) == 0)
                 return IfcWindowType.Parse(_args);
-            else if (String.Compare(_ent, WorkCalendar.WorkCalendarKeyWord, true) == 0)
-                return WorkCalendar.Parse(_args);
-            else if (String.Compare(_ent, WorkPlan.WorkPlanKeyWord, true) == 0)
-                return WorkPlan.Parse(_args);
-            else if (String.Compare(_ent, WorkSchedule.WorkScheduleKeyWord, true) == 0)
-                return WorkSchedule.Parse(_args);
+            else if (String.Compare(_ent, IfcWorkCalendar.WorkCalendarKeyWord, true) == 0)
+                return IfcWorkCalendar.Parse(_args);
+            else if (String.Compare(_ent, IfcWorkPlan.WorkPlanKeyWord, true) == 0)
+                return IfcWorkPlan.Parse(_args);
+            else if (String.Compare(_ent, IfcWorkSchedule.WorkScheduleKeyWord, true) == 0)
+                return IfcWorkSchedule.Parse(_args);
+            else if (String.Compare(_ent, IfcWorkTime.WorkTimeKeyWord, true) == 0)
+                return IfcWorkTime.Parse(_args);
             else if (String.Compare(_ent, DatedEntity.EntityKeyword, true) == 0)
                 return DatedEntity.Parse(_args);
             else if (String.Compare(_ent, LShapeProfileDef2.KeywordText, true) == 0)
@@ -1602,7 +1610,7 @@ namespace DALSALIO.IFC
             {
                 // Several items are wrapped into one representation map and referenced through a
                 // single mapped item. A single item is used as it is.
-                rI = new MappedItemEntity(IfcRepresentationMap.CreateFromItems(rIt, al), al);
+                rI = new IfcMappedItem(IfcRepresentationMap.CreateFromItems(rIt, al), al);
             }
 
             //IfcBuildingElementProxyを生成
@@ -1674,9 +1682,9 @@ namespace DALSALIO.IFC
 
                             // The axes are the transformed unit points minus the new origin, so
                             // rotation carries through into the plane.
-                            CartesianTransformOperator pLp2 = new CartesianTransformationOperator3D(_model, new Plane(origin2, pX2 - origin2, pY2 - origin2), _al);
+                            IfcCartesianTransformationOperator pLp2 = new IfcCartesianTransformationOperator3D(_model, new Plane(origin2, pX2 - origin2, pY2 - origin2), _al);
 
-                            MappedItemEntity M2 = new MappedItemEntity(iRm, pLp2, _al);
+                            IfcMappedItem M2 = new IfcMappedItem(iRm, pLp2, _al);
 
                             //IfcRepresentationItemにM2を格納
                             rIt.Add(M2);
@@ -1849,7 +1857,7 @@ namespace DALSALIO.IFC
             string arg = b > 0 && s.EndsWith(")") ? s.Substring(b + 1, s.Length - b - 2).Trim() : s;
             if (arg == "$" || arg == "") return null;
             if (arg.StartsWith("'")) return new IfcLabel(Options.Decode(arg));
-            return new MeasureValue03(Options.ParseReal(arg));
+            return new IfcLengthMeasure(Options.ParseReal(arg));
         }
         internal static bool IsInitialized = false;
     }

@@ -14,10 +14,12 @@ namespace DALSALIO.IFC
 
         #region "Variables"
         internal IfcOpeningElementTypeEnum OpeningElementType = IfcOpeningElementTypeEnum.NOTDEFINED;
+        internal IfcOpeningElementTypeEnum PredefinedType { get { return OpeningElementType; } set { OpeningElementType = value; } }
         /// <summary>
         /// Voids is filled outside these constructors and is only read here, to build the tree.
         /// </summary>
-        internal List<OpeningFillRelation> Voids = new List<OpeningFillRelation>();
+        internal List<IfcRelFillsElement> Voids = new List<IfcRelFillsElement>();
+        internal List<IfcRelFillsElement> IfcFillings { get { return Voids; } }
         #endregion
 
         #region "Constructors"
@@ -73,7 +75,7 @@ namespace DALSALIO.IFC
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
         {
             base.RequestNodes(treeView, node);
-            foreach (OpeningFillRelation ptVoid in Voids)
+            foreach (IfcRelFillsElement ptVoid in Voids)
                 ptVoid.Element.RequestRootNode(node, false);
         }
         #endregion

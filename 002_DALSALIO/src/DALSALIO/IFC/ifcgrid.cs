@@ -5,7 +5,7 @@ namespace DALSALIO.IFC
 {
   /// <summary>
   /// A design grid whose axes are held as entity indices into the model context, not as object
-  /// references, so they resolve to GridLine entities only when read.
+  /// references, so they resolve to IfcGridAxis entities only when read.
   /// </summary>
   public class IfcGrid : IfcProduct
   {
@@ -37,29 +37,29 @@ namespace DALSALIO.IFC
       }
     }
 
-    internal List<GridLine> UAxes
+    internal List<IfcGridAxis> UAxes
     {
       get
       {
-        // Resolves each stored index on every read; an index whose entity is not a GridLine comes
+        // Resolves each stored index on every read; an index whose entity is not a IfcGridAxis comes
         // back as null in the list rather than throwing.
-        return UAxisIds.ConvertAll(k => ModelContext.Entities[k] as GridLine);
+        return UAxisIds.ConvertAll(k => ModelContext.Entities[k] as IfcGridAxis);
       }
     }
 
-    internal List<GridLine> VAxes
+    internal List<IfcGridAxis> VAxes
     {
       get
       {
-        return VAxisIds.ConvertAll(k => ModelContext.Entities[k] as GridLine);
+        return VAxisIds.ConvertAll(k => ModelContext.Entities[k] as IfcGridAxis);
       }
     }
 
-    internal List<GridLine> WAxes
+    internal List<IfcGridAxis> WAxes
     {
       get
       {
-        return WAxisIds.ConvertAll(k => ModelContext.Entities[k] as GridLine);
+        return WAxisIds.ConvertAll(k => ModelContext.Entities[k] as IfcGridAxis);
       }
     }
 
@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
 
     /// <summary>
     /// Copies the three index lists so the copy and the source can gain or lose axes independently;
-    /// the GridLine entities themselves are still shared by index.
+    /// the IfcGridAxis entities themselves are still shared by index.
     /// </summary>
     internal IfcGrid(IfcGrid e) : base(e)
     {
@@ -81,12 +81,12 @@ namespace DALSALIO.IFC
     /// Places the grid at world XY under the given spatial element, then defers to the placement
     /// overload.
     /// </summary>
-    internal IfcGrid(IfcSpatialElement a, List<GridLine> b, List<GridLine> c, List<GridLine> d, List<int> e) : this(a, new LocalPlacement2(a.ModelContext, a, null, Rhino.Geometry.Plane.WorldXY, e), b, c, d, e)
+    internal IfcGrid(IfcSpatialElement a, List<IfcGridAxis> b, List<IfcGridAxis> c, List<IfcGridAxis> d, List<int> e) : this(a, new IfcLocalPlacement(a.ModelContext, a, null, Rhino.Geometry.Plane.WorldXY, e), b, c, d, e)
     {
 
     }
 
-    internal IfcGrid(IfcSpatialElement a, IfcObjectPlacement b, List<GridLine> c, List<GridLine> d, List<GridLine> e, List<int> f) : base(b, f)
+    internal IfcGrid(IfcSpatialElement a, IfcObjectPlacement b, List<IfcGridAxis> c, List<IfcGridAxis> d, List<IfcGridAxis> e, List<int> f) : base(b, f)
     {
 
       if (b != null)
@@ -187,39 +187,39 @@ namespace DALSALIO.IFC
 
     /// <summary>
     /// Each Add and Remove also sets or clears the back-reference on the line, which
-    /// GridLine.Destruct relies on to detach itself from the grid.
+    /// IfcGridAxis.Destruct relies on to detach itself from the grid.
     /// </summary>
-    internal void AddUAxis(GridLine e)
+    internal void AddUAxis(IfcGridAxis e)
     {
       UAxisIds.Add(e.Index);
       e.UAxisOwner = this;
     }
 
-    internal void AddVAxis(GridLine e)
+    internal void AddVAxis(IfcGridAxis e)
     {
       VAxisIds.Add(e.Index);
       e.VAxisOwner = this;
     }
 
-    internal void AddWAxis(GridLine e)
+    internal void AddWAxis(IfcGridAxis e)
     {
       WAxisIds.Add(e.Index);
       e.WAxisOwner = this;
     }
 
-    internal void RemoveUAxis(GridLine e)
+    internal void RemoveUAxis(IfcGridAxis e)
     {
       UAxisIds.Remove(e.Index);
       e.UAxisOwner = null;
     }
 
-    internal void RemoveVAxis(GridLine e)
+    internal void RemoveVAxis(IfcGridAxis e)
     {
       VAxisIds.Remove(e.Index);
       e.VAxisOwner = null;
     }
 
-    internal void RemoveWAxis(GridLine e)
+    internal void RemoveWAxis(IfcGridAxis e)
     {
       WAxisIds.Remove(e.Index);
       e.WAxisOwner = null;
@@ -234,11 +234,11 @@ namespace DALSALIO.IFC
       string ifcClass = this.Name + ResourceStrings.LookupString(8329);
       Rhino.DocObjects.Layer layer = DALSALIO.DALSALIORhino.SolviFen.findLayer(ifcClass, b, true, System.Drawing.Color.White);
       List<System.Guid> guidList = new List<System.Guid>();
-      foreach (GridLine gridLine in UAxes)
+      foreach (IfcGridAxis gridLine in UAxes)
         guidList.AddRange(gridLine.BakeCurve(a, layer));
-      foreach (GridLine gridLine in VAxes)
+      foreach (IfcGridAxis gridLine in VAxes)
         guidList.AddRange(gridLine.BakeCurve(a, layer));
-      foreach (GridLine gridLine in WAxes)
+      foreach (IfcGridAxis gridLine in WAxes)
         guidList.AddRange(gridLine.BakeCurve(a, layer));
       if (guidList.Count == 0)
         guidList.AddRange(base.BakeIntoDocument(a, layer, c, ref d));
@@ -260,17 +260,17 @@ namespace DALSALIO.IFC
         return true;
       for (int index1 = 0; index1 < this.UAxisIds.Count; ++index1)
       {
-        GridLine gridLine = (GridLine)ModelContext.Entities[this.UAxisIds[index1]];
+        IfcGridAxis gridLine = (IfcGridAxis)ModelContext.Entities[this.UAxisIds[index1]];
         gridLine.Transformation = b;
       }
       for (int index2 = 0; index2 < this.VAxisIds.Count; ++index2)
       {
-        GridLine gridLine = (GridLine)ModelContext.Entities[this.VAxisIds[index2]];
+        IfcGridAxis gridLine = (IfcGridAxis)ModelContext.Entities[this.VAxisIds[index2]];
         gridLine.Transformation = b;
       }
       for (int index3 = 0; index3 < this.WAxisIds.Count; ++index3)
       {
-        GridLine gridLine = (GridLine)ModelContext.Entities[this.WAxisIds[index3]];
+        IfcGridAxis gridLine = (IfcGridAxis)ModelContext.Entities[this.WAxisIds[index3]];
         gridLine.Transformation = b;
       }
       return true;

@@ -25,7 +25,7 @@ namespace DALSALIO.IFC
         }
 
         internal AnnotatedIndexEntity() { }
-        internal AnnotatedIndexEntity(STPModelData model, OperatorExpression expression, TrimmedCurve2 curve, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
+        internal AnnotatedIndexEntity(STPModelData model, IfcParametricFormula expression, TrimmedCurve2 curve, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
         {
             this.AnnotationValue = curve.Id;
 
@@ -81,7 +81,7 @@ namespace DALSALIO.IFC
         }
 
         internal PlacementPairEntity() { }
-        internal PlacementPairEntity(STPModelData model, OperatorExpression expression, IfcPoint firstPoint, IfcPoint secondPoint, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
+        internal PlacementPairEntity(STPModelData model, IfcParametricFormula expression, IfcPoint firstPoint, IfcPoint secondPoint, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
         {
             this.PlacementPointIndices[0] = firstPoint.Index;
             this.PlacementPointIndices[1] = secondPoint.Index;
@@ -139,7 +139,7 @@ namespace DALSALIO.IFC
         }
 
         internal ReferencePairEntity() { }
-        internal ReferencePairEntity(STPModelData model, OperatorExpression expression, IfcPoint firstPoint, IfcPoint secondPoint, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
+        internal ReferencePairEntity(STPModelData model, IfcParametricFormula expression, IfcPoint firstPoint, IfcPoint secondPoint, List<int> aggrhasProperties) : base(model, expression, aggrhasProperties)
         {
             this.ReferencePointIndices[0] = firstPoint.Index;
             this.ReferencePointIndices[1] = secondPoint.Index;

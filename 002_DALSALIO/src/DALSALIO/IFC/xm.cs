@@ -101,7 +101,7 @@ namespace DALSALIO.IFC
 
             // The extrusion depth is the sum of the layer thicknesses, not the height argument.
             IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, ml.RecalculateThickness(), lsg);
-            Placement = new LocalPlacement2(anr, container, this, p, lsg);
+            Placement = new IfcLocalPlacement(anr, container, this, p, lsg);
             new IfcProductDefinitionShape("", "", body, this, lsg);
         }
 
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
                 Vector3d v1 = Vector3d.CrossProduct(Vector3d.ZAxis, v);
                 Plane p = new Plane(c.PointAtStart, v, v1);
 
-                Placement = new LocalPlacement2(anr, container, this, p, lsg);
+                Placement = new IfcLocalPlacement(anr, container, this, p, lsg);
                 Curve c1 = c.DuplicateCurve();
                 // The copy is expressed in placement coordinates, so it starts at the origin and
                 // runs along +X.
@@ -281,7 +281,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             return base.STPData() + (anr.ags == Schema.ifc2x3 ? "" :
-                predefinedTypeValue == IfcWallTypeEnum.NOTDEFINED ? "$" : ".'" + predefinedTypeValue + "'");
+                predefinedTypeValue == IfcWallTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue + ".");
         }
         /// <summary>
         /// Recovers the wall's construction inputs. Offset, sense and thickness are taken from a

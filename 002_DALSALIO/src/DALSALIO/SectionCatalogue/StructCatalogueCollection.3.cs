@@ -23,6 +23,23 @@ namespace DALSALIO.SectionCatalogue
             return LookupProperties(strDen, strProf, bLowerCaps);
         }
 
+        internal List<StructRegCollection> qde
+        {
+            get { return Groups; }
+        }
+
+        /// <summary>
+        /// The region whose families hold a section of this title, or null.
+        /// </summary>
+        internal StructRegCollection hfy(string title)
+        {
+            foreach (StructRegCollection regCol in Groups)
+                foreach (StructPropCollection propCol in regCol.profileList)
+                    if (propCol.FindSection(title, true) != null)
+                        return regCol;
+            return null;
+        }
+
         internal string MatchSection(Structure.Props.StructIProperties strStrand, double tol, Region region)
         {
             return LookupSectionName(strStrand, tol, region);

@@ -215,25 +215,25 @@ namespace DALSALIO.IFC
   /// <summary>
   /// ENTITY IfcCurtainWall: the predefined type follows the element fields (not under IFC2x3).
   /// </summary>
-  public partial class CurtainWall : IfcBuildingElement
+  public partial class IfcCurtainWall : IfcBuildingElement
   {
     internal static string CurtainWallKeyWord = "IFCCURTAINWALL";
     public override string KeyWord { get { return CurtainWallKeyWord; } }
     internal IfcCurtainWallTypeEnum PredefinedType = IfcCurtainWallTypeEnum.NOTDEFINED;
 
-    internal CurtainWall() { }
-    internal CurtainWall(CurtainWall e) : base(e) { PredefinedType = e.PredefinedType; }
-    internal CurtainWall(IfcProduct container, IfcRepresentationItem rep, List<int> genData) : base(container, rep, genData) { }
-    internal CurtainWall(IfcProduct container, IfcCurtainWallType type, IfcRepresentationItem rep, List<int> genData) : base(container, type, rep, genData) { }
+    internal IfcCurtainWall() { }
+    internal IfcCurtainWall(IfcCurtainWall e) : base(e) { PredefinedType = e.PredefinedType; }
+    internal IfcCurtainWall(IfcProduct container, IfcRepresentationItem rep, List<int> genData) : base(container, rep, genData) { }
+    internal IfcCurtainWall(IfcProduct container, IfcCurtainWallType type, IfcRepresentationItem rep, List<int> genData) : base(container, type, rep, genData) { }
 
-    internal static CurtainWall Parse(string strDef)
+    internal static IfcCurtainWall Parse(string strDef)
     {
-      CurtainWall e = new CurtainWall();
+      IfcCurtainWall e = new IfcCurtainWall();
       int ipos = 0;
       parseFields(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
       return e;
     }
-    protected static void parseFields(CurtainWall e, List<string> arrFields, ref int ipos)
+    protected static void parseFields(IfcCurtainWall e, List<string> arrFields, ref int ipos)
     {
       IfcBuildingElement.parseFields(e, arrFields, ref ipos);
       if (UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
@@ -329,7 +329,6 @@ namespace DALSALIO.IFC
     internal static string StairTypeKeyWord = "IFCSTAIRTYPE";
     public override string KeyWord { get { return StairTypeKeyWord; } }
     internal IfcStairTypeEnum PredefinedType = IfcStairTypeEnum.NOTDEFINED;
-    internal IfcStairTypeEnum fwo { get { return PredefinedType; } set { PredefinedType = value; } }
 
     internal IfcStairType() { }
     internal IfcStairType(IfcStairType t) : base(t) { PredefinedType = t.PredefinedType; }

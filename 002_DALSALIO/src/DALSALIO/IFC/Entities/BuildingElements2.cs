@@ -131,6 +131,18 @@ namespace DALSALIO.IFC
       PredefinedType = type;
       PartitioningType = partitioning;
     }
+    internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, IfcWindowTypePartitioningEnum partitioning, bool parameterTakesPrecedence, List<int> genData)
+      : this(m, name, type, partitioning, genData) { ParameterTakesPrecedence = parameterTakesPrecedence; }
+    /// <summary>
+    /// As the door type: the lining and panel properties become property sets of the type.
+    /// </summary>
+    internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, IfcWindowTypePartitioningEnum partitioning, string userDefinedPartitioning,
+      IfcWindowLiningProperties lining, List<IfcWindowPanelProperties> panels, List<int> genData) : this(m, name, type, partitioning, genData)
+    {
+      if (lining != null) aso.Add(lining.ann);
+      if (panels != null) aso.AddRange(panels.ConvertAll(p => p.ann));
+      if (!string.IsNullOrEmpty(userDefinedPartitioning)) UserDefinedPartitioningType = userDefinedPartitioning.Replace("'", "");
+    }
 
     internal static IfcWindowType Parse(string strDef)
     {

@@ -470,24 +470,24 @@ internal partial class JunctionBox : IfcDistributionFlowElement
     }
 }
 
-internal partial class LampDevice : IfcFlowTerminal
+internal partial class IfcLamp : IfcFlowTerminal
 {
     internal static string LampKeyWord = "IFCLAMP";
     public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? LampKeyWord : base.KeyWord; } }
     internal IfcLampTypeEnum PredefinedType = IfcLampTypeEnum.NOTDEFINED;
 
-    internal LampDevice() { }
-    internal LampDevice(LampDevice e) : base(e) { PredefinedType = e.PredefinedType; }
-    internal LampDevice(IfcProduct container, IfcFlowTerminalType type, IfcRepresentationItem rep, IfcDistributionSystem system, List<int> genData) : base(container, type, rep, system, genData) { }
+    internal IfcLamp() { }
+    internal IfcLamp(IfcLamp e) : base(e) { PredefinedType = e.PredefinedType; }
+    internal IfcLamp(IfcProduct container, IfcFlowTerminalType type, IfcRepresentationItem rep, IfcDistributionSystem system, List<int> genData) : base(container, type, rep, system, genData) { }
 
-    internal static LampDevice Parse(string strDef)
+    internal static IfcLamp Parse(string strDef)
     {
-        LampDevice e = new LampDevice();
+        IfcLamp e = new IfcLamp();
         int ipos = 0;
         ReadDeviceFields(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return e;
     }
-    internal static void ReadDeviceFields(LampDevice e, List<string> arrFields, ref int ipos)
+    internal static void ReadDeviceFields(IfcLamp e, List<string> arrFields, ref int ipos)
     {
         IfcDistributionFlowElement.ReadFields(e, arrFields, ref ipos);
         if (UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
@@ -501,24 +501,24 @@ internal partial class LampDevice : IfcFlowTerminal
     }
 }
 
-internal partial class StackTerminal : IfcFlowTerminal
+internal partial class IfcStackTerminal : IfcFlowTerminal
 {
     internal static string StackTerminalKeyWord = "IFCSTACKTERMINAL";
     public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? StackTerminalKeyWord : base.KeyWord; } }
     internal IfcStackTerminalTypeEnum PredefinedType = IfcStackTerminalTypeEnum.NOTDEFINED;
 
-    internal StackTerminal() { }
-    internal StackTerminal(StackTerminal e) : base(e) { PredefinedType = e.PredefinedType; }
-    internal StackTerminal(IfcProduct container, IfcFlowTerminalType type, IfcRepresentationItem rep, IfcDistributionSystem system, List<int> genData) : base(container, type, rep, system, genData) { }
+    internal IfcStackTerminal() { }
+    internal IfcStackTerminal(IfcStackTerminal e) : base(e) { PredefinedType = e.PredefinedType; }
+    internal IfcStackTerminal(IfcProduct container, IfcFlowTerminalType type, IfcRepresentationItem rep, IfcDistributionSystem system, List<int> genData) : base(container, type, rep, system, genData) { }
 
-    internal static StackTerminal Parse(string strDef)
+    internal static IfcStackTerminal Parse(string strDef)
     {
-        StackTerminal e = new StackTerminal();
+        IfcStackTerminal e = new IfcStackTerminal();
         int ipos = 0;
         ReadDeviceFields(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return e;
     }
-    internal static void ReadDeviceFields(StackTerminal e, List<string> arrFields, ref int ipos)
+    internal static void ReadDeviceFields(IfcStackTerminal e, List<string> arrFields, ref int ipos)
     {
         IfcDistributionFlowElement.ReadFields(e, arrFields, ref ipos);
         if (UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
@@ -703,24 +703,24 @@ internal partial class DamperType : DistributionFlowElementType
     }
 }
 
-internal partial class ElectricApplianceType : IfcFlowTerminalType
+internal partial class IfcElectricApplianceType : IfcFlowTerminalType
 {
     internal static string ApplianceTypeKeyWord = "IFCELECTRICAPPLIANCETYPE";
     public override string KeyWord { get { return ApplianceTypeKeyWord; } }
     internal IfcElectricApplianceTypeEnum PredefinedType = IfcElectricApplianceTypeEnum.NOTDEFINED;
 
-    internal ElectricApplianceType() { }
-    internal ElectricApplianceType(ElectricApplianceType t) : base(t) { PredefinedType = t.PredefinedType; }
-    internal ElectricApplianceType(STPModelData m, string name, IfcElectricApplianceTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedType = type; }
+    internal IfcElectricApplianceType() { }
+    internal IfcElectricApplianceType(IfcElectricApplianceType t) : base(t) { PredefinedType = t.PredefinedType; }
+    internal IfcElectricApplianceType(STPModelData m, string name, IfcElectricApplianceTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedType = type; }
 
-    internal static ElectricApplianceType Parse(string strDef)
+    internal static IfcElectricApplianceType Parse(string strDef)
     {
-        ElectricApplianceType t = new ElectricApplianceType();
+        IfcElectricApplianceType t = new IfcElectricApplianceType();
         int ipos = 0;
         ReadTypeFields(t, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return t;
     }
-    internal static void ReadTypeFields(ElectricApplianceType t, List<string> arrFields, ref int ipos)
+    internal static void ReadTypeFields(IfcElectricApplianceType t, List<string> arrFields, ref int ipos)
     {
         IfcDistributionFlowElementType.parseFields(t, arrFields, ref ipos);
         t.PredefinedType = (IfcElectricApplianceTypeEnum)Enum.Parse(typeof(IfcElectricApplianceTypeEnum), arrFields[ipos++].Replace(".", ""));

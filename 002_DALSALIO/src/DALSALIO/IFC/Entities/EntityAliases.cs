@@ -11,15 +11,15 @@ internal partial class PumpDevice : Pump { }
 internal partial class FilterDevice : IfcFilter { }
 internal partial class FastenerElement : Fastener { }
 internal partial class MechanicalFastener : Fastener { }
-internal partial class PlaneClippedSolid : BooleanDifference { }
+internal partial class PlaneClippedSolid : IfcBooleanClippingResult { }
 internal partial class MedicalDevice : IfcMedicalDevice { }
-internal partial class MemberVariant : ProductVariant { }
+internal partial class MemberVariant : IfcMechanicalFastener { }
 internal partial class MemberVariantType : IfcMechanicalFastenerType { }
 internal partial class ProductVariantType : IfcMedicalDeviceType { }
-internal partial class SpecialProfileDef : CompositeProfileDef { }
+internal partial class SpecialProfileDef : IfcCompositeProfileDef { }
 internal partial class ShadingDeviceType : ShadingDeviceTypeMapping { }
-internal partial class ClippingPlane : HalfSpace { }
-internal partial class CartesianTransform2D : Axis2Placement2D
+internal partial class ClippingPlane : IfcHalfSpaceSolid { }
+internal partial class CartesianTransform2D : IfcCartesianTransformationOperator2D
 {
     internal CartesianTransform2D(STPModelData m, IfcDirection dir, IfcDirection nor, Point2d coo, double sc, List<int> genData)
         : base(m, dir, nor, coo, sc, genData) { }
@@ -35,9 +35,9 @@ internal partial class TendonAnchor : TendonAnchorType
 }
 
 /// <summary>
-/// The pipe segment type under the name the flow element code tests for; PipeSegmentType is it.
+/// The pipe segment type under the name the flow element code tests for; IfcPipeSegmentType is it.
 /// </summary>
-internal abstract partial class pw : CableCarrierSegmentTypeBase
+internal abstract partial class pw : IfcFlowSegmentType
 {
     protected pw() { }
     protected pw(pw p) : base(p) { }

@@ -27,13 +27,14 @@ namespace DALSALIO.IFC {
     internal IfcRelAggregates Decomposes { get { return AggregateRelation; } }
     internal List<IfcRelVoidsElement> voids = new List<IfcRelVoidsElement>();
     public List<IfcRelVoidsElement> HasOpenings { get { return voids; } }
+    internal List<IfcRelVoidsElement> IfcOpenings { get { return voids; } }
     internal List<IfcRelCoversBldgElements> mHasCoverings = new List<IfcRelCoversBldgElements>();
     public List<IfcRelCoversBldgElements> HasCoverings { get { return mHasCoverings; } }
     internal List<ElementMemberLink> ara = new List<ElementMemberLink>();
     internal List<ElementMemberLink> StructuralMemberLinks { get { return ara; } }
     internal List<PortLinkRecord> arj = new List<PortLinkRecord>();
-    internal List<ElementRelationBase> arh = new List<ElementRelationBase>();
-    internal List<ElementRelationBase> arc = new List<ElementRelationBase>();
+    internal List<IfcRelConnectsElements> arh = new List<IfcRelConnectsElements>();
+    internal List<IfcRelConnectsElements> arc = new List<IfcRelConnectsElements>();
     internal List<ElementContainment> arf = new List<ElementContainment>();
 
     public IfcMaterialSelect MaterialSelect {
@@ -81,14 +82,14 @@ namespace DALSALIO.IFC {
         solid = new IfcExtrudedAreaSolid(prof, Plane.WorldXY, dir.Length, genData);
       }
       else
-        solid = new FixedReferenceSweptAreaSolid(prof, IfcBoundedCurve.CreateWithTolerance(anr, c, tol, genData), orient, genData);
+        solid = new IfcFixedReferenceSweptAreaSolid(prof, IfcBoundedCurve.CreateWithTolerance(anr, c, tol, genData), orient, genData);
       new IfcProductDefinitionShape(Name, Description, body(solid, pln, clippings, genData), this, genData);
       IfcObjectPlacement op = Placement;
       if (op != null) {
         op.Products.Remove(this);
         op.Destruct(true);
       }
-      Placement = new LocalPlacement2(anr, pln, this, genData);
+      Placement = new IfcLocalPlacement(anr, pln, this, genData);
     }
 
     private void addTo(IfcProduct container) {
@@ -103,14 +104,14 @@ namespace DALSALIO.IFC {
       if (clippings == null || clippings.Count == 0)
         return new IfcShapeRepresentation(solid, genData);
       Transform trn = Transform.ChangeBasis(Plane.WorldXY, pln);
-      BooleanDifference d = null;
+      IfcBooleanClippingResult d = null;
       foreach (Plane cl in clippings) {
         Point3d p1 = cl.Origin, p2 = cl.Origin + cl.XAxis, p3 = cl.Origin + cl.YAxis;
         p1.Transform(trn);
         p2.Transform(trn);
         p3.Transform(trn);
-        HalfSpace h = new HalfSpace(anr, new Plane(p1, p2, p3), false, genData);
-        d = d == null ? new BooleanDifference(solid, h, genData) : new BooleanDifference(d, h, genData);
+        IfcHalfSpaceSolid h = new IfcHalfSpaceSolid(anr, new Plane(p1, p2, p3), false, genData);
+        d = d == null ? new IfcBooleanClippingResult(solid, h, genData) : new IfcBooleanClippingResult(d, h, genData);
       }
       return new IfcShapeRepresentation(d, genData);
     }

@@ -17,7 +17,6 @@ namespace DALSALIO.IFC
     public List<IfcProperty> HasProperties { get { return PropertyIndices.ConvertAll(i => anr.ahd[i] as IfcProperty); } }
     // Other names of the set's defines-by-properties relation and of linking a type to the set.
     internal IfcRelDefinesByProperties DefinesOccurrence { get { return DefinesByProperties; } }
-    internal IfcRelDefinesByProperties RelationaDefines { get { return DefinesByProperties; } }
     internal IfcRelDefinesByProperties IfcProperties { get { return DefinesByProperties; } }
     internal IfcRelDefinesByProperties pwv { get { return DefinesByProperties; } }
     internal void ctw(IfcTypeObject t) { AddTypeObject(t); }

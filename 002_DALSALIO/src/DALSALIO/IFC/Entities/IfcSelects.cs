@@ -9,14 +9,22 @@ namespace DALSALIO.IFC
   /// SELECT IfcSegmentIndexSelect: IfcLineIndex or IfcArcIndex; each writes itself by ToString.
   /// </summary>
   public interface IfcSegmentIndexSelect { }
+
+  /// <summary>
+  /// SELECT IfcPresentationStyleSelect: the presentation styles.
+  /// </summary>
+  public interface IfcPresentationStyleSelect : IfcInterface { }
 }
 
-/// <summary>
-/// An entity that the parametric relations refer to by its id.
-/// </summary>
-internal interface IIndexedEntity
+namespace DALSALIO.IFC
 {
-  int Index { get; }
+  /// <summary>
+  /// An entity that the parametric relations refer to by its id.
+  /// </summary>
+  internal interface IIfcParametricValueSelect
+  {
+    int Index { get; }
+  }
 }
 
 /// <summary>

@@ -12,8 +12,15 @@ namespace DALSALIO.IFC {
     public override string KeyWord { get { return TypeObjectKeyWord; } }
 
     internal string ApplicableOccurrenceValue = "$";
+    internal string ApplicableOccurrence { get { return ApplicableOccurrenceValue == "$" ? "" : ApplicableOccurrenceValue; } set { ApplicableOccurrenceValue = string.IsNullOrEmpty(value) ? "$" : value.Replace("'", ""); } }
     internal List<int> hasPropertySets = new List<int>();
     internal List<int> aso { get { return hasPropertySets; } }
+    // Setting the sets links each one to this type, as AddTypeObject does.
+    internal List<IfcPropertySetDefinition> HasPropertySets
+    {
+      get { return hasPropertySets.ConvertAll(i => anr.ahd[i] as IfcPropertySetDefinition); }
+      set { hasPropertySets.Clear(); if (value != null) foreach (IfcPropertySetDefinition p in value) if (p != null) p.AddTypeObject(this); }
+    }
     /// <summary>
     /// The one type relation of this type; Types is its other name.
     /// </summary>

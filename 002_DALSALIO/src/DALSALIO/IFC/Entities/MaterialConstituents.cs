@@ -30,7 +30,9 @@ namespace DALSALIO.IFC
       MaterialIndex = c.MaterialIndex; Fraction = c.Fraction;
     }
     internal IfcMaterialConstituent(string name, string description, IfcMaterial material, double fraction, string category)
-      : base(material.Model, new List<int>())
+      : this(name, description, material, fraction, category, new List<int>()) { }
+    internal IfcMaterialConstituent(string name, string description, IfcMaterial material, double fraction, string category, List<int> genData)
+      : base(material.Model, genData)
     {
       Name = name;
       if (!string.IsNullOrEmpty(description)) DescriptionValue = description.Replace("'", "");
@@ -89,7 +91,9 @@ namespace DALSALIO.IFC
     /// The model is taken from the first constituent, so the list must not be empty.
     /// </summary>
     internal IfcMaterialConstituentSet(string name, string description, List<IfcMaterialConstituent> constituents)
-      : base(constituents[0].Model, new List<int>())
+      : this(name, description, constituents, new List<int>()) { }
+    internal IfcMaterialConstituentSet(string name, string description, List<IfcMaterialConstituent> constituents, List<int> genData)
+      : base(constituents[0].Model, genData)
     {
       Name = name;
       if (!string.IsNullOrEmpty(description)) DescriptionValue = description.Replace("'", "");

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
 
+namespace DALSALIO.IFC
+{
 /// <summary>
 /// IfcActorRole: Role, UserDefinedRole, Description.
 /// </summary>
-internal partial class ActorRole : STPEntity
+internal partial class IfcActorRole : STPEntity
 {
     internal static string ActorRoleKeyWord = "IFCACTORROLE";
     public override string KeyWord { get { return ActorRoleKeyWord; } }
@@ -13,23 +15,23 @@ internal partial class ActorRole : STPEntity
     internal string UserDefinedRole = "$";
     internal string Description = "$";
 
-    internal ActorRole() { }
-    internal ActorRole(ActorRole r) : base(r)
+    internal IfcActorRole() { }
+    internal IfcActorRole(IfcActorRole r) : base(r)
     {
         Role = r.Role;
         UserDefinedRole = r.UserDefinedRole;
         Description = r.Description;
     }
-    internal ActorRole(STPModelData m, IfcRoleEnum role, string userDefinedRole, string description, List<int> genData) : base(m, genData)
+    internal IfcActorRole(STPModelData m, IfcRoleEnum role, string userDefinedRole, string description, List<int> genData) : base(m, genData)
     {
         Role = role;
         if (!string.IsNullOrEmpty(userDefinedRole)) UserDefinedRole = userDefinedRole.Replace("'", "");
         if (!string.IsNullOrEmpty(description)) Description = description.Replace("'", "");
     }
 
-    internal static ActorRole Parse(string strDef)
+    internal static IfcActorRole Parse(string strDef)
     {
-        ActorRole r = new ActorRole();
+        IfcActorRole r = new IfcActorRole();
         List<string> f = UtilityIFC.Options.SplitFields(strDef);
         r.Role = (IfcRoleEnum)Enum.Parse(typeof(IfcRoleEnum), f[0].Replace(".", ""));
         r.UserDefinedRole = f[1].Replace("'", "");
@@ -41,18 +43,19 @@ internal partial class ActorRole : STPEntity
         return "." + Role.ToString() + "." + (UserDefinedRole == "$" ? ",$" : ",'" + UserDefinedRole + "'") + (Description == "$" ? ",$" : ",'" + Description + "'");
     }
 }
+}
 
 /// <summary>
 /// IfcWorkControl: the control fields after the tag are kept as read; gxd gives the start time.
 /// </summary>
-internal abstract partial class ActorElement : TaggedIfcObject
+internal abstract partial class IfcWorkControl : IfcControl
 {
     internal List<string> ControlFields = new List<string>();
 
-    protected ActorElement() { }
-    protected ActorElement(ActorElement a) : base(a) { ControlFields = new List<string>(a.ControlFields); }
+    protected IfcWorkControl() { }
+    protected IfcWorkControl(IfcWorkControl a) : base(a) { ControlFields = new List<string>(a.ControlFields); }
 
-    protected static void ReadControlFields(ActorElement a, List<string> arrFields, ref int ipos)
+    protected static void ReadControlFields(IfcWorkControl a, List<string> arrFields, ref int ipos)
     {
         ParseTagFields(a, arrFields, ref ipos);
         while (ipos < arrFields.Count)
@@ -77,49 +80,55 @@ internal abstract partial class ActorElement : TaggedIfcObject
     }
 }
 
-internal partial class WorkPlan : ActorElement
+namespace DALSALIO.IFC
+{
+internal partial class IfcWorkPlan : IfcWorkControl
 {
     internal static string WorkPlanKeyWord = "IFCWORKPLAN";
     public override string KeyWord { get { return WorkPlanKeyWord; } }
-    internal WorkPlan() { }
-    internal static WorkPlan Parse(string strDef)
+    internal IfcWorkPlan() { }
+    internal static IfcWorkPlan Parse(string strDef)
     {
-        WorkPlan w = new WorkPlan();
+        IfcWorkPlan w = new IfcWorkPlan();
         int ipos = 0;
         ReadControlFields(w, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return w;
     }
 }
+}
 
-internal partial class WorkSchedule : ActorElement
+namespace DALSALIO.IFC
+{
+internal partial class IfcWorkSchedule : IfcWorkControl
 {
     internal static string WorkScheduleKeyWord = "IFCWORKSCHEDULE";
     public override string KeyWord { get { return WorkScheduleKeyWord; } }
-    internal WorkSchedule() { }
-    internal static WorkSchedule Parse(string strDef)
+    internal IfcWorkSchedule() { }
+    internal static IfcWorkSchedule Parse(string strDef)
     {
-        WorkSchedule w = new WorkSchedule();
+        IfcWorkSchedule w = new IfcWorkSchedule();
         int ipos = 0;
         ReadControlFields(w, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return w;
     }
+}
 }
 
 /// <summary>
 /// IfcTask: the task fields after the process fields are kept as read.
 /// </summary>
-internal partial class ParentProcess : Process2
+internal partial class IfcTask : IfcProcess
 {
     internal static string ProcessKeyWord = "IFCTASK";
     public override string KeyWord { get { return ProcessKeyWord; } }
     internal List<string> TaskFields = new List<string>();
 
-    internal ParentProcess() { }
-    internal ParentProcess(ParentProcess p) : base(p) { TaskFields = new List<string>(p.TaskFields); }
+    internal IfcTask() { }
+    internal IfcTask(IfcTask p) : base(p) { TaskFields = new List<string>(p.TaskFields); }
 
-    internal static ParentProcess Parse(string strDef)
+    internal static IfcTask Parse(string strDef)
     {
-        ParentProcess p = new ParentProcess();
+        IfcTask p = new IfcTask();
         int ipos = 0;
         List<string> f = UtilityIFC.Options.SplitFields(strDef);
         ParseFields(p, f, ref ipos);
@@ -133,16 +142,12 @@ internal partial class ParentProcess : Process2
     }
 }
 
-internal partial class TaskTime : ProductObject
-{
-    internal static string TaskTimeKeyWord { get { return TaskTimeKeyword; } }
-}
 
 /// <summary>
 /// IfcRelSequence: RelatingProcess, RelatedProcess, TimeLag, SequenceType,
 /// UserDefinedSequenceType. fpl gives the relating process, fpi the type and fpn the lag.
 /// </summary>
-internal partial class SequenceRelationship : IfcRelConnects
+internal partial class IfcRelSequence : IfcRelConnects
 {
     internal static string SequenceKeyWord = "IFCRELSEQUENCE";
     public override string KeyWord { get { return SequenceKeyWord; } }
@@ -152,8 +157,8 @@ internal partial class SequenceRelationship : IfcRelConnects
     internal IfcSequenceEnum fpi = IfcSequenceEnum.NOTDEFINED;
     internal string UserDefinedSequenceType = "$";
 
-    internal SequenceRelationship() { }
-    internal SequenceRelationship(SequenceRelationship r) : base(r)
+    internal IfcRelSequence() { }
+    internal IfcRelSequence(IfcRelSequence r) : base(r)
     {
         RelatingProcessIndex = r.RelatingProcessIndex;
         RelatedProcessIndex = r.RelatedProcessIndex;
@@ -162,7 +167,7 @@ internal partial class SequenceRelationship : IfcRelConnects
         UserDefinedSequenceType = r.UserDefinedSequenceType;
     }
 
-    internal Process2 fpl() { return anr.ahd[RelatingProcessIndex] as Process2; }
+    internal IfcProcess fpl() { return anr.ahd[RelatingProcessIndex] as IfcProcess; }
     /// <summary>
     /// A lag written as a number of seconds (IFC2x3); a lag entity or none gives zero.
     /// </summary>
@@ -172,9 +177,9 @@ internal partial class SequenceRelationship : IfcRelConnects
         return double.TryParse(TimeLag, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s) ? TimeSpan.FromSeconds(s) : TimeSpan.Zero;
     }
 
-    internal static SequenceRelationship Parse(string strDef)
+    internal static IfcRelSequence Parse(string strDef)
     {
-        SequenceRelationship r = new SequenceRelationship();
+        IfcRelSequence r = new IfcRelSequence();
         int ipos = 0;
         List<string> f = UtilityIFC.Options.SplitFields(strDef);
         parseFields(r, f, ref ipos);
@@ -193,8 +198,8 @@ internal partial class SequenceRelationship : IfcRelConnects
     }
     internal override void LinkToElements()
     {
-        Process2 a = fpl();
-        Process2 b = anr.ahd[RelatedProcessIndex] as Process2;
+        IfcProcess a = fpl();
+        IfcProcess b = anr.ahd[RelatedProcessIndex] as IfcProcess;
         if (a != null && !a.Successors.Contains(this)) a.Successors.Add(this);
         if (b != null && !b.Predecessors.Contains(this)) b.Predecessors.Add(this);
     }
@@ -235,7 +240,7 @@ internal partial class ProcessAssignment : IfcRelAssigns
     }
     internal override void RegisterReferences()
     {
-        Process2 p = anr.ahd[RelatingProcessIndex] as Process2;
+        IfcProcess p = anr.ahd[RelatingProcessIndex] as IfcProcess;
         if (p != null && !p.Assignments3.Contains(this))
             p.Assignments3.Add(this);
         base.RegisterReferences();
@@ -388,28 +393,28 @@ internal abstract partial class PointEntity : StepEntity2
     }
 }
 
-internal partial class CurveLoadRecord : PointEntity
+internal partial class IfcStructuralLoadLinearForce : PointEntity
 {
     internal static string CurveLoadKeyWord = "IFCSTRUCTURALLOADLINEARFORCE";
     public override string KeyWord { get { return CurveLoadKeyWord; } }
-    internal CurveLoadRecord() : base(6) { }
-    internal static CurveLoadRecord Parse(string strDef)
+    internal IfcStructuralLoadLinearForce() : base(6) { }
+    internal static IfcStructuralLoadLinearForce Parse(string strDef)
     {
-        CurveLoadRecord e = new CurveLoadRecord();
+        IfcStructuralLoadLinearForce e = new IfcStructuralLoadLinearForce();
         int ipos = 0;
         ReadComponents(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return e;
     }
 }
 
-internal partial class BoundedPlacement : PointEntity
+internal partial class IfcStructuralLoadPlanarForce : PointEntity
 {
     internal static string BoundedPlacementKeyWord = "IFCSTRUCTURALLOADPLANARFORCE";
     public override string KeyWord { get { return BoundedPlacementKeyWord; } }
-    internal BoundedPlacement() : base(3) { }
-    internal static BoundedPlacement Parse(string strDef)
+    internal IfcStructuralLoadPlanarForce() : base(3) { }
+    internal static IfcStructuralLoadPlanarForce Parse(string strDef)
     {
-        BoundedPlacement e = new BoundedPlacement();
+        IfcStructuralLoadPlanarForce e = new IfcStructuralLoadPlanarForce();
         int ipos = 0;
         ReadComponents(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return e;

@@ -13,12 +13,15 @@ internal partial class ApplicationEntity : RawStepEntity
     internal static ApplicationEntity Parse(string strDef) { return ParseRaw<ApplicationEntity>(strDef); }
 }
 
-internal partial class ClassificationEntity : RawStepEntity
+namespace DALSALIO.IFC
+{
+internal partial class IfcClassification : RawStepEntity
 {
     internal static string ClassificationKeyWord = "IFCCLASSIFICATION";
     public override string KeyWord { get { return ClassificationKeyWord; } }
-    public ClassificationEntity() { }
-    internal static ClassificationEntity Parse(string strDef) { return ParseRaw<ClassificationEntity>(strDef); }
+    public IfcClassification() { }
+    internal static IfcClassification Parse(string strDef) { return ParseRaw<IfcClassification>(strDef); }
+}
 }
 
 internal partial class ClassificationReferenceEntity : RawStepEntity
@@ -85,12 +88,12 @@ internal partial class MaterialClassification : RawStepEntity
     internal static MaterialClassification Parse(string strDef) { return ParseRaw<MaterialClassification>(strDef); }
 }
 
-internal partial class MaterialPropertiesEntity : RawStepEntity
+internal partial class IfcMaterialProperties : RawStepEntity
 {
     internal static string PropertiesKeyWord = "IFCMATERIALPROPERTIES";
     public override string KeyWord { get { return PropertiesKeyWord; } }
-    public MaterialPropertiesEntity() { }
-    internal static MaterialPropertiesEntity Parse(string strDef) { return ParseRaw<MaterialPropertiesEntity>(strDef); }
+    public IfcMaterialProperties() { }
+    internal static IfcMaterialProperties Parse(string strDef) { return ParseRaw<IfcMaterialProperties>(strDef); }
 }
 
 internal partial class IfcMaterialProfileWithOffsets : RawStepEntity
@@ -109,13 +112,6 @@ internal partial class ProjectionElement : RawStepEntity
     internal static ProjectionElement Parse(string strDef) { return ParseRaw<ProjectionElement>(strDef); }
 }
 
-internal partial class PropertyBoundedValue : RawStepEntity
-{
-    internal static string BoundedValueKeyWord = "IFCPROPERTYBOUNDEDVALUE";
-    public override string KeyWord { get { return BoundedValueKeyWord; } }
-    public PropertyBoundedValue() { }
-    internal static PropertyBoundedValue Parse(string strDef) { return ParseRaw<PropertyBoundedValue>(strDef); }
-}
 
 internal partial class PropertyDependency : RawStepEntity
 {
@@ -197,12 +193,15 @@ internal partial class RectangularPyramid : RawStepEntity
     internal static RectangularPyramid Parse(string strDef) { return ParseRaw<RectangularPyramid>(strDef); }
 }
 
-internal partial class EntityReference : RawStepEntity
+namespace DALSALIO.IFC
+{
+internal partial class IfcRecurrencePattern : RawStepEntity
 {
     internal static string ReferenceKeyWord = "IFCRECURRENCEPATTERN";
     public override string KeyWord { get { return ReferenceKeyWord; } }
-    public EntityReference() { }
-    internal static EntityReference Parse(string strDef) { return ParseRaw<EntityReference>(strDef); }
+    public IfcRecurrencePattern() { }
+    internal static IfcRecurrencePattern Parse(string strDef) { return ParseRaw<IfcRecurrencePattern>(strDef); }
+}
 }
 
 internal partial class SystemFurnitureElement : RawStepEntity
@@ -213,18 +212,11 @@ internal partial class SystemFurnitureElement : RawStepEntity
     internal static SystemFurnitureElement Parse(string strDef) { return ParseRaw<SystemFurnitureElement>(strDef); }
 }
 
-internal partial class SystemFurnitureElementType : RawStepEntity
+internal partial class IfcSystemFurnitureElementType : RawStepEntity
 {
     internal static string SystemFurnitureTypeKeyWord = "IFCSYSTEMFURNITUREELEMENTTYPE";
     public override string KeyWord { get { return SystemFurnitureTypeKeyWord; } }
-    public SystemFurnitureElementType() { }
-    internal static SystemFurnitureElementType Parse(string strDef) { return ParseRaw<SystemFurnitureElementType>(strDef); }
+    public IfcSystemFurnitureElementType() { }
+    internal static IfcSystemFurnitureElementType Parse(string strDef) { return ParseRaw<IfcSystemFurnitureElementType>(strDef); }
 }
 
-internal partial class WorkCalendar : RawStepEntity
-{
-    internal static string WorkCalendarKeyWord = "IFCWORKCALENDAR";
-    public override string KeyWord { get { return WorkCalendarKeyWord; } }
-    public WorkCalendar() { }
-    internal static WorkCalendar Parse(string strDef) { return ParseRaw<WorkCalendar>(strDef); }
-}

@@ -13,6 +13,7 @@ namespace DALSALIO.IFC
 
     protected RawStepEntity() : base() { }
     protected RawStepEntity(RawStepEntity e) : base(e) { Fields = new List<string>(e.Fields); }
+    protected RawStepEntity(STPModelData m, List<int> genData) : base(m, genData) { }
 
     protected static T ParseRaw<T>(string strDef) where T : RawStepEntity, new()
     {
