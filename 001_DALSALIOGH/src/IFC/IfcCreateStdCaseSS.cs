@@ -111,7 +111,7 @@ namespace DALSALIO.GH.IFC
                     // The brep overload takes the model absolute tolerance explicitly; the curve
                     // overload below does not.
                     IfcSlabStandardCase ifcIfcSS = new IfcSlabStandardCase
-                           (ifcHost.Value, ifcST.Value, slabBrep, h0.Value, isGn.Value, adjPlnsUnref,
+                           ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, slabBrep, h0.Value, isGn.Value, adjPlnsUnref,
                                RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, runtimeMsgCodes)
                     {
                         GlobalId = ip.Value.czd,
@@ -143,7 +143,7 @@ namespace DALSALIO.GH.IFC
                     }
 
                     IfcSlabStandardCase ifcIfcSS = new IfcSlabStandardCase
-                        (ifcHost.Value, ifcST.Value, srfCrv, h0.Value, isGn.Value, adjPlnsUnref, runtimeMsgCodes)
+                        ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, srfCrv, h0.Value, isGn.Value, adjPlnsUnref, runtimeMsgCodes)
                     {
                         GlobalId = ip.Value.czd,
                         Name = ip.Value.cze,
@@ -554,12 +554,12 @@ namespace DALSALIO.GH.IFC
                     // Vector3d.Unset is passed for the direction argument on both brep and curve
                     // paths.
                     plt = isCrtPt ? new IfcPlateStandardCase
-                        (ifcHost.Value, ifcPT.Value as IfcPlateType, b,
+                        ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
                         h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
                         scaling, runtimeMsgCodes)
                     { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj }
                     : new IfcPlate
-                        (ifcHost.Value, ifcPT.Value as IfcPlateType, b,
+                        ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
                         adjPlns, scaling, runtimeMsgCodes)
                     { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, Tag = ip.Value.czj, ObjectType = ip.Value.czi };
 
@@ -581,12 +581,12 @@ namespace DALSALIO.GH.IFC
                     if (crv.IsClosed)
                     {
                         plt = isCrtPt ? new IfcPlateStandardCase
-                            (ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
+                            ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
                             h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
                             scaling, runtimeMsgCodes)
                         { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj }
                         : new IfcPlate
-                            (ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
+                            ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
                             adjPlns, scaling, runtimeMsgCodes)
                         { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj };
 

@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
 			if (DA.GetData(0, ref nodeCondition))
 				appliedCondition = (IfcBoundaryNodeCondition)nodeCondition.Value;
 
-			uc additionalConditions = null;
+			StepStringEntity additionalConditions = null;
 			GH_Number supportedLength = new GH_Number(0.0);
 			DA.GetData(2, ref supportedLength);
 

@@ -87,8 +87,8 @@ namespace DALSALIO.GH.IFC
                                 // and a project without relations throws, which ends up in the
                                 // catch.
                                 IfcRelAggregates rel = ((IfcObjectDefinition)proj.Value).Aggregates[0];
-                                rel.RelatedObjects.Clear();
-                                rel.RelatedObjects.Add(building);
+                                rel.RelatedObjectIds.Clear();
+                                rel.RelatedObjectIds.Add(building.id);
                             }
                             else
                             {

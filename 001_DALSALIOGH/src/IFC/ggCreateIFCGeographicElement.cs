@@ -96,10 +96,10 @@ namespace DALSALIO.GH.IFC
 			DALSALIO.IFC.IfcGeographicElement ifcBuildingElement;
 			// IFC2X3 has no geographic element entity, so a proxy is built and the chosen type is
 			// dropped from the output.
-			if (prireVikProject.SchemaVersion == "IFC2X3") {
+			if (StepFileBits.IfcSchemaVersion == DALSALIO.IFC.Schema.IFC2X3) {
 				var ifcBuildingElement_2x3 = new DALSALIO.IFC.IfcBuildingElementProxy (
-					                         ifcProduct.Value, 
-						                     ifcRepresentationItem.Value, 
+					                         (DALSALIO.IFC.IfcProduct)ifcProduct.Value, 
+						                     (DALSALIO.IFC.IfcRepresentationItem)ifcRepresentationItem.Value, 
 						                     styleIds
 					                     ) { GlobalId = ifcElemParams.Value.GlobalId, 
 					Name = ifcElemParams.Value.Name, 
@@ -120,15 +120,15 @@ namespace DALSALIO.GH.IFC
 			else
 			{
 			ifcBuildingElement = new DALSALIO.IFC.IfcGeographicElement (
-				ifcProduct.Value, 
-				ifcRepresentationItem.Value, 
+				(DALSALIO.IFC.IfcProduct)ifcProduct.Value, 
+				(DALSALIO.IFC.IfcRepresentationItem)ifcRepresentationItem.Value, 
 				styleIds
 				){ GlobalId = ifcElemParams.Value.GlobalId, 
 				Name = ifcElemParams.Value.Name, 
 				Description = ifcElemParams.Value.Description, 
 				Tag = ifcElemParams.Value.Tag, 
 				ObjectType = ifcElemParams.Value.ObjectType,
-				PredefinedType = etype
+				GeographicKind = etype
 			}; }
 
 			if (ifcBuildingElement == null)

@@ -116,9 +116,9 @@ namespace DALSALIO.GH.IFC
         catch (Exception) { };
       DA.GetData(12, ref userDefinedType);
 
-      List<IfcAxisPlacement> IfcUAxes = new List<IfcAxisPlacement>(ghUAxes.Count);
-      List<IfcAxisPlacement> IfcVAxes = new List<IfcAxisPlacement>(ghVAxes.Count);
-      List<IfcAxisPlacement> IfcWAxes = new List<IfcAxisPlacement>(ghWAxes.Count);
+      List<IfcGridAxis> IfcUAxes = new List<IfcGridAxis>(ghUAxes.Count);
+      List<IfcGridAxis> IfcVAxes = new List<IfcGridAxis>(ghVAxes.Count);
+      List<IfcGridAxis> IfcWAxes = new List<IfcGridAxis>(ghWAxes.Count);
       List<int> allentities = new List<int>();
       // Untagged U axes get letters in order; tagged ones keep their own label and do not advance
       // the letter.
@@ -134,7 +134,7 @@ namespace DALSALIO.GH.IFC
         // parameter.
         Curve temp = ghUAxes[i].Value.DuplicateCurve();
         temp.Transform(trans);
-        IfcUAxes.Add(new IfcAxisPlacement(m_file, (i < tagAxes.Count) ? tagAxes[i] : (identA++).ToString(),
+        IfcUAxes.Add(new IfcGridAxis(m_file, (i < tagAxes.Count) ? tagAxes[i] : (identA++).ToString(),
            (IfcCurve)IfcBoundedCurve.Create(m_file, temp, tol, allentities), true, allentities));
         if (identA == 'I' || identA == 'O') identA++;
 
@@ -146,7 +146,7 @@ namespace DALSALIO.GH.IFC
       {
         Curve temp = ghVAxes[i].Value.DuplicateCurve();
         temp.Transform(trans);
-        IfcVAxes.Add(new IfcAxisPlacement(m_file, (i < tagBxes.Count) ? tagBxes[i] : (intV++).ToString(),
+        IfcVAxes.Add(new IfcGridAxis(m_file, (i < tagBxes.Count) ? tagBxes[i] : (intV++).ToString(),
             (IfcCurve)IfcBoundedCurve.Create(m_file, temp, tol, allentities), true, allentities));
 
       }
@@ -154,7 +154,7 @@ namespace DALSALIO.GH.IFC
       {
         Curve temp = ghWAxes[i].Value.DuplicateCurve();
         temp.Transform(trans);
-        IfcWAxes.Add(new IfcAxisPlacement(m_file, tagCxes[i],
+        IfcWAxes.Add(new IfcGridAxis(m_file, tagCxes[i],
             (IfcCurve)IfcBoundedCurve.Create(m_file, temp, tol, allentities), true, allentities));
 
       }

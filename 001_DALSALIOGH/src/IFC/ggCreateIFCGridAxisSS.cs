@@ -58,7 +58,7 @@ namespace DALSALIO.GH.IFC
       Curve curve = AxisCurve.Value.DuplicateCurve();
       // Curve conversion uses the active document absolute tolerance, so results depend on the
       // open model units.
-      var iR = new IfcAxisPlacement(m_file, Tag.Value, (IfcCurve)IfcBoundedCurve.Create(m_file, curve, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, allentities), SameSense.Value, allentities);
+      var iR = new IfcGridAxis(m_file, Tag.Value, (IfcCurve)IfcBoundedCurve.Create(m_file, curve, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, allentities), SameSense.Value, allentities);
       var IfcGridAxis = new GH_IFCGridAxis(iR);
 
       DA.SetData(0, IfcGridAxis);

@@ -66,14 +66,14 @@ namespace DALSALIO.GH.IFC
         parent = gch.Value as IfcBuildingStorey;//継承データ
       List<int> allentities = new List<int>();
 
-      List<IfcAxisPlacement> IfcUAxes = new List<IfcAxisPlacement>(UAxes.Count);
-      List<IfcAxisPlacement> IfcVAxes = new List<IfcAxisPlacement>(VAxes.Count);
-      List<IfcAxisPlacement> IfcWAxes = new List<IfcAxisPlacement>(WAxes.Count);
+      List<IfcGridAxis> IfcUAxes = new List<IfcGridAxis>(UAxes.Count);
+      List<IfcGridAxis> IfcVAxes = new List<IfcGridAxis>(VAxes.Count);
+      List<IfcGridAxis> IfcWAxes = new List<IfcGridAxis>(WAxes.Count);
       int u;
       // Axis placements are passed on unchanged, so one axis object can end up in several grids.
-      for (u = 0; u < UAxes.Count; u++) IfcUAxes.Add(UAxes[u].Value);
-      for (u = 0; u < VAxes.Count; u++) IfcVAxes.Add(VAxes[u].Value);
-      for (u = 0; u < WAxes.Count; u++) IfcWAxes.Add(WAxes[u].Value);
+      for (u = 0; u < UAxes.Count; u++) IfcUAxes.Add((IfcGridAxis)UAxes[u].Value);
+      for (u = 0; u < VAxes.Count; u++) IfcVAxes.Add((IfcGridAxis)VAxes[u].Value);
+      for (u = 0; u < WAxes.Count; u++) IfcWAxes.Add((IfcGridAxis)WAxes[u].Value);
 
       // The placement is null here, and the ObjectPlacement text is used only as the grid Name.
       IfcGrid iG = new IfcGrid(parent, null, IfcUAxes, IfcVAxes, IfcWAxes, allentities)

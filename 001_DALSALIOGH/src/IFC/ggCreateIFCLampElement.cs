@@ -73,8 +73,8 @@ namespace DALSALIO.GH.IFC
                     // setData.
                     List<int> iMemError = new List<int>();
 
-                    IfcLamp m_PureLamp = new IfcLamp(m_PlaceRelTo.Value, null,
-                        m_RepItemShape.Value, iMemError)
+                    IfcLamp m_PureLamp = new IfcLamp((IfcProduct)m_PlaceRelTo.Value, null,
+                        (IfcRepresentationItem)m_RepItemShape.Value, null, iMemError)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,

@@ -72,8 +72,8 @@ namespace DALSALIO.GH.IFC
                     // Receives error codes produced while the element is built.
                     List<int> iMemError = new List<int>();
 
-                    IfcLightFixture m_LightFixture = new IfcLightFixture(m_PlaceRelTo.Value, null,
-                        m_RepItemShape.Value, null, iMemError)
+                    IfcLightFixture m_LightFixture = new IfcLightFixture((IfcProduct)m_PlaceRelTo.Value, null,
+                        (IfcRepresentationItem)m_RepItemShape.Value, null, iMemError)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,

@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
                     GH_IFCMaterial m_ObMaterial = null;
                     IfcMaterial m_Material = null;
                     // The material stays null when no material is connected.
-                    if (DA.GetData(2, ref m_ObMaterial)) m_Material = m_ObMaterial.Value;
+                    if (DA.GetData(2, ref m_ObMaterial)) m_Material = (IfcMaterial)m_ObMaterial.Value;
 
 
                     string m_GUID = "";
@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
                             ElementType = m_ElementId,
 
                             MaterialSelect = m_Material,
-                            RepresentationMaps = new List<IfcRepresentationMap> { m_ShapeRepMap.Value },
+                            RepresentationMaps = new List<IfcRepresentationMap> { (IfcRepresentationMap)m_ShapeRepMap.Value },
                         };
 
                         GH_IFCTypeProduct m_Goo = new GH_IFCTypeProduct(m_LightFixtureType);

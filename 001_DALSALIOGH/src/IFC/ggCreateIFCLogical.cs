@@ -49,8 +49,8 @@ namespace DALSALIO.GH.IFC
 			GH_IFCLogical logical_IN = null ;
 			if (DA.GetData(0, ref logical_IN))
 			{
-				IfcLogical IfcLogical = new IfcLogical(logical_IN.Value);
-				DA.SetData(0, new GH_IFCSimpleValue(IfcLogical));
+				IfcLogical ifcLogical = new IfcLogical(logical_IN.Value);
+				DA.SetData(0, new GH_IFCSimpleValue(ifcLogical));
 			}
 		}
 

@@ -42,7 +42,7 @@ namespace DALSALIO.GH.IFC
                 List<int> warnings = new List<int>();
 				loc.Origin = loc.Origin;
 				// The plane is turned into a relative placement that serves as the mapping target.
-				IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap,new IfcRelativePlacement(ModelFactory.Instance,loc,warnings),warnings);
+				IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap,new IfcCartesianTransformationOperator3D(ModelFactory.Instance,loc,warnings),warnings);
                 GH_IFCRepresentationItem gri = new GH_IFCRepresentationItem(mapped);
                 setData(warnings);
                 DA.SetData(0, gri);

@@ -91,7 +91,7 @@ namespace DALSALIO.GH.IFC
             ele.ObjectType = param.Value.objectType;
             ele.Tag = param.Value.tag;
 
-            var ghIfcEle = GH_IFCElement.create(ele);
+            var ghIfcEle = GH_IFCElement._create(ele);
 
             // Passes the ids collected in rel during generation to the base component's setData.
             setData(rel);

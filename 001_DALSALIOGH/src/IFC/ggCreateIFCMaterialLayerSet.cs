@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
                     DA.SetData(0, gh_s);
                     // TotalThickness comes from the set itself, for example layers of 0.1 and 0.2
                     // give 0.3 if it is their sum.
-                    DA.SetData(1, s.TotalThickness);
+                    DA.SetData(1, s.Thickness);
                 }
             }
             catch (Exception exc)

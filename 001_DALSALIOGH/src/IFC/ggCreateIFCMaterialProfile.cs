@@ -152,7 +152,7 @@ namespace DALSALIO.GH.IFC
                                     }
                                     // localPlane is overwritten by the out parameter, and the
                                     // value returned is not read afterwards.
-                                    ifcProfile = IfcArbitraryClosedProfileDef.emp(IFCGGLib.KpL, name, brep, tolerance,
+                                    ifcProfile = IfcArbitraryClosedProfileDef.CreateFromBrep(IFCGGLib.KpL, name, brep, tolerance,
                                       Vector3d.ZAxis, exIds, out localPlane);
                                 }
                                 else

@@ -135,7 +135,7 @@ namespace DALSALIO.GH.IFC
                     // The material stays null when the MaterialSelect input has no data.
                     if (DA.GetData(3, ref gH_IFCMaterial))
                     {
-                        mat = gH_IFCMaterial.Value;
+                        mat = (IfcMaterialSelect)gH_IFCMaterial.Value;
                     }
 
                     List<int> idLst = new List<int>();
@@ -163,7 +163,7 @@ namespace DALSALIO.GH.IFC
 
 
                         // The layer set built here is not stored or assigned to anything.
-                        new DALSALIO.IFC.IfcMaterialLayerSet(gHLayer.Value, sName, sDesciption, idLst);
+                        new DALSALIO.IFC.IfcMaterialLayerSet((IfcMaterialLayer)gHLayer.Value, sName, sDesciption, idLst);
 
                     }
 
@@ -177,7 +177,7 @@ namespace DALSALIO.GH.IFC
 
 
                     IfcMechanicalFastenerType ifcIns = new IfcMechanicalFastenerType(
-                      DALSALIO.DALSALIORhino.GGRhino.sBase,
+                      GHConstants.ifcModel,
 
                        sName,
                        ((GH_Number)gH_NominalWidth).Value,                          

@@ -112,7 +112,7 @@ namespace DALSALIO.GH.IFC
                 if (inCurve.IsLinear(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
                     Line line = new Line(inCurve.PointAtStart, inCurve.PointAtEnd);
-                    IfcMemberStandardCase ifc = new IfcMemberStandardCase(inProduct.Value, inIfcType.Value, line, v.Value, cpr.Value, outAxis, outIndexList)
+                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, line, v.Value, cpr.Value, outAxis, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -129,7 +129,7 @@ namespace DALSALIO.GH.IFC
                 }
                 else if (inCurve.TryGetArc(out Arc arc, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
-                    IfcMemberStandardCase ifc = new IfcMemberStandardCase(inProduct.Value, inIfcType.Value, arc, v.Value, cpr.Value, outAxis, outIndexList)
+                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, arc, v.Value, cpr.Value, outAxis, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -148,7 +148,7 @@ namespace DALSALIO.GH.IFC
                 else
                 {
                     // Only the free-form branch passes the document tolerance to the constructor.
-                    IfcMember ifc = new IfcMember(inProduct.Value, inIfcType.Value, inCurve, v.Value, cpr.Value, outAxis, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, outIndexList)
+                    IfcMember ifc = new IfcMember((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, inCurve, v.Value, cpr.Value, outAxis, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,

@@ -75,11 +75,11 @@ namespace DALSALIO.GH.IFC
 			DALSALIO.IFC.IfcMaterialProfile ifcMaterialProfile = data.Value as DALSALIO.IFC.IfcMaterialProfile;
 			if (ifcMaterialProfile != null)
 			{
-				// When pyl is set and aba.hwn.adq is non-zero, the profile is rebuilt from its own
+				// When ProfileSet is set and aba.hwn.adq is non-zero, the profile is rebuilt from its own
 				// fields, so the member type does not receive the incoming instance.
-				if (ifcMaterialProfile.pyl != null && (int)aba.hwn.adq != 0)
+				if (ifcMaterialProfile.ProfileSet != null && (int)aba.hwn.adq != 0)
 				{
-					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.aih, ifcMaterialProfile.duu, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.duy, ifcMaterialProfile.duz);
+					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 				}
 				// All three branches set the same identifier, description, tag and pqw; a change
 				// to one branch should be applied to the others.

@@ -72,8 +72,8 @@ namespace DALSALIO.GH.IFC
                     // Collects error codes raised by the element constructor.
                     List<int> iMemError = new List<int>();
 
-                    IfcOutlet m_Outlet = new IfcOutlet(m_PlaceRelTo.Value, null,
-                        m_RepItemShape.Value, iMemError)
+                    IfcOutlet m_Outlet = new IfcOutlet((IfcProduct)m_PlaceRelTo.Value, null,
+                        (IfcRepresentationItem)m_RepItemShape.Value, iMemError)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,

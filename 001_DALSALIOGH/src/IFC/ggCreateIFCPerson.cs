@@ -73,13 +73,13 @@ namespace DALSALIO.GH.IFC
             var requiredClasses = new List<int>();
             // The constructor takes only id, family and given name; the list-valued fields are
             // assigned afterwards.
-            var person = new IFCPerson(YSys.aDatabase, keyCID, valFamilyName, valGivenName, requiredClasses);
-            person.pAllPrefix = listPrefix;
-            person.pAllMiddleNames = listMiddleNames;
-            person.pAllSuffix = listSuffix;
+            var person = new IfcPerson(YSys.aDatabase, keyCID, valFamilyName, valGivenName, requiredClasses);
+            person.PrefixTitles = listPrefix;
+            person.MiddleNames = listMiddleNames;
+            person.SuffixTitles = listSuffix;
             // Each incoming role wrapper is unwrapped; a list item that is not an actor role makes
             // GetDataList skip or fail that item.
-            person.pAllRole = listLabel.ConvertAll(role => role.Value);
+            person.Roles = listLabel.ConvertAll(role => (IfcActorRole)role.Value);
 
             // Called after the person is built so the classes it added to requiredClasses are
             // reported.

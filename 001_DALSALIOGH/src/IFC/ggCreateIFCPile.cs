@@ -81,19 +81,19 @@ namespace DALSALIO.GH.IFC
                 // The IfcPile constructor fills this list with the IDs it assigns; setData then
                 // receives the same list.
                 List<int> IDs = new List<int>();
-                IfcPile ifcPile = new IfcPile(ifcContainer.Value, ifcRepresentation.Value, IDs)
+                IfcPile ifcPile = new IfcPile((IfcProduct)ifcContainer.Value, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     Guid = getGuid(""),
                     Name = ifcObjetType.Value,
                     PredefinedType = ifcPileTypeEnum.Value,
-                    ConstructionType = ifcPileConstruction.Value
+                    constructionType = ifcPileConstruction.Value
 
                 };
 
                 var se = new GH_IFCBuildingElement(ifcPile);
                 // The pile is registered with its container before it is output, so the container
                 // lists it as a child.
-                ifcContainer.Add(se);
+                ifcContainer.AddElm(se);
 
                 setData(IDs);
                 DA.SetData(0, se);

@@ -77,9 +77,9 @@ namespace DALSALIO.GH.IFC
 					DALSALIO.IFC.IfcMaterialProfile ifcMaterialProfile = gH_IFCMaterialProfile.Value as DALSALIO.IFC.IfcMaterialProfile;
 					// As in the member type component, a profile with pyl set is rebuilt from its
 					// fields when aba.hwn.adq is non-zero.
-					if (ifcMaterialProfile.pyl != null && (int)aba.hwn.adq != 0)
+					if (ifcMaterialProfile.ProfileSet != null && (int)aba.hwn.adq != 0)
 					{
-						ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.aih, ifcMaterialProfile.duu, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.duy, ifcMaterialProfile.duz);
+						ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 					}
 					// A single profile is wrapped in a new profile set named from input 3 and
 					// described from input 4; a given set keeps its own name and description.

@@ -58,7 +58,7 @@ namespace DALSALIO.GH.IFC
             IfcMaterial EntityMat = null;
             if ((DA.GetData(2, ref ghmat)))
             {
-                EntityMat = ghmat.Value;
+                EntityMat = (IfcMaterial)ghmat.Value;
             }
 
             string GH_Name = "";

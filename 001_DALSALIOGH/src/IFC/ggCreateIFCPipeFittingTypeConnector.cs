@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC
             // With no material connected, EntityMat stays null and the type carries no material.
             if ((DA.GetData(0, ref ghmat)))
             {
-                EntityMat = ghmat.Value;
+                EntityMat = (IfcMaterial)ghmat.Value;
             }
 
             string GH_Name = "";

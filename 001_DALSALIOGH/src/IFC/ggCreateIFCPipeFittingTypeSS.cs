@@ -67,7 +67,7 @@ namespace DALSALIO.GH.IFC
             IfcMaterial EntityMat = null;
             if ((DA.GetData(2, ref ghmat)))
             {
-                EntityMat = ghmat.Value;
+                EntityMat = (IfcMaterial)ghmat.Value;
             }
 
             List<int> AdaptiveGuids = new List<int>();
@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
                     ElementType = ElementType,
 
                     MaterialSelect = EntityMat,
-                    RepresentationMaps = new List<IfcRepresentationMap>() { rep.Value }
+                    RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)rep.Value }
                 }
               );
 

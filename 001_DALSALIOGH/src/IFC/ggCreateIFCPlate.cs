@@ -104,7 +104,7 @@ namespace DALSALIO.GH.IFC
 
             // The plate is not added to its container here, unlike the pile, railing and SS roof
             // components.
-            IfcPlate ifcPlate = new IfcPlate(ifcContainer.Value, null, ifcRepresentation.Value, IDs)
+            IfcPlate ifcPlate = new IfcPlate((IfcProduct)ifcContainer.Value, null, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
             {
                 GlobalId = Params.Value.GlobalId,
                 Name = Params.Value.Name,

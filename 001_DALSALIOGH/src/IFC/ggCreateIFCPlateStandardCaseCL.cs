@@ -89,14 +89,14 @@ namespace DALSALIO.GH.IFC
                     // The Brep is duplicated so the IFC element never holds the upstream
                     // Grasshopper geometry instance.
                     brep = brep.DuplicateBrep();
-                    IfcPlate ifc = isSC ? new IfcPlateStandardCase(ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
+                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
                         Description = inElemParam.Value.Description,
                         ObjectType = inElemParam.Value.InternalObjectType,
                         Tag = inElemParam.Value.Tag
-                    } : new IfcPlate(ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
+                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -125,14 +125,14 @@ namespace DALSALIO.GH.IFC
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "The profile curve is not closed.");
                         return;
                     }
-                    IfcPlate ifc = isSC ? new IfcPlateStandardCase(ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
+                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
                         Description = inElemParam.Value.Description,
                         ObjectType = inElemParam.Value.InternalObjectType,
                         Tag = inElemParam.Value.Tag
-                    } : new IfcPlate(ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
+                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,

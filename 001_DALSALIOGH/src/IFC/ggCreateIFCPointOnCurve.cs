@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             }
             else
             {
-                crv = boundedCrv.Value;
+                crv = (IfcBoundedCurve)boundedCrv.Value;
             }
 
             GH_Number gh_t = null;

@@ -161,7 +161,7 @@ namespace DALSALIO.GH.IFC
             brp1 = brp1.DuplicateBrep();
             Plane brepWcs = Plane.WorldXY;
             // Vector3d.ZAxis is passed as the direction for reading the brep.
-            IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.FromBrep(IfcGHInfo.Database, name, brp1, absTol,
+            IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcGHInfo.Database, name, brp1, absTol,
                                                     Vector3d.ZAxis, ltuaIDs, out brepWcs);
             if (pd3 != null)
             {
@@ -179,16 +179,16 @@ namespace DALSALIO.GH.IFC
         // the name.
         if (name == "") name = prof.ToString();
 
-        DALRONEX.Structure.Props.IStructAngleProfile angleProfile
-          = prof as DALRONEX.Structure.Props.IStructAngleProfile;
+        DALSALIO.Structure.Props.IStructAngleProfile angleProfile
+          = prof as DALSALIO.Structure.Props.IStructAngleProfile;
         if (angleProfile != null)
         {
-          double twlx = angleProfile.tw, tflx = angleProfile.tf;
+          double twlx = angleProfile.WebThickness, tflx = angleProfile.FlangeThickness;
         }
 
-        // The last argument, 1, is passed unchanged to FromStructProfile.
+        // The last argument, 1, is passed unchanged to Create.
         IfcProfileDef pd4 = IfcProfileDef
-          .FromStructProfile(IfcGHInfo.Database, name, prof, ltuaIDs, 1);
+          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, ltuaIDs, 1);
         if (pd4 != null)
         {
           pd4.ProfileType = profileType;

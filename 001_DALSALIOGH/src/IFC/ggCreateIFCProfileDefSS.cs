@@ -142,7 +142,7 @@ namespace DALSALIO.GH.IFC
       }
       // Any insert point other than Centroid only produces a warning, and building still goes
       // ahead.
-      if (insertPoint.Value != DALSALIO.GH.Structure.enumGH_InsertPoint.Centroid)
+      if (insertPoint.Value != InsertPoint.CENTROID)
       {
         AddRuntimeMessage(GH_RuntimeMessageLevel.Warning
                         , StringPool.Get(188281));
@@ -175,7 +175,7 @@ namespace DALSALIO.GH.IFC
             Plane brepWcs = Plane.WorldXY;
             // Vector3d.Unset is passed as the direction here, where the other component passes
             // ZAxis.
-            IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.FromBrep(IfcGHInfo.Database, name, brp1, absTol,
+            IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcGHInfo.Database, name, brp1, absTol,
                                                     Vector3d.Unset, ltuaIDs, out brepWcs);
             if (pd3 != null)
             {
@@ -192,16 +192,16 @@ namespace DALSALIO.GH.IFC
         // If the name is still empty after parsing, the profile's ToString is used.
         if (name == "") name = prof.ToString();
 
-        DALRONEX.Structure.Props.IStructAngleProfile angleProfile
-          = prof as DALRONEX.Structure.Props.IStructAngleProfile;
+        DALSALIO.Structure.Props.IStructAngleProfile angleProfile
+          = prof as DALSALIO.Structure.Props.IStructAngleProfile;
         if (angleProfile != null)
         {
-          double twlx = angleProfile.tw, tflx = angleProfile.tf;
+          double twlx = angleProfile.WebThickness, tflx = angleProfile.FlangeThickness;
         }
 
-        // The final argument, 1, goes unchanged to FromStructProfile.
+        // The final argument, 1, goes unchanged to Create.
         IfcProfileDef pd4 = IfcProfileDef
-          .FromStructProfile(IfcGHInfo.Database, name, prof, ltuaIDs, 1);
+          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, ltuaIDs, 1);
         if (pd4 != null)
         {
           pd4.ProfileType = profileType;

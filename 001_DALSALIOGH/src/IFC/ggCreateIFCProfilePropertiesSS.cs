@@ -125,7 +125,7 @@ namespace DALSALIO.GH.IFC
             // message.
             if (sp2 != null)
             {
-                var ip = IfcProfileDef.CreateFromSProperties(Methods.CURRENT_STP_DATA, name.Value, sp2, key, 1);
+                var ip = IfcProfileDef.CreateFromSProperties(Methods.CURRENT_STP_DATA, name.Value, sp2 as StructBaseProperties, key, 1);
                 if (ip != null)
                 {
                     ip.ProfileType = pt;

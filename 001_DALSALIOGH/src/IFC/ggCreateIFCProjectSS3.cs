@@ -120,7 +120,7 @@ namespace DALSALIO.GH.IFC
                         // is unconnected, and then no 3D context is added.
                         GH_IFCGeometricRepresentationContext geomContext = new GH_IFCGeometricRepresentationContext();
                         IfcRepresentationContext geomCon = null;
-                        if (DA.GetData(6, ref geomContext)) { geomCon = geomContext.Value; }
+                        if (DA.GetData(6, ref geomContext)) { geomCon = (IfcRepresentationContext)geomContext.Value; }
 
                         // The project can hang off either an IfcSite or an IfcBuilding; any other
                         // spatial element falls to the error branch and registers no project.

@@ -131,7 +131,7 @@ namespace DALSALIO.GH.IFC
                     var ifcPropSet = new IfcPropertySet(n.Value, a, l) { Description = d.Value };
                     // Links the set to the object only after every property has been collected
                     // into it.
-                    ifcPropSet.IfcProperties.forRelatingPropertyDefinition(obj.Value);
+                    ifcPropSet.IfcProperties.AddRelatedObject((IfcObjectDefinitionSelect)obj.Value);
                     var value = new GH_IFCEntity(ifcPropSet);
                     setData(l);
                     DA.SetData(0, value);

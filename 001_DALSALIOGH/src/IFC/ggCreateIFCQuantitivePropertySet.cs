@@ -249,8 +249,8 @@ namespace DALSALIO.GH.IFC
                         // empty when no quantity is connected.
                         var pset = new IfcPropertySet(m_name.Value, /*Name*/props, /*properties*/_indices /*indices*/){Description = m_valuename.Value};
                         // A geometry input that is not an IfcObject becomes null here before it is
-                        // passed to AddRelatedDefinitions.
-                        pset.RelationaDefines.AddRelatedDefinitions(m_root.Value as IfcObject);
+                        // passed to AddRelatedObject.
+                        pset.RelationaDefines.AddRelatedObject(m_root.Value as IfcObject);
                         GH_IFCEntity f = new GH_IFCEntity(pset);
                         this.setData(_indices);
                         DA.SetData(0, f);

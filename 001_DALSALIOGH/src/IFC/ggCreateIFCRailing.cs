@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
                 List<int> IDs = new List<int>();
                 // The IDs assigned while building the railing are collected in this list and
                 // passed to setData.
-                IfcRailing ifcRailing = new IfcRailing(ifcContainer.Value, ifcRepresentation.Value, IDs)
+                IfcRailing ifcRailing = new IfcRailing((IfcProduct)ifcContainer.Value, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     Guid = getGuid(""),
                     Name = ifcObjetType.Value,
@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
 
                 // The railing is added to its container after its IDs are stored, the reverse of
                 // the pile's order.
-                ifcContainer.Add(se);
+                ifcContainer.AddElm(se);
 
                 DA.SetData(0, se);
             }

@@ -72,11 +72,11 @@ namespace DALSALIO.GH.IFC
                     if (goo2 is GH_IFCMaterialProfile)
                     {
                         var m1 = (goo2 as GH_IFCMaterialProfile).Value as IfcMaterialProfile;
-                        // Outside IFC2x3, a profile that already has a placement is rebuilt from
+                        // Outside IFC2x3, a profile that already belongs to a set is rebuilt from
                         // its parts so the new set does not reuse the placed instance.
-                        if (m1.ObjectPlacement != null && ggZenrovikCommand.IfcSchemaZenroVik.SchemaFormat != IfcSchemaZenroVik.IfcSchemaElements.IFC2x3)
+                        if (m1.ProfileSet != null && ggZenrovikCommand.IfcSchemaZenroVik.Release != Schema.IFC2x3)
                         {
-                            m1 = new IfcMaterialProfile(m1.Name, m1.ItemId, m1.Material, m1.Profile, m1.Priority, m1.Category);
+                            m1 = new IfcMaterialProfile(m1.anr, m1.Name, m1.Material, m1.Profile, m1.Priority, m1.Category);
                         }
                         // A single profile is wrapped in a new profile set named after the type,
                         // with the type's description.
@@ -113,7 +113,7 @@ namespace DALSALIO.GH.IFC
                             Tag = Tag,
                             pqw = Const,
                             RepresentationMaps = new List<IfcRepresentationMap>() {
-                                (goo2 as GH_IFCRepresentationMap).Value
+                                (IfcRepresentationMap)(goo2 as GH_IFCRepresentationMap).Value
                             }
                         }));
                         setData(lineage);

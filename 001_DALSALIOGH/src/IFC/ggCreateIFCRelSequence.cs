@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 var requiredClasses = new List<int>();
                 // An empty string is passed in the position after the sequence type, and the
                 // constructor fills requiredClasses.
-                DA.SetData(0, new GH_IFCEntity(new IFCRelSequence(gRelatingProcess.Value, gRelatedProcess.Value, (gLagTime == null)? null:gLagTime.Value, nType, "", requiredClasses)));
+                DA.SetData(0, new GH_IFCEntity(new IfcRelSequence(gRelatingProcess.Value, (IfcProcess)gRelatedProcess.Value, (gLagTime == null)? null:gLagTime.Value, nType, "", requiredClasses)));
                 // Runs after construction so the classes added by the relation are included.
                 setData(requiredClasses);
             }

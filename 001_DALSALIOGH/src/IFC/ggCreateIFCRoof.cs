@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
                 }
                 List<int> IDs = new List<int>();
                 // The roof is output without being added to its container.
-                IfcRoof ifcRoof = new IfcRoof(ifcContainer.Value as IfcProduct, ifcRoofType, ifcRepresentation.Value, IDs)
+                IfcRoof ifcRoof = new IfcRoof(ifcContainer.Value as IfcProduct, ifcRoofType, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     GlobalId = Params.Value.GlobalId,
                     Name = Params.Value.Name,

@@ -65,12 +65,12 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(3, ref ifcRoofTypeEnum);
 
                 List<int> IDs = new List<int>();
-                // No roof type object is passed; the shape comes only from ShapeType.
-                IfcRoof ifcRoof = new IfcRoof(ifcContainer.Value, null, ifcRepresentation.Value, IDs)
+                // No roof type object is passed; the shape comes only from PredefinedType.
+                IfcRoof ifcRoof = new IfcRoof((IfcProduct)ifcContainer.Value, null, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     Guid = getGuid(""),
                     Name = ifcObjetType.Value,
-                    ShapeType = ifcRoofTypeEnum.Value
+                    PredefinedType = ifcRoofTypeEnum.Value
 
                 };
 
@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
                 setData(IDs);
 
                 // Registers the roof with its container after setData, and before it is output.
-                ifcContainer.Add(se);
+                ifcContainer.AddElm(se);
 
                 DA.SetData(0, se);
             }

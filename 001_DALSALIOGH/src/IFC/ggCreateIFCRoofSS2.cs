@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
                 List<int> IDs = new List<int>();
                 // When no roof type is connected, null is passed as the type; otherwise the
                 // wrapped value is cast, giving null if it is not an IfcRoofType.
-                IfcRoof ifcRoof = new IfcRoof(ifcContainer.Value as IfcProduct, ifcRoofType != null ? ifcRoofType.Value as IfcRoofType : null, ifcRepresentation.Value, IDs)
+                IfcRoof ifcRoof = new IfcRoof(ifcContainer.Value as IfcProduct, ifcRoofType != null ? ifcRoofType.Value as IfcRoofType : null, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     Guid = getGuid(""),
                     Name = roofname
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
                 setData(IDs);
 
                 // Registers the roof with its container after setData, and before it is output.
-                ifcContainer.Add(se);
+                ifcContainer.AddElm(se);
 
                 DA.SetData(0, se);
             }

@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
 
         // Each solve takes a Guid from an empty seed, and the Name input is used as the element
         // name.
-        IfcSanitaryTerminal new_Element = new IfcSanitaryTerminal(panel.Value, null, shape.Value, null, crumb_Cookies)
+        IfcSanitaryTerminal new_Element = new IfcSanitaryTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, crumb_Cookies)
         {
           Guid = getGuid(""),
           Name = guid.Value,

@@ -142,7 +142,7 @@ namespace DALSALIO.GH.IFC
         new_TypeProduct.ApplicableOccurrence = guid;
         new_TypeProduct.MaterialSelect = material;
         // Exactly one representation map is attached, the required Geometry input.
-        new_TypeProduct.RepresentationMaps = new List<IfcRepresentationMap>() { shape.Value };
+        new_TypeProduct.RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)shape.Value };
 
         GH_IFCTypeProduct new_Element = new GH_IFCTypeProduct(new_TypeProduct);
         setData(crumb_Cookies);

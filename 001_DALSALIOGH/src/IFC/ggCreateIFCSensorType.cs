@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
             IfcSensorType ct;
             // entityLabels is filled by the constructor and must be passed to setData afterwards,
             // so that the labels of this solve are recorded.
-            ct = new IfcSensorType(IFCSettings.Database, name, t.Value, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ObjectType = objectType, MaterialSelect = fb, RepresentationMaps = new List<IfcRepresentationMap>() { rp.Value } };
+            ct = new IfcSensorType(IFCSettings.Database, name, t.Value, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ElementType = objectType, MaterialSelect = fb, RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)rp.Value } };
             GH_IFCTypeProduct tomed = new GH_IFCTypeProduct(ct);
             setData(entityLabels);
             DA.SetData(0, tomed);

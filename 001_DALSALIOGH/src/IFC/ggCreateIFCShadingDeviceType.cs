@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
 			List<int> IFCStack = new List<int>();
 			//输出
 			IfcRepresentationMap activeRepMap = IfcRepresentationMap.Value as IfcRepresentationMap;
-			IfcShadingDeviceType IfcShadingDeviceType = new IfcShadingDeviceType(IFCCore.Instance, typeName, type.Value, IFCStack)
+			IfcShadingDeviceType shadingDeviceType = new IfcShadingDeviceType(IFCCore.Instance, typeName, type.Value, IFCStack)
 			{
 				Guid = getGuid(Name),
 				Description = Description,
@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
 			// setData is called after construction with the list given to the constructor.
 			setData(IFCStack);
 			// The output is wrapped as a generic type product rather than a type-specific goo.
-			DA.SetData(0, new GH_IFCTypeProduct(IfcShadingDeviceType));
+			DA.SetData(0, new GH_IFCTypeProduct(shadingDeviceType));
 		}
 
 		public override Guid ComponentGuid => new Guid("2921e052-56a5-4c3a-b458-240b22fac328");

@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
 
                 List<int> IDs = new List<int>();
 
-                IfcSlab ifcSlab = new IfcSlab((IfcProduct)ifcContainer.Value, null, ifcRepresentation.Value, IDs)
+                IfcSlab ifcSlab = new IfcSlab((IfcProduct)ifcContainer.Value, null, (IfcRepresentationItem)ifcRepresentation.Value, IDs)
                 {
                     Guid = getGuid(""),
                     Name = ifcObjetType.Value,

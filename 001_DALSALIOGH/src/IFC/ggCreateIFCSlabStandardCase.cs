@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
                 IGH_GeometricGoo aGH_IGH_GeometricGoo = null;
                 if (DA.GetData(5, ref aGH_IGH_GeometricGoo))
                 {
-                    IfcSlabType aIfcSlabType = aGH_IfcSlabType.Value;
+                    IfcSlabType aIfcSlabType = (IfcSlabType)aGH_IfcSlabType.Value;
                     IfcMaterialLayerSet tmpIfcMatLayerSet = aIfcSlabType.getIfcMaterialLayerSet();
                     // The material layer set thickness is taken off the requested height, e.g.
                     // Height 0.30 with layers totalling 0.20 gives 0.10; with no layer set the
@@ -132,7 +132,7 @@ namespace DALSALIO.GH.IFC
                         // Duplicate Brep so orignal data is not changed
                         aBrep = aBrep.DuplicateBrep();
 
-                        IfcSlabStandardCase aIfcSlabStandardCase = new IfcSlabStandardCase(aGH_IFCProduct.Value,
+                        IfcSlabStandardCase aIfcSlabStandardCase = new IfcSlabStandardCase((IfcProduct)aGH_IFCProduct.Value,
                             aIfcSlabType,
                             aBrep, tmpHeight,
                             aGH_Boolean.Value, plist, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, geometryLabels)
@@ -174,7 +174,7 @@ namespace DALSALIO.GH.IFC
                         return;
                     }
 
-                    IfcSlabStandardCase aIfcSlabStandardCase2 = new IfcSlabStandardCase(aGH_IFCProduct.Value,
+                    IfcSlabStandardCase aIfcSlabStandardCase2 = new IfcSlabStandardCase((IfcProduct)aGH_IFCProduct.Value,
                         aIfcSlabType,
                         aCurve, tmpHeight,
                         aGH_Boolean.Value, plist, geometryLabels)

@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
                     Guid = getGuid(gid),
                     Description = description,
                     Tag = tag,
-                    PredefinedType = predefinedType
+                    ElementType = predefinedType
                 };
                 var res=new GH_IFCSlabType(element);
                 // Records every object created with batchId for this solve before the type is

@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 // item.
                 if (DA.GetData(5, ref representation))
                 {
-                    ifcRepItem = representation.Value;
+                    ifcRepItem = (IfcRepresentationItem)representation.Value;
                 }
                  double ElevationWithFlooding = 0;
                  DA.GetData(6, ref ElevationWithFlooding);
@@ -101,18 +101,18 @@ namespace DALSALIO.GH.IFC
                     List<int> params_handle_table = new List<int>();
                     IfcSpace xresult = null;
 
-                    IfcSpatialStructureElement host = hostT.Value;
+                    IfcSpatialStructureElement host = (IfcSpatialStructureElement)hostT.Value;
                     // Separate branches are needed because IfcSpace has distinct constructors for
                     // site and storey hosts.
                     if (host is IfcSite)
                     {
                         IfcSite hostIfcSite = host as IfcSite;
-                        xresult = new IfcSpace(hostIfcSite, name, space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
+                        xresult = new IfcSpace(hostIfcSite, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
                     }
                     else if (host is IfcBuildingStorey)
                     {
                         IfcBuildingStorey iStorey = host as IfcBuildingStorey;
-                        xresult = new IfcSpace(iStorey, name, space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
+                        xresult = new IfcSpace(iStorey, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
                     }
                     else
                     {

@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC {
             // With no representation item connected the solid stays null and the space is built
             // without one.
             bool isReplacedRepItem = DA.GetData(5, ref RepItem);
-            if (isReplacedRepItem) { SpaceSolidBRep = RepItem.Value; }
+            if (isReplacedRepItem) { SpaceSolidBRep = (IfcRepresentationItem)RepItem.Value; }
             GH_IFCBuildingStorey storey = null;
             if (DA.GetData(6, ref storey)) {
                 string guid = "";
@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC {
                 // Collects the entity ids created while building the space; setData receives this
                 // list once the space is set up.
                 List<int> T = new List<int>();
-                IfcSpace space = new IfcSpace(storey.Value, Name, null, SpaceSolidBRep, T);
+                IfcSpace space = new IfcSpace((IfcSpatialStructureElement)storey.Value, Name, null, SpaceSolidBRep, T);
                 space.Guid = getGuid(guid);
                 space.Description = Description;
                 space.ElevationWithFlooring = ELEVATIONWITHFLOORING.Value;

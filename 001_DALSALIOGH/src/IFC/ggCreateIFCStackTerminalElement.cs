@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
         List<int> crumb_Cookies = new List<int>();
 
         // Guid comes from an empty seed; the Name input becomes the element name.
-        var new_Element = new IfcStackTerminal(panel.Value, null, shape.Value, crumb_Cookies)
+        var new_Element = new IfcStackTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, crumb_Cookies)
         {
           Guid = getGuid(""),
           Name = guid.Value,
@@ -117,7 +117,7 @@ namespace DALSALIO.GH.IFC
         GH_IFCElement element = new GH_IFCElement(new_Element);
         setData(crumb_Cookies);
         // The wrapped element is also saved into the spatial element it is placed in.
-        panel.Save_Item(element);
+        panel.AddElm(element);
 
         DA.SetData(0, element);
       }

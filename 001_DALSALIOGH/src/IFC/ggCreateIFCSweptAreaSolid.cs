@@ -72,7 +72,7 @@ namespace DALSALIO.GH.IFC
 
             // FromCurve appends to the same components list, so every created entity ends up in
             // one id list.
-            IfcSweptAreaSolid es = new IfcSurfaceCurveSweptAreaSolid(Profile.Value, Position.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), Surface.Value, components);
+            IfcSweptAreaSolid es = new IfcSurfaceCurveSweptAreaSolid((IfcProfileDef)Profile.Value, Position.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), (IfcSurface)Surface.Value, components);
 
             var swd = new GH_IFCSweptAreaSolid(es);
 
@@ -145,7 +145,7 @@ namespace DALSALIO.GH.IFC
             List<int> components = new List<int>();
             Rhino.Geometry.Curve curve = Directrix.Value.DuplicateCurve();
 
-            IfcFixedReferenceSweptAreaSolid es = new IfcFixedReferenceSweptAreaSolid(Profile.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), IfcDirection.FromVector(ggGH.mDatabase, FixedReference.Value, components), components);
+            IfcFixedReferenceSweptAreaSolid es = new IfcFixedReferenceSweptAreaSolid((IfcProfileDef)Profile.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), IfcDirection.FromVector(ggGH.mDatabase, FixedReference.Value, components), components);
             setData(components);
             DA.SetData(0, new GH_IFCSweptAreaSolid(es));
         }
@@ -262,7 +262,7 @@ namespace DALSALIO.GH.IFC
                     // axis instead of its Z axis.
                     p = new Plane(p.Origin, p.YAxis, p.ZAxis);
 
-                var c = new IfcExtrudedAreaSolid(Profile.Value, p, l.GetLength(), components);
+                var c = new IfcExtrudedAreaSolid((IfcProfileDef)Profile.Value, p, l.GetLength(), components);
 
                 if (c == null) return;
 
@@ -283,7 +283,7 @@ namespace DALSALIO.GH.IFC
             var ic = IfcBoundedCurve.FromCurve(ggGH.mDatabase, rc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, components);
             // The curve's own plane becomes the IfcPlane reference surface, while the solid's
             // placement stays at world XY.
-            var ie = new IfcSurfaceCurveSweptAreaSolid(Profile.Value, Plane.WorldXY, ic, new IfcPlane(ggGH.mDatabase, ep, components), components);
+            var ie = new IfcSurfaceCurveSweptAreaSolid((IfcProfileDef)Profile.Value, Plane.WorldXY, ic, new IfcPlane(ggGH.mDatabase, ep, components), components);
             if (ie == null) return;
 
             var m = new GH_IFCSweptAreaSolid(ie);

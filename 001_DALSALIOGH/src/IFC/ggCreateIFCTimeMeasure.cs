@@ -51,8 +51,8 @@ namespace DALSALIO.GH.IFC
 				}
 				else
 				{
-					IfcTimeMeasure IfcTimeMeasure = new IfcTimeMeasure(number_IN.Value);
-					DA.SetData(0, new GH_IFCMeasureValue(IfcTimeMeasure ));
+					IfcTimeMeasure timeMeasure = new IfcTimeMeasure(number_IN.Value);
+					DA.SetData(0, new GH_IFCMeasureValue(timeMeasure ));
 				}
 			}
 		}

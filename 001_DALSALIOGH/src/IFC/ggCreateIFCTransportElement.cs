@@ -5,6 +5,7 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using DALSALIO.Properties;
 using Grasshopper.Kernel.Types;
+using DALSALIO.IFC;
 
 namespace DALSALIO.GH.IFC
 {
@@ -80,7 +81,7 @@ namespace DALSALIO.GH.IFC
 			// A new type object with a fresh generated Guid is made on every solve, so the same
 			// input never reuses a type.
 			var transportElementType = new IfcTransportElementType(
-					prireVikProject.Database,
+					IFCSettings.Database,
 					ifcName.Value,
 					transportelementtype.Value,
 					styleIds
@@ -90,8 +91,8 @@ namespace DALSALIO.GH.IFC
 
 			var ge =
 				new IfcTransportElement(
-					ifcSpatialStructureElement.Value,
-					ifcRepresentationItem.Value,
+					(IfcProduct)ifcSpatialStructureElement.Value,
+					(IfcRepresentationItem)ifcRepresentationItem.Value,
 					transportElementType,
 					styleIds
 					){
@@ -117,7 +118,7 @@ namespace DALSALIO.GH.IFC
 			
 			// Registering with the parent happens after the property sets and style data are in
 			// place, before the output is set.
-			ifcSpatialStructureElement.AddToIFCUpDown(fe);
+			ifcSpatialStructureElement.AddElm(fe);
 			DA.SetData(0, fe);
 		}
 

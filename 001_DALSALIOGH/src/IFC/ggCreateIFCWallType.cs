@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
             string[] IfcWallTypeEnumValues = System.Enum.GetNames( typeof( IfcWallTypeEnum ) );
 
             int IfcWallTypeEnumIndex =
-                pManager.AddIntegerParameter("Predefined Type", "PT", "Predefined type of the IfcWallType" + ggGHBasic.toolTipText(IfcWallTypeEnumValues), GH_ParamAccess.item, (int)IfcWallTypeEnum.DEFAULT);
+                pManager.AddIntegerParameter("Predefined Type", "PT", "Predefined type of the IfcWallType" + ggGHBasic.toolTipText(IfcWallTypeEnumValues), GH_ParamAccess.item, (int)IfcWallTypeEnum.STANDARD);
 
             Param_Integer pIn = pManager[IfcWallTypeEnumIndex] as Param_Integer;
             ggGHBasic.printEnumKeyValuePairsToAParam(pIn, IfcWallTypeEnumValues);

@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
         List<int> crumb_Cookies = new List<int>();
 
         // Guid comes from an empty seed; the Name input becomes the element name.
-        IfcWasteTerminal new_Element = new IfcWasteTerminal(panel.Value, null, shape.Value, crumb_Cookies)
+        IfcWasteTerminal new_Element = new IfcWasteTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, crumb_Cookies)
         {
           Guid = getGuid(""),
           Name = guid,

@@ -351,7 +351,7 @@ namespace DALSALIO.GH.IFC
             // share this instance.
             List<int> m_cached_data = new List<int>();
 
-            DA.SetData(0, new GH_IFCDoorLiningProperties(new iu(aba.hwn, name,
+            DA.SetData(0, new GH_IFCDoorLiningProperties(new IfcDoorLiningProperties(aba.hwn, name,
               LiningDepth, LiningThickness, ThresholdDepth, ThresholdThickness, TransomThickness,
               TransomOffset, LiningOffset, ThresholdOffset, CasingThickness, CasingDepth, LiningToPanelOffsetX, LiningToPanelOffsetY, m_cached_data)
             {
@@ -503,7 +503,7 @@ namespace DALSALIO.GH.IFC
             // Shared with the panel object and then handed to setData, so it must be one instance.
             List<int> m_cached_data = new List<int>();
 
-            DA.SetData(0, new GH_IFCDoorPanelProperties(new iv(aba.hwn, name, (depth).Value, 
+            DA.SetData(0, new GH_IFCDoorPanelProperties(new IfcDoorPanelProperties(aba.hwn, name, (depth).Value, 
                 OperationType,
                 (thickness).Value, PanelPosition, m_cached_data) { Guid = this.getGuid(globalID), Description = description }));
             

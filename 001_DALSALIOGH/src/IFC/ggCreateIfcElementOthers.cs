@@ -64,13 +64,13 @@ namespace DALSALIO.GH.IFC
                     // Material stays null when the Material input is not connected, and the
                     // element is then built without a material.
                     if (DA.GetData(4, ref ghIFCMaterial))
-                        material = ghIFCMaterial.Value;
+                        material = (IfcMaterial)ghIFCMaterial.Value;
                     // The constructor fills this list, and it is handed to setData only after the
                     // element has been built, so setData must not be called before construction.
                     var styledItems = new List<int>();
                     // The element is created with a newly generated GUID on every solve, so
                     // recomputing yields a different GlobalId.
-                    IfcCovering ifcCovering = new IfcCovering(ifcProduct.Value, ifcRepresentationItem.Value, styledItems)
+                    IfcCovering ifcCovering = new IfcCovering((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -148,11 +148,11 @@ namespace DALSALIO.GH.IFC
                     GH_IFCMaterial ghIFCMaterial = null;
                     IfcMaterial material = null;
                     if (DA.GetData(3, ref ghIFCMaterial))
-                        material = ghIFCMaterial.Value;
+                        material = (IfcMaterial)ghIFCMaterial.Value;
                     var styledItems = new List<int>();
                     // The second constructor argument is passed as null, and the representation
                     // item supplies the geometry.
-                    IfcCurtainWall ifcElement = new IfcCurtainWall(ifcStoreyProduct.Value, null, ifcRepresentationItem.Value, styledItems)
+                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -242,7 +242,7 @@ namespace DALSALIO.GH.IFC
                     var styledItems = new List<int>();
                     // This variant takes no material or property sets. Per its description, the
                     // representation input is expected to be an IfcGeometricCurveSet.
-                    IfcCurtainWall ifcElement = new IfcCurtainWall(ifcStoreyProduct.Value, null, ifcRepresentationItem.Value, styledItems)
+                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
                     {
                         Guid = getGuid(""),
                         Name = name,
@@ -313,7 +313,7 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(2, ref ifcProduct))
                 {
                     var styledItems = new List<int>();
-                    IfcDoor ifcElement = new IfcDoor(ifcProduct.Value, ifcRepresentationItem.Value, styledItems)
+                    IfcDoor ifcElement = new IfcDoor((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -375,7 +375,7 @@ namespace DALSALIO.GH.IFC
                     var footingType = new GH_IFCFootingType();
                     DA.GetData(3, ref footingType);
                     var styledItems = new List<int>();
-                    IfcFooting ifcElement = new IfcFooting(ifcProduct.Value, ifcRepresentationItem.Value, styledItems)
+                    IfcFooting ifcElement = new IfcFooting((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -459,8 +459,8 @@ namespace DALSALIO.GH.IFC
                     // Material is optional, and a null material leaves MaterialSelect unset on the
                     // member.
                     if (DA.GetData(4, ref ghIFCMaterial))
-                        material = ghIFCMaterial.Value;
-                    IfcMember ifcElement = new IfcMember(ifcStoreyProduct.Value, ifcRepresentation.Value, styledItems)
+                        material = (IfcMaterial)ghIFCMaterial.Value;
+                    IfcMember ifcElement = new IfcMember((IfcProduct)ifcStoreyProduct.Value, (IfcRepresentationItem)ifcRepresentation.Value, styledItems)
                     {
                         GlobalId = elemParams.Value.GlobalId,
                         Name = elemParams.Value.Name,
@@ -537,7 +537,7 @@ namespace DALSALIO.GH.IFC
                     var styledItems = new List<int>();
                     // The host comes from the generic IFC Product input rather than a storey, so
                     // this component accepts any product as the element the opening belongs to.
-                    IfcOpeningElement ifcElement = new IfcOpeningElement(ifcProduct.Value, ifcRepresentationItem.Value, IfcOpeningElementTypeEnum.USERDEFINED, styledItems)
+                    IfcOpeningElement ifcElement = new IfcOpeningElement((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, IfcOpeningElementTypeEnum.USERDEFINED, styledItems)
                     {
                         GlobalId = elemParams.Value.GlobalId,
                         Name = elemParams.Value.Name,

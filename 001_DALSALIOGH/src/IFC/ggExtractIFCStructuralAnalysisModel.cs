@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
                 // The building is optional; with none connected, the model is created with a null
                 // building.
                 if (DA.GetData(3, ref gH_IfcB))
-                    ifcB = gH_IfcB.Value;
+                    ifcB = (IfcBuilding)gH_IfcB.Value;
 
                 // The model type is always LOADING_3D here; the text read from input 0 only gates
                 // whether the component runs.
@@ -171,7 +171,7 @@ namespace DALSALIO.GH.IFC
                 // The support condition is optional; a null joint is passed on to CreateConnection
                 // unchanged.
                 if (DA.GetData(4, ref gJoint))
-                    joint = gJoint.Value;
+                    joint = (IfcBoundaryNodeCondition)gJoint.Value;
                 var tolerance = 0.0;
                 DA.GetData(5, ref tolerance);
                 DA.GetData(6, ref objectType);

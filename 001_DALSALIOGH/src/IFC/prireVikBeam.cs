@@ -56,8 +56,8 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(0, new GH_String(bm.GlobalId));
                 DA.SetData(1, new GH_String(bm.Name));
                 DA.SetData(2, new GH_String(bm.Description));
-                if (bm.ObjectTypeInformation != null)
-                    DA.SetData(3, new GH_IFCBeamType(bm.ObjectTypeInformation));
+                if (bm.RelatingType != null)
+                    DA.SetData(3, new GH_IFCBeamType(bm.RelatingType));
                 DA.SetData(4, new GH_String(bm.PredefinedType.ToString()));
 
                 // xAxis starts as Plane.Unset. If getCenterLine does not assign it, the vector

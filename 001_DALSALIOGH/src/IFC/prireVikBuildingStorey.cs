@@ -50,7 +50,7 @@ namespace DALSALIO.GH.IFC
 
 			// A wrapper can hold no storey, in which case no output is set.
 			if (goo.Value == null) return;
-			IfcBuildingStorey bldgStrey = goo.Value;
+			IfcBuildingStorey bldgStrey = (IfcBuildingStorey)goo.Value;
 
 			DA.SetData(0, bldgStrey.Name);
 			// The elevation is written to the output registered as Bound Building, so that output

@@ -57,12 +57,12 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(0, new GH_String(ifcp.GlobalId));
                 DA.SetData(1, new GH_String(ifcp.Name));
                 DA.SetData(2, new GH_String(ifcp.Description));
-                if (ifcp.ObjectTypeInformation != null)
-                    DA.SetData(3, new GH_IFCTypeProduct(ifcp.ObjectTypeInformation));
+                if (ifcp.RelatingType != null)
+                    DA.SetData(3, new GH_IFCTypeProduct(ifcp.RelatingType));
                 // For USERDEFINED, the enum name carries no meaning, so the free-text ObjectType
                 // is output instead. Every other operation uses its enum name, for example
                 // SINGLE_SWING_LEFT.
-                DA.SetData(4, new GH_String(ifcp.OperationType == IfcDoorTypeEnum.USERDEFINED
+                DA.SetData(4, new GH_String(ifcp.OperationType == IfcDoorTypeOperationEnum.USERDEFINED
                     ? ifcp.ObjectType : ifcp.OperationType.ToString()));
                 // OverallWidth and OverallHeight are passed through unscaled, in the model's own
                 // length units.

@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(1, new GH_String(ifcElementType.Name));
                 DA.SetData(2, new GH_String(ifcElementType.Description));
                 DA.SetData(3, new GH_String(ifcElementType.Tag));
-                List<STPEntity> representationMaps = ifcElementType.RepresentationMaps;
+                List<IfcRepresentationMap> representationMaps = ifcElementType.RepresentationMaps;
                 // Output 4 holds whichever source is found first: representation maps, else a
                 // single material profile, else the material layers, else nothing.
                 if (representationMaps.Count > 0)

@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
 
 			// A wrapper holding no grid leaves every output unset.
 			if (goo.Value == null) return;
-			IfcGrid space = goo.Value;
+			IfcGrid space = (IfcGrid)goo.Value;
 
 			DA.SetData(0, new GH_String(space.GlobalId));
 			DA.SetData(1, new GH_String(space.Name));

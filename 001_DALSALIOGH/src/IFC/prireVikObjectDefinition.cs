@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
 
 			// A wrapper holding no definition leaves every output unset.
 			if (goo.Value == null) return;
-			IfcObjectDefinition def = goo.Value;
+			IfcObjectDefinition def = (IfcObjectDefinition)goo.Value;
 
 			DA.SetData(0, new GH_String(def.GlobalId));
 			DA.SetData(1, new GH_String(def.Name));

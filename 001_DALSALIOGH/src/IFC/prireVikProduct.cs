@@ -69,8 +69,8 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(3, new GH_String(ifcp.ObjectType));
                 // Product Type is written only when type information exists, so a downstream empty
                 // value means "no type".
-                if (ifcp.ObjectTypeInformation != null)
-                    DA.SetData(4, new GH_IFCTypeProduct(ifcp.ObjectTypeInformation));
+                if (ifcp.RelatingType != null)
+                    DA.SetData(4, new GH_IFCTypeProduct(ifcp.RelatingType));
                 var pla = ifcp.Placement;
                 if (pla != null) DA.SetData(5, new GH_IFCObjectPlacement(pla));
                 // When there is no representation, the component returns here, so only Geometry is

@@ -45,7 +45,7 @@ namespace DALSALIO.GH.IFC
 			if (!DA.GetData(0, ref goo)) return;
 			if (goo.Value == null) return;
 
-			IfcProduct space = goo.Value;
+			IfcProduct space = (IfcProduct)goo.Value;
 
 			// Conversion may return null or an empty list; both leave the output unset rather than
 			// emitting an empty list.

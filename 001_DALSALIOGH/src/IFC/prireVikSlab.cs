@@ -54,8 +54,8 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(0, new GH_String(s.GlobalId));
                 DA.SetData(1, new GH_String(s.Name));
                 DA.SetData(2, new GH_String(s.Description));
-                if (s.ObjectTypeInformation != null)
-                    DA.SetData(3, new GH_IFCTypeProduct(s.ObjectTypeInformation));
+                if (s.RelatingType != null)
+                    DA.SetData(3, new GH_IFCTypeProduct(s.RelatingType));
                 // PredefinedType is written as its enum name at index 4.
                 DA.SetData(4, new GH_String(s.PredefinedType.ToString()));
                 // Thickness is filled by getProfileCurve through ref. If that call does not set

@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
 
 			// A wrapper holding no space leaves every output unset.
 			if (goo.Value == null) return;
-			IfcSpace space = goo.Value;
+			IfcSpace space = (IfcSpace)goo.Value;
 
 			DA.SetData(0, (string)space.GlobalId);
 			DA.SetData(1, (string)space.Name);

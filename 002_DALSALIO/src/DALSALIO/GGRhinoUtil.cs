@@ -55,6 +55,9 @@ namespace DALSALIO
 
         public static bool ImportModel(string filename, bool showDialogs)
         {
+            // As in UtilityIFC.OpenModel, nothing is read without a valid local licence.
+            if (LicenseManager.ValidateLicenseLocally() != LicenseManager.LicenseStatus.Valid)
+                return false;
             // Every import replaces the exchange data with a fresh model before reading, so
             // nothing from an earlier file remains.
             UtilityIFC.ModelData = new STPModelData();
@@ -69,16 +72,18 @@ namespace DALSALIO
 
 
         /// <summary>
-        /// Starts a new, empty exchange model. deleteObjs also deletes the objects that carry an
-        /// IFC id, and with entire every object of the document.
+        /// Starts a new, empty exchange model; entire also starts the section catalogue anew.
+        /// deleteObjs deletes the objects that carry an IFC id.
         /// </summary>
         public static Rhino.Commands.Result resetModel(bool entire, bool deleteObjs)
         {
             UtilityIFC.ModelData = new STPModelData();
+            if (entire)
+                StructModelBase.resetCatalogue();
             if (deleteObjs)
             {
                 foreach (RhinoObject rhObj in RhinoDoc.ActiveDoc.Objects.GetObjectList(new ObjectEnumeratorSettings()).ToList())
-                    if (entire || !string.IsNullOrEmpty(rhObj.Attributes.GetUserString("IFCGlblId")))
+                    if (!string.IsNullOrEmpty(rhObj.Attributes.GetUserString("IFCGlblId")))
                         RhinoDoc.ActiveDoc.Objects.Delete(rhObj, true);
                 RhinoDoc.ActiveDoc.Views.Redraw();
             }
