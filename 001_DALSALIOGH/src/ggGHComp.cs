@@ -51,6 +51,7 @@ namespace DALSALIO.GH
         internal static string hidden_IfcBuilding = HiddenText.Of("hidden_IfcBuilding");
         internal static string ModName = HiddenText.Of("ModName");
         internal static string SubModName = HiddenText.Of("SubModName");
+        internal static string h = HiddenText.Of("h");
         #region Constructor
 
         public ggGHComp()

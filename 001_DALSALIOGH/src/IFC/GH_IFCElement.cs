@@ -24,6 +24,16 @@ namespace DALSALIO.GH.IFC
         }
 
         /// <summary>
+        /// Cleared by the void and opening components to hide the element they took as input;
+        /// preventCreation is a hold those components release.
+        /// </summary>
+        internal bool Visible = true;
+        internal bool preventCreation;
+
+        internal override void DrawVPMeshes(GH_PreviewMeshArgs args) { if (Visible) base.DrawVPMeshes(args); }
+        internal override void DrawVPWires(GH_PreviewWireArgs args) { if (Visible) base.DrawVPWires(args); }
+
+        /// <summary>
         /// Picks the most specific wrapper type; any element that is neither a building nor a
         /// distribution element gets the generic wrapper.
         /// </summary>

@@ -12,6 +12,9 @@ namespace DALSALIO.GH.IFC
         /// Picks the most specific wrapper by runtime type, falling back to the generic segment;
         /// add new segment subtypes here before the fallback.
         /// </summary>
+        // Another name of Get.
+        internal static GH_IFCFlowSegment Create(IfcFlowSegment a) { return Get(a); }
+
         internal static GH_IFCFlowSegment Get(IfcFlowSegment a)
         {
             var cc = a as IfcCableCarrierSegment;

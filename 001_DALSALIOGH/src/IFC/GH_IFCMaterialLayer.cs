@@ -11,6 +11,8 @@ namespace DALSALIO.GH.IFC
     /// </summary>
     public class GH_IFCMaterialLayer : GH_IFCMaterialDefinition
     {
+        // The entity name shown in messages about wrong inputs.
+        internal static string NAME = "IfcMaterialLayer";
         public GH_IFCMaterialLayer()
         {
         }

@@ -170,6 +170,9 @@ namespace DALSALIO.GH.IFC
 
         }
 
+        // Another name of _create.
+        internal static List<GH_IFCRepresentationItem> Convert(List<IfcRepresentationItem> a) { return _create(a); }
+
         internal static List<GH_IFCRepresentationItem> _create(List<IfcRepresentationItem> a)
         {
             // The output has the same length and order as the input, with one wrapper per item.

@@ -81,6 +81,9 @@ namespace DALSALIO.GH.IFC
         /// Building element types are narrowed further; every other element type keeps this
         /// wrapper.
         /// </summary>
+        // Another name of _create.
+        internal static GH_IFCElementType Create(IfcElementType a) { return _create(a); }
+
         internal static GH_IFCElementType _create(IfcElementType a)
         {
 

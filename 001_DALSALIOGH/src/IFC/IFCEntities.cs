@@ -425,6 +425,8 @@ namespace DALSALIO.GH.IFC
     {
         internal System.DateTime start = System.DateTime.MinValue;
         internal System.DateTime finish = System.DateTime.MinValue;
+        internal System.DateTime Start { get { return start; } set { start = value; } }
+        internal System.DateTime Finish { get { return finish; } set { finish = value; } }
         public StartFinish() { }
         internal StartFinish(System.DateTime start, System.DateTime finish)
         {

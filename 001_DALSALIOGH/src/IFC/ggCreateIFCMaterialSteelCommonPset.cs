@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
             // an input of 250 would be stored as 0.25. The factor stays 1 when the input is
             // already in N/mm2.
             double UnitConv = 1;
-            if (gH_Number_InputYMasc.Value != Stress.N_mm2)
+            if (gH_Number_InputYMasc.Value != Units.Stress.Nmm2)
                 UnitConv = 1 / Units.GetPressureUnitFactor(gH_Number_InputYMasc.Value);
 
             List<IfcProperty> lIfcProperty_CommPset = new List<IfcProperty>();

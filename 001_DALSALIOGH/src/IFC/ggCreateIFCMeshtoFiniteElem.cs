@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
                         var resultids = new List<int> { };
                         // Uses the shared model tolerance; resultids is filled by the call and
                         // handed to setData after the output is set.
-                        var _products = (IFCModel.Value as IfcStructuralAnalysisModel).CreateSruface(name.Value, desciptipn.Value, inputMesh.Value, input_surfaceTypeEnum.Value, thickness.Value, material.Value, ParamIFCComponent.ModelSettings.Tolerance, 1, 1, resultids);
+                        var _products = (IFCModel.Value as IfcStructuralAnalysisModel).CreateSurfaceMembers(name.Value, desciptipn.Value, inputMesh.Value, input_surfaceTypeEnum.Value, thickness.Value, (IfcMaterial)material.Value, ParamIFCComponent.ModelSettings.Tolerance, 1, 1, resultids);
                         var products = new List<GH_IFCProduct>(_products.Count);
                         for (var i = 0; i < _products.Count; ++i)
                         {

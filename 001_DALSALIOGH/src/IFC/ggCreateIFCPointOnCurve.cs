@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
                 }
                 // If the edge element is not a bounded curve, the cast gives null and null is
                 // passed on as the curve.
-                crv = edge.Value.EdgeElement as IfcBoundedCurve;
+                crv = ((IfcEdgeCurve)edge.Value).Curve as IfcBoundedCurve;
             }
             else
             {

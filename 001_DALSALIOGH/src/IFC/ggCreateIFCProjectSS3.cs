@@ -131,7 +131,7 @@ namespace DALSALIO.GH.IFC
                             YMProject = new IfcProject(emplacement.Value as IfcSite, name, GGRhino.ActiveUnits(), usedIDs) { Guid = getGuid(guid), Description = description, LongName = lname, Phase = phase };
                             // The 3D context is attached before the project is published to the
                             // model builder, so readers of Context see it complete.
-                            if (geomCon != null) { YMProject.Add3dContext(geomCon); }
+                            if (geomCon != null) { YMProject.AddRepresentationContext(geomCon); }
                             // From here on every later solve of any project component hits the
                             // non-null check above until ClearData resets it.
                             ModelBuilder.ifcModel.Context = YMProject;                // Let the overmind (Model Builder) know about it
@@ -144,7 +144,7 @@ namespace DALSALIO.GH.IFC
                             // Same sequence as the site branch; the two must stay in step because
                             // only the constructor overload differs.
                             YMProject = new IfcProject(emplacement.Value as IfcBuilding, name, GGRhino.ActiveUnits(), usedIDs) { Guid = getGuid(guid), Description = description, LongName = lname, Phase = phase };
-                            if (geomCon != null) { YMProject.Add3dContext(geomCon); }
+                            if (geomCon != null) { YMProject.AddRepresentationContext(geomCon); }
                             ModelBuilder.ifcModel.Context = YMProject;                // Let the overmind (Model Builder) know about it
                             GH_IFCProject model = new GH_IFCProject(YMProject);           // Init. data, new project no user data
                             setData(usedIDs);

@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
             Curve curve = centreLine.DuplicateCurve();
             List<int> list = new List<int>();
             IFCReinforcingBarProperty value = barProperty.Value;
-            IfcReinforcingBar reinforcingBar = new IfcReinforcingBar((IfcProduct)spatial.Value, value.Diameter, value.Material, value.CrossSectionArea, curve, value.Role, value.Surface, list);
+            IfcReinforcingBar reinforcingBar = new IfcReinforcingBar((IfcProduct)spatial.Value, value.profile, value.material, value.reinforcingBarCrossSectionalArea, curve, value.type, value.surface, list);
             // An empty string is passed, so no user-supplied GUID is used for the bar.
             reinforcingBar.Guid = getGuid("");
             reinforcingBar.Name = text;

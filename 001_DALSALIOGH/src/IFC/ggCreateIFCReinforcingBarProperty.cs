@@ -31,7 +31,7 @@ namespace DALSALIO.GH.IFC
       // is fixed when the component is created.
       var activeUnits = RhinoDoc.ActiveDoc.ModelUnitSystem;
       // Models in inches, feet or yards default to in2; every other unit system defaults to cm2.
-      var defaultArea = (activeUnits == UnitSystem.Inches || activeUnits == UnitSystem.Feet || activeUnits == UnitSystem.Yards) ? Units.Area.in2 : Units.Area.cm2;
+      var defaultArea = (activeUnits == UnitSystem.Inches || activeUnits == UnitSystem.Feet || activeUnits == UnitSystem.Yards) ? Units.Area.inch2 : Units.Area.cm2;
       pManager.AddIntegerParameter(@"In/Out units: ", @" Options", @" units: " + ggGHBasic.concatenateEnumNames(areaNames), GH_ParamAccess.item, (int)defaultArea);
       // idx holds the Area input index (2), so idx+1, idx+2 and idx+3 are the unit, type and
       // surface inputs. Reordering the inputs breaks these offsets.

@@ -72,7 +72,7 @@ namespace DALSALIO.GH.IFC
 							if (ga != null)
 							{
 								items.Add(ga);
-								ga.OriginatingRhinoObject = gu;
+								ga.RhinoObjectId = gu;
 								foundName = true;
 							}
 						}
@@ -95,9 +95,9 @@ namespace DALSALIO.GH.IFC
 					// Closed Breps become solid models; open ones become tessellated face sets.
 					if (ght.IsSolid)
 					{
-						IfcSolidModel vht = IfcSolidModel.ConvertBrep(ModelFactory.Instance, ght, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, true, "", warnings);
+						IfcRepresentationItem vht = IfcGeometricRepresentationItem.FromBrep(ModelFactory.Instance, ght, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
 						items.Add(vht);
-						vht.OriginatingRhinoObject = gu;
+						vht.RhinoObjectId = gu;
 						continue;
 					}
 					else
@@ -106,12 +106,12 @@ namespace DALSALIO.GH.IFC
 						// whatever the schema.
 						var mac = IfcTessellatedFaceSet.Brep2TFS(ModelFactory.Instance, ght, 1000 * ModelFactory.Instance.Tolerance, warnings);
 						items.Add(mac);
-						mac.OriginatingRhinoObject = gu;
+						mac.RhinoObjectId = gu;
 						continue;
 					}
 				}
 				// A single item is wrapped directly, and several go through the factory.
-				IfcRepresentationMap map = items.Count > 1 ? IfcRepresentationMap.Factory(items, warnings) : new IfcRepresentationMap(items[0], warnings);
+				IfcRepresentationMap map = items.Count > 1 ? IfcRepresentationMap.CreateFromItems(items, warnings) : new IfcRepresentationMap(items[0], warnings);
                 GH_IFCRepresentationMap ghmap = new GH_IFCRepresentationMap(map);
                 setData(warnings);
 

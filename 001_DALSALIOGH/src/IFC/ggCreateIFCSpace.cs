@@ -107,12 +107,12 @@ namespace DALSALIO.GH.IFC
                     if (host is IfcSite)
                     {
                         IfcSite hostIfcSite = host as IfcSite;
-                        xresult = new IfcSpace(hostIfcSite, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
+                        xresult = new IfcSpace(hostIfcSite, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
                     }
                     else if (host is IfcBuildingStorey)
                     {
                         IfcBuildingStorey iStorey = host as IfcBuildingStorey;
-                        xresult = new IfcSpace(iStorey, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, ElevationWithFlooding = ElevationWithFlooding };
+                        xresult = new IfcSpace(iStorey, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
                     }
                     else
                     {

@@ -80,8 +80,8 @@ namespace DALSALIO.GH.IFC {
                 IfcSpace space = new IfcSpace((IfcSpatialStructureElement)storey.Value, Name, null, SpaceSolidBRep, T);
                 space.Guid = getGuid(guid);
                 space.Description = Description;
-                space.ElevationWithFlooring = ELEVATIONWITHFLOORING.Value;
-                space.CompositionType = CompositionType;
+                space.Elevation = ELEVATIONWITHFLOORING.Value;
+                space.PredefinedType = CompositionType;
 
                 // 出力
                 GH_IFCSpace Space = new GH_IFCSpace(space);

@@ -210,7 +210,7 @@ namespace DALSALIO.GH.IFC
        if (ty != null)
        {
         // A precedence record carries its own predecessor, lag and sequence type.
-        new IfcRelSequence(ty.Value.RelatingProcess, rs_value, ty.Value.TimeLag, ty.Value.SequenceType, "", _Error);
+        new IfcRelSequence(ty.Value.relatingProcess, rs_value, ty.Value.TimeLag, ty.Value.sequenceType, "", _Error);
        }
        else
        {

@@ -139,7 +139,7 @@ namespace DALSALIO.GH.IFC
    // The same Guid text feeds both the Guid and, below, the Identification.
    rValue.Guid = getGuid(goid);
    rValue.Description = Description;
-   ((IfcTypeProcess)rValue).Identification = goid; rValue.LongDescription = entryProAttPropProbability;
+   ((IfcTypeProcess)rValue).Identifier = goid; rValue.LongDescription = entryProAttPropProbability;
    // Input 4 fills ProcessType and input 7 fills WorkMethod.
    rValue.ProcessType = AttTEmperatura_N; rValue.WorkMethod = entryProAttPropTaskDuration;
    _DA_Change.SetData(0, new GH_IFCTaskType(rValue));

@@ -229,7 +229,7 @@ namespace DALSALIO.GH.IFC
       GH_IFCPropertySet propSet = inputEntity as GH_IFCPropertySet;
       if (propSet != null)
       {
-        IfcProperty setProp = propSet.Value.FindProperty(propName);
+        IfcProperty setProp = ((IfcPropertySet)propSet.Value).FindProperty(propName);
         if (setProp == null)
           return;
 

@@ -58,7 +58,7 @@ namespace DALSALIO.GH.IFC
                     {
                         // An empty name is stored as two quote characters; otherwise
                         // ggConst.STR_Quote is removed from the text.
-                        input.name = string.IsNullOrEmpty(name) ? "''" : name.Replace(ggConst.STR_Quote, "");
+                        input.identifier = string.IsNullOrEmpty(name) ? "''" : name.Replace(ggConst.STR_Quote, "");
                     }
                     string id = "";
                     // The identifier has a default of "", so it is always read and can reset an
@@ -91,7 +91,7 @@ namespace DALSALIO.GH.IFC
                     {
                         // A unit of any other type sets Unit to null instead of keeping the old
                         // unit.
-                        input.Unit = unitG.Value as IfcNamedUnit;
+                        input.UnitIndex = unitG.Value is IfcNamedUnit ? unitG.Value.Index : 0;
                     }
 
                 DA.SetData(0, new GH_IFCPropertySingleValue(input));

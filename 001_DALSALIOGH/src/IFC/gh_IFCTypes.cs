@@ -272,6 +272,10 @@ namespace DALSALIO.GH.IFC
         internal static GH_Exposure Exposure6;
         internal static GH_Exposure Exposure7;
         internal static GH_Exposure Exposure8;
+        // The element components and the style components show in the first section of their own
+        // subcategories.
+        internal static GH_Exposure Default = GH_Exposure.primary;
+        internal static GH_Exposure Style = GH_Exposure.primary;
 
         public ComponentExposure() { }
 

@@ -138,6 +138,9 @@ namespace DALSALIO.GH.IFC
 			}
 			return new GH_IFCGeometricRepresentationItem(a);
 		}
+		// Other names of ConvertFrom_IfcGeometricRepresentationItem.
+		internal static GH_IFCGeometricRepresentationItem _create(DALSALIO.IFC.IfcGeometricRepresentationItem a) { return ConvertFrom_IfcGeometricRepresentationItem(a); }
+		internal static GH_IFCGeometricRepresentationItem CreateNew(DALSALIO.IFC.IfcGeometricRepresentationItem a) { return ConvertFrom_IfcGeometricRepresentationItem(a); }
 	}
 
 	public class GH_IFCStyledItem : GH_IFCRepresentationItem
@@ -585,6 +588,8 @@ namespace DALSALIO.GH.IFC
 
 	public class GH_IFCRepresentationMap : GH_IFCGEntity
 	{
+		// The entity name shown in messages about wrong inputs.
+		internal static string NAME = "IfcRepresentationMap";
 		internal System.Collections.Generic.List<Rhino.Geometry.Brep> mBreps = new System.Collections.Generic.List<Rhino.Geometry.Brep>();
 
 		internal System.Collections.Generic.List<Rhino.Geometry.Mesh> mMeshs = new System.Collections.Generic.List<Rhino.Geometry.Mesh>();

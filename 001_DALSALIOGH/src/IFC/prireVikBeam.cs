@@ -57,7 +57,7 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(1, new GH_String(bm.Name));
                 DA.SetData(2, new GH_String(bm.Description));
                 if (bm.RelatingType != null)
-                    DA.SetData(3, new GH_IFCBeamType(bm.RelatingType));
+                    DA.SetData(3, new GH_IFCBeamType(bm.RelatingType as IfcBeamType));
                 DA.SetData(4, new GH_String(bm.PredefinedType.ToString()));
 
                 // xAxis starts as Plane.Unset. If getCenterLine does not assign it, the vector
@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
                 // null.
                 if(cvBound == null ) 
                 { if ( sweptSolid != null ) crv = sweptSolid.getCenterline(bm.ObjectPlacement); }
-                else { crv = cvBound.getCurve(); crv.Transform(bm.ObjectPlacement); }
+                else { crv = cvBound.getCurve(); crv.Transform(bm.ObjectPlacement.Transform); }
 
 
                 if(crv != null)
@@ -94,7 +94,7 @@ namespace DALSALIO.GH.IFC
 
                 // Material conversion is done by toGhIfcObject, which is given MaterialSelect as
                 // it stands.
-                DA.SetData(7, GH_IFCMaterial.toGhIfcObject(bm.MaterialSelect));
+                DA.SetData(7, GH_IFCMaterial._create(bm.MaterialSelect));
             }//if product
         }//SolveInstance
 

@@ -58,8 +58,8 @@ namespace DALSALIO.GH.IFC
 			DA.SetData(1, bldgStrey.Elevation);
 			// Spaces are wrapped per item so downstream components receive typed goo; an empty
 			// storey yields an empty list, not a missing one.
-			DA.SetDataList(2, bldgStrey.ContainingSpaces().ConvertAll(i => new GH_IFCSpace(i)));
-			DA.SetDataList(3, bldgStrey.ContainingProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
+			DA.SetDataList(2, bldgStrey.GetSpaces().ConvertAll(i => new GH_IFCSpace(i)));
+			DA.SetDataList(3, bldgStrey.CollectContainedProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
 
 			DA.SetDataList(4, bldgStrey.ContainingGrids().ConvertAll(i => new GH_IFCGrid(i)));
 			DA.SetData(5, bldgStrey.Description);

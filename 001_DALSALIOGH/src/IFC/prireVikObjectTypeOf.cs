@@ -38,7 +38,7 @@ namespace DALSALIO.GH.IFC
                 // A type with no ObjectTypeOf relation yields no output rather than an empty list.
                 if (typeObject == null || typeObject.ObjectTypeOf == null) return;
 
-                List<IfcObject> relatedObjs = typeObject.ObjectTypeOf.RelatedObjects;
+                List<IfcObject> relatedObjs = typeObject.ObjectTypeOf.TypedObjects;
 
                 List<GH_IFCObject> ghTypeOfs = new List<GH_IFCObject>(relatedObjs.Count);
 
@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
                     IfcBuildingElement ifcBulildingElement = ifcObj as IfcBuildingElement;
                     if (ifcBulildingElement != null)
                     {
-                        ghTypeOfs.Add(GH_IFCBuildingElement.GetIFCElement(ifcBulildingElement));
+                        ghTypeOfs.Add(GH_IFCProduct.constructClass(ifcBulildingElement));
                     }
                     else ghTypeOfs.Add(new GH_IFCObject(ifcObj));
                 }

@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
                     DA.SetData(5, new GH_String(projectS.ObjectType));
                     // Each declared type is wrapped by GH_IFCTypeProduct.info. An empty type list
                     // gives an empty output.
-                    DA.SetDataList(6, projectS.GetDeclaredTypes().ConvertAll(x => GH_IFCTypeProduct.info(x)));
+                    DA.SetDataList(6, projectS.GetDeclaredTypes().ConvertAll(x => GH_IFCTypeProduct._create(x)));
                     DA.SetData(7, new GH_Transform(Transform.Identity));
                 }
             }
@@ -232,7 +232,7 @@ namespace DALSALIO.GH.IFC
                         // An empty building list writes null, not an empty list.
                         DA.SetDataList(1, null);
                     }
-                    List<IfcProduct> product=site.GetProducts();
+                    List<IfcProduct> product=site.CollectContainedProducts();
                     if (product.Count > 0)
                     {
                         List<GH_IFCProduct> gh_IFCProduct = new List<GH_IFCProduct>(product.Count);
@@ -293,7 +293,7 @@ namespace DALSALIO.GH.IFC
                 if (building != null)
                 {
                     DA.SetData(0, building.Name);
-                    List<IfcBuildingStorey> bstorey = building.GetBuildingStoreys();
+                    List<IfcBuildingStorey> bstorey = building.GetStoreys();
                     // Storeys follow the site pattern: null when there are none.
                     if (bstorey.Count > 0)
                     {
@@ -308,10 +308,10 @@ namespace DALSALIO.GH.IFC
                     {
                         DA.SetDataList(1, null);
                     }
-                    List<IfcProduct> product = building.GetProducts();
+                    List<IfcProduct> product = building.CollectContainedProducts();
                     // Products do not follow that pattern. ConvertAll of an empty list writes an
                     // empty list, never null.
-                    DA.SetDataList(2, product.ConvertAll(x => GH_IFCProduct.info(x)));
+                    DA.SetDataList(2, product.ConvertAll(x => GH_IFCProduct.constructClass(x)));
                     DA.SetData(3, new GH_String(building.Description));
                     DA.SetData(4, new GH_String(building.GlobalId));
                     return;

@@ -58,7 +58,7 @@ namespace DALSALIO.GH.IFC
 			DA.SetData(2, (string)space.Description);
 			// Products go through GH_IFCProduct.newGoo rather than a constructor, so the factory
 			// picks the wrapper for each product.
-			DA.SetDataList(3, space.ContainingProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
+			DA.SetDataList(3, space.CollectContainedProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
 			DA.SetData(4, (string)space.LongName);
 			// The enum name is output as text; a user-defined type gives the enum name here,
 			// unlike the grid component, which substitutes ObjectType.

@@ -109,6 +109,8 @@ namespace DALSALIO.GH.Revit {
         SpecialityEquipment,
         
         Window,
+        
+        None,
     }
     
     public enum RevitArchGenericModelCategories {

@@ -211,7 +211,7 @@ namespace DALSALIO.GH.Revit
                     IfcRepresentationItem ifcRepresentationItem = ((ghIfcRepresentationItem.Value) as IfcRepresentationItem);
                     // Every item must belong to ComponentDefaults.ModelToBuildWith. A single
                     // foreign item aborts the whole map.
-                    if (ifcRepresentationItem.Host != ComponentDefaults.ModelToBuildWith)
+                    if (ifcRepresentationItem.ModelContext != ComponentDefaults.ModelToBuildWith)
                     {
                         throw new Exception("Representation item and model to build with are in different models. ");
                     }
@@ -264,7 +264,7 @@ namespace DALSALIO.GH.Revit
                         // Brep.
                         if (solid.IsSolid)
                         {
-                            var ifcSolidModel = IfcSolidModel.createIfcSolidModel(ComponentDefaults.ModelToBuildWith, solid, itemTolerance, true, "", log);
+                            var ifcSolidModel = IfcSolidModel.CreateRepresentation(ComponentDefaults.ModelToBuildWith, solid, itemTolerance, true, "", log);
                             representationItems.Add(ifcSolidModel);
                             // This is the id at this point in the loop. It is either the caller's
                             // Guid or the reference id of an earlier referenced object in the same
@@ -289,7 +289,7 @@ namespace DALSALIO.GH.Revit
             // Representation
             if (representationItems.Count > 1)
             {
-                return IfcRepresentationMap.createIfcRepresentationMap(representationItems, log);
+                return IfcRepresentationMap.CreateFromItems(representationItems, log);
             }
             else
             {

@@ -96,7 +96,7 @@ namespace DALSALIO.GH.Revit
 					repItem = (goo as GH_IFCRepresentationItem).Value as IfcRepresentationItem;
 					// A representation item built for another export context cannot be referenced
 					// from this one, so the element is not created.
-					if (repItem.Context != IfcExporter.Context) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Have to specify geometry context of same file"); return; }
+					if (repItem.ModelContext != Context) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Have to specify geometry context of same file"); return; }
 				}
 
 				else
@@ -111,7 +111,7 @@ namespace DALSALIO.GH.Revit
 						// Grasshopper parameter.
 						brep = brep.DuplicateBrep();
 
-						if (solid) repItem = IfcSolidModel.Create(Context, brep, scale, true, ObjectName, unitAsgn);
+						if (solid) repItem = IfcSolidModel.CreateRepresentation(Context, brep, scale, true, ObjectName, unitAsgn);
 						else repItem = new IfcShellBasedSurfaceModel(Context, brep, unitAsgn);
 					}
 
@@ -130,7 +130,7 @@ namespace DALSALIO.GH.Revit
 								// One quad face is enough to rule out a triangulated face set, so
 								// the scan stops there.
 								foreach (var face in m.Faces) if (face.IsQuad) { isTriSet = false; break; }
-								if (isTriSet) repItem = IfcTriangulatedFaceSet.Create(Context, m, unitAsgn);
+								if (isTriSet) repItem = IfcTriangulatedFaceSet.FromMesh(Context, m, unitAsgn);
 								else repItem = new IfcConnectedFaceSet(Context, m, unitAsgn);
 							}
 						}
@@ -176,11 +176,11 @@ namespace DALSALIO.GH.Revit
 						// null.
 						var pSet = new IfcPropertySet("Pset_FreeFormCommon", ghProperties.ConvertAll<IfcProperty>(toIfcProperty ?? (toIfcProperty = (parameter) => (parameter.Value as IfcProperty)))
 						, unitAsgn);
-						pSet.DefinesType.AddProperty(bldgElement);
+						pSet.DefinesByProperties.AddRelatedObject(bldgElement);
 					}
 				}
 				// Executes
-				IFC.ggCreateElement.setData(Context, unitAsgn);
+				setData(Context, unitAsgn);
 				DA.SetData(0, new GH_RvtElement(bldgElement));
 			}
 			catch (Exception ex)

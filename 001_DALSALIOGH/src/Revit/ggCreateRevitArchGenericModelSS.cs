@@ -109,7 +109,7 @@ namespace DALSALIO.GH.Revit
       {
         // The tag goes in as descript; intList collects the entity ids that BuildGenericModel and
         // the property set register.
-        IfcTypeProduct gm = ggCreateRevitArchGenericModel.BuildGenericModel(geomType: getGuid(""), name: name, descript: tag, desType: "", shape: geom, prod: null, revitCat: cat, propList:properties,integrationList:intList) ;
+        IfcTypeProduct gm = ggCreateRevitArchGenericModel.Create(getGuid(""), name, tag, "", geom, null, cat, properties, intList) ;
         if (gm != null)
         {
           // The collected ids are handed to the document only after a type was built, so a null

@@ -121,7 +121,7 @@ namespace DALSALIO.GH.Revit
                 {
                     IfcPropertySet property_set = new IfcPropertySet(
                       "GgRevitGH Framing", rvtProps.ConvertAll((x) => x.Value as IfcProperty), myResults);
-                    property_set.RelatedObjects.Add(test);
+                    property_set.DefinesByProperties.AddRelatedObject(test);
                 }
                 #endregion
 

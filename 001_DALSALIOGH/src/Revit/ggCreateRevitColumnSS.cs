@@ -29,7 +29,7 @@ namespace DALSALIO.GH.Revit
             // members changes what stored integer values mean; the default 7 selects whichever
             // member sits at that position.
             string[] names = System.Enum.GetNames(typeof(RevitStructuralInstanceUsage));
-            int ii = pManager.AddIntegerParameter(ggStrings.Get(155135), ggStrings.Get(112674), (ggStrings.Get(155121) + names.ToNamedValueText()), GH_ParamAccess.item, 7);
+            int ii = pManager.AddIntegerParameter(ggStrings.Get(155135), ggStrings.Get(112674), (ggStrings.Get(155121) + ggGHBasic.getEnumDescription(names)), GH_ParamAccess.item, 7);
             // Assumes the integer parameter was registered first, at index 0; adding an input
             // before it breaks this cast.
             Param_Integer p = pManager[0] as Param_Integer;

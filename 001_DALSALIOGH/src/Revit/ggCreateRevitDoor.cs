@@ -86,7 +86,7 @@ namespace DALSALIO.GH.Revit
                 bool isFlat = true;
                 // Only the returned curve is used here; a null curve means the wall has no usable
                 // extent for the door.
-                Curve c = ifcWall.getBoundingBox(ref minx, ref maxx, ref maxz, ref isFlat);
+                Curve c = ifcWall.GetBaseCurve(ref minx, ref maxx, ref maxz, ref isFlat);
                 if (c == null)
                 {
                     DA.SetData(0, null);
@@ -100,7 +100,7 @@ namespace DALSALIO.GH.Revit
 
                 double tol = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
                 // Width and height come from the door type wrapper, not from the wall.
-                IfcDoor door = new IfcDoor(ifcWall, typeg.Value as IfcDoorType, typeg.Width, typeg.Height, position_p, resultIdx)
+                IfcDoor door = new IfcDoor(ifcWall, typeg.Value as IfcDoorType, typeg._rW, typeg._rH, position_p, resultIdx)
                 { Guid = getGuid(""), Tag=v_tag };
                 #endregion
 

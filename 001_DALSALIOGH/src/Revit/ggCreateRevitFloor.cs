@@ -59,13 +59,13 @@ namespace DALSALIO.GH.Revit
 
                 List<int> glist = new List<int>();
                 // New slabs are always placed in the project's uppermost building.
-                var fl = pDALSALIO.Project.UppermostBuilding;
+                var fl = aDALSALIO.Project.UppermostBuilding;
                 IGH_GeometricGoo geo = null;
                 if (!DA.GetData(1, ref geo)) { DA.SetData(0, null); return; }
                 var t = (IfcSlabType)f.Value;
 
                 // Calc Offset
-                var m = t.Material as IfcMaterialLayerSet;
+                var m = t.MaterialSelect as IfcMaterialLayerSet;
                 // The offset is minus the total thickness of the layer set, so a 200 thickness
                 // gives -200. It is 0 when the type material is not a layer set.
                 double lt = m == null ? 0 : (-1 * m.Thickness);

@@ -54,7 +54,7 @@ namespace DALSALIO.GH.Revit
                 "OType",
                 "IFC Object Type Description\n" + ggGHBasic.getEnumDescription(enum_names),
                 GH_ParamAccess.item,
-                (int)RevitStructuralInstanceUsage.Beam);
+                (int)RevitStructuralInstanceUsage.Girder);
             // Index 0 is the Object Type input registered just above; this lookup has to be
             // updated if inputs are inserted before it.
             Param_Integer i_s_u_param = pManager[0] as Param_Integer;
@@ -70,7 +70,7 @@ namespace DALSALIO.GH.Revit
               "CPR",
               "Structure justification identifier.\n" + ggGHBasic.getEnumDescription(cpr_names),
               GH_ParamAccess.item,
-              RvtJustification.Center.GetHashCode());
+              RvtJustification.MID.GetHashCode());
             // Index 5 is the CPR input; the four inputs registered before it fix this position.
             var cpr_param = pManager[5] as Param_Integer;
             ggGHBasic.setEnumRange(cpr_param, cpr_names);
@@ -106,7 +106,7 @@ namespace DALSALIO.GH.Revit
                 #endregion
 
                 #region input
-                RevitStructuralInstanceUsage u = RevitStructuralInstanceUsage.Beam;
+                RevitStructuralInstanceUsage u = RevitStructuralInstanceUsage.Girder;
                 int temp = 0;
                 if (DA.GetData(0, ref temp))
                 {
@@ -120,7 +120,7 @@ namespace DALSALIO.GH.Revit
                 }
 
                 // Only Brace, TrussChord and Purlin have their own IFC member kinds; everything
-                // else, Beam included, becomes USERDEFINED and writes its enum name as ObjectType.
+                // else, Girder included, becomes USERDEFINED and writes its enum name as ObjectType.
                 IfcMemberTypeEnum s;
                 switch (u)
                 {
@@ -246,7 +246,7 @@ namespace DALSALIO.GH.Revit
                     {
                         IfcPropertySet property_set = new IfcPropertySet(
                           "GgRevitGH Framing", rvtParams.ConvertAll((x) => x.Value as IfcProperty), myResults);
-                        property_set.RelatedObjects.Add(e);
+                        property_set.DefinesByProperties.AddRelatedObject(e);
                     }
                     #endregion
 
@@ -285,7 +285,7 @@ namespace DALSALIO.GH.Revit
                     {
                         IfcPropertySet property_set = new IfcPropertySet(
                           "GgRevitGH Framing", rvtParams.ConvertAll((x) => x.Value as IfcProperty), myResults);
-                        property_set.RelatedObjects.Add(f);
+                        property_set.DefinesByProperties.AddRelatedObject(f);
                     }
                     #endregion
 
@@ -319,7 +319,7 @@ namespace DALSALIO.GH.Revit
                 {
                     IfcPropertySet property_set = new IfcPropertySet(
                       "GgRevitGH Framing", rvtProps.ConvertAll((x) => x.Value as IfcProperty), myResults);
-                    property_set.RelatedObjects.Add(g);
+                    property_set.DefinesByProperties.AddRelatedObject(g);
                 }
                 #endregion
 

@@ -53,9 +53,9 @@ namespace DALSALIO.GH.Revit
                 IfcBuilding building = Context.Project.UppermostBuilding;
                 // All axes join the single grid of the uppermost building; it is created on first
                 // use with empty axis lists.
-                IfcGrid grid = building.Grid;
+                IfcGrid grid = building.FindGrid();
                 if (grid == null)
-                    grid = new IfcGrid(building, new IfcLocalPlacement(Context, building), new List<IfcGridAxis>(), new List<IfcGridAxis>(), new List<IfcGridAxis>(), new List<int>())
+                    grid = new IfcGrid(building, new List<IfcGridAxis>(), new List<IfcGridAxis>(), new List<IfcGridAxis>(), new List<int>())
                     { Guid = getGuid() };
 
                 int tagAsNumber = 0;
@@ -65,11 +65,11 @@ namespace DALSALIO.GH.Revit
                 IfcGridAxis ifcgridAxis = new IfcGridAxis(Context, axisTag, IfcBoundedCurve.Create(Context, axisCurve, unitAsgn), true, unitAsgn);
                 // Tags that parse as whole numbers, such as "1" or "-2", become vertical axes; any
                 // other text, such as "A" or "1.5", becomes horizontal.
-                if (int.TryParse(axisTag, out tagAsNumber)) grid.AddVertical(ifcgridAxis);
-                else grid.AddHorizontal(ifcgridAxis);
+                if (int.TryParse(axisTag, out tagAsNumber)) grid.AddUAxis(ifcgridAxis);
+                else grid.AddVAxis(ifcgridAxis);
 
                 DA.SetData(0, new GH_IFCGridAxis(ifcgridAxis));
-                IFC.ggCreateElement.setData(Context, unitAsgn);
+                setData(Context, unitAsgn);
             }
             catch (Exception ex)
             {

@@ -86,10 +86,11 @@ namespace DALSALIO.GH.Revit
           // repID is passed by ref, so BuildMassModel may replace it; the type then takes that
           // same id.
           Guid repID = getGuid("");
-          IfcRepresentationMap gm1 = ggCreateRevitArchGenericModel.BuildMassModel(geom, ref repID, true, integrationList);
+          IfcRepresentationMap gm1 = ggCreateRevitArchGenericModel.ProcessRepresentationMap(geom, ref repID, true, integrationList);
 
           // The enum is USERDEFINED while PredefinedType is the text NOTDEFINED.
-          var gm = new IfcBuildingElementProxyType(ggLibIFC.Cons_RevitDoc, name, IfcBuildingElementProxyTypeEnum.USERDEFINED) { Guid = repID, Tag = tag, PredefinedType = "NOTDEFINED", MaterialSelect = mat };
+          var gm = new IfcBuildingElementProxyType(ggLibIFC.Cons_RevitDoc, name, IfcBuildingElementProxyTypeEnum.USERDEFINED) { Guid = repID, Tag = tag, MaterialSelect = mat };
+          ((IfcElementType)gm).PredefinedType = "NOTDEFINED";
           gm.RepresentationMaps = new List<IfcRepresentationMap> { gm1 };
           // Custom parameters replace any property sets already on the type.
           gm.HasPropertySets = properties;

@@ -49,8 +49,8 @@ namespace DALSALIO.GH.Revit
                 {
                     var unitAsgn = new List<int>(); // Save unit id here
                     // Description is empty and no unit is given, so the value carries no unit.
-                    IfcProperty property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcBoolean(b), null, unitAsgn);
-                    ggCreateElement.setData(Context, unitAsgn);
+                    var property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcBoolean(b), null, unitAsgn);
+                    setData(Context, unitAsgn);
                     DA.SetData(0, new GH_RvtParameter(property));
                 }
             }
@@ -92,8 +92,8 @@ namespace DALSALIO.GH.Revit
                 if (DA.GetData<int>(1, ref b))
                 {
                     var unitAsgn = new List<int>(); // Save unit id here
-                    IfcProperty property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcInteger(b), null, unitAsgn);
-                    ggCreateElement.setData(Context, unitAsgn);
+                    var property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcInteger(b), null, unitAsgn);
+                    setData(Context, unitAsgn);
                     DA.SetData(0, new GH_RvtParameter(property));
                 }
             }
@@ -135,8 +135,8 @@ namespace DALSALIO.GH.Revit
                 if (DA.GetData<double>(1, ref b))
                 {
                     var unitAsgn = new List<int>(); // Save unit id here
-                    IfcProperty property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcReal(b), null, unitAsgn);
-                    ggCreateElement.setData(Context, unitAsgn);
+                    var property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcReal(b), null, unitAsgn);
+                    setData(Context, unitAsgn);
                     DA.SetData(0, new GH_RvtParameter(property));
                 }
             }
@@ -178,8 +178,8 @@ namespace DALSALIO.GH.Revit
                 if (DA.GetData<string>(1, ref b))
                 {
                     var unitAsgn = new List<int>(); // Save unit id here
-                    IfcProperty property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcLabel(b), null, unitAsgn);
-                    ggCreateElement.setData(Context, unitAsgn);
+                    var property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcLabel(b), null, unitAsgn);
+                    setData(Context, unitAsgn);
                     DA.SetData(0, new GH_RvtParameter(property));
                 }
             }
@@ -254,8 +254,8 @@ namespace DALSALIO.GH.Revit
                     var unitAsgn = new List<int>(); // Save unit id here
                     // The value is divided by the table entry for the unit to give metres; e.g.
                     // 2500 with mm, if its entry is 1000, gives 2.5.
-                    IfcProperty property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcLengthMeasure(length / Units.mLengthConversion[(int)eUnit]), null, unitAsgn);
-                    ggCreateElement.setData(Context, unitAsgn);
+                    var property = new IfcPropertySingleValue(Context, propertyKey, "", new IfcLengthMeasure(length / Units.mLengthConversion[(int)eUnit]), null, unitAsgn);
+                    setData(Context, unitAsgn);
                     DA.SetData(0, new GH_RvtParameter(property));
                 }
             }

@@ -58,7 +58,7 @@ namespace DALSALIO.GH.Revit
 
             // Uses the profile value as given, without copying it.
             var profile = goo.Value as IfcProfileDef;
-            var rvtSolid = new dp( profile, IfcBoundedCurve.bcp( DALSALIO.IFC.aba.hwo, curve, ids ), IfcDirection.bmp( DALSALIO.IFC.aba.hwo, dir, ids ), ids );
+            var rvtSolid = new IfcFixedReferenceSweptAreaSolid( profile, IfcBoundedCurve.Create( DALSALIO.IFC.aba.hwo, curve, ids ), IfcDirection.FindOrCreate( DALSALIO.IFC.aba.hwo, dir, ids ), ids );
 
             setData(ids);
             DA.SetData(0, new GH_IFCSweptAreaSolid( rvtSolid ) );

@@ -126,7 +126,7 @@ namespace DALSALIO.GH.Revit
 
             var ifcSpine = new IfcCompositeCurve( new List<IfcCompositeCurveSegment> 
                                                   { new IfcCompositeCurveSegment( IfcTransitionCode.CONTINUOUS, true, 
-                                                                                  IfcBoundedCurve.bcp( DALSALIO.IFC.aba.hwo, spine, ids ) ) },
+                                                                                  IfcBoundedCurve.Create( DALSALIO.IFC.aba.hwo, spine, ids ) ) },
                                                   ids );
 
 

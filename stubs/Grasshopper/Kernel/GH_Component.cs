@@ -149,7 +149,7 @@ namespace Grasshopper.Kernel
 				return AddParameter(new Param_String(), name, nickname, description, access);
 			}
 
-			public int AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access)
+			public int AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access = GH_ParamAccess.item)
 			{
 				return AddParameter(new Param_Number(), name, nickname, description, access);
 			}
@@ -174,7 +174,7 @@ namespace Grasshopper.Kernel
 				return AddParameter(new Param_Geometry(), name, nickname, description, access);
 			}
 
-			public int AddPlaneParameter(string name, string nickname, string description, GH_ParamAccess access)
+			public int AddPlaneParameter(string name, string nickname, string description, GH_ParamAccess access = GH_ParamAccess.item)
 			{
 				return AddParameter(new Param_Plane(), name, nickname, description, access);
 			}

@@ -14,7 +14,7 @@ namespace DALSALIO.IFC {
     /// <summary>
     /// IFC Schema parsing class, IfcProduct entity belongs to file section DATA
     /// </summary>
-    public abstract class IfcProduct : IfcObject, IfcProductSelect, IfcInterface {
+    public abstract partial class IfcProduct : IfcObject, IfcProductSelect, IfcInterface {
 
         /// <summary>
         /// Entity label of the placement instance in m_Model.Instances; 0 means no placement.

@@ -187,7 +187,7 @@ internal class IfcBoundingBox : IfcGeometricRepresentationItem
 
 namespace DALSALIO.IFC
 {
-internal class IfcHalfSpaceSolid : IfcGeometricRepresentationItem
+internal partial class IfcHalfSpaceSolid : IfcGeometricRepresentationItem
 	, IfcBooleanOperand
 	, IfcInterface
 {

@@ -6,7 +6,7 @@ namespace DALSALIO.IFC
     /// Base for every item that can appear in a representation; keeps its optional style, the layer
     /// assignments that list it, and the id of the document object made from it.
     /// </summary>
-    public abstract class IfcRepresentationItem : STPEntity, IfcLayeredItem
+    public abstract partial class IfcRepresentationItem : STPEntity, IfcLayeredItem
     {
         public List<IfcPresentationLayerAssignment> LayerAssignments { get { return LayerAssignmentList; } }
         internal IfcStyledItem Style = null;

@@ -24,7 +24,7 @@ namespace DALSALIO.IFC
     ///     NoCircReference : A representation map must not reference its representation map (directly or indirectly). It is not allowed that a representation map is mapped into its representation.
     ///         The representation of the IfcRepresentaion, used in the definition of a map, get be externally stored and inherited (referenced) into the STEP file. If this is the case, then any representation map of that external representation is also used in the local STEP file, ether referenced or locally implemented.
     /// </summary>
-    public class IfcRepresentationMap : STPEntity, IfcProductRepresentationSelect, IfcInterface
+    public partial class IfcRepresentationMap : STPEntity, IfcProductRepresentationSelect, IfcInterface
     {
         #region IfcRepresentationMap members
         /// <summary>

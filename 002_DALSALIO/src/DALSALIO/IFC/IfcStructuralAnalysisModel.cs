@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
     /// Analysis model group that owns the structural items assigned to it, their shared point
     /// nodes, and the load and result group references written to and read from entity text.
     /// </summary>
-    public class IfcStructuralAnalysisModel : IfcSystem
+    public partial class IfcStructuralAnalysisModel : IfcSystem
     {
         internal Rhino.DocObjects.Layer ModelLayer;
         public override string KeyWord { get { return KeyWordText; } }

@@ -1,0 +1,199 @@
+using System;
+using System.IO;
+using System.Linq;
+using DALSALIO.GH;
+using DALSALIO.GH.IFC;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	/// <summary>
+	/// Components ggCreateIFCG… to ggCreateIFCR…, solved in a document as the host solves it: the
+	/// plug-in loaded, inputs given on the components' own parameters or wired from another
+	/// component, the output read back.
+	/// </summary>
+	public class Ghghc2Tests
+	{
+		static bool s_loaded;
+
+		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
+		static Ghghc2Tests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc2Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+		}
+
+		public Ghghc2Tests()
+		{
+			if (s_loaded) return;
+			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
+				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			s_loaded = true;
+		}
+
+		/// <summary>
+		/// Puts the components in one document, gives each input (component, index, value) its
+		/// value (a parameter is wired as a source), solves, and returns the last component's output 0.
+		/// </summary>
+		static string[] Solve(GH_Component[] cs, params object[] inputs)
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			foreach (GH_Component c in cs) doc.AddObject(c, false);
+			for (int k = 0; k < inputs.Length; k += 3)
+			{
+				IGH_Param p = ((GH_Component)inputs[k]).Params.Input[(int)inputs[k + 1]];
+				object v = inputs[k + 2];
+				if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
+				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
+				else if (p is Param_Curve) { ((Param_Curve)p).PersistentData.Clear(); ((Param_Curve)p).PersistentData.Append(new GH_Curve((Curve)v)); }
+				else if (v is IGH_Goo) { object d = p.GetType().GetProperty("PersistentData").GetValue(p, null); d.GetType().GetMethod("Clear").Invoke(d, null); d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { v }); }
+				else p.AddSource((IGH_Param)v);
+			}
+			doc.NewSolution(false);
+			string[] items = cs[cs.Length - 1].Params.Output[0].VolatileData.AllData(false).Select(g => g == null ? "null" : g.ToString()).ToArray();
+			Instances.DocumentServer.RemoveDocument(doc);
+			return items;
+		}
+
+		static IGH_Param Out(GH_Component c) { return c.Params.Output[0]; }
+
+		// Measure values and units: a positive length measure keeps its number.
+		[Fact]
+		public void PositiveLengthMeasure_KeepsValue()
+		{
+			var m = new ggCreateIFCPositiveLengthMeasure();
+			string[] o = Solve(new GH_Component[] { m }, m, 0, 3.5);
+			Assert.Single(o);
+			Assert.Contains("3.5", o[0]);
+		}
+
+		// Property sets and quantities: a single value property written as its STEP line, the value
+		// wired from a measure component.
+		[Fact]
+		public void PropertySingleValue_WritesNameDescriptionAndValue()
+		{
+			var m = new ggCreateIFCPositiveLengthMeasure();
+			var p = new ggCreateIFCPropertySingleValue();
+			string[] o = Solve(new GH_Component[] { m, p }, m, 0, 3.5, p, 0, "Width", p, 1, "w", p, 2, Out(m));
+			Assert.Single(o);
+			Assert.Contains("IFCPROPERTYSINGLEVALUE('Width','w',", o[0]);
+			Assert.Contains("3.5", o[0]);
+		}
+
+		// Geometry and representation items: a right circular cylinder is a CSG solid.
+		[Fact]
+		public void RightCircularCylinder_IsCsgSolid()
+		{
+			var c = new ggCreateIFCRightCircularCylinder();
+			string[] o = Solve(new GH_Component[] { c }, c, 1, 3.0, c, 2, 0.2);
+			Assert.Single(o);
+			Assert.Contains("IFCCSGSOLID(", o[0]);
+		}
+
+		// IFC building elements: a roof in a storey, with no type input, is NOTDEFINED.
+		[Fact]
+		public void RoofSS_InStorey_IsNotDefined()
+		{
+			var b = new ggCreateIFCBuildingSS();
+			var s = new ggCreateIFCBuildingStorey();
+			var c = new ggCreateIFCRightCircularCylinder();
+			var r = new ggCreateIFCRoofSS();
+			string[] o = Solve(new GH_Component[] { b, s, c, r }, b, 0, "B1", s, 0, "L1", s, 4, Out(b), c, 1, 3.0, r, 0, Out(c), r, 1, "R1", r, 2, Out(s));
+			Assert.Single(o);
+			Assert.Contains("IFCROOF(", o[0]);
+			Assert.Contains("'R1'", o[0]);
+			Assert.EndsWith(".NOTDEFINED.);", o[0]);
+		}
+
+		// IFC building elements: without a container the roof solve stops and nothing is output.
+		[Fact]
+		public void RoofSS_WithoutContainer_OutputsNothing()
+		{
+			var c = new ggCreateIFCRightCircularCylinder();
+			var r = new ggCreateIFCRoofSS();
+			string[] o = Solve(new GH_Component[] { c, r }, c, 1, 3.0, r, 0, Out(c), r, 1, "R1");
+			Assert.Empty(o);
+		}
+
+		// MEP elements: an outlet placed in a storey takes the given name.
+		[Fact]
+		public void OutletElement_TakesName()
+		{
+			var b = new ggCreateIFCBuildingSS();
+			var s = new ggCreateIFCBuildingStorey();
+			var c = new ggCreateIFCRightCircularCylinder();
+			var e = new ggCreateIFCOutletElement();
+			string[] o = Solve(new GH_Component[] { b, s, c, e }, b, 0, "B1", s, 0, "L1", s, 4, Out(b), c, 1, 1.0, e, 0, Out(c), e, 1, "Out1", e, 2, Out(s));
+			Assert.Single(o);
+			Assert.Contains("'Out1'", o[0]);
+		}
+
+		// Materials: a layer with no material keeps its thickness and is not ventilated.
+		[Fact]
+		public void MaterialLayer_WritesThickness()
+		{
+			var l = new ggCreateIFCMaterialLayer();
+			string[] o = Solve(new GH_Component[] { l }, l, 1, 0.25);
+			Assert.Single(o);
+			Assert.Contains("IFCMATERIALLAYER($,0.25,.F.)", o[0]);
+		}
+
+		// Documents/classification/presentation: a library reference keeps location, id and name.
+		[Fact]
+		public void LibraryReference_KeepsLocationIdAndName()
+		{
+			var l = new ggCreateIFCLibraryReference();
+			string[] o = Solve(new GH_Component[] { l }, l, 0, "http://lib/x", l, 1, "L1", l, 2, "Lib");
+			Assert.Single(o);
+			Assert.Contains("'http://lib/x','L1','Lib'", o[0]);
+		}
+
+		// IFC types: a plate type built from one material layer keeps its name and predefined type.
+		[Fact]
+		public void PlateType_KeepsNameAndKind()
+		{
+			var l = new ggCreateIFCMaterialLayer();
+			var t = new ggCreateIFCPlateType();
+			string[] o = Solve(new GH_Component[] { l, t }, l, 1, 0.25, t, 0, new GH_IFCPlateTypeEnum(DALSALIO.IFC.IfcPlateTypeEnum.SHEET), t, 1, Out(l), t, 3, "PT1");
+			Assert.Single(o);
+			Assert.Contains("'PT1'", o[0]);
+			Assert.Contains("SHEET", o[0]);
+		}
+
+		// Spatial structure and project: a project is made around a fresh site in the document's model.
+		[Fact]
+		public void ProjectSS_MakesProject()
+		{
+			var p = new ggCreateIFCProjectSS();
+			string[] o = Solve(new GH_Component[] { p }, p, 0, "Prj1", p, 1, "desc");
+			Assert.Single(o);
+			Assert.Contains("'Prj1','desc'", o[0]);
+		}
+
+		// Spatial structure and project: a second project in the same document is refused.
+		[Fact]
+		public void ProjectSS_SecondProjectRefused()
+		{
+			var p1 = new ggCreateIFCProjectSS();
+			var p2 = new ggCreateIFCProjectSS();
+			string[] o = Solve(new GH_Component[] { p1, p2 }, p1, 0, "Prj1", p2, 0, "Prj2");
+			Assert.Empty(o);
+		}
+
+		// Spatial structure: a grid axis keeps its tag.
+		[Fact]
+		public void GridAxis_KeepsTag()
+		{
+			var g = new ggCreateIFCGridAxisSS();
+			string[] o = Solve(new GH_Component[] { g }, g, 0, "A", g, 1, new LineCurve(new Point3d(0, 0, 0), new Point3d(10, 0, 0)));
+			Assert.Single(o);
+			Assert.Contains("A", o[0]);
+		}
+	}
+}

@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using DALSALIO.GH;
+using DALSALIO.GH.IFC;
+using DALSALIO.IFC;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	/// <summary>
+	/// Components of the ggCreateIFCS… to ggCreateIFCZ… slice and the other gg… utilities, each
+	/// solved in a document as the host solves it: the plug-in loaded, inputs given on the
+	/// component's own parameters, the output read back.
+	/// </summary>
+	public class Ghghc3Tests
+	{
+		static bool s_loaded;
+
+		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
+		static Ghghc3Tests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc3Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+		}
+
+		public Ghghc3Tests()
+		{
+			if (s_loaded) return;
+			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
+				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			s_loaded = true;
+		}
+
+		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves in doc, and returns output 0's items as text.</summary>
+		static string[] Solve(GH_Document doc, GH_Component c, params object[] inputs)
+		{
+			if (c.OnPingDocument() == null) doc.AddObject(c, false);
+			else c.ExpireSolution(false);
+			for (int i = 0; i < inputs.Length; i++)
+			{
+				object v = inputs[i];
+				IGH_Param p = c.Params.Input[i];
+				if (v == null) continue;
+				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
+				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
+				else if (p is Param_Guid) { ((Param_Guid)p).PersistentData.Clear(); ((Param_Guid)p).PersistentData.Append(new GH_Guid((Guid)v)); }
+				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
+				else p.AddSource((IGH_Param)v);
+			}
+			doc.NewSolution(false);
+			return c.Params.Output[0].VolatileData.AllData(false).Select(g => g == null ? "null" : g.ToString()).ToArray();
+		}
+
+		static string[] Solve(GH_Component c, params object[] inputs)
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try { return Solve(doc, c, inputs); }
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// GUID utilities: new ids are 22-character IFC GUIDs; asking for fewer gives back the first
+		// ones, and asking again for more keeps them.
+		[Fact]
+		public void IfcGuid_KeepsIdsWhenQuantityDropsAndRises()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				ggGHIFCGuid c = new ggGHIFCGuid();
+				string[] three = Solve(doc, c, 3);
+				Assert.Equal(3, three.Distinct().Count());
+				Assert.All(three, s => Assert.Equal(22, s.Length));
+				// The licence check stays in force: it is refused, and only reported.
+				Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+				Assert.Equal(three.Take(2), Solve(doc, c, 2));
+				string[] four = Solve(doc, c, 4);
+				Assert.Equal(three, four.Take(3));
+				Assert.Equal(4, four.Distinct().Count());
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// GUID utilities: a Guid is turned into its IFC text form, and decodes back to itself.
+		[Fact]
+		public void ConvertGuid_EncodesAsIfcGuid()
+		{
+			Guid g = new Guid("0f1e2d3c-4b5a-6978-8796-a5b4c3d2e1f0");
+			string[] o = Solve(new ggGHIFCConvertGuid(), g);
+			Assert.Equal(new[] { GuidEncoder.Encode(g) }, o);
+			Assert.Equal(g, GuidEncoder.Decode(o[0]));
+		}
+
+		// Measure values and units: the enum indices pick the unit type, prefix and name written.
+		[Fact]
+		public void SIUnit_WritesPickedTypePrefixAndName()
+		{
+			string[] o = Solve(new ggCreateIFCSIUnit(), (int)IfcUnitEnum.AREAUNIT, (int)IfcSIPrefix.CENTI, (int)IfcSIUnitName.SQUARE_METRE);
+			Assert.Single(o);
+			// The keyword itself is one of the core's hidden strings; the attributes are the file format.
+			Assert.Contains("(*,.AREAUNIT.,.CENTI.,.SQUARE_METRE.);", o[0]);
+		}
+
+		// Documents/classification: with no Source nothing but the list is read, so the other
+		// fields stay empty; with one, the source and edition are written.
+		[Fact]
+		public void Classification_WritesSourceAndEdition()
+		{
+			string[] o = Solve(new ggCreateIfcClassification(), "ISO", "2015", null, "Uniclass");
+			Assert.Single(o);
+			Assert.Contains("IFCCLASSIFICATION('ISO','2015'", o[0]);
+		}
+
+		// IFC types: a slab type takes its layer set from a wired material layer; the free-text
+		// predefined type goes in the element-type slot before the enum, which keeps its default.
+		[Fact]
+		public void SlabType_FromLayerSet_WritesElementTypeAndDefaultEnum()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component mat = new ggCreateIFCMaterial(), layer = new ggCreateIFCMaterialLayer(), set = new ggCreateIFCMaterialLayerSet();
+				Solve(doc, mat, "Concrete", "", "");
+				Solve(doc, layer, mat.Params.Output[0], 200.0);
+				Solve(doc, set, layer.Params.Output[0], "Floor 200");
+				string[] o = Solve(doc, new ggCreateIFCSlabType(), null, set.Params.Output[0], "", "Floor 200", null, null, "MyFloor");
+				Assert.Single(o);
+				Assert.Matches(@"IFCSLABTYPE\('.{22}',\$,'Floor 200',.*,'MyFloor',\.FLOOR\.\);", o[0]);
+				// Neither a material layer set nor a layer: an error and no type.
+				Assert.Empty(Solve(doc, new ggCreateIFCSlabType(), null, mat.Params.Output[0], "", "Bad"));
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+	}
+}

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DALSALIO.GH;
+using DALSALIO.GH.Revit;
+using DALSALIO.IFC;
+using Grasshopper;
+using Grasshopper.GUI;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	/// <summary>
+	/// Revit-target components and the enum-picker parameters, solved in a document as the host
+	/// solves them: the plug-in loaded, inputs given on the component's own parameters, the output
+	/// read back. Classes still held out of the build are made by name, so this file compiles
+	/// either way; their tests pass once the classes are in.
+	/// </summary>
+	public class Ghghc4Tests
+	{
+		static bool s_loaded;
+
+		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
+		static Ghghc4Tests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc4Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+		}
+
+		public Ghghc4Tests()
+		{
+			if (s_loaded) return;
+			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
+				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			s_loaded = true;
+		}
+
+		/// <summary>An instance of the plug-in's class of that full name.</summary>
+		static T New<T>(string name)
+		{
+			Type t = typeof(ggGHComp).Assembly.GetType(name);
+			Assert.True(t != null, name + " is not in the build");
+			return (T)Activator.CreateInstance(t);
+		}
+
+		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves, and returns output 0's items.</summary>
+		static IGH_Goo[] Goo(GH_Component c, params object[] inputs)
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			doc.AddObject(c, false);
+			for (int i = 0; i < inputs.Length; i++)
+			{
+				object v = inputs[i];
+				IGH_Param p = c.Params.Input[i];
+				if (v == null) continue;
+				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
+				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
+				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
+				else if (p is Param_Curve) { ((Param_Curve)p).PersistentData.Clear(); ((Param_Curve)p).PersistentData.Append(new GH_Curve(new LineCurve((Line)v))); }
+			}
+			doc.NewSolution(false);
+			IGH_Goo[] items = c.Params.Output[0].VolatileData.AllData(false).ToArray();
+			Instances.DocumentServer.RemoveDocument(doc);
+			return items;
+		}
+
+		// Revit-target components: a material takes name, category and the picked class's name.
+		[Fact]
+		public void RevitMaterial_WritesNameCategoryAndClass()
+		{
+			IGH_Goo[] o = Goo(new ggCreateRevitMaterial(), "Concrete", "Structure", (int)RevitMaterialClass.Concrete);
+			Assert.IsType<GH_RvtMaterial>(o.Single());
+			IfcMaterial m = (IfcMaterial)o[0].ScriptVariable();
+			Assert.Equal("Concrete", m.Name);
+			Assert.Contains("IFCMATERIAL('Concrete'", o[0].ToString());
+		}
+
+		// Without a name nothing is built.
+		[Fact]
+		public void RevitMaterial_NeedsName()
+		{
+			Assert.Empty(Goo(new ggCreateRevitMaterial()));
+		}
+
+		// A level is a storey of the document's default building at the elevation given.
+		[Fact]
+		public void RevitLevel_StoreyAtElevation()
+		{
+			IGH_Goo[] o = Goo(New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitLevel"), "L1", 3000.0);
+			IfcBuildingStorey s = (IfcBuildingStorey)o.Single().ScriptVariable();
+			Assert.Equal("L1", s.Name);
+			Assert.Contains("IFCBUILDINGSTOREY(", o[0].ToString());
+			Assert.Contains(",3000.);", o[0].ToString());
+		}
+
+		// Grid axes tagged with a whole number go to the U axes, other tags to the V axes.
+		[Fact]
+		public void RevitGrid_NumberTagsAreUAxes()
+		{
+			IfcGridAxis u = (IfcGridAxis)Goo(New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitGrid"), "1", new Line(0, 0, 0, 0, 10, 0)).Single().ScriptVariable();
+			IfcGridAxis v = (IfcGridAxis)Goo(New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitGrid"), "A", new Line(0, 0, 0, 10, 0, 0)).Single().ScriptVariable();
+			Assert.NotNull(u.UAxisOwner);
+			Assert.Null(u.VAxisOwner);
+			Assert.NotNull(v.VAxisOwner);
+		}
+
+		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves
+		// exactly that value.
+		[Fact]
+		public void BeamTypePicker_EnterStoresChoice()
+		{
+			GH_DocumentObject p = New<GH_DocumentObject>("DALSALIO.GH.IFC.ParamIfcBeamType");
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			doc.AddObject(p, false);
+			ContextMenuStrip menu = new ContextMenuStrip();
+			p.AppendMenuItems(menu);
+			ToolStripMenuItem item = menu.Items.OfType<ToolStripMenuItem>().First(i => i.DropDownItems.OfType<ToolStripControlHost>().Any(h => h.Tag is GH_MenuCustomControl));
+			GH_MenuCustomControl picker = (GH_MenuCustomControl)item.DropDownItems.OfType<ToolStripControlHost>().First(h => h.Tag is GH_MenuCustomControl).Tag;
+			ListBox list = picker.Control.Controls.OfType<ListBox>().Single();
+			list.SelectedIndex = (int)IfcBeamTypeEnum.JOIST;
+			picker.OnKeyDown(new KeyEventArgs(Keys.Enter));
+			doc.NewSolution(false);
+			IGH_Goo[] data = ((IGH_Param)p).VolatileData.AllData(false).ToArray();
+			Instances.DocumentServer.RemoveDocument(doc);
+			Assert.Equal("JOIST", data.Single().ToString());
+		}
+	}
+}

@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using DALSALIO.GH;
+using DALSALIO.GH.IFC;
+using DALSALIO.IFC;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	/// <summary>
+	/// The Grasshopper plug-in's start and the bases its components stand on, run as the host runs
+	/// them: the priority loader, then documents added and solved.
+	/// </summary>
+	public class GrasshopperPluginTests
+	{
+		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
+		static GrasshopperPluginTests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperPluginTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+		}
+
+		private static GH_Document LoadAndAddDocument()
+		{
+			Assert.Equal(GH_LoadingInstruction.Proceed, new ggGHInit().PriorityLoad());
+			var doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			return doc;
+		}
+
+		private static void Give(GH_Component c, int index, string text)
+		{
+			Param_String p = (Param_String)c.Params.Input[index];
+			p.PersistentData.Clear();
+			p.PersistentData.Append(new GH_String(text));
+		}
+
+		[Fact]
+		public void PluginLoadCreatesTheDocumentsModel()
+		{
+			GH_Document doc = LoadAndAddDocument();
+
+			ModelDataEntry entry = ggGHInit.ggiGreceptor.ggiGdistinctIFCDocuments[doc.RuntimeID];
+			Assert.Same(entry.ModelData, GHConstants.ifcModel);
+			Assert.Same(GHConstants.ifcModel, PRIREVIKInfo.hwn);
+			Assert.True(ggGHInit.ggiGreceptor.ggiGDistinctRVTDocuments.ContainsKey(doc.RuntimeID));
+		}
+
+		[Fact]
+		public void EachDocumentGetsItsOwnModelAndRemovingItDropsIt()
+		{
+			GH_Document first = LoadAndAddDocument();
+			STPModelData firstModel = GHConstants.ifcModel;
+			GH_Document second = LoadAndAddDocument();
+
+			Assert.NotSame(firstModel, GHConstants.ifcModel);
+			Instances.DocumentServer.RemoveDocument(second);
+			Assert.False(ggGHInit.ggiGreceptor.ggiGdistinctIFCDocuments.ContainsKey(second.RuntimeID));
+			Assert.True(ggGHInit.ggiGreceptor.ggiGdistinctIFCDocuments.ContainsKey(first.RuntimeID));
+		}
+
+		[Fact]
+		public void SolveAddsItsEntitiesToTheModelAndClearDataRemovesThem()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			STPModelData model = GHConstants.ifcModel;
+			var comp = new ggCreateIFCMaterial();
+			doc.AddObject(comp, false);
+			Give(comp, 0, "Concrete");
+
+			doc.NewSolution(true);
+
+			IfcMaterial material = model.ahd.OfType<IfcMaterial>().Single();
+			Assert.Same(material, ((GH_IFCMaterial)comp.Params.Output[0].VolatileData.AllData(true).First()).Value);
+
+			comp.ClearData();
+			Assert.DoesNotContain(material, model.ahd);
+		}
+
+		[Fact]
+		public void SolveWithoutTheRequiredNameAddsNothing()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			int count = GHConstants.ifcModel.ahd.Count(e => e != null);
+			var comp = new ggCreateIFCMaterial();
+			doc.AddObject(comp, false);
+
+			doc.NewSolution(true);
+
+			Assert.Equal(count, GHConstants.ifcModel.ahd.Count(e => e != null));
+		}
+
+		[Fact]
+		public void WallAndProjectSolveIntoTheDocumentsModel()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			STPModelData model = GHConstants.ifcModel;
+			var site = new ggCreateIFCSite();
+			var project = new ggCreateIFCProject();
+			var building = new ggCreateIFCBuilding();
+			var body = new ggCreateIFCRightCircularCylinder();
+			var wall = new ggCreateIFCWall();
+			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
+				doc.AddObject(c, false);
+			Give(project, 2, "P");
+			Give(building, 2, "B");
+			project.Params.Input[0].AddSource(site.Params.Output[0]);
+			building.Params.Input[0].AddSource(site.Params.Output[0]);
+			wall.Params.Input[0].AddSource(building.Params.Output[0]);
+			wall.Params.Input[2].AddSource(body.Params.Output[0]);
+
+			doc.NewSolution(true);
+
+			IfcWall made = model.ahd.OfType<IfcWall>().Single();
+			Assert.Same(made, ((GH_IFCBuildingElement)wall.Params.Output[0].VolatileData.AllData(true).Single()).Value);
+			Assert.StartsWith("#" + made.Index + "=IFCWALL(", made.ToString());
+			Assert.IsType<IfcProject>(model.Context);
+		}
+
+		[Fact]
+		public void ASecondProjectInOneModelIsRefused()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			var site = new ggCreateIFCSite();
+			var first = new ggCreateIFCProject();
+			var second = new ggCreateIFCProject();
+			foreach (GH_Component c in new GH_Component[] { site, first, second })
+				doc.AddObject(c, false);
+			Give(first, 2, "P1");
+			Give(second, 2, "P2");
+			first.Params.Input[0].AddSource(site.Params.Output[0]);
+			second.Params.Input[0].AddSource(site.Params.Output[0]);
+
+			doc.NewSolution(true);
+
+			Assert.Single(GHConstants.ifcModel.ahd.OfType<IfcProject>());
+			Assert.Contains("There is second IfcProject", first.RuntimeMessages(GH_RuntimeMessageLevel.Error).Concat(second.RuntimeMessages(GH_RuntimeMessageLevel.Error)));
+		}
+	}
+}
