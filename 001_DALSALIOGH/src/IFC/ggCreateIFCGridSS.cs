@@ -75,8 +75,9 @@ namespace DALSALIO.GH.IFC
       for (u = 0; u < VAxes.Count; u++) IfcVAxes.Add((IfcGridAxis)VAxes[u].Value);
       for (u = 0; u < WAxes.Count; u++) IfcWAxes.Add((IfcGridAxis)WAxes[u].Value);
 
-      // The placement is null here, and the ObjectPlacement text is used only as the grid Name.
-      IfcGrid iG = new IfcGrid(parent, null, IfcUAxes, IfcVAxes, IfcWAxes, allentities)
+      // The placement is world XY relative to the storey, and the ObjectPlacement text is used
+      // only as the grid Name.
+      IfcGrid iG = new IfcGrid(parent, IfcUAxes, IfcVAxes, IfcWAxes, allentities)
       {
         Guid = getGuid(""),
         Name = ObjectPlacement.Value

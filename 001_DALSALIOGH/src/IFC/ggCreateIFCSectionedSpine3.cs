@@ -128,7 +128,7 @@ namespace DALSALIO.GH.IFC
                 List<int> bits = new List<int>();
                 // The whole spine is written as a single continuous segment of one composite
                 // curve.
-                IfcCompositeCurve ifcSpine = new IfcCompositeCurve(new List<IfcCompositeCurveSegment>() { new IfcCompositeCurveSegment(IfcTransitionCode.CONTINUOUS, true, IfcBoundedCurve.ByCurve(StepFileBits.OID(), spine, bits)) }, bits);
+                IfcCompositeCurve ifcSpine = new IfcCompositeCurve(new List<IfcCompositeCurveSegment>() { new IfcCompositeCurveSegment(IfcTransitionCode.CONTINUOUS, true, IfcBoundedCurve.Create(StepFileBits.OID(), spine, bits)) }, bits);
 
 
                 // Move back the curves in case we have changed the planes

@@ -72,7 +72,7 @@ namespace DALSALIO.GH.IFC
 
             // FromCurve appends to the same components list, so every created entity ends up in
             // one id list.
-            IfcSweptAreaSolid es = new IfcSurfaceCurveSweptAreaSolid((IfcProfileDef)Profile.Value, Position.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), (IfcSurface)Surface.Value, components);
+            IfcSweptAreaSolid es = new IfcSurfaceCurveSweptAreaSolid((IfcProfileDef)Profile.Value, Position.Value, IfcBoundedCurve.Create(ggGH.mDatabase, curve, components), (IfcSurface)Surface.Value, components);
 
             var swd = new GH_IFCSweptAreaSolid(es);
 
@@ -145,7 +145,7 @@ namespace DALSALIO.GH.IFC
             List<int> components = new List<int>();
             Rhino.Geometry.Curve curve = Directrix.Value.DuplicateCurve();
 
-            IfcFixedReferenceSweptAreaSolid es = new IfcFixedReferenceSweptAreaSolid((IfcProfileDef)Profile.Value, IfcBoundedCurve.FromCurve(ggGH.mDatabase, curve, components), IfcDirection.FromVector(ggGH.mDatabase, FixedReference.Value, components), components);
+            IfcFixedReferenceSweptAreaSolid es = new IfcFixedReferenceSweptAreaSolid((IfcProfileDef)Profile.Value, IfcBoundedCurve.Create(ggGH.mDatabase, curve, components), IfcDirection.FindOrCreate(ggGH.mDatabase, FixedReference.Value, components), components);
             setData(components);
             DA.SetData(0, new GH_IFCSweptAreaSolid(es));
         }
@@ -257,7 +257,7 @@ namespace DALSALIO.GH.IFC
 
                 var l = new LineCurve(a, b);
 
-                var p = ggGHGeometry.PlaneAtParameter(l.Domain.Min, Point, Angle.Value, l);
+                var p = CurveUtilities.GetFramePlaneAtParameter(l.Domain.Min, Point, Angle.Value, l);
                     // Rotates the axes so the extrusion plane's normal comes from the frame's X
                     // axis instead of its Z axis.
                     p = new Plane(p.Origin, p.YAxis, p.ZAxis);
@@ -280,7 +280,7 @@ namespace DALSALIO.GH.IFC
             // output.
             if (!rc.TryGetPlane(out ep, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)) return;
 
-            var ic = IfcBoundedCurve.FromCurve(ggGH.mDatabase, rc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, components);
+            var ic = IfcBoundedCurve.Create(ggGH.mDatabase, rc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, components);
             // The curve's own plane becomes the IfcPlane reference surface, while the solid's
             // placement stays at world XY.
             var ie = new IfcSurfaceCurveSweptAreaSolid((IfcProfileDef)Profile.Value, Plane.WorldXY, ic, new IfcPlane(ggGH.mDatabase, ep, components), components);

@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
                 // overwrite all four.
                 double thickness = 0, angle = 0, height = 0;
                 bool flip = true;
-                if (ifcWall.HasOpenings)
+                if (ifcWall.HasOpenings.Count > 0)
                 {
                     // Only IfcOpeningElement entries are kept, so the list may end up shorter than
                     // the capacity given here.

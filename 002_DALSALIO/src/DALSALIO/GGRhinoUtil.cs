@@ -55,9 +55,6 @@ namespace DALSALIO
 
         public static bool ImportModel(string filename, bool showDialogs)
         {
-            // As in UtilityIFC.OpenModel, nothing is read without a valid local licence.
-            if (LicenseManager.ValidateLicenseLocally() != LicenseManager.LicenseStatus.Valid)
-                return false;
             // Every import replaces the exchange data with a fresh model before reading, so
             // nothing from an earlier file remains.
             UtilityIFC.ModelData = new STPModelData();

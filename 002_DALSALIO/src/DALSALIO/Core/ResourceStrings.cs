@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The product's hidden strings. They are not decoded here: each id gives a placeholder made
 /// from the id itself, e.g. «5752». Where the caller needs a GUID, a number, a single separator
-/// character, an XML name or a format letter, the placeholder takes that form, made from the id.
+/// character, an XML name, a format letter or a dialog filter, the placeholder takes that form, made from the id.
 /// </summary>
 internal static partial class ResourceStrings
 {
@@ -24,6 +24,9 @@ internal static partial class ResourceStrings
     // The XML declaration's version, encoding and standalone: values the XML format itself sets.
     static readonly Dictionary<int, string> XmlDeclarationForm = new Dictionary<int, string> { { 6623, "1.0" }, { 6595, "utf-8" }, { 6601, "yes" } };
 
+    // Ids used as a file dialog's filter: the «id»|*.* form the dialog takes.
+    static readonly HashSet<int> FilterForm = new HashSet<int> { 6415, 28490 };
+
     internal static string LookupString(int id)
     {
         string value;
@@ -33,6 +36,7 @@ internal static partial class ResourceStrings
         if (XmlNameForm.Contains(id)) return "_" + id;
         if (GuidFormatForm.Contains(id)) return "DNBPX".Substring(id % 5, 1);
         if (XmlDeclarationForm.TryGetValue(id, out value)) return value;
+        if (FilterForm.Contains(id)) return "«" + id + "»|*.*";
         return "«" + id + "»";
     }
     internal static string Get(int id) { return LookupString(id); }

@@ -221,7 +221,9 @@ namespace DALSALIO.IFC
                 filename = dlg.FileName;
             }
             m_filename = Path.GetDirectoryName(Path.GetFullPath(filename));
-            return BakeModel(LoadEntity(filename) as IfcProject);
+            // Read through the licence-checked OpenModel; refused, it leaves this model empty.
+            IfcContext read = UtilityIFC.OpenModel(filename);
+            return UtilityIFC.ModelData.BakeModel(read as IfcProject);
         }
 
         /// <summary>

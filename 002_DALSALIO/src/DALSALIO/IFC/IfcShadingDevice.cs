@@ -27,7 +27,7 @@ namespace DALSALIO.IFC
         public IfcShadingDevice(IfcProduct container, IfcRepresentationItem optRep) : base(container, optRep, new List<int>())
         { }
 
-        internal IfcShadingDevice(IfcProduct container, ShadingDeviceTypeMapping type, IfcRepresentationItem optRep, List<int> intg) : base(container, type, null, optRep, intg)
+        internal IfcShadingDevice(IfcProduct container, IfcShadingDeviceType type, IfcRepresentationItem optRep, List<int> intg) : base(container, type, null, optRep, intg)
         {
         }
 
@@ -85,26 +85,26 @@ namespace DALSALIO.IFC
 /// Type entity written as IFCSHADINGDEVICETYPE. It creates IfcShadingDevice instances from its
 /// first representation map.
 /// </summary>
-internal class ShadingDeviceTypeMapping : DALSALIO.IFC.IfcBuildingElementType
+internal class IfcShadingDeviceType : DALSALIO.IFC.IfcBuildingElementType
 {
     internal static string ShadingDeviceTypeKeyWord = "IFCSHADINGDEVICETYPE";
     public override string KeyWord { get => ShadingDeviceTypeKeyWord; }
     public DALSALIO.IFC.IfcShadingDeviceTypeEnum PredefinedType { get => PredefinedTypeValue; set => PredefinedTypeValue = value; }
     internal DALSALIO.IFC.IfcShadingDeviceTypeEnum PredefinedTypeValue = DALSALIO.IFC.IfcShadingDeviceTypeEnum.NOTDEFINED;
 
-    internal ShadingDeviceTypeMapping()
+    internal IfcShadingDeviceType()
     { }
 
-    internal ShadingDeviceTypeMapping(ShadingDeviceTypeMapping a) : base(a)
+    internal IfcShadingDeviceType(IfcShadingDeviceType a) : base(a)
     {
         PredefinedType = a.PredefinedType;
     }
 
-    public ShadingDeviceTypeMapping(DALSALIO.IFC.STPModelData m, string name,DALSALIO. IFC.IfcShadingDeviceTypeEnum t) : this(m, name, t, new System.Collections.Generic.List<int>())
+    public IfcShadingDeviceType(DALSALIO.IFC.STPModelData m, string name,DALSALIO. IFC.IfcShadingDeviceTypeEnum t) : this(m, name, t, new System.Collections.Generic.List<int>())
     { }
 
 
-    internal ShadingDeviceTypeMapping(DALSALIO.IFC.STPModelData m, string name, DALSALIO.IFC.IfcShadingDeviceTypeEnum t, System.Collections.Generic.List<int> ints) : base(m, name, ints)
+    internal IfcShadingDeviceType(DALSALIO.IFC.STPModelData m, string name, DALSALIO.IFC.IfcShadingDeviceTypeEnum t, System.Collections.Generic.List<int> ints) : base(m, name, ints)
     {
         PredefinedType = t;
     }
@@ -121,16 +121,16 @@ internal class ShadingDeviceTypeMapping : DALSALIO.IFC.IfcBuildingElementType
     }
 
 
-    internal static void ParseShadingTypeFields(ShadingDeviceTypeMapping a, System.Collections.Generic.List<string> fields, ref int pos)
+    internal static void ParseShadingTypeFields(IfcShadingDeviceType a, System.Collections.Generic.List<string> fields, ref int pos)
     {
         DALSALIO.IFC.IfcBuildingElementType.parseFields(a, fields, ref pos);
         // Unlike the device, the type always reads this field and needs an enum name there. "$"
         // would throw.
         a.PredefinedType = (DALSALIO.IFC.IfcShadingDeviceTypeEnum)System.Enum.Parse(typeof(DALSALIO.IFC.IfcShadingDeviceTypeEnum), fields[pos++].Replace(".", ""));
     }
-    internal static ShadingDeviceTypeMapping Parse(string strDef)
+    internal static IfcShadingDeviceType Parse(string strDef)
     {
-        ShadingDeviceTypeMapping ss = new ShadingDeviceTypeMapping();
+        IfcShadingDeviceType ss = new IfcShadingDeviceType();
 
         int fieldCount = 0;
 

@@ -110,7 +110,7 @@ namespace DALSALIO.IFC
                 // seconds.
                 if (anr.aha)
                 {
-                    global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new MeasureValue10(86400.0), second, references);
+                    global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new IfcTimeMeasure(86400.0), second, references);
                     unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).ann);
                 }
                 else

@@ -1517,7 +1517,7 @@ internal class IfcThermodynamicTemperatureMeasure : IfcMeasureValue, IfcValue
 	internal static string KeywordText = ResourceStrings.LookupString(32737);
 }
 
-internal class MeasureValue10 : IfcMeasureValue, IfcValue
+internal class IfcTimeMeasure : IfcMeasureValue, IfcValue
 {
     internal double Magnitude;
 
@@ -1537,7 +1537,7 @@ internal class MeasureValue10 : IfcMeasureValue, IfcValue
         }
     }
 
-    internal MeasureValue10(double a)
+    internal IfcTimeMeasure(double a)
     {
         this.Magnitude = a;
     }
@@ -1551,7 +1551,7 @@ internal class MeasureValue10 : IfcMeasureValue, IfcValue
     {
         get
         {
-            return MeasureValue10.KeywordText;
+            return IfcTimeMeasure.KeywordText;
         }
     }
     

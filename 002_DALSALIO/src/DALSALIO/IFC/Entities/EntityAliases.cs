@@ -17,7 +17,7 @@ internal partial class MemberVariant : IfcMechanicalFastener { }
 internal partial class MemberVariantType : IfcMechanicalFastenerType { }
 internal partial class ProductVariantType : IfcMedicalDeviceType { }
 internal partial class SpecialProfileDef : IfcCompositeProfileDef { }
-internal partial class ShadingDeviceType : ShadingDeviceTypeMapping { }
+internal partial class ShadingDeviceType : IfcShadingDeviceType { }
 internal partial class ClippingPlane : IfcHalfSpaceSolid { }
 internal partial class CartesianTransform2D : IfcCartesianTransformationOperator2D
 {
