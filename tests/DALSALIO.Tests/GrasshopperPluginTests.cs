@@ -96,21 +96,16 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
-		public void WallAndProjectSolveIntoTheDocumentsModel()
+		public void WallSolvesIntoTheDocumentsModelUnderItsBuildingAndProject()
 		{
 			GH_Document doc = LoadAndAddDocument();
 			STPModelData model = GHConstants.ifcModel;
-			var site = new ggCreateIFCSite();
-			var project = new ggCreateIFCProject();
-			var building = new ggCreateIFCBuilding();
+			var building = new ggCreateIFCBuildingSS();
 			var body = new ggCreateIFCRightCircularCylinder();
 			var wall = new ggCreateIFCWall();
-			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
+			foreach (GH_Component c in new GH_Component[] { building, body, wall })
 				doc.AddObject(c, false);
-			Give(project, 2, "P");
-			Give(building, 2, "B");
-			project.Params.Input[0].AddSource(site.Params.Output[0]);
-			building.Params.Input[0].AddSource(site.Params.Output[0]);
+			Give(building, 0, "B");
 			wall.Params.Input[0].AddSource(building.Params.Output[0]);
 			wall.Params.Input[2].AddSource(body.Params.Output[0]);
 
@@ -126,20 +121,19 @@ namespace DALSALIO.Tests
 		public void ASecondProjectInOneModelIsRefused()
 		{
 			GH_Document doc = LoadAndAddDocument();
-			var site = new ggCreateIFCSite();
-			var first = new ggCreateIFCProject();
-			var second = new ggCreateIFCProject();
-			foreach (GH_Component c in new GH_Component[] { site, first, second })
-				doc.AddObject(c, false);
-			Give(first, 2, "P1");
-			Give(second, 2, "P2");
-			first.Params.Input[0].AddSource(site.Params.Output[0]);
-			second.Params.Input[0].AddSource(site.Params.Output[0]);
+			var building = new ggCreateIFCBuildingSS();
+			var project = new ggCreateIFCProject();
+			doc.AddObject(building, false);
+			doc.AddObject(project, false);
+			Give(building, 0, "B");
+			Give(project, 2, "P");
+			project.Params.Input[0].AddSource(building.Params.Output[0]);
 
 			doc.NewSolution(true);
 
 			Assert.Single(GHConstants.ifcModel.ahd.OfType<IfcProject>());
-			Assert.Contains("There is second IfcProject", first.RuntimeMessages(GH_RuntimeMessageLevel.Error).Concat(second.RuntimeMessages(GH_RuntimeMessageLevel.Error)));
+			Assert.Empty(project.Params.Output[0].VolatileData.AllData(true));
+			Assert.Contains("There is second IfcProject", project.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 	}
 }

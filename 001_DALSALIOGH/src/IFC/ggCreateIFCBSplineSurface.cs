@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
                 if (!surface.IsValid)
                     break;
                 // Only face 0 is converted; the other faces of a multi-face brep are ignored.
-                NurbsSurface nurbsSurface = surface.Value.Faces[0].ToNurbsSurface();
+                NurbsSurface nurbsSurface = surface.Value.ToBrep().Faces[0].ToNurbsSurface();
                 if (nurbsSurface == null)
                     break;
                 // Rational surfaces carry weights, so they need the rational subtype to keep them.

@@ -91,8 +91,8 @@ namespace DALSALIO.GH.IFC
                     // A profile-bearing material profile is rebuilt before wrapping when the IFC4
                     // schema version is non-zero. The rebuilt one is passed through Profile rather
                     // than the profile field.
-                    if (ifcMatP.profile != null && IfcSchema.Ifc4Schema.Version != 0)
-                        ifcMatP = new IfcMaterialProfile(ifcMatP.category, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.placement, ifcMatP.opeProperties);
+                    if (ifcMatP.Profile != null && IfcSchema.Ifc4Schema.Version != 0)
+                        ifcMatP = new IfcMaterialProfile(ifcMatP.Model, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.Priority, ifcMatP.Category);
                     // A single material profile is wrapped in a new set that takes the element
                     // name and description.
                     ifcMp = new IfcMaterialProfileSet(name, ifcMatP, batchId) { Description = description };

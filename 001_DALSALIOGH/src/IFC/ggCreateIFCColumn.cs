@@ -20,6 +20,8 @@ namespace DALSALIO.GH.IFC
 		{
 		}
         public override GH_Exposure Exposure => Exposures.Element;
+		// Description of a storey input, shared with other components.
+		internal const string BuildingStoreyDescription = "IfcBuildingStorey the element is related to";
 		
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{

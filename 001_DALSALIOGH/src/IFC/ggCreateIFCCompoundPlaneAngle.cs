@@ -58,9 +58,9 @@ namespace DALSALIO.GH.IFC
 				DA.GetData(1, ref m);
 				DA.GetData(2, ref s);
 				DA.GetData(3, ref us);
-				// The output is the string from ToIFCString, not the angle object itself.
-				IfcPlaneAngleMeasureCount angle = new IfcPlaneAngleMeasureCount(d, m, s, us);
-				DA.SetData(0, (object)(angle.ToIFCString()) );
+				// The output is the IFC text of the angle, not the angle object itself.
+				IfcCompoundPlaneAngle angle = new IfcCompoundPlaneAngle { Parts = new System.Collections.Generic.List<int> { d, m, s, us } };
+				DA.SetData(0, (object)(angle.ToString()) );
 			}
 			catch (Exception ex)
 			{

@@ -59,8 +59,8 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(4, ref colD);
             List<int> warnings = new List<int>();
             // Color.Empty is the "no colour" sentinel, and the style then gets a null colour.
-            var col = colD == Color.Empty  ? null : new IfcColourRgb(ModelFactory.Instance,Constants.DEFAULT,colD,warnings);
-			Curve2dOrAnnotationCurveOccurreneceWidth w = null;
+            var col = colD == Color.Empty  ? null : new ColourRgbItem(ModelFactory.Instance,Constants.DEFAULT,colD,warnings);
+			IMeasureSelect w = null;
 			// Only a positive width is set; zero or a negative value leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 

@@ -43,8 +43,8 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(2, ref colD);
             List<int> warnings = new List<int>();
             // An empty colour means no colour is written to the style.
-            var col = colD == Color.Empty ? null : new IfcColourRgb(ModelFactory.Instance, Constants.DEFAULT, colD, warnings);
-			Curve2dOrAnnotationCurveOccurreneceWidth w = null;
+            var col = colD == Color.Empty ? null : new ColourRgbItem(ModelFactory.Instance, Constants.DEFAULT, colD, warnings);
+			IMeasureSelect w = null;
 			// For example, 0.5 gives a width of 0.5, while 0 leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 

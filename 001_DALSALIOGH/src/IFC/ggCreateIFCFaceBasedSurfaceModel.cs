@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(1, ref _GH_Val);
                 // A surface is turned into a one-face brep so that it can share the brep path
                 // through computeCFS.
-                Brep brp = _GH_Srf.Value.DuplicateBrep();
+                Brep brp = _GH_Srf.Value.ToBrep();
                 IfcConnectedFaceSet _IFCCFS = IfcConnectedFaceSet.computeCFS(IfcDB.getInstance(), brp, _GH_Val.Value, oPropList);
                 IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(new List<IfcConnectedFaceSet>() { _IFCCFS }, oPropList);
                 GH_IFCFaceBasedSurfaceModel GH_IFCFBSM = new GH_IFCFaceBasedSurfaceModel(_IFCFBSM0);

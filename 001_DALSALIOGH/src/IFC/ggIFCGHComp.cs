@@ -43,7 +43,7 @@ namespace DALSALIO.GH.IFC
         return;
 
       // No output is set when no product with this name is found, and no message is shown.
-      IfcProduct newProd = prod.Value.FindProduct(GH_prodName.Value);
+      IfcProduct newProd = ((IfcSpatialElement)prod.Value).FindProduct(GH_prodName.Value);
       if (newProd == null)
         return;
 

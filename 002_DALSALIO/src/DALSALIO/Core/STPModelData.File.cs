@@ -137,12 +137,12 @@ namespace DALSALIO.IFC
                     read.Add(e);
                 }
                 CurrentModelView = ExportFlag == Schema.IFC2x3 ? ModelView.If2x3NotAssigned : ModelView.Ifc4NotAssigned;
-                // Entities the reader does not know are not in the table, so a link to one
-                // fails; that entity's links are left out.
+                // Entities the reader does not know are not in the table (or past its end), so a
+                // link to one fails; that entity's links are left out.
                 foreach (STPEntity e in read)
                 {
                     try { e.RegisterReferences(); }
-                    catch (NullReferenceException) { ggBasic.printMessage("#" + e.ann + ": link to an entity not read, skipped"); }
+                    catch (Exception ex) when (ex is NullReferenceException || ex is ArgumentOutOfRangeException) { ggBasic.printMessage("#" + e.ann + ": link to an entity not read, skipped"); }
                 }
                 foreach (STPEntity e in read)
                 {

@@ -376,6 +376,7 @@ namespace DALSALIO.IFC
 
     public enum IfcCableSegmentTypeEnum
     {
+        BUSBARSEGMENT,
         CABLESEGMENT,
         CONDUCTORSEGMENT,
         USERDEFINED,

@@ -70,6 +70,11 @@ namespace DALSALIO.IFC
             this.ShellIndices.Add(shell.Index);
         }
 
+        internal IfcShellBasedSurfaceModel(STPModelData m, Brep brep, List<int> genData)
+          : this(new IfcClosedShell(m, brep, genData), genData)
+        {
+        }
+
         /// <summary>
         /// Class Constructor.
         /// </summary>

@@ -33,6 +33,8 @@ namespace DALSALIO.IFC
         /// geometry that getGeom returns.
         /// </summary>
         internal IfcFacetedBrep(STPModelData model, Rhino.Geometry.Mesh mesh, List<int> genData) : base(new IfcClosedShell(model, mesh, genData), genData) { mMesh = mesh.DuplicateMesh(); }
+        // Faceted from the Brep's mesh at the given tolerance.
+        internal static IfcFacetedBrep createIfcFacetedBrep(STPModelData model, Brep brep, double tol, List<int> genData) { return new IfcFacetedBrep(model, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(brep, tol), genData); }
         #endregion
 
 

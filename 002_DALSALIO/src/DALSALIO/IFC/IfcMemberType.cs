@@ -84,8 +84,8 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // The predefined type is always written as a dotted enumeration, even when it is
-            // NOTDEFINED, and the text is ended with ';'.
-            return base.STPData() + ",." + MemberPredefinedType.ToString() + ".;";
+            // NOTDEFINED.
+            return base.STPData() + ",." + MemberPredefinedType.ToString() + ".";
         }
         #endregion
 

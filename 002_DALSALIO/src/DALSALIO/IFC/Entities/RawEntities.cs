@@ -212,11 +212,21 @@ internal partial class SystemFurnitureElement : RawStepEntity
     internal static SystemFurnitureElement Parse(string strDef) { return ParseRaw<SystemFurnitureElement>(strDef); }
 }
 
-internal partial class IfcSystemFurnitureElementType : RawStepEntity
+internal partial class IfcSystemFurnitureElementType : IfcFurnishingElementType
 {
     internal static string SystemFurnitureTypeKeyWord = "IFCSYSTEMFURNITUREELEMENTTYPE";
     public override string KeyWord { get { return SystemFurnitureTypeKeyWord; } }
+    internal IfcSystemFurnitureElementTypeEnum SystemFurnitureKind = IfcSystemFurnitureElementTypeEnum.NOTDEFINED;
     public IfcSystemFurnitureElementType() { }
-    internal static IfcSystemFurnitureElementType Parse(string strDef) { return ParseRaw<IfcSystemFurnitureElementType>(strDef); }
+    internal IfcSystemFurnitureElementType(STPModelData model, string name, IfcSystemFurnitureElementTypeEnum kind, List<int> genData) : base(model, name, genData) { SystemFurnitureKind = kind; }
+    // The PredefinedType attribute exists from IFC4 on.
+    internal static IfcSystemFurnitureElementType Parse(string strDef)
+    {
+        IfcSystemFurnitureElementType t = new IfcSystemFurnitureElementType(); int pos = 0; List<string> fields = UtilityIFC.Options.hfp(strDef);
+        ReadElementTypeFields(t, fields, ref pos);
+        if (pos < fields.Count) Enum.TryParse(fields[pos++].Trim('.'), out t.SystemFurnitureKind);
+        return t;
+    }
+    internal override string STPData() { return base.STPData() + (ModelContext.IsLegacySchema ? "" : ",." + SystemFurnitureKind + "."); }
 }
 

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using DALSALIO.IFC;
+
+internal partial class IfcMaterialProperties
+{
+    // Name, Description, Properties, Material (the material's model holds the entity).
+    internal IfcMaterialProperties(string name, List<IfcProperty> properties, IfcMaterialDefinition material, List<int> genData) : base(material.ModelContext, genData)
+    {
+        Fields = new List<string> { UtilityIFC.Options.putQuotes(name), "$", UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), UtilityIFC.Options.hft(material.Index) };
+    }
+}
