@@ -113,8 +113,8 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
     // fallback text is written in their place.
     if (familyName != "$" || givenName != "$")
     {
-      ss += (familyName == "$" ? ",$" : "'" + familyName + "'");
-      ss += (givenName == "$" ? ",$" : "'" + givenName + "'");
+      ss += (familyName == "$" ? ",$" : ",'" + familyName + "'");
+      ss += (givenName == "$" ? ",$" : ",'" + givenName + "'");
     }
     else
       ss += identification == "$" ? ResourceStrings.LookupString(23542) : "'" + identification + ResourceStrings.LookupString(13023);

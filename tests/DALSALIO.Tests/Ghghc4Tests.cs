@@ -48,7 +48,7 @@ namespace DALSALIO.Tests
 			return (T)Activator.CreateInstance(t);
 		}
 
-		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves, and returns output 0's items.</summary>
+		/// <summary>Gives input i the value inputs[i] (null leaves it empty; a component is wired from its output 0), solves, and returns output 0's items.</summary>
 		static IGH_Goo[] Goo(GH_Component c, params object[] inputs)
 		{
 			GH_Document doc = new GH_Document();
@@ -59,6 +59,7 @@ namespace DALSALIO.Tests
 				object v = inputs[i];
 				IGH_Param p = c.Params.Input[i];
 				if (v == null) continue;
+				if (v is GH_Component) { doc.AddObject((GH_Component)v, false); p.AddSource(((GH_Component)v).Params.Output[0]); }
 				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
 				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
 				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
@@ -108,6 +109,20 @@ namespace DALSALIO.Tests
 			Assert.NotNull(u.UAxisOwner);
 			Assert.Null(u.VAxisOwner);
 			Assert.NotNull(v.VAxisOwner);
+		}
+
+		// A material layer is ventilated only when its function is the thermal air layer, whatever
+		// the ventilation input says.
+		[Fact]
+		public void RevitMaterialLayer_VentilatedOnlyAsAirLayer()
+		{
+			GH_Component mat = new ggCreateRevitMaterial();
+			Goo(mat, "Concrete", "Structure", (int)RevitMaterialClass.Concrete);
+			string structure = Goo(New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMaterialLayer"), mat, 200.0, (int)RevitMaterialLayerFunction.Structure).Single().ToString();
+			string air = Goo(New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMaterialLayer"), mat, 50.0, (int)RevitMaterialLayerFunction.ThermalAirLayer).Single().ToString();
+			Assert.Contains("IFCMATERIALLAYER(", structure);
+			Assert.EndsWith(",200.,.F.);", structure);
+			Assert.EndsWith(",50.,.T.);", air);
 		}
 
 		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves

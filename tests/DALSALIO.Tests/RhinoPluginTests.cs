@@ -287,5 +287,36 @@ namespace DALSALIO.Tests
 			Assert.Equal(Result.Failure, rc);
 			Assert.False(File.Exists(Path.ChangeExtension(RhinoDoc.ActiveDoc.Path, ".ifc")));
 		}
+
+		[Fact]
+		public void SecondBakeOfAReadModelWorks()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building");
+			string ifc = TempFile(".ifc");
+			Assert.True(m.WriteFile(ifc));
+			// As an import does, behind its licence check: a new model read, then baked.
+			for (int i = 0; i < 2; i++)
+			{
+				UtilityIFC.ModelData = new STPModelData();
+				Assert.True(UtilityIFC.ModelData.BakeModel(UtilityIFC.ModelData.LoadEntity(ifc) as IfcProject));
+			}
+			// The second bake finds the site's layer of the first.
+			Assert.Single(RhinoDoc.ActiveDoc.Layers, l => l.Name == "Site" && !l.IsDeleted);
+		}
+
+		[Fact]
+		public void LinkPastTheLastIdIsSkipped()
+		{
+			STPModelData m = new STPModelData();
+			TextWriter old = Console.Out;
+			StringWriter sw = new StringWriter();
+			Console.SetOut(sw);
+			try { m.decode(new List<string> { "DATA;", "#1=IFCSITE('6aBcDeFgHiJkLmNoPqRsTu',$,'S',$,$,#99,$,$,$,$,$,0.,$,$);", "ENDSEC;" }); }
+			finally { Console.SetOut(old); }
+			Assert.IsType<IfcSite>(m.ahd[1]);
+			Assert.Contains("#1: link to an entity not read, skipped", sw.ToString());
+		}
 	}
 }

@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
             bool isGlobalLevel = true;
             // The four levels start at 0 and true and are passed by ref, so the wall method can
             // overwrite them.
-            Curve wallATCurve = ifcWall.checkTryToGetCurveAtElevatio(ref baseLevel, ref sillHeight, ref headroom, ref isGlobalLevel);
+            Curve wallATCurve = ifcWall.GetBaseCurve(ref baseLevel, ref sillHeight, ref headroom, ref isGlobalLevel);
             // A null curve means the wall has no isocurve at the requested elevation, so no door
             // is made.
             if (wallATCurve == null)
@@ -96,8 +96,8 @@ namespace DALSALIO.GH.IFC
             // creation
             IfcDoor ifcDoor = new IfcDoor(ifcWall, 
                 ghIFCDoorType.Value as IfcDoorType,
-                ghIFCDoorType.ghOperationType,
-                ghIFCDoorType.ghUserDefinedOperationType,
+                ghIFCDoorType.LiningDepth,
+                ghIFCDoorType.LiningThickness,
                 origin2D,
                 geomIDs)
             {

@@ -89,11 +89,11 @@ namespace DALSALIO.GH.IFC
 
 
             // A menu item is added only for subtype names that resolve to a type in the
-            // DALSALIO.IFC namespace in this assembly. Other names are skipped.
+            // DALSALIO.IFC namespace of the core. Other names are skipped.
             string[] names = System.Enum.GetNames(typeof(IfcElement.SubTypes));
             foreach (string etname in names)
             {
-                System.Type type = System.Type.GetType("DALSALIO.IFC." + etname);
+                System.Type type = typeof(IfcElement).Assembly.GetType("DALSALIO.IFC." + etname);
                 if (type != null)
                 {
                     menu.Items.Add(TypeMenuBuilder.CreateMenuItem(type, clickHandler));

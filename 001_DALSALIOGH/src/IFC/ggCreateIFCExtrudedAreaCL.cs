@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
                 Brep brp = _Brep.DuplicateBrep();
                 // Brep and curve profiles use the centred factories, which return null on an
                 // invalid profile; that case is reported and no output is set.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.createFromBrepCentered(IfcDB.getInstance(), brp, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrep(IfcDB.getInstance(), brp, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
             if (_Profile.CastTo(out _Curve))
             {
                 Curve crv = _Curve.DuplicateCurve();
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.createFromCurveCentered(IfcDB.getInstance(), crv, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurve(IfcDB.getInstance(), crv, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");

@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
 
             // The fitting joins the first segment's source port to the second segment's
             // destination port and takes the distribution system of the first segment.
-            IfcPipeFitting item = ifctypconn.NewOccurrence(oElement1.PortSrc, oElement2.PortDst,
+            IfcPipeFitting item = ifctypconn.CreateDistributionElement(oElement1.SourcePort, oElement2.SinkPort,
                 oElement1.getDistributionSystem(), AdaptiveGuids) as IfcPipeFitting;
 
             DA.SetData(0, new GH_IFCElement(item));

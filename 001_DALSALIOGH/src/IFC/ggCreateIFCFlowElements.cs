@@ -75,17 +75,17 @@ namespace DALSALIO.GH.IFC
     }
     else
     {
-      var flowElements = new List<IfcDistributionFlowElement>();
+      var flowElements = new List<IfcFlowSegment>();
       var value4 = new List<IfcDistributionElement>();
       // Segments and fittings are built with their cardinal point at MID of the profile. The id,
       // element, representation and placement lists are filled by the call.
-      IfcDistributionFlowElement.CreateSegAndFitting((IfcProduct) ghIfcProduct.Value, crv, (IfcFlowSegmentTypeEnum) value1.Value, (IfcFlowFittingTypeEnum) value3.Value, null, IfcCardinalPointReference.MID, elementIds, flowElements, value4, representationMaps, localPlacements);
+      IfcDistributionFlowElement.BuildPolylineFlow((IfcProduct) ghIfcProduct.Value, crv, (IfcFlowSegmentType) value1.Value, (IfcDistributionFlowElementType) value3.Value, null, IfcCardinalPointReference.MID, elementIds, flowElements, value4, representationMaps, localPlacements);
       // The collected element ids are handed on whether or not any elements were created.
       setData(elementIds);
       // Each output is set only when its list is non-empty. An empty result leaves that output
       // without data rather than an empty list.
       if (flowElements.Count > 0)
-        DA.SetDataList(0, (IEnumerable) flowElements.ConvertAll((Converter<IfcDistributionFlowElement, GH_IFCElement>) (a => new GH_IFCElement((IfcElement) a))));
+        DA.SetDataList(0, (IEnumerable) flowElements.ConvertAll((Converter<IfcFlowSegment, GH_IFCElement>) (a => new GH_IFCElement((IfcElement) a))));
       if (value4.Count <= 0)
         return;
       DA.SetDataList(1, (IEnumerable) value4.ConvertAll((Converter<IfcDistributionElement, GH_IFCElement>) (a => new GH_IFCElement((IfcElement) a))));

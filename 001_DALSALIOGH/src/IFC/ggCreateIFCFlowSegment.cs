@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             IfcDistributionSystem cg = ro as IfcDistributionSystem;
             // When the host is a distribution system, its product is used as the host and the
             // system is also passed on separately.
-            if (cg != null) ab = cg.GetProduct();
+            if (cg != null) ab = cg.GetSpatialElement();
 
             GH_IFCElemParams GUID = new GH_IFCElemParams();
             // The default GH_IFCElemParams supplies the Name, Description, ObjectType and Tag used
@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 // Only the end points are kept, which is enough for a curve that is linear within
                 // the model tolerance.
                 Line fdm = new Line(bac.Value.PointAtStart, bac.Value.PointAtEnd);
-                IfcFlowSegment fa = ht.CreateFlowSegment(ab, cg, fdm, bhd.Value, nfo);
+                IfcFlowSegment fa = ht.__n7251274eafa01bbf49e54d46(ab, cg, fdm, bhd.Value, nfo);
                 // A null result gives no output and records no entity labels.
                 if (fa == null) return;
                 fa.Guid = GUID.Value.Guid; fa.Name = GUID.Value.Name; fa.Description = GUID.Value.Description;

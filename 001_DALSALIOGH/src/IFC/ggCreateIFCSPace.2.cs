@@ -142,7 +142,7 @@ namespace DALSALIO.GH.IFC
 
             // Wraps all collected properties in one named set. The same id list also receives the
             // set's own id.
-            var newProp = new IfcPropertySet(ggNames.ggOccupancyRequirements, propertyList, outGuids);
+            var newProp = new IfcPropertySet(nameof(ggNames.ggOccupancyRequirements), propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 
@@ -338,7 +338,7 @@ namespace DALSALIO.GH.IFC
             if (propertyList.Count == 0)
                 return;
 
-            var newProp = new IfcPropertySet(ggNames.ggThermalRequirements, propertyList, outGuids);
+            var newProp = new IfcPropertySet(nameof(ggNames.ggThermalRequirements), propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 
@@ -465,9 +465,8 @@ namespace DALSALIO.GH.IFC
             var parentElement = (IfcSpatialStructureElement)parentStructure.Value;
             if (parentElement is IfcSite site)
             {
-                // The placement is passed as an explicitly typed null so the compiler can pick the
-                // overload, and no object placement is set.
-                space = new DALSALIO.IFC.IfcSpace(site, surface_guid, (IfcObjectPlacement)null, IfcRepItem, outGuids)
+                // No space type is given.
+                space = new DALSALIO.IFC.IfcSpace(site, surface_guid, (IfcSpaceType)null, IfcRepItem, outGuids)
                 {
                     Guid = getGuid(surface_longname),
                     Description = ggDescription,
@@ -479,7 +478,7 @@ namespace DALSALIO.GH.IFC
             {
                 // Same settings as the site branch, assigned after construction instead of through
                 // an initializer.
-                space = new DALSALIO.IFC.IfcSpace(storey, surface_guid, (IfcObjectPlacement)null, IfcRepItem, outGuids);
+                space = new DALSALIO.IFC.IfcSpace(storey, surface_guid, (IfcSpaceType)null, IfcRepItem, outGuids);
                 space.Guid = getGuid(surface_longname);
                 space.Description = ggDescription;
                 space.CompositionType = inComposition.Value;

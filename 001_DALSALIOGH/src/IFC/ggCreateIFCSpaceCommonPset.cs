@@ -76,9 +76,9 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData(6, ref au))
             {
                 double factor = 1;
-                // CAREA needs no conversion, so the factor stays 1; any other unit uses its
+                // m2 needs no conversion, so the factor stays 1; any other unit uses its
                 // conversion factor.
-                if (au.Value != IfcMeasureType.CAREA)
+                if (au.Value != Units.Area.m2)
                 {
                     factor = Units.getAreaUnitFactor(au.Value);
                 }

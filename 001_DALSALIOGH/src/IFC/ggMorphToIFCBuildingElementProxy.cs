@@ -59,11 +59,12 @@ namespace DALSALIO.GH.IFC
             // The input must already be an IfcBuildingElementProxy; any other element type makes
             // this cast throw.
             IfcBuildingElementProxy ifcBuildingElementProxy = new IfcBuildingElementProxy((IfcBuildingElementProxy)ghIFCBuildingElement.Value);
-            ifcBuildingElementProxy.IsTypedBy = null;
+            ifcBuildingElementProxy.TypeRelation = null;
             // The type link is cleared and the owner history marked MODIFIED on the new proxy.
-            ifcBuildingElementProxy.OwnerHistory = ifcBuildingElementProxy.Database.NewOwnerHistory(IfcChangeActionEnum.MODIFIED);
+            ifcBuildingElementProxy.OwnerHistoryIndex = ifcBuildingElementProxy.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;
+            ifcBuildingElementProxy.StepId = ghIFCBuildingElement.Value.Id;
             // Registering under the same ID replaces any earlier entry in the shared lookup.
-            Constants.aseIFCRoot.ids[ifcBuildingElementProxy.ID] = ifcBuildingElementProxy;
+            Constants.aseIFCRoot.idm[ifcBuildingElementProxy.ID] = ifcBuildingElementProxy;
             DA.SetData(0, new GH_IFCBuildingElement(ifcBuildingElementProxy));
         }
 

@@ -38,7 +38,8 @@ namespace DALSALIO.GH.IFC
             var newIel = new IfcDistributionElement((IfcElement)iel.Value);
             // Registers the copy as a modified entity and takes the returned id, so the copy never
             // shares the source element's id.
-            newIel.Id = newIel.Model.AddEntity(IfcChangeActionEnum.MODIFIED);
+            newIel.Model.AddEntity(newIel);
+            newIel.OwnerHistoryIndex = newIel.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;
             // The id map must point at the copy before it is output, or lookups by the new id
             // would not find this object.
             newIel.Model.idm[newIel.Id] = newIel;

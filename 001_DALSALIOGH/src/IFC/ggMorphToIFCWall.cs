@@ -63,11 +63,12 @@ namespace DALSALIO.GH.IFC
             // A new IfcWall is built from the input element; the type link is cleared and the
             // history marked MODIFIED, because the element changes class.
             IfcWall ifcWall = new IfcWall((IfcBuildingElement)ghIFCBuildingElement.Value);
-            ifcWall.IsTypedBy = null;
-            ifcWall.OwnerHistory = ifcWall.Database.NewOwnerHistory(IfcChangeActionEnum.MODIFIED);
+            ifcWall.TypeRelation = null;
+            ifcWall.OwnerHistoryIndex = ifcWall.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;
+            ifcWall.StepId = ghIFCBuildingElement.Value.Id;
             // Registering under the element's ID replaces any earlier entry with that ID in the
             // shared lookup.
-            Constants.aseIFCRoot.ids[ifcWall.ID] = ifcWall;
+            Constants.aseIFCRoot.idm[ifcWall.ID] = ifcWall;
             // Output is set before the optional inputs are read, so the early return below still
             // leaves a wall on the output.
             DA.SetData(0, new GH_IFCWall(ifcWall));

@@ -110,7 +110,9 @@ namespace DALSALIO.IFC
         internal IfcDirection ahi { get { return m_zAxisIsGlobalZ; } }
         internal IfcDirection ahg { get { return m_xAxisIsGlobalX; } }
         internal IfcDirection mPositionAdded { get { return m_zAxisIsGlobalZ; } }
-        internal IfcAxis2Placement2D ahn;
+        // The shared default 2D placement of profiles.
+        private IfcAxis2Placement2D mPlacement2D;
+        internal IfcAxis2Placement2D ahn { get { return mPlacement2D ?? (mPlacement2D = new IfcAxis2Placement2D(this, new List<int>())); } set { mPlacement2D = value; } }
         // The main geometric representation context, and the plan and hydrogram sub-contexts.
         private IfcGeometricRepresentationContext mContext;
         internal IfcGeometricRepresentationContext ahr { get { return mContext ?? (mContext = new IfcGeometricRepresentationContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }

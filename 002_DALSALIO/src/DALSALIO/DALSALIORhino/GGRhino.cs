@@ -270,12 +270,13 @@ namespace DALSALIO.DALSALIORhino
 
         /// <summary>
         /// The name is matched case-insensitively against the direct children of the container
-        /// only. With a null container nothing is searched, and a new layer is created only when
-        /// createLayer is true.
+        /// only. A null container stands for the current layer, under which CreateLayer puts a new
+        /// layer; a new layer is created only when createLayer is true.
         /// </summary>
         public static Layer findLayer(string name, Layer container, bool createLayer, Color color)
         {
             Layer _layer = null;
+            if (container == null) container = RhinoDoc.ActiveDoc.Layers.CurrentLayer;
     
             if (container != null)
             {

@@ -611,7 +611,7 @@ namespace DALSALIO.IFC
   /// <remarks>
   /// Has no associated schema, so it can not be instantiated.
   /// </remarks>
-  public abstract class IfcBuildingElementType : IfcElementType
+  public abstract partial class IfcBuildingElementType : IfcElementType
   {
     protected IfcBuildingElementType() { }
 

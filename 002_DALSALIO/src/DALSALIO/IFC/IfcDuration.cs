@@ -46,8 +46,8 @@ namespace DALSALIO.IFC
 
     public string String
     {
-      // Wraps the duration text in hfm and hfl after the keyword to form the typed value.
-      get { return this.getKW + UtilityIFC.Options.hfm + this.ToString() + UtilityIFC.Options.hfl; }
+      // The typed value: the keyword and the quoted duration text in brackets.
+      get { return this.getKW + "('" + this.ToString() + "')"; }
     }
 
     public string getKW

@@ -88,7 +88,7 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcMetric a, List<string> b, ref int c)
         {
-            IfcConstraint.cob(a, b, ref c); a.Benchmark = (IfcBenchmarkEnum)Enum.Parse(typeof(IfcBenchmarkEnum), b[c++].Replace(";", "")); a.ValueSource = b[c++].Replace("'", "");
+            IfcConstraint.cob(a, b, ref c); a.Benchmark = (IfcBenchmarkEnum)Enum.Parse(typeof(IfcBenchmarkEnum), b[c++].Replace(".", "")); a.ValueSource = b[c++].Replace("'", "");
             // The value field is first tried as an inline value. Only if that yields null is it
             // read as an entity reference.
             string strDef = b[c++]; a.MetricValue = STPEntity.anz(strDef);
@@ -106,15 +106,13 @@ namespace DALSALIO.IFC
             string str2 = ",";
             strArray[index1] = str2;
             int index2 = 2;
-            string str3 = Benchmark.ToString();
+            string str3 = "." + Benchmark + ".";
             strArray[index2] = str3;
             int index3 = 3;
-            string str4 = ValueSource == "$" ? "$" : "'" + ValueSource + "'";
+            string str4 = ValueSource == "$" ? ",$" : ",'" + ValueSource + "'";
             strArray[index3] = str4;
             int index4 = 4;
-            // Each part is concatenated with no separators except the commas stored in the array,
-            // so the base text, benchmark and value source are joined with nothing between them.
-            string str5 = MetricValue == null ? UtilityIFC.Options.hft(valueIndex) : MetricValue.ToString();
+            string str5 = "," + (MetricValue == null ? UtilityIFC.Options.hft(valueIndex) : MetricValue.ToString());
             strArray[index4] = str5;
             int index5 = 5;
             string str6 = ",";

@@ -79,7 +79,7 @@ namespace DALSALIO.IFC
             {
                 a.LogicalOperator = (IfcLogicalOperatorEnum)Enum.Parse(typeof(IfcLogicalOperatorEnum), strA.Substring(1, strA.Length - 2)); a.hasLogicalOperator = true;
             }
-            a.Objective = (IfcObjectiveEnum)Enum.Parse(typeof(IfcObjectiveEnum), b[c++].Replace(";", "")); a.UserQualifier = b[c++].Replace("'", "");
+            a.Objective = (IfcObjectiveEnum)Enum.Parse(typeof(IfcObjectiveEnum), b[c++].Replace(".", "")); a.UserQualifier = b[c++].Replace("'", "");
         }
 
         internal override string STPData()
@@ -101,13 +101,12 @@ namespace DALSALIO.IFC
             else
                 d = d + ",$";
 
-            // The operator, Objective and qualifier are concatenated with no commas between them.
             d = string.Concat(new object[]
 			{
 				d,
-				this.hasLogicalOperator ? ("." + this.LogicalOperator.ToString() + ".") : "$",
-				this.Objective,
-				(this.UserQualifier == "$") ? "$" : ("'" + this.UserQualifier + "'")
+				this.hasLogicalOperator ? (",." + this.LogicalOperator.ToString() + ".") : ",$",
+				",." + this.Objective + ".",
+				(this.UserQualifier == "$") ? ",$" : (",'" + this.UserQualifier + "'")
 			});
             return d;
         }

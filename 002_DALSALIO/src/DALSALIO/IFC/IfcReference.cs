@@ -115,9 +115,9 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             var Data = base.STPData() + 
-                (this.TypeId == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringOpen + this.TypeId + UtilityIFC.STEPStringCommon)) +
-                (this.AttributeId == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringOpen + this.AttributeId + UtilityIFC.STEPStringCommon)) +
-                (this.InstanceName == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringCommon + this.InstanceName + UtilityIFC.STEPStringEmpty));
+                (this.TypeId == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringOpen + this.TypeId + UtilityIFC.STEPStringCommon)) + UtilityIFC.cComma +
+                (this.AttributeId == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringOpen + this.AttributeId + UtilityIFC.STEPStringCommon)) + UtilityIFC.cComma +
+                (this.InstanceName == "$" ? UtilityIFC.STEPStringEmpty : (UtilityIFC.STEPStringOpen + this.InstanceName + UtilityIFC.STEPStringCommon)) + UtilityIFC.cComma;
             // The positions go out as one list. With no positions the empty marker is written, so
             // the field count still matches ParseAttributes.
             if (Positions.Count > 0)
@@ -125,14 +125,14 @@ namespace DALSALIO.IFC
                 Data += UtilityIFC.STEPParamListOPEN + Positions[0];
                 for (int i = 1; i < Positions.Count; i++)
                     Data += UtilityIFC.STEPParamListCOMMON + Positions[i];
-                Data += UtilityIFC.STEPStringCommon;
+                Data += UtilityIFC.STEPParamListCLOSE;
             }
             else
             {
                 Data += UtilityIFC.STEPStringEmpty;
             }
             // The inner reference is written last, as the fifth field.
-            return Data + UtilityIFC.Options.STPRef(this.iReferenceIndex);
+            return Data + UtilityIFC.cComma + UtilityIFC.Options.STPRef(this.iReferenceIndex);
         }
 
         public override void RequestRootNode(TreeNodeBase node, bool expand)

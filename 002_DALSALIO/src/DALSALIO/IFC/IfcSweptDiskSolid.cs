@@ -10,7 +10,7 @@ namespace DALSALIO.IFC
 	/// </summary>
 	public class IfcSweptDiskSolid : IfcSolidModel
 	{
-		internal static string DiskKeyWord = "";
+		internal static string DiskKeyWord = "IFCSWEPTDISKSOLID";
 
 		internal int DirectrixId;
 

@@ -254,7 +254,7 @@ namespace DALSALIO.IFC
         }
         #endregion
     }
-    public abstract class IfcElementType : IfcTypeProduct
+    public abstract partial class IfcElementType : IfcTypeProduct
     {
         /// <summary>
         /// Quotes are stripped on set so the value cannot break the quoted form written by STPData.

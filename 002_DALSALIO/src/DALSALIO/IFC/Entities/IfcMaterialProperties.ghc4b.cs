@@ -8,4 +8,6 @@ internal partial class IfcMaterialProperties
     {
         Fields = new List<string> { UtilityIFC.Options.putQuotes(name), "$", UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), UtilityIFC.Options.hft(material.Index) };
     }
+    // Abstract in IFC2x3, so left out of such a file.
+    internal override string STPData() { return ModelContext.IsLegacySchema ? "" : base.STPData(); }
 }
