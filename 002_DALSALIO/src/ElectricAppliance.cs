@@ -73,6 +73,6 @@ internal class IfcElectricAppliance : IfcFlowTerminal
         ",." + PredefinedTypeValue.ToString() + ".");
   }
 
-  internal static string ElectricApplianceKeyword = "IFCELECTRICAPPLIANCETYPE";
+  internal static string ElectricApplianceKeyword = "IFCELECTRICAPPLIANCE";
 }
 }

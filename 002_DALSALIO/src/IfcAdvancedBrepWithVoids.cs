@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 
 class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
 {
-    internal new static string KeyWordValue = "IFCADVANCEDBREP";
+    internal new static string KeyWordValue = "IFCADVANCEDBREPWITHVOIDS";
     public override string KeyWord
     {
         get { return KeyWordValue; }
@@ -59,7 +59,7 @@ class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
     {
         // Writes the shell list as a parenthesised, comma-separated list of line references; an
         // empty list still writes "()".
-        string strRes = base.STPData() + "(";
+        string strRes = base.STPData() + ",(";
         int n = mlsClosedShell.Count;
 
         if (n > 0)

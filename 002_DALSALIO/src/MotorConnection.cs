@@ -60,7 +60,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
     }
     #endregion
     #region "Data"
-    internal static string MotorConnectionKeyWord = "IFCELECTRICMOTOR";
+    internal static string MotorConnectionKeyWord = "IFCMOTORCONNECTION";
     #endregion
 
 }

@@ -38,9 +38,9 @@ internal class MotorConnectionType : EnergyConversionDeviceType
 
     internal static void ParseFields(MotorConnectionType a, List<string> b, ref int c)
     {
-        // The predefined type follows the energy-type fields, with ';' stripped. An unknown name
-        // throws.
-        EnergyConversionDeviceType.ReadEnergyTypeFields(a, b, ref c); a.MotorPredefinedType = (IfcMotorConnectionTypeEnum)Enum.Parse(typeof(IfcMotorConnectionTypeEnum), b[c++].Replace(";", ""));
+        // The predefined type follows the energy-type fields, with its dots stripped. An unknown
+        // name throws.
+        EnergyConversionDeviceType.ReadEnergyTypeFields(a, b, ref c); a.MotorPredefinedType = (IfcMotorConnectionTypeEnum)Enum.Parse(typeof(IfcMotorConnectionTypeEnum), b[c++].Replace(".", ""));
     }
 
     internal static MotorConnectionType Parse(string strDef)
@@ -55,11 +55,11 @@ internal class MotorConnectionType : EnergyConversionDeviceType
     internal override string STPData()
     {
         // The type is written as a dotted enumeration even when it is NOTDEFINED.
-        return base.STPData() + ",." + MotorPredefinedType.ToString() + ".;";
+        return base.STPData() + ",." + MotorPredefinedType.ToString() + ".";
     }
     #endregion
     #region "Data"
-    internal static string MotorConnectionTypeKeyWord = "IFCELECTRICMOTORTYPE";
+    internal static string MotorConnectionTypeKeyWord = "IFCMOTORCONNECTIONTYPE";
     #endregion
 
 }

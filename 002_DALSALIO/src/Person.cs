@@ -122,26 +122,26 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
     if (middleNames.Count == 0) ss += ",$";
     else
     {
-      ss += ",(" + middleNames[0];
+      ss += ",('" + middleNames[0];
       for (int i = 1; i < middleNames.Count; i++)
-        ss += "," + middleNames[i];
-      ss += ")";
+        ss += "','" + middleNames[i];
+      ss += "')";
     }
     if (prefixTitles.Count == 0) ss += ",$";
     else
     {
-      ss += ",(" + prefixTitles[0];
+      ss += ",('" + prefixTitles[0];
       for (int i = 1; i < prefixTitles.Count; i++)
-        ss += "," + prefixTitles[i];
-      ss += ")";
+        ss += "','" + prefixTitles[i];
+      ss += "')";
     }
     if (suffixTitles.Count == 0) ss += ",$";
     else
     {
-      ss += ",(" + suffixTitles[0];
+      ss += ",('" + suffixTitles[0];
       for (int i = 1; i < suffixTitles.Count; i++)
-        ss += "," + suffixTitles[i];
-      ss += ")";
+        ss += "','" + suffixTitles[i];
+      ss += "')";
     }
     if (roles.Count == 0) ss += ",$";
     else

@@ -46,9 +46,7 @@ internal class SequencePosition : STPEntity
 
     internal override string STPData()
     {
-        // Offset and the enum are joined by "." with no comma, so 3, 2, AHEAD writes
-        // ",3,2.AHEAD.".
-        return base.STPData() + "," + Position + "," + Offset + "." + Direction + ".";
+        return base.STPData() + "," + Position + "," + Offset + ",." + Direction + ".";
     }
 
     // data

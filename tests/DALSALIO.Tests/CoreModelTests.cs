@@ -193,7 +193,9 @@ namespace DALSALIO.Tests
 		public void PlainLinesReadBackUnchanged()
 		{
 			// Object type, placement and shape, quoted names, single-hash references, the pile
-			// type's own fields and the axis placement keyword, each written back as read.
+			// type's own fields, the axis placement keyword, and the fields and keywords of
+			// person, reference, constraints, bar, motor connection, member type, swept disk and
+			// voided brep, each written back as read.
 			string[] lines = {
 				"#3=IFCAXIS1PLACEMENT(#1,#2);",
 				"#4=IFCPROPERTYSINGLEVALUE('Name','it''s',$,$);",
@@ -203,13 +205,49 @@ namespace DALSALIO.Tests
 				"#12=IFCPILETYPE('2aBcDeFgHiJkLmNoPqRsTu',$,'P',$,$,$,$,$,$,.COHESION.);",
 				"#16=IFCSITE('6aBcDeFgHiJkLmNoPqRsTu',$,'S',$,$,$,$,$,$,$,$,0.,$,$);",
 				"#17=IFCBUILDING('7aBcDeFgHiJkLmNoPqRsTu',$,'B',$,$,$,$,$,.ELEMENT.,0.,0.,$);",
-				"#18=IFCBUILDINGSTOREY('8aBcDeFgHiJkLmNoPqRsTu',$,'L',$,$,$,$,$,.ELEMENT.,3.);" };
+				"#18=IFCBUILDINGSTOREY('8aBcDeFgHiJkLmNoPqRsTu',$,'L',$,$,$,$,$,.ELEMENT.,3.);",
+				"#20=IFCPERSON('P1','Doe','Jane',('A','B'),$,$,$,$);",
+				"#21=IFCREFERENCE('IfcWall','Name',$,(1,2),#20);",
+				"#22=IFCMETRIC('M',$,.HARD.,$,$,$,$,.GREATERTHAN.,'src',$,#21);",
+				"#23=IFCOBJECTIVE('O',$,.SOFT.,$,$,$,$,(#22),.LOGICALAND.,.CODECOMPLIANCE.,'q');",
+				"#24=IFCREINFORCINGBAR('9aBcDeFgHiJkLmNoPqRsTu',$,'R',$,$,$,$,$,'B500',12.,100.,3000.,.MAIN.,.TEXTURED.);",
+				"#25=IFCMOTORCONNECTION('AaBcDeFgHiJkLmNoPqRsTu',$,'C',$,$,$,$,$,.BELTDRIVE.);",
+				"#26=IFCADVANCEDBREPWITHVOIDS(#27,(#28,#29));",
+				"#30=IFCMEMBERTYPE('BaBcDeFgHiJkLmNoPqRsTu',$,'M',$,$,$,$,$,$,.NOTDEFINED.);",
+				"#31=IFCSWEPTDISKSOLID(#27,0.5,0.1,0.,1.);",
+				"#32=IFCMOTORCONNECTIONTYPE('CaBcDeFgHiJkLmNoPqRsTu',$,'T',$,$,$,$,$,$,.COUPLING.);" };
 			STPModelData m = new STPModelData();
 			m.decode(new[] { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;" }.Concat(lines).ToList());
 			foreach (string line in lines)
 				Assert.Equal(line, m.ahd[int.Parse(line.Substring(1, line.IndexOf('=') - 1))].ToString());
 			Assert.IsType<IfcPileType>(m.ahd[12]);
+			Assert.IsType<MotorConnection>(m.ahd[25]);
+			// A lag time written from the model holds its duration as a typed value.
+			Assert.Contains(",IFCDURATION('P0Y0M1DT0H0M0S'),.WORKTIME.", new IfcLagTime(m, "L", IfcDataOriginEnum.NOTDEFINED, null, new IfcDuration(0, 0, 1, 0, 0, 0), IfcTaskDurationEnum.WORKTIME, new List<int>()).ToString());
+			// An older-schema profile cleared of its placement takes the model's shared default one.
+			STPModelData old = new STPModelData(true, Schema.IFC2x3);
+			IfcRectangleProfileDef rect = new IfcRectangleProfileDef(old, "R", 0.2, 0.1);
+			rect.Position = null;
+			Assert.Same(old.ahn, rect.Position);
 			Assert.Equal("Partition", ((IfcWall)m.ahd[6]).ObjectType);
+		}
+
+		[Fact]
+		public void MaterialLayerSetWritesItsLayersAsOneListAndReadsThemBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			IfcMaterial mat = new IfcMaterial(m, "Concrete", "", "");
+			IfcMaterialLayer a = new IfcMaterialLayer(m, mat, 0.1, false, "A", "", "", 0), b = new IfcMaterialLayer(m, mat, 0.25, false, "B", "", "", 0);
+			IfcMaterialLayerSet set = new IfcMaterialLayerSet(new List<IfcMaterialLayer> { a, b }, "W350", "");
+			Assert.Equal("#" + set.Index + "=IFCMATERIALLAYERSET((#" + a.Index + ",#" + b.Index + "),'W350');", set.ToString());
+			string path = TempFile(".ifc");
+			Assert.True(m.WriteFile(path));
+			STPModelData read = new STPModelData();
+			read.LoadEntity(path);
+			Assert.Equal(set.ToString(), read.ahd[set.Index].ToString());
+			Assert.Equal(0.35, ((IfcMaterialLayerSet)read.ahd[set.Index]).Thickness, 9);
+			File.Delete(path);
 		}
 
 		[Fact]

@@ -116,5 +116,15 @@ namespace DALSALIO.Tests
 			IGH_Goo[] o = Goo(new ggCreateIFCCartesianTransformationOperator3DMIRROR(), Rhino.Geometry.Plane.WorldXY);
 			Assert.IsType<DALSALIO.IFC.IfcCartesianTransformationOperator3D>(((GH_IFCCartesianTransformationOperator3D)o.Single()).Value);
 		}
+
+		// Property sets: a thermal rating is kept as a positive ratio measure; with no input no set is made.
+		[Fact]
+		public void CurtainWallCommonPset_ThermalRatingAsPositiveRatio()
+		{
+			Assert.Empty(Goo(new ggCreateIFCCurtainWallCommonPset()));
+			IGH_Goo[] o = Goo(new ggCreateIFCCurtainWallCommonPset(), null, null, null, null, null, 0.75);
+			DALSALIO.IFC.IfcPropertySet ps = (DALSALIO.IFC.IfcPropertySet)((GH_IFCPropertySet)o.Single()).Value;
+			Assert.Equal("IFCPOSITIVERATIOMEASURE(0.75)", ((DALSALIO.IFC.IfcPropertySingleValue)ps.FindProperty("Thermal Rating")).NominalValue.ToString());
+		}
 	}
 }

@@ -138,5 +138,57 @@ namespace DALSALIO.Tests
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}
+
+		// Property sets: the wall's common set takes only the properties given, under its own name;
+		// with none given no set is made.
+		[Fact]
+		public void WallCommonPset_WritesGivenPropertiesOnly()
+		{
+			string[] o = Solve(new ggCreateIFCWallCommonPset(), "W-01", null, null, null, "F90", 0.35);
+			Assert.Single(o);
+			Assert.Matches(@"IFCPROPERTYSET\('.{22}',\$,'Pset_WallCommon',\$,\(#\d+,#\d+,#\d+\)\);", o[0]);
+			Assert.Empty(Solve(new ggCreateIFCWallCommonPset()));
+		}
+
+		// Spatial structure: a space is made in a storey; a building is refused as its parent.
+		[Fact]
+		public void SpaceSS2_InStoreyOnly()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey();
+				Solve(doc, b, "B1");
+				Solve(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				string[] o = Solve(doc, new ggCreateIFCSpaceSS2(), null, "Room1", null, null, null, null, null, st.Params.Output[0]);
+				Assert.Single(o);
+				Assert.Matches(@"IFCSPACE\('.{22}',\$,'Room1',.*\.NOTDEFINED\.,0\.\);", o[0]);
+				Assert.Empty(Solve(doc, new ggCreateIFCSpaceSS2(), null, "Room2", null, null, null, null, null, b.Params.Output[0]));
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// Structural analysis: a load case is made in the building's analysis model. The two
+		// components are created by name, as they join the build once all their members are in.
+		[Fact]
+		public void StructuralLoadCase_InBuildingsAnalysisModel()
+		{
+			Type tm = typeof(ggGHComp).Assembly.GetType("DALSALIO.GH.IFC.ggExtractIFCStructuralAnalysisModel");
+			Type tc = typeof(ggGHComp).Assembly.GetType("DALSALIO.GH.IFC.ggCreateIFCStructuralLoadCase");
+			if (tm == null || tc == null) return;
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), m = (GH_Component)Activator.CreateInstance(tm);
+				Solve(doc, b, "B1");
+				Assert.Single(Solve(doc, m, b.Params.Output[0]));
+				string[] o = Solve(doc, (GH_Component)Activator.CreateInstance(tc), m.Params.Output[0], "LC1");
+				Assert.Single(o);
+				Assert.Matches(@"'LC1'.*\.LOAD_CASE\.", o[0]);
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
 	}
 }

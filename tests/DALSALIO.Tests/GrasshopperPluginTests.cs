@@ -96,16 +96,21 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
-		public void WallSolvesIntoTheDocumentsModelUnderItsBuildingAndProject()
+		public void WallAndProjectSolveIntoTheDocumentsModel()
 		{
 			GH_Document doc = LoadAndAddDocument();
 			STPModelData model = GHConstants.ifcModel;
-			var building = new ggCreateIFCBuildingSS();
+			var site = new ggCreateIFCSite();
+			var project = new ggCreateIFCProject();
+			var building = new ggCreateIFCBuilding();
 			var body = new ggCreateIFCRightCircularCylinder();
 			var wall = new ggCreateIFCWall();
-			foreach (GH_Component c in new GH_Component[] { building, body, wall })
+			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
 				doc.AddObject(c, false);
-			Give(building, 0, "B");
+			Give(project, 2, "P");
+			Give(building, 2, "B");
+			project.Params.Input[0].AddSource(site.Params.Output[0]);
+			building.Params.Input[0].AddSource(site.Params.Output[0]);
 			wall.Params.Input[0].AddSource(building.Params.Output[0]);
 			wall.Params.Input[2].AddSource(body.Params.Output[0]);
 
@@ -114,7 +119,7 @@ namespace DALSALIO.Tests
 			IfcWall made = model.ahd.OfType<IfcWall>().Single();
 			Assert.Same(made, ((GH_IFCBuildingElement)wall.Params.Output[0].VolatileData.AllData(true).Single()).Value);
 			Assert.StartsWith("#" + made.Index + "=IFCWALL(", made.ToString());
-			Assert.IsType<IfcProject>(model.Context);
+			Assert.Same(((GH_IFCProject)project.Params.Output[0].VolatileData.AllData(true).Single()).Value, model.Context);
 		}
 
 		[Fact]

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
                 // TryGetPolyline fails for any curve that is not made of straight segments, and
                 // the solve stops with an error.
                 if (!c.Value.TryGetPolyline(out polyline)) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve is not closed."); return; }
-                IfcCurtainWall ifc = new IfcCurtainWall((IfcProduct)inProduct.Value, (IfcCurtainWallType)inIfcType.Value, polyline, outIndexList) {
+                IfcCurtainWall ifc = new IfcCurtainWall((IfcProduct)inProduct.Value, (IfcCurtainWallType)inIfcType.Value, new IfcPolyline(inProduct.Value.Model, polyline, outIndexList), outIndexList) {
                     GlobalId = inElemParam.Value.GlobalId,
                     Name = inElemParam.Value.Name,
                     Description = inElemParam.Value.Description,

@@ -97,7 +97,7 @@ namespace DALSALIO.GH.IFC
                 {
                     for (int i = 0; i < ifcPropertySet.Count; i++)
                     {
-                        ((IfcPropertySet)ifcPropertySet[i].Value).HasAssociations.Add(ifcSlab);
+                        ((IfcPropertySet)ifcPropertySet[i].Value).DefinesByProperties.AddRelatedObject(ifcSlab);
                     }
                 }
 

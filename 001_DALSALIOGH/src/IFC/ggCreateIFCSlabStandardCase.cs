@@ -117,12 +117,12 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(5, ref aGH_IGH_GeometricGoo))
                 {
                     IfcSlabType aIfcSlabType = (IfcSlabType)aGH_IfcSlabType.Value;
-                    IfcMaterialLayerSet tmpIfcMatLayerSet = aIfcSlabType.getIfcMaterialLayerSet();
+                    IfcMaterialLayerSet tmpIfcMatLayerSet = aIfcSlabType.GetMaterialLayerSet();
                     // The material layer set thickness is taken off the requested height, e.g.
                     // Height 0.30 with layers totalling 0.20 gives 0.10; with no layer set the
                     // full height is used. The result can be zero or negative and is passed on
                     // unchecked.
-                    double tmpHeight = aGH_Number.Value - (tmpIfcMatLayerSet == null ? 0 : tmpIfcMatLayerSet.getTotalThickness());
+                    double tmpHeight = aGH_Number.Value - (tmpIfcMatLayerSet == null ? 0 : tmpIfcMatLayerSet.Thickness);
 
                     Brep aBrep = null;
                     // Breps are tried first, so geometry that casts to Brep never reaches the

@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
                     // Filled by the load case constructor and then handed to setData.
                     var resultProduct = new List<int> { };
                    // The 1.0 passed here is fixed and cannot be changed from any input.
-                   DA.SetData(0, (new GH_IFCStructuralLoadCase(new IfcStructuralLoadCase(IFCModel.Value, Name, ActionType.Value, ActionSource.Value, 1.0, param.Value.OwnerHistoryIId, param.Value.OwnerHistoryGuid, resultProduct) { Description = param.Value.Description, ObjectType = param.Value.ObjectType })));
+                   DA.SetData(0, (new GH_IFCStructuralLoadCase(new IfcStructuralLoadCase((IfcStructuralAnalysisModel)IFCModel.Value, Name, ActionType.Value, ActionSource.Value, 1.0, param.Value.OwnerHistoryIId, param.Value.OwnerHistoryGuid, resultProduct) { Description = param.Value.Description, ObjectType = param.Value.ObjectType })));
                     setData(resultProduct);
                 }
             }

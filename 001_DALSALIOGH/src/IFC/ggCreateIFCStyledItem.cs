@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                     var prod = (IfcProduct)((GH_IFCProduct)dataGoo).Value;
                     // For products, the product builds the styled item itself and is not given the
                     // Name input. A null result leaves the output empty and skips setData.
-                    IfcStyledItem ifcStyledItem = prod.Create_StyledItem(
+                    IfcStyledItem ifcStyledItem = prod.CreateStyledItem(
                         ComponentSettings.ActiveModel,
                         assignments.ConvertAll(a => a.IfcStyleAssignment),
                         pIndList);

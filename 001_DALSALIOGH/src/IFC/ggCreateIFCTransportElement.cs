@@ -110,7 +110,7 @@ namespace DALSALIO.GH.IFC
 			{
 				for (int i = 0; i < ifcPropertySets.Count; i++)
 				{
-					ifcPropertySets[i].Value.RelatedObjects.Add(ge);
+					((IfcPropertySetDefinition)ifcPropertySets[i].Value).DefinesByProperties.AddRelatedObject(ge);
 				}
 			}
 			

@@ -137,7 +137,7 @@ namespace DALSALIO.GH.IFC
             if (DA.GetDataList(5, _ifcPSet))
             {
                 for (int i = 0; i < _ifcPSet.Count; i++)
-                    wall.addIfcPropertySet(_ifcPSet[i].Value.Entity);
+                    ((IfcPropertySetDefinition)_ifcPSet[i].Value).DefinesByProperties.AddRelatedObject(wall);
             }
             // Runs after the property sets are attached, just before output.
             setData(IfcJSONIndex);

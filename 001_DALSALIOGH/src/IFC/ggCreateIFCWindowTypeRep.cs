@@ -93,15 +93,15 @@ namespace DALSALIO.GH.IFC
         string globalId = "";
         DA.GetData(2, ref globalId);
         Guid ifcGuid = DALSALIO.IFC.GuidEncoder.Decode(globalId);
-        // When no usable id is given, a single representation item with a Uid supplies it;
+        // When no usable id is given, a single representation item with a Rhino object id supplies it;
         // otherwise getGuid makes one.
         if (ifcGuid == Guid.Empty)
         {
           List<DALSALIO.IFC.IfcRepresentationItem> ifcRepItems = ifcRepMap.MappedRepresentation.Items;
 
-          if (ifcRepItems.Count == 1 && ifcRepItems[0].Uid != Guid.Empty)
+          if (ifcRepItems.Count == 1 && ifcRepItems[0].RhinoObjectId != Guid.Empty)
           {
-            ifcGuid = ifcRepItems[0].Uid;
+            ifcGuid = ifcRepItems[0].RhinoObjectId;
           }
           else
           {

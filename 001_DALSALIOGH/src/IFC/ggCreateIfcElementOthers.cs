@@ -166,7 +166,7 @@ namespace DALSALIO.GH.IFC
                         // The element is appended to each incoming property set's RelatedObjects,
                         // so the connected sets are modified in place rather than copied here.
                         for (int i = 0; i < ghPropertySets.Count; i++)
-                            ghPropertySets[i].Value.RelatedObjects.Add(ifcElement);
+                            ((IfcPropertySetDefinition)ghPropertySets[i].Value).DefinesByProperties.AddRelatedObject(ifcElement);
                     }
 
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcElement);

@@ -37,7 +37,7 @@ namespace DALSALIO.GH.IFC
                 if (!DA.GetData(0, ref ifcB)) return;
                 // Returns without output when no building is connected. Repeated solves reuse the
                 // model found on the building rather than adding another.
-                DA.SetData(0, new GH_IFCStructuralAnalysisModel(ifcB.Value.CreateOrFindStructAnalysisModel()));
+                DA.SetData(0, new GH_IFCStructuralAnalysisModel(((IfcObjectDefinition)ifcB.Value).CreateOrFindStructAnalysisModel()));
             }
             catch (Exception e)
             {
@@ -168,7 +168,7 @@ namespace DALSALIO.GH.IFC
                 if (!DA.GetData(3, ref gPoint)) return;
                 GH_IFCBoundaryNodeCondition gJoint = null;
                 IfcBoundaryNodeCondition joint = null;
-                // The support condition is optional; a null joint is passed on to CreateConnection
+                // The support condition is optional; a null joint is passed on to CreatePointConnection
                 // unchanged.
                 if (DA.GetData(4, ref gJoint))
                     joint = (IfcBoundaryNodeCondition)gJoint.Value;
@@ -178,12 +178,12 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(7, ref description);
                 var pt = gPoint.Value;
 
-                var ifcAM = gIfcAM.Value;
+                var ifcAM = (IfcStructuralAnalysisModel)gIfcAM.Value;
                 // Any tolerance strictly between -1e-5 and 1e-5 counts as unset and is replaced by
                 // the document's model tolerance, e.g. 0.000001 becomes that tolerance, while
-                // 0.001 is used as given. CreateConnection receives this tolerance and the
+                // 0.001 is used as given. CreatePointConnection receives this tolerance and the
                 // sequence number together with the point.
-                var ifcSPC = ifcAM.CreateConnection(pt, joint, (tolerance < 10e-6 && tolerance > -10e-6 ? RhinoDoc.ActiveDoc.ModelAbsoluteTolerance : tolerance), seqNr, deltaIds);
+                var ifcSPC = ifcAM.CreatePointConnection(pt, joint, (tolerance < 10e-6 && tolerance > -10e-6 ? RhinoDoc.ActiveDoc.ModelAbsoluteTolerance : tolerance), seqNr, deltaIds);
 
 
                 // Empty strings leave the connection's existing values in place, so a reused
@@ -364,9 +364,9 @@ namespace DALSALIO.GH.IFC
 
                 // The encoding depends on the schema version of MoldOO3.phyMnf, so the same inputs
                 // can give different stored values.
-                if (((IfcModel)MoldOO3.phyMnf).SchmVer == 0)
+                if (MoldOO3.phyMnf.ExportFlag == Schema.IFC2x3)
                 {
-                    // With SchmVer 0 a fixed direction is stored as the measure -1.0 and a free
+                    // With IFC2x3 a fixed direction is stored as the measure -1.0 and a free
                     // one as its stiffness; for example, TConX true gives -1.0 whatever
                     // LinearStiffnessX holds, and false with 5000 gives 5000.
                     LinearStiffnessX = new IfcBoundaryCondition.IfcLinearStiffOrF(new IfcLinearStiffnessMeasure(linTX.Value ? -1.0 : linSX.Value));

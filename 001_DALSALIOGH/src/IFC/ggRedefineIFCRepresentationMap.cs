@@ -42,7 +42,7 @@ namespace DALSALIO.GH.IFC
             // With no items nothing is changed, so an existing map is never cleared to empty by
             // this tool.
             if (!DA.GetDataList(1, itmes)) return;
-            (map.Value as IfcRepresentationMap).MappedRepresentation(itmes.ConvertAll(x => (IfcRepresentationItem)x.Value));
+            (map.Value as IfcRepresentationMap).AddItems(itmes.ConvertAll(x => (IfcRepresentationItem)x.Value));
         }
 
         public override Guid ComponentGuid

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
             // A geometric item is tried first; the topological cast runs only when this one fails.
             if(grri!= null)
             {
-                (product.Value as IfcProduct).Representation(grri.Value as IfcGeometricRepresentationItem, false);
+                (product.Value as IfcProduct).SetRepresentationItem(grri.Value as IfcGeometricRepresentationItem, false);
                 return;
             }
 
@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
                 return;
             }
 
-            (product.Value as IfcProduct).Representation(trti.Value as IfcTopologicalRepresentationItem, false);
+            (product.Value as IfcProduct).SetTopologyItem(trti.Value as IfcTopologicalRepresentationItem, false);
 
         }
 

@@ -39,9 +39,8 @@ namespace DALSALIO.GH.IFC
                 List<int> entityIds = new List<int>();
                 // A document goo that does not hold an IfcDocumentReference is passed as null.
                 IfcRelAssociatesDocument associatesDocument = new IfcRelAssociatesDocument(document.Value as IfcDocumentReference, entityIds);
-                // Related objects are set after construction from the cast values; items that are
-                // not IfcDefinitionSelect become null entries.
-                associatesDocument.RelatedObjects(assigned_items.ConvertAll(x => x.Value as IfcDefinitionSelect));
+                // Related objects are set after construction from the items' ids.
+                associatesDocument.RelatedObjectIndices.AddRange(assigned_items.ConvertAll(x => x.Value.StepId));
                
                 DA.SetData(0, new GH_IFCEntity(associatesDocument));
                 setData(entityIds);

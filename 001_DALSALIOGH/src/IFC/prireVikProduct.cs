@@ -148,7 +148,7 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(2, new GH_String(ifcp.GlobalId));
                 // The outline list is passed as returned; an empty list gives an empty Geometry
                 // output.
-                var rep = ifcp.getGeometryOutline(true);
+                var rep = ifcp.GetGeometries(true);
                 DA.SetDataList(3, rep);
             }//if product
             else

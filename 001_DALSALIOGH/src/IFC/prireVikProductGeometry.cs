@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
 
 			// Conversion may return null or an empty list; both leave the output unset rather than
 			// emitting an empty list.
-			List<GeometryBase> geo = space.ConvertObjectToRhinoGeometry(true);
+			List<GeometryBase> geo = space.GetGeometries(true);
 			if (geo == null) return;
 			// Only a non-empty result is written, so an unconverted product shows no data instead
 			// of an empty branch.

@@ -64,7 +64,7 @@ namespace DALSALIO.GH.IFC
 			// unlike the grid component, which substitutes ObjectType.
 			DA.SetData(5, (string)space.PredefinedType.ToString());
 			// The storey is passed as is, into a text output registered as Building.
-			DA.SetData(6, space.RelatingBuildingStorey);
+			DA.SetData(6, space.Decomposes == null ? null : space.Decomposes.RelatingObject);
 		}
 
 		/// <inheritdoc />

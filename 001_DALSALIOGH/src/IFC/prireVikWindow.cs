@@ -55,7 +55,7 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(4, new GH_String(ifcWindow.PredefinedType == IfcWindowTypeEnum.USERDEFINED ? ifcWindow.UserDefinedPredefinedType : ifcWindow.PredefinedType.ToString()));
                 DA.SetData(5, new GH_Number(ifcWindow.OverallHeight));
                 DA.SetData(6, new GH_Number(ifcWindow.OverallWidth));
-                DA.SetData(7, new GH_String(ifcWindow.ConstructionType.ToString()));
+                DA.SetData(7, new GH_String(ifcWindow.PartitioningType.ToString()));
 
                 // Outputs 0 to 7 are already set, so a window with no openings still yields its
                 // attributes and only output 8 stays empty.
@@ -65,9 +65,8 @@ namespace DALSALIO.GH.IFC
 
                 for (int i = 0; i < ifcWindow.IfcOpenings.Count; i++)
                 {
-                    // Each entry is wrapped through its Parent, which is taken as the opening
-                    // element itself.
-                    ghIfcOpenings.Add(new GH_IFCOpeningElement(ifcWindow.IfcOpenings[i].Parent));
+                    // Each entry is wrapped through its opening element.
+                    ghIfcOpenings.Add(new GH_IFCOpeningElement((IfcOpeningElement)ifcWindow.IfcOpenings[i].Opening));
                 }
 
                 DA.SetDataList(8, ghIfcOpenings);

@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
               DALSALIO.IFC.IfcMaterialProfile materialProfile = profile.Value as DALSALIO.IFC.IfcMaterialProfile;
               // Outside IFC2x3, a profile that already belongs to a profile set is rejected
               // instead of being placed in a second set.
-              if (materialProfile.MaterialProfileSet != null && ggGlobals.ActiveDatabase.Release != DALSALIO.IFC.ReleaseVersion.IFC2x3)
+              if (materialProfile.ProfileSet != null && ggGlobals.ActiveDatabase.Release != DALSALIO.IFC.Schema.IFC2x3)
               {
                 AddRuntimeMessage(Grasshopper.Kernel.GH_RuntimeMessageLevel.Error, "IfcMaterial provided is already associated with a product so a Duplicated IFc Material was inserted.");
                 return;

@@ -271,7 +271,8 @@ namespace DALSALIO.IFC
         internal List<string> splitParameter(string s) { return Split(s); }
         internal List<string> deSTPLine(string s) { return Split(s); }
         internal List<string> strListParse(string s) { return Split(s); }
-        internal List<string> hfl(string s) { return Split(s); }
+        // A list of strings: "('a','b')" gives its two items; "$" gives none.
+        internal List<string> hfl(string s) { s = (s ?? "").Trim(); return s.StartsWith("(") && s.EndsWith(")") ? Split(s.Substring(1, s.Length - 2)) : new List<string>(); }
         // pref
         internal int hfs(string s) { return ParseRefValue(s); }
         internal int ParseIndex(string s) { return ParseRefValue(s); }

@@ -78,6 +78,16 @@ namespace DALSALIO.IFC
             return true;
         }
 
+        /// <summary>
+        /// The model as the text of its Part 21 file, as the model-extract component outputs it.
+        /// </summary>
+        public override string ToString()
+        {
+            StringWriter w = new StringWriter();
+            WriteStream(w, "");
+            return w.ToString();
+        }
+
         void WriteStream(TextWriter w, string path)
         {
             w.WriteLine(FileID(path));

@@ -80,9 +80,9 @@ using Rhino.Display;
             // so the storey is already reachable from the building while its placement is created.
             container.AddStorey(this);
             elevationValue = elev;
-            // The placement puts the storey origin at (0, 0, elev) with world X and Y axes, which
-            // repair later reads back as the elevation.
-            new IfcLocalPlacement(mModel, new Plane(new Point3d(0, 0, elev), Vector3d.XAxis, Vector3d.YAxis), this, genData);
+            // The placement puts the storey origin at (0, 0, elev) with world X and Y axes, relative
+            // to the building, which repair later reads back as the elevation.
+            new IfcLocalPlacement(mModel, container, this, new Plane(new Point3d(0, 0, elev), Vector3d.XAxis, Vector3d.YAxis), genData);
         }
         #endregion
 

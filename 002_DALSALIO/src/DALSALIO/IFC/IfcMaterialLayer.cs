@@ -307,12 +307,12 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // Reads materialLayers[0] directly, so at least one layer id is assumed. The remaining
-            // ids follow, comma-separated, after the first.
-            string layerString = base.STPData() + Constants.Comma + UtilityIFC.Options.formatId(materialLayers[0]);
+            // ids follow, comma-separated, after the first, all in one bracketed list.
+            string layerString = base.STPData() + Constants.COMMAOPENBRACKET + UtilityIFC.Options.formatId(materialLayers[0]);
             for (int i = 1; i < materialLayers.Count; i++)
                 layerString += Constants.Comma + UtilityIFC.Options.formatId(materialLayers[i]);
 
-            return layerString + Constants.Comma + ((layerSetName == Constants.notDef) ? Constants.Dollar : Constants.Quote + layerSetName + Constants.Quote)
+            return layerString + Constants.EndListArray + Constants.Comma + ((layerSetName == Constants.notDef) ? Constants.Dollar : Constants.Quote + layerSetName + Constants.Quote)
                 + ((model.Schema == Schema.IFC2x3) ? "" : (LayerSetDescription == Constants.notDef) ? Constants.Comma + Constants.Dollar : Constants.Comma + Constants.Quote + LayerSetDescription + Constants.Quote);
         }
 

@@ -67,9 +67,9 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcMemberType a, List<string> b, ref int c)
         {
-            // The predefined type is the last field. The trailing ';' is stripped before the enum
-            // parse, and an unknown name throws.
-            IfcBuildingElementType.parseFields(a, b, ref c); a.MemberPredefinedType = (IfcMemberTypeEnum)Enum.Parse(typeof(IfcMemberTypeEnum), b[c++].Replace(";", ""));
+            // The predefined type is the last field. Its dots are stripped before the enum parse, and
+            // an unknown name throws.
+            IfcBuildingElementType.parseFields(a, b, ref c); a.MemberPredefinedType = (IfcMemberTypeEnum)Enum.Parse(typeof(IfcMemberTypeEnum), b[c++].Replace(".", ""));
         }
 
         internal static IfcMemberType Parse(string strDef)

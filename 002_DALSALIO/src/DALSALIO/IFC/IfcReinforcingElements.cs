@@ -37,7 +37,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // A "$" tag is written as the empty marker.
-            return base.STPData() + (Tag == "$" ? UtilityIFC.STEPStringEmpty : UtilityIFC.STEPStringOpen + this.Tag + UtilityIFC.STEPStringCommon);
+            return base.STPData() + UtilityIFC.cComma + (Tag == "$" ? UtilityIFC.STEPStringEmpty : UtilityIFC.STEPStringOpen + this.Tag + UtilityIFC.STEPStringCommon);
         }
     }
     /// <summary>
@@ -145,26 +145,25 @@ namespace DALSALIO.IFC
         {
             var Data = base.STPData() + ",";
             // IFC2X3 output always writes the predefined type and uses double formatting. Other
-            // schemas use real formatting and write NOTDEFINED as two fixed markers instead of the
-            // enum.
+            // schemas use real formatting and write NOTDEFINED as the empty marker.
             if (this.ModelContext.ExportFlag == IfcSchemaVersion.IFC2X3)
             {
                 Data +=
                     UtilityIFC.Options.STPDouble(NominalDiameter) + UtilityIFC.STEPParamListCOMMON +
                     UtilityIFC.Options.STPDouble(CrossSectionArea) + UtilityIFC.STEPParamListCOMMON +
-                    UtilityIFC.Options.STPDouble(BarLength) + UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPParamListCLOSE;
+                    UtilityIFC.Options.STPDouble(BarLength) + UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPStringEnumOpen;
             }
             else { 
                 Data +=
                     UtilityIFC.Options.STPReal(NominalDiameter) + UtilityIFC.STEPParamListCOMMON  +
                     UtilityIFC.Options.STPReal(CrossSectionArea) + UtilityIFC.STEPParamListCOMMON +
                     UtilityIFC.Options.STPReal(BarLength) + (PredefinedType == IfcReinforcingBarTypeEnum.NOTDEFINED ?
-                    UtilityIFC.STEPStringCommon + UtilityIFC.STEPStringCommon :
-                    UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPParamListCLOSE);
+                    UtilityIFC.str_Comma_delimiter2 :
+                    UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPStringEnumOpen);
 
             }
             // A NONE surface is written as the empty marker, so it reads back as NONE.
-            return Data + (SurfaceType == IfcReinforcingBarSurfaceEnum.NONE ? UtilityIFC.STEPStringEmpty : UtilityIFC.STEPStringEnumOpen + SurfaceType + UtilityIFC.STEPStringEnumOpen);
+            return Data + UtilityIFC.cComma + (SurfaceType == IfcReinforcingBarSurfaceEnum.NONE ? UtilityIFC.STEPStringEmpty : UtilityIFC.STEPStringEnumOpen + SurfaceType + UtilityIFC.STEPStringEnumOpen);
         }
     }
 }

@@ -9,6 +9,8 @@ namespace DALSALIO.IFC
   public class IfcSlabStandardCase : IfcSlab
   {
     static internal string KeyWordStandardCase = "IFCSLABSTANDARDCASE";
+    // A hidden string (the element parameters' description): its placeholder.
+    static internal string cdm = "\u00abcdm\u00bb";
     public override string KeyWord
     {
       get 

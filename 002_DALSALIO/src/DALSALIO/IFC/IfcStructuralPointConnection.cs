@@ -16,6 +16,8 @@ namespace DALSALIO.IFC
 		/// Identifier of the condition coordinate placement; 0 means none and is written as "$".
 		/// </summary>
 		private int condCoord;
+		// Number of components using this connection.
+		internal int RefInsCnt;
 		#endregion Attributes
 
 		#region Inverse Attributes

@@ -342,6 +342,8 @@ namespace DALSALIO.IFC
                         return IfcActuatorType.Parse(_args);
                     else if (String.Compare(_ent, IfcAdvancedBrep.AdvancedBrepKeyWord, true) == 0)
                         return IfcAdvancedBrep.Parse(_args);
+                    else if (String.Compare(_ent, IfcAdvancedBrepWithVoids.KeyWordValue, true) == 0)
+                        return IfcAdvancedBrepWithVoids.Parse(_args);
                     else if (String.Compare(_ent, IfcAdvancedFace.TypeKeyword, true) == 0)
                         return IfcAdvancedFace.Parse(_args);
                     else if (String.Compare(_ent, IfcAirTerminal.AirTerminalKeyWord, true) == 0)

@@ -51,8 +51,8 @@ namespace DALSALIO.IFC
         internal static void ParseFields(IfcOpeningElement a, List<string> b, ref int c)
         {
             // The predefined type exists only beyond IFC2x3, and the schema is taken from the
-            // global model data rather than this entity's model.
-            IfcFeatureElementSubtraction.parseFields(a, b, ref c); if (UtilityIFC.ModelData.ags != Schema.IFC2x3) a.OpeningElementType = (IfcOpeningElementTypeEnum)System.Enum.Parse(typeof(IfcOpeningElementTypeEnum), b[c++].Replace(";", ""));
+            // global model data rather than this entity's model. "$" reads as NOTDEFINED.
+            IfcFeatureElementSubtraction.parseFields(a, b, ref c); if (UtilityIFC.ModelData.ags != Schema.IFC2x3) a.OpeningElementType = (IfcOpeningElementTypeEnum)System.Enum.Parse(typeof(IfcOpeningElementTypeEnum), b[c++].Replace(".", "").Replace("$", "NOTDEFINED"));
         }
 
         internal override string STPData()

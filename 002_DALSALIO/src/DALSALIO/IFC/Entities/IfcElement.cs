@@ -71,6 +71,9 @@ namespace DALSALIO.IFC {
       IfcMaterialProfile mp = type == null ? null : type.GetMaterialProfile();
       if (mp == null || c == null)
         return;
+      // An unset or zero direction gives the profile's y axis up, or along world Y for a vertical member.
+      if (!orient.IsValid || orient.IsTiny())
+        orient = c.TangentAtStart.IsParallelTo(Vector3d.ZAxis) != 0 ? Vector3d.YAxis : Vector3d.ZAxis;
       IfcProfileDef prof = ip == IfcCardinalPointReference.DEFAULT ? mp.Profile : mp.GetDerivedProfile(ip);
       // As for the standard cases: a line is extruded on WorldXY and placed at its start plane;
       // another curve is swept in world coordinates.
@@ -89,7 +92,7 @@ namespace DALSALIO.IFC {
         op.Products.Remove(this);
         op.Destruct(true);
       }
-      Placement = new IfcLocalPlacement(anr, pln, this, genData);
+      Placement = new IfcLocalPlacement(anr, container, this, pln, genData);
     }
 
     private void addTo(IfcProduct container) {
