@@ -186,7 +186,31 @@ namespace DALSALIO.Tests
 				Assert.Single(Solve(doc, m, b.Params.Output[0]));
 				string[] o = Solve(doc, (GH_Component)Activator.CreateInstance(tc), m.Params.Output[0], "LC1");
 				Assert.Single(o);
-				Assert.Matches(@"'LC1'.*\.LOAD_CASE\.", o[0]);
+				// With no Params the description and object type stay unset.
+				Assert.Matches(@"'LC1',\$,\$,\.LOAD_CASE\.", o[0]);
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// Relations/modify: a roof morphed to a wall takes the roof's id, name, placement and shape,
+		// with a MODIFIED owner history.
+		[Fact]
+		public void MorphToWall_ReplacesElementAtItsId()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), c = new ggCreateIFCRightCircularCylinder(), r = new ggCreateIFCRoofSS();
+				Solve(doc, b, "B1");
+				Solve(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				Solve(doc, c, null, 3.0);
+				string roof = Solve(doc, r, c.Params.Output[0], "R1", st.Params.Output[0]).Single();
+				string wall = Solve(doc, new ggMorphToIFCWall(), r.Params.Output[0]).Single();
+				string id = roof.Substring(0, roof.IndexOf('='));
+				Assert.StartsWith(id + "=IFCWALL(", wall);
+				Assert.Matches(@"\('.{22}',#\d+,'R1',", wall);
+				Assert.EndsWith(roof.Substring(roof.IndexOf(",$,$,#")).Replace(",.NOTDEFINED.);", ");"), wall);
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}

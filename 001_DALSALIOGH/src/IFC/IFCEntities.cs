@@ -572,6 +572,8 @@ namespace DALSALIO.GH.IFC
         internal DALSALIO.IFC.IfcProcess relatingProcess;
         internal DALSALIO.IFC.IfcProcess relatedProcess;
         internal DALSALIO.IFC.IfcSequenceEnum sequenceType = DALSALIO.IFC.IfcSequenceEnum.FINISH_START;
+        // The lag time; none unless set.
+        internal DALSALIO.IFC.STPEntity TimeLag;
         public ProcessPrecedes() { }
         internal ProcessPrecedes(DALSALIO.IFC.IfcProcess relatingProcess, DALSALIO.IFC.IfcProcess relatedProcess, DALSALIO.IFC.IfcSequenceEnum sequenceType)
         {

@@ -1299,10 +1299,11 @@ namespace DALSALIO.GH.IFC
         /// Starts as the zero vector (0,0,0) when no vector is passed in.
         /// </summary>
         internal Vector3d ike = new Vector3d(0,0,0);
-        // Name input, Description (GUID) input, owner history id and Guid inputs in turn.
+        // Name input, Description input, owner history id and Guid inputs in turn; the load case's
+        // own Guid when no Params are given.
         internal string ObjectType { get { return ika; } }
         internal string Description { get { return ikb; } }
-        internal string IFCGuid { get { return ikb; } set { ikb = value; } }
+        internal string IFCGuid = "";
         internal string OwnerHistoryIId { get { return ikc; } }
         internal string OwnerHistoryGuid { get { return ikd; } }
 

@@ -102,11 +102,11 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(7, ref spechigh))
                 {
                     DA.GetData(8, ref degrees);
-                    // True wraps the number as SpecularAngle, false as SpecularExponent. For
-                    // example, 0.5 with false becomes SpecularExponent(0.5).
+                    // True wraps the number as IfcSpecularRoughness, false as IfcSpecularExponent.
+                    // For example, 0.5 with false becomes IfcSpecularExponent(0.5).
                     specularHighlight = degrees
-                      ? (IfcSpecularHighlightSelect)new SpecularAngle(spechigh)
-                      : new SpecularExponent(spechigh);
+                      ? (IfcSpecularHighlightSelect)new IfcSpecularRoughness(spechigh)
+                      : new IfcSpecularExponent(spechigh);
                     flag = true;
                 }
 
