@@ -27,7 +27,7 @@ namespace DALSALIO.Tests
 
 		private static GH_Document LoadAndAddDocument()
 		{
-			Assert.Equal(GH_LoadingInstruction.Proceed, new ggGHInit().PriorityLoad());
+			GrasshopperHostLoad.PriorityLoadOnce();
 			var doc = new GH_Document();
 			Instances.DocumentServer.AddDocument(doc);
 			return doc;

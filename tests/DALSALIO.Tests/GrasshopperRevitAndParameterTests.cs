@@ -21,22 +21,21 @@ namespace DALSALIO.Tests
 	/// read back. Classes still held out of the build are made by name, so this file compiles
 	/// either way; their tests pass once the classes are in.
 	/// </summary>
-	public class Ghghc4Tests
+	public class GrasshopperRevitAndParameterTests
 	{
 		static bool s_loaded;
 
 		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
-		static Ghghc4Tests()
+		static GrasshopperRevitAndParameterTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc4Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperRevitAndParameterTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
 			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
 		}
 
-		public Ghghc4Tests()
+		public GrasshopperRevitAndParameterTests()
 		{
 			if (s_loaded) return;
-			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
-				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			GrasshopperHostLoad.PriorityLoadOnce();
 			s_loaded = true;
 		}
 

@@ -17,22 +17,21 @@ namespace DALSALIO.Tests
 	/// solved in a document as the host solves it: the plug-in loaded, inputs given on the
 	/// component's own parameters, the output read back.
 	/// </summary>
-	public class Ghghc3Tests
+	public class GrasshopperComponentsSToZTests
 	{
 		static bool s_loaded;
 
 		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
-		static Ghghc3Tests()
+		static GrasshopperComponentsSToZTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc3Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsSToZTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
 			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
 		}
 
-		public Ghghc3Tests()
+		public GrasshopperComponentsSToZTests()
 		{
 			if (s_loaded) return;
-			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
-				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			GrasshopperHostLoad.PriorityLoadOnce();
 			s_loaded = true;
 		}
 

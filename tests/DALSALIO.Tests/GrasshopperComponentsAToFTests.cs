@@ -15,18 +15,18 @@ namespace DALSALIO.Tests
 	/// Components ggCreateIFCA… to ggCreateIFCF…, each solved in a document as the host solves it:
 	/// the plug-in loaded, inputs given on the component's own parameters, the output read back.
 	/// </summary>
-	public class Ghghc1Tests
+	public class GrasshopperComponentsAToFTests
 	{
 		static bool s_loaded;
 
 		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
-		static Ghghc1Tests()
+		static GrasshopperComponentsAToFTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc1Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsAToFTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
 			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
 		}
 
-		public Ghghc1Tests()
+		public GrasshopperComponentsAToFTests()
 		{
 			if (s_loaded) return;
 			Load();
@@ -36,8 +36,7 @@ namespace DALSALIO.Tests
 		/// <summary>Runs the plug-in's priority loaders, as the host does before any component.</summary>
 		static void Load()
 		{
-			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
-				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			GrasshopperHostLoad.PriorityLoadOnce();
 		}
 
 		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves, and returns output 0's items.</summary>

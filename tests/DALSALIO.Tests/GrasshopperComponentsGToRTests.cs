@@ -17,22 +17,21 @@ namespace DALSALIO.Tests
 	/// plug-in loaded, inputs given on the components' own parameters or wired from another
 	/// component, the output read back.
 	/// </summary>
-	public class Ghghc2Tests
+	public class GrasshopperComponentsGToRTests
 	{
 		static bool s_loaded;
 
 		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
-		static Ghghc2Tests()
+		static GrasshopperComponentsGToRTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ghghc2Tests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsGToRTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
 			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
 		}
 
-		public Ghghc2Tests()
+		public GrasshopperComponentsGToRTests()
 		{
 			if (s_loaded) return;
-			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
-				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
+			GrasshopperHostLoad.PriorityLoadOnce();
 			s_loaded = true;
 		}
 

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DALSALIO.GH;
+using DALSALIO.GH.IFC;
+using DALSALIO.IFC;
+using Grasshopper;
+using Grasshopper.GUI;
+using Grasshopper.GUI.Canvas;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	/// <summary>
+	/// The bake switches and the model extract, run as a user runs them: a wall solved in a
+	/// document, then the switch double-clicked and its file dialog answered.
+	/// </summary>
+	public class GrasshopperBakeTests
+	{
+		static GrasshopperBakeTests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperBakeTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? Assembly.LoadFrom(gha) : null;
+		}
+
+		/// <summary>Solves site, project, building and a wall; returns the wall's entity.</summary>
+		private static IfcWall SolveWall(GH_Document doc)
+		{
+			var site = new ggCreateIFCSite();
+			var project = new ggCreateIFCProject();
+			var building = new ggCreateIFCBuilding();
+			var body = new ggCreateIFCRightCircularCylinder();
+			var wall = new ggCreateIFCWall();
+			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
+				doc.AddObject(c, false);
+			Give(project, 2, "P");
+			Give(building, 2, "B");
+			project.Params.Input[0].AddSource(site.Params.Output[0]);
+			building.Params.Input[0].AddSource(site.Params.Output[0]);
+			wall.Params.Input[0].AddSource(building.Params.Output[0]);
+			wall.Params.Input[2].AddSource(body.Params.Output[0]);
+			doc.NewSolution(true);
+			return GHConstants.ifcModel.ahd.OfType<IfcWall>().Single();
+		}
+
+		private static GH_Document LoadAndAddDocument()
+		{
+			GrasshopperHostLoad.PriorityLoadOnce();
+			var doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			// The document on the canvas, as the host has it: the bake looks there for the components.
+			Instances.ActiveCanvas.Document = doc;
+			return doc;
+		}
+
+		private static void Give(GH_Component c, int index, string text)
+		{
+			Param_String p = (Param_String)c.Params.Input[index];
+			p.PersistentData.Clear();
+			p.PersistentData.Append(new GH_String(text));
+		}
+
+		private static object Field(object obj, string name)
+		{
+			for (Type type = obj.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field.GetValue(obj);
+			}
+			return null;
+		}
+
+		/// <summary>Double-clicks the switch and answers its save dialog with the path, as the host does.</summary>
+		private static void DoubleClickAndSave(IGH_DocumentObject bakeSwitch, string path)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					FileDialog dialog = Field(form, "owner") as FileDialog;
+					if (dialog == null)
+						continue;
+					((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
+					((Button)Field(dialog, "openSaveButton")).PerformClick();
+				}
+			};
+			timer.Start();
+			try
+			{
+				Assert.Equal(GH_ObjectResponse.Handled, bakeSwitch.Attributes.RespondToMouseDoubleClick(Instances.ActiveCanvas, new GH_CanvasMouseEvent(MouseButtons.Left)));
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+		}
+
+		[Fact]
+		public void IfcBakeSwitchWritesThePart21File()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			IfcWall wall = SolveWall(doc);
+			var bake = new GH_GGBakeIFC();
+			doc.AddObject(bake, false);
+			string path = Path.Combine(Path.GetTempPath(), "bake_" + Guid.NewGuid().ToString("N") + ".ifc");
+
+			DoubleClickAndSave(bake, path);
+
+			string text = File.ReadAllText(path);
+			File.Delete(path);
+			Assert.StartsWith("ISO-10303-21;", text);
+			Assert.Contains("FILE_NAME('" + Path.GetFileName(path) + "'", text);
+			Assert.Contains(wall.ToString(), text);
+			Assert.Contains("IFCWALL(", text);
+			Assert.EndsWith("END-ISO-10303-21;", text.TrimEnd());
+		}
+
+		[Fact]
+		public void IfcBakeToIfczipHoldsOneIfcEntry()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			IfcWall wall = SolveWall(doc);
+			var bake = new GH_GGBakeIFC();
+			doc.AddObject(bake, false);
+			string name = "bake_" + Guid.NewGuid().ToString("N");
+			string path = Path.Combine(Path.GetTempPath(), name + ".ifczip");
+
+			DoubleClickAndSave(bake, path);
+
+			using (ZipArchive zip = ZipFile.OpenRead(path))
+			{
+				ZipArchiveEntry entry = zip.Entries.Single();
+				Assert.Equal(name + ".ifc", entry.FullName);
+				using (StreamReader reader = new StreamReader(entry.Open()))
+					Assert.Contains(wall.ToString(), reader.ReadToEnd());
+			}
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void ModelExtractOutputsTheModelsTextOnlyWhenToggled()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			SolveWall(doc);
+			var extract = new ggModelExtract();
+			doc.AddObject(extract, false);
+			Param_Boolean toggle = (Param_Boolean)extract.Params.Input[0];
+
+			doc.NewSolution(true);
+			Assert.Empty(extract.Params.Output[0].VolatileData.AllData(true));
+
+			toggle.PersistentData.Clear();
+			toggle.PersistentData.Append(new GH_Boolean(true));
+			doc.NewSolution(true);
+
+			// Each solution makes the wall anew, so its line is taken from the model as it is now.
+			string text = ((GH_String)extract.Params.Output[0].VolatileData.AllData(true).Single()).Value;
+			Assert.Equal(GHConstants.ifcModel.ToString(), text);
+			Assert.Contains(GHConstants.ifcModel.ahd.OfType<IfcWall>().Single().ToString(), text);
+		}
+	}
+}
