@@ -6,7 +6,7 @@ using DALSALIO.IFC;
 /// Fastener element record with nominal length and diameter; the predefined type is read and
 /// written only when the schema is not IFC2x3.
 /// </summary>
-internal class IfcMechanicalFastener : IfcElementComponent
+internal partial class IfcMechanicalFastener : IfcElementComponent
 {
     internal double NominalLength;
     internal double NominalDiameter;

@@ -13,6 +13,8 @@ namespace DALSALIO.Tests
 		{
 			Assert.Equal(1.0e-3, Units.getForceUnitFactor(Units.Force.kN));
 			Assert.Equal(1.0e6, Units.getAreaUnitFactor(Units.Area.mm2));
+			// A square metre is 1550 square inches (39.37 squared), not 39.37.
+			Assert.Equal(39.3700787 * 39.3700787, Units.getAreaUnitFactor(Units.Area.inch2), 3);
 			Assert.Equal(1.0e-6, Units.GetPressureUnitFactor(Units.Stress.MPa));
 			Assert.Equal(1.0 / Units.MetreToFeet, Units.FeetToMetre, 12);
 		}

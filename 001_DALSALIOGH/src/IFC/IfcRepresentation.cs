@@ -157,9 +157,9 @@ namespace DALSALIO.GH.IFC
                 if (d.Items != null && d.Items.Count > 0)
                     items = GH_IFCRepresentationItem.Convert(d.Items);
                 DA.SetDataList(0, items);
-                DA.SetData(1, new GH_IFCEntity(d.ContextOfItems));
-                DA.SetData(2, new GH_String(d.RepresentationIdentifier));
-                DA.SetData(3, new GH_String(d.RepresentationType));
+                DA.SetData(1, new GH_IFCEntity(d.Context));
+                DA.SetData(2, new GH_String(d.Identifier));
+                DA.SetData(3, new GH_String(d.RepType));
                 return;
             }
 
@@ -236,7 +236,7 @@ namespace DALSALIO.GH.IFC
             DALSALIO.IFC.IfcRepresentationMap k = x.Value as DALSALIO.IFC.IfcRepresentationMap;
             if (k == null)
                 return;
-            DALSALIO.IFC.IfcAxis2Placement m = k.MappingOrigin;
+            DALSALIO.IFC.IfcAxis2Placement m = k.Placement;
             // A 2D placement is tested first and gets its own wrapper. Any other origin is passed
             // on as a 3D placement inside a generic entity wrapper.
             DALSALIO.IFC.IfcAxis2Placement2D o = m as DALSALIO.IFC.IfcAxis2Placement2D;
@@ -322,7 +322,7 @@ namespace DALSALIO.GH.IFC
                 DA.SetData(0, new GH_IFCProfileDef(d.SweptArea));
             // The identity transform, a scale of 1.0 about the origin, returns the position plane
             // in the solid's own coordinates without resizing.
-            DA.SetData(1, new GH_Plane(d.GetPositionPlane(Transform.Scale(Point3d.Origin, 1.0))));
+            DA.SetData(1, new GH_Plane(d.GetOrientationPlane(Transform.Scale(Point3d.Origin, 1.0))));
             // The same identity scale is used here, so the extrusion line and the position plane
             // share the same units and frame.
             DA.SetData(2, new GH_Line(d.GetExtrusionLine(Transform.Scale(Point3d.Origin, 1.0))));
@@ -397,8 +397,8 @@ namespace DALSALIO.GH.IFC
             DALSALIO.IFC.IfcMappedItem d = m.Value as DALSALIO.IFC.IfcMappedItem;
             if (d == null)
                 return;
-            DA.SetData(0, new GH_IFCRepresentationMap(d.MappingSource));
-            DA.SetData(1, new GH_IFCCartesianTransformationOperator(d.MappingTarget));
+            DA.SetData(0, new GH_IFCRepresentationMap(d.RepresentationMap));
+            DA.SetData(1, new GH_IFCCartesianTransformationOperator(d.ItemPlacement));
         }
         #endregion
 

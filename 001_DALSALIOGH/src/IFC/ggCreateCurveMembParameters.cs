@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
 				} else {
 					GH_IFCBoundaryNodeCondition bnce = goo as GH_IFCBoundaryNodeCondition;
 					if (bnce != null) {
-						mp1.fvh = (IfcBoundaryNodeCondition)bnce.Value;
+						mp1.Condition = (IfcBoundaryNodeCondition)bnce.Value;
                     			} else {
 						// Any other input type only gives a warning, and that end keeps its
 						// defaults.
@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
 				} else {
 					GH_IFCBoundaryNodeCondition bnce = goo as GH_IFCBoundaryNodeCondition;
 					if (bnce != null) {
-						mp2.fvh = (IfcBoundaryNodeCondition)bnce.Value;
+						mp2.Condition = (IfcBoundaryNodeCondition)bnce.Value;
                     			} else {
 						AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, Txt.pmp( 208233));
                    			};

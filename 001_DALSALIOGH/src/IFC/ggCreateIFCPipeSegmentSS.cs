@@ -49,10 +49,10 @@ namespace DALSALIO.GH.IFC
         DALSALIO.IFC.IfcProduct hostProduct = hostObject as DALSALIO.IFC.IfcProduct;
         DALSALIO.IFC.IfcDistributionSystem ifcDistributionSystem = hostObject as DALSALIO.IFC.IfcDistributionSystem;
         // When a distribution system is supplied, the product comes from
-        // GetNextAssociatedBuildingElement rather than from the input.
+        // GetSpatialElement rather than from the input.
         if (ifcDistributionSystem != null)
         {
-          hostProduct = ifcDistributionSystem.GetNextAssociatedBuildingElement();
+          hostProduct = ifcDistributionSystem.GetSpatialElement();
         }
 
         GH_IFCElemParams ifcparams = new GH_IFCElemParams();

@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
 
             List<int> errors = new List<int>();
             // t is passed through as given, with no range check against the curve domain here.
-            IfcPointOnCurve result = new IfcPointOnCurve(IFCFile.File, crv, gh_t.Value, errors);
+            CurvePoint result = new CurvePoint(IFCFile.File, crv, gh_t.Value, errors);
             setData(errors);
 
             DA.SetData(0, new GH_IFCPoint(result));

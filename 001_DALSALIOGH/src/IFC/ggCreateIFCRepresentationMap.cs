@@ -104,7 +104,7 @@ namespace DALSALIO.GH.IFC
 					{
 						// Unlike the solid path, this always uses the 1000-times tolerance,
 						// whatever the schema.
-						var mac = IfcTessellatedFaceSet.Brep2TFS(ModelFactory.Instance, ght, 1000 * ModelFactory.Instance.Tolerance, warnings);
+						var mac = IfcTriangulatedFaceSet.FromMesh(ModelFactory.Instance, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(ght, 1000 * ModelFactory.Instance.Tolerance), warnings);
 						items.Add(mac);
 						mac.RhinoObjectId = gu;
 						continue;

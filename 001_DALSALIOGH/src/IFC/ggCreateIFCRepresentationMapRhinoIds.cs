@@ -41,7 +41,7 @@ namespace DALSALIO.GH.IFC
 				List<int> warnings = new List<int>();
 				// All resolution and conversion of the ids happens inside the factory, which
 				// reports through the warnings list.
-				IfcRepresentationMap map = IfcRepresentationMap.Factory
+				IfcRepresentationMap map = IfcRepresentationMap.FromObjects
 					(ModelFactory.Instance, geometry, warnings);
 				GH_IFCRepresentationMap ghmap = new GH_IFCRepresentationMap(map);
 				// Warnings are applied before the output is set, so messages show for this solve.

@@ -26,7 +26,7 @@ namespace DALSALIO.GH.IFC
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
             pManager.AddTextParameter("Name", "N", "名称", GH_ParamAccess.item);
-            pManager.AddTextParameter("Description", "D", "描述", GH_ParamAccess.item).Optional = true;
+            pManager[pManager.AddTextParameter("Description", "D", "描述", GH_ParamAccess.item)].Optional = true;
 
             pManager.AddNumberParameter("ElevationWithFlooding", "EWF", "带洪水地面标高", GH_ParamAccess.item);
             pManager.AddNumberParameter("RefLatitude", "RLT", "大地坐标参考纬度", GH_ParamAccess.item);
@@ -57,8 +57,8 @@ namespace DALSALIO.GH.IFC
                 {
                     DA.GetData(1, ref description);
                     double eleveationWithFlooding = 0;
-                    // Index 4 is RefElevation, not ElevationWithFlooding, so the site's flooding
-                    // elevation takes the RefElevation value, which defaults to 0.
+                    // Index 4 is RefElevation, and it sets the site's RefElevation (there is no flooding
+                    // elevation on a site); it defaults to 0.
                     DA.GetData(4, ref eleveationWithFlooding);
                     // Index 5 is LandTitleID, so that text feeds getGuid as the GUID string.
                     DA.GetData(5, ref guidStr);
@@ -70,14 +70,14 @@ namespace DALSALIO.GH.IFC
                     {
                         List<int> params_handle_table = new List<int>();
 
-                        IfcSite siteResult = new IfcSite(ssc.nsSet, name, params_handle_table) { Guid = getGuid(guidStr), Description = description, ElevationWithFlooding = eleveationWithFlooding };                   
+                        IfcSite siteResult = new IfcSite(ssc.nsSet, name, params_handle_table) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
 
                         //跟需要承接的父节点进行关联
-                        IfcRelAggregates __aggregate = (ihost.Value as IfcProject).RelAggregates[0];
+                        IfcRelAggregates __aggregate = (ihost.Value as IfcProject).IsDecomposedBy[0];
                         // Clearing first means each solve replaces the project's previous child
                         // rather than accumulating sites; the first aggregate is assumed to exist.
-                        __aggregate.RelatedObjects.Clear();
-                        __aggregate.RelatedObjects.Add(siteResult.Handle);
+                        __aggregate.RelatedObjectIds.Clear();
+                        __aggregate.RelatedObjectIds.Add(siteResult.Index);
 
                         GH_IFCSite gIFCSite = new GH_IFCSite(siteResult);
 

@@ -211,7 +211,7 @@ namespace DALSALIO.GH.IFC
             {
                 if (Goo is GH_Surface)
                 {
-                    var s = ((GH_Surface)Goo).Value;
+                    var s = Brep.CreateFromSurface(((GH_Surface)Goo).Value);
                     ComponentIndex gci; Point3d gp; double u, v; Vector3d n;
                     // For a surface or brep, the reference point is the midpoint offset along the
                     // surface normal by the directrix length, e.g. length 10 puts it 10 units off

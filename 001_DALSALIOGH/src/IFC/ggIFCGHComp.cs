@@ -90,7 +90,7 @@ namespace DALSALIO.GH.IFC
     {
       base.SolveInstance(DA);
 
-      var entityList = new List<IfcBase>();
+      var entityList = new List<GH_IFCEntity>();
       if (!DA.GetDataList(0, entityList))
         return;
 
@@ -246,7 +246,7 @@ namespace DALSALIO.GH.IFC
         return;
       }
 
-      IfcProperty newProp = objDef.Value.FindProperty(propName);
+      IfcProperty newProp = ((IfcObjectDefinition)objDef.Value).LookupProperty(propName);
       if (newProp == null)
         return;
 
@@ -297,7 +297,7 @@ namespace DALSALIO.GH.IFC
       if (!DA.GetData(1, ref propName))
         return;
 
-      List<IfcPropertySetDefinition> propSets = inputEntity.Value.PropertySetDefinitions;
+      List<IfcPropertySetDefinition> propSets = ((IfcObjectDefinition)inputEntity.Value).GetPropertySets();
 
       IfcPropertySetDefinition propSet;
       for (int i = 0; i < propSets.Count; i++)
@@ -374,7 +374,7 @@ namespace DALSALIO.GH.IFC
 
       // Deletion is recorded as a change action owned by the model, not by removing the product,
       // so the product stays in the model and can be recovered later.
-      prod.ChangeAction = prod.owner.Owner.AddAction(IfcChangeActionEnum.DELETED);
+      prod.iterationCounter = prod.m_Model.addNewIteration(IfcChangeActionEnum.DELETED);
 
     }
 
@@ -428,16 +428,16 @@ namespace DALSALIO.GH.IFC
       string path = "";
       DA.GetData(1, ref path);
       IGH_Goo GH_entity = null;
-      IfcBase entity = null;
+      STPEntity entity = null;
       // The entity is accepted either as GH_IFCEntity or as GH_IFCGEntity; any other wrapper, or a
-      // wrapper whose value is not an IfcBase, stops the component with an error and produces no
+      // wrapper holding no entity, stops the component with an error and produces no
       // output.
       if (DA.GetData(2, ref GH_entity))
       {
         var test = GH_entity as GH_IFCEntity;
         if (test != null)
         {
-          entity = test.Value as IfcBase;
+          entity = test.Value;
           if (entity == null)
           {
             AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Please input the entity as an IFC Entity.");
@@ -449,7 +449,7 @@ namespace DALSALIO.GH.IFC
           var test2 = GH_entity as GH_IFCGEntity;
           if (test2 != null)
           {
-            entity = test2.Value as IfcBase;
+            entity = test2.Value;
             if (entity == null)
             {
               AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Please input the entity as an IFC Entity.");
@@ -478,7 +478,7 @@ namespace DALSALIO.GH.IFC
       // with it afterwards, so the list must be created before construction and passed on after
       // it.
       List<int> refList = new List<int>();
-      DA.SetData(0, new GH_IFCParametricValueSelect(new IfcParametricValueSelect(Converter, name, path, entity, solvingGH, lineNumber, deepValidation, quietFail, msrValidation, stpPrecision, refList)));
+      DA.SetData(0, new GH_IFCParametricValueSelect(new IfcParametricValueSelect(STPModelData.dummyInstance, name, path, entity, solvingGH, lineNumber, deepValidation, quietFail, msrValidation, stpPrecision, refList)));
       setData(refList);
     }
     public override Guid ComponentGuid
@@ -537,7 +537,7 @@ namespace DALSALIO.GH.IFC
       List<int> refList = new List<int>();
       // refList is filled through the constructor and then handed to setData, as in the parametric
       // binding component.
-      DA.SetData(0, new GH_IFCParametricValueSelect(new IfcParametricValueSelect(Converter, name, path, value.IfcValue, unit, refList)));
+      DA.SetData(0, new GH_IFCParametricValueSelect(new MeasureValue(STPModelData.dummyInstance, name, path, value.IfcValue, unit, refList)));
       setData(refList);
     }
 

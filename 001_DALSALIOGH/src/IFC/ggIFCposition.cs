@@ -53,7 +53,7 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData(0, ref identifier))
             {
                 DA.GetData(1, ref pname);
-                var assignedItems = new List<GH_IFCLayeredItem>();
+                var assignedItems = new List<IGH_IFC_IfcLayeredItemWrapper>();
 
                     // An empty item list ends the solve with no output and no message.
                     if (!DA.GetDataList(2, assignedItems))
@@ -63,7 +63,7 @@ namespace DALSALIO.GH.IFC
                     // when left unset.
                     DA.GetData(3, ref pDescription);
                     var pIndList = new List<int>();
-                    var ifcPresentationLayerList = assignedItems.ConvertAll(a => a.LayeredItem);
+                    var ifcPresentationLayerList = assignedItems.ConvertAll(a => a.__IfcLayeredItem);
                     var ifcPresentationLayerAssignment = new IfcPresentationLayerAssignment(ComponentSettings.ActiveModel, identifier, pname, ifcPresentationLayerList, pDescription, pIndList);
 
                     setData(pIndList);

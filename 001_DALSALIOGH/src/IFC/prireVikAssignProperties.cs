@@ -73,12 +73,12 @@ namespace DALSALIO.GH.IFC
 
                         for (int i = 0; i < m_objs.Count; i++)
                         {
-                            // Type objects are linked through AddDefiningType, not through the
+                            // Type objects are linked through AddTypeObject, not through the
                             // relation; an input matching both casts counts only as a type.
                             IfcTypeObject type = m_objs[i].Value as IfcTypeObject;
                             if ((type) != null)
                             {
-                                pdef.AddDefiningType(type);
+                                pdef.AddTypeObject(type);
                                 types.Add(type);
                             }
                             else
@@ -94,7 +94,7 @@ namespace DALSALIO.GH.IFC
                         // The relation is left untouched when only types were supplied.
                         if (objs.Count > 0)
                         {
-                            pdef.RelationaDefines.AddRelatedDefinitions(objs);
+                            pdef.RelationaDefines.AddRelatedObjects(objs);
                         }
 
                         // Recorded even when both lists are empty, so the three lists keep the
@@ -143,12 +143,12 @@ namespace DALSALIO.GH.IFC
 
                     // Removes only the objects this component added, leaving links made elsewhere
                     // on the same relation.
-                    rel.RemoveRelatedDefinitions(newObj);
+                    rel.RemoveRelatedObjects(newObj);
                 }
 
                 if (m_types[i].Count > 0)
                 {
-                    m_propSetDef[i].RemoveDefiningTypes(m_types[i]);
+                    m_propSetDef[i].RemoveTypeObjects(m_types[i]);
                 }
             }
             // Cleared last, after all removals, since the loop reads all three lists by index.

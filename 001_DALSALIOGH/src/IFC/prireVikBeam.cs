@@ -60,20 +60,20 @@ namespace DALSALIO.GH.IFC
                     DA.SetData(3, new GH_IFCBeamType(bm.RelatingType as IfcBeamType));
                 DA.SetData(4, new GH_String(bm.PredefinedType.ToString()));
 
-                // xAxis starts as Plane.Unset. If getCenterLine does not assign it, the vector
+                // xAxis starts as Plane.Unset. If FindBoundedCurve does not assign it, the vector
                 // output carries the YAxis of an unset plane.
                 var xAxis = Plane.Unset;
-                // sweptSolid and openings are filled by getCenterLine through the ref and list
+                // sweptSolid and openings are filled by FindBoundedCurve through the ref and list
                 // arguments. The openings list is not used after that call.
                 IfcSweptAreaSolid sweptSolid = null;
                 List<IfcBooleanOperand> openings = new List<IfcBooleanOperand>();
-                IfcBoundedCurve cvBound = bm.getCenterLine(ref xAxis, ref sweptSolid, openings);
+                IfcBoundedCurve cvBound = bm.FindBoundedCurve(ref xAxis, ref sweptSolid, openings);
                 Curve crv = null;
                 // When no bounded curve is found, the centre line is taken from the swept solid,
                 // relative to the object placement. If there is no swept solid either, crv stays
                 // null.
                 if(cvBound == null ) 
-                { if ( sweptSolid != null ) crv = sweptSolid.getCenterline(bm.ObjectPlacement); }
+                { if ( sweptSolid != null ) crv = sweptSolid.GetTransformedCurve(bm.ObjectPlacement.Transform); }
                 else { crv = cvBound.getCurve(); crv.Transform(bm.ObjectPlacement.Transform); }
 
 

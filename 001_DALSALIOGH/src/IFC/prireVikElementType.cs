@@ -71,14 +71,14 @@ namespace DALSALIO.GH.IFC
                     {
                         IfcMaterialLayerSet matLayerSet = ifcElementType.GetMaterialLayerSet();
                         // With no layer set either, output 4 is left empty.
-                        if (matLayerSet != null) DA.SetDataList(4, matLayerSet.MaterialLayers.ConvertAll<GH_IFCMaterialLayer>(a => { return new GH_IFCMaterialLayer(a); }));
+                        if (matLayerSet != null) DA.SetDataList(4, matLayerSet.Layers.ConvertAll<GH_IFCMaterialLayer>(a => { return new GH_IFCMaterialLayer(a); }));
                     }
                 }
                 // Passed without a GH_String wrapper, unlike the other text outputs.
                 DA.SetData(5, ifcElementType.ElementTypeDescription);
                 // Property set definitions and their count are read here, but output 6 is never
                 // written.
-                List<IfcPropertySetDefinition> propSetDefinitions = ifcElementType.PropertySetDefinitions;
+                List<IfcPropertySetDefinition> propSetDefinitions = ifcElementType.HasPropertySets;
                 int propCount = propSetDefinitions.Count;
                 STPEntity referenced = ifcElementType.Referenced;
                 // Output 7 stays empty when there is no referenced entity.

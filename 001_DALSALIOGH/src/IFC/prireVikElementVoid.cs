@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC {
       BoundingBox intersection = BoundingBox.Intersection (eleBbox, rrBBox);
       // A miss is reported as a warning only; the opening and its void relation are still built.
       if (!intersection.IsValid) {
-        AddRuntimeMessage (GH_RuntimeMessageLevel.Warning, "Opening element " + element.Runtimelabel + "is not crossed with " + item.Runtimelabel + ". Please check your setting.");
+        AddRuntimeMessage (GH_RuntimeMessageLevel.Warning, "Opening element " + element.Runtimelabel + "is not crossed with " + item.KeyWord + " #" + item.Index + ". Please check your setting.");
       }
 
       IfcOpeningElement void_ = new IfcOpeningElement (item, opening, index) {
@@ -114,7 +114,7 @@ namespace DALSALIO.GH.IFC {
         if (point.DistanceTo (new Point3d (0, 0, 0)) < tol && pointX.DistanceTo (new Point3d (1, 0, 0)) < tol && pointY.DistanceTo (new Point3d (0, 1, 0)) < tol) {
           IfcLocalPlacement voidPlacement = void_.Placement as IfcLocalPlacement;
           if (voidPlacement != null) {
-            voidPlacement.Relativeness = eleProduct;
+            voidPlacement.ParentPlacement = eleProduct;
           }
         }
       }
@@ -421,12 +421,12 @@ namespace DALSALIO.GH.IFC {
       origin = plane.Origin;
 
       List<IfcGeometricRepresentationItem> items = new List<IfcGeometricRepresentationItem> ();
-      double height = ((IfcMechanicalFastenerType)fastener.Value).nut;
+      double height = ((IfcMechanicalFastenerType)fastener.Value).Length;
       List<int> index = new List<int> ();
       for (int i = 0; i < points.Count; i++) {
         Point2d p = points [i];
         // Each bolt is a line in plane-local coordinates, going from the plane down along negative
-        // Z by the fastener type's nut value; a point at (u,v)=(3,4) with nut 10 gives (3,4,0) to
+        // Z by the fastener type's Length; a point at (u,v)=(3,4) with Length 10 gives (3,4,0) to
         // (3,4,-10).
         IfcPolyline poly = new IfcPolyline (ifcSolver, new Line (new Point3d (p.X, p.Y, 0), new Point3d (p.X, p.Y, -height)), index);
         items.Add (poly);
@@ -438,7 +438,7 @@ namespace DALSALIO.GH.IFC {
         AddRuntimeMessage (GH_RuntimeMessageLevel.Error, "error");
         return;
       }
-      IfcShapeRepresentation rep = new IfcShapeRepresentation (ifcSolver, items, index);
+      IfcShapeRepresentation rep = new IfcShapeRepresentation (items.ConvertAll (x => (IfcRepresentationItem)x), index);
 
       // Placement is relative to the reference element's containing structure when it has one,
       // else absolute.

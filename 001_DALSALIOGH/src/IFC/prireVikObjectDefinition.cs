@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
 			DA.SetData(0, new GH_String(def.GlobalId));
 			DA.SetData(1, new GH_String(def.Name));
 			DA.SetData(2, new GH_String(def.Description));
-			DA.SetDataList(3, def.HasAssignments.ConvertAll(i => new GH_IFCRoot(i)));
+			DA.SetDataList(3, def.Assignments.ConvertAll(i => new GH_IFCRoot(i)));
 
 			// Decomposes is an optional single relation; when null, output 4 is left unset rather
 			// than set to null.

@@ -48,12 +48,11 @@ namespace DALSALIO.GH.IFC
                 // USERDEFINED shows the free-text type instead of the enum name, as in the window
                 // component.
                 DA.SetData(3, new GH_String(ifcOpeningElement.PredefinedType == IfcOpeningElementTypeEnum.USERDEFINED ? ifcOpeningElement.UserDefinedPredefinedType : ifcOpeningElement.PredefinedType.ToString()));
-                // Geometry is taken from the profile's Parent; without a profile, output 4 stays
-                // empty.
-                if (ifcOpeningElement.Profile != null) DA.SetData(4, GH_IFCElement.GetGeometry(ifcOpeningElement.Profile.Parent));
-                // Filling output stays empty unless HasFillings is true, so an opening with no
+                // Geometry is the opening's own swept body.
+                DA.SetData(4, GH_IFCElement.GetGeometry(ifcOpeningElement));
+                // Filling output stays empty unless there are fillings, so an opening with no
                 // fillings yields no list at all.
-                if (ifcOpeningElement.HasFillings)
+                if (ifcOpeningElement.IfcFillings.Count > 0)
                 {
                     List<GH_IFCElement> ghIFCFillings = new List<GH_IFCElement>(ifcOpeningElement.IfcFillings.Count);
 

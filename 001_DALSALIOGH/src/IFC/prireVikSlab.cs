@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
                 // Thickness is filled by getProfileCurve through ref. If that call does not set
                 // it, it keeps this 0.
                 double thickness = 0;
-                Curve crv = s.getProfileCurve(ref thickness);
+                Curve crv = s.GetProfileCurve(ref thickness);
                 // A null profile produces a warning that includes the slab's string form and then
                 // returns. Profile and Thickness are both left empty, so thickness is never output
                 // without its profile.

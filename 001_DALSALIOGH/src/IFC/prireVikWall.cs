@@ -57,8 +57,8 @@ namespace DALSALIO.GH.IFC
                 // Output 3 stays empty for an untyped wall.
                 if (ifcWall.IsTyped) DA.SetData(3, new GH_IFCTypeProduct(ifcWall.RelatingType));
                 DA.SetData(4, new GH_String(ifcWall.PredefinedType.ToString()));
-                // Defaults survive only if GetAxis leaves them untouched; its out parameters
-                // overwrite all four.
+                // Defaults survive only if GetBaseCurve finds no layer set or body; its ref parameters
+                // (angle takes the layer offset) are overwritten otherwise.
                 double thickness = 0, angle = 0, height = 0;
                 bool flip = true;
                 if (ifcWall.HasOpenings.Count > 0)
@@ -81,12 +81,12 @@ namespace DALSALIO.GH.IFC
                     // when the wall has no axis.
                     DA.SetDataList(9, ghIfcOpenings);
                 }
-                Curve axis = ifcWall.GetAxis(out height, out thickness, out angle, out flip);
+                Curve axis = ifcWall.GetBaseCurve(ref height, ref angle, ref thickness, ref flip);
                 if (axis != null)
                 {
                     DA.SetData(5, axis);
                     // Output 6 is registered as Thickness but receives the height returned by
-                    // GetAxis.
+                    // GetBaseCurve.
                     DA.SetData(6, height);
                 }
                 else

@@ -778,6 +778,8 @@ namespace DALSALIO.GH.IFC
 
     public class ggCreateIFCShell : ggGHComp
     {
+        // Zero meshes Breps by chord tolerance; other levels convert them face by face.
+        int debugLevel = 0;
         public ggCreateIFCShell() : base(
             "ggCreateIFCShell",
             "Shell",
@@ -842,7 +844,7 @@ namespace DALSALIO.GH.IFC
                         var bRep = BrepGeo.DuplicateBrep();
                         bool isSolid = bRep.IsSolid;
 
-                        // At debug level zero the Brep is meshed through initFromBrep with a chord
+                        // At debug level zero the Brep is meshed through FromBrep/Convert with a chord
                         // tolerance of one five-hundredth of its bounding-box diagonal; for
                         // example, a 10 by 10 by 10 box has a diagonal of about 17.32, giving
                         // roughly 0.0346.
@@ -853,11 +855,11 @@ namespace DALSALIO.GH.IFC
                             // connected face sets; meshes follow the same split by IsClosed below.
                             if (isSolid)
                             {
-                                IfcCFSet = IfcClosedShell.initFromBrep(Study, bRep, chordTol, entityIds);
+                                IfcCFSet = IfcClosedShell.FromBrep(Study, bRep, chordTol, entityIds);
                             }
                             else
                             {
-                                IfcCFSet = IfcConnectedFaceSet.initFromBrep(Study, bRep, chordTol, entityIds);
+                                IfcCFSet = IfcConnectedFaceSet.Convert(Study, bRep, chordTol, entityIds);
                             }
                         }
                         else

@@ -20,7 +20,7 @@ namespace DALSALIO
         public enum ForcePerLength { NewtonPerMetre, KiloNewtonPerMetre, PoundsPerInch, PoundsPerFoot, KipPerInch, KipPerFoot };
         public enum Mass { kg, t, kt, g, lb, ton, slug, kips2ft, kips2in, lbs2ft, lbs2in, kip, user };
         public enum Length { m, cm, mm, ft, inch};
-        public enum Area { m2, mm2, ft2, inch2, yd2};
+        public enum Area { m2, mm2, ft2, inch2, yd2, cm2};
         public enum Volume { m3, cm3, mm3, yd3, ft3, inch3, litre, USgallon };
         internal enum Temperature { K, C, F, user };
         internal enum Energy { J, kJ, MJ, kWh, inlbf, ftlbf, Cal, Btu, user };
@@ -49,7 +49,7 @@ namespace DALSALIO
         /// </summary>
         static internal double[] mLengthConversion = new double[] { 1.0, 100, 1000.0, 3.28084, 39.3708, 0 };
 
-        static internal double[] mAreaConversion = new double[] { 1.0, 1.0e+6, 10.7639111056, 39.3708, 1.19599005};
+        static internal double[] mAreaConversion = new double[] { 1.0, 1.0e+6, 10.7639111056, 1550.0031, 1.19599005, 1.0e+4};
         static internal double[] mVolumeConversion = new double[] { 1.0, 1.0e+6, 1.0e+9, 1.30795062, 3.53146667e+1, 6.10237441e+4, 1.0e+3, 2.64172052e+2 };
         /// <summary>
         /// Array has one more entry than Mass has members, so the last value is never reached by

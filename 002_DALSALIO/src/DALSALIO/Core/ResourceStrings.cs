@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The product's hidden strings. They are not decoded here: each id gives a placeholder made
 /// from the id itself, e.g. «5752». Where the caller needs a GUID, a number, a single separator
-/// character, an XML name, a format letter or a dialog filter, the placeholder takes that form, made from the id.
+/// character, an XML name, a format letter, a dialog filter or an e-mail address, the placeholder takes that form, made from the id.
 /// </summary>
 internal static partial class ResourceStrings
 {
@@ -27,6 +27,9 @@ internal static partial class ResourceStrings
     // Ids used as a file dialog's filter: the «id»|*.* form the dialog takes.
     static readonly HashSet<int> FilterForm = new HashSet<int> { 6415, 28490 };
 
+    // Ids used as an e-mail address: an address made from the id, in a domain that never resolves.
+    static readonly HashSet<int> MailForm = new HashSet<int> { 30364 };
+
     internal static string LookupString(int id)
     {
         string value;
@@ -36,6 +39,7 @@ internal static partial class ResourceStrings
         if (XmlNameForm.Contains(id)) return "_" + id;
         if (GuidFormatForm.Contains(id)) return "DNBPX".Substring(id % 5, 1);
         if (XmlDeclarationForm.TryGetValue(id, out value)) return value;
+        if (MailForm.Contains(id)) return "_" + id + "@invalid";
         if (FilterForm.Contains(id)) return "«" + id + "»|*.*";
         return "«" + id + "»";
     }

@@ -319,7 +319,7 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
 }
 }
 
-class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationContext
+partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationContext
 {
   internal IfcGeometricRepresentationSubContext() : base() { }
   internal IfcGeometricRepresentationSubContext(IfcGeometricRepresentationSubContext p) : base((IfcGeometricRepresentationContext)p) { ParentId = p.ParentId; ScaleFactor = p.ScaleFactor; mProjection = p.mProjection; ProjectionLabel = p.ProjectionLabel; }

@@ -5,7 +5,7 @@ using DALSALIO.IFC;
 
 namespace DALSALIO.IFC
 {
-	public class IfcDoor : IfcBuildingElement
+	public partial class IfcDoor : IfcBuildingElement
 	{
 		internal double OverallHeight;
 

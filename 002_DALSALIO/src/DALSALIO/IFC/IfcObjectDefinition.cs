@@ -9,7 +9,7 @@ using DALSALIO.Forms;
 
 namespace DALSALIO.IFC {
   // ABSTRACT SUPER CLASS
-  public abstract class IfcObjectDefinition : IfcRoot, IfcDefinitionSelect, IfcInterface {
+  public abstract partial class IfcObjectDefinition : IfcRoot, IfcDefinitionSelect, IfcInterface {
     //ENTITY
     //INVERSE
     internal List<IfcRelAssigns> Assignments = new List<IfcRelAssigns>();

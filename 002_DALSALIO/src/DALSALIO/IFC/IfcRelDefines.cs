@@ -10,7 +10,7 @@ namespace DALSALIO.IFC
 {
     /*! \ingroup UserDefinedElements
 	*/
-    public class IfcRelDefinesByType : IfcRelDefines
+    public partial class IfcRelDefinesByType : IfcRelDefines
     {
         internal static string TypeKeyword = "IFCRELDEFINESBYTYPE";
         /// <summary>

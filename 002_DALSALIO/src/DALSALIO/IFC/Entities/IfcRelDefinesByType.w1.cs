@@ -1,0 +1,8 @@
+using System;
+using System.Collections.Generic;
+
+namespace DALSALIO.IFC {
+  public partial class IfcRelDefinesByType {
+    internal List<IfcObject> RelatedObjects { get { return TypedObjects; } }
+  }
+}
