@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using DALSALIO.GH;
 using DALSALIO.GH.Revit;
 using DALSALIO.IFC;
+using DALSALIO.Structure;
+using DALSALIO.Structure.Props;
 using Grasshopper;
 using Grasshopper.GUI;
 using Grasshopper.Kernel;
@@ -144,6 +146,48 @@ namespace DALSALIO.Tests
 			IGH_Goo[] data = ((IGH_Param)p).VolatileData.AllData(false).ToArray();
 			Instances.DocumentServer.RemoveDocument(doc);
 			Assert.Equal("JOIST", data.Single().ToString());
+		}
+
+		// The built-in section library: a section found by denomination and name, and by its name
+		// typed as text.
+		[Fact]
+		public void SectionLibrary_FindsByDenominationAndName()
+		{
+			StructIProperties s = (StructIProperties)StructModelBase.mCatalogue.FindSectionInLibrary("HEA", "HEA200", false);
+			Assert.Equal(0.19, s.h, 6);
+			Assert.Equal(0.2, s.b, 6);
+			Assert.Equal(0.018, s.FilletRadius, 6);
+			Assert.Same(s, StructBaseProperties.Parse("HEA 200"));
+		}
+
+		// The catalogue parameter gives its first section; a section picked in its menu reaches the
+		// profile of the component wired to it.
+		[Fact]
+		public void CatalogueProfile_PickReachesProfile()
+		{
+			GH_DocumentObject p = New<GH_DocumentObject>("DALSALIO.GH.IFC.GH_IFCCatalogueProfile");
+			GH_Component mp = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCMaterialProfile");
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			doc.AddObject(p, false);
+			doc.AddObject(mp, false);
+			mp.Params.Input[3].AddSource((IGH_Param)p);
+			doc.NewSolution(false);
+			Assert.Equal("HEA100", ((IfcProfileDef)((IGH_Param)p).VolatileData.AllData(false).Single().ScriptVariable()).Name);
+			ContextMenuStrip menu = new ContextMenuStrip();
+			p.AppendMenuItems(menu);
+			GH_MenuCustomControl picker = (GH_MenuCustomControl)menu.Items.OfType<ToolStripControlHost>().First(h => h.Tag is GH_MenuCustomControl).Tag;
+			ComboBox serial = picker.Control.Controls.OfType<ComboBox>().First(c => c.FindStringExact("HEA300") >= 0);
+			serial.SelectedIndex = serial.FindStringExact("HEA300");
+			picker.OnKeyDown(new KeyEventArgs(Keys.Enter));
+			doc.NewSolution(false);
+			IfcMaterialProfile m = (IfcMaterialProfile)mp.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
+			Instances.DocumentServer.RemoveDocument(doc);
+			IfcIShapeProfileDef prof = (IfcIShapeProfileDef)m.Profile;
+			Assert.Equal("HEA300", prof.Name);
+			Assert.Equal(0.29, prof.mOverallDepth, 6);
+			Assert.Equal(0.3, prof.mOverallWidth, 6);
+			Assert.Equal(0.014, prof.mFlangeThickness, 6);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace DALSALIO.SectionCatalogue
         /// </summary>
         internal void LoadLibrary()
         {
-            string pathLib = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "SectionCatalogue");
+            string pathLib = Path.Combine(Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath), "SectionCatalogue");
             foreach (Region region in Enum.GetValues(typeof(Region)))
             {
                 string fileName = Path.Combine(pathLib, region + ".txt");
