@@ -49,17 +49,17 @@ namespace DALSALIO.Tests
 			StructIProperties hea200 = new StructIProperties("HEA200", 0.19, 0.2, 0.0065, 0.01, 0.018);
 			family.AddSection(hea200);
 			reg.AddProfile(family);
-			cat.Groups.Add(reg);
+			cat.Groups.Insert(0, reg);
 
 			StructBaseProperties found = cat.ResolveProperties("HEA 200");
 			Assert.Same(hea200, found);
 			// A catalogue section is named by its title.
 			Assert.True(found.isEditable);
 			Assert.Equal("HEA200", found.ToString());
-			Assert.Null(cat.ResolveProperties("HEB 300"));
+			Assert.Null(cat.ResolveProperties("HEM 300"));
 			// The region owning a section is found by its title, in any case.
 			Assert.Same(reg, cat.hfy("hea200"));
-			Assert.Null(cat.hfy("HEB300"));
+			Assert.Null(cat.hfy("HEM300"));
 		}
 
 		[Fact]
