@@ -1,10 +1,12 @@
 // Stand-in for the host program (see the README): loads a plug-in (.rhp) as the host does and
 // runs typed command lines from a script file or standard input.
 //   RhinoHost <plugin.rhp> [script]
-// A line is a command name and the answers to its prompts ("prireVikFindId 0aBcD…"). Besides the
-// plug-in's commands there are _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm> and _List.
-// Modal dialogs are answered as in the Grasshopper host: a file dialog gets the next word of the
-// command line (cancelled when none is left), a message box is printed and its first button pressed.
+// A line is a command name and the answers to its prompts ("prireVikFindId 0aBcD…"); a command runs
+// interactively unless typed with a leading "-". Besides the plug-in's commands there are
+// _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm> and _List.
+// Modal dialogs are answered as in the Grasshopper host (HostUtils.AnswerDialogs): a file dialog gets
+// the next word of the command line (cancelled when none is left), a message box is printed and its
+// first button pressed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,10 +45,7 @@ namespace RhinoHost
 				Console.Error.WriteLine("Plug-in not loaded: " + error);
 				return 1;
 			}
-			Timer dialogs = new Timer();
-			dialogs.Interval = 100;
-			dialogs.Tick += AnswerDialogs;
-			dialogs.Start();
+			HostUtils.AnswerDialogs();
 			HostUtils.RegisterBuiltIn("Import", Import);
 			HostUtils.RegisterBuiltIn("Save", Save);
 			HostUtils.RegisterBuiltIn("SaveAs", Save);
@@ -75,44 +74,6 @@ namespace RhinoHost
 			return failures == 0 ? 0 : 1;
 		}
 
-		static void AnswerDialogs(object sender, EventArgs e)
-		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-			{
-				FileDialog dialog = Field(form, "owner") as FileDialog;
-				if (dialog != null)
-				{
-					string f = HostUtils.NextWord();
-					RhinoApp.WriteLine("  file dialog: " + (f ?? "cancelled"));
-					if (f == null)
-					{
-						form.DialogResult = DialogResult.Cancel;
-						continue;
-					}
-					((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(f);
-					((Button)Field(dialog, "openSaveButton")).PerformClick();
-					continue;
-				}
-				Button[] buttons = Field(form, "buttons") as Button[];
-				RhinoApp.WriteLine("  message: " + (Field(form, "msgbox_text") ?? form.Text));
-				if (buttons != null && buttons.Length > 0 && buttons[0] != null)
-					buttons[0].PerformClick();
-				else
-					form.DialogResult = DialogResult.OK;
-			}
-		}
-
-		static object Field(object obj, string name)
-		{
-			for (Type type = obj.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(obj);
-			}
-			return null;
-		}
-
 		/// <summary>The next word that is not an option setting (Name=Value).</summary>
 		static string FileWord()
 		{
@@ -133,7 +94,12 @@ namespace RhinoHost
 		{
 			string f = FileWord();
 			if (f == null) return Result.Cancel;
-			return HostUtils.SaveDocument(f) ? Result.Success : Result.Failure;
+			try { return HostUtils.SaveDocument(f) ? Result.Success : Result.Failure; }
+			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+			{
+				RhinoApp.WriteLine("Unable to save " + f + ": " + ex.Message);
+				return Result.Failure;
+			}
 		}
 
 		static Result Open(RhinoDoc doc)

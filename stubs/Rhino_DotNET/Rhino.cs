@@ -165,7 +165,7 @@ namespace RMA.Rhino
 			MRhinoCommandOptionValue[] vals = m_values[oi];
 			for (int i = 0; value != null && i < vals.Length; i++)
 				if (string.Equals(vals[i].m_value, value.TrimStart('_'), StringComparison.OrdinalIgnoreCase)) vi = i;
-			if (vi < 0 && value != null && int.TryParse(value, out vi) && (vi < 0 || vi >= vals.Length)) vi = -1;
+			if (vi < 0 && value != null && (!int.TryParse(value, out vi) || vi >= vals.Length)) vi = -1;
 			if (vi < 0) return m_result = IRhinoGet.result.cancel;
 			m_option = new IRhinoCommandOption();
 			m_option.m_option_index = oi + 1;

@@ -72,6 +72,14 @@ namespace DALSALIO.Tests
 			finally { timer.Stop(); }
 		}
 
+		/// <summary>Runs a command whose dialogs the host answers from the words typed after it.</summary>
+		static string RunAnsweringDialogs(string line, out Result rc)
+		{
+			System.Windows.Forms.Timer timer = HostUtils.AnswerDialogs();
+			try { return Run(line, out rc); }
+			finally { timer.Stop(); }
+		}
+
 		static Guid AddPoint(string ifcId)
 		{
 			ObjectAttributes atts = new ObjectAttributes();
@@ -235,7 +243,7 @@ namespace DALSALIO.Tests
 		public void InterpretWithoutFileFails()
 		{
 			Result rc;
-			Run("ggInterpretIFC", out rc);
+			RunAnsweringDialogs("ggInterpretIFC", out rc);
 			Assert.Equal(Result.Failure, rc);
 		}
 
@@ -246,7 +254,7 @@ namespace DALSALIO.Tests
 			using (ZipArchive zip = ZipFile.Open(bcf, ZipArchiveMode.Create))
 				zip.CreateEntry("topic/markup.bcf");
 			Result rc;
-			string output = Run("ggBcfOpen " + bcf, out rc);
+			string output = RunAnsweringDialogs("ggBcfOpen " + bcf, out rc);
 			Assert.Equal(Result.Success, rc);
 			Assert.Contains("0", output);
 		}

@@ -41,15 +41,9 @@ namespace DALSALIO
             return true;
         }
 
-        /// <summary>
-        /// The archive's name is asked on the command line; no answer leaves it to the file
-        /// dialog.
-        /// </summary>
         public static bool OpenBcf()
         {
-            string path = "";
-            RhinoGet.GetString("BCF file", true, ref path);
-            BcfArchiveLoader.OpenBcfArchive(path);
+            BcfArchiveLoader.OpenBcfArchive("");
             return true;
         }
 

@@ -62,7 +62,8 @@ namespace Rhino.FileIO
 			if (!File.Exists(path)) return null;
 			using (BinaryReader r = new BinaryReader(File.OpenRead(path), Encoding.UTF8))
 			{
-				if (r.ReadString() != Magic || r.ReadInt32() > Version) return null;
+				try { if (r.ReadString() != Magic || r.ReadInt32() > Version) return null; }
+				catch (Exception ex) when (ex is IOException || ex is FormatException) { return null; }
 				File3dm f = new File3dm();
 				f.Settings.ModelUnitSystem = (UnitSystem)r.ReadInt32();
 				f.Settings.ModelAbsoluteTolerance = r.ReadDouble();

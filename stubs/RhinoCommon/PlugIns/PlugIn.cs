@@ -11,7 +11,15 @@ namespace Rhino.PlugIns
 	public abstract class PlugIn
 	{
 		public virtual PlugInLoadTime LoadTime { get { return PlugInLoadTime.WhenNeeded; } }
-		public Guid Id { get { return GetType().GUID; } }
+		/// <summary>The Guid attribute of the plug-in's assembly, as the host reads it; else the class's Guid.</summary>
+		public Guid Id
+		{
+			get
+			{
+				System.Runtime.InteropServices.GuidAttribute a = (System.Runtime.InteropServices.GuidAttribute)Attribute.GetCustomAttribute(GetType().Assembly, typeof(System.Runtime.InteropServices.GuidAttribute));
+				return a != null ? new Guid(a.Value) : GetType().GUID;
+			}
+		}
 
 		protected internal virtual LoadReturnCode OnLoad(ref string errorMessage) { return LoadReturnCode.Success; }
 		protected internal virtual void OnShutdown() { }

@@ -58,8 +58,9 @@ namespace Rhino.Runtime
 		public static void RegisterBuiltIn(string name, Func<RhinoDoc, Result> run) { s_builtins[name] = run; }
 
 		/// <summary>
-		/// Runs one command line: the first word names a command ("_" and "-" in front are
-		/// ignored), the rest answer its prompts in turn. Words left over are dropped.
+		/// Runs one command line: the first word names a command ("_" in front is ignored), the
+		/// rest answer its prompts in turn. The command runs interactively unless its name is
+		/// typed with a leading "-". Words left over are dropped.
 		/// </summary>
 		public static Result RunCommandLine(string line)
 		{
@@ -70,7 +71,9 @@ namespace Rhino.Runtime
 			for (int i = 1; i < words.Count; i++) s_words.AddLast(words[i]);
 			try
 			{
-				string name = words[0].TrimStart('_', '-');
+				string name = words[0].TrimStart('_');
+				RunMode mode = name.StartsWith("-") ? RunMode.Scripted : RunMode.Interactive;
+				name = name.TrimStart('-', '_');
 				Func<RhinoDoc, Result> builtin;
 				if (s_builtins.TryGetValue(name, out builtin)) return builtin(RhinoDoc.ActiveDoc);
 				Command cmd = Command.Find(name);
@@ -79,7 +82,7 @@ namespace Rhino.Runtime
 					RhinoApp.WriteLine("Unknown command: " + words[0]);
 					return Result.UnknownCommand;
 				}
-				return cmd.RunCommand(RhinoDoc.ActiveDoc, RunMode.Scripted);
+				return cmd.RunCommand(RhinoDoc.ActiveDoc, mode);
 			}
 			finally
 			{
