@@ -11,13 +11,15 @@ using Grasshopper;
 using Grasshopper.GUI;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
 
 namespace GrasshopperHost
 {
 	/// <summary>
 	/// GrasshopperHost plugin.gha definition.txt. Each definition line places one object,
 	/// "id = ClassName 0=value 1=value …", an input given a number, "text", true/false, a point
-	/// x,y,z, a line x,y,z>x,y,z or a wire otherId.outputIndex (repeat an input to give it a list);
+	/// x,y,z, a line x,y,z>x,y,z, a polyline x,y,z>x,y,z>x,y,z…, a box box:x,y,z>x,y,z or a wire
+	/// otherId.outputIndex (repeat an input to give it a list);
 	/// lines starting with ! act on an object as a user does (see Act). Every output of every
 	/// object is printed, with the runtime messages.
 	/// </summary>
@@ -199,9 +201,23 @@ namespace GrasshopperHost
 			return Output(source, int.Parse(match.Groups[2].Value));
 		}
 
-		/// <summary>A typed value: "text", true/false, a number, a point x,y,z or a line x,y,z>x,y,z.</summary>
+		/// <summary>
+		/// A typed value: "text", true/false, a number, a point x,y,z, a line x,y,z>x,y,z, a polyline
+		/// of three or more points x,y,z>x,y,z>x,y,z… (closed when the last point is the first) or a
+		/// box box:x,y,z>x,y,z (two opposite corners, its sides along the world axes).
+		/// </summary>
 		private static object Value(string value)
 		{
+			if (value.StartsWith("box:"))
+			{
+				List<Point3d> corners = Points(value.Substring(4));
+				if (corners == null || corners.Count != 2)
+					throw new FormatException("cannot read box " + value);
+				return new Box(new BoundingBox(corners[0], corners[1]));
+			}
+			List<Point3d> points = Points(value);
+			if (points != null && points.Count >= 3)
+				return new PolylineCurve(points);
 			if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
 				return Regex.Unescape(value.Substring(1, value.Length - 2));
 			if (value == "true" || value == "false")
@@ -216,6 +232,20 @@ namespace GrasshopperHost
 			if (line.CastFrom(value))
 				return line.Value;
 			throw new FormatException("cannot read value " + value);
+		}
+
+		/// <summary>Points written x,y,z>x,y,z…, or null.</summary>
+		private static List<Point3d> Points(string value)
+		{
+			List<Point3d> points = new List<Point3d>();
+			foreach (string part in value.Split('>'))
+			{
+				GH_Point point = new GH_Point();
+				if (!point.CastFrom(part))
+					return null;
+				points.Add(point.Value);
+			}
+			return points;
 		}
 
 		/// <summary>Text of an action's word, with its quotes taken off.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the host API (Rhino.Geometry.Mesh and its lists), written from the callers in this tree.
-// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep gives one empty mesh per face.
+// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep meshes planar faces without holes
+// only, and gives an empty mesh for any other face.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -186,9 +187,49 @@ namespace Rhino.Geometry
 
 		public double Volume() { return Math.Abs(SignedVolume()); }
 
-		/// <summary>Meshing breps: kernel work, not done here (one empty mesh per face).</summary>
+		/// <summary>One mesh per face: planar faces without holes are triangulated, other faces (kernel work) give empty meshes.</summary>
 		public static Mesh[] CreateFromBrep(Brep brep) { return CreateFromBrep(brep, MeshingParameters.Default); }
-		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return brep == null ? null : brep.m_faces.Select(f => new Mesh()).ToArray(); }
+		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return brep == null ? null : brep.m_faces.Select(PlanarFaceMesh).ToArray(); }
+
+		/// <summary>Ear clipping of a planar face's outer loop in the face's plane, the triangles turned with the face's normal.</summary>
+		static Mesh PlanarFaceMesh(BrepFace face)
+		{
+			var mesh = new Mesh();
+			Plane pl;
+			if (face.m_loops.Count != 1 || !face.m_surface.TryGetPlane(out pl, RhinoMath.SqrtEpsilon)) return mesh;
+			var pts = new List<Point3d>();
+			foreach (var p in face.m_loops[0].SamplePoints())
+				if (pts.Count == 0 || pts[pts.Count - 1].DistanceTo(p) > RhinoMath.ZeroTolerance) pts.Add(p);
+			if (pts.Count > 1 && pts[0].DistanceTo(pts[pts.Count - 1]) <= RhinoMath.ZeroTolerance) pts.RemoveAt(pts.Count - 1);
+			var uv = pts.Select(p => { double u, v; pl.ClosestParameter(p, out u, out v); return new Point3d(u, v, 0); }).ToList();
+			Func<int, int, int, double> cross = (a, b, c) => (uv[b].X - uv[a].X) * (uv[c].Y - uv[a].Y) - (uv[b].Y - uv[a].Y) * (uv[c].X - uv[a].X);
+			var idx = Enumerable.Range(0, pts.Count).ToList();
+			double area = 0;
+			for (int i = 0; i < idx.Count; i++) area += cross(0, i, (i + 1) % idx.Count);
+			if (area < 0) idx.Reverse();
+			double tol = Math.Abs(area) * 1e-12;
+			// collinear corners are dropped, then ears (convex corners with no other corner inside) cut off
+			for (int i = 0; i < idx.Count && idx.Count > 3; i++)
+				if (Math.Abs(cross(idx[(i + idx.Count - 1) % idx.Count], idx[i], idx[(i + 1) % idx.Count])) <= tol) idx.RemoveAt(i--);
+			foreach (var p in pts) mesh.Vertices.Add(p);
+			while (idx.Count >= 3)
+			{
+				int ear = -1;
+				for (int i = 0; i < idx.Count && ear < 0; i++)
+				{
+					int a = idx[(i + idx.Count - 1) % idx.Count], b = idx[i], c = idx[(i + 1) % idx.Count];
+					if (cross(a, b, c) <= tol) continue;
+					if (idx.Any(k => k != a && k != b && k != c && cross(a, b, k) > 0 && cross(b, c, k) > 0 && cross(c, a, k) > 0)) continue;
+					ear = i;
+				}
+				if (ear < 0) break;
+				int ea = idx[(ear + idx.Count - 1) % idx.Count], eb = idx[ear], ec = idx[(ear + 1) % idx.Count];
+				if (face.m_reversed) mesh.Faces.AddFace(ea, ec, eb); else mesh.Faces.AddFace(ea, eb, ec);
+				idx.RemoveAt(ear);
+			}
+			mesh.Normals.ComputeNormals();
+			return mesh;
+		}
 	}
 }
 

@@ -34,6 +34,36 @@ namespace Grasshopper.Kernel.Types
 			return true;
 		}
 
+		/// <summary>
+		/// The brep a box, a brep or a closed planar curve (its planar face) casts to, as the host casts
+		/// them; null for anything else.
+		/// </summary>
+		internal static Brep ToBrep(object raw)
+		{
+			if (raw is Box)
+				return ((Box)raw).ToBrep();
+			if (raw is Brep)
+				return (Brep)raw;
+			Curve curve = raw as Curve;
+			Brep[] planar = curve != null && curve.IsClosed ? Brep.CreatePlanarBreps(curve) : null;
+			return planar == null ? null : planar[0];
+		}
+
+		/// <summary>The meshes of a brep's faces, joined; null when a face gives no mesh.</summary>
+		internal static Mesh ToMesh(Brep brep)
+		{
+			if (brep == null)
+				return null;
+			Mesh mesh = new Mesh();
+			foreach (Mesh face in Mesh.CreateFromBrep(brep))
+			{
+				if (face.Faces.Count == 0)
+					return null;
+				mesh.Append(face);
+			}
+			return mesh;
+		}
+
 		internal static string Format(Point3d p)
 		{
 			return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", p.X, p.Y, p.Z);
@@ -178,6 +208,20 @@ namespace Grasshopper.Kernel.Types
 			box.Transform(xform);
 			return new GH_Box(box);
 		}
+
+		/// <summary>A box also casts to its brep and to that brep's mesh.</summary>
+		public override bool CastTo<Q>(ref Q target)
+		{
+			if (base.CastTo(ref target))
+				return true;
+			Brep brep = m_value.IsValid ? m_value.ToBrep() : null;
+			if (brep == null)
+				return false;
+			if (GH_Raw.Assign(brep, ref target) || GH_Raw.Assign(new GH_Brep(brep), ref target))
+				return true;
+			Mesh mesh = GH_GeometryText.ToMesh(brep);
+			return mesh != null && (GH_Raw.Assign(mesh, ref target) || GH_Raw.Assign(new GH_Mesh(mesh), ref target));
+		}
 	}
 
 	public class GH_Transform : GH_Goo<Transform>
@@ -242,12 +286,11 @@ namespace Grasshopper.Kernel.Types
 		public override string TypeName => "Brep";
 		protected override GH_GeometryBaseGoo<Brep> Wrap(Brep value) => new GH_Brep(value);
 
+		/// <summary>Also takes a box and a closed planar curve (its planar face).</summary>
 		public override bool CastFrom(object source)
 		{
-			object raw = GH_Raw.Of(source);
-			if (raw is Box)
-				raw = ((Box)raw).ToBrep();
-			return base.CastFrom(raw);
+			Brep brep = GH_GeometryText.ToBrep(GH_Raw.Of(source));
+			return brep != null && base.CastFrom(brep);
 		}
 	}
 
@@ -259,9 +302,16 @@ namespace Grasshopper.Kernel.Types
 		public override string TypeName => "Surface";
 		protected override GH_GeometryBaseGoo<Surface> Wrap(Surface value) => new GH_Surface(value);
 
+		/// <summary>Also takes a closed planar curve: the face it bounds.</summary>
 		public override bool CastFrom(object source)
 		{
-			return base.CastFrom(GH_Raw.Of(source));
+			object raw = GH_Raw.Of(source);
+			if (raw is Curve)
+			{
+				Brep brep = GH_GeometryText.ToBrep(raw);
+				raw = brep == null ? null : brep.Faces[0];
+			}
+			return base.CastFrom(raw);
 		}
 	}
 
@@ -273,9 +323,13 @@ namespace Grasshopper.Kernel.Types
 		public override string TypeName => "Mesh";
 		protected override GH_GeometryBaseGoo<Mesh> Wrap(Mesh value) => new GH_Mesh(value);
 
+		/// <summary>Also takes a box, a brep or a closed planar curve, meshed.</summary>
 		public override bool CastFrom(object source)
 		{
-			return base.CastFrom(GH_Raw.Of(source));
+			object raw = GH_Raw.Of(source);
+			if (!(raw is Mesh))
+				raw = GH_GeometryText.ToMesh(GH_GeometryText.ToBrep(raw));
+			return base.CastFrom(raw);
 		}
 	}
 }

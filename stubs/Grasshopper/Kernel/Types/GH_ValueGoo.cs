@@ -232,9 +232,39 @@ namespace Grasshopper.Kernel.Types
 		public override string TypeName => "Colour";
 		public override IGH_Goo Duplicate() => new GH_Colour(m_value);
 
+		/// <summary>Also takes text "r,g,b" or "a,r,g,b" (0 to 255), a colour's name, or a whole number read as ARGB.</summary>
 		public override bool CastFrom(object source)
 		{
-			return base.CastFrom(GH_Raw.Of(source));
+			object raw = GH_Raw.Of(source);
+			string text = raw as string;
+			if (text != null)
+			{
+				string[] parts = text.Split(',');
+				int[] c = new int[parts.Length];
+				bool numbers = parts.Length == 3 || parts.Length == 4;
+				for (int i = 0; numbers && i < parts.Length; i++)
+					numbers = int.TryParse(parts[i].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out c[i]) && c[i] >= 0 && c[i] <= 255;
+				if (numbers)
+				{
+					m_value = parts.Length == 3 ? Color.FromArgb(c[0], c[1], c[2]) : Color.FromArgb(c[0], c[1], c[2], c[3]);
+					return true;
+				}
+				Color named = Color.FromName(text.Trim());
+				if (named.IsKnownColor)
+				{
+					m_value = named;
+					return true;
+				}
+			}
+			if (raw is double || raw is int)
+			{
+				double d = Convert.ToDouble(raw, CultureInfo.InvariantCulture);
+				if (Math.Abs(d - Math.Round(d)) > 1e-9 || d < int.MinValue || d > uint.MaxValue)
+					return false;
+				m_value = Color.FromArgb(unchecked((int)(long)Math.Round(d)));
+				return true;
+			}
+			return base.CastFrom(raw);
 		}
 	}
 
