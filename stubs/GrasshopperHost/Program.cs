@@ -204,10 +204,13 @@ namespace GrasshopperHost
 		/// <summary>
 		/// A typed value: "text", true/false, a number, a point x,y,z, a line x,y,z>x,y,z, a polyline
 		/// of three or more points x,y,z>x,y,z>x,y,z… (closed when the last point is the first) or a
-		/// box box:x,y,z>x,y,z (two opposite corners, its sides along the world axes).
+		/// box box:x,y,z>x,y,z (two opposite corners, its sides along the world axes); rhino: in front
+		/// draws the geometry in the Rhino document and gives the object's id.
 		/// </summary>
 		private static object Value(string value)
 		{
+			if (value.StartsWith("rhino:"))
+				return RhinoObject(value);
 			if (value.StartsWith("box:"))
 			{
 				List<Point3d> corners = Points(value.Substring(4));
@@ -232,6 +235,25 @@ namespace GrasshopperHost
 			if (line.CastFrom(value))
 				return line.Value;
 			throw new FormatException("cannot read value " + value);
+		}
+
+		/// <summary>
+		/// rhino:geometry draws a point, line, polyline or box in the Rhino document and gives the
+		/// object's id, as a user gives an object of the document.
+		/// </summary>
+		private static Guid RhinoObject(string value)
+		{
+			object geometry = Value(value.Substring(6));
+			Rhino.DocObjects.Tables.ObjectTable objects = Rhino.RhinoDoc.ActiveDoc.Objects;
+			if (geometry is Point3d)
+				return objects.AddPoint((Point3d)geometry);
+			if (geometry is Line)
+				return objects.AddLine((Line)geometry);
+			if (geometry is Curve)
+				return objects.AddCurve((Curve)geometry);
+			if (geometry is Box)
+				return objects.AddBrep(((Box)geometry).ToBrep());
+			throw new FormatException("cannot draw " + value);
 		}
 
 		/// <summary>Points written x,y,z>x,y,z…, or null.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the host API (Rhino.PlugIns), written from the callers in this tree.
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Rhino.FileIO;
 
 namespace Rhino.PlugIns
@@ -16,7 +17,7 @@ namespace Rhino.PlugIns
 		{
 			get
 			{
-				System.Runtime.InteropServices.GuidAttribute a = (System.Runtime.InteropServices.GuidAttribute)Attribute.GetCustomAttribute(GetType().Assembly, typeof(System.Runtime.InteropServices.GuidAttribute));
+				GuidAttribute a = (GuidAttribute)Attribute.GetCustomAttribute(GetType().Assembly, typeof(GuidAttribute));
 				return a != null ? new Guid(a.Value) : GetType().GUID;
 			}
 		}
