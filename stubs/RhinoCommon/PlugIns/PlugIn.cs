@@ -1,6 +1,7 @@
 // Stand-in for the host API (Rhino.PlugIns), written from the callers in this tree.
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Rhino.FileIO;
 
 namespace Rhino.PlugIns
@@ -11,7 +12,15 @@ namespace Rhino.PlugIns
 	public abstract class PlugIn
 	{
 		public virtual PlugInLoadTime LoadTime { get { return PlugInLoadTime.WhenNeeded; } }
-		public Guid Id { get { return GetType().GUID; } }
+		/// <summary>The Guid attribute of the plug-in's assembly, as the host reads it; else the class's Guid.</summary>
+		public Guid Id
+		{
+			get
+			{
+				GuidAttribute a = (GuidAttribute)Attribute.GetCustomAttribute(GetType().Assembly, typeof(GuidAttribute));
+				return a != null ? new Guid(a.Value) : GetType().GUID;
+			}
+		}
 
 		protected internal virtual LoadReturnCode OnLoad(ref string errorMessage) { return LoadReturnCode.Success; }
 		protected internal virtual void OnShutdown() { }
