@@ -6,8 +6,8 @@ using DALSALIO.IFC;
 namespace DALSALIO.GH.IFC
 {
     /// <summary>
-    /// Registers inputs for a simple physical quantity. SolveInstance only runs the base step, so
-    /// none of these inputs is read and no output is set.
+    /// Builds a simple physical quantity of the IFC type named, with the model's unit for its kind
+    /// and the value given.
     /// </summary>
     public class ggCreateIFCPhysicalQuantity : ggGHComp
     {
@@ -50,6 +50,38 @@ namespace DALSALIO.GH.IFC
             try
             {
                 base.SolveInstance(DA);
+                GH_String gh_Name = null;
+                GH_Number gh_Value = null;
+                if (!DA.GetData(0, ref gh_Name) || !DA.GetData(3, ref gh_Value))
+                    return;
+                GH_String gh_Description = new GH_String("");
+                GH_String gh_Type = new GH_String("");
+                DA.GetData(1, ref gh_Description);
+                DA.GetData(2, ref gh_Type);
+                var m = GHConstants.ifcModel;
+                var ids = new System.Collections.Generic.List<int>();
+                IfcPhysicalQuantity quantity;
+                // Counts have no unit; time and weight take the project's units, when there is one.
+                var units = m.Project == null ? null : m.Project.UnitAssignment;
+                if (string.Compare(gh_Type.Value, IfcQuantityArea.AreaKeyWord, true) == 0)
+                    quantity = new IfcQuantityArea(m, gh_Name.Value, gh_Description.Value, m.aen, gh_Value.Value, "", ids);
+                else if (string.Compare(gh_Type.Value, IfcQuantityCount.CountKeyWord, true) == 0)
+                    quantity = new IfcQuantityCount(m, gh_Name.Value, gh_Description.Value, null, gh_Value.Value, "", ids);
+                else if (string.Compare(gh_Type.Value, IfcQuantityLength.LengthKeyWord, true) == 0)
+                    quantity = new IfcQuantityLength(m, gh_Name.Value, gh_Description.Value, m.aem, gh_Value.Value, "", ids);
+                else if (string.Compare(gh_Type.Value, IfcQuantityTime.TimeKeyWord, true) == 0)
+                    quantity = new IfcQuantityTime(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.TIMEUNIT), gh_Value.Value, "", ids);
+                else if (string.Compare(gh_Type.Value, IfcQuantityVolume.VolumeKeyWord, true) == 0)
+                    quantity = new IfcQuantityVolume(m, gh_Name.Value, gh_Description.Value, m.aeo, gh_Value.Value, "", ids);
+                else if (string.Compare(gh_Type.Value, QuantityWeight.WeightKeyWord, true) == 0)
+                    quantity = new QuantityWeight(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.MASSUNIT), gh_Value.Value, "", ids);
+                else
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Runtime Error : IFCType " + gh_Type.Value);
+                    return;
+                }
+                setData(ids);
+                DA.SetData(0, new GH_IFCEntity(quantity));
             }
             catch (Exception e)
             {
