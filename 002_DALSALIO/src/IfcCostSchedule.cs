@@ -58,7 +58,7 @@ class IfcCostSchedule : IfcControl
         PredefinedTypeValue = scheduleType;
         if (!string.IsNullOrEmpty(status)) this.IdentifierValue = status.Replace("'", "");
         if (submitDate != DateTime.MinValue)
-            SubmittedOn = m.ExportFlag == Schema.IFC2X3 ? "IFCDATETIME((" + 
+            SubmittedOn = m.ExportFlag == Schema.IFC2X3 ? "#" + 
                                                      new StepDateReference(m, new CalendarDate(m, submitDate.Day, submitDate.Month, submitDate.Year, genData), 
                                                      new ScalarPropertyEntity(m, submitDate.Hour, submitDate.Minute, submitDate.Second, null, 0, genData), genData).ann : IfcDateTime.cuh(submitDate);
         SubmittedBy = IfcDate.cua(DateTime.Now);

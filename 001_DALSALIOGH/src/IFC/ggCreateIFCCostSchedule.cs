@@ -65,7 +65,7 @@ namespace DALSALIO.GH.IFC
 
             var valDescription = "";
             var valStatus = "";
-            // DateTime.MinValue stands for no submission time when input 7 is empty.
+            // DateTime.MinValue stands for no submission time when input 8 is empty.
             var valSubmittedOn = new GH_Time(DateTime.MinValue);
             var nCostScheduleType = 0;
             var scheduleType = IfcCostScheduleTypeEnum.ESTIMATE;
@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
             {  //mandatory
 
                 DA.GetData(3, ref valDescription);
-                DA.GetData(4, ref valStatus);
+                DA.GetData(7, ref valStatus);
                 if (DA.GetData(5, ref nCostScheduleType))
                 {
                     try
@@ -92,8 +92,8 @@ namespace DALSALIO.GH.IFC
                     {
                     }
                 }
-                DA.GetData(6, ref valUserDefinedScheuleType);
-                DA.GetData(7, ref valSubmittedOn);
+                DA.GetData(4, ref valUserDefinedScheuleType);
+                DA.GetData(8, ref valSubmittedOn);
 
                 var requiredClasses = new List<int>();
 
