@@ -92,8 +92,8 @@ namespace DALSALIO.GH.IFC
 
                         DA.GetData(6, ref FlangeEdgeRadius);
                         DA.GetData(7, ref FlangeSlope);
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcIShapeProfileDef(ComponentDefaults.Model, guid, OverallWidth, OverallDepth, FlangeThickness,
-                            WebThickness, FilletRadius, FlangeEdgeRadius, FlangeSlope, errors)
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcIShapeProfileDef(ComponentDefaults.Model, guid, OverallDepth, OverallWidth, WebThickness,
+                            FlangeThickness, FilletRadius, FlangeEdgeRadius, FlangeSlope, errors)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D

@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
 
                         DA.GetData(5, ref EdgeRadius);
                         DA.GetData(6, ref LegSlope);
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcLShapeProfileDef(ComponentDefaults.Model, guid, OverallWidth, OverallDepth,
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcLShapeProfileDef(ComponentDefaults.Model, guid, OverallDepth, OverallWidth,
                             Thickness, FilletRadius, EdgeRadius, LegSlope, errors)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,

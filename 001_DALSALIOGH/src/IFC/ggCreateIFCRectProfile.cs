@@ -131,7 +131,7 @@ namespace DALSALIO.GH.IFC
       DA.GetData(4, ref ydim);
       List<int> ltuaIDs = new List<int>();
 
-      IfcRectangleProfileDef p = new IfcRectangleProfileDef(IfcGHInfo.Database, name, xdim.Value, ydim.Value,
+      IfcRectangleProfileDef p = new IfcRectangleProfileDef(IfcGHInfo.Database, name, ydim.Value, xdim.Value,
               ltuaIDs)
       {
         ProfileType = isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,

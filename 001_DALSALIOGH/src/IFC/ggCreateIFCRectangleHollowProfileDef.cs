@@ -98,8 +98,8 @@ namespace DALSALIO.GH.IFC
                             OuterFilletRadius = InnerFilletRadius - WallThickness;
 
 
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleHollowProfileDef(ComponentDefaults.Model, guid, XDim, YDim,
-                            WallThickness, InnerFilletRadius, OuterFilletRadius, errors)
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleHollowProfileDef(ComponentDefaults.Model, guid, YDim, XDim,
+                            WallThickness, OuterFilletRadius, InnerFilletRadius, errors)
                         {
                             ProfileType = pType_GH ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
@@ -112,7 +112,7 @@ namespace DALSALIO.GH.IFC
                     }
                     else
                     {
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleProfileDef(ComponentDefaults.Model, guid, XDim, YDim
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleProfileDef(ComponentDefaults.Model, guid, YDim, XDim
                             , errors)
                         {
                             ProfileType = pType_GH ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
