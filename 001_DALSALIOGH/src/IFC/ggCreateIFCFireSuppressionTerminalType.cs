@@ -88,10 +88,8 @@ namespace DALSALIO.GH.IFC
                     string Tag = "";
                     string Type = "";
                     
-                    // Output is produced only when the Guid read fails and a Name is supplied. A
-                    // successful read of input 3, including of its empty default, skips creation
-                    // entirely.
-                    if (!DA.GetData(3, ref Guid) && DA.GetData(4, ref Name))
+                    // Output is produced when a Name is supplied; input 3 gives the Guid text.
+                    if (DA.GetData(3, ref Guid) && DA.GetData(4, ref Name))
                     {
                         // Description, Tag and Type keep the empty strings above when their inputs
                         // give nothing.
@@ -100,8 +98,6 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(7, ref Type);
                         List<int> StoreIfcruleVar = new List<int>();
                         DALSALIO.IFC.IfcFireSuppressionTerminalType yFCAirTerminalType = new DALSALIO.IFC.IfcFireSuppressionTerminalType(GHConstants.ifcModel, Name, PredefinedType.Value, StoreIfcruleVar);
-                        // Guid is always empty at this point, because this line runs only when
-                        // reading input 3 failed.
                         yFCAirTerminalType.Guid = getGuid(Guid);
                         yFCAirTerminalType.Description = Description;
                         yFCAirTerminalType.Tag = Tag;
