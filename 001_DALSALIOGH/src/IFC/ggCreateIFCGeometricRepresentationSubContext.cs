@@ -53,7 +53,7 @@ namespace DALSALIO.GH.IFC
 
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGeometryParameter("STPEntity", "STPEntity", "STPEntity", GH_ParamAccess.item);
+            pManager.AddGenericParameter("STPEntity", "STPEntity", "STPEntity", GH_ParamAccess.item);
         }
 
         protected override void SolveInstance(IGH_DataAccess DA)
