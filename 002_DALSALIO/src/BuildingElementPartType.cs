@@ -27,7 +27,7 @@ internal class IfcBuildingElementPartType : IfcElementComponentType
     /// <summary>
     /// Creating this type for an IFC2x3 model throws.
     /// </summary>
-    internal IfcBuildingElementPartType(STPModelData m, string name, IfcBuildingElementPartTypeEnum pt, List<int> genData) : base(m, null, genData)
+    internal IfcBuildingElementPartType(STPModelData m, string name, IfcBuildingElementPartTypeEnum pt, List<int> genData) : base(m, name, genData)
     {
         if (m.iSchema != Schema.IFC2x3)
         {
