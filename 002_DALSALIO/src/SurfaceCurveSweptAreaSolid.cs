@@ -9,7 +9,7 @@ using Rhino.Geometry;
 /// </summary>
 internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 {
-	internal static string SurfaceCurveKeyWord = "";
+	internal static string SurfaceCurveKeyWord = "IFCSURFACECURVESWEPTAREASOLID";
 
 	internal int CurveId;
 
