@@ -39,7 +39,7 @@ namespace DALSALIO.Tests
 			GrasshopperHostLoad.PriorityLoadOnce();
 		}
 
-		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves, and returns output 0's items.</summary>
+		/// <summary>Gives input i the value inputs[i] (null leaves it empty; text or a number for any other input comes from a wired parameter), solves, and returns output 0's items.</summary>
 		static string[] Solve(GH_Component c, params object[] inputs)
 		{
 			return Goo(c, inputs).Select(g => g == null ? "null" : g.ToString()).ToArray();
@@ -59,6 +59,8 @@ namespace DALSALIO.Tests
 				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
 				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
 				else if (p is Param_Plane) { ((Param_Plane)p).PersistentData.Clear(); ((Param_Plane)p).PersistentData.Append(new GH_Plane((Rhino.Geometry.Plane)v)); }
+				else if (v is string) { Param_String s = new Param_String(); s.PersistentData.Append(new GH_String((string)v)); doc.AddObject(s, false); p.AddSource(s); }
+				else if (v is double) { Param_Number s = new Param_Number(); s.PersistentData.Append(new GH_Number((double)v)); doc.AddObject(s, false); p.AddSource(s); }
 				else p.AddSource((IGH_Param)v);
 			}
 			doc.NewSolution(false);
@@ -124,6 +126,43 @@ namespace DALSALIO.Tests
 			IGH_Goo[] o = Goo(new ggCreateIFCCurtainWallCommonPset(), null, null, null, null, null, 0.75);
 			DALSALIO.IFC.IfcPropertySet ps = (DALSALIO.IFC.IfcPropertySet)((GH_IFCPropertySet)o.Single()).Value;
 			Assert.Equal("IFCPOSITIVERATIOMEASURE(0.75)", ((DALSALIO.IFC.IfcPropertySingleValue)ps.FindProperty("Thermal Rating")).NominalValue.ToString());
+		}
+
+		// Profiles: width 100, depth 200, flange 10, web 6 give an I of those; a rectangle keeps its X and Y.
+		[Fact]
+		public void IAndRectangleProfiles_KeepTheirDimensions()
+		{
+			var i = (DALSALIO.IFC.IfcIShapeProfileDef)((GH_IFCProfileDef)Goo(new ggCreateIFCIProfileDef(), "I1", 100.0, 200.0, 10.0, 6.0).Single()).Value;
+			Assert.Equal(new[] { 100.0, 200.0, 10.0, 6.0 }, new[] { i.mOverallWidth, i.mOverallDepth, i.mFlangeThickness, i.mWebThickness });
+			var r = (DALSALIO.IFC.IfcRectangleProfileDef)((GH_IFCProfileDef)Goo(new ggCreateIFCRectProfile(), "R1", null, null, 300.0, 500.0).Single()).Value;
+			Assert.Equal(new[] { 300.0, 500.0 }, new[] { r.mXDim, r.mYDim });
+		}
+
+		// Process/schedule/cost: schedule type, status and submitted-on come from their own inputs.
+		[Fact]
+		public void CostSchedule_ReadsTypeStatusAndSubmittedOn()
+		{
+			ggCreateIFCProjectSS p = new ggCreateIFCProjectSS();
+			Goo(p, "P1");
+			ggCreateIFCCostSchedule c = new ggCreateIFCCostSchedule();
+			IGH_Goo[] o = Goo(c, p.Params.Output[0], null, "Sched", null, "UDT", 0, null, "Approved", "2024-03-05 10:20:30");
+			Assert.Empty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+			var s = (IfcCostSchedule)((GH_IFCCostSchedule)o.Single()).Value;
+			Assert.Equal(DALSALIO.IFC.IfcCostScheduleTypeEnum.BUDGET, s.PredefinedType);
+			Assert.Equal("Approved", s.Identifier);
+			Assert.IsType<StepDateReference>(s.anr.ahd[int.Parse(s.SubmittedOn.TrimStart('#'))]);
+		}
+
+		// Property sets and quantities: a length quantity takes the value and the model's length unit; an unknown type is an error.
+		[Fact]
+		public void PhysicalQuantity_LengthOrUnknownType()
+		{
+			var q = (DALSALIO.IFC.IfcQuantityLength)((GH_IFCEntity)Goo(new ggCreateIFCPhysicalQuantity(), "Len", null, "IfcQuantityLength", 3.5).Single()).Value;
+			Assert.Equal(3.5, q.Value);
+			Assert.Same(q.anr.aem, q.Unit);
+			ggCreateIFCPhysicalQuantity c = new ggCreateIFCPhysicalQuantity();
+			Assert.Empty(Goo(c, "X", null, "IfcQuantityFoo", 1.0));
+			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 	}
 }
