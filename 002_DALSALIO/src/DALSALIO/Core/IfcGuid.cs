@@ -28,13 +28,13 @@ namespace DALSALIO.IFC
 
         public static Guid FromIfcGUID(string encoded)
         {
-            if (encoded == null || encoded.Length != 22) throw new ArgumentException(encoded);
+            if (encoded == null || encoded.Length != 22) return Guid.Empty;
             StringBuilder hex = new StringBuilder(32);
             int nibble = 0, count = 0;
             for (int b = 4; b < 132; b++)
             {
                 int v = Letters.IndexOf(encoded[b / 6]);
-                if (v < 0) throw new ArgumentException(encoded);
+                if (v < 0) return Guid.Empty;
                 nibble = (nibble << 1) | ((v >> (5 - b % 6)) & 1);
                 if (++count == 4) { hex.Append(nibble.ToString("x")); nibble = 0; count = 0; }
             }
