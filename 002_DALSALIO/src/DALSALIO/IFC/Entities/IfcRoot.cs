@@ -14,7 +14,7 @@ namespace DALSALIO.IFC {
 
     public string GlobalId {
       get { return GlobalIdValue; }
-      set { GlobalIdValue = value; }
+      set { GlobalIdValue = string.IsNullOrEmpty(value) ? GuidEncoder.Encode(System.Guid.NewGuid()) : value; }
     }
     public Guid Guid {
       get { return GuidEncoder.Decode(GlobalIdValue); }
