@@ -198,7 +198,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal string replaceIllegalCharsLayer(string s) { return Regex.Replace(Decode(s), @"[\[\]{}()\\/:;""<>|*?]", "_"); }
 
-        internal string putQuotes(string s) { return "'" + Encode(s) + "'"; }
+        internal string putQuotes(string s) { return Encode(s); }
         internal string RemoveQuotes(string s) { return Decode(s); }
 
         /// <summary>

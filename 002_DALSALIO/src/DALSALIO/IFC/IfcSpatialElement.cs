@@ -21,11 +21,11 @@ namespace DALSALIO.IFC
 
         public String LongName
         {
-            // The stored value keeps its quotes, or "$" when unset; the getter returns it
-            // unquoted, or an empty string for "$".
+            // The stored value is encoded without quotes (STPData adds them), or "$" when unset;
+            // the getter decodes it, or returns an empty string for "$".
             get { return (longName != Constants.DOLLAR_STRING ? UtilityIFC.Options.RemoveQuotes(longName) : ""); }
             // Null or empty input is stored as "$", so a blank long name round-trips as unset;
-            // embedded delimiters are stripped before quoting.
+            // embedded delimiters are stripped before encoding.
             set { longName = String.IsNullOrEmpty(value) ? Constants.DOLLAR_STRING : UtilityIFC.Options.putQuotes(value.Replace(Constants.STRING_DELIMITER, "")); }
         }
 

@@ -53,12 +53,12 @@ namespace DALSALIO.IFC
       Fields.Add(IfcSchedulingTime.Text(source));
       Fields.Add(IfcSchedulingTime.Text(edition));
       Fields.Add(editionDate == DateTime.MinValue ? "$" : ifc2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, editionDate, genData).ann) : IfcDate.cua(editionDate));
-      Fields.Add(UtilityIFC.Options.putQuotes(name ?? ""));
+      Fields.Add("'" + UtilityIFC.Options.Encode(name) + "'");
       if (ifc2x3) return;
       Fields.Add(IfcSchedulingTime.Text(description));
       Fields.Add(IfcSchedulingTime.Text(location));
       List<string> tokens = referenceTokens == null ? new List<string>() : referenceTokens.FindAll(t => !string.IsNullOrEmpty(t));
-      Fields.Add(tokens.Count == 0 ? "$" : "(" + string.Join(",", tokens.ConvertAll(t => UtilityIFC.Options.putQuotes(t)).ToArray()) + ")");
+      Fields.Add(tokens.Count == 0 ? "$" : "(" + string.Join(",", tokens.ConvertAll(t => "'" + UtilityIFC.Options.Encode(t) + "'").ToArray()) + ")");
     }
   }
 

@@ -19,7 +19,7 @@ namespace DALSALIO.IFC
     }
     public override string Name { get { return Fields.Count > 0 && Fields[0] != "$" ? UtilityIFC.Options.Decode(Fields[0]) : ""; } set { if (Fields.Count > 0) Fields[0] = Text(value); } }
 
-    internal static string Text(string s) { return string.IsNullOrEmpty(s) ? "$" : UtilityIFC.Options.putQuotes(s); }
+    internal static string Text(string s) { return string.IsNullOrEmpty(s) ? "$" : "'" + UtilityIFC.Options.Encode(s) + "'"; }
     // A date-time as IfcDateTime text; MinValue is unset.
     internal static string Time(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDateTime.cuh(d); }
     internal static string Date(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDate.cua(d); }

@@ -146,10 +146,10 @@ internal partial class IfcTask
     internal IfcTask(STPModelData m, string name, IfcTaskType type, string workMethod, bool isMilestone, int priority, STPEntity time, STPEntity calendar, List<int> genData)
         : base(m, name, type, genData)
     {
-        string method = string.IsNullOrEmpty(workMethod) ? "$" : UtilityIFC.Options.putQuotes(workMethod);
+        string method = string.IsNullOrEmpty(workMethod) ? "$" : "'" + UtilityIFC.Options.Encode(workMethod) + "'";
         if (m.ExportFlag == Schema.IFC2x3)
         {
-            TaskFields.Add(UtilityIFC.Options.putQuotes(name ?? ""));
+            TaskFields.Add("'" + UtilityIFC.Options.Encode(name) + "'");
             TaskFields.AddRange(new string[] { "$", method, UtilityIFC.Options.toString(isMilestone), priority.ToString() });
             IfcControl control = time as IfcControl;
             if (control != null) control.AddDeclaration(this);
