@@ -119,16 +119,16 @@ namespace DALSALIO.IFC
         // The context if the model has one (made by ahr or read); never made here.
         internal IfcGeometricRepresentationContext GeometricContext { get { return mContext; } }
         internal IfcGeometricRepresentationContext ahs, aht;
-        // The length unit (metre unless set), and area and volume units when the model has them.
+        // The length, area and volume units (metre, square and cubic metre unless set), made on first use.
         private IfcNamedUnit mLength;
         internal IfcNamedUnit aho { get { return mLength ?? (mLength = new IfcSIUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
         internal IfcNamedUnit ahp, ahq;
         internal IfcNamedUnit aem { get { return aho; } }
         internal IfcNamedUnit LengthUnit { get { return aho; } }
-        internal IfcNamedUnit aen { get { return ahp; } set { ahp = value; } }
-        internal IfcNamedUnit AreaUnit { get { return ahp; } set { ahp = value; } }
-        internal IfcNamedUnit aeo { get { return ahq; } set { ahq = value; } }
-        internal IfcNamedUnit VolumeUnit { get { return ahq; } set { ahq = value; } }
+        internal IfcNamedUnit aen { get { return ahp ?? (ahp = new IfcSIUnit(this, IfcUnitEnum.AREAUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SQUARE_METRE, new List<int>())); } set { ahp = value; } }
+        internal IfcNamedUnit AreaUnit { get { return aen; } set { ahp = value; } }
+        internal IfcNamedUnit aeo { get { return ahq ?? (ahq = new IfcSIUnit(this, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.CUBIC_METRE, new List<int>())); } set { ahq = value; } }
+        internal IfcNamedUnit VolumeUnit { get { return aeo; } set { ahq = value; } }
         // Boundary node conditions shared by name.
         internal Dictionary<string, IfcBoundaryNodeCondition> aih = new Dictionary<string, IfcBoundaryNodeCondition>();
         internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
