@@ -133,7 +133,9 @@ namespace DALSALIO.IFC
         internal Dictionary<string, IfcBoundaryNodeCondition> aih = new Dictionary<string, IfcBoundaryNodeCondition>();
         internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
         internal IfcProject aib;
-        internal IfcProject DeclaredTypes { get { return aib; } }
+        // The declared types: the project's, or every type in the model when it has no project.
+        internal STPModelData DeclaredTypes { get { return this; } }
+        internal List<IfcTypeProduct> GetDeclaredTypes() { return aib != null ? aib.GetDeclaredTypes() : ahd.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
         internal IfcProject AllowInverseAdd { get { return aib; } }
         internal IfcProject Project { get { return aib; } }
         // Id of the world coordinate system read from the file.
