@@ -154,7 +154,7 @@ namespace DALSALIO.IFC
         internal bool SuppressOutput { get { return aio; } set { aio = value; } }
         internal bool SPWriter { get { return aio; } set { aio = value; } }
         internal bool use_persistance { get { return aio; } set { aio = value; } }
-        internal bool ForIFC = true, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
+        internal bool ForIFC, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
         // Counts the structural items made.
         internal Counter Tracker = new Counter();
         internal STPModelData mFileHeader { get { return this; } }
