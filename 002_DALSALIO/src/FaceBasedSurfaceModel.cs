@@ -53,7 +53,7 @@ internal class IfcFaceBasedSurfaceModel : IfcGeometricRepresentationItem
         string str = base.STPData() + DALSALIO.Constants.COMMAOPENBRACKET + UtilityIFC.Options.ConvertToSTPAttribute(mOuter[0]);
         for (int i = 1; i < mOuter.Count; i++)
             str = str + DALSALIO.Constants.COMMA + UtilityIFC.Options.ConvertToSTPAttribute(mOuter[i]);
-        return str + DALSALIO.Constants.CLOSEBRACKETCLOSEBRACKET;
+        return str + ")";
     }
 
     /// <summary>

@@ -56,7 +56,7 @@ internal class FaceIndexSet : IfcGeometricRepresentationItem
         str += ",(" + UtilityIFC.Options.hft(FaceIndices[0]);
         for (int i = 1; i < FaceIndices.Count; i++)
             str += "," + UtilityIFC.Options.hft(FaceIndices[i]);
-        return str + "))";
+        return str + ")";
     }
 
     public override GeometryBase getGeom(bool precise)

@@ -48,9 +48,9 @@ internal class MonetaryUnit : STPEntity, IfcUnit, IfcInterface
     internal override string STPData()
     {
         // For IFC2x3 the currency is written bare with a trailing ",$". For other schemas it is
-        // quoted and the closing parenthesis is added here.
+        // quoted.
         return base.STPData() + ((Model.SPFFSchema == IfcSPFFSchema.IFC2x3) ?
-            ",.LENGTHUNIT.," + currency + ",$" : ",.LENGTHUNIT.,'" + currency + "')");
+            ",.LENGTHUNIT.," + currency + ",$" : ",.LENGTHUNIT.,'" + currency + "'");
     }
     #endregion
 

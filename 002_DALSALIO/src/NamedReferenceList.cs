@@ -66,7 +66,7 @@ internal class NamedReferenceList : IfcPresentationItem, IFillable, IColoured, I
 	for( int j = 1; j < ReferencedIndices.Count; j ++ ) {
 		newdata += ", " + UtilityIFC.Options.DID( ReferencedIndices[ j ] );
 	}
-	return newdata + "))";
+	return newdata + ")";
     }
 
     internal static string KeyWordValue = ResourceStrings.LookupString(17619);

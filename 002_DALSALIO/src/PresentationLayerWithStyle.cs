@@ -74,7 +74,7 @@ internal class IfcPresentationLayerWithStyle : IfcPresentationLayerAssignment {
 	    return "";
 	}
 
-        // Extends the base text, including the closing parenthesis the base appends.
+        // Extends the base text.
         string val = base.STPData()
 	      + ", " + UtilityIFC.Options.MSPFLE( LayerOn )
               + ", " + UtilityIFC.Options.MSPFLE( LayerFrozen )
@@ -84,7 +84,7 @@ internal class IfcPresentationLayerWithStyle : IfcPresentationLayerAssignment {
   		val += ", " + UtilityIFC.Options.DID( PresentationStyleIndices[i] );
 	  }
 
-	return val + "))";
+	return val + ")";
     }
     #region from others
 

@@ -42,7 +42,7 @@ internal class StyleReferenceList : IfcPresentationStyle {
 	for( int i = 1; i < StyleIndices.Count; i ++ ) {
 		newdata += ", "+UtilityIFC.Options.DID(StyleIndices[i]);
 	}
-	return newdata + "))";
+	return newdata + ")";
     }
 
     // from the IfcPresentationStyle

@@ -61,8 +61,7 @@ internal class TypedProperty : IfcProperty
             a += "," + UtilityIFC.Options.streamID(values[count]);
         }
 
-        // The extra parenthesis closes the entity's argument list.
-        return a + "))";
+        return a + ")";
     }
     #endregion
 

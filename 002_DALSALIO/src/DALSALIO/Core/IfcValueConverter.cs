@@ -486,7 +486,7 @@ namespace DALSALIO.IFC
         internal string EncodeString(string s) { return Encode(s); }
         internal string encodeString(string s) { return Encode(s); }
         internal string streamString(string s) { return Encode(s); }
-        internal string WrapBString(string s) { return Encode(s); }
+        internal string WrapBString(string s) { return "'" + Encode(s) + "'"; }
         internal string STPTrim(string s) { return Encode(s); }
         internal string FormatString(string s) { return Encode(s); }
         // dec

@@ -55,12 +55,11 @@ namespace DALSALIO.IFC {
 			if(RelatedObjectIds.Count > 200){
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				sb.Append(sData);
-				// Ids after the first are written as plain numbers, not through FormatId.
-				for(int i = 1;i < RelatedObjectIds.Count;i++){ sb.Append("," + RelatedObjectIds[i]); }
+				for(int i = 1;i < RelatedObjectIds.Count;i++){ sb.Append("," + UtilityIFC.Options.FormatId(RelatedObjectIds[i])); }
 				sb.Append(")");
 				return sb.ToString();
 			} else {
-				for(int i = 1;i < RelatedObjectIds.Count;i++){ sData = sData + "," + RelatedObjectIds[i]; }
+				for(int i = 1;i < RelatedObjectIds.Count;i++){ sData = sData + "," + UtilityIFC.Options.FormatId(RelatedObjectIds[i]); }
 				return sData + ")";
 			}
 		}

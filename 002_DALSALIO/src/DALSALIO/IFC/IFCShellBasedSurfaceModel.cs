@@ -94,12 +94,11 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // The first index is written outside the loop, so an empty index list throws. With
-            // indices 5 and 9 the tail is ",(#5,#9))" if hft formats an index as "#n"; the last
-            // ")" closes the entity.
+            // indices 5 and 9 the tail is ",(#5,#9)".
             string strSBSM = base.STPData() + "," + '(' + UtilityIFC.Options.hft(this.ShellIndices[0]);
             for (int i = 1; i < this.ShellIndices.Count; ++i)
                 strSBSM += ',' + UtilityIFC.Options.hft(this.ShellIndices[i]);
-            return strSBSM + ')' + ')';
+            return strSBSM + ')';
         }
 
         /// <summary>

@@ -207,7 +207,7 @@ namespace DALSALIO.IFC {
 					strData += UtilityIFC.Options.STPWrite(EdgeIds[i]);
 				}
 			}
-			return strData + ");";
+			return strData + ")";
 		}
 		#endregion
 		#region Geometry

@@ -73,7 +73,7 @@ namespace DALSALIO.IFC {
             for( int i = 1; i < ColourIndices.Count; i ++ ) {
                 val += ", " + ColourIndices[ i ];
             }
-            return val + "))";
+            return val + ")";
         }
         #region from others
         internal List<Color> GetColours() {

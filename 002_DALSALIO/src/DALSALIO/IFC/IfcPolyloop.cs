@@ -627,7 +627,7 @@ namespace DALSALIO.IFC
             // 'IFCPOLYLOOP(' +
 
             string strData = base.STPData() + "(";
-            // '#10, #11, #12));'
+            // '#10, #11, #12)'
             int cnt = PointIds.Count;
             if (cnt > 0)
                 strData += UtilityIFC.Options.STP(PointIds[0]);
@@ -635,7 +635,7 @@ namespace DALSALIO.IFC
             {
                 strData += ", " + UtilityIFC.Options.STP(PointIds[i]);
             }
-            return strData + "))";
+            return strData + ")";
         }
 
         internal override bool isDuplicate(STPEntity e)

@@ -210,7 +210,7 @@ namespace DALSALIO.IFC {
                 StringBuilder stringBuilder = new StringBuilder();
                 for (int i = 1; i < this.ItemIndices.Count; i++)
                 {
-                    stringBuilder.Append("," + this.ItemIndices[i]);
+                    stringBuilder.Append("," + UtilityIFC.Options.DID(this.ItemIndices[i]));
                 }
                 text += stringBuilder.ToString();
             }
@@ -221,9 +221,8 @@ namespace DALSALIO.IFC {
                     text = text + ", " + UtilityIFC.Options.DID(this.ItemIndices[j]);
                 }
             }
-            // This closing parenthesis ends the attribute list. Subclasses append their own fields
-            // after the returned text.
-            return text + (this.Comments == "$" ? ", $)" : ", '" + this.Comments + "')");
+            // Subclasses append their own fields after the returned text.
+            return text + (this.Comments == "$" ? ", $" : ", '" + this.Comments + "'");
         }
         #endregion
         #region from others

@@ -90,7 +90,7 @@ namespace DALSALIO.IFC
             int index1;
             for (index1 = 1; index1 < PlacementIds.Count; ++index1)
                 str = str + "," + UtilityIFC.Options.hft(PlacementIds[index1]);
-            return str + ")" + ");";
+            return str + ")";
         }
         #endregion
 

@@ -157,9 +157,9 @@ namespace DALSALIO.IFC
 
             return strTemp + ")" + ","
                 + ((AspectName == "$") ? "$" : "\u0027" + AspectName + "\u0027") + ","
-                + ((AspectDescription == "$") ? "$" : "\u005c\u0027" + AspectDescription + "\u0027") + ","
+                + ((AspectDescription == "$") ? "$" : "\u0027" + AspectDescription + "\u0027") + ","
                 + UtilityIFC.Options.hgm(productDefinitional)  + ","
-                + UtilityIFC.Options.hft(ProductRepresentationId) + ");";
+                + UtilityIFC.Options.hft(ProductRepresentationId);
         }
         #endregion
 

@@ -82,13 +82,13 @@ namespace DALSALIO.IFC {
 		}
 
 		/// <summary>
-		/// The position id is written directly, and "$" is written when it is zero.
+		/// The position is written as a reference, and "$" is written when its id is zero.
 		/// </summary>
 		internal override string STPData() {
 			return
 			base.STPData() + "," +
 			UtilityIFC.Options.STPWrite(profileId) +
-			(positionId > 0 ? "," + positionId : ",$");
+			(positionId > 0 ? "," + UtilityIFC.Options.STPWrite(positionId) : ",$");
 		}
 
 		#region Parsing
