@@ -221,8 +221,9 @@ namespace DALSALIO.IFC {
                     text = text + ", " + UtilityIFC.Options.DID(this.ItemIndices[j]);
                 }
             }
-            // Subclasses append their own fields after the returned text.
-            return text + (this.Comments == "$" ? ", $" : ", '" + this.Comments + "'");
+            // The item list is closed before the identifier. Subclasses append their own fields
+            // after the returned text.
+            return text + (this.Comments == "$" ? "), $" : "), '" + this.Comments + "'");
         }
         #endregion
         #region from others
