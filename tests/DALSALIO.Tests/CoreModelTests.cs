@@ -83,7 +83,18 @@ namespace DALSALIO.Tests
 				Assert.Equal(22, s.Length);
 				Assert.Equal(g, GuidEncoder.Decode(s));
 			}
-			Assert.Throws<ArgumentException>(() => IfcGuid.FromIfcGUID("tooShort"));
+		}
+
+		[Fact]
+		public void GuidTextThatIsNoIfcIdDecodesToEmpty()
+		{
+			// The callers take Guid.Empty as "no IFC id" and then try the text as a standard GUID or make their own.
+			Guid g = Guid.NewGuid();
+			Assert.Equal(g, GuidEncoder.Decode(GuidEncoder.Encode(g)));
+			Assert.Equal(Guid.Empty, GuidEncoder.Decode(g.ToString()));
+			Assert.Equal(Guid.Empty, GuidEncoder.Decode("Proj A"));
+			Assert.Equal(Guid.Empty, GuidEncoder.Decode("Proj A: not an IFC id!"));
+			Assert.Equal(Guid.Empty, GuidEncoder.Decode(""));
 		}
 
 		[Fact]
@@ -147,6 +158,66 @@ namespace DALSALIO.Tests
 				if (again != "") Assert.Equal(line, again);
 			}
 			File.Delete(path);
+		}
+
+		[Fact]
+		public void EveryRecordOfASmallModelIsOneWellFormedLine()
+		{
+			STPModelData m = BuildModel();
+			List<int> g = new List<int>();
+			Mesh mesh = new Mesh();
+			mesh.Vertices.Add(0, 0, 0); mesh.Vertices.Add(1, 0, 0); mesh.Vertices.Add(1, 1, 0); mesh.Vertices.Add(0, 1, 0); mesh.Vertices.Add(0, 0, 1);
+			mesh.Faces.AddFace(0, 1, 2, 3); mesh.Faces.AddFace(0, 1, 4);
+			IfcClosedShell shell = new IfcClosedShell(m, mesh, g);
+			new IfcFaceBasedSurfaceModel(m, mesh, g);
+			new IfcEdgeLoop(m, new Polyline(new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0) }), g);
+			new IfcPresentationLayerAssignment(m, "Layer A", "", new List<IfcLayeredItem> { shell, m.ahd.OfType<IfcExtrudedAreaSolid>().Single() }, "", g);
+			// Composite curves need a view that takes them.
+			m.CurrentModelView = ModelView.Ifc2x3Coordination;
+			PolyCurve path = new PolyCurve();
+			path.Append(new Line(0, 0, 0, 0, 0, 2)); path.Append(new Line(0, 0, 2, 1, 0, 3));
+			new IfcSectionedSpine(new IfcCompositeCurve(m, path), new List<IfcProfileDef> { new IfcRectangleProfileDef(m, "A", 0.2, 0.1), new IfcRectangleProfileDef(m, "B", 0.3, 0.1) },
+				new List<IfcAxis2Placement3D> { new IfcAxis2Placement3D(m, Plane.WorldXY), new IfcAxis2Placement3D(m, new Plane(new Point3d(1, 0, 3), Vector3d.ZAxis)) }, g);
+
+			// Lines with a hidden string (a placeholder or a private-use separator) can't be checked; the others must be whole records.
+			List<string> lines = m.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Where(l => l.StartsWith("#") && !l.Any(c => c == '\u00AB' || (c >= '\uE000' && c <= '\uF8FF'))).ToList();
+			foreach (string k in new[] { "=IFCSECTIONEDSPINE(", "=IFCCLOSEDSHELL(", "=IFCFACEBASEDSURFACEMODEL(", "=IFCPOLYLOOP(", "=IFCEDGELOOP(", "=IFCPRESENTATIONLAYERASSIGNMENT(" })
+				Assert.Contains(lines, l => l.Contains(k));
+			foreach (string line in lines)
+			{
+				Assert.Matches(@"^#\d+=[A-Z0-9_]+\(", line);
+				Assert.EndsWith(");", line);
+				int depth = 0;
+				bool quoted = false;
+				for (int i = line.IndexOf('('); i < line.Length - 1; i++)
+				{
+					char c = line[i];
+					if (c == '\'') quoted = !quoted;
+					else if (quoted) continue;
+					else if (c == '(') depth++;
+					else if (c == ')') depth--;
+					Assert.True(c != ';' && (depth > 0 || i == line.Length - 2), line);
+				}
+				Assert.False(quoted, line);
+				// A reference list goes on with references, not bare numbers.
+				Assert.DoesNotMatch(@"#\d+, ?\d+[,)]", line);
+			}
+			Assert.Contains(lines, l => l.Contains("=IFCPRESENTATIONLAYERASSIGNMENT( 'Layer A',"));
+		}
+
+		[Fact]
+		public void AreaAndVolumeUnitsInFeetAreBuiltOnTheModelsSIUnits()
+		{
+			// The quantity components define square and cubic feet against the model's own area and volume units.
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			List<int> g = new List<int>();
+			IfcConversionBasedUnit area = new IfcConversionBasedUnit(IfcUnitEnum.AREAUNIT, "square_foot", new IfcMeasureWithUnit(0.092903, m.AreaUnit, g), g);
+			IfcConversionBasedUnit volume = new IfcConversionBasedUnit(IfcUnitEnum.VOLUMEUNIT, "cubic_foot", new IfcMeasureWithUnit(0.028317, m.VolumeUnit, g), g);
+			Assert.EndsWith("(*,.AREAUNIT.,$,.SQUARE_METRE.);", m.AreaUnit.ToString());
+			Assert.EndsWith("(*,.VOLUMEUNIT.,$,.CUBIC_METRE.);", m.VolumeUnit.ToString());
+			Assert.Same(m.AreaUnit, m.ahp);
+			Assert.Contains(",.AREAUNIT.,'square_foot',#", area.ToString());
+			Assert.Contains(",.VOLUMEUNIT.,'cubic_foot',#", volume.ToString());
 		}
 
 		[Fact]
