@@ -54,8 +54,6 @@ internal class CurvePlane: STPEntity
 		// A zero Z is omitted, matching how parsing treats a missing Z.
 		if (Offset.Z != 0)
 			s += "," + UtilityIFC.Options.getFieldValue(Offset.Z);
-		s += ")";
-
 		return s;
 	}
 

@@ -170,6 +170,8 @@ namespace DALSALIO.Tests
 			mesh.Faces.AddFace(0, 1, 2, 3); mesh.Faces.AddFace(0, 1, 4);
 			IfcClosedShell shell = new IfcClosedShell(m, mesh, g);
 			new IfcFaceBasedSurfaceModel(m, mesh, g);
+			mesh.Faces.Clear(); mesh.Faces.AddFace(0, 1, 2); mesh.Faces.AddFace(0, 2, 4);
+			IfcTriangulatedFaceSet.FromMesh(m, mesh, g);
 			new IfcEdgeLoop(m, new Polyline(new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0) }), g);
 			new IfcPresentationLayerAssignment(m, "Layer A", "", new List<IfcLayeredItem> { shell, m.ahd.OfType<IfcExtrudedAreaSolid>().Single() }, "", g);
 			// Composite curves need a view that takes them.
@@ -181,7 +183,7 @@ namespace DALSALIO.Tests
 
 			// Lines with a hidden string (a placeholder or a private-use separator) can't be checked; the others must be whole records.
 			List<string> lines = m.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Where(l => l.StartsWith("#") && !l.Any(c => c == '\u00AB' || (c >= '\uE000' && c <= '\uF8FF'))).ToList();
-			foreach (string k in new[] { "=IFCSECTIONEDSPINE(", "=IFCCLOSEDSHELL(", "=IFCFACEBASEDSURFACEMODEL(", "=IFCPOLYLOOP(", "=IFCEDGELOOP(", "=IFCPRESENTATIONLAYERASSIGNMENT(" })
+			foreach (string k in new[] { "=IFCSECTIONEDSPINE(", "=IFCCLOSEDSHELL(", "=IFCFACEBASEDSURFACEMODEL(", "=IFCPOLYLOOP(", "=IFCEDGELOOP(", "=IFCPRESENTATIONLAYERASSIGNMENT(", "=IFCTRIANGULATEDFACESET(" })
 				Assert.Contains(lines, l => l.Contains(k));
 			foreach (string line in lines)
 			{

@@ -207,23 +207,23 @@ namespace DALSALIO.IFC
             StringBuilder sb = new StringBuilder();
             // Coordinates must hold at least one triangle, or indexing element 0 throws.
             var coord = Coordinates[0];
-            sb.Append("((" + coord.Item1 + "," + coord.Item2 + "," + coord.Item3);
+            sb.Append(",((" + coord.Item1 + "," + coord.Item2 + "," + coord.Item3 + ")");
             for (int i = 1; i < Coordinates.Length; ++i)
             {
                 var c = Coordinates[i];
-                sb.Append(",(" + c.Item1 + "," + c.Item2 + "," + c.Item3);
+                sb.Append(",(" + c.Item1 + "," + c.Item2 + "," + c.Item3 + ")");
             }
             // With no normals the writer puts "$" in their place.
             if (Normals.Length == 0)
-                sb.Append("$)");
+                sb.Append("),$");
             else
             {
                 var norm = Normals[0];
-                sb.Append(",(" + norm.Item1 + "," + norm.Item2 + "," + norm.Item3);
+                sb.Append("),((" + norm.Item1 + "," + norm.Item2 + "," + norm.Item3 + ")");
                 for (int i = 1; i < Normals.Length; ++i)
                 {
                     var n = Normals[i];
-                    sb.Append(",(" + n.Item1 + "," + n.Item2 + "," + n.Item3);
+                    sb.Append(",(" + n.Item1 + "," + n.Item2 + "," + n.Item3 + ")");
                 }
                 sb.Append(")");
             }
