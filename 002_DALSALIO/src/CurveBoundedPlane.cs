@@ -71,7 +71,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
       innerString += ResourceStrings.LookupString(4412) + this.InnerBoundIndices[0];
       for (int i = 1; i < this.InnerBoundIndices.Count; i++)
       {
-          innerString += " , " + this.InnerBoundIndices[i];
+          innerString += " , " + DALSALIO.IFC.UtilityIFC.Options.hft(this.InnerBoundIndices[i]);
       }
       }
       innerString += " )";
