@@ -26,6 +26,7 @@ namespace DALSALIO.IFC
             return sb.ToString();
         }
 
+        // Text that is no 22-character IFC id gives Guid.Empty.
         public static Guid FromIfcGUID(string encoded)
         {
             if (encoded == null || encoded.Length != 22) return Guid.Empty;

@@ -12,6 +12,7 @@ namespace DALSALIO.IFC {
     internal string NameValue = "$";
     internal string DescriptionValue = "$";
 
+    // An empty id is replaced by a new one, as an entity made without one has.
     public string GlobalId {
       get { return GlobalIdValue; }
       set { GlobalIdValue = string.IsNullOrEmpty(value) ? GuidEncoder.Encode(System.Guid.NewGuid()) : value; }
