@@ -119,21 +119,23 @@ namespace DALSALIO.IFC
         // The context if the model has one (made by ahr or read); never made here.
         internal IfcGeometricRepresentationContext GeometricContext { get { return mContext; } }
         internal IfcGeometricRepresentationContext ahs, aht;
-        // The length unit (metre unless set), and area and volume units when the model has them.
+        // The length, area and volume units (metre, square and cubic metre unless set), made on first use.
         private IfcNamedUnit mLength;
         internal IfcNamedUnit aho { get { return mLength ?? (mLength = new IfcSIUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
         internal IfcNamedUnit ahp, ahq;
         internal IfcNamedUnit aem { get { return aho; } }
         internal IfcNamedUnit LengthUnit { get { return aho; } }
-        internal IfcNamedUnit aen { get { return ahp; } set { ahp = value; } }
-        internal IfcNamedUnit AreaUnit { get { return ahp; } set { ahp = value; } }
-        internal IfcNamedUnit aeo { get { return ahq; } set { ahq = value; } }
-        internal IfcNamedUnit VolumeUnit { get { return ahq; } set { ahq = value; } }
+        internal IfcNamedUnit aen { get { return ahp ?? (ahp = new IfcSIUnit(this, IfcUnitEnum.AREAUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SQUARE_METRE, new List<int>())); } set { ahp = value; } }
+        internal IfcNamedUnit AreaUnit { get { return aen; } set { ahp = value; } }
+        internal IfcNamedUnit aeo { get { return ahq ?? (ahq = new IfcSIUnit(this, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.CUBIC_METRE, new List<int>())); } set { ahq = value; } }
+        internal IfcNamedUnit VolumeUnit { get { return aeo; } set { ahq = value; } }
         // Boundary node conditions shared by name.
         internal Dictionary<string, IfcBoundaryNodeCondition> aih = new Dictionary<string, IfcBoundaryNodeCondition>();
         internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
         internal IfcProject aib;
-        internal IfcProject DeclaredTypes { get { return aib; } }
+        // The declared types: the project's, or every type in the model when it has no project.
+        internal STPModelData DeclaredTypes { get { return this; } }
+        internal List<IfcTypeProduct> GetDeclaredTypes() { return aib != null ? aib.GetDeclaredTypes() : ahd.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
         internal IfcProject AllowInverseAdd { get { return aib; } }
         internal IfcProject Project { get { return aib; } }
         // Id of the world coordinate system read from the file.
@@ -152,7 +154,7 @@ namespace DALSALIO.IFC
         internal bool SuppressOutput { get { return aio; } set { aio = value; } }
         internal bool SPWriter { get { return aio; } set { aio = value; } }
         internal bool use_persistance { get { return aio; } set { aio = value; } }
-        internal bool ForIFC = true, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
+        internal bool ForIFC, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
         // Counts the structural items made.
         internal Counter Tracker = new Counter();
         internal STPModelData mFileHeader { get { return this; } }
