@@ -15,8 +15,26 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 	internal IfcConnectionTypeEnum RelatedConnectionType = IfcConnectionTypeEnum.NOTDEFINED;
 
 	public override string KeyWord => TypeKeyword2;
+
+	// The first list written after the two elements holds IFC's realizing elements.
+	internal List<int> RealizingElements => RelatingPoints;
+
+	internal string ConnectionType;
+
 	internal IfcRelConnectsWithRealizingElements()
 	{
+	}
+
+	/// <summary>
+	/// The connection of relating and related element realized by a third one (a fastener, say);
+	/// the connection geometry may be null.
+	/// </summary>
+	internal IfcRelConnectsWithRealizingElements(StpEntityBase geometry, IfcElement relating, IfcElement related, IfcElement realizing, string connectionType, List<int> genData)
+		: base(relating, related, genData)
+	{
+		ConnectionSpec = geometry;
+		RealizingElements.Add(realizing.ann);
+		ConnectionType = connectionType;
 	}
 
 	internal IfcRelConnectsWithRealizingElements(IfcRelConnectsWithRealizingElements a)

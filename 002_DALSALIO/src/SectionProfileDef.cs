@@ -54,16 +54,37 @@ internal class IfcTShapeProfileDef : IfcParameterizedProfileDef
         set { WebOffsetValue = value; }
     }
 
+    // The nine values are IFC's T-shape attributes in record order (depth, flange width, web
+    // thickness, flange thickness, fillet radius, flange edge radius, web edge radius, web slope,
+    // flange slope); these properties give the last five their IFC names.
     internal double FilletRadius
+    {
+        get { return WebOffsetValue; }
+        set { WebOffsetValue = value; }
+    }
+
+    internal double FlangeEdgeRadius
     {
         get { return FilletRadiusValue; }
         set { FilletRadiusValue = value; }
     }
 
-    internal double FlangeSlope
+    internal double WebEdgeRadius
     {
         get { return FlangeSlopeValue; }
         set { FlangeSlopeValue = value; }
+    }
+
+    internal double WebSlope
+    {
+        get { return LipLengthValue; }
+        set { LipLengthValue = value; }
+    }
+
+    internal double FlangeSlope
+    {
+        get { return LipAngleValue; }
+        set { LipAngleValue = value; }
     }
 
     internal double LipLength
