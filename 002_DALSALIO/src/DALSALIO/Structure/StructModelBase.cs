@@ -12,6 +12,7 @@ namespace DALSALIO.Structure
         /// </summary>
         internal static StructDocOptions DocOptions = new StructDocOptions();
         internal static StepValueConverter ModelStore;
+        internal static KeywordTranslator mKeywords = new KeywordTranslator();
         internal bool ShowDialogs = false;
         internal bool ShowMessages = false;
         internal static string Prefix = ResourceStrings.LookupString(4997);
