@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DALSALIO.GH;
@@ -187,6 +188,62 @@ namespace DALSALIO.Tests
 				Assert.Single(o);
 				// With no Params the description and object type stay unset.
 				Assert.Matches(@"'LC1',\$,\$,\.LOAD_CASE\.", o[0]);
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// IFC building elements: a standard-case roof from a rectangle and a roof type with a 0.2
+		// layer set is that rectangle extruded by 0.2; with a slope each of the four edges cuts
+		// the sides off. Roof types are made under IFC4 only.
+		[Fact]
+		public void RoofStandardCase_ExtrudesLayerSetAndCutsSlopedSides()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			Schema schema = GHConstants.ifcModel.adq;
+			GHConstants.ifcModel.adq = Schema.IFC4;
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), mat = new ggCreateIFCMaterial(),
+					layer = new ggCreateIFCMaterialLayer(), type = new ggCreateIFCRoofType(), rect = new ggCreateIFCRectProfile();
+				Solve(doc, b, "B1");
+				Solve(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				Solve(doc, mat, "Concrete", "", "");
+				Solve(doc, layer, mat.Params.Output[0], 0.2);
+				Solve(doc, type, null, layer.Params.Output[0], null, "Roof200");
+				Solve(doc, rect, "R", null, null, 4.0, 3.0);
+				foreach (double slope in new[] { 0.0, 0.5 })
+				{
+					string roof = Solve(doc, new ggCreateIFCRoofStandardCase(), st.Params.Output[0], null, type.Params.Output[0], slope, null, rect.Params.Output[0]).Single();
+					Assert.Matches(@"=IFCROOF\('.{22}',\$,\$,\$,\$,#\d+,#\d+,\$,\$\);", roof);
+					IfcRoof r = GHConstants.ifcModel.ahd.OfType<IfcRoof>().Last();
+					IfcRepresentationItem body = r.GetRepresentationItems().Single();
+					List<IfcBooleanOperand> cuts = new List<IfcBooleanOperand>();
+					IfcExtrudedAreaSolid solid = slope == 0 ? (IfcExtrudedAreaSolid)body : (IfcExtrudedAreaSolid)((IfcBooleanResult)body).FindSweptAreaSolid(cuts);
+					Assert.Equal(0.2, solid.Depth, 6);
+					Assert.Equal(slope == 0 ? 0 : 4, cuts.Count);
+				}
+			}
+			finally
+			{
+				GHConstants.ifcModel.adq = schema;
+				Instances.DocumentServer.RemoveDocument(doc);
+			}
+		}
+
+		// Materials: under IFC2x3 the material common set is the material's extended properties,
+		// holding the three values given.
+		[Fact]
+		public void MaterialCommonPset_IsExtendedMaterialPropertiesUnderIfc2x3()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component mat = new ggCreateIFCMaterial();
+				string m = Solve(doc, mat, "Steel", "", "").Single();
+				string o = Solve(doc, new ggCreateIFCMaterialCommonPset(), mat.Params.Output[0], 45.0, 7850.0, 235.0).Single();
+				Assert.Matches("=IFCEXTENDEDMATERIALPROPERTIES\\(" + m.Substring(0, m.IndexOf('=')) + @",\(#\d+,#\d+,#\d+\),\$,'.+'\);", o);
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}
