@@ -318,6 +318,15 @@ namespace DALSALIO.IFC
         internal double Length;
         internal List<Point3d> Points = new List<Point3d>();
         internal List<Curve> Curves = new List<Curve>();
+        // The names the components read them by (the tertiary count has none).
+        internal IfcStructuralCurveTypeEnum fvl { get { return CurveType; } }
+        internal StructuralCurveMemberEndParams fvm { get { return StartParams; } }
+        internal StructuralCurveMemberEndParams fvn { get { return EndParams; } }
+        internal int fvo { get { return PrimaryCount; } }
+        internal int fvp { get { return SecondaryCount; } }
+        internal double fvr { get { return Length; } }
+        internal List<Point3d> fvs { get { return Points; } }
+        internal List<Curve> fvt { get { return Curves; } }
         /// <summary>
         /// empty constructor
         /// </summary>
