@@ -38,5 +38,46 @@ namespace DALSALIO.IFC {
       }
       return members;
     }
+
+    /// <summary>
+    /// The element's surface member in its building's analysis model: the outline of its extruded
+    /// body at the body's base, a node at each corner, on a plane when planar; thick as its layer
+    /// set, else as the body. The face condition, if any, connects the face. Edge settings (the
+    /// parameter component gives none) are not applied. Null without an analysis model or such a
+    /// body.
+    /// </summary>
+    internal IfcStructuralSurfaceMember amn(IfcStructuralSurfaceTypeEnum type, BoundaryFaceCondition condition, int index,
+      List<StructuralSurfaceMemberEdgeParams> edges, bool planar, List<int> genData) {
+      IfcStructuralAnalysisModel sam = containedIn == null ? null : containedIn.GetOrCreateAnalysisModel();
+      Plane pln = Plane.WorldXY;
+      IfcSweptAreaSolid ss = null;
+      FindBoundedCurve(ref pln, ref ss, new List<IfcBooleanOperand>());
+      IfcExtrudedAreaSolid e = ss as IfcExtrudedAreaSolid;
+      Polyline outline = e == null ? null : e.Profile.getPolyline(true);
+      if (sam == null || outline == null)
+        return null;
+      Transform t = PlacementTransform * e.PositionTransform;
+      outline.Transform(t);
+      pln.Transform(t);
+      if (outline.IsClosed)
+        outline.RemoveAt(outline.Count - 1);
+      List<IfcStructuralPointConnection> nodes = new List<IfcStructuralPointConnection>();
+      List<IfcCartesianPoint> points = new List<IfcCartesianPoint>();
+      foreach (Point3d p in outline) {
+        nodes.Add(sam.CreatePointConnection(p, null, ModelContext.Tolerance, index, genData));
+        points.Add(new IfcCartesianPoint(anr, p, genData));
+      }
+      IfcFaceOuterBound bound = new IfcFaceOuterBound(new IfcPolyloop(points, genData), true, genData);
+      IfcFace face = planar ? new IfcFaceSurface(bound, new IfcPlane(anr, pln, genData), true, genData) : new IfcFace(bound, genData);
+      MaterialLayerSetUsage usage = MaterialSelect as MaterialLayerSetUsage;
+      IfcStructuralSurfaceMember m = usage != null ? new IfcStructuralSurfaceMember(sam, face, type, usage, index, genData)
+        : new IfcStructuralSurfaceMember(sam, face, type, e.Depth, MaterialSelect as IfcMaterial, index, genData);
+      foreach (IfcStructuralPointConnection n in nodes)
+        new MemberConnection(m, n, genData);
+      if (condition != null && face is IfcFaceSurface)
+        new MemberConnection(m, new ConnectionItem(sam, (IfcFaceSurface)face, condition, genData), genData);
+      arv(m, genData);
+      return m;
+    }
   }
 }
