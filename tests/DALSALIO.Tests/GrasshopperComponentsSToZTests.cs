@@ -243,7 +243,7 @@ namespace DALSALIO.Tests
 				GH_Component mat = new ggCreateIFCMaterial();
 				string m = Solve(doc, mat, "Steel", "", "").Single();
 				string o = Solve(doc, new ggCreateIFCMaterialCommonPset(), mat.Params.Output[0], 45.0, 7850.0, 235.0).Single();
-				Assert.Matches("=IFCEXTENDEDMATERIALPROPERTIES\\(" + m.Substring(0, m.IndexOf('=')) + @",\(#\d+,#\d+,#\d+\),\$,'.+'\);", o);
+				Assert.Matches("=IFCEXTENDEDMATERIALPROPERTIES\\(" + m.Substring(0, m.IndexOf('=')) + @",\(#\d+,#\d+,#\d+\),\$,''\);", o);
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}
