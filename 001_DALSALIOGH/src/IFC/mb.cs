@@ -21,7 +21,7 @@ namespace DALSALIO.GH.IFC
                 new IfcPropertySingleValue(material.ModelContext, acf.pmp(181708), "", new yr(massDensity), null, genData),
                 new IfcPropertySingleValue(material.ModelContext, acf.pmp(17016), "", new xy(yieldStrength), null, genData)
             };
-            Fields = new List<string> { UtilityIFC.Options.hft(material.Index), UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), "$", UtilityIFC.Options.putQuotes("") };
+            Fields = new List<string> { UtilityIFC.Options.hft(material.Index), UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), "$", UtilityIFC.Options.WrapBString("") };
         }
     }
 }
