@@ -26,7 +26,8 @@ namespace DALSALIO.IFC {
     /// </summary>
     internal IfcRelDefinesByType ObjectTypeRelation;
     internal IfcRelDefinesByType Types { get { return ObjectTypeRelation; } set { ObjectTypeRelation = value; } }
-    internal IfcRelDefinesByType ObjectTypeOf { get { return ObjectTypeRelation; } }
+    // Made on first use, as IfcObject.SetTypeObject does.
+    internal IfcRelDefinesByType ObjectTypeOf { get { if (ObjectTypeRelation == null) ObjectTypeRelation = new IfcRelDefinesByType(this, new List<int>()); return ObjectTypeRelation; } }
 
     internal IfcTypeObject() : base() { }
     protected IfcTypeObject(IfcTypeObject t) : base(t) {
