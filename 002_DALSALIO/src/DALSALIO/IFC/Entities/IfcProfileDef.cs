@@ -90,9 +90,14 @@ namespace DALSALIO.IFC {
     internal virtual Transform Transform { get { return Transform.Identity; } }
 
     /// <summary>
-    /// The base profile has no curves of its own; subtypes fill mCurves (precise) or mCurvesSimp.
+    /// Subtypes fill mCurves (precise) or mCurvesSimp; one that only gives its outer curve has
+    /// that as its one curve.
     /// </summary>
-    protected virtual void fillProfileCurves(bool precise) { }
+    protected virtual void fillProfileCurves(bool precise) {
+      Func<bool, Curve> outer = getOuterProfileCurve;
+      if (outer.Method.DeclaringType != typeof(IfcProfileDef))
+        (precise ? mCurves : mCurvesSimp).Add(outer(precise));
+    }
     /// <summary>
     /// Returns copies, so callers may transform them without changing the kept curves.
     /// </summary>
