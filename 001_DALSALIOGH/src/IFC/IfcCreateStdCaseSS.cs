@@ -518,7 +518,7 @@ namespace DALSALIO.GH.IFC
             // The choice between IfcPlateStandardCase and plain IfcPlate is made from the type
             // alone. Thickness and IsGrounded are passed only to the standard case and are
             // otherwise read but unused.
-            bool isCrtPt = (ifcPT.Value as IfcPlateType).GetMaterialLayerSet() != null;
+            bool isCrtPt = ((IfcTypeObject)(ifcPT.Value as IfcPlateType)).GetMaterialLayerSet() != null;
             // Despite its name, this holds the model absolute tolerance and is passed where the
             // constructors take a tolerance.
             double scaling = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;

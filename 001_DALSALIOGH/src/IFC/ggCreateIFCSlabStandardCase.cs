@@ -117,7 +117,7 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(5, ref aGH_IGH_GeometricGoo))
                 {
                     IfcSlabType aIfcSlabType = (IfcSlabType)aGH_IfcSlabType.Value;
-                    IfcMaterialLayerSet tmpIfcMatLayerSet = aIfcSlabType.GetMaterialLayerSet();
+                    IfcMaterialLayerSet tmpIfcMatLayerSet = ((IfcTypeObject)aIfcSlabType).GetMaterialLayerSet();
                     // The material layer set thickness is taken off the requested height, e.g.
                     // Height 0.30 with layers totalling 0.20 gives 0.10; with no layer set the
                     // full height is used. The result can be zero or negative and is passed on

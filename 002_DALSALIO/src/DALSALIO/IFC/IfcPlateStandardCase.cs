@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
         internal IfcPlateStandardCase(IfcProduct container, IfcPlateType plateType, Brep brep, List<Plane> planes, double tol, List<int> prevDef) : base(container, plateType, null, prevDef)
         {
             Plane pln = Plane.WorldXY;
-            IfcMaterialLayerSet layerSet = plateType.GetMaterialLayerSet();
+            IfcMaterialLayerSet layerSet = ((IfcTypeObject)plateType).GetMaterialLayerSet();
             if (layerSet == null)
                 return;
             // The profile offset is minus half the recalculated layer thickness, so thickness 20
@@ -36,7 +36,7 @@ namespace DALSALIO.IFC
         internal IfcPlateStandardCase(IfcProduct container, IfcPlateType plateType, Curve boundary, List<Plane> planes, double tol, List<int> prevDef) : base(container, plateType, null, prevDef)
         {
             Plane pln = Plane.WorldXY;
-            IfcMaterialLayerSet layerSet = plateType.GetMaterialLayerSet();
+            IfcMaterialLayerSet layerSet = ((IfcTypeObject)plateType).GetMaterialLayerSet();
             if (layerSet == null)
                 return;
             IfcProfileDef loop = getAreaProfile(anr, ResourceStrings.LookupString(23080), boundary, -layerSet.RecalculateThickness() / 2f, ResourceStrings.LookupString(23252), tol, prevDef, ref pln);

@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcWall(IfcProduct container, IfcWallType q, Curve c, double height, bool positive, double tolerance, List<int> lsg) : base(container, q, null, lsg)
         {
-            IfcMaterialLayerSet ml = q.GetMaterialLayerSet();
+            IfcMaterialLayerSet ml = ((IfcTypeObject)q).GetMaterialLayerSet();
             if (ml == null) throw new Exception("Material set for wall not specified: " + q.ToString());
             if (!c.IsClosed) throw new Exception(ResourceStrings.LookupString(31612));
 
@@ -126,7 +126,7 @@ namespace DALSALIO.IFC
             }
 
             {
-                IfcMaterialLayerSet mlayers = fullType.GetMaterialLayerSet();
+                IfcMaterialLayerSet mlayers = ((IfcTypeObject)fullType).GetMaterialLayerSet();
                 if (mlayers == null) throw new Exception("Material set for wall not specified: " + fullType.ToString());
 
                 STPModelData sdb = fullType.anr;
