@@ -17,7 +17,12 @@ namespace DALSALIO.IFC
       Type t = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "Type"), e = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "TypeEnum");
       if (t == null || e == null || !Enum.IsDefined(e, predefinedType ?? "")) return null;
       ConstructorInfo c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(STPModelData), typeof(string), e, typeof(List<int>) }, null);
-      return c == null ? null : c.Invoke(new object[] { m, name, Enum.Parse(e, predefinedType), genData }) as IfcElementType;
+      if (c != null) return c.Invoke(new object[] { m, name, Enum.Parse(e, predefinedType), genData }) as IfcElementType;
+      // IfcWallType, IfcSlabType, IfcDoorType… have (model, name, predefined type) only.
+      c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(STPModelData), typeof(string), e }, null);
+      IfcElementType et = c == null ? null : c.Invoke(new object[] { m, name, Enum.Parse(e, predefinedType) }) as IfcElementType;
+      if (et != null) genData.Add(et.Index);
+      return et;
     }
   }
 }
