@@ -8,17 +8,20 @@ namespace DALSALIO.IFC {
   /// the first also named Associates).
   /// </summary>
   public abstract partial class IfcMaterialDefinition : STPEntity, IfcMaterialSelect, IfcInterface {
-    internal List<IfcRelAssociatesMaterial> mAssociatedTo = new List<IfcRelAssociatesMaterial>();
-    public IfcRelAssociatesMaterial Associates {
+    internal List<IfcRelAssociatesMaterial> associations = new List<IfcRelAssociatesMaterial>();
+    internal List<IfcRelAssociatesMaterial> mAssociatedTo {
       get {
-        // As for the material usages, the association is made on first use.
-        if (mAssociatedTo.Count == 0)
+        // As for the material usages, the association is made on first use, under either name.
+        if (associations.Count == 0)
           new IfcRelAssociatesMaterial(this, new List<int>());
-        return mAssociatedTo[0];
+        return associations;
       }
+    }
+    public IfcRelAssociatesMaterial Associates {
+      get { return mAssociatedTo[0]; }
       set {
-        if (mAssociatedTo.Count == 0) mAssociatedTo.Add(value);
-        else mAssociatedTo[0] = value;
+        if (associations.Count == 0) associations.Add(value);
+        else associations[0] = value;
       }
     }
     public virtual IfcMaterial Material { get { return null; } }
@@ -33,18 +36,18 @@ namespace DALSALIO.IFC {
     /// The associations are destroyed with the material; the related objects stay.
     /// </summary>
     public override bool Destruct(bool children) {
-      for (int i = 0; i < mAssociatedTo.Count; i++) {
-        if (mAssociatedTo[i] != null)
-          mAssociatedTo[i].Destruct(false);
+      for (int i = 0; i < associations.Count; i++) {
+        if (associations[i] != null)
+          associations[i].Destruct(false);
       }
       return base.Destruct(children);
     }
     public override void RequestRootNode(TreeNodeBase node, bool expand) {
-      base.RequestRootNode(node, expand || mAssociatedTo.Count > 0);
+      base.RequestRootNode(node, expand || associations.Count > 0);
     }
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) {
       base.RequestNodes(treeView, node);
-      foreach (IfcRelAssociatesMaterial a in mAssociatedTo)
+      foreach (IfcRelAssociatesMaterial a in associations)
         a.RequestRootNode(node, false);
     }
   }
