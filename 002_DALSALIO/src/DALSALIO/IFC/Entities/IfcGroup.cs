@@ -5,7 +5,8 @@ using DALSALIO.Forms;
 namespace DALSALIO.IFC {
   /// <summary>
   /// ENTITY IfcGroup: no attributes of its own. A group made in code gets its assignment
-  /// relation at once (bbb, also named IsGroupedBy), to which members are added.
+  /// relation at once (bbb, also named IsGroupedBy, and first in Assignments), to which members
+  /// are added.
   /// </summary>
   public partial class IfcGroup : IfcObject {
     internal static string GroupKeyWord = "IFCGROUP";
@@ -18,7 +19,8 @@ namespace DALSALIO.IFC {
     internal IfcGroup(IfcGroup g) : base(g) { }
     internal IfcGroup(STPModelData m, string name, List<int> genData) : base(m, genData) {
       Name = name;
-      new IfcRelAssignsToGroup(this, genData);
+      // Kept in Assignments too, where the load items look for it.
+      Assignments.Add(new IfcRelAssignsToGroup(this, genData));
     }
 
     internal static IfcGroup Parse(string strDef) {
