@@ -34,8 +34,8 @@ namespace DALSALIO.IFC {
     public List<IfcRelAggregates> IsDecomposedBy {
       get { return Aggregates; }
     }
-    // The aggregation this object is a part of, and the context declaring it.
-    internal IfcRelAggregates Decomposes { get { return AggregateRelation; } }
+    // The aggregation or nesting this object is a part of, and the context declaring it.
+    internal IfcRelDecomposes Decomposes { get { return AggregateRelation ?? (IfcRelDecomposes)NestingRelation; } }
     internal IfcRelDeclares HasDefinitions { get { return DeclaredContext; } }
     internal List<IfcRelAssigns> AssignedRelations { get { return Assignments; } }
     internal List<IfcRelNests> NestedRelations { get { return Nests; } }

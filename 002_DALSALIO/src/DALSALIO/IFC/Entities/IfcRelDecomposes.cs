@@ -8,6 +8,9 @@ namespace DALSALIO.IFC {
   public abstract partial class IfcRelDecomposes : IfcRelationship {
     internal static string keyWord = "IFCRELDECOMPOSES";
 
+    // The whole, as the aggregation or the nesting holds it.
+    internal IfcObjectDefinition RelatingObject { get { IfcRelAggregates a = this as IfcRelAggregates; return a != null ? a.RelatingObject : ((IfcRelNests)this).RelatingObject; } }
+
     protected IfcRelDecomposes() : base() { }
     protected IfcRelDecomposes(IfcRelDecomposes r) : base(r) { }
     protected IfcRelDecomposes(STPModelData m, List<int> genData) : base(m, genData) { }
