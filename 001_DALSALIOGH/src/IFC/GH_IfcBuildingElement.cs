@@ -54,6 +54,8 @@ namespace DALSALIO.GH.IFC
             }
             return new GH_IFCBuildingElement(a);
         }
+        // Another name of _create.
+        internal static GH_IFCBuildingElement constructClass(IfcBuildingElement a) { return _create(a); }
     }
 
     /// <summary>
