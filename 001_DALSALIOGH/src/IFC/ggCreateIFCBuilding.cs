@@ -195,7 +195,7 @@ namespace DALSALIO.GH.IFC
                         }
                         // Adds the building to the parent's own object, so the upstream element is
                         // changed in place.
-                        ((IfcObjectDefinition)GH_temp.Value).AggregateObject(building);
+                        ((IfcSpatialElement)GH_temp.Value).AddBuilding(building);
                     }
                 }
             }

@@ -75,7 +75,7 @@ namespace DALSALIO.GH.IFC
                         if (site != null)
                         {
                             // A site root aggregates the building.
-                            ((IfcObjectDefinition)site.Value).AggregateObject(building);
+                            ((IfcSpatialElement)site.Value).AddBuilding(building);
                         }
                         else
                         {

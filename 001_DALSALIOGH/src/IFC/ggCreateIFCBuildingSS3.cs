@@ -175,7 +175,7 @@ namespace DALSALIO.GH.IFC
                             }
                         }
                         // Mutates the upstream element by adding this building to it.
-                        ((IfcObjectDefinition)GH_temp.Value).AggregateObject(building);
+                        ((IfcSpatialElement)GH_temp.Value).AddBuilding(building);
                     }
                 }
             }
