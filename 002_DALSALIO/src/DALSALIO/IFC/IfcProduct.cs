@@ -21,8 +21,8 @@ namespace DALSALIO.IFC {
         /// Labels are written back on export, so this holds a label, not an object reference.
         /// </summary>
         private int m_PlacementID;
-        // The owner history of the latest change.
-        internal ChangeRecord iterationCounter;
+        // The owner history of the latest change, kept as the product's owner history.
+        internal ChangeRecord iterationCounter { get { return m_Model.Instances[OwnerHistoryIndex] as ChangeRecord; } set { OwnerHistoryIndex = value == null ? 0 : value.Index; } }
         /// <summary>
         /// Entity label of the product representation; 0 means no shape. Getters and geometry
         /// methods test it with &gt; 0 or != 0 before dereferencing Instances.
