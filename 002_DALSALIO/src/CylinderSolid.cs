@@ -34,7 +34,7 @@ internal class IfcRightCircularCylinder : IfcCsgPrimitive3D
         this.Radius = _IfcCylinder.Radius;
     }
 
-    internal IfcRightCircularCylinder(STPModelData model, Plane p, double radius, double height, List<int> parseList)
+    internal IfcRightCircularCylinder(STPModelData model, Plane p, double height, double radius, List<int> parseList)
         : base(model, p, parseList)
     {
         this.Radius = radius;
