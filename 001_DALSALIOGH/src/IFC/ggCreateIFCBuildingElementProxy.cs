@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
 				{
 					List<int> tmpRel = new List<int>();
 					// Build IfcBuildingElementProxy instance (Supertype)
-					var tmpProxy = new IfcBuildingElementProxy((IfcProduct)pProd.Value, (IfcBuildingElementProxyType)pItem.Value, tmpRel)
+					var tmpProxy = new IfcBuildingElementProxy((IfcProduct)pProd.Value, (IfcRepresentationItem)pItem.Value, tmpRel)
 					{
 						GlobalId = pPar.Value.GlobalId,
 						Name = pPar.Value.Name,

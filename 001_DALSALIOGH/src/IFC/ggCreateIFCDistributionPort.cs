@@ -153,7 +153,7 @@ namespace DALSALIO.GH.IFC
 					flowDirection,
 					portType,
 					systemType,
-					(DALSALIO.IFC.IfcDistributionElementType)element.Value, 
+					(DALSALIO.IFC.IfcDistributionElement)element.Value, 
 					new Plane (pt, Vector3d.XAxis, Vector3d.YAxis), 
 					styleids)
 				{

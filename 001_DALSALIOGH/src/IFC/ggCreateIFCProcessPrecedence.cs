@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
                     }
                 }
                 // A missing lag time is passed on as null rather than as a zero duration.
-                DA.SetData(0, new GH_ProcessPrecedes(new ProcessPrecedes((IfcProcess)gRelatingProcess.Value, gLagTime == null?null:(IfcProcess)gLagTime.Value, nType)));
+                DA.SetData(0, new GH_ProcessPrecedes(new ProcessPrecedes((IfcProcess)gRelatingProcess.Value, null, nType) { TimeLag = gLagTime == null?null:gLagTime.Value }));
             }
 
 
