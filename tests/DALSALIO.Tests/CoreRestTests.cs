@@ -1,13 +1,59 @@
+using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DALSALIO.GH;
+using DALSALIO.GH.IFC;
 using DALSALIO.SectionCatalogue;
 using DALSALIO.Structure.Props;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
 using Xunit;
 
 namespace DALSALIO.Tests
 {
 	public class CoreRestTests
 	{
+		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
+		static CoreRestTests()
+		{
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CoreRestTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+		}
+
+		/// <summary>
+		/// Solves the components in one document as the host does, each input (component, index,
+		/// value) given a text, number, flag or curve, or wired from another component's output 0;
+		/// returns the model's Part 21 text.
+		/// </summary>
+		static string Solve(GH_Component[] cs, params object[] inputs)
+		{
+			GrasshopperHostLoad.PriorityLoadOnce();
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			foreach (GH_Component c in cs) doc.AddObject(c, false);
+			for (int k = 0; k < inputs.Length; k += 3)
+			{
+				IGH_Param p = ((GH_Component)inputs[k]).Params.Input[(int)inputs[k + 1]];
+				object v = inputs[k + 2];
+				if (v is GH_Component) { p.AddSource(((GH_Component)v).Params.Output[0]); continue; }
+				IGH_Goo g = v is string ? new GH_String((string)v) : v is double ? new GH_Number((double)v) : v is bool ? new GH_Boolean((bool)v) : (IGH_Goo)new GH_Curve((Curve)v);
+				object d = p.GetType().GetProperty("PersistentData").GetValue(p, null);
+				d.GetType().GetMethod("Clear").Invoke(d, null);
+				d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { g });
+			}
+			doc.NewSolution(false);
+			string text = GHConstants.ifcModel.ToString();
+			Instances.DocumentServer.RemoveDocument(doc);
+			return text;
+		}
+
+		static string[] Out(GH_Component c, int index = 0) { return c.Params.Output[index].VolatileData.AllData(false).Select(g => g.ToString()).ToArray(); }
+		static string Id(string record) { return record.Substring(0, record.IndexOf('=')); }
+
 		[Fact]
 		public void UnitFactorsConvertFromSI()
 		{
@@ -128,6 +174,73 @@ namespace DALSALIO.Tests
 			Assert.NotEqual(LicenseManager.LicenseStatus.Granted, LicenseManager.ValidateLicenseOffline(ref message));
 			Assert.NotEqual(LicenseManager.LicenseStatus.Granted, LicenseManager.ValidateLicenseWithMessage(ref message));
 			Assert.False(LicenseManager.LicenseActive);
+		}
+
+		// Type relation: a beam given a material gets a new beam type, related to it by the
+		// type's relation made on first use.
+		[Fact]
+		public void BeamWithMaterialIsTypedThroughANewTypeRelation()
+		{
+			var b = new ggCreateIFCBuildingSS(); var c = new ggCreateIFCRightCircularCylinder(); var m = new ggCreateIFCMaterial(); var beam = new ggCreateIFCBeamSS2();
+			string model = Solve(new GH_Component[] { b, c, m, beam }, b, 0, "B", m, 0, "Steel", beam, 0, c, beam, 1, "Bm", beam, 2, b, beam, 4, m);
+			string id = Id(Out(beam).Single());
+			string type = Id(Regex.Match(model, @"#\d+=IFCBEAMTYPE\(.*'Bm'").Value);
+			Assert.Matches(@"=IFCRELDEFINESBYTYPE\([^\n]*,\(" + id + @"\)," + type + @"\);", model);
+		}
+
+		// Layer set of a type: a standard-case wall takes the layer set of its type's own material.
+		[Fact]
+		public void WallStandardCaseUsesTheLayerSetOfItsType()
+		{
+			var b = new ggCreateIFCBuildingSS(); var m = new ggCreateIFCMaterial(); var l = new ggCreateIFCMaterialLayer(); var set = new ggCreateIFCMaterialLayerSet();
+			var t = new ggCreateIFCWallType(); var w = new ggCreateIFCWallStandardCase();
+			string model = Solve(new GH_Component[] { b, m, l, set, t, w }, b, 0, "B", m, 0, "Brick", l, 0, m, l, 1, 0.2, set, 0, l, set, 1, "LS",
+				t, 1, set, t, 3, "WT", w, 0, b, w, 2, t, w, 3, 0.2, w, 5, new LineCurve(new Point3d(0, 0, 0), new Point3d(5, 0, 0)), w, 6, 3.0);
+			Assert.StartsWith("IFCWALLSTANDARDCASE(", Out(w).Single().Split('=')[1]);
+			Assert.Contains("=IFCMATERIALLAYERSETUSAGE(" + Id(Out(set).Single()) + ",", model);
+		}
+
+		// Nesting error: a child already nested is refused a second nesting.
+		[Fact]
+		public void NestingAnAlreadyNestedChildIsRefused()
+		{
+			var b = new ggCreateIFCBuildingSS(); var c = new ggCreateIFCRightCircularCylinder(); var w1 = new ggCreateIFCWall(); var w2 = new ggCreateIFCWall(); var w3 = new ggCreateIFCWall();
+			var n1 = new prireVikRelNests(); var n2 = new prireVikRelNests();
+			Solve(new GH_Component[] { b, c, w1, w2, w3, n1, n2 }, b, 0, "B", w1, 0, b, w1, 2, c, w2, 0, b, w2, 2, c, w3, 0, b, w3, 2, c, n1, 2, w1, n1, 3, w3, n2, 2, w2, n2, 3, w3);
+			Assert.Contains("IFCRELNESTS(", Out(n1).Single());
+			Assert.Empty(Out(n2));
+			Assert.NotEmpty(n2.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+		}
+
+		// Aggregation under a site: the building is aggregated by the site, the site by the project.
+		[Fact]
+		public void BuildingUnderASiteIsAggregatedByTheSite()
+		{
+			var s = new ggCreateIFCSite(); var p = new ggCreateIFCProject(); var b = new ggCreateIFCBuilding();
+			string model = Solve(new GH_Component[] { s, p, b }, p, 0, s, p, 2, "P", b, 0, s, b, 2, "B");
+			string site = Id(Out(s).Single()), project = Id(Out(p).Single()), building = Id(Out(b).Single());
+			Assert.Matches("=IFCRELAGGREGATES\\([^\\n]*," + site + ",\\(" + building + "\\)\\);", model);
+			Assert.Matches("=IFCRELAGGREGATES\\([^\\n]*," + project + ",\\(" + site + "\\)\\);", model);
+		}
+
+		// Delete with cut: the cut product is written with its DELETED change record as owner history.
+		[Fact]
+		public void CutProductKeepsItsDeletedRecordAsOwnerHistory()
+		{
+			var b = new ggCreateIFCBuildingSS(); var c = new ggCreateIFCRightCircularCylinder(); var w = new ggCreateIFCWall(); var d = new ggDeleteIFCProduct();
+			string model = Solve(new GH_Component[] { b, c, w, d }, b, 0, "B", w, 0, b, w, 2, c, d, 0, w, d, 1, true);
+			string history = Regex.Match(model, Id(Out(w).Single()) + @"=IFCWALL\('[^']*',(#\d+),").Groups[1].Value;
+			Assert.Contains(history + "=", model);
+			Assert.Contains(".DELETED", Regex.Match(model, history + "=.*").Value);
+		}
+
+		// Profile curves: a rectangle profile, which only gives its outer curve, makes a profile brep.
+		[Fact]
+		public void RectangleProfileGivesItsPlanarBrep()
+		{
+			var r = new ggCreateIFCRectProfile(); var pd = new prireVikProfileDef();
+			Solve(new GH_Component[] { r, pd }, r, 0, "R", r, 1, true, r, 3, 0.2, r, 4, 0.4, pd, 0, r);
+			Assert.Equal("Brep", Out(pd, 2).Single());
 		}
 	}
 }
