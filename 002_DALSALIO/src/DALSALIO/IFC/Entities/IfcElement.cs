@@ -24,7 +24,6 @@ namespace DALSALIO.IFC {
     internal IfcRelContainedInSpatialStructure containedIn;
     internal IfcRelContainedInSpatialStructure ari { get { return containedIn; } set { containedIn = value; } }
     public IfcRelContainedInSpatialStructure ContainedInStructure { get { return containedIn; } }
-    internal IfcRelAggregates Decomposes { get { return AggregateRelation; } }
     internal List<IfcRelVoidsElement> voids = new List<IfcRelVoidsElement>();
     public List<IfcRelVoidsElement> HasOpenings { get { return voids; } }
     internal List<IfcRelVoidsElement> IfcOpenings { get { return voids; } }
