@@ -27,7 +27,7 @@ namespace DALSALIO.IFC
         {
             Reorganise = reorganise;
             ExportFlag = schema;
-            CurrentModelView = schema == Schema.IFC2x3 ? ModelView.If2x3NotAssigned : ModelView.Ifc4NotAssigned;
+            CurrentModelView = schema == Schema.IFC2x3 ? ModelView.IFC2X3_Extended_FM_V1_0 : schema == Schema.IFC4A1 ? ModelView.DESIGN_TRANSFER : ModelView.IFC4_ADD2_IDM_V1_0;
         }
 
         // Aliases of the table.

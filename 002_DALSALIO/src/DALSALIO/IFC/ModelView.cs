@@ -20,6 +20,6 @@ namespace DALSALIO.IFC
     // Other spellings used by callers.
     NotAssigned = Ifc4NotAssigned, Ifc2x3NotAssigned = If2x3NotAssigned,
     Design = Ifc4DesignTransfer, DesignTransferView = Ifc4DesignTransfer, DESIGN_TRANSFER = Ifc4DesignTransfer, IFC4_ADD2_IDM_V1_0 = Ifc4NotAssigned,
-    COORDINATION_VIEW = Ifc2x3Coordination, Coordination_View_Version_2_0_Certified = Ifc2x3Coordination, IFC2X3_Extended_FM_V1_0 = Ifc2x3Coordination,
+    COORDINATION_VIEW = Ifc2x3Coordination, Coordination_View_Version_2_0_Certified = Ifc2x3Coordination, IFC2X3_Extended_FM_V1_0 = If2x3NotAssigned,
   }
 }
