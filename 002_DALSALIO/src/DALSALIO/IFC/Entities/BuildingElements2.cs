@@ -131,6 +131,7 @@ namespace DALSALIO.IFC
       PredefinedType = type;
       PartitioningType = partitioning;
     }
+    internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, List<int> genData) : this(m, name, type, IfcWindowTypePartitioningEnum.NOTDEFINED, genData) { }
     internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, IfcWindowTypePartitioningEnum partitioning, bool parameterTakesPrecedence, List<int> genData)
       : this(m, name, type, partitioning, genData) { ParameterTakesPrecedence = parameterTakesPrecedence; }
     /// <summary>

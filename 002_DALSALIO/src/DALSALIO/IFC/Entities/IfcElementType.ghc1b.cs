@@ -14,7 +14,8 @@ namespace DALSALIO.IFC
     {
       string sep = IfcBuildingElementType.SubnearToNameSeperator;
       string cls = name.Substring(name.LastIndexOf(sep) + sep.Length);
-      Type t = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "Type"), e = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "TypeEnum");
+      // IfcShadingDeviceType stands outside the namespace.
+      Type t = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "Type") ?? typeof(IfcElementType).Assembly.GetType(cls + "Type"), e = typeof(IfcElementType).Assembly.GetType("DALSALIO.IFC." + cls + "TypeEnum");
       if (t == null || e == null || !Enum.IsDefined(e, predefinedType ?? "")) return null;
       ConstructorInfo c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(STPModelData), typeof(string), e, typeof(List<int>) }, null);
       if (c != null) return c.Invoke(new object[] { m, name, Enum.Parse(e, predefinedType), genData }) as IfcElementType;
