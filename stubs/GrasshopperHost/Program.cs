@@ -334,12 +334,14 @@ namespace GrasshopperHost
 		/// <summary>
 		/// Answers the modal dialogs the plug-in opens, as a user would: a file dialog gets the file
 		/// name given with the action typed in and its Save/Open button pressed (cancelled when none
-		/// was given); a message box is read out and its first button pressed. The controls are
+		/// was given); a message box is read out and its first button pressed. Only the topmost
+		/// dialog is answered, the button pressed after the tick, so a box the press brings up
+		/// (a missing file, a file to replace) is answered on a later tick. The controls are
 		/// reached through the fields of the framework's own dialogs.
 		/// </summary>
 		private static void AnswerDialogs(object sender, EventArgs e)
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Reverse().Take(1).ToList())
 			{
 				FileDialog dialog = Field(form, "owner") as FileDialog;
 				if (dialog != null)
@@ -350,9 +352,10 @@ namespace GrasshopperHost
 						form.DialogResult = DialogResult.Cancel;
 						continue;
 					}
+					Rhino.Runtime.HostUtils.OpenFolder(dialog, Path.GetDirectoryName(Path.GetFullPath(s_fileAnswer)));
 					((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(s_fileAnswer);
 					s_fileAnswer = null;
-					((Button)Field(dialog, "openSaveButton")).PerformClick();
+					form.BeginInvoke((Action)((Button)Field(dialog, "openSaveButton")).PerformClick);
 					continue;
 				}
 				Button[] buttons = Field(form, "buttons") as Button[];

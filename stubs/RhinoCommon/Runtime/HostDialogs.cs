@@ -40,6 +40,7 @@ namespace Rhino.Runtime
 					form.DialogResult = DialogResult.Cancel;
 					return;
 				}
+				OpenFolder(dialog, Path.GetDirectoryName(Path.GetFullPath(f)));
 				((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(f);
 				Button open = (Button)Field(dialog, "openSaveButton");
 				form.BeginInvoke((Action)open.PerformClick);
@@ -51,6 +52,17 @@ namespace Rhino.Runtime
 				buttons[0].PerformClick();
 			else
 				form.DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// Goes to the file's folder first, as a user does: the framework checks that the folder
+		/// the dialog shows exists (it opens in the last one used, which may be gone).
+		/// </summary>
+		public static void OpenFolder(FileDialog dialog, string folder)
+		{
+			if (!Directory.Exists(folder)) return;
+			object view = Field(dialog, "mwfFileView");
+			view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, folder });
 		}
 
 		static object Field(object obj, string name)
