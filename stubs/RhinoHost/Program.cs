@@ -3,7 +3,9 @@
 //   RhinoHost <plugin.rhp> [script]
 // A line is a command name and the answers to its prompts ("prireVikFindId 0aBcD…"); a command runs
 // interactively unless typed with a leading "-". Besides the plug-in's commands there are
-// _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm> and _List.
+// _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm>, _List, _Properties (the plug-in's
+// object-properties pages for the selected object) and _Panel <caption or class name>; the last two
+// print what the page or panel shows.
 // Modal dialogs are answered as in the Grasshopper host (HostUtils.AnswerDialogs): a file dialog gets
 // the next word of the command line (cancelled when none is left), a message box is printed and its
 // first button pressed.
@@ -51,6 +53,8 @@ namespace RhinoHost
 			HostUtils.RegisterBuiltIn("SaveAs", Save);
 			HostUtils.RegisterBuiltIn("Open", Open);
 			HostUtils.RegisterBuiltIn("List", List);
+			HostUtils.RegisterBuiltIn("Properties", Properties);
+			HostUtils.RegisterBuiltIn("Panel", Panel);
 
 			TextReader input = args.Length > 1 ? new StreamReader(args[1]) : Console.In;
 			int failures = 0;
@@ -131,6 +135,52 @@ namespace RhinoHost
 			}
 			RhinoApp.WriteLine(n + " objects");
 			return Result.Success;
+		}
+
+		/// <summary>Each page that shows for the first selected object, filled for it as the host fills it.</summary>
+		static Result Properties(RhinoDoc doc)
+		{
+			RhinoObject o = doc.Objects.GetSelectedObjects(false, false).FirstOrDefault();
+			if (o == null) { RhinoApp.WriteLine("No object selected."); return Result.Nothing; }
+			foreach (Rhino.UI.ObjectPropertiesPage page in HostUtils.ObjectPropertiesPages())
+			{
+				if (!page.ShouldDisplay(o)) continue;
+				page.InitializeControls(o);
+				RhinoApp.WriteLine("Page " + page.EnglishPageTitle);
+				WriteControl(page.PageControl as Control, "  ");
+			}
+			return Result.Success;
+		}
+
+		static Result Panel(RhinoDoc doc)
+		{
+			string name = HostUtils.NextWord();
+			Guid id = Rhino.UI.Panels.PanelId(name ?? "");
+			if (id == Guid.Empty) { RhinoApp.WriteLine("No panel named " + name); return Result.Failure; }
+			Rhino.UI.Panels.OpenPanel(id);
+			WriteControl(Rhino.UI.Panels.OpenedPanel(id), "  ");
+			return Result.Success;
+		}
+
+		/// <summary>The rows of the lists and the nodes of the trees a control holds.</summary>
+		static void WriteControl(Control c, string indent)
+		{
+			if (c == null) return;
+			if (c is ListView)
+				foreach (ListViewItem i in ((ListView)c).Items)
+					RhinoApp.WriteLine(indent + string.Join(" | ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text)));
+			else if (c is TreeView)
+				WriteNodes(((TreeView)c).Nodes, indent);
+			foreach (Control child in c.Controls) WriteControl(child, indent);
+		}
+
+		static void WriteNodes(TreeNodeCollection nodes, string indent)
+		{
+			foreach (TreeNode n in nodes)
+			{
+				RhinoApp.WriteLine(indent + n.Text);
+				WriteNodes(n.Nodes, indent + "  ");
+			}
 		}
 
 		static void WriteStrings(System.Collections.Specialized.NameValueCollection strings)

@@ -88,6 +88,7 @@ namespace DALSALIO.Tests
 					FileDialog dialog = Field(form, "owner") as FileDialog;
 					if (dialog == null)
 						continue;
+					Rhino.Runtime.HostUtils.OpenFolder(dialog, Path.GetDirectoryName(path));
 					((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
 					((Button)Field(dialog, "openSaveButton")).PerformClick();
 				}

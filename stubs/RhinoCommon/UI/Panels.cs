@@ -20,6 +20,21 @@ namespace Rhino.UI
 			s_panels[panelType.GUID] = new KeyValuePair<Type, string>(panelType, caption);
 		}
 
+		/// <summary>Host side: the id of the registered panel whose caption or class name is given (empty when none).</summary>
+		public static Guid PanelId(string name)
+		{
+			foreach (KeyValuePair<Guid, KeyValuePair<Type, string>> p in s_panels)
+				if (p.Value.Value == name || p.Value.Key.Name == name) return p.Key;
+			return Guid.Empty;
+		}
+
+		/// <summary>Host side: the control shown for an open panel, or null.</summary>
+		public static Control OpenedPanel(Guid panelId)
+		{
+			Form f;
+			return s_open.TryGetValue(panelId, out f) && !f.IsDisposed && f.Controls.Count > 0 ? f.Controls[0] : null;
+		}
+
 		public static void OpenPanel(Guid panelId)
 		{
 			KeyValuePair<Type, string> p;

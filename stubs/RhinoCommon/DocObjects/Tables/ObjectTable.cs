@@ -124,6 +124,8 @@ namespace Rhino.DocObjects.Tables
 			return m_list.FindAll(o => o.m_selected);
 		}
 
+		public IEnumerable<RhinoObject> GetSelectedObjects(bool includeLights, bool includeGrips) { return GetSelectedObjects(); }
+
 		public bool Hide(RhinoObject obj, bool ignoreLayerMode)
 		{
 			if (obj == null) return false;
