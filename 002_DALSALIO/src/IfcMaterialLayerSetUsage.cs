@@ -79,9 +79,9 @@ internal class MaterialLayerSetUsage : IfcMaterialUsageDefinition
             Constants.Comma,
             UtilityIFC.Options.formatId( materialLayerSetId ),
             Constants.Comma,
-            directionSetting.ToString(),
+            Constants.Point + directionSetting.ToString() + Constants.Point,
             Constants.Comma,
-            directionSense.ToString(),
+            Constants.Point + directionSense.ToString() + Constants.Point,
             Constants.Comma,
             UtilityIFC.Options.formatLength( thicknessi ),
             (model.Schema == Schema.IFC2x3) ? "" : Constants.Comma + UtilityIFC.Options.formatNumber( scaleFactor )

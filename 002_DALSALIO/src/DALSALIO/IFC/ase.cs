@@ -110,12 +110,11 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      // The base data is included both here and again in the return value.
       string strSeg = base.STPData() + "(";
       if (mSegments.Count > 0) strSeg += UtilityIFC.Options.hft(mSegments[0]);
       for (int i = 1; i < mSegments.Count; i++) strSeg += "," + UtilityIFC.Options.hft(mSegments[i]);
       strSeg += ResourceStrings.LookupString(3962) + UtilityIFC.Options.hgm(mSelfIntersect);
-      return base.STPData() + strSeg;
+      return strSeg;
 
     }
 
