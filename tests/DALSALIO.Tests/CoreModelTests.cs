@@ -174,6 +174,7 @@ namespace DALSALIO.Tests
 			IfcTriangulatedFaceSet.FromMesh(m, mesh, g);
 			new IfcEdgeLoop(m, new Polyline(new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0) }), g);
 			new IfcPresentationLayerAssignment(m, "Layer A", "", new List<IfcLayeredItem> { shell, m.ahd.OfType<IfcExtrudedAreaSolid>().Single() }, "", g);
+			new MaterialLayerSetUsage(m, new IfcMaterialLayerSet(new IfcMaterialLayer(m, new IfcMaterial(m, "Concrete", "", ""), 0.2, false, "Core", "", "", 0, g), "LS", "", g), IfcLayerSetDirectionEnum.AXIS2, IfcDirectionSenseEnum.NEGATIVE, 0, g);
 			// Composite curves need a view that takes them.
 			m.CurrentModelView = ModelView.Ifc2x3Coordination;
 			PolyCurve path = new PolyCurve();
@@ -183,7 +184,7 @@ namespace DALSALIO.Tests
 
 			// Lines with a hidden string (a placeholder or a private-use separator) can't be checked; the others must be whole records.
 			List<string> lines = m.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Where(l => l.StartsWith("#") && !l.Any(c => c == '\u00AB' || (c >= '\uE000' && c <= '\uF8FF'))).ToList();
-			foreach (string k in new[] { "=IFCSECTIONEDSPINE(", "=IFCCLOSEDSHELL(", "=IFCFACEBASEDSURFACEMODEL(", "=IFCPOLYLOOP(", "=IFCEDGELOOP(", "=IFCPRESENTATIONLAYERASSIGNMENT(", "=IFCTRIANGULATEDFACESET(" })
+			foreach (string k in new[] { "=IFCSECTIONEDSPINE(", "=IFCCLOSEDSHELL(", "=IFCFACEBASEDSURFACEMODEL(", "=IFCPOLYLOOP(", "=IFCEDGELOOP(", "=IFCPRESENTATIONLAYERASSIGNMENT(", "=IFCTRIANGULATEDFACESET(", "=IFCMATERIALLAYERSETUSAGE(" })
 				Assert.Contains(lines, l => l.Contains(k));
 			foreach (string line in lines)
 			{
@@ -205,6 +206,7 @@ namespace DALSALIO.Tests
 				Assert.DoesNotMatch(@"#\d+, ?\d+[,)]", line);
 			}
 			Assert.Contains(lines, l => l.Contains("=IFCPRESENTATIONLAYERASSIGNMENT( 'Layer A',"));
+			Assert.Contains(lines, l => l.Contains("=IFCMATERIALLAYERSETUSAGE(#") && l.Contains(",.AXIS2.,.NEGATIVE.,"));
 		}
 
 		[Fact]
