@@ -90,8 +90,6 @@ class IfcCostSchedule : IfcControl
             cs.submitterRef = UtilityIFC.Options.hfs(fields[i++]);
             cs.preparerRef = UtilityIFC.Options.hfs(fields[i++]);
             cs.SubmittedOn = fields[i++];
-            // Quotes are stripped on read, but the IFC2X3 writer emits IdentifierValue without
-            // quotes.
             cs.IdentifierValue = fields[i++].Replace("'", "");
             cs.Aggregates = UtilityIFC.Options.hfh(fields[i++]);
             cs.SubmittedBy = fields[i++];
@@ -118,7 +116,7 @@ class IfcCostSchedule : IfcControl
         if (ModelContext.ExportFlag != Schema.IFC2X3)
             return base.STPData() + "," + "." + PredefinedTypeValue.ToString() + "." + "," + (IdentifierValue == NULL ? "$" : "'" + IdentifierValue + "'") + "," + SubmittedOn + "," + SubmittedBy;
 
-        string res = base.STPData() + "," + UtilityIFC.Options.hft(submitterRef) + "," + UtilityIFC.Options.hft(preparerRef) + "," + SubmittedOn + "," + IdentifierValue;
+        string res = base.STPData() + "," + UtilityIFC.Options.hft(submitterRef) + "," + UtilityIFC.Options.hft(preparerRef) + "," + SubmittedOn + "," + (IdentifierValue == NULL ? "$" : "'" + IdentifierValue + "'");
         if (Aggregates.Count > 0)
         {
             res += ",(" + UtilityIFC.Options.hft(Aggregates[0]);
