@@ -175,8 +175,7 @@ internal class IfcMechanicalFastenerType : IfcElementComponentType
         IfcElementComponentType.parseFields(t, attributes, ref pos);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
             return;
-        // Read order is type, depth, length, but STPData writes depth, length, type, so the two
-        // orders differ.
+        // Type, depth, length: the order STPData writes.
         t.fastenerKind = (IfcMechanicalFastenerTypeEnum)Enum.Parse(typeof(IfcMechanicalFastenerTypeEnum), attributes[pos++].Replace(".", ""));
         t.Depth = UtilityIFC.Options.ConvertStrToDouble(attributes[pos++]);
         t.Length = UtilityIFC.Options.ConvertStrToDouble(attributes[pos++]);
@@ -184,7 +183,7 @@ internal class IfcMechanicalFastenerType : IfcElementComponentType
 
     internal override string STPData()
     {
-        return base.STPData() + (ModelContext.ExportFlag == Schema.IFC2x3 ? "" : "," + UtilityIFC.Options.ConvertDoubleToPart21(Depth) + "," + UtilityIFC.Options.ConvertDoubleToPart21(Length) + ",." + fastenerKind.ToString() + ".");
+        return base.STPData() + (ModelContext.ExportFlag == Schema.IFC2x3 ? "" : ",." + fastenerKind.ToString() + ".," + UtilityIFC.Options.ConvertDoubleToPart21(Depth) + "," + UtilityIFC.Options.ConvertDoubleToPart21(Length));
     }
 
 
