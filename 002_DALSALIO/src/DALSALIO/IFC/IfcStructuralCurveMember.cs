@@ -180,7 +180,7 @@ namespace DALSALIO.IFC
         {
             // #1265= IFCSTRUCTURALCURVEMEMBER($,#238,.RIGID_JOINED_MEMBER.)
             string data = base.STPData();
-            data += "," + CurveType;
+            data += ",." + CurveType + ".";
             // SAM output writes "$" in the direction slot, the reverse of what parsing skips.
             data += ModelContext.ExportFlag == Schema.SAM ? ",$" :
                 "," + UtilityIFC.Options.hft(DirectionIndex);
