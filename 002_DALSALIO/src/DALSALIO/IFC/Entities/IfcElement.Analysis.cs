@@ -56,9 +56,8 @@ namespace DALSALIO.IFC {
       Polyline outline = e == null ? null : e.Profile.getPolyline(true);
       if (sam == null || outline == null)
         return null;
-      Transform t = PlacementTransform * e.PositionTransform;
-      outline.Transform(t);
-      pln.Transform(t);
+      // The profile is flat in its position; pln is already in world coordinates.
+      outline.Transform(PlacementTransform * e.PositionTransform * Transform.Scale(Plane.WorldXY, 1, 1, 0));
       if (outline.IsClosed)
         outline.RemoveAt(outline.Count - 1);
       List<IfcStructuralPointConnection> nodes = new List<IfcStructuralPointConnection>();
