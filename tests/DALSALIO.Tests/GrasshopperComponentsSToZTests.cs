@@ -9,6 +9,7 @@ using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
 using Xunit;
 
 namespace DALSALIO.Tests
@@ -244,6 +245,33 @@ namespace DALSALIO.Tests
 				string m = Solve(doc, mat, "Steel", "", "").Single();
 				string o = Solve(doc, new ggCreateIFCMaterialCommonPset(), mat.Params.Output[0], 45.0, 7850.0, 235.0).Single();
 				Assert.Matches("=IFCEXTENDEDMATERIALPROPERTIES\\(" + m.Substring(0, m.IndexOf('=')) + @",\(#\d+,#\d+,#\d+\),\$,''\);", o);
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		// Structural analysis: a slab's surface member has its nodes and face plane at the slab's
+		// base, the height of the extrusion's position, whatever height its profile was drawn at.
+		[Fact]
+		public void DefineSurfaceMemb_NodesAndPlaneAtSlabBase()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), ex = new ggCreateIFCExtrudedArea(), sl = new ggCreateIFCSlab();
+				Solve(doc, b, "B1");
+				Solve(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				Param_Curve profile = new Param_Curve();
+				profile.PersistentData.Append(new GH_Curve(new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(6, 0, 0), new Point3d(6, 4, 0), new Point3d(0, 4, 0), new Point3d(0, 0, 0) })));
+				doc.AddObject(profile, false);
+				((Param_Plane)ex.Params.Input[1]).PersistentData.Append(new GH_Plane(new Plane(new Point3d(0, 0, 3), Vector3d.ZAxis)));
+				Solve(doc, ex, profile, null, 0.2);
+				string slab = Solve(doc, sl, ex.Params.Output[0], null, st.Params.Output[0]).Single();
+				Assert.Single(Solve(doc, new ggDefineSurfaceMemb(), sl.Params.Output[0]));
+				int id = int.Parse(slab.Substring(1, slab.IndexOf('=') - 1));
+				List<IfcCartesianPoint> points = GHConstants.ifcModel.ahd.OfType<IfcCartesianPoint>().Where(p => p.Index > id).ToList();
+				Assert.NotEmpty(points);
+				Assert.All(points, p => Assert.Equal(3.0, p.Location.Z, 6));
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}
