@@ -59,14 +59,11 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 	internal static void ParseFields(IfcRelConnectsWithRealizingElements i, List<string> arrFields, ref int ipos)
 	{
 		IfcRelConnectsElements.ParseFields(i, arrFields, ref ipos);
-		// Read after the base fields, in the order STPData writes them: two point lists, then two
-		// connection types.
+		// Read after the base fields, in the order STPData writes them: the realizing elements, then
+		// the connection type.
 		i.RelatingPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
-		i.RelatedPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
-		// Dots are removed before parsing, so ".NOTDEFINED." becomes "NOTDEFINED". An unknown
-		// token makes Enum.Parse throw.
-		i.RelatingConnectionType = (IfcConnectionTypeEnum)System.Enum.Parse(typeof(IfcConnectionTypeEnum), arrFields[ipos++].Replace(".", ""));
-		i.RelatedConnectionType = (IfcConnectionTypeEnum)System.Enum.Parse(typeof(IfcConnectionTypeEnum), arrFields[ipos++].Replace(".", ""));
+		i.ConnectionType = arrFields[ipos] == "$" ? null : UtilityIFC.Options.UnwrapBString(arrFields[ipos]);
+		ipos++;
 	}
 
 	internal override string STPData()
@@ -84,16 +81,6 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 				text = text + "," + UtilityIFC.Options.hft(RelatingPoints[j]);
 			}
 		}
-		text += "),(";
-		if (RelatedPoints.Count > 0)
-		{
-			text += UtilityIFC.Options.hft(RelatedPoints[0]);
-			for (int k = 1; k < RelatedPoints.Count; k++)
-			{
-				text = text + "," + UtilityIFC.Options.hft(RelatedPoints[k]);
-			}
-		}
-		// The connection types are wrapped in dots again, the reverse of the parsing step.
-		return text + "), ." + RelatingConnectionType.ToString() + ".,." + RelatedConnectionType.ToString() + ".";
+		return text + ")," + (string.IsNullOrEmpty(ConnectionType) ? "$" : UtilityIFC.Options.WrapBString(ConnectionType));
 	}
 }
