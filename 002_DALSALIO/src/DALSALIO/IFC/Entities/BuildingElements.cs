@@ -388,6 +388,72 @@ namespace DALSALIO.IFC
   }
 
   /// <summary>
+  /// ENTITY IfcRampType: PredefinedType, always written.
+  /// </summary>
+  public partial class IfcRampType : IfcBuildingElementType
+  {
+    internal static string RampTypeKeyWord = "IFCRAMPTYPE";
+    public override string KeyWord { get { return RampTypeKeyWord; } }
+    internal IfcRampTypeEnum PredefinedType = IfcRampTypeEnum.NOTDEFINED;
+
+    internal IfcRampType() { }
+    internal IfcRampType(IfcRampType t) : base(t) { PredefinedType = t.PredefinedType; }
+    public IfcRampType(STPModelData m, string name, IfcRampTypeEnum type) : this(m, name, type, new List<int>()) { }
+    internal IfcRampType(STPModelData m, string name, IfcRampTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedType = type; }
+
+    internal static IfcRampType Parse(string strDef)
+    {
+      IfcRampType t = new IfcRampType();
+      int ipos = 0;
+      parseFields(t, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+      return t;
+    }
+    protected static void parseFields(IfcRampType t, List<string> arrFields, ref int ipos)
+    {
+      IfcBuildingElementType.parseFields(t, arrFields, ref ipos);
+      string s = arrFields[ipos++];
+      if (s[0] == '.') t.PredefinedType = (IfcRampTypeEnum)Enum.Parse(typeof(IfcRampTypeEnum), s.Replace(".", ""));
+    }
+    internal override string STPData()
+    {
+      return base.STPData() + ",." + PredefinedType.ToString() + ".";
+    }
+  }
+
+  /// <summary>
+  /// ENTITY IfcRampFlightType: PredefinedType, always written.
+  /// </summary>
+  public partial class IfcRampFlightType : IfcBuildingElementType
+  {
+    internal static string RampFlightTypeKeyWord = "IFCRAMPFLIGHTTYPE";
+    public override string KeyWord { get { return RampFlightTypeKeyWord; } }
+    internal IfcRampFlightTypeEnum PredefinedType = IfcRampFlightTypeEnum.NOTDEFINED;
+
+    internal IfcRampFlightType() { }
+    internal IfcRampFlightType(IfcRampFlightType t) : base(t) { PredefinedType = t.PredefinedType; }
+    public IfcRampFlightType(STPModelData m, string name, IfcRampFlightTypeEnum type) : this(m, name, type, new List<int>()) { }
+    internal IfcRampFlightType(STPModelData m, string name, IfcRampFlightTypeEnum type, List<int> genData) : base(m, name, genData) { PredefinedType = type; }
+
+    internal static IfcRampFlightType Parse(string strDef)
+    {
+      IfcRampFlightType t = new IfcRampFlightType();
+      int ipos = 0;
+      parseFields(t, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+      return t;
+    }
+    protected static void parseFields(IfcRampFlightType t, List<string> arrFields, ref int ipos)
+    {
+      IfcBuildingElementType.parseFields(t, arrFields, ref ipos);
+      string s = arrFields[ipos++];
+      if (s[0] == '.') t.PredefinedType = (IfcRampFlightTypeEnum)Enum.Parse(typeof(IfcRampFlightTypeEnum), s.Replace(".", ""));
+    }
+    internal override string STPData()
+    {
+      return base.STPData() + ",." + PredefinedType.ToString() + ".";
+    }
+  }
+
+  /// <summary>
   /// ENTITY IfcRailingType: PredefinedType, always written.
   /// </summary>
   public partial class IfcRailingType : IfcBuildingElementType
