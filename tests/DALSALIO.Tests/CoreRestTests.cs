@@ -41,9 +41,7 @@ namespace DALSALIO.Tests
 				object v = inputs[k + 2];
 				if (v is GH_Component) { p.AddSource(((GH_Component)v).Params.Output[0]); continue; }
 				IGH_Goo g = v is string ? new GH_String((string)v) : v is double ? new GH_Number((double)v) : v is bool ? new GH_Boolean((bool)v) : (IGH_Goo)new GH_Curve((Curve)v);
-				object d = p.GetType().GetProperty("PersistentData").GetValue(p, null);
-				d.GetType().GetMethod("Clear").Invoke(d, null);
-				d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { g });
+				GrasshopperHostLoad.SetPersistent(p, g);
 			}
 			doc.NewSolution(false);
 			string text = GHConstants.ifcModel.ToString();

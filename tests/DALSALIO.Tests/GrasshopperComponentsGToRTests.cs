@@ -51,7 +51,7 @@ namespace DALSALIO.Tests
 				if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
 				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
 				else if (p is Param_Curve) { ((Param_Curve)p).PersistentData.Clear(); ((Param_Curve)p).PersistentData.Append(new GH_Curve((Curve)v)); }
-				else if (v is IGH_Goo) { object d = p.GetType().GetProperty("PersistentData").GetValue(p, null); d.GetType().GetMethod("Clear").Invoke(d, null); d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { v }); }
+				else if (v is IGH_Goo) GrasshopperHostLoad.SetPersistent(p, (IGH_Goo)v);
 				else p.AddSource((IGH_Param)v);
 			}
 			doc.NewSolution(false);
