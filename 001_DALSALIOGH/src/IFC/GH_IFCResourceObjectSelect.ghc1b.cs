@@ -3,7 +3,8 @@ using DALSALIO.IFC;
 namespace DALSALIO.GH.IFC
 {
     /// <summary>
-    /// Wraps an IfcResourceObjectSelect; an entity goo that holds one casts to it.
+    /// Wraps an IfcResourceObjectSelect; an entity goo that holds one, or a goo that gives one
+    /// (such as a profile), casts to it.
     /// </summary>
     public partial class GH_IFCResourceObjectSelect : GH_IFCInterface
     {
@@ -13,9 +14,11 @@ namespace DALSALIO.GH.IFC
 
         public override bool CastFrom(object source)
         {
+            IGH_IFC_IfcResourceObjectSelectWrapper w = source as IGH_IFC_IfcResourceObjectSelectWrapper;
             GH_IFCEntity e = source as GH_IFCEntity;
-            if (e == null || !(e.Value is IfcResourceObjectSelect)) return false;
-            Value = e.Value;
+            IfcResourceObjectSelect r = w != null ? w.__IfcResourceObjectSelect : e != null ? e.Value as IfcResourceObjectSelect : null;
+            if (r == null) return false;
+            Value = r;
             return true;
         }
     }
