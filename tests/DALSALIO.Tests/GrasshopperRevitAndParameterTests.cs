@@ -189,5 +189,39 @@ namespace DALSALIO.Tests
 			Assert.Equal(0.3, prof.mOverallWidth, 6);
 			Assert.Equal(0.014, prof.mFlangeThickness, 6);
 		}
+
+		// A profile is a resource object: an external reference relationship relates it, written
+		// as references to the library reference and the profile.
+		[Fact]
+		public void ExternalReferenceRelationship_RelatesProfile()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			Schema schema = GHConstants.ifcModel.adq;
+			GHConstants.ifcModel.adq = Schema.IFC4;
+			try
+			{
+				GH_Component rect = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCRectProfile"), lib = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCLibraryReference"),
+					rel = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCExternalReferenceRelationship");
+				foreach (GH_Component c in new[] { rect, lib, rel })
+					doc.AddObject(c, false);
+				GrasshopperHostLoad.SetPersistent(rect.Params.Input[0], new GH_String("R"));
+				GrasshopperHostLoad.SetPersistent(rect.Params.Input[3], new GH_Number(4.0));
+				GrasshopperHostLoad.SetPersistent(rect.Params.Input[4], new GH_Number(3.0));
+				GrasshopperHostLoad.SetPersistent(lib.Params.Input[0], new GH_String("http://x"));
+				rel.Params.Input[2].AddSource(lib.Params.Output[0]);
+				rel.Params.Input[3].AddSource(rect.Params.Output[0]);
+				doc.NewSolution(false);
+				STPEntity profile = (STPEntity)rect.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
+				STPEntity reference = (STPEntity)lib.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
+				string text = rel.Params.Output[0].VolatileData.AllData(false).Single().ToString();
+				Assert.EndsWith(",#" + reference.Index + ",(#" + profile.Index + "));", text);
+			}
+			finally
+			{
+				GHConstants.ifcModel.adq = schema;
+				Instances.DocumentServer.RemoveDocument(doc);
+			}
+		}
 	}
 }
