@@ -7,8 +7,11 @@ namespace DALSALIO.IFC {
   /// ENTITY IfcMaterialDefinition: no attributes; holds the material associations (mAssociatedTo,
   /// the first also named Associates).
   /// </summary>
-  public abstract partial class IfcMaterialDefinition : STPEntity, IfcMaterialSelect, IfcInterface {
+  public abstract partial class IfcMaterialDefinition : STPEntity, IfcMaterialSelect, IfcResourceObjectSelect, IfcInterface {
     internal List<IfcRelAssociatesMaterial> associations = new List<IfcRelAssociatesMaterial>();
+    // A resource object, as IFC4's select has it: it takes external references and constraints.
+    public List<IfcExternalReferenceRelationship> HasExternalReferences { get; } = new List<IfcExternalReferenceRelationship>();
+    public List<IfcResourceConstraintRelationship> HasConstraintRelationships { get; } = new List<IfcResourceConstraintRelationship>();
     internal List<IfcRelAssociatesMaterial> mAssociatedTo {
       get {
         // As for the material usages, the association is made on first use, under either name.
