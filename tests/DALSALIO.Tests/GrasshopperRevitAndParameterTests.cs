@@ -190,10 +190,10 @@ namespace DALSALIO.Tests
 			Assert.Equal(0.014, prof.mFlangeThickness, 6);
 		}
 
-		// A profile is a resource object: an external reference relationship relates it, written
-		// as references to the library reference and the profile.
+		// Profiles and materials are resource objects: an external reference relationship relates
+		// them, written as references to the library reference and to each of them.
 		[Fact]
-		public void ExternalReferenceRelationship_RelatesProfile()
+		public void ExternalReferenceRelationship_RelatesProfileAndMaterial()
 		{
 			GH_Document doc = new GH_Document();
 			Instances.DocumentServer.AddDocument(doc);
@@ -202,20 +202,23 @@ namespace DALSALIO.Tests
 			try
 			{
 				GH_Component rect = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCRectProfile"), lib = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCLibraryReference"),
-					rel = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCExternalReferenceRelationship");
-				foreach (GH_Component c in new[] { rect, lib, rel })
+					rel = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCExternalReferenceRelationship"), mat = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCMaterial");
+				foreach (GH_Component c in new[] { rect, mat, lib, rel })
 					doc.AddObject(c, false);
 				GrasshopperHostLoad.SetPersistent(rect.Params.Input[0], new GH_String("R"));
 				GrasshopperHostLoad.SetPersistent(rect.Params.Input[3], new GH_Number(4.0));
 				GrasshopperHostLoad.SetPersistent(rect.Params.Input[4], new GH_Number(3.0));
+				GrasshopperHostLoad.SetPersistent(mat.Params.Input[0], new GH_String("Concrete"));
 				GrasshopperHostLoad.SetPersistent(lib.Params.Input[0], new GH_String("http://x"));
 				rel.Params.Input[2].AddSource(lib.Params.Output[0]);
 				rel.Params.Input[3].AddSource(rect.Params.Output[0]);
+				rel.Params.Input[3].AddSource(mat.Params.Output[0]);
 				doc.NewSolution(false);
 				STPEntity profile = (STPEntity)rect.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
+				STPEntity material = (STPEntity)mat.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
 				STPEntity reference = (STPEntity)lib.Params.Output[0].VolatileData.AllData(false).Single().ScriptVariable();
 				string text = rel.Params.Output[0].VolatileData.AllData(false).Single().ToString();
-				Assert.EndsWith(",#" + reference.Index + ",(#" + profile.Index + "));", text);
+				Assert.EndsWith(",#" + reference.Index + ",(#" + profile.Index + ",#" + material.Index + "));", text);
 			}
 			finally
 			{
