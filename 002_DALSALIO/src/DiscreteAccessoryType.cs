@@ -76,7 +76,7 @@ internal class IfcDiscreteAccessoryType : IfcElementComponentType
     {
         // Same rule as the element: "$" for NOTDEFINED, nothing for IFC2x3.
         return base.STPData() +
-            (Model.ExportFlag == Schema.IFC2x3 ? "" : (PredefinedTypeValue == IfcDiscreteAccessoryTypeEnum.NOTDEFINED ? "$" : ("." + PredefinedTypeValue.ToString() + ".")));
+            (Model.ExportFlag == Schema.IFC2x3 ? "" : (PredefinedTypeValue == IfcDiscreteAccessoryTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedTypeValue.ToString() + ".")));
     }
 
     internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
