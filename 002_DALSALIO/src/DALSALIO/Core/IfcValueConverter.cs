@@ -357,7 +357,7 @@ namespace DALSALIO.IFC
         internal string WriteIntIndex(int i) { return i.ToString(CultureInfo.InvariantCulture); }
         internal string ToStpInt(int i) { return i.ToString(CultureInfo.InvariantCulture); }
         internal string int2str(int i) { return i.ToString(CultureInfo.InvariantCulture); }
-        internal string IndexStringCommaless(int i) { return i.ToString(CultureInfo.InvariantCulture); }
+        internal string IndexStringCommaless(int i) { return FormatRefValue(i); }
         // fdbl
         internal string FormatDouble(double d) { return FormatReal(d); }
         internal string writeDouble(double d) { return FormatReal(d); }
