@@ -135,7 +135,7 @@ namespace DALSALIO.IFC
 			// Without both relations it is neither cut nor filled.
 			new IfcRelFillsElement(ifcOpeningStandardCase, this, genData);
 			new IfcRelVoidsElement(w, ifcOpeningStandardCase, genData);
-			IfcPolyline ifcPolyline = type.GetOrCreatePolyline(height, width);
+			IfcPolyline ifcPolyline = type.GetOrCreatePolyline(width, height);
 			new IfcProductDefinitionShape("", "", new IfcShapeRepresentation(ifcPolyline, genData), this, genData);
 			ifcLocalPlacement1.GetPlane();
 		}
