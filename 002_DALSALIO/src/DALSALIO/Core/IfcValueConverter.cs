@@ -356,7 +356,7 @@ namespace DALSALIO.IFC
         internal string STPInteger(int i) { return i.ToString(CultureInfo.InvariantCulture); }
         internal string WriteIntIndex(int i) { return i.ToString(CultureInfo.InvariantCulture); }
         internal string ToStpInt(int i) { return i.ToString(CultureInfo.InvariantCulture); }
-        internal string int2str(int i) { return i.ToString(CultureInfo.InvariantCulture); }
+        internal string int2str(int i) { return FormatRefValue(i); }
         internal string IndexStringCommaless(int i) { return FormatRefValue(i); }
         // fdbl
         internal string FormatDouble(double d) { return FormatReal(d); }
