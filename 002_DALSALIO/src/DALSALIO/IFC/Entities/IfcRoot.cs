@@ -12,14 +12,14 @@ namespace DALSALIO.IFC {
     internal string NameValue = "$";
     internal string DescriptionValue = "$";
 
-    // An empty id is replaced by a new one, as an entity made without one has.
+    // An empty id (or Guid.Empty) is replaced by a new one, as an entity made without one has.
     public string GlobalId {
       get { return GlobalIdValue; }
       set { GlobalIdValue = string.IsNullOrEmpty(value) ? GuidEncoder.Encode(System.Guid.NewGuid()) : value; }
     }
     public Guid Guid {
       get { return GuidEncoder.Decode(GlobalIdValue); }
-      set { GlobalIdValue = GuidEncoder.Encode(value); }
+      set { GlobalId = value == System.Guid.Empty ? "" : GuidEncoder.Encode(value); }
     }
     public override string Name {
       get { return NameValue == "$" ? "" : UtilityIFC.Options.DecodeString(NameValue); }
