@@ -184,13 +184,17 @@ namespace Rhino.Geometry
 			return Math.Abs((this * other) / l) <= Math.Sin(angleTolerance);
 		}
 
-		/// <summary>Sets this to a unit vector at right angles to v.</summary>
+		/// <summary>
+		/// Sets this to a unit vector at right angles to v, turned from v's largest axis to the next
+		/// one: world Z gives world X (a plane made from a Z normal lies as WorldXY), X gives Y, Y gives Z.
+		/// </summary>
 		public bool PerpendicularTo(Vector3d v)
 		{
-			Vector3d r;
-			if (Math.Abs(v.X) <= Math.Abs(v.Y) && Math.Abs(v.X) <= Math.Abs(v.Z)) r = new Vector3d(0, -v.Z, v.Y);
-			else if (Math.Abs(v.Y) <= Math.Abs(v.Z)) r = new Vector3d(-v.Z, 0, v.X);
-			else r = new Vector3d(-v.Y, v.X, 0);
+			double[] c = { v.X, v.Y, v.Z }, d = new double[3];
+			int i = Math.Abs(c[0]) >= Math.Abs(c[1]) ? (Math.Abs(c[0]) >= Math.Abs(c[2]) ? 0 : 2) : (Math.Abs(c[1]) >= Math.Abs(c[2]) ? 1 : 2);
+			d[(i + 1) % 3] = c[i];
+			d[i] = -c[(i + 1) % 3];
+			Vector3d r = new Vector3d(d[0], d[1], d[2]);
 			if (!r.Unitize()) return false;
 			this = r;
 			return true;
