@@ -7,6 +7,7 @@ using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
 using Xunit;
 
 namespace DALSALIO.Tests
@@ -49,6 +50,14 @@ namespace DALSALIO.Tests
 		{
 			GH_Document doc = new GH_Document();
 			Instances.DocumentServer.AddDocument(doc);
+			IGH_Goo[] items = Goo(doc, c, inputs);
+			Instances.DocumentServer.RemoveDocument(doc);
+			return items;
+		}
+
+		/// <summary>As above, in a document the caller keeps, so a chain of components shares its model.</summary>
+		static IGH_Goo[] Goo(GH_Document doc, GH_Component c, params object[] inputs)
+		{
 			doc.AddObject(c, false);
 			for (int i = 0; i < inputs.Length; i++)
 			{
@@ -64,9 +73,7 @@ namespace DALSALIO.Tests
 				else p.AddSource((IGH_Param)v);
 			}
 			doc.NewSolution(false);
-			IGH_Goo[] items = c.Params.Output[0].VolatileData.AllData(false).ToArray();
-			Instances.DocumentServer.RemoveDocument(doc);
-			return items;
+			return c.Params.Output[0].VolatileData.AllData(false).ToArray();
 		}
 
 		// Documents/classification/presentation: a document reference written as its STEP line.
@@ -163,6 +170,105 @@ namespace DALSALIO.Tests
 			ggCreateIFCPhysicalQuantity c = new ggCreateIFCPhysicalQuantity();
 			Assert.Empty(Goo(c, "X", null, "IfcQuantityFoo", 1.0));
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+		}
+
+		/// <summary>Runs body in one document, its model under IFC4 when asked.</summary>
+		static void InDocument(bool ifc4, Action<GH_Document> body)
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			if (ifc4) GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC4;
+			try { body(doc); }
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
+
+		static Param_Curve CurveParam(params Point3d[] points)
+		{
+			Param_Curve c = new Param_Curve();
+			c.PersistentData.Append(new GH_Curve(new PolylineCurve(points)));
+			return c;
+		}
+
+		// IFC types: under IFC4 the discrete accessory type's predefined type is a field of its own.
+		[Fact]
+		public void DiscreteAccessoryType_Ifc4PredefinedTypeIsItsOwnField()
+		{
+			InDocument(true, doc =>
+			{
+				var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
+				var map = new ggCreateIFCRepresentationMap(); Goo(doc, map, cyl.Params.Output[0]);
+				Assert.EndsWith(",$,$,.BRACKET.);", Goo(doc, new ggCreateIFCDiscreteAccessoryType(), 1, map.Params.Output[0], null, "DA").Single().ToString());
+			});
+		}
+
+		// Geometry and representation items: a B-spline surface lists its control points as references.
+		[Fact]
+		public void BSplineSurface_ControlPointsAreReferences()
+		{
+			string[] o = Solve(new ggCreateIFCBSplineSurface(), CurveParam(new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(4, 3, 0), new Point3d(0, 3, 0), new Point3d(0, 0, 0)));
+			Assert.Matches(@"\(1,1,\(\(#\d+,#\d+\),\(#\d+,#\d+\)\),", o.Single());
+		}
+
+		// IFC building elements: a door in a wall is outlined 0.9 wide and 2.1 high, the door type's polyline of those sizes.
+		[Fact]
+		public void DoorStandardCase_OutlineIsWidthByHeight()
+		{
+			InDocument(false, doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Brick", "", "");
+				var l = new ggCreateIFCMaterialLayer(); Goo(doc, l, m.Params.Output[0], 0.2);
+				var set = new ggCreateIFCMaterialLayerSet(); Goo(doc, set, l.Params.Output[0], "LS");
+				var wt = new ggCreateIFCWallType(); Goo(doc, wt, null, set.Params.Output[0], null, "WT");
+				var w = new ggCreateIFCWallStandardCase(); Goo(doc, w, st.Params.Output[0], null, wt.Params.Output[0], 0.2, null, CurveParam(new Point3d(0, 0, 0), new Point3d(5, 0, 0)), 3.0);
+				var lin = new ggCreateIFCDoorLiningProperties(); Goo(doc, lin, null, "Lin", null, 0.1, 0.05);
+				var pan = new ggCreateIFCDoorPanelProperties(); Goo(doc, pan, null, "Pan", null, 0.05);
+				var dt = new ggCreateIFCDoorType(); Goo(doc, dt, null, null, m.Params.Output[0], lin.Params.Output[0], pan.Params.Output[0], 0.9, 2.1, "DT", "et");
+				Goo(doc, new ggCreateIFCDoorStandardCase(), w.Params.Output[0], null, dt.Params.Output[0], new Rhino.Geometry.Plane(new Point3d(1, 0, 0), Vector3d.ZAxis));
+				var type = (DALSALIO.IFC.IfcDoorType)((GH_IFCDoorType)dt.Params.Output[0].VolatileData.AllData(false).Single()).Value;
+				DALSALIO.IFC.IfcDoor door = GHConstants.ifcModel.ahd.OfType<DALSALIO.IFC.IfcDoor>().Last();
+				Assert.Same(type.GetOrCreatePolyline(0.9, 2.1), door.GetRepresentationItems().Single());
+			});
+		}
+
+		// Documents/classification/presentation: a profile is related to a document reference, both by reference.
+		[Fact]
+		public void ExternalReferenceRelationship_RelatesAProfile()
+		{
+			InDocument(true, doc =>
+			{
+				var prof = new ggCreateIFCProfileDef(); Goo(doc, prof, CurveParam(new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 2, 0), new Point3d(0, 0, 0)), "P1");
+				var dr = new ggCreateIFCDocumentReference(); Goo(doc, dr, "http://x/doc", "D1", "Doc");
+				Assert.Matches(@"=IFCEXTERNALREFERENCERELATIONSHIP\('R',\$,#\d+,\(#\d+\)\);", Goo(doc, new ggCreateIFCExternalReferenceRelationship(), "R", null, dr.Params.Output[0], prof.Params.Output[0]).Single().ToString());
+			});
+		}
+
+		// MEP elements: a duct segment from element parameters with no id still gets an id of its own.
+		[Fact]
+		public void DuctSegmentSS_ParametersWithoutIdGetANewId()
+		{
+			InDocument(false, doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
+				var c = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, c, "CH", 0.2, 0.01);
+				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], c.Params.Output[0]);
+				var dt = new ggCreateIFCDuctSegmentType(); Goo(doc, dt, null, mp.Params.Output[0], null, "DST");
+				var ep = new ggCreateIFCElementParameters(); Goo(doc, ep, null, "Duct1");
+				string o = Goo(doc, new ggCreateIFCDuctSegmentSS(), st.Params.Output[0], ep.Params.Output[0], dt.Params.Output[0], CurveParam(new Point3d(0, 0, 0), new Point3d(5, 0, 0))).Single().ToString();
+				Assert.DoesNotContain("'" + new string('0', 22) + "'", o);
+				Assert.Contains(",$,'Duct1',", o);
+			});
+		}
+
+		// Geometry and representation items: orienting from a plane at 0 to one at (1,2,3) moves by (1,2,3).
+		[Fact]
+		public void CartesianTransformationOperator3DOrient_MovesBetweenPlanes()
+		{
+			var op = (DALSALIO.IFC.IfcCartesianTransformationOperator3D)((GH_IFCCartesianTransformationOperator3D)Goo(new ggCreateIFCCartesianTransformationOperator3DORIENT(), Rhino.Geometry.Plane.WorldXY, new Rhino.Geometry.Plane(new Point3d(1, 2, 3), Vector3d.ZAxis)).Single()).Value;
+			Assert.Equal(new Point3d(1, 2, 3), op.LocationPoint.Location);
 		}
 	}
 }
