@@ -72,7 +72,7 @@ internal class DiscreteAccessory : IfcElementComponent
         // NOTDEFINED is written as "$" rather than a dotted name, and nothing at all is written
         // for IFC2x3.
         return base.STPData() +
-            (Model.ExportFlag == Schema.IFC2x3 ? "" : (PredefinedTypeValue == IfcDiscreteAccessoryTypeEnum.NOTDEFINED ? "$" : ("." + PredefinedTypeValue.ToString() + ".")));
+            (Model.ExportFlag == Schema.IFC2x3 ? "" : (PredefinedTypeValue == IfcDiscreteAccessoryTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedTypeValue.ToString() + ".")));
     }
 
     internal static string DiscreteAccessoryKeyWord = ResourceStrings.LookupString(10509);
