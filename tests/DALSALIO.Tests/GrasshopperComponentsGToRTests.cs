@@ -133,6 +133,19 @@ namespace DALSALIO.Tests
 			Assert.Contains("'Out1'", o[0]);
 		}
 
+		// MEP elements: a mapped part of a light fixture type is a distribution element, wrapped as one.
+		[Fact]
+		public void MappedPart_OfLightFixtureType_IsDistributionElement()
+		{
+			var b = new ggCreateIFCBuildingSS();
+			var c = new ggCreateIFCRightCircularCylinder();
+			var m = new ggCreateIFCRepresentationMap();
+			var t = new ggCreateIFCLightFixtureType();
+			var p = new ggCreateIFCMappedPart();
+			Solve(new GH_Component[] { b, c, m, t, p }, b, 0, "B1", m, 0, Out(c), t, 1, Out(m), t, 4, "LF1", p, 0, Out(b), p, 1, Out(t), p, 2, new GH_Plane(Plane.WorldXY));
+			Assert.IsType<GH_IFCDistributionElement>(Out(p).VolatileData.AllData(false).Single());
+		}
+
 		// Materials: a layer with no material keeps its thickness and is not ventilated.
 		[Fact]
 		public void MaterialLayer_WritesThickness()

@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
             // The building-element branch is tested first, so its subtypes never reach this check.
             if (a is IfcDistributionElement)
             {
-                return GH_IFCDistributionElement._create((IfcDistributionElement)a);
+                return GH_IFCDistributionElement.Get((IfcDistributionElement)a);
             }
             return new GH_IFCElement(a);
         }
