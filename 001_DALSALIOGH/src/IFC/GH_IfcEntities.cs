@@ -188,7 +188,7 @@ namespace DALSALIO.GH.IFC
     }
 
     // The interfaces the goos implement, each with the members the goos give.
-    public interface IGH_IFCEntity { }
+    public interface IGH_IFCEntity { STPEntity StpEntity { get; } }
     public interface IGH_IFCValue { IfcValue IfcValue { get; } }
     public interface IGH_IFC_IfcResourceObjectSelectWrapper { IfcResourceObjectSelect __IfcResourceObjectSelect { get; } }
     public interface IGH_IFC_IfcLayeredItemWrapper { IfcLayeredItem __IfcLayeredItem { get; } }

@@ -90,7 +90,7 @@ namespace DALSALIO.GH.IFC
     {
       base.SolveInstance(DA);
 
-      var entityList = new List<GH_IFCEntity>();
+      var entityList = new List<IGH_IFCEntity>();
       if (!DA.GetDataList(0, entityList))
         return;
 
