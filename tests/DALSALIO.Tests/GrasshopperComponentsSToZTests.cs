@@ -298,5 +298,27 @@ namespace DALSALIO.Tests
 			}
 			finally { Instances.DocumentServer.RemoveDocument(doc); }
 		}
+
+		// Deconstruct/query: Find IFC Entity looks through any IFC entities, a wall and a property
+		// set alike, by name.
+		[Fact]
+		public void FindEntity_AmongWallAndPropertySet()
+		{
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			try
+			{
+				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), c = new ggCreateIFCRightCircularCylinder(), w = new ggCreateIFCWallSS(), ps = new ggCreateIFCWallCommonPset();
+				Solve(doc, b, "B1");
+				Solve(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				Solve(doc, c, null, 3.0);
+				string wall = Solve(doc, w, c.Params.Output[0], "W1", st.Params.Output[0]).Single();
+				Solve(doc, ps, "W-01");
+				GH_Component f = new ggFindIFCEntity();
+				f.Params.Input[0].AddSource(ps.Params.Output[0]);
+				Assert.Equal(new[] { wall }, Solve(doc, f, w.Params.Output[0], "w1"));
+			}
+			finally { Instances.DocumentServer.RemoveDocument(doc); }
+		}
 	}
 }
