@@ -203,9 +203,9 @@ namespace GrasshopperHost
 
 		/// <summary>
 		/// A typed value: "text", true/false, a number, a point x,y,z, a line x,y,z>x,y,z, a polyline
-		/// of three or more points x,y,z>x,y,z>x,y,z… (closed when the last point is the first) or a
-		/// box box:x,y,z>x,y,z (two opposite corners, its sides along the world axes); rhino: in front
-		/// draws the geometry in the Rhino document and gives the object's id.
+		/// of three or more points x,y,z>x,y,z>x,y,z… (closed when the last point is the first), with
+		/// x,y,z~x,y,z~x,y,z for an arc through the middle point, or a box box:x,y,z>x,y,z (two
+		/// opposite corners, its sides along the world axes); rhino: in front draws the geometry in the Rhino document and gives the object's id.
 		/// </summary>
 		private static object Value(string value)
 		{
@@ -218,6 +218,8 @@ namespace GrasshopperHost
 					throw new FormatException("cannot read box " + value);
 				return new Box(new BoundingBox(corners[0], corners[1]));
 			}
+			if (value.Contains("~"))
+				return LinesAndArcs(value);
 			List<Point3d> points = Points(value);
 			if (points != null && points.Count >= 3)
 				return new PolylineCurve(points);
@@ -254,6 +256,31 @@ namespace GrasshopperHost
 			if (geometry is Box)
 				return objects.AddBrep(((Box)geometry).ToBrep());
 			throw new FormatException("cannot draw " + value);
+		}
+
+		/// <summary>
+		/// A curve of lines and arcs: a>b joins a to b with a line, a~m~b with an arc from a through m
+		/// to b (closed when the last point is the first).
+		/// </summary>
+		private static Curve LinesAndArcs(string value)
+		{
+			MatchCollection parts = Regex.Matches(value, @"([>~]?)([^>~]+)");
+			PolyCurve curve = new PolyCurve();
+			Point3d start = Points(parts[0].Groups[2].Value)[0];
+			for (int i = 1; i < parts.Count; i++)
+			{
+				Point3d next = Points(parts[i].Groups[2].Value)[0];
+				if (parts[i].Groups[1].Value == ">")
+					curve.Append(new Line(start, next));
+				else
+				{
+					Point3d end = Points(parts[++i].Groups[2].Value)[0];
+					curve.Append(new Arc(start, next, end));
+					next = end;
+				}
+				start = next;
+			}
+			return curve;
 		}
 
 		/// <summary>Points written x,y,z>x,y,z…, or null.</summary>

@@ -145,6 +145,22 @@ namespace DALSALIO.Tests
 			Assert.Equal(new[] { 300.0, 500.0 }, new[] { r.mXDim, r.mYDim });
 		}
 
+		// Profiles: a closed curve of lines and an arc gives a profile over a composite curve in a new document's model.
+		[Fact]
+		public void ClosedCurveWithArc_IsProfileOverCompositeCurve()
+		{
+			PolyCurve c = new PolyCurve();
+			c.Append(new Line(new Point3d(0, 0, 0), new Point3d(0.4, 0, 0)));
+			c.Append(new Arc(new Point3d(0.4, 0, 0), new Point3d(0.5, 0.1, 0), new Point3d(0.4, 0.2, 0)));
+			c.Append(new Line(new Point3d(0.4, 0.2, 0), new Point3d(0, 0, 0)));
+			GH_Document doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			Param_Curve s = new Param_Curve(); s.PersistentData.Append(new GH_Curve(c)); doc.AddObject(s, false);
+			var p = (DALSALIO.IFC.IfcArbitraryClosedProfileDef)((GH_IFCProfileDef)Goo(doc, new ggCreateIFCProfileDef(), s, "Rounded").Single()).Value;
+			Instances.DocumentServer.RemoveDocument(doc);
+			Assert.IsType<DALSALIO.IFC.IfcCompositeCurve>(p.BoundedCurve);
+		}
+
 		// Process/schedule/cost: schedule type, status and submitted-on come from their own inputs.
 		[Fact]
 		public void CostSchedule_ReadsTypeStatusAndSubmittedOn()

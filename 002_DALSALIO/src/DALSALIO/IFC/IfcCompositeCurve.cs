@@ -123,9 +123,10 @@ namespace DALSALIO.IFC
                                         List<int> genData)
             : base(bc.ModelData, genData)
         {
-            // Only these three model views accept composite curve segments; in any other view
-            // construction throws before any field is set.
+            // Both unassigned views and these two model views accept composite curve segments; in
+            // any other view construction throws before any field is set.
             if (ModelData.CurrentModelView != ModelView.Ifc4NotAssigned &&
+                ModelData.CurrentModelView != ModelView.If2x3NotAssigned &&
                 ModelData.CurrentModelView != ModelView.Ifc4DesignTransfer &&
                 ModelData.CurrentModelView != ModelView.Ifc2x3Coordination)
             {
