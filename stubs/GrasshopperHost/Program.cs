@@ -218,13 +218,13 @@ namespace GrasshopperHost
 					throw new FormatException("cannot read box " + value);
 				return new Box(new BoundingBox(corners[0], corners[1]));
 			}
-			if (value.Contains("~"))
-				return LinesAndArcs(value);
 			List<Point3d> points = Points(value);
 			if (points != null && points.Count >= 3)
 				return new PolylineCurve(points);
 			if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
 				return Regex.Unescape(value.Substring(1, value.Length - 2));
+			if (value.Contains("~"))
+				return LinesAndArcs(value);
 			if (value == "true" || value == "false")
 				return value == "true";
 			double number;
