@@ -146,7 +146,7 @@ internal partial class IfcTask
     internal IfcTask(STPModelData m, string name, IfcTaskType type, string workMethod, bool isMilestone, int priority, STPEntity time, STPEntity calendar, List<int> genData)
         : base(m, name, type, genData)
     {
-        string method = string.IsNullOrEmpty(workMethod) ? "$" : "'" + UtilityIFC.Options.Encode(workMethod) + "'";
+        string method = IfcSchedulingTime.Text(workMethod);
         if (m.ExportFlag == Schema.IFC2x3)
         {
             TaskFields.Add("'" + UtilityIFC.Options.Encode(name) + "'");
