@@ -84,10 +84,6 @@ namespace DALSALIO.IFC
             AddType(type.ToString());
             if (parent != null) new IfcRelAggregates(parent, this, genData);
         }
-        internal IfcWorkSchedule(STPModelData m, List<IfcPerson> creators, string creationDate, IfcDuration totalFloat, IfcDuration duration, DateTime finish, DateTime start, IfcWorkScheduleTypeEnum type, IfcWorkSchedule parent, List<int> genData)
-            : this(m, creators, creationDate, totalFloat, duration, finish, start, type, (IfcWorkControl)parent, genData) { }
-        internal IfcWorkSchedule(STPModelData m, List<IfcPerson> creators, string creationDate, IfcDuration totalFloat, IfcDuration duration, DateTime finish, DateTime start, IfcWorkScheduleTypeEnum type, IfcWorkPlan parent, List<int> genData)
-            : this(m, creators, creationDate, totalFloat, duration, finish, start, type, (IfcWorkControl)parent, genData) { }
     }
 
     /// <summary>
