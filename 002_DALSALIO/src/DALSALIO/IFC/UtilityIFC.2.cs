@@ -37,12 +37,12 @@ namespace DALSALIO.IFC
             if (dir.Direction3d.IsValid)  Direction3d = dir.Direction3d;
             else                          Direction2d = dir.Direction2d;
         }
+        internal static IfcDirection createFromVector(STPModelData m, Vector3d v, List<int> local) { return new IfcDirection(m, v, local); }
         /// <summary>
         /// Returns the model's shared global-axis direction when v points the same way as X, Y or
         /// Z, so those unit vectors are written once and reused. A vector pointing the opposite
         /// way, such as (-1,0,0), gets a new instance.
         /// </summary>
-        internal static IfcDirection createFromVector(STPModelData m, Vector3d v, List<int> local) { return new IfcDirection(m, v, local); }
         internal static IfcDirection FindOrCreate(STPModelData m, Vector3d v, List<int> local)
         {
             const double tol = 0.0001;
