@@ -17,11 +17,9 @@ namespace DALSALIO.Tests
 {
 	public class CoreRestTests
 	{
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static CoreRestTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CoreRestTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		/// <summary>

@@ -25,8 +25,7 @@ namespace DALSALIO.Tests
 	{
 		static GrasshopperBakeTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperBakeTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		/// <summary>Solves site, project, building and a wall; returns the wall's entity.</summary>

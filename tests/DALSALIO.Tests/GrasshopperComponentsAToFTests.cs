@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -18,24 +17,12 @@ namespace DALSALIO.Tests
 	/// </summary>
 	public class GrasshopperComponentsAToFTests
 	{
-		static bool s_loaded;
-
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static GrasshopperComponentsAToFTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsAToFTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		public GrasshopperComponentsAToFTests()
-		{
-			if (s_loaded) return;
-			Load();
-			s_loaded = true;
-		}
-
-		/// <summary>Runs the plug-in's priority loaders, as the host does before any component.</summary>
-		static void Load()
 		{
 			GrasshopperHostLoad.PriorityLoadOnce();
 		}

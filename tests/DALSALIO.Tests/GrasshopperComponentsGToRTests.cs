@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -19,20 +18,14 @@ namespace DALSALIO.Tests
 	/// </summary>
 	public class GrasshopperComponentsGToRTests
 	{
-		static bool s_loaded;
-
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static GrasshopperComponentsGToRTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsGToRTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		public GrasshopperComponentsGToRTests()
 		{
-			if (s_loaded) return;
 			GrasshopperHostLoad.PriorityLoadOnce();
-			s_loaded = true;
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -21,20 +20,14 @@ namespace DALSALIO.Tests
 	/// </summary>
 	public class GrasshopperComponentsSToZTests
 	{
-		static bool s_loaded;
-
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static GrasshopperComponentsSToZTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperComponentsSToZTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		public GrasshopperComponentsSToZTests()
 		{
-			if (s_loaded) return;
 			GrasshopperHostLoad.PriorityLoadOnce();
-			s_loaded = true;
 		}
 
 		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves in doc, and returns output 0's items as text.</summary>

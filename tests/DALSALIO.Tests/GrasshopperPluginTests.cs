@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -18,11 +17,9 @@ namespace DALSALIO.Tests
 	/// </summary>
 	public class GrasshopperPluginTests
 	{
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static GrasshopperPluginTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperPluginTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		private static GH_Document LoadAndAddDocument()

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DALSALIO.GH;
@@ -25,20 +24,14 @@ namespace DALSALIO.Tests
 	/// </summary>
 	public class GrasshopperRevitAndParameterTests
 	{
-		static bool s_loaded;
-
-		/// <summary>The plug-in's file ends in .gha, so it is found by name as the host finds it.</summary>
 		static GrasshopperRevitAndParameterTests()
 		{
-			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperRevitAndParameterTests).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
-			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? System.Reflection.Assembly.LoadFrom(gha) : null;
+			GrasshopperHostLoad.FindGhaByName();
 		}
 
 		public GrasshopperRevitAndParameterTests()
 		{
-			if (s_loaded) return;
 			GrasshopperHostLoad.PriorityLoadOnce();
-			s_loaded = true;
 		}
 
 		/// <summary>An instance of the plug-in's class of that full name.</summary>
