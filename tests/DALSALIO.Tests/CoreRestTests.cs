@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -7,9 +6,7 @@ using DALSALIO.GH;
 using DALSALIO.GH.IFC;
 using DALSALIO.SectionCatalogue;
 using DALSALIO.Structure.Props;
-using Grasshopper;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 
@@ -30,21 +27,7 @@ namespace DALSALIO.Tests
 		static string Solve(GH_Component[] cs, params object[] inputs)
 		{
 			GrasshopperHostLoad.PriorityLoadOnce();
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			foreach (GH_Component c in cs) doc.AddObject(c, false);
-			for (int k = 0; k < inputs.Length; k += 3)
-			{
-				IGH_Param p = ((GH_Component)inputs[k]).Params.Input[(int)inputs[k + 1]];
-				object v = inputs[k + 2];
-				if (v is GH_Component) { p.AddSource(((GH_Component)v).Params.Output[0]); continue; }
-				IGH_Goo g = v is string ? new GH_String((string)v) : v is double ? new GH_Number((double)v) : v is bool ? new GH_Boolean((bool)v) : (IGH_Goo)new GH_Curve((Curve)v);
-				GrasshopperHostLoad.SetPersistent(p, g);
-			}
-			doc.NewSolution(false);
-			string text = GHConstants.ifcModel.ToString();
-			Instances.DocumentServer.RemoveDocument(doc);
-			return text;
+			return GrasshopperSolve.SolveAll(cs, inputs, () => GHConstants.ifcModel.ToString());
 		}
 
 		static string[] Out(GH_Component c, int index = 0) { return c.Params.Output[index].VolatileData.AllData(false).Select(g => g.ToString()).ToArray(); }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -8,6 +7,7 @@ using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
+using static DALSALIO.Tests.GrasshopperSolve;
 
 namespace DALSALIO.Tests
 {
@@ -25,42 +25,6 @@ namespace DALSALIO.Tests
 		public GrasshopperComponentsAToFTests()
 		{
 			GrasshopperHostLoad.PriorityLoadOnce();
-		}
-
-		/// <summary>Gives input i the value inputs[i] (null leaves it empty; text or a number for any other input comes from a wired parameter), solves, and returns output 0's items.</summary>
-		static string[] Solve(GH_Component c, params object[] inputs)
-		{
-			return Goo(c, inputs).Select(g => g == null ? "null" : g.ToString()).ToArray();
-		}
-
-		static IGH_Goo[] Goo(GH_Component c, params object[] inputs)
-		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			IGH_Goo[] items = Goo(doc, c, inputs);
-			Instances.DocumentServer.RemoveDocument(doc);
-			return items;
-		}
-
-		/// <summary>As above, in a document the caller keeps, so a chain of components shares its model.</summary>
-		static IGH_Goo[] Goo(GH_Document doc, GH_Component c, params object[] inputs)
-		{
-			doc.AddObject(c, false);
-			for (int i = 0; i < inputs.Length; i++)
-			{
-				object v = inputs[i];
-				IGH_Param p = c.Params.Input[i];
-				if (v == null) continue;
-				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
-				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
-				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
-				else if (p is Param_Plane) { ((Param_Plane)p).PersistentData.Clear(); ((Param_Plane)p).PersistentData.Append(new GH_Plane((Rhino.Geometry.Plane)v)); }
-				else if (v is string) { Param_String s = new Param_String(); s.PersistentData.Append(new GH_String((string)v)); doc.AddObject(s, false); p.AddSource(s); }
-				else if (v is double) { Param_Number s = new Param_Number(); s.PersistentData.Append(new GH_Number((double)v)); doc.AddObject(s, false); p.AddSource(s); }
-				else p.AddSource((IGH_Param)v);
-			}
-			doc.NewSolution(false);
-			return c.Params.Output[0].VolatileData.AllData(false).ToArray();
 		}
 
 		// Documents/classification/presentation: a document reference written as its STEP line.
@@ -175,16 +139,6 @@ namespace DALSALIO.Tests
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 
-		/// <summary>Runs body in one document, its model under IFC4 when asked.</summary>
-		static void InDocument(bool ifc4, Action<GH_Document> body)
-		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			if (ifc4) GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC4;
-			try { body(doc); }
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
-		}
-
 		static Param_Curve CurveParam(params Point3d[] points)
 		{
 			Param_Curve c = new Param_Curve();
@@ -196,8 +150,9 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void DiscreteAccessoryType_Ifc4PredefinedTypeIsItsOwnField()
 		{
-			InDocument(true, doc =>
+			InDocument(doc =>
 			{
+				GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC4;
 				var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
 				var map = new ggCreateIFCRepresentationMap(); Goo(doc, map, cyl.Params.Output[0]);
 				Assert.EndsWith(",$,$,.BRACKET.);", Goo(doc, new ggCreateIFCDiscreteAccessoryType(), 1, map.Params.Output[0], null, "DA").Single().ToString());
@@ -216,7 +171,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void DoorStandardCase_OutlineIsWidthByHeight()
 		{
-			InDocument(false, doc =>
+			InDocument(doc =>
 			{
 				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
 				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
@@ -239,7 +194,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void DuctSegmentSS_ParametersWithoutIdGetANewId()
 		{
-			InDocument(false, doc =>
+			InDocument(doc =>
 			{
 				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
 				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);

@@ -1,10 +1,7 @@
-using System;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
-using Grasshopper;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
@@ -30,27 +27,12 @@ namespace DALSALIO.Tests
 
 		/// <summary>
 		/// Puts the components in one document, gives each input (component, index, value) its
-		/// value (a parameter is wired as a source), solves, and returns the last component's output 0.
+		/// value as GrasshopperSolve.Give does, solves, and returns the last component's output 0.
 		/// </summary>
 		static string[] Solve(GH_Component[] cs, params object[] inputs)
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			foreach (GH_Component c in cs) doc.AddObject(c, false);
-			for (int k = 0; k < inputs.Length; k += 3)
-			{
-				IGH_Param p = ((GH_Component)inputs[k]).Params.Input[(int)inputs[k + 1]];
-				object v = inputs[k + 2];
-				if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
-				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
-				else if (p is Param_Curve) { ((Param_Curve)p).PersistentData.Clear(); ((Param_Curve)p).PersistentData.Append(new GH_Curve((Curve)v)); }
-				else if (v is IGH_Goo) GrasshopperHostLoad.SetPersistent(p, (IGH_Goo)v);
-				else p.AddSource((IGH_Param)v);
-			}
-			doc.NewSolution(false);
-			string[] items = cs[cs.Length - 1].Params.Output[0].VolatileData.AllData(false).Select(g => g == null ? "null" : g.ToString()).ToArray();
-			Instances.DocumentServer.RemoveDocument(doc);
-			return items;
+			IGH_Param last = cs[cs.Length - 1].Params.Output[0];
+			return GrasshopperSolve.SolveAll(cs, inputs, () => GrasshopperSolve.Text(last.VolatileData.AllData(false)));
 		}
 
 		static IGH_Param Out(GH_Component c) { return c.Params.Output[0]; }

@@ -10,6 +10,7 @@ using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
+using static DALSALIO.Tests.GrasshopperSolve;
 
 namespace DALSALIO.Tests
 {
@@ -30,42 +31,12 @@ namespace DALSALIO.Tests
 			GrasshopperHostLoad.PriorityLoadOnce();
 		}
 
-		/// <summary>Gives input i the value inputs[i] (null leaves it empty), solves in doc, and returns output 0's items as text.</summary>
-		static string[] Solve(GH_Document doc, GH_Component c, params object[] inputs)
-		{
-			if (c.OnPingDocument() == null) doc.AddObject(c, false);
-			else c.ExpireSolution(false);
-			for (int i = 0; i < inputs.Length; i++)
-			{
-				object v = inputs[i];
-				IGH_Param p = c.Params.Input[i];
-				if (v == null) continue;
-				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
-				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
-				else if (p is Param_Guid) { ((Param_Guid)p).PersistentData.Clear(); ((Param_Guid)p).PersistentData.Append(new GH_Guid((Guid)v)); }
-				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
-				else p.AddSource((IGH_Param)v);
-			}
-			doc.NewSolution(false);
-			return c.Params.Output[0].VolatileData.AllData(false).Select(g => g == null ? "null" : g.ToString()).ToArray();
-		}
-
-		static string[] Solve(GH_Component c, params object[] inputs)
-		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try { return Solve(doc, c, inputs); }
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
-		}
-
 		// GUID utilities: new ids are 22-character IFC GUIDs; asking for fewer gives back the first
 		// ones, and asking again for more keeps them.
 		[Fact]
 		public void IfcGuid_KeepsIdsWhenQuantityDropsAndRises()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				ggGHIFCGuid c = new ggGHIFCGuid();
 				string[] three = Solve(doc, c, 3);
@@ -77,8 +48,7 @@ namespace DALSALIO.Tests
 				string[] four = Solve(doc, c, 4);
 				Assert.Equal(three, four.Take(3));
 				Assert.Equal(4, four.Distinct().Count());
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// GUID utilities: a Guid is turned into its IFC text form, and decodes back to itself.
@@ -116,9 +86,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void SlabType_FromLayerSet_WritesElementTypeAndDefaultEnum()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component mat = new ggCreateIFCMaterial(), layer = new ggCreateIFCMaterialLayer(), set = new ggCreateIFCMaterialLayerSet();
 				Solve(doc, mat, "Concrete", "", "");
@@ -129,8 +97,7 @@ namespace DALSALIO.Tests
 				Assert.Matches(@"IFCSLABTYPE\('.{22}',\$,'Floor 200',.*,'MyFloor',\.FLOOR\.\);", o[0]);
 				// Neither a material layer set nor a layer: an error and no type.
 				Assert.Empty(Solve(doc, new ggCreateIFCSlabType(), null, mat.Params.Output[0], "", "Bad"));
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// Property sets: the wall's common set takes only the properties given, under its own name;
@@ -148,9 +115,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void SpaceSS2_InStoreyOnly()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey();
 				Solve(doc, b, "B1");
@@ -159,8 +124,7 @@ namespace DALSALIO.Tests
 				Assert.Single(o);
 				Assert.Matches(@"IFCSPACE\('.{22}',\$,'Room1',.*\.NOTDEFINED\.,0\.\);", o[0]);
 				Assert.Empty(Solve(doc, new ggCreateIFCSpaceSS2(), null, "Room2", null, null, null, null, null, b.Params.Output[0]));
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// Structural analysis: a load case is made in the building's analysis model. The two
@@ -171,9 +135,7 @@ namespace DALSALIO.Tests
 			Type tm = typeof(ggGHComp).Assembly.GetType("DALSALIO.GH.IFC.ggExtractIFCStructuralAnalysisModel");
 			Type tc = typeof(ggGHComp).Assembly.GetType("DALSALIO.GH.IFC.ggCreateIFCStructuralLoadCase");
 			if (tm == null || tc == null) return;
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component b = new ggCreateIFCBuildingSS(), m = (GH_Component)Activator.CreateInstance(tm);
 				Solve(doc, b, "B1");
@@ -182,8 +144,7 @@ namespace DALSALIO.Tests
 				Assert.Single(o);
 				// With no Params the description and object type stay unset.
 				Assert.Matches(@"'LC1',\$,\$,\.LOAD_CASE\.", o[0]);
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// IFC building elements: a standard-case roof from a rectangle and a roof type with a 0.2
@@ -230,16 +191,13 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void MaterialCommonPset_IsExtendedMaterialPropertiesUnderIfc2x3()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component mat = new ggCreateIFCMaterial();
 				string m = Solve(doc, mat, "Steel", "", "").Single();
 				string o = Solve(doc, new ggCreateIFCMaterialCommonPset(), mat.Params.Output[0], 45.0, 7850.0, 235.0).Single();
 				Assert.Matches("=IFCEXTENDEDMATERIALPROPERTIES\\(" + m.Substring(0, m.IndexOf('=')) + @",\(#\d+,#\d+,#\d+\),\$,''\);", o);
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// Structural analysis: a slab's surface member has its nodes and face plane at the slab's
@@ -247,9 +205,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void DefineSurfaceMemb_NodesAndPlaneAtSlabBase()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), ex = new ggCreateIFCExtrudedArea(), sl = new ggCreateIFCSlab();
 				Solve(doc, b, "B1");
@@ -265,8 +221,7 @@ namespace DALSALIO.Tests
 				List<IfcCartesianPoint> points = GHConstants.ifcModel.ahd.OfType<IfcCartesianPoint>().Where(p => p.Index > id).ToList();
 				Assert.NotEmpty(points);
 				Assert.All(points, p => Assert.Equal(3.0, p.Location.Z, 6));
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// Relations/modify: a roof morphed to a wall takes the roof's id, name, placement and shape,
@@ -274,9 +229,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void MorphToWall_ReplacesElementAtItsId()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), c = new ggCreateIFCRightCircularCylinder(), r = new ggCreateIFCRoofSS();
 				Solve(doc, b, "B1");
@@ -288,8 +241,7 @@ namespace DALSALIO.Tests
 				Assert.StartsWith(id + "=IFCWALL(", wall);
 				Assert.Matches(@"\('.{22}',#\d+,'R1',", wall);
 				Assert.EndsWith(roof.Substring(roof.IndexOf(",$,$,#")).Replace(",.NOTDEFINED.);", ");"), wall);
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 
 		// Deconstruct/query: Find IFC Entity looks through any IFC entities, a wall and a property
@@ -297,9 +249,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void FindEntity_AmongWallAndPropertySet()
 		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			try
+			InDocument(doc =>
 			{
 				GH_Component b = new ggCreateIFCBuildingSS(), st = new ggCreateIFCBuildingStorey(), c = new ggCreateIFCRightCircularCylinder(), w = new ggCreateIFCWallSS(), ps = new ggCreateIFCWallCommonPset();
 				Solve(doc, b, "B1");
@@ -310,8 +260,7 @@ namespace DALSALIO.Tests
 				GH_Component f = new ggFindIFCEntity();
 				f.Params.Input[0].AddSource(ps.Params.Output[0]);
 				Assert.Equal(new[] { wall }, Solve(doc, f, w.Params.Output[0], "w1"));
-			}
-			finally { Instances.DocumentServer.RemoveDocument(doc); }
+			});
 		}
 	}
 }

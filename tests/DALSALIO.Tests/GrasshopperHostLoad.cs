@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using DALSALIO.GH;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using Xunit;
 
 namespace DALSALIO.Tests
@@ -34,14 +33,6 @@ namespace DALSALIO.Tests
 			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
 				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
 			s_loaded = true;
-		}
-
-		/// <summary>Gives a parameter of any goo type the one value g, as its persistent data.</summary>
-		internal static void SetPersistent(IGH_Param p, IGH_Goo g)
-		{
-			object d = p.GetType().GetProperty("PersistentData").GetValue(p, null);
-			d.GetType().GetMethod("Clear").Invoke(d, null);
-			d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { g });
 		}
 	}
 }

@@ -9,10 +9,10 @@ using DALSALIO.Structure.Props;
 using Grasshopper;
 using Grasshopper.GUI;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
+using static DALSALIO.Tests.GrasshopperSolve;
 
 namespace DALSALIO.Tests
 {
@@ -40,29 +40,6 @@ namespace DALSALIO.Tests
 			Type t = typeof(ggGHComp).Assembly.GetType(name);
 			Assert.True(t != null, name + " is not in the build");
 			return (T)Activator.CreateInstance(t);
-		}
-
-		/// <summary>Gives input i the value inputs[i] (null leaves it empty; a component is wired from its output 0), solves, and returns output 0's items.</summary>
-		static IGH_Goo[] Goo(GH_Component c, params object[] inputs)
-		{
-			GH_Document doc = new GH_Document();
-			Instances.DocumentServer.AddDocument(doc);
-			doc.AddObject(c, false);
-			for (int i = 0; i < inputs.Length; i++)
-			{
-				object v = inputs[i];
-				IGH_Param p = c.Params.Input[i];
-				if (v == null) continue;
-				if (v is GH_Component) { doc.AddObject((GH_Component)v, false); p.AddSource(((GH_Component)v).Params.Output[0]); }
-				if (p is Param_Integer) { ((Param_Integer)p).PersistentData.Clear(); ((Param_Integer)p).PersistentData.Append(new GH_Integer((int)v)); }
-				else if (p is Param_String) { ((Param_String)p).PersistentData.Clear(); ((Param_String)p).PersistentData.Append(new GH_String((string)v)); }
-				else if (p is Param_Number) { ((Param_Number)p).PersistentData.Clear(); ((Param_Number)p).PersistentData.Append(new GH_Number((double)v)); }
-				else if (p is Param_Curve) { ((Param_Curve)p).PersistentData.Clear(); ((Param_Curve)p).PersistentData.Append(new GH_Curve(new LineCurve((Line)v))); }
-			}
-			doc.NewSolution(false);
-			IGH_Goo[] items = c.Params.Output[0].VolatileData.AllData(false).ToArray();
-			Instances.DocumentServer.RemoveDocument(doc);
-			return items;
 		}
 
 		// Revit-target components: a material takes name, category and the picked class's name.
@@ -198,11 +175,11 @@ namespace DALSALIO.Tests
 					rel = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCExternalReferenceRelationship"), mat = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCMaterial");
 				foreach (GH_Component c in new[] { rect, mat, lib, rel })
 					doc.AddObject(c, false);
-				GrasshopperHostLoad.SetPersistent(rect.Params.Input[0], new GH_String("R"));
-				GrasshopperHostLoad.SetPersistent(rect.Params.Input[3], new GH_Number(4.0));
-				GrasshopperHostLoad.SetPersistent(rect.Params.Input[4], new GH_Number(3.0));
-				GrasshopperHostLoad.SetPersistent(mat.Params.Input[0], new GH_String("Concrete"));
-				GrasshopperHostLoad.SetPersistent(lib.Params.Input[0], new GH_String("http://x"));
+				SetPersistent(rect.Params.Input[0], new GH_String("R"));
+				SetPersistent(rect.Params.Input[3], new GH_Number(4.0));
+				SetPersistent(rect.Params.Input[4], new GH_Number(3.0));
+				SetPersistent(mat.Params.Input[0], new GH_String("Concrete"));
+				SetPersistent(lib.Params.Input[0], new GH_String("http://x"));
 				rel.Params.Input[2].AddSource(lib.Params.Output[0]);
 				rel.Params.Input[3].AddSource(rect.Params.Output[0]);
 				rel.Params.Input[3].AddSource(mat.Params.Output[0]);
