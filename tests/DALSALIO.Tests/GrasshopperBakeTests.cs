@@ -31,19 +31,7 @@ namespace DALSALIO.Tests
 		/// <summary>Solves site, project, building and a wall; returns the wall's entity.</summary>
 		private static IfcWall SolveWall(GH_Document doc)
 		{
-			var site = new ggCreateIFCSite();
-			var project = new ggCreateIFCProject();
-			var building = new ggCreateIFCBuilding();
-			var body = new ggCreateIFCRightCircularCylinder();
-			var wall = new ggCreateIFCWall();
-			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
-				doc.AddObject(c, false);
-			Give(project, 2, "P");
-			Give(building, 2, "B");
-			project.Params.Input[0].AddSource(site.Params.Output[0]);
-			building.Params.Input[0].AddSource(site.Params.Output[0]);
-			wall.Params.Input[0].AddSource(building.Params.Output[0]);
-			wall.Params.Input[2].AddSource(body.Params.Output[0]);
+			GrasshopperSolve.WallInBuilding(doc, out _);
 			doc.NewSolution(true);
 			return GHConstants.ifcModel.ahd.OfType<IfcWall>().Single();
 		}
@@ -56,13 +44,6 @@ namespace DALSALIO.Tests
 			// The document on the canvas, as the host has it: the bake looks there for the components.
 			Instances.ActiveCanvas.Document = doc;
 			return doc;
-		}
-
-		private static void Give(GH_Component c, int index, string text)
-		{
-			Param_String p = (Param_String)c.Params.Input[index];
-			p.PersistentData.Clear();
-			p.PersistentData.Append(new GH_String(text));
 		}
 
 		private static object Field(object obj, string name)

@@ -1,13 +1,11 @@
-using System;
 using System.Linq;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
 using DALSALIO.IFC;
 using Grasshopper;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Parameters;
-using Grasshopper.Kernel.Types;
 using Xunit;
+using static DALSALIO.Tests.GrasshopperSolve;
 
 namespace DALSALIO.Tests
 {
@@ -28,13 +26,6 @@ namespace DALSALIO.Tests
 			var doc = new GH_Document();
 			Instances.DocumentServer.AddDocument(doc);
 			return doc;
-		}
-
-		private static void Give(GH_Component c, int index, string text)
-		{
-			Param_String p = (Param_String)c.Params.Input[index];
-			p.PersistentData.Clear();
-			p.PersistentData.Append(new GH_String(text));
 		}
 
 		[Fact]
@@ -97,19 +88,8 @@ namespace DALSALIO.Tests
 		{
 			GH_Document doc = LoadAndAddDocument();
 			STPModelData model = GHConstants.ifcModel;
-			var site = new ggCreateIFCSite();
-			var project = new ggCreateIFCProject();
-			var building = new ggCreateIFCBuilding();
-			var body = new ggCreateIFCRightCircularCylinder();
-			var wall = new ggCreateIFCWall();
-			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
-				doc.AddObject(c, false);
-			Give(project, 2, "P");
-			Give(building, 2, "B");
-			project.Params.Input[0].AddSource(site.Params.Output[0]);
-			building.Params.Input[0].AddSource(site.Params.Output[0]);
-			wall.Params.Input[0].AddSource(building.Params.Output[0]);
-			wall.Params.Input[2].AddSource(body.Params.Output[0]);
+			GH_Component project;
+			GH_Component wall = WallInBuilding(doc, out project);
 
 			doc.NewSolution(true);
 

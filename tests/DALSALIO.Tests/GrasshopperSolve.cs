@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DALSALIO.GH.IFC;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
@@ -50,6 +51,14 @@ namespace DALSALIO.Tests
 			SetPersistent(s, g);
 			doc.AddObject(s, false);
 			p.AddSource(s);
+		}
+
+		/// <summary>Gives text input index of c the one value text.</summary>
+		internal static void Give(GH_Component c, int index, string text)
+		{
+			Param_String p = (Param_String)c.Params.Input[index];
+			p.PersistentData.Clear();
+			p.PersistentData.Append(new GH_String(text));
 		}
 
 		static IGH_Goo ToGoo(object v)
@@ -124,6 +133,28 @@ namespace DALSALIO.Tests
 				doc.NewSolution(false);
 				return read();
 			});
+		}
+
+		/// <summary>
+		/// Puts in doc a site, a project "P" and a building "B" on it, a cylinder body and a wall of that
+		/// body in the building, wired as a user wires them; returns the wall.
+		/// </summary>
+		internal static GH_Component WallInBuilding(GH_Document doc, out GH_Component project)
+		{
+			var site = new ggCreateIFCSite();
+			project = new ggCreateIFCProject();
+			var building = new ggCreateIFCBuilding();
+			var body = new ggCreateIFCRightCircularCylinder();
+			var wall = new ggCreateIFCWall();
+			foreach (GH_Component c in new GH_Component[] { site, project, building, body, wall })
+				doc.AddObject(c, false);
+			Give(project, 2, "P");
+			Give(building, 2, "B");
+			project.Params.Input[0].AddSource(site.Params.Output[0]);
+			building.Params.Input[0].AddSource(site.Params.Output[0]);
+			wall.Params.Input[0].AddSource(building.Params.Output[0]);
+			wall.Params.Input[2].AddSource(body.Params.Output[0]);
+			return wall;
 		}
 	}
 }
