@@ -1,8 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using DALSALIO.GH;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using Xunit;
 
 namespace DALSALIO.Tests
@@ -12,7 +13,19 @@ namespace DALSALIO.Tests
 	/// </summary>
 	internal static class GrasshopperHostLoad
 	{
-		static bool s_loaded;
+		static bool s_loaded, s_resolving;
+
+		/// <summary>
+		/// The plug-in's file ends in .gha, so it is found by name as the host finds it. Called from each
+		/// test class's static constructor, before any of its methods needs the plug-in.
+		/// </summary>
+		internal static void FindGhaByName()
+		{
+			if (s_resolving) return;
+			string gha = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GrasshopperHostLoad).Assembly.CodeBase).LocalPath), "DALSALIOGH.gha");
+			AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("DALSALIOGH,") ? Assembly.LoadFrom(gha) : null;
+			s_resolving = true;
+		}
 
 		internal static void PriorityLoadOnce()
 		{
@@ -20,14 +33,6 @@ namespace DALSALIO.Tests
 			foreach (Type t in typeof(ggGHComp).Assembly.GetTypes().Where(t => typeof(GH_AssemblyPriority).IsAssignableFrom(t) && !t.IsAbstract))
 				Assert.Equal(GH_LoadingInstruction.Proceed, ((GH_AssemblyPriority)Activator.CreateInstance(t)).PriorityLoad());
 			s_loaded = true;
-		}
-
-		/// <summary>Gives a parameter of any goo type the one value g, as its persistent data.</summary>
-		internal static void SetPersistent(IGH_Param p, IGH_Goo g)
-		{
-			object d = p.GetType().GetProperty("PersistentData").GetValue(p, null);
-			d.GetType().GetMethod("Clear").Invoke(d, null);
-			d.GetType().GetMethods().First(m => m.Name == "Append" && m.GetParameters().Length == 1).Invoke(d, new object[] { g });
 		}
 	}
 }
