@@ -38,10 +38,8 @@ namespace GrasshopperHost
 				Console.Error.WriteLine("usage: GrasshopperHost <plugin.gha> <definition.txt>");
 				return 2;
 			}
-			Timer dialogs = new Timer();
-			dialogs.Interval = 100;
-			dialogs.Tick += AnswerDialogs;
-			dialogs.Start();
+			// a file dialog the plug-in opens gets the file name given with the action (see Act)
+			Rhino.Runtime.HostUtils.AnswerDialogs(() => { string f = s_fileAnswer; s_fileAnswer = null; return f; });
 			try
 			{
 				if (!Load(Path.GetFullPath(args[0])))
@@ -357,53 +355,6 @@ namespace GrasshopperHost
 		}
 
 		private static string s_fileAnswer;
-
-		/// <summary>
-		/// Answers the modal dialogs the plug-in opens, as a user would: a file dialog gets the file
-		/// name given with the action typed in and its Save/Open button pressed (cancelled when none
-		/// was given); a message box is read out and its first button pressed. Only the topmost
-		/// dialog is answered, the button pressed after the tick, so a box the press brings up
-		/// (a missing file, a file to replace) is answered on a later tick. The controls are
-		/// reached through the fields of the framework's own dialogs.
-		/// </summary>
-		private static void AnswerDialogs(object sender, EventArgs e)
-		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Reverse().Take(1).ToList())
-			{
-				FileDialog dialog = Field(form, "owner") as FileDialog;
-				if (dialog != null)
-				{
-					Console.WriteLine("  file dialog: {0}", s_fileAnswer ?? "cancelled");
-					if (s_fileAnswer == null)
-					{
-						form.DialogResult = DialogResult.Cancel;
-						continue;
-					}
-					Rhino.Runtime.HostUtils.OpenFolder(dialog, Path.GetDirectoryName(Path.GetFullPath(s_fileAnswer)));
-					((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(s_fileAnswer);
-					s_fileAnswer = null;
-					form.BeginInvoke((Action)((Button)Field(dialog, "openSaveButton")).PerformClick);
-					continue;
-				}
-				Button[] buttons = Field(form, "buttons") as Button[];
-				Console.WriteLine("  message: {0}", Field(form, "msgbox_text") ?? form.Text);
-				if (buttons != null && buttons.Length > 0 && buttons[0] != null)
-					buttons[0].PerformClick();
-				else
-					form.DialogResult = DialogResult.OK;
-			}
-		}
-
-		private static object Field(object obj, string name)
-		{
-			for (Type type = obj.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(obj);
-			}
-			return null;
-		}
 
 		private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
 		{

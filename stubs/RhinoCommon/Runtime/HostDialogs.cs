@@ -17,23 +17,26 @@ namespace Rhino.Runtime
 		/// the tick, so the box the framework shows for a missing file is answered on the next tick
 		/// and the dialog, still open, then takes the next word. Stop the timer to end.
 		/// </summary>
-		public static Timer AnswerDialogs()
+		public static Timer AnswerDialogs() { return AnswerDialogs(NextWord); }
+
+		/// <summary>The same, a file dialog getting the next file name fileName gives (null cancels).</summary>
+		public static Timer AnswerDialogs(Func<string> fileName)
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
-			timer.Tick += AnswerDialog;
+			timer.Tick += (sender, e) => AnswerDialog(fileName);
 			timer.Start();
 			return timer;
 		}
 
-		static void AnswerDialog(object sender, EventArgs e)
+		static void AnswerDialog(Func<string> fileName)
 		{
 			Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
 			if (form == null) return;
 			FileDialog dialog = Field(form, "owner") as FileDialog;
 			if (dialog != null)
 			{
-				string f = NextWord();
+				string f = fileName();
 				RhinoApp.WriteLine("  file dialog: " + (f ?? "cancelled"));
 				if (f == null)
 				{
