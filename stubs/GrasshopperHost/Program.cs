@@ -334,14 +334,14 @@ namespace GrasshopperHost
 			string text = Text(tokens[2]);
 			ContextMenuStrip menu = new ContextMenuStrip();
 			((GH_DocumentObject)obj).AppendMenuItems(menu);
-			ToolStripMenuItem item = Find(menu.Items, text);
+			ToolStripMenuItem item = MenuItems(menu.Items).FirstOrDefault(i => i.Text == text);
 			GH_MenuCustomControl picker = item != null ? Pickers(item.DropDownItems).FirstOrDefault() : Pickers(menu.Items).FirstOrDefault(p => p.Control.GetType().Name == text || p.Control.Name == text);
 			s_fileAnswer = picker == null && tokens.Count > 3 ? Text(tokens[3]) : null;
 			if (item != null)
 				item.PerformClick();
 			if (item == null && picker == null)
 			{
-				Console.WriteLine("  no menu item {0}; the menu has: {1}", tokens[2], string.Join(", ", Texts(menu.Items).Select(t => "\"" + t + "\"")));
+				Console.WriteLine("  no menu item {0}; the menu has: {1}", tokens[2], string.Join(", ", MenuItems(menu.Items).Select(i => "\"" + i.Text + "\"")));
 				return;
 			}
 			if (picker != null)
@@ -356,28 +356,13 @@ namespace GrasshopperHost
 
 		private static string s_fileAnswer;
 
-		private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
-		{
-			foreach (ToolStripItem entry in items)
-			{
-				ToolStripMenuItem item = entry as ToolStripMenuItem;
-				if (item == null)
-					continue;
-				if (item.Text == text)
-					return item;
-				ToolStripMenuItem inner = Find(item.DropDownItems, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		private static IEnumerable<string> Texts(ToolStripItemCollection items)
+		/// <summary>The menu items, each followed by those of its submenu.</summary>
+		private static IEnumerable<ToolStripMenuItem> MenuItems(ToolStripItemCollection items)
 		{
 			foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
 			{
-				yield return item.Text;
-				foreach (string inner in Texts(item.DropDownItems))
+				yield return item;
+				foreach (ToolStripMenuItem inner in MenuItems(item.DropDownItems))
 					yield return inner;
 			}
 		}
