@@ -55,15 +55,10 @@ namespace Rhino.Geometry
 		{
 			int p = Degree, n = m_cv.Length;
 			if (n < m_order) return Point3d.Unset;
-			// full knot vector u[0..n+p]
-			var u = new double[n + p + 1];
-			u[0] = m_knots[0];
-			for (int i = 0; i < m_knots.Length; i++) u[i + 1] = m_knots[i];
-			u[n + p] = m_knots[m_knots.Length - 1];
 			var d = Domain;
 			t = RhinoMath.Clamp(t, d.Min, d.Max);
-			int k = p;
-			while (k < n - 1 && t >= u[k + 1]) k++;
+			int k;
+			var u = FullKnots(t, out k);
 			var w = new Point4d[p + 1];
 			for (int j = 0; j <= p; j++)
 			{
@@ -81,6 +76,19 @@ namespace Rhino.Geometry
 			var q = w[p];
 			double ww = q.W == 0 ? 1 : q.W;
 			return new Point3d(q.X / ww, q.Y / ww, q.Z / ww);
+		}
+
+		/// <summary>The full knot vector u[0..n+p] and the span k of t in it.</summary>
+		double[] FullKnots(double t, out int k)
+		{
+			int p = Degree, n = m_cv.Length;
+			var u = new double[n + p + 1];
+			u[0] = m_knots[0];
+			for (int i = 0; i < m_knots.Length; i++) u[i + 1] = m_knots[i];
+			u[n + p] = m_knots[m_knots.Length - 1];
+			k = p;
+			while (k < n - 1 && t >= u[k + 1]) k++;
+			return u;
 		}
 
 		internal override IEnumerable<double> SampleParameters()
@@ -155,13 +163,8 @@ namespace Rhino.Geometry
 			int p = Degree;
 			while (m_knots.Count(x => x == t) < p)
 			{
-				int n = m_cv.Length;
-				var u = new double[n + p + 1];
-				u[0] = m_knots[0];
-				for (int i = 0; i < m_knots.Length; i++) u[i + 1] = m_knots[i];
-				u[n + p] = m_knots[m_knots.Length - 1];
-				int k = p;
-				while (k < n - 1 && t >= u[k + 1]) k++;
+				int n = m_cv.Length, k;
+				var u = FullKnots(t, out k);
 				var q = new Point4d[n + 1];
 				for (int i = 0; i <= n; i++)
 				{
