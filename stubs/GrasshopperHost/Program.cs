@@ -38,10 +38,8 @@ namespace GrasshopperHost
 				Console.Error.WriteLine("usage: GrasshopperHost <plugin.gha> <definition.txt>");
 				return 2;
 			}
-			Timer dialogs = new Timer();
-			dialogs.Interval = 100;
-			dialogs.Tick += AnswerDialogs;
-			dialogs.Start();
+			// a file dialog the plug-in opens gets the file name given with the action (see Act)
+			Rhino.Runtime.HostUtils.AnswerDialogs(() => { string f = s_fileAnswer; s_fileAnswer = null; return f; });
 			try
 			{
 				if (!Load(Path.GetFullPath(args[0])))
@@ -336,14 +334,14 @@ namespace GrasshopperHost
 			string text = Text(tokens[2]);
 			ContextMenuStrip menu = new ContextMenuStrip();
 			((GH_DocumentObject)obj).AppendMenuItems(menu);
-			ToolStripMenuItem item = Find(menu.Items, text);
+			ToolStripMenuItem item = MenuItems(menu.Items).FirstOrDefault(i => i.Text == text);
 			GH_MenuCustomControl picker = item != null ? Pickers(item.DropDownItems).FirstOrDefault() : Pickers(menu.Items).FirstOrDefault(p => p.Control.GetType().Name == text || p.Control.Name == text);
 			s_fileAnswer = picker == null && tokens.Count > 3 ? Text(tokens[3]) : null;
 			if (item != null)
 				item.PerformClick();
 			if (item == null && picker == null)
 			{
-				Console.WriteLine("  no menu item {0}; the menu has: {1}", tokens[2], string.Join(", ", Texts(menu.Items).Select(t => "\"" + t + "\"")));
+				Console.WriteLine("  no menu item {0}; the menu has: {1}", tokens[2], string.Join(", ", MenuItems(menu.Items).Select(i => "\"" + i.Text + "\"")));
 				return;
 			}
 			if (picker != null)
@@ -358,75 +356,13 @@ namespace GrasshopperHost
 
 		private static string s_fileAnswer;
 
-		/// <summary>
-		/// Answers the modal dialogs the plug-in opens, as a user would: a file dialog gets the file
-		/// name given with the action typed in and its Save/Open button pressed (cancelled when none
-		/// was given); a message box is read out and its first button pressed. Only the topmost
-		/// dialog is answered, the button pressed after the tick, so a box the press brings up
-		/// (a missing file, a file to replace) is answered on a later tick. The controls are
-		/// reached through the fields of the framework's own dialogs.
-		/// </summary>
-		private static void AnswerDialogs(object sender, EventArgs e)
-		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Reverse().Take(1).ToList())
-			{
-				FileDialog dialog = Field(form, "owner") as FileDialog;
-				if (dialog != null)
-				{
-					Console.WriteLine("  file dialog: {0}", s_fileAnswer ?? "cancelled");
-					if (s_fileAnswer == null)
-					{
-						form.DialogResult = DialogResult.Cancel;
-						continue;
-					}
-					Rhino.Runtime.HostUtils.OpenFolder(dialog, Path.GetDirectoryName(Path.GetFullPath(s_fileAnswer)));
-					((ComboBox)Field(dialog, "fileNameComboBox")).Text = Path.GetFullPath(s_fileAnswer);
-					s_fileAnswer = null;
-					form.BeginInvoke((Action)((Button)Field(dialog, "openSaveButton")).PerformClick);
-					continue;
-				}
-				Button[] buttons = Field(form, "buttons") as Button[];
-				Console.WriteLine("  message: {0}", Field(form, "msgbox_text") ?? form.Text);
-				if (buttons != null && buttons.Length > 0 && buttons[0] != null)
-					buttons[0].PerformClick();
-				else
-					form.DialogResult = DialogResult.OK;
-			}
-		}
-
-		private static object Field(object obj, string name)
-		{
-			for (Type type = obj.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(obj);
-			}
-			return null;
-		}
-
-		private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
-		{
-			foreach (ToolStripItem entry in items)
-			{
-				ToolStripMenuItem item = entry as ToolStripMenuItem;
-				if (item == null)
-					continue;
-				if (item.Text == text)
-					return item;
-				ToolStripMenuItem inner = Find(item.DropDownItems, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		private static IEnumerable<string> Texts(ToolStripItemCollection items)
+		/// <summary>The menu items, each followed by those of its submenu.</summary>
+		private static IEnumerable<ToolStripMenuItem> MenuItems(ToolStripItemCollection items)
 		{
 			foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
 			{
-				yield return item.Text;
-				foreach (string inner in Texts(item.DropDownItems))
+				yield return item;
+				foreach (ToolStripMenuItem inner in MenuItems(item.DropDownItems))
 					yield return inner;
 			}
 		}
