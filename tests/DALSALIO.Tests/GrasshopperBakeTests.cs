@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
@@ -46,34 +45,10 @@ namespace DALSALIO.Tests
 			return doc;
 		}
 
-		private static object Field(object obj, string name)
-		{
-			for (Type type = obj.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(obj);
-			}
-			return null;
-		}
-
 		/// <summary>Double-clicks the switch and answers its save dialog with the path, as the host does.</summary>
 		private static void DoubleClickAndSave(IGH_DocumentObject bakeSwitch, string path)
 		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-				{
-					FileDialog dialog = Field(form, "owner") as FileDialog;
-					if (dialog == null)
-						continue;
-					Rhino.Runtime.HostUtils.OpenFolder(dialog, Path.GetDirectoryName(path));
-					((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
-					((Button)Field(dialog, "openSaveButton")).PerformClick();
-				}
-			};
-			timer.Start();
+			Timer timer = Rhino.Runtime.HostUtils.AnswerDialogs(() => path);
 			try
 			{
 				Assert.Equal(GH_ObjectResponse.Handled, bakeSwitch.Attributes.RespondToMouseDoubleClick(Instances.ActiveCanvas, new GH_CanvasMouseEvent(MouseButtons.Left)));
