@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
 			DA.SetDataList(2, bldgStrey.GetSpaces().ConvertAll(i => new GH_IFCSpace(i)));
 			DA.SetDataList(3, bldgStrey.CollectContainedProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
 
-			DA.SetDataList(4, bldgStrey.CollectContainedProducts().FindAll(i => i is IfcGrid).ConvertAll(i => new GH_IFCGrid((IfcGrid)i)));
+			DA.SetDataList(4, bldgStrey.GetGrids().ConvertAll(i => new GH_IFCGrid(i)));
 			DA.SetData(5, bldgStrey.Description);
 
 			// Output indices follow registration order, so reordering RegisterOutputParams
