@@ -1,9 +1,11 @@
 namespace DALSALIO.IFC
 {
 	/// <summary>
-	/// Holder the Revit components import statically; its members are added where they are used.
+	/// Holder the Revit components import statically.
 	/// </summary>
 	internal static partial class IfcExporter
 	{
+		// The model the Revit components build into (GHConstants.rvtModel).
+		internal static STPModelData Context { get { return GHConstants.rvtModel; } }
 	}
 }

@@ -1,8 +1,0 @@
-namespace DALSALIO.IFC
-{
-	internal static partial class IfcExporter
-	{
-		// The model the Revit components build into (GHConstants.rvtModel).
-		internal static STPModelData Context { get { return GHConstants.rvtModel; } }
-	}
-}
