@@ -33,13 +33,13 @@ namespace DALSALIO.GH.IFC
         internal override void DrawVPMeshes(GH_PreviewMeshArgs args) { if (Visible) base.DrawVPMeshes(args); }
         internal override void DrawVPWires(GH_PreviewWireArgs args) { if (Visible) base.DrawVPWires(args); }
 
+        // Another name of _create.
+        internal static GH_IFCElement GetGeometry(IfcElement a) { return _create(a); }
+
         /// <summary>
         /// Picks the most specific wrapper type; any element that is neither a building nor a
         /// distribution element gets the generic wrapper.
         /// </summary>
-        // Another name of _create.
-        internal static GH_IFCElement GetGeometry(IfcElement a) { return _create(a); }
-
         internal static GH_IFCElement _create(IfcElement a)
         {
             if (a is IfcBuildingElement)

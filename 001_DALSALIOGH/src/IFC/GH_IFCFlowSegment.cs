@@ -8,13 +8,13 @@ namespace DALSALIO.GH.IFC
         public GH_IFCFlowSegment() { }
         internal GH_IFCFlowSegment(IfcFlowSegment a) : base(a) { }
         internal GH_IFCFlowSegment(GH_IFCFlowSegment a) : this((IfcFlowSegment)a.Value) { }
+        // Another name of Get.
+        internal static GH_IFCFlowSegment Create(IfcFlowSegment a) { return Get(a); }
+
         /// <summary>
         /// Picks the most specific wrapper by runtime type, falling back to the generic segment;
         /// add new segment subtypes here before the fallback.
         /// </summary>
-        // Another name of Get.
-        internal static GH_IFCFlowSegment Create(IfcFlowSegment a) { return Get(a); }
-
         internal static GH_IFCFlowSegment Get(IfcFlowSegment a)
         {
             var cc = a as IfcCableCarrierSegment;

@@ -77,13 +77,13 @@ namespace DALSALIO.GH.IFC
 
         }
 
+        // Another name of _create.
+        internal static GH_IFCElementType Create(IfcElementType a) { return _create(a); }
+
         /// <summary>
         /// Building element types are narrowed further; every other element type keeps this
         /// wrapper.
         /// </summary>
-        // Another name of _create.
-        internal static GH_IFCElementType Create(IfcElementType a) { return _create(a); }
-
         internal static GH_IFCElementType _create(IfcElementType a)
         {
 
