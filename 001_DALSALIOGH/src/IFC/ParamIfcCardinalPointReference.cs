@@ -52,11 +52,11 @@ namespace DALSALIO.GH.IFC
                 // control starts at BottomLeft.
                 if (PersistentData.DataCount == 1)
                 {
-                    mod_loft_options.SelectedItem = (int)PersistentData.get_FirstItem(true).Value;
+                    mod_loft_options.Value = (int)PersistentData.get_FirstItem(true).Value;
                 }
                 else
                 {
-                    mod_loft_options.SelectedItem = (int)IfcCardinalPointReference.BOTLEFT;
+                    mod_loft_options.Value = (int)IfcCardinalPointReference.BOTLEFT;
                 }
 
 

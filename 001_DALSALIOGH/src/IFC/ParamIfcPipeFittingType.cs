@@ -54,11 +54,11 @@ namespace DALSALIO.GH.IFC
             // several items show enum index 0.
             if ((PersistentData.DataCount == 1))
             {
-                panel.SelectedItem = (int)PersistentData.get_FirstItem(true).Value;
+                panel.ReceiveEnum((int)PersistentData.get_FirstItem(true).Value);
             }
             else
             {
-                panel.SelectedItem = 0;
+                panel.ReceiveEnum(0);
             }
 
             // A fresh list each time the menu opens, so a snapshot from an earlier opening is

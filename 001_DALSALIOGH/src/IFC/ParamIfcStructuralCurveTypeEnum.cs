@@ -58,9 +58,9 @@ namespace DALSALIO.GH.IFC
 			// The picker shows the stored value only when there is exactly one item; otherwise it
 			// shows the first enum entry.
 			if (base.PersistentData.DataCount == 1)
-				loftOptionList3.SelectedItem = (int) base.PersistentData.get_FirstItem(true).Value;
+				loftOptionList3.Value = (int) base.PersistentData.get_FirstItem(true).Value;
 			else
-				loftOptionList3.SelectedItem = 0;
+				loftOptionList3.Value = 0;
 			
 			// Takes a snapshot of the current data so Escape or Cancel can put it back.
 			m_old_options = new List<GH_IfcStructuralCurveTypeEnum>();

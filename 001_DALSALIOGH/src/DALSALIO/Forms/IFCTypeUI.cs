@@ -38,7 +38,7 @@ namespace DALSALIO.Forms
 
         // Other names of getIndex and setIndex, used by the parameter menus.
         internal int SelectedItem { get { return getIndex(); } set { setIndex(value); } }
-        internal int Value { get { return getIndex(); } }
+        internal int Value { get { return getIndex(); } set { setIndex(value); } }
         internal int GetSelectedEnumValue() { return getIndex(); }
         internal int GetIFCLoftType() { return getIndex(); }
         internal int GetValue() { return getIndex(); }
@@ -60,6 +60,7 @@ namespace DALSALIO.Forms
         internal int GetActiveButton() { return getIndex(); }
         internal int GetSelectedIndex() { return getIndex(); }
         internal void UpdateIFCEnum(int i) { setIndex(i); }
+        internal void ReceiveEnum(int i) { setIndex(i); }
         internal void SelectedEnumValue(int i) { setIndex(i); }
         internal void SetValue(int i) { setIndex(i); }
         internal void SetIndex(int i) { setIndex(i); }
