@@ -29,9 +29,6 @@ internal class IfcCableCarrierSegment : IfcFlowSegment
 
 	internal IfcCableCarrierSegmentTypeEnum PredefinedTypeValue = IfcCableCarrierSegmentTypeEnum.NOTDEFINED;
 
-	/// <summary>
-	/// Same keyword string as IfcFlowSegment, so only the extra field tells them apart.
-	/// </summary>
 	internal static string CableSegmentOccurrenceKeyword = "IFCCABLECARRIERSEGMENT";
 
 	internal IfcCableCarrierSegment() { }

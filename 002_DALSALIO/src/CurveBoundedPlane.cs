@@ -67,7 +67,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
       string innerString = "( ";
       if(this.InnerBoundIndices.Count > 0)
       {
-      // Only the first index carries the looked-up prefix; the rest follow a plain separator.
+      // The first index takes the looked-up prefix; the rest are written by hft.
       innerString += ResourceStrings.LookupString(4412) + this.InnerBoundIndices[0];
       for (int i = 1; i < this.InnerBoundIndices.Count; i++)
       {

@@ -13,7 +13,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
     {
         get
         {
-            // Every schema except IFC2x3 writes IFCELECTRICMOTOR. IFC2x3 keeps the base keyword.
+            // Every schema except IFC2x3 writes IFCMOTORCONNECTION. IFC2x3 keeps the base keyword.
             if (anr.ags != Schema.IFC2x3) return MotorConnectionKeyWord;
             return base.KeyWord;
         }
