@@ -5,8 +5,8 @@ using DALSALIO.IFC;
 namespace DALSALIO.IFC
 {
 /// <summary>
-/// Writes a person as a STEP record; text fields hold "$" when unset, and list fields keep their
-/// items in stored (quoted) form.
+/// Writes a person as a STEP record; text fields hold "$" when unset, and list items are held
+/// bare and written quoted.
 /// </summary>
 internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, IfcInterface
 {
