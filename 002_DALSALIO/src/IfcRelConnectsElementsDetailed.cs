@@ -46,6 +46,7 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 		RelatedPoints.AddRange(a.RelatedPoints);
 		RelatingConnectionType = a.RelatingConnectionType;
 		RelatedConnectionType = a.RelatedConnectionType;
+		ConnectionType = a.ConnectionType;
 	}
 
 	internal static IfcRelConnectsWithRealizingElements Parse(string strDef)
