@@ -69,6 +69,22 @@ namespace Rhino
 		}
 
 		public static event EventHandler<DocumentEventArgs> DocumentPropertiesChanged;
+		/// <summary>Raised for a new document (the host's _New).</summary>
+		public static event EventHandler<DocumentEventArgs> NewDocument;
+		/// <summary>Raised when a .3dm file is to be read into the document, before the plug-ins read their chunks.</summary>
+		public static event EventHandler<DocumentEventArgs> BeginOpenDocument;
+
+		internal static void OnNewDocument(RhinoDoc doc)
+		{
+			EventHandler<DocumentEventArgs> h = NewDocument;
+			if (h != null) h(doc, new DocumentEventArgs(doc));
+		}
+
+		internal static void OnBeginOpenDocument(RhinoDoc doc)
+		{
+			EventHandler<DocumentEventArgs> h = BeginOpenDocument;
+			if (h != null) h(doc, new DocumentEventArgs(doc));
+		}
 
 		internal static void OnDocumentPropertiesChanged(RhinoDoc doc)
 		{

@@ -3,7 +3,7 @@
 //   RhinoHost <plugin.rhp> [script]
 // A line is a command name and the answers to its prompts ("prireVikFindId 0aBcD…"); a command runs
 // interactively unless typed with a leading "-". Besides the plug-in's commands there are
-// _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm>, _List, _Properties (the plug-in's
+// _Import <file>, _Save (or _SaveAs) <file.3dm>, _Open <file.3dm>, _New, _List, _Properties (the plug-in's
 // object-properties pages for the selected object) and _Panel <caption or class name>; the last two
 // print what the page or panel shows.
 // Modal dialogs are answered as in the Grasshopper host (HostUtils.AnswerDialogs): a file dialog gets
@@ -52,6 +52,7 @@ namespace RhinoHost
 			HostUtils.RegisterBuiltIn("Save", Save);
 			HostUtils.RegisterBuiltIn("SaveAs", Save);
 			HostUtils.RegisterBuiltIn("Open", Open);
+			HostUtils.RegisterBuiltIn("New", New);
 			HostUtils.RegisterBuiltIn("List", List);
 			HostUtils.RegisterBuiltIn("Properties", Properties);
 			HostUtils.RegisterBuiltIn("Panel", Panel);
@@ -113,6 +114,12 @@ namespace RhinoHost
 			if (HostUtils.OpenDocument(f)) return Result.Success;
 			RhinoApp.WriteLine("Not a .3dm file of this host: " + f);
 			return Result.Failure;
+		}
+
+		static Result New(RhinoDoc doc)
+		{
+			HostUtils.NewDocument();
+			return Result.Success;
 		}
 
 		/// <summary>Layers, then objects: id, type, layer and name, each user string on a line of its own.</summary>

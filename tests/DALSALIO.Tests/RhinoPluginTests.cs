@@ -135,6 +135,19 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void OpenedDrawingKeepsOnlyItsOwnModel()
+		{
+			string a = TempFile(".3dm"), b = TempFile(".3dm");
+			new IfcDirection(ModelWithOneDirection(), new Vector3d(1, 0, 0), new List<int>());
+			Assert.True(HostUtils.SaveDocument(a));
+			string[] own = ModelWithOneDirection().ahd.Where(e => e != null).Select(e => e.ToString()).ToArray();
+			Assert.True(HostUtils.SaveDocument(b));
+			Assert.True(HostUtils.OpenDocument(a));
+			Assert.True(HostUtils.OpenDocument(b));
+			Assert.Equal(own, UtilityIFC.ModelData.ahd.Where(e => e != null).Select(e => e.ToString()));
+		}
+
+		[Fact]
 		public void EmptyModelWritesNothingWithTheDocument()
 		{
 			GGRhinoUtil.CleanRhinoFile();

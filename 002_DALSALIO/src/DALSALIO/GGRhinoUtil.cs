@@ -642,6 +642,9 @@ namespace DALSALIO
         public static bool showTreeDlg()
         {
             Panels.OpenPanel(prireVikTreeVDockBar.ID());
+            // A panel already open fills only on becoming visible: it is filled again here.
+            IFCTreeView view = Panels.GetPanel(prireVikTreeVDockBar.ID()) as IFCTreeView;
+            if (view != null) view.FillTree();
             return true;
         }
 

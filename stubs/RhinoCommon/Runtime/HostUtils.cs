@@ -176,11 +176,19 @@ namespace Rhino.Runtime
 			return true;
 		}
 
+		/// <summary>Starts a new, empty document as the active one.</summary>
+		public static void NewDocument()
+		{
+			RhinoDoc.ActiveDoc = new RhinoDoc();
+			RhinoDoc.OnNewDocument(RhinoDoc.ActiveDoc);
+		}
+
 		/// <summary>Opens a stand-in .3dm file into the active document.</summary>
 		public static bool OpenDocument(string path)
 		{
 			File3dm f = File3dm.Read(path);
 			if (f == null) return false;
+			RhinoDoc.OnBeginOpenDocument(RhinoDoc.ActiveDoc);
 			f.ReadInto(RhinoDoc.ActiveDoc);
 			RhinoDoc.ActiveDoc.Path = System.IO.Path.GetFullPath(path);
 			return true;

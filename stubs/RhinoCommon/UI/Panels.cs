@@ -35,6 +35,9 @@ namespace Rhino.UI
 			return s_open.TryGetValue(panelId, out f) && !f.IsDisposed && f.Controls.Count > 0 ? f.Controls[0] : null;
 		}
 
+		/// <summary>The control shown for an open panel, or null.</summary>
+		public static object GetPanel(Guid panelId) { return OpenedPanel(panelId); }
+
 		public static void OpenPanel(Guid panelId)
 		{
 			KeyValuePair<Type, string> p;

@@ -5,7 +5,8 @@ namespace DALSALIO.DALSALIORhino
 {
     /// <summary>
     /// Watches the Rhino document for the plug-in: a change of the document's properties (its
-    /// units) makes the model dirty, and a dirty model takes the document's scales again.
+    /// units) makes the model dirty, and a dirty model takes the document's scales again; a new or
+    /// opened drawing starts a new model, before an opened file's chunk is read into it.
     /// </summary>
     internal partial class RHINOEventWatcher
     {
@@ -14,6 +15,8 @@ namespace DALSALIO.DALSALIORhino
         internal void SubscribeDocumentEvents()
         {
             RhinoDoc.DocumentPropertiesChanged += OnDocumentPropertiesChanged;
+            RhinoDoc.NewDocument += OnNewOrOpenDocument;
+            RhinoDoc.BeginOpenDocument += OnNewOrOpenDocument;
         }
 
         internal void SetDirty(bool dirty)
@@ -25,6 +28,11 @@ namespace DALSALIO.DALSALIORhino
         void OnDocumentPropertiesChanged(object sender, DocumentEventArgs e)
         {
             SetDirty(true);
+        }
+
+        void OnNewOrOpenDocument(object sender, DocumentEventArgs e)
+        {
+            GGRhinoUtil.CleanRhinoFile();
         }
     }
 }
