@@ -96,6 +96,28 @@ namespace DALSALIO.Tests
 			Assert.EndsWith(",50.,.T.);", air);
 		}
 
+		// Pipe-fitting types write the Name input as their name and the GUID input as their id.
+		[Fact]
+		public void PipeFittingTypes_NameAndGuidWhereLabelled()
+		{
+			string bend = Solve(New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCPipeFittingTypeBend"), 100.0, 1.5708, null, "Bend 90", "2O2Fr$t4X7Zf8NOew3FLOH").Single();
+			string conn = Solve(New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCPipeFittingTypeConnector"), null, "Conn", "1hOSvn6df7F8_7GcBWlRGQ").Single();
+			Assert.Contains("('2O2Fr$t4X7Zf8NOew3FLOH',$,'Bend 90',", bend);
+			Assert.Contains("('1hOSvn6df7F8_7GcBWlRGQ',$,'Conn',", conn);
+		}
+
+		// The Revit I profile and the T profile write depth, widths and thicknesses as labelled.
+		[Fact]
+		public void RevitIAndTProfiles_DimensionsWhereLabelled()
+		{
+			IfcIShapeProfileDef i = (IfcIShapeProfileDef)Goo(New<GH_Component>("DALSALIO.GH.Revit.GH_RvtIProfileDef"), "IPE300", 150.0, 300.0, 7.1, 10.7).Single().ScriptVariable();
+			string t = Solve(New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCTProfileDef"), "T1", 120.0, 121.0, 140.0, 11.0, null, null, null, null, null, null, Plane.WorldXY).Single();
+			Assert.Equal(300, i.mOverallDepth);
+			Assert.Equal(150, i.mOverallWidth);
+			Assert.Contains("'T1'", t);
+			Assert.Contains(",140.,120.,11.,121.,", t);
+		}
+
 		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves
 		// exactly that value.
 		[Fact]

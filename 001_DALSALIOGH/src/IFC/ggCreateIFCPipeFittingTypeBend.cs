@@ -78,9 +78,9 @@ namespace DALSALIO.GH.IFC
             // The diameter/angle constructor overload selects the bend form; no predefined enum is
             // passed here.
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GUID, ghdia.Value, ghang.Value, AdaptiveGuids)
+                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, ghdia.Value, ghang.Value, AdaptiveGuids)
                 {
-                    Guid = getGuid(GH_Name),
+                    Guid = getGuid(GUID),
                     Description = Description,
                     Tag = Tag,
 

@@ -61,8 +61,7 @@ namespace DALSALIO.GH.IFC
             string Tag = "";
 
             DA.GetData(1, ref GH_Name);
-            // Without a GUID string nothing is emitted; that string goes to the type constructor,
-            // separate from the component Guid set below.
+            // Without a GUID string nothing is emitted; that string gives the type's Guid below.
             if ((!DA.GetData(2, ref GUID))) return;
             DA.GetData(3, ref Description);
             DA.GetData(4, ref Tag);
@@ -70,9 +69,9 @@ namespace DALSALIO.GH.IFC
             List<int> AdaptiveGuids = new List<int>();
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                  new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GUID, IfcPipeFittingTypeEnum.CONNECTOR, AdaptiveGuids)
+                  new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, IfcPipeFittingTypeEnum.CONNECTOR, AdaptiveGuids)
                   {
-                      Guid = getGuid("001"),
+                      Guid = getGuid(GUID),
                       Description = Description,
                       Tag = Tag,
 

@@ -87,9 +87,9 @@ namespace DALSALIO.GH.IFC
             DA.GetData(7, ref ElementType);
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GUID, PredefinedType.Value, AdaptiveGuids)
+                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, PredefinedType.Value, AdaptiveGuids)
                 {
-                    Guid = getGuid(GH_Name),
+                    Guid = getGuid(GUID),
                     Description = Description,
                     Tag = Tag,
                     ElementType = ElementType,

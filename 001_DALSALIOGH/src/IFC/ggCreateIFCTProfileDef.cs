@@ -204,8 +204,8 @@ namespace DALSALIO.GH.IFC
 
         // The four mandatory lengths go through the constructor. Radii, slopes, profile type and
         // position are assigned afterwards as properties.
-        IfcTShapeProfileDef p = new IfcTShapeProfileDef(IfcGHInfo.Database, name, flangeWidth, overallWidth,
-                overallDepth, webThickness, ltuaIDs)
+        IfcTShapeProfileDef p = new IfcTShapeProfileDef(IfcGHInfo.Database, name, overallDepth, flangeWidth,
+                webThickness, overallWidth, ltuaIDs)
         {
           ProfileType = (isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE),
           Position = insertPointOffset,

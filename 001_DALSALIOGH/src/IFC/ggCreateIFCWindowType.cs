@@ -124,10 +124,8 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(5, ref gn1) && DA.GetData(6, ref gn2))
                 {
                     string guid = "", name = "", desc = "", tag = "", ptyp = "", utyp = "";
-                    DA.GetData(7, ref guid);
-                    // Index 8 holds the Guid input but is read into name, and index 7 holds the
-                    // name but is read into guid.
-                    if (DA.GetData(8, ref name))
+                    DA.GetData(7, ref name);
+                    if (DA.GetData(8, ref guid))
                     {
                         DA.GetData(9, ref desc);
                         DA.GetData(10, ref tag);

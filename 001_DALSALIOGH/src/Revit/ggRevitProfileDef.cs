@@ -278,7 +278,7 @@ namespace DALSALIO.GH.Revit
                         DA.GetData(5, ref fillet);
                         List<int> iCreatedInstances = new List<int>();
                         // The two trailing arguments are passed as 0.0.
-                        DA.SetData(0, new GH_RvtProfileDef(new IfcIShapeProfileDef(ggRevit.activeModel, sLabel, w, h, thk, flangeThk, fillet, 0.0, 0.0, iCreatedInstances)));
+                        DA.SetData(0, new GH_RvtProfileDef(new IfcIShapeProfileDef(ggRevit.activeModel, sLabel, h, w, thk, flangeThk, fillet, 0.0, 0.0, iCreatedInstances)));
                         setData(ggRevit.activeModel, iCreatedInstances);
                     }
                 }
