@@ -186,8 +186,8 @@ namespace DALSALIO.GH.IFC
 
         // Unlike the T-profile, radius, edge radius and slope are passed to the constructor here,
         // and only profile type and position are set afterwards.
-        IfcUShapeProfileDef p = new IfcUShapeProfileDef(IfcGHInfo.Database, name, flangeWidth, overallWidth,
-                overallDepth, webThickness, filletRadius, edgeRadius, flangeSlope, ltuaIDs)
+        IfcUShapeProfileDef p = new IfcUShapeProfileDef(IfcGHInfo.Database, name, overallDepth, flangeWidth,
+                webThickness, overallWidth, filletRadius, edgeRadius, flangeSlope, ltuaIDs)
         {
           ProfileType = (isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE),
           Position = insertPointOffset

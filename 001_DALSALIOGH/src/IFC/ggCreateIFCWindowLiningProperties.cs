@@ -62,7 +62,6 @@ namespace DALSALIO.GH.IFC
             // Guid starts as null and is only used inside the branch where GetData filled it.
             string name = "", guid = null, desc = "";
             double depth = 0, thickness = 0, offset = 0, threshold_depth = 0, threshold_thickness = 0, offset1 = 0, offset2 = 0, thk1 = 0, depth2 = 0, offset3 = 0, offset4 = 0;
-            // The name is read but never passed on to the lining object below.
             DA.GetData(0, ref name);
             if (DA.GetData(1, ref guid))
             {
@@ -84,10 +83,11 @@ namespace DALSALIO.GH.IFC
 
                 // Argument order must match the constructor: the depth, thickness and offset
                 // inputs, the two threshold values, then inputs 8 to 13 in turn.
-                IfcWindowLiningProperties ifc = new IfcWindowLiningProperties(aba.hwn, guid, depth, thickness, offset, threshold_depth, threshold_thickness, offset1, offset2, thk1, depth2, offset3, offset4, d);
+                IfcWindowLiningProperties ifc = new IfcWindowLiningProperties(aba.hwn, name, depth, thickness, offset, threshold_depth, threshold_thickness, offset1, offset2, thk1, depth2, offset3, offset4, d);
                 // The description is assigned after construction; an unwired input keeps the empty
                 // default.
                 ifc.Description = desc;
+                ifc.Guid = getGuid(guid);
                 
                 GH_IFCWindowLiningProperties output = new GH_IFCWindowLiningProperties(ifc);
                 DA.SetData(0, output);
