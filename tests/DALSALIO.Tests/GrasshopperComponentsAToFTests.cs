@@ -209,6 +209,53 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// IFC building elements: a beam along a sloped line is extruded along it, its box centred on the line's middle.
+		[Fact]
+		public void BeamStandardCase_SlopedLineIsExtrudedAlongIt()
+		{
+			InDocument(doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
+				var r = new ggCreateIFCRectProfile(); Goo(doc, r, "R", null, null, 0.2, 0.2);
+				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
+				var bt = new ggCreateIFCBeamType(); Goo(doc, bt, null, mp.Params.Output[0], "BT", "");
+				Goo(doc, new ggCreateIFCBeamStandardCase(), st.Params.Output[0], null, bt.Params.Output[0], CurveParam(new Point3d(0, 0, 0), new Point3d(3, 0, 3)));
+				Point3d c = GHConstants.ifcModel.ahd.OfType<DALSALIO.IFC.IfcBeamStandardCase>().Last().GetBoundingBox(true).Center;
+				Assert.True(c.DistanceTo(new Point3d(1.5, 0, 1.5)) < 1e-6, c.ToString());
+			});
+		}
+
+		// IFC building elements: with IFC4 set by the bake switch's schema menu, a beam writes its predefined type as its ninth attribute.
+		[Fact]
+		public void BeamSS_Ifc4PredefinedTypeIsNinthAttribute()
+		{
+			InDocument(doc =>
+			{
+				DALSALIO.IFC.Schema schema = GHConstants.ifcModel.adq;
+				DALSALIO.IFC.ModelView view = GHConstants.ifcModel.ads;
+				GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC2x3;
+				Instances.ActiveCanvas.Document = doc;
+				var menu = new System.Windows.Forms.ContextMenuStrip();
+				new GH_GGBakeIFC().AppendMenuItems(menu);
+				menu.Items.OfType<System.Windows.Forms.ToolStripMenuItem>().First(i => i.Text == aab.hns).PerformClick();
+				try
+				{
+					var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+					var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+					var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
+					string o = Goo(doc, new ggCreateIFCBeamSS(), cyl.Params.Output[0], "S", st.Params.Output[0], new GH_IFCBeamTypeEnum(DALSALIO.IFC.IfcBeamTypeEnum.LINTEL)).Single().ToString();
+					Assert.Matches(@"IFCBEAM\('[^']+',\$,'S',\$,\$,#\d+,#\d+,\$,\.LINTEL\.\);$", o);
+				}
+				finally
+				{
+					GHConstants.ifcModel.adq = schema;
+					GHConstants.ifcModel.ads = view;
+				}
+			});
+		}
+
 		// Geometry and representation items: orienting from a plane at 0 to one at (1,2,3) moves by (1,2,3).
 		[Fact]
 		public void CartesianTransformationOperator3DOrient_MovesBetweenPlanes()

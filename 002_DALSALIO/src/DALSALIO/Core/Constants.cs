@@ -38,7 +38,8 @@ internal static partial class CChar
 {
     internal const string point = ".";
     internal const string dollar = "$";
-    internal const string empty = "";
+    // The closing point of an enumeration.
+    internal const string empty = ".";
 }
 
 /// <summary>

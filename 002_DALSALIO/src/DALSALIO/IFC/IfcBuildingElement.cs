@@ -453,7 +453,7 @@ namespace DALSALIO.IFC
       get { return BeamKeyWord; }
     }
     /// <summary>
-    /// With the NOTDEFINED default, no enumeration literal is written unless a type is set.
+    /// NOTDEFINED unless a type is set.
     /// </summary>
     internal IfcBeamTypeEnum
       predefinedTypeValue = IfcBeamTypeEnum.NOTDEFINED;
@@ -522,17 +522,16 @@ namespace DALSALIO.IFC
     }
 
     /// <summary>
-    /// IFC2x3 output gets no extra attribute. NOTDEFINED is written as CChar.empty, not as an
-    /// enumeration literal.
+    /// IFC2x3 output gets no extra attribute; otherwise the predefined type is written as
+    /// IfcBeamType writes it.
     /// </summary>
     internal override string STPData()
     {
       return base.STPData()
        +
         (ModelContext.ExportFlag == Schema.IFC2x3 ? ("")
-        : (""
-        + ((predefinedTypeValue == IfcBeamTypeEnum.NOTDEFINED) ?
-          CChar.empty : CChar.point + predefinedTypeValue.ToString() + CChar.point)));
+        : (","
+        + CChar.point + predefinedTypeValue.ToString() + CChar.point));
     }
   } // IfcBeam
 

@@ -79,8 +79,9 @@ namespace DALSALIO.IFC {
       Plane pln = Plane.WorldXY;
       IfcSweptAreaSolid solid;
       if (c.IsLinear(tol)) {
-        Vector3d dir = c.PointAtEnd - c.PointAtStart;
-        pln = new Plane(c.PointAtStart, Vector3d.CrossProduct(orient, dir), orient);
+        // The plane's normal runs along the line, its y axis as near orient as the line allows.
+        Vector3d dir = c.PointAtEnd - c.PointAtStart, x = Vector3d.CrossProduct(orient, dir);
+        pln = new Plane(c.PointAtStart, x, Vector3d.CrossProduct(dir, x));
         solid = new IfcExtrudedAreaSolid(prof, Plane.WorldXY, dir.Length, genData);
       }
       else

@@ -90,13 +90,16 @@ namespace DALSALIO.IFC {
     internal virtual Transform Transform { get { return Transform.Identity; } }
 
     /// <summary>
-    /// Subtypes fill mCurves (precise) or mCurvesSimp; one that only gives its outer curve has
-    /// that as its one curve.
+    /// Subtypes fill mCurves (precise) or mCurvesSimp; one that only gives its outer curve, or
+    /// only its outline polyline, has that as its one curve.
     /// </summary>
     protected virtual void fillProfileCurves(bool precise) {
       Func<bool, Curve> outer = getOuterProfileCurve;
+      Func<bool, Polyline> outline = getPolyline;
       if (outer.Method.DeclaringType != typeof(IfcProfileDef))
         (precise ? mCurves : mCurvesSimp).Add(outer(precise));
+      else if (outline.Method.DeclaringType != typeof(IfcProfileDef))
+        (precise ? mCurves : mCurvesSimp).Add(new PolylineCurve(outline(precise)));
     }
     /// <summary>
     /// Returns copies, so callers may transform them without changing the kept curves.
