@@ -173,6 +173,18 @@ namespace DALSALIO.Tests
 			Assert.Empty(o);
 		}
 
+		// Read IFC text: the materials read are handed to the project and listed on its Materials output.
+		[Fact]
+		public void ReadFile_ListsMaterialsRead()
+		{
+			var p = new ggCreateIFCProjectSS();
+			var r = new prireVikReadFile();
+			string[] o = GrasshopperSolve.SolveAll(new GH_Component[] { p, r }, new object[] { p, 0, "P", r, 0, "#1=IFCMATERIAL('Oak');" },
+				() => GrasshopperSolve.Text(r.Params.Output[1].VolatileData.AllData(false)));
+			Assert.Single(o);
+			Assert.Contains("IFCMATERIAL('Oak')", o[0]);
+		}
+
 		// Spatial structure: a grid axis keeps its tag.
 		[Fact]
 		public void GridAxis_KeepsTag()

@@ -9,7 +9,7 @@ namespace DALSALIO.GH.IFC
 {
 	/// <summary>
 	/// Builds a compound plane angle from degree, minute, second and microsecond parts and outputs
-	/// its IFC text form. Hidden, so it shows no preview.
+	/// it in decimal degrees. Hidden, so it shows no preview.
 	/// </summary>
 	public class ggCreateIFCCompoundPlaneAngle : ggGHComp
 	{
@@ -58,9 +58,9 @@ namespace DALSALIO.GH.IFC
 				DA.GetData(1, ref m);
 				DA.GetData(2, ref s);
 				DA.GetData(3, ref us);
-				// The output is the IFC text of the angle, not the angle object itself.
-				IfcCompoundPlaneAngle angle = new IfcCompoundPlaneAngle { Parts = new System.Collections.Generic.List<int> { d, m, s, us } };
-				DA.SetData(0, (object)(angle.ToString()) );
+				// The output is the angle in decimal degrees, the number the site's Latitude and
+				// Longitude take.
+				DA.SetData(0, d + m / 60.0 + s / 3600.0 + us / 3.6e9);
 			}
 			catch (Exception ex)
 			{

@@ -73,8 +73,8 @@ namespace DALSALIO.GH.IFC
           // The material value is assumed to be an IfcMaterial; any other type gives null and the
           // SetMechanical call throws.
           IfcMaterial m =  im.Value as IfcMaterial;
-            // The last fixed argument is passed as 0.0.
-            var stpmat= m.SetMechanical(e.Value, g.Value, gm, p.Value, thct.Value, 0.0,key);
+            // No dynamic viscosity or mass density is given, so both are passed as 0.0.
+            var stpmat= m.SetMechanical(0.0, e.Value, g.Value, p.Value, thct.Value, 0.0,key);
 
             setData(key);
 

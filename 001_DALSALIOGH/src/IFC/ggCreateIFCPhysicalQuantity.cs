@@ -6,8 +6,8 @@ using DALSALIO.IFC;
 namespace DALSALIO.GH.IFC
 {
     /// <summary>
-    /// Builds a simple physical quantity of the IFC type named, with the model's unit for its kind
-    /// and the value given.
+    /// Builds a simple physical quantity of the IFC type named (with none, of the value's kind), with
+    /// the model's unit for its kind and the value given.
     /// </summary>
     public class ggCreateIFCPhysicalQuantity : ggGHComp
     {
@@ -51,30 +51,40 @@ namespace DALSALIO.GH.IFC
             {
                 base.SolveInstance(DA);
                 GH_String gh_Name = null;
-                GH_Number gh_Value = null;
+                IGH_Goo gh_Value = null;
                 if (!DA.GetData(0, ref gh_Name) || !DA.GetData(3, ref gh_Value))
                     return;
+                // The number is the IfcValue's (a measure or simple value), or a plain number's.
+                IfcValue value = gh_Value is IGH_IFCValue ? ((IGH_IFCValue)gh_Value).IfcValue : null;
+                double number = Convert.ToDouble(value != null ? value.Value : gh_Value.ScriptVariable());
                 GH_String gh_Description = new GH_String("");
                 GH_String gh_Type = new GH_String("");
                 DA.GetData(1, ref gh_Description);
                 DA.GetData(2, ref gh_Type);
+                // With no type, the kind follows from the value: an area measure gives an area quantity.
+                if (string.IsNullOrEmpty(gh_Type.Value))
+                    gh_Type.Value = value is IfcAreaMeasure ? IfcQuantityArea.AreaKeyWord
+                        : value is IfcCountMeasure || value is IfcInteger ? IfcQuantityCount.CountKeyWord
+                        : value is IfcLengthMeasure || value is IfcPositiveLengthMeasure ? IfcQuantityLength.LengthKeyWord
+                        : value is IfcTimeMeasure ? IfcQuantityTime.TimeKeyWord
+                        : value is IfcVolumeMeasure ? IfcQuantityVolume.VolumeKeyWord : "";
                 var m = GHConstants.ifcModel;
                 var ids = new System.Collections.Generic.List<int>();
                 IfcPhysicalQuantity quantity;
                 // Counts have no unit; time and weight take the project's units, when there is one.
                 var units = m.Project == null ? null : m.Project.UnitAssignment;
                 if (string.Compare(gh_Type.Value, IfcQuantityArea.AreaKeyWord, true) == 0)
-                    quantity = new IfcQuantityArea(m, gh_Name.Value, gh_Description.Value, m.aen, gh_Value.Value, "", ids);
+                    quantity = new IfcQuantityArea(m, gh_Name.Value, gh_Description.Value, m.aen, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityCount.CountKeyWord, true) == 0)
-                    quantity = new IfcQuantityCount(m, gh_Name.Value, gh_Description.Value, null, gh_Value.Value, "", ids);
+                    quantity = new IfcQuantityCount(m, gh_Name.Value, gh_Description.Value, null, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityLength.LengthKeyWord, true) == 0)
-                    quantity = new IfcQuantityLength(m, gh_Name.Value, gh_Description.Value, m.aem, gh_Value.Value, "", ids);
+                    quantity = new IfcQuantityLength(m, gh_Name.Value, gh_Description.Value, m.aem, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityTime.TimeKeyWord, true) == 0)
-                    quantity = new IfcQuantityTime(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.TIMEUNIT), gh_Value.Value, "", ids);
+                    quantity = new IfcQuantityTime(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.TIMEUNIT), number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityVolume.VolumeKeyWord, true) == 0)
-                    quantity = new IfcQuantityVolume(m, gh_Name.Value, gh_Description.Value, m.aeo, gh_Value.Value, "", ids);
+                    quantity = new IfcQuantityVolume(m, gh_Name.Value, gh_Description.Value, m.aeo, number, "", ids);
                 else if (string.Compare(gh_Type.Value, QuantityWeight.WeightKeyWord, true) == 0)
-                    quantity = new QuantityWeight(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.MASSUNIT), gh_Value.Value, "", ids);
+                    quantity = new QuantityWeight(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.MASSUNIT), number, "", ids);
                 else
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Runtime Error : IFCType " + gh_Type.Value);

@@ -161,6 +161,10 @@ namespace DALSALIO.IFC
                 }
                 if (get_ent_from_name(ahj) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)ahd[ahj];
                 if (aib != null) aib.ApplyTolerance();
+                // Materials read go to the project's list, keyed by name as GetOrAddMaterial keys them.
+                if (aib != null)
+                    foreach (STPEntity e in read)
+                        if (e is IfcMaterial && !aib.Materials.ContainsKey(e.Name)) aib.Materials.Add(e.Name, (IfcMaterial)e);
             }
             finally
             {
