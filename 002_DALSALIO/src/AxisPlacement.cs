@@ -9,7 +9,7 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 {
 	#region Name
 
-	internal static string AxisPlacementKeyword = "IFCDIRECTION";
+	internal static string AxisPlacementKeyword = "IFCSTRUCTURALLOADSINGLEFORCE";
 	public override string KeyWord
 	{
 		get

@@ -9,7 +9,7 @@ internal class IfcStructuralPlanarAction : SurfaceLoadAction
 {
 	#region Name
 
-	internal static string ConstantSurfaceActionKeyword = "IFCSTRUCTURALLOADSURFACEPRESSURE";
+	internal static string ConstantSurfaceActionKeyword = "IFCSTRUCTURALPLANARACTION";
 	public override string KeyWord
 	{
 		get
@@ -72,20 +72,6 @@ internal class IfcStructuralPlanarAction : SurfaceLoadAction
 	internal static void ParseConstantFields(IfcStructuralPlanarAction ent, List<string> arrFields, ref int ipos)
 	{
 		SurfaceLoadAction.ParseActionFields(ent, arrFields, ref ipos);
-	}
-	#endregion
-
-
-	#region STEP File Creation
-	/// <summary>
-	/// Writes only the length enumeration after the base data, so ActivityType is not written for
-	/// this entity even outside IfcFinal; SurfaceLoadAction.STPData runs inside base.STPData and
-	/// its output comes before.
-	/// </summary>
-	internal override string STPData()
-	{
-		return base.STPData() + ResourceStrings.LookupString(5656) +
-			   ProjectedOrTrueLength.ToString() + ".";
 	}
 	#endregion
 

@@ -11,7 +11,7 @@ internal class IfcStructuralPointAction : StructuralLoadItem
 	/// <summary>
 	/// Adds no fields of its own; it only reads and writes the shared load item values.
 	/// </summary>
-	internal static string LoadActionKeyword = "IFCSTRUCTURALLOADGROUP";
+	internal static string LoadActionKeyword = "IFCSTRUCTURALPOINTACTION";
 	public override string KeyWord
 	{
 		get

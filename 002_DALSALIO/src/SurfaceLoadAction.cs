@@ -84,9 +84,9 @@ internal class SurfaceLoadAction : StructuralLoadItem
 		if (str.StartsWith("."))
 			ent.ProjectedOrTrueLength = (IfcProjectedOrTrueLengthEnum)Enum.Parse(typeof(IfcProjectedOrTrueLengthEnum), str.Replace(".", ""));
 
-		// The activity type field is present only in non-final schemas; this checks the global
-		// model flag, not the entity's own model.
-		if (UtilityIFC.ModelData.ExportFlag != IfcSchemaStatus.IfcFinal)
+		// The activity type field is absent in IFC2x3; this checks the global model flag, not the
+		// entity's own model.
+		if (UtilityIFC.ModelData.ExportFlag != IfcSchemaStatus.IFC2x3)
 			ent.ActivityType = (IfcStructuralSurfaceActivityTypeEnum)Enum.Parse(typeof(IfcStructuralSurfaceActivityTypeEnum),
 				arrFields[ipos++].Replace(".", ""));
 	}
@@ -96,10 +96,10 @@ internal class SurfaceLoadAction : StructuralLoadItem
 	#region STEP File Creation
 	internal override string STPData()
 	{
-		// Under IfcFinal only the length enumeration is closed; otherwise the activity type
+		// Under IFC2x3 only the length enumeration is closed; otherwise the activity type
 		// follows as a second enumeration.
 		return base.STPData() + ResourceStrings.LookupString(5656) + ProjectedOrTrueLength.ToString() +
-		   ((anr.ExportFlag == IfcSchemaStatus.IfcFinal) ? "." : 
+		   ((anr.ExportFlag == IfcSchemaStatus.IFC2x3) ? "." : 
 		   ".,." + ActivityType.ToString() + ".");
 	}
 	#endregion

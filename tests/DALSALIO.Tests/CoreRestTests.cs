@@ -7,6 +7,7 @@ using DALSALIO.GH.IFC;
 using DALSALIO.SectionCatalogue;
 using DALSALIO.Structure.Props;
 using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 
@@ -211,6 +212,19 @@ namespace DALSALIO.Tests
 			string history = Regex.Match(model, Id(Out(w).Single()) + @"=IFCWALL\('[^']*',(#\d+),").Groups[1].Value;
 			Assert.Contains(history + "=", model);
 			Assert.Contains(".DELETED", Regex.Match(model, history + "=.*").Value);
+		}
+
+		// Structural loads: a point load is a point action whose applied load is a single force.
+		[Fact]
+		public void PointLoadIsAPointActionOfASingleForce()
+		{
+			var b = new ggCreateIFCBuildingSS(); var am = new ggExtractIFCStructuralAnalysisModel(); var pc = new ggCreateIFCStructuralPointConnection();
+			var lc = new ggCreateIFCStructuralLoadCase(); var lp = new ggCreateIFCStructuralLoadPoint();
+			string model = Solve(new GH_Component[] { b, am, pc, lc, lp }, b, 0, "B", am, 0, b, pc, 0, am, pc, 1, "N1", pc, 3, new GH_Point(new Point3d(1, 2, 3)),
+				lc, 0, am, lc, 1, "LC1", lp, 0, lc, lp, 3, pc, lp, 4, new GH_Vector(new Vector3d(0, 0, -10)));
+			string force = Regex.Match(model, @"(#\d+)=IFCSTRUCTURALLOADSINGLEFORCE\(").Groups[1].Value;
+			Assert.NotEmpty(force);
+			Assert.Matches(@"=IFCSTRUCTURALPOINTACTION\(.*" + force + @"\D", Out(lp).Single());
 		}
 
 		// Profile curves: a rectangle profile, which only gives its outer curve, makes a profile brep.

@@ -40,7 +40,7 @@ namespace DALSALIO.IFC
         }
         internal List<IfcStructuralPlanarAction> addAreaLoad(string name, List<IfcStructuralSurfaceMember> members, IfcStructuralLoadPlanarForce load, bool projected, bool localAxis, List<int> genData)
         {
-            return members.FindAll(s => s != null).ConvertAll(s => new IfcStructuralPlanarAction(this, s, load, !localAxis, projected, genData) { Name = name });
+            return members.FindAll(s => s != null).ConvertAll(s => new IfcStructuralPlanarAction(this, s, load, !localAxis, !projected, genData) { Name = name });
         }
     }
 }

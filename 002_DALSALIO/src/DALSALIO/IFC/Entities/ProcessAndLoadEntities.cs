@@ -307,8 +307,8 @@ internal partial class StepComplexEntity : STPEntity
         if (unitBasis != null) UnitBasisIndex = unitBasis.Index;
         if (applicable != DateTime.MinValue) ApplicableDate = "'" + applicable.ToString("yyyy-MM-dd") + "'";
         if (fixedUntil != DateTime.MinValue) FixedUntilDate = "'" + fixedUntil.ToString("yyyy-MM-dd") + "'";
-        if (!string.IsNullOrEmpty(category)) Category = "'" + category.Replace("'", "") + "'";
-        if (!string.IsNullOrEmpty(condition)) Condition = "'" + condition.Replace("'", "") + "'";
+        if (!string.IsNullOrEmpty(category)) Category = "'" + (dfj = category.Replace("'", "")) + "'";
+        if (!string.IsNullOrEmpty(condition)) Condition = "'" + (dfk = condition.Replace("'", "")) + "'";
         ArithmeticOperator = "." + op.ToString() + ".";
         if (components != null) ComponentIndices = components.ConvertAll(c => c.Index);
     }
