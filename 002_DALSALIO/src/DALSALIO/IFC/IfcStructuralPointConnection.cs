@@ -101,9 +101,9 @@ namespace DALSALIO.IFC
 		#region STEP File Creation
 		internal override string STPData()
 		{
-			// The condition coordinate is only written when the export schema is not IfcFinal; in
+			// The condition coordinate is only written when the export schema is not IFC2x3; in
 			// that case a 0 id becomes "$", otherwise "#id", after a comma.
-			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IfcFinal ? "" : "," + UtilityIFC.Options.hft(condCoord));
+			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IFC2x3 ? "" : "," + UtilityIFC.Options.hft(condCoord));
 		}
 		#endregion
 
