@@ -28,6 +28,7 @@ namespace GrasshopperHost
 		private static readonly List<Type> s_types = new List<Type>();
 		private static readonly Dictionary<string, IGH_DocumentObject> s_objects = new Dictionary<string, IGH_DocumentObject>();
 		private static readonly List<string> s_order = new List<string>();
+		private static readonly HashSet<string> s_failed = new HashSet<string>();
 		private static GH_Document s_document;
 
 		[STAThread]
@@ -150,7 +151,18 @@ namespace GrasshopperHost
 			Type type = s_types.FirstOrDefault(t => t.FullName == name) ?? s_types.FirstOrDefault(t => t.Name == name);
 			if (type == null || !typeof(IGH_DocumentObject).IsAssignableFrom(type))
 				throw new FormatException("no component or parameter class " + name);
-			IGH_DocumentObject obj = (IGH_DocumentObject)Activator.CreateInstance(type);
+			IGH_DocumentObject obj;
+			try
+			{
+				obj = (IGH_DocumentObject)Activator.CreateInstance(type);
+			}
+			catch (Exception e) when (e is MissingMethodException || e is TargetInvocationException)
+			{
+				// reported as the loader does; its wires and actions are left out, as a host opening a file leaves them
+				Console.WriteLine("cannot create {0}: {1}", type.Name, (e.InnerException ?? e).Message);
+				s_failed.Add(id);
+				return;
+			}
 			s_objects.Add(id, obj);
 			s_order.Add(id);
 			s_document.AddObject(obj, false);
@@ -166,7 +178,7 @@ namespace GrasshopperHost
 				IGH_Param source = Wire(value);
 				if (source != null)
 					input.AddSource(source);
-				else
+				else if (!s_failed.Contains(value.Split('.')[0]))
 					((IGH_ParamHost)input).Given.Add(Value(value));
 			}
 		}
@@ -318,6 +330,8 @@ namespace GrasshopperHost
 		{
 			IGH_DocumentObject obj;
 			Match input = Regex.Match(tokens.Count < 2 ? "" : tokens[1], @"^(\w+)\.(\d+)$");
+			if (tokens.Count >= 2 && s_failed.Contains(input.Success ? input.Groups[1].Value : tokens[1]))
+				return;
 			if (tokens.Count < 2 || !s_objects.TryGetValue(input.Success ? input.Groups[1].Value : tokens[1], out obj))
 				throw new FormatException("cannot read action " + string.Join(" ", tokens));
 			if (input.Success)

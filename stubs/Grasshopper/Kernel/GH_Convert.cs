@@ -117,6 +117,8 @@ namespace Grasshopper.Kernel
 			goo = default(T);
 			if (data == null)
 				return true;
+			if (typeof(IGH_GeometricGoo).IsAssignableFrom(typeof(T)))
+				data = Referenced(data);
 			if (data is T)
 			{
 				goo = (T)data;
@@ -142,6 +144,22 @@ namespace Grasshopper.Kernel
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// A document object's id, as geometry takes it in: the goo of the object's geometry with its
+		/// reference id set; anything else as it is.
+		/// </summary>
+		private static object Referenced(object data)
+		{
+			object raw = data is IGH_Goo ? ((IGH_Goo)data).ScriptVariable() : data;
+			Rhino.DocObjects.RhinoObject obj = raw is Guid ? Rhino.RhinoDoc.ActiveDoc.Objects.Find((Guid)raw) : null;
+			GeometryBase geometry = obj == null ? null : obj.Geometry.Duplicate();
+			IGH_GeometricGoo goo = (geometry is Rhino.Geometry.Point ? new GH_Point(((Rhino.Geometry.Point)geometry).Location) : ToGoo(geometry)) as IGH_GeometricGoo;
+			if (goo == null)
+				return data;
+			goo.ReferenceID = obj.Id;
+			return goo;
 		}
 
 		/// <summary>Casts goo to what a component asks for: the goo itself, its CastTo, the asked goo's CastFrom, or its text.</summary>

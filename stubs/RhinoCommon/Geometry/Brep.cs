@@ -53,12 +53,45 @@ namespace Rhino.Geometry
 							var hit = grid.Find(seg);
 							if (hit == null) { hit = new BrepEdge(this, m_edges.Count, seg); m_edges.Add(hit); grid.Add(hit); }
 							hit.m_faces.Add(f);
+							var q = seg.PointAtNormalizedLength(0.25);
+							hit.m_forward.Add(q.DistanceTo(hit.m_curve.PointAtNormalizedLength(0.25)) < q.DistanceTo(hit.m_curve.PointAtNormalizedLength(0.75)));
 						}
 				return m_edges;
 			}
 		}
 
 		internal void Changed() { m_edges = null; }
+
+		/// <summary>
+		/// Turns faces so that two faces run along the edge they share in opposite directions, as a solid's
+		/// faces do (a face's loops run counter-clockwise about its normal unless it is reversed).
+		/// </summary>
+		internal void OrientFaces()
+		{
+			var edges = EdgeList;
+			var done = new bool[m_faces.Count];
+			var byFace = Enumerable.Range(0, m_faces.Count).Select(f => edges.Where(e => e.m_faces.Contains(f)).ToList()).ToArray();
+			for (int start = 0; start < m_faces.Count; start++)
+			{
+				if (done[start]) continue;
+				done[start] = true;
+				var queue = new Queue<int>(new[] { start });
+				while (queue.Count > 0)
+				{
+					int f = queue.Dequeue();
+					foreach (var e in byFace[f])
+						for (int j = 0; j < e.m_faces.Count; j++)
+						{
+							int g = e.m_faces[j];
+							if (done[g]) continue;
+							bool along = e.m_forward[e.m_faces.IndexOf(f)] != m_faces[f].m_reversed;
+							if (along == (e.m_forward[j] != m_faces[g].m_reversed)) m_faces[g].m_reversed = !m_faces[g].m_reversed;
+							done[g] = true;
+							queue.Enqueue(g);
+						}
+				}
+			}
+		}
 
 		public Brep DuplicateBrep() { return (Brep)Duplicate(); }
 		public override GeometryBase Duplicate()
@@ -109,6 +142,7 @@ namespace Rhino.Geometry
 				foreach (var c in caps) foreach (var f in c.m_faces) { b.AddFace(f.Copy()); added++; }
 			}
 			if (added == 0) return null;
+			b.OrientFaces();
 			if (b.IsSolid && b.SolidOrientation == BrepSolidOrientation.Inward) b.Flip();
 			return b;
 		}
@@ -312,6 +346,7 @@ namespace Rhino.Geometry
 			foreach (var g in Enumerable.Range(0, list.Count).GroupBy(find))
 			{
 				var b = MergeBreps(g.Select(i => list[i]), tol);
+				b.OrientFaces();
 				if (b.IsSolid && b.SolidOrientation == BrepSolidOrientation.Inward) b.Flip();
 				res.Add(b);
 			}
@@ -365,6 +400,18 @@ namespace Rhino.Geometry
 		/// <summary>The four border curves of an untrimmed surface.</summary>
 		internal static List<Curve> Border(Surface s)
 		{
+			var ns = s as NurbsSurface;
+			if (ns != null && ns.m_profile != null)
+			{
+				// an extrusion's border: its profile's own segments, a side line, the moved profile back, so caps made from the profile share its edges
+				var top = ns.m_profile.DuplicateCurve(); top.Translate(ns.Path); top.Reverse();
+				var loop = new PolyCurve();
+				foreach (var c in ns.m_profile.DuplicateSegments()) loop.Append(c);
+				loop.Append(new LineCurve(ns.m_profile.PointAtEnd, top.PointAtStart));
+				foreach (var c in top.DuplicateSegments()) loop.Append(c);
+				loop.Append(new LineCurve(top.PointAtEnd, ns.m_profile.PointAtStart));
+				return new List<Curve> { loop };
+			}
 			Interval u = s.Domain(0), v = s.Domain(1);
 			var pts = new List<Point3d>();
 			int n = s is PlaneSurface ? 1 : 16;
@@ -569,6 +616,8 @@ namespace Rhino.Geometry
 		readonly int m_index;
 		internal Curve m_curve;
 		internal List<int> m_faces = new List<int>();
+		/// <summary>Per entry of m_faces: whether that face's loop runs along the edge curve's direction.</summary>
+		internal List<bool> m_forward = new List<bool>();
 
 		internal BrepEdge(Brep brep, int index, Curve curve) { m_brep = brep; m_index = index; m_curve = curve; m_domain = curve.Domain; }
 
@@ -580,6 +629,7 @@ namespace Rhino.Geometry
 		public override Point3d PointAt(double t) { return m_curve.PointAt(t); }
 		public override Vector3d TangentAt(double t) { return m_curve.TangentAt(t); }
 		public override double GetLength() { return m_curve.GetLength(); }
+		public override bool LengthParameter(double segmentLength, out double t) { return m_curve.LengthParameter(segmentLength, out t); }
 		internal override IEnumerable<double> SampleParameters() { return m_curve.SampleParameters(); }
 		public override bool IsLinear(double tolerance) { return m_curve.IsLinear(tolerance); }
 		public override bool TryGetPolyline(out Polyline polyline) { return m_curve.TryGetPolyline(out polyline); }

@@ -154,6 +154,7 @@ namespace Rhino.Geometry
 					if (caps != null) foreach (var c in caps) foreach (var f in c.m_faces) b.AddFace(f.Copy());
 				}
 			}
+			b.OrientFaces();
 			if (b.IsSolid && b.SolidOrientation == BrepSolidOrientation.Inward) b.Flip();
 			return b;
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the host API (Rhino.Geometry.Mesh and its lists), written from the callers in this tree.
-// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep meshes planar faces without holes
-// only, and gives an empty mesh for any other face.
+// Meshing breps is kernel work no served package does: Mesh.CreateFromBrep meshes planar faces and the sides
+// of extrusions only, and gives an empty mesh for any other face.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -187,27 +187,56 @@ namespace Rhino.Geometry
 
 		public double Volume() { return Math.Abs(SignedVolume()); }
 
-		/// <summary>One mesh per face: planar faces without holes are triangulated, other faces (kernel work) give empty meshes.</summary>
+		/// <summary>One mesh per face: planar faces are triangulated and extrusion sides cut in quads; other faces (kernel work) give empty meshes.</summary>
 		public static Mesh[] CreateFromBrep(Brep brep) { return CreateFromBrep(brep, MeshingParameters.Default); }
-		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return brep == null ? null : brep.m_faces.Select(PlanarFaceMesh).ToArray(); }
+		public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters) { return brep == null ? null : brep.m_faces.Select(f => f.m_surface is NurbsSurface && ((NurbsSurface)f.m_surface).m_profile != null ? ExtrusionFaceMesh(f) : PlanarFaceMesh(f)).ToArray(); }
 
-		/// <summary>Ear clipping of a planar face's outer loop in the face's plane, the triangles turned with the face's normal.</summary>
+		/// <summary>Quads between the profile's sample points (those of caps made from it) and the same points moved along the path.</summary>
+		static Mesh ExtrusionFaceMesh(BrepFace face)
+		{
+			var mesh = new Mesh();
+			var s = (NurbsSurface)face.m_surface;
+			var pts = new List<Point3d>();
+			foreach (var p in s.m_profile.SamplePoints())
+				if (pts.Count == 0 || pts[pts.Count - 1].DistanceTo(p) > RhinoMath.ZeroTolerance) pts.Add(p);
+			foreach (var p in pts) { mesh.Vertices.Add(p); mesh.Vertices.Add(p + s.Path); }
+			for (int i = 2; i < mesh.Vertices.Count; i += 2)
+				if (face.m_reversed) mesh.Faces.AddFace(i - 2, i - 1, i + 1, i); else mesh.Faces.AddFace(i - 2, i, i + 1, i - 1);
+			mesh.Normals.ComputeNormals();
+			return mesh;
+		}
+
+		/// <summary>Ear clipping of a planar face's loops in the face's plane, each hole joined to the outer loop at their nearest corners, the triangles turned with the face's normal.</summary>
 		static Mesh PlanarFaceMesh(BrepFace face)
 		{
 			var mesh = new Mesh();
 			Plane pl;
-			if (face.m_loops.Count != 1 || !face.m_surface.TryGetPlane(out pl, RhinoMath.SqrtEpsilon)) return mesh;
+			if (face.m_loops.Count == 0 || !face.m_surface.TryGetPlane(out pl, RhinoMath.SqrtEpsilon)) return mesh;
 			var pts = new List<Point3d>();
-			foreach (var p in face.m_loops[0].SamplePoints())
-				if (pts.Count == 0 || pts[pts.Count - 1].DistanceTo(p) > RhinoMath.ZeroTolerance) pts.Add(p);
-			if (pts.Count > 1 && pts[0].DistanceTo(pts[pts.Count - 1]) <= RhinoMath.ZeroTolerance) pts.RemoveAt(pts.Count - 1);
+			var loops = new List<List<int>>();
+			foreach (var loop in face.m_loops)
+			{
+				var l = new List<int>();
+				foreach (var p in loop.SamplePoints())
+					if (l.Count == 0 || pts[pts.Count - 1].DistanceTo(p) > RhinoMath.ZeroTolerance) { l.Add(pts.Count); pts.Add(p); }
+				if (l.Count > 1 && pts[l[0]].DistanceTo(pts[pts.Count - 1]) <= RhinoMath.ZeroTolerance) { l.RemoveAt(l.Count - 1); pts.RemoveAt(pts.Count - 1); }
+				loops.Add(l);
+			}
 			var uv = pts.Select(p => { double u, v; pl.ClosestParameter(p, out u, out v); return new Point3d(u, v, 0); }).ToList();
 			Func<int, int, int, double> cross = (a, b, c) => (uv[b].X - uv[a].X) * (uv[c].Y - uv[a].Y) - (uv[b].Y - uv[a].Y) * (uv[c].X - uv[a].X);
-			var idx = Enumerable.Range(0, pts.Count).ToList();
-			double area = 0;
-			for (int i = 0; i < idx.Count; i++) area += cross(0, i, (i + 1) % idx.Count);
-			if (area < 0) idx.Reverse();
-			double tol = Math.Abs(area) * 1e-12;
+			Func<List<int>, double> area = l => Enumerable.Range(0, l.Count).Sum(i => cross(l[0], l[i], l[(i + 1) % l.Count]));
+			var idx = loops[0];
+			if (area(idx) < 0) idx.Reverse();
+			double tol = Math.Abs(area(idx)) * 1e-12;
+			foreach (var hole in loops.Skip(1))
+			{
+				if (area(hole) > 0) hole.Reverse();
+				int bi = 0, bj = 0;
+				for (int i = 0; i < idx.Count; i++)
+					for (int j = 0; j < hole.Count; j++)
+						if (uv[idx[i]].DistanceTo(uv[hole[j]]) < uv[idx[bi]].DistanceTo(uv[hole[bj]])) { bi = i; bj = j; }
+				idx.InsertRange(bi + 1, hole.Skip(bj).Concat(hole.Take(bj + 1)).Concat(new[] { idx[bi] }).ToList());
+			}
 			// collinear corners are dropped, then ears (convex corners with no other corner inside) cut off
 			for (int i = 0; i < idx.Count && idx.Count > 3; i++)
 				if (Math.Abs(cross(idx[(i + idx.Count - 1) % idx.Count], idx[i], idx[(i + 1) % idx.Count])) <= tol) idx.RemoveAt(i--);

@@ -98,6 +98,7 @@ namespace Rhino.Geometry
 			}
 			for (int i = 0; i < n.Knots.Count; i++) s.KnotsU[i] = n.Knots[i];
 			s.KnotsV[0] = 0; s.KnotsV[1] = direction.Length;
+			s.m_profile = profile.DuplicateCurve();
 			return s;
 		}
 	}
@@ -205,8 +206,12 @@ namespace Rhino.Geometry
 		internal bool m_rational;
 		internal Point4d[,] m_cv;
 		internal double[] m_knotsU, m_knotsV;
+		/// <summary>The curve CreateExtrusion moved along Path to make this surface (its edge at v start); null otherwise.</summary>
+		internal Curve m_profile;
 
 		NurbsSurface() { }
+
+		internal Vector3d Path { get { return Points.GetControlPoint(0, 1).Location - Points.GetControlPoint(0, 0).Location; } }
 
 		public static NurbsSurface Create(int dimension, bool isRational, int order0, int order1, int controlPointCount0, int controlPointCount1)
 		{
@@ -302,6 +307,7 @@ namespace Rhino.Geometry
 					var p = c.Location; p.Transform(xform);
 					Points.SetControlPoint(i, j, new ControlPoint(p, m_rational ? c.Weight : 1.0));
 				}
+			if (m_profile != null) m_profile.Transform(xform);
 			return true;
 		}
 
@@ -309,6 +315,7 @@ namespace Rhino.Geometry
 		{
 			var s = (NurbsSurface)base.Duplicate();
 			s.m_cv = (Point4d[,])m_cv.Clone(); s.m_knotsU = (double[])m_knotsU.Clone(); s.m_knotsV = (double[])m_knotsV.Clone();
+			if (m_profile != null) s.m_profile = m_profile.DuplicateCurve();
 			return s;
 		}
 
