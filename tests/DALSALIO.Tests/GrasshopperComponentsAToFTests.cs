@@ -173,8 +173,7 @@ namespace DALSALIO.Tests
 		{
 			InDocument(doc =>
 			{
-				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
-				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var st = StoreyInBuilding(doc);
 				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Brick", "", "");
 				var l = new ggCreateIFCMaterialLayer(); Goo(doc, l, m.Params.Output[0], 0.2);
 				var set = new ggCreateIFCMaterialLayerSet(); Goo(doc, set, l.Params.Output[0], "LS");
@@ -196,8 +195,7 @@ namespace DALSALIO.Tests
 		{
 			InDocument(doc =>
 			{
-				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
-				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var st = StoreyInBuilding(doc);
 				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
 				var c = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, c, "CH", 0.2, 0.01);
 				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], c.Params.Output[0]);
@@ -215,8 +213,7 @@ namespace DALSALIO.Tests
 		{
 			InDocument(doc =>
 			{
-				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
-				var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+				var st = StoreyInBuilding(doc);
 				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
 				var r = new ggCreateIFCRectProfile(); Goo(doc, r, "R", null, null, 0.2, 0.2);
 				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
@@ -242,8 +239,7 @@ namespace DALSALIO.Tests
 				menu.Items.OfType<System.Windows.Forms.ToolStripMenuItem>().First(i => i.Text == aab.hns).PerformClick();
 				try
 				{
-					var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
-					var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+					var st = StoreyInBuilding(doc);
 					var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
 					string o = Goo(doc, new ggCreateIFCBeamSS(), cyl.Params.Output[0], "S", st.Params.Output[0], new GH_IFCBeamTypeEnum(DALSALIO.IFC.IfcBeamTypeEnum.LINTEL)).Single().ToString();
 					Assert.Matches(@"IFCBEAM\('[^']+',\$,'S',\$,\$,#\d+,#\d+,\$,\.LINTEL\.\);$", o);

@@ -135,6 +135,14 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		/// <summary>Puts in doc a building "B1" and a storey "L1" in it; returns the storey.</summary>
+		internal static GH_Component StoreyInBuilding(GH_Document doc)
+		{
+			var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+			var st = new ggCreateIFCBuildingStorey(); Goo(doc, st, "L1", null, null, null, b.Params.Output[0]);
+			return st;
+		}
+
 		/// <summary>
 		/// Puts in doc a site, a project "P" and a building "B" on it, a cylinder body and a wall of that
 		/// body in the building, wired as a user wires them; returns the wall.
