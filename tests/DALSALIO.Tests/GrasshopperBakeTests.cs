@@ -120,7 +120,9 @@ namespace DALSALIO.Tests
 
 			// Each solution makes the wall anew, so its line is taken from the model as it is now.
 			string text = ((GH_String)extract.Params.Output[0].VolatileData.AllData(true).Single()).Value;
-			Assert.Equal(GHConstants.ifcModel.ToString(), text);
+			// The header's time stamp is the time of writing, which may have moved on a second since.
+			Func<string, string> untimed = t => System.Text.RegularExpressions.Regex.Replace(t, @"'\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d'", "''");
+			Assert.Equal(untimed(GHConstants.ifcModel.ToString()), untimed(text));
 			Assert.Contains(GHConstants.ifcModel.ahd.OfType<IfcWall>().Single().ToString(), text);
 		}
 	}
