@@ -675,9 +675,13 @@ namespace DALSALIO.Structure.Props
                         props = null;
                         return "";
                     }
-                    // If simplification does not yield a polycurve, poly stays null and the loop
-                    // below throws.
+                    // If simplification does not yield a polycurve, no match is attempted.
                     poly = simplified as Rhino.Geometry.PolyCurve;
+                    if (poly == null)
+                    {
+                        props = null;
+                        return "";
+                    }
                 }
 
                 List<Rhino.Geometry.Vector3d> directions = new List<Rhino.Geometry.Vector3d>();
@@ -920,9 +924,9 @@ namespace DALSALIO.Structure.Props
                 return false;
             if (System.Math.Abs(nameNumber - ownNumber) > 0.001)
                 return false;
-            // The substring lengths are the stop indices, so the prefixes exclude the character
-            // that ended each number scan.
-            if (string.Compare(name.Substring(0, nameIndex), mName.Substring(0, ownIndex), true) == 0 && System.Math.Abs(nameNumber - ownNumber) < 1)
+            // The substring lengths are one past the stop indices, so the prefixes include the
+            // character that ended each number scan.
+            if (string.Compare(name.Substring(0, nameIndex + 1), mName.Substring(0, ownIndex + 1), true) == 0 && System.Math.Abs(nameNumber - ownNumber) < 1)
                 return true;
             return false;
         }
