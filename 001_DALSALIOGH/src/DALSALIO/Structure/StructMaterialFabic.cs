@@ -28,7 +28,7 @@ namespace DALSALIO.Structure {
 			string arrInitStr = base.getObjAtts();
 			return STR.STR_MAT_FABRIC + "(" +
 				mID + ",\'" +
-				mName + "," + arrInitStr +
+				mName + "\'," + arrInitStr +
 				mEx.ToString(ggBasic.ni) + "," +
 				mEy.ToString(ggBasic.ni) + "," +
 				mPoisson.ToString(ggBasic.ni) + "," +
