@@ -60,10 +60,11 @@ namespace DALSALIO.Structure {
 		internal Dictionary<string, string> mAliasMap = new Dictionary<string, string>();
 
 		/// <summary>
-		/// The tolerance argument is not stored, so mTolerance keeps 0.001. Every construction
+		/// The tolerance argument is stored in mTolerance. Every construction
 		/// replaces the shared static translator.
 		/// </summary>
 		internal StructModelBase(double tolerance) {
+			mTolerance = tolerance;
 			mKeywords = new KeywordTranslator();
 		}
 
