@@ -209,6 +209,7 @@ namespace DALSALIO.GH
             // statics.
             if (PRIREVIKInfo.hwn != null)
             {
+                PRIREVIKInfo.hwn.adx = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
                 PRIREVIKInfo.hwn.adq = flag ? Schema.IFC4 : Schema.IFC2x3;
                 PRIREVIKInfo.hwn.adt = AccuratePreview;
                 PRIREVIKInfo.hwn.adh = GH_GGBakeIFC.cadExport;
