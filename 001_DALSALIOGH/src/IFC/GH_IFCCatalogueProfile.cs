@@ -183,6 +183,7 @@ namespace DALSALIO.GH.IFC
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "See the what is empty.");
                     return false;
                 }
+                ReconstructProfile();
             }
             return base.Read(reader);
         }
