@@ -32,8 +32,8 @@ namespace DALSALIO.GH.IFC
 
         public override bool CastTo<T>(ref T target)
         {
-            // The same __ID is returned for each integer target type; the boxed value is cast
-            // straight to T, so T must match the runtime type of __ID.
+            // The same __ID is returned for each integer target type; __ID is converted to the
+            // integer width of T before it is boxed and cast to T.
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_int))
             {
                 target = (T)(object)(new Grasshopper.Kernel.Types.GH_Integer(Value.__ID));
@@ -41,7 +41,7 @@ namespace DALSALIO.GH.IFC
             }
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int16))
             {
-                target = (T)(object)Value.__ID;
+                target = (T)(object)System.Convert.ToInt16(Value.__ID);
                 return true;
             }
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int32))
@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
             }
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int64))
             {
-                target = (T)(object)Value.__ID;
+                target = (T)(object)System.Convert.ToInt64(Value.__ID);
                 return true;
             }
 

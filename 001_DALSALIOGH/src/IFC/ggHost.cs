@@ -196,7 +196,7 @@ namespace DALSALIO.GH.IFC
             }
             else if (typeof(Q).IsAssignableFrom(GH_TypeLib.t_int16))
             {
-                object output = Value._ID;
+                object output = System.Convert.ToInt16(Value._ID);
                 target = (Q)output;
                 return true;
             }
@@ -208,7 +208,7 @@ namespace DALSALIO.GH.IFC
             }
             else if (typeof(Q).IsAssignableFrom(GH_TypeLib.t_int64))
             {
-                object output = Value._ID;
+                object output = System.Convert.ToInt64(Value._ID);
                 target = (Q)output;
                 return true;
             }
