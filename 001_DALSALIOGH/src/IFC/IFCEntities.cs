@@ -23,7 +23,7 @@ namespace DALSALIO.GH.IFC
             DALSALIO.IFC.IfcPropertySetDefinition setDefinition = entity as DALSALIO.IFC.IfcPropertySetDefinition;
             if (setDefinition != null)
             {
-                return new GH_IFCPropertySetDefinition(setDefinition);
+                return GH_IFCPropertySetDefinition.Create(setDefinition);
             }
             return new GH_IFCPropertyDefinition(entity);
         }
