@@ -321,7 +321,7 @@ namespace DALSALIO.GH.IFC
                     gh_Height, h0, gh_IsExt.Value,  // required
                     adjPlnsUnref, runtimeMsgCodes);   // optional
 
-            else if (cuu.IsArc(tol))
+            else if (!cuu.IsClosed && cuu.IsArc(tol))
                 wal = new IfcWallStandardCase(product, it,
                     new Arc(cuu.PointAtStart, cuu.PointAt(cuu.Domain.Mid), cuu.PointAtEnd),
                     gh_Height, h0, gh_IsExt.Value,  // required
