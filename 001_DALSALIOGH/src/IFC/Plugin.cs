@@ -137,7 +137,7 @@ public class GH_IFCPoint : GH_IFCGeometricRepresentationItem
     {
         // Geometry is loaded lazily on the first cast, so the location must be filled before it is
         // read below.
-        if (!geometryReady)
+        if (!geometryLoaded)
         {
             setGeom(MeshGenerator.MeshQuality.Full);
         }
