@@ -38,8 +38,7 @@ namespace DALSALIO.GH.IFC
             pManager.AddTextParameter("Tag", "Tag", "", GH_ParamAccess.item, "");
             pManager.AddTextParameter("Predefined Type", "Predefined Type", "Predefined Type", GH_ParamAccess.item, "");
             // Input 3 (Global ID) stays required, so an unconnected ID is left to getGuid to
-            // handle. Input 2 (Name) is optional with an empty default, yet its fetch below is
-            // still read into gid.
+            // handle. Input 2 (Name) is optional with an empty default.
             pManager[2].Optional = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
         }
 
@@ -69,13 +68,9 @@ namespace DALSALIO.GH.IFC
                 string description = "";
                 string tag ="";
                 string predefinedType="";
-                // Index 2 is the Name input and index 3 is Global ID, so gid takes the name and
-                // name takes the ID text.
-                DA.GetData(2, ref gid);
-                if (!DA.GetData(3, ref name))
-                {
-                    return;
-                }
+                // Index 2 is the Name input and index 3 is Global ID.
+                DA.GetData(2, ref name);
+                DA.GetData(3, ref gid);
                 DA.GetData(4, ref description);
                 DA.GetData(5, ref tag);
                 DA.GetData(6, ref predefinedType);
