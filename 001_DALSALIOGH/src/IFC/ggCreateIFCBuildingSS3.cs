@@ -59,8 +59,8 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(0, ref geomInput);
                 IfcRepresentationItem geom = null;
                 List<int> lstTempId = new List<int>();
-                // The geometry is unwrapped here, but the building below is built with null. Only
-                // the ids that a map wrapper adds to lstTempId take effect.
+                // The geometry is unwrapped here and passed to the building below, together with
+                // the ids that a map wrapper adds to lstTempId.
                 if (geomInput != null)
                 {
                     GH_IFCRepresentationItem shapeGH = geomInput as GH_IFCRepresentationItem;
@@ -96,7 +96,7 @@ namespace DALSALIO.GH.IFC
                     DA.GetData(6, ref buildingCompositionType);
                     // The same lstTempId that may already hold ids from the map wrapper collects
                     // this building's ids too.
-                    IfcBuilding building = new IfcBuilding(pman.Model, buildingName, null, lstTempId)
+                    IfcBuilding building = new IfcBuilding(pman.Model, buildingName, geom, lstTempId)
                     {
                         Guid = getGuid(buildingGuid),
                         Description = buildingDescription,
