@@ -65,10 +65,10 @@ namespace DALSALIO.GH.IFC
                 string description = "";
                 string tag = "";
                 string predefinedType = "";
-                // Index 2 is the Name input and index 3 is Global ID, so gid takes the name and
-                // name takes the ID text.
-                DA.GetData(2, ref gid);
-                if (!DA.GetData(3, ref name))
+                // Index 2 is the Name input and index 3 is Global ID, so name takes the name and
+                // gid takes the ID text.
+                DA.GetData(2, ref name);
+                if (!DA.GetData(3, ref gid))
                 {
                     return;
                 }
