@@ -29,10 +29,10 @@ namespace DALSALIO.GH.IFC
 	
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{
-			pManager.AddIntegerParameter("Degrees", "D", "Default value is 0", GH_ParamAccess.item);
-			pManager.AddIntegerParameter("Minutes", "M", "Default value is 0", GH_ParamAccess.item);
-			pManager.AddIntegerParameter("Seconds", "S", "Default value is 0", GH_ParamAccess.item);
-			pManager.AddIntegerParameter("Microseconds", "M", "Default value is 0", GH_ParamAccess.item);
+			pManager.AddIntegerParameter("Degrees", "D", "Default value is 0", GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Minutes", "M", "Default value is 0", GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Seconds", "S", "Default value is 0", GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Microseconds", "M", "Default value is 0", GH_ParamAccess.item, 0);
 		}
 		
 		protected override void RegisterOutputParams(GH_OutputParamManager pManager)
