@@ -65,11 +65,11 @@ namespace DALSALIO.GH.IFC
             pManager.AddGenericParameter("CostValues", "CVs", "List of cost items either simple or complex", GH_ParamAccess.list);
             pManager.AddGenericParameter("IFCObjectReference", "IFC", "Allows cost items to be attached to base or kernel of other IFC elements.", GH_ParamAccess.list);
 
-            // Only indices 0 to 9 are marked optional. IFCObjectReference at index 10 keeps the
-            // default requirement.
+            // All inputs, indices 0 to 10, are marked optional.
             pManager[0].Optional = pManager[1].Optional = pManager[2].Optional = pManager[3].Optional =
                 pManager[4].Optional = pManager[5].Optional =
-                pManager[6].Optional = pManager[7].Optional = pManager[8].Optional = pManager[9].Optional = true;
+                pManager[6].Optional = pManager[7].Optional = pManager[8].Optional = pManager[9].Optional =
+                pManager[10].Optional = true;
 
         }
         /// <summary>
