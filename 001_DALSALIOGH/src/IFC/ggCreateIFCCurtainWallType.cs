@@ -31,7 +31,8 @@ namespace DALSALIO.GH.IFC
             pManager.AddTextParameter("Description", "Desc", "Description", GH_ParamAccess.item, "");
             pManager.AddTextParameter("Tag Number", "Tag", "Tag Number", GH_ParamAccess.item, "");
             pManager.AddTextParameter("Constructive", "Const", "Constructive", GH_ParamAccess.item, "");
-            // Index 2, the name, is the only required input; every other one is optional.
+            // Index 2, the reference number, is the only required input; every other one is
+            // optional.
             for (int i = 0; i < 6; i++)
             {
                 if (i != 2)
@@ -47,16 +48,16 @@ namespace DALSALIO.GH.IFC
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             base.SolveInstance(DA);
-            // The name is read from input 2 into NomItem and the GUID reference from input 1 into
-            // sRef, so the variables do not follow the input labels.
+            // The name is read from input 1 into NomItem and the GUID reference from input 2 into
+            // sRef, following the input labels.
             string NomItem = "";
             string sRef = "";
             string Description = "";
             string Tag = "";
             string Const = "";
-            DA.GetData(1, ref sRef);
+            DA.GetData(2, ref sRef);
             // Without a name nothing is built and the output stays empty.
-            if (DA.GetData(2, ref NomItem))
+            if (DA.GetData(1, ref NomItem))
             {
                 DA.GetData(3, ref Description);
                 DA.GetData(4, ref Tag);
