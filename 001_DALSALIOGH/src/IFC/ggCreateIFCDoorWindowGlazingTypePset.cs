@@ -85,9 +85,8 @@ namespace DALSALIO.GH.IFC
             if (NumberOfPanels != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "NumberOfPanels", "", new IfcCountMeasure(NumberOfPanels.Value), null, warnings));
             if (FrameDepth != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "FrameDepth", "", new IfcPositiveLengthMeasure(FrameDepth.Value), null, warnings));
             if (FrameThickness != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "FrameThickness", "", new IfcPositiveLengthMeasure(FrameThickness.Value), null, warnings));
-            // The fraction is stored as a positive length measure, so whatever range checks that
-            // type makes are applied to it.
-            if (GlazingAreaFraction != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "GlazingAreaFraction", "", new IfcPositiveLengthMeasure(GlazingAreaFraction.Value), null, warnings));
+            // The fraction is a ratio, so it is stored as a ratio measure.
+            if (GlazingAreaFraction != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "GlazingAreaFraction", "", new IfcRatio(GlazingAreaFraction.Value), null, warnings));
             if (GlassLayers != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "GlassLayers", "", new IfcLabel(GlassLayers.Value), null, warnings));
             if (GlassColor != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "GlassColor", "", new IfcLabel(GlassColor.Value), null, warnings));
             if (Glare != null) props.Add(new IfcPropertySingleValue(STPModelA9999, "Glare", "", new IfcBoolean(Glare.Value), null, warnings));
