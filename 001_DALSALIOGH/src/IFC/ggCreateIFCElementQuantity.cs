@@ -93,22 +93,22 @@ namespace DALSALIO.GH.IFC
                         else if (u==Units.Length.mm)
                         {
                             lengthUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE,l);
-                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE,l);
-                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE,l);
+                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.SQUARE_METRE,l);
+                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.CUBIC_METRE,l);
                         }
                         else if (u==Units.Length.cm)
                         {
                             lengthUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE,l);
-                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE,l);
-                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE,l);
+                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.SQUARE_METRE,l);
+                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.CUBIC_METRE,l);
                         }
                         else if (u==Units.Length.inch)
                         {
                             // Example: 12 inch input gives 12 × 0.0254 = 0.3048 as the stored
                             // value.
                             lf = 0.0254;
-                            af = 0.000645;
-                            vf = 0.000016;
+                            af = lf * lf;
+                            vf = lf * lf * lf;
                             lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103666), new IfcMeasureWithUnit(lf, aba.hwn.aem,l),l);
                             // areaUnit here is still the default area unit, because the right-hand
                             // side is evaluated before the variable is reassigned. The same
