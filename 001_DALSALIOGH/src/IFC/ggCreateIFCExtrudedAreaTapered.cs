@@ -90,10 +90,15 @@ namespace DALSALIO.GH.IFC
             }
             Point3d oPoint;
             // The two branches assume both inputs have the same kind: a brep base uses _BrepA2 and
-            // a curve base uses _Curve2BA, so a mismatched pair leaves the top geometry null.
+            // a curve base uses _Curve2BA, so a mismatched pair is refused.
             if (_Curve1.CastTo(out _Brep2))
             {
                 _Brep2 = _Brep2.DuplicateBrep();
+                if (_BrepA2 == null)
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve1 and Curve2 must be the same type.");
+                    return;
+                }
                 if (_Brep2.Faces.Count > 1)
                 {
                     // These messages name Curve2 although they refer to the base input.
@@ -133,6 +138,11 @@ namespace DALSALIO.GH.IFC
             else if (_Curve1.CastTo(out _Curve2B))
             {
                 _Curve2B = _Curve2B.DuplicateCurve();
+                if (_Curve2BA == null)
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve1 and Curve2 must be the same type.");
+                    return;
+                }
                 if (!_Curve2B.TryGetPlane(out oPlane, oTol))
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve2 is not planar.");
