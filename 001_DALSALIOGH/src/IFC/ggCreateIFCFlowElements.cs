@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
     GH_IFCPipeFittingType value3 = null;
     // The short-circuit order means the curve and fitting type are never read once the segment
     // type is missing. Any missing input ends the solve with no outputs set.
-    if (!DA.GetData<GH_IFCPipeSegmentType>(3, ref value1) || !DA.GetData<GH_Curve>(2, ref value2) || !DA.GetData<GH_IFCPipeFittingType>(4, ref value3))
+    if (!DA.GetData<GH_IFCPipeSegmentType>(2, ref value1) || !DA.GetData<GH_Curve>(1, ref value2) || !DA.GetData<GH_IFCPipeFittingType>(3, ref value3))
       return;
     var elementIds = new List<int>();
     var representationMaps = new List<IfcRepresentationItem>();
