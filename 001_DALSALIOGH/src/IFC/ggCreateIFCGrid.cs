@@ -160,15 +160,13 @@ namespace DALSALIO.GH.IFC
       }
 
       var p = parent.Value as IfcSpatialElement;
-      // Each property takes the input one slot later than its name suggests: Name gets the
-      // Description input, Description the ObjectType input and ObjectType the UserDefinedType
-      // input; only the Name input feeds the GUID.
+      // Each property takes the input of the same name; the Name input also feeds the GUID.
       var iG = new IfcGrid(p, new IfcLocalPlacement(m_file, p, null, mPlane, allentities), IfcUAxes, IfcVAxes, IfcWAxes, allentities)
       {
         Guid = getGuid(name),
-        Name = description,
-        Description = objectType,
-        ObjectType = userDefinedType,
+        Name = name,
+        Description = description,
+        ObjectType = objectType,
         PredefinedType = predef
       };
 
