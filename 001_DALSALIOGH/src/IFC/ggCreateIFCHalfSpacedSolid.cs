@@ -49,13 +49,13 @@ namespace DALSALIO.GH.IFC
         {
           Point3d o = new Point3d();
           GH_Boolean agree = null;
-          // The result is not checked; agree.Value is read below, which relies on the default
-          // always supplying a value.
+          // The result is not checked; a missing value below falls back to the registered
+          // default of true.
           DA.GetData<GH_Boolean>(1, ref agree);
           o = flatGoo.Value.Origin;
           List<int> repsToCompile = new List<int>();
           var hSpaceSolid = new IfcHalfSpaceSolid(GGPlaceHolder.ggOriginalSchemaKey,
-            new Plane(o, flatGoo.Value.ZAxis), agree.Value, repsToCompile);
+            new Plane(o, flatGoo.Value.ZAxis), agree == null || agree.Value, repsToCompile);
           GH_IFCHalfSpacedSolid ghHSpaceSolid = new GH_IFCHalfSpacedSolid(hSpaceSolid);
           DA.SetData(0, ghHSpaceSolid);
           // Called after output is set so the representations added by the constructor are
