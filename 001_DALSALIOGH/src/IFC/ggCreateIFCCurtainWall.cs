@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
                 // GlobalId.
                 if (!x || string.IsNullOrEmpty (inElemParam.Value.GlobalId))
                 {
-                    inElemParam.Value.Guid = getGuid(string.Empty);
+                    inElemParam = new GH_IFCElemParams(new ElementParams(getGuid(string.Empty), inElemParam.Value.Name, inElemParam.Value.Description, inElemParam.Value.ObjectType, inElemParam.Value.Tag));
                 }
                 GH_IFCCurtainWallType inIfcType = null;
                 DA.GetData(2, ref inIfcType);
