@@ -140,9 +140,9 @@ namespace DALSALIO.GH.IFC
 
                     List<int> idLst = new List<int>();
 
-                    // IGoo is never assigned, so both casts below yield null and the branch
-                    // reports "output null" and returns before any output is produced.
+                    // IGoo holds the MaterialSelect input; a layer set or a single layer is handled below.
                     Grasshopper.Kernel.Types.IGH_Goo IGoo = null;
+                    DA.GetData(3, ref IGoo);
 
                     GH_IFCMaterialLayerSet gHLSet = IGoo as GH_IFCMaterialLayerSet;
 
@@ -150,7 +150,7 @@ namespace DALSALIO.GH.IFC
                     {
                         var layer = gHLSet.Value;
                     }
-                    else
+                    else if (IGoo is GH_IFCMaterialLayer)
                     {
                         GH_IFCMaterialLayer gHLayer = IGoo as GH_IFCMaterialLayer;
 
