@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
             // Every host seen is recorded so ClearData can reset it; the list grows with each
             // solve until cleared.
             olde.Add(host);
-            host.preventCreation = false;
+            host.preventCreation = true;
             // Without a name input, both the opening and the relationship get an empty name.
             GH_String name = new GH_String("");
             DA.GetData<GH_String>(2, ref name);
