@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
             DA.GetDataList(3, listPrefix);
             DA.GetDataList(4, listSuffix);
             DA.GetDataList(5, listMiddleNames);
-            DA.GetDataList(6, listLabel);
+            DA.GetDataList(7, listLabel);
 
             var requiredClasses = new List<int>();
             // The constructor takes only id, family and given name; the list-valued fields are
