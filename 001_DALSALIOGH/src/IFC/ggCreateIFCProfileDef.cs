@@ -147,6 +147,7 @@ namespace DALSALIO.GH.IFC
           IfcProfileDef pd3 = IfcProfileDef.FromCurve(IfcGHInfo.Database, name, crv, absTol, ltuaIDs);
           if (pd3 != null)
           {
+            pd3.ProfileType = profileType;
             DA.SetData(0, new GH_IFCProfileDef(pd3));
             setData(ltuaIDs);
             return;
