@@ -57,13 +57,12 @@ namespace DALSALIO.GH.IFC
         base.SolveInstance(DA);
 
         string name = "", name2 = "", description = "", longname = "", objectType = "";
-        // The constructor name comes from the Description input (2), while the Name input (1) only
-        // seeds the GUID.
-        if (DA.GetData(2, ref name))
+        // The Name input (1) gives the constructor name and also seeds the GUID.
+        if (DA.GetData(1, ref name))
         {
-          DA.GetData(3, ref description);
-          DA.GetData(4, ref longname);
-          DA.GetData(5, ref objectType);
+          DA.GetData(2, ref description);
+          DA.GetData(3, ref longname);
+          DA.GetData(4, ref objectType);
           DA.GetData(1, ref name2);
           List<int> allentities = new List<int>();
           GH_IFCSpatialStructureElement gps = null;
