@@ -104,26 +104,26 @@ namespace DALSALIO.GH.IFC
                                 // The millimetre prefix is applied to area and volume units as
                                 // well.
                                 ifcAreaUnit = new IfcSIUnit(GGConst.IfcModel,
-                                    IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, _indices);
+                                    IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.SQUARE_METRE, _indices);
                                 ifcVolumUnit = new IfcSIUnit(GGConst.IfcModel,
-                                    IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, _indices);
+                                    IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.CUBIC_METRE, _indices);
                                 break;
                             case Units.Length.cm:
                                 ifcLengUnit = new IfcSIUnit(GGConst.IfcModel,
                                     IfcUnitEnum.LENGTHUNIT,
                                     IfcSIPrefix.CENTI, IfcSIUnitName.METRE, _indices);
                                 ifcAreaUnit = new IfcSIUnit(GGConst.IfcModel,
-                                    IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, _indices);
+                                    IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.SQUARE_METRE, _indices);
                                 ifcVolumUnit = new IfcSIUnit(GGConst.IfcModel,
-                                    IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, _indices);
+                                    IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.CUBIC_METRE, _indices);
                                 break;
                             case Units.Length.inch:
                                 gammaLength = 0.0254;
                                 // One square inch is 0.0254² ≈ 0.000645 m², and one cubic inch
-                                // 0.0254³ ≈ 0.000016 m³, so the rounded figures carry a small
-                                // error.
-                                gammaArea = 0.000645;
-                                gammaVolume = 0.000016;
+                                // 0.0254³ ≈ 0.000016 m³; both are computed from the exact
+                                // factor.
+                                gammaArea = gammaLength * gammaLength;
+                                gammaVolume = gammaArea * gammaLength;
                                 ifcLengUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, "inch",
                                     new IfcMeasureWithUnit(gammaLength, GGConst.IfcModel.LengthUnit, _indices), _indices);
                                 ifcAreaUnit = new IfcConversionBasedUnit(IfcUnitEnum.AREAUNIT, "square_inch",
