@@ -31,8 +31,8 @@ namespace DALSALIO.GH.IFC
             enumType.PersistentData.Append(new GH_IFCRailingTypeEnum());
             int index = pManager.AddParameter(enumType, "Railing Type", "Type", "The Enum of the IfcStairFlightType.", GH_ParamAccess.item);
             pManager.AddGenericParameter("IfcMaterialLayerSet", "MatSet", "IfcMaterialLayerSet", GH_ParamAccess.item);
-            pManager.AddTextParameter("Name of the Info item", "Name", "Name of the Info item of that the object", GH_ParamAccess.item, "");
-            pManager.AddTextParameter("reference number", "STR num", "reference number", GH_ParamAccess.item);
+            pManager.AddTextParameter("reference number", "STR num", "reference number", GH_ParamAccess.item, "");
+            pManager.AddTextParameter("Name of the Info item", "Name", "Name of the Info item of that the object", GH_ParamAccess.item);
             pManager.AddTextParameter("Description", "Desc", "Description", GH_ParamAccess.item, "");
             pManager.AddTextParameter("Tag Number", "Tag", "Tag Number", GH_ParamAccess.item, "");
             pManager.AddTextParameter("Predefined Type", "Pred-T", "if type is USERDEFINED then the PredefinedType is USERDEFINED", GH_ParamAccess.item, "");
