@@ -91,11 +91,11 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(3, ref WallThickness) && WallThickness > 0)
                     {
                         // Only when both radii are read and the outer one is non-positive is it
-                        // derived as inner minus thickness, e.g. inner 10 and thickness 4 give 6.
+                        // derived as inner plus thickness, e.g. inner 10 and thickness 4 give 14.
                         // Because the outer input defaults to 0, this happens whenever no outer
                         // radius is given.
                         if (DA.GetData(4, ref InnerFilletRadius) && DA.GetData(5, ref OuterFilletRadius) && OuterFilletRadius <= 0)
-                            OuterFilletRadius = InnerFilletRadius - WallThickness;
+                            OuterFilletRadius = InnerFilletRadius + WallThickness;
 
 
                         DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleHollowProfileDef(ComponentDefaults.Model, guid, YDim, XDim,
