@@ -110,6 +110,8 @@ namespace DALSALIO.GH.IFC
 						continue;
 					}
 				}
+				if (items.Count == 0)
+					return;
 				// A single item is wrapped directly, and several go through the factory.
 				IfcRepresentationMap map = items.Count > 1 ? IfcRepresentationMap.CreateFromItems(items, warnings) : new IfcRepresentationMap(items[0], warnings);
                 GH_IFCRepresentationMap ghmap = new GH_IFCRepresentationMap(map);
