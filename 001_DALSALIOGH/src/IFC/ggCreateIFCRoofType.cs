@@ -28,12 +28,12 @@ namespace DALSALIO.GH.IFC
 			//GH_IFCMaterial
 			int ShadingDevice_index = pManager.AddGenericParameter("Layer/Constituent/(Profile if ShapeAspectStyleclipping off)", "M", "", GH_ParamAccess.item);
 			{
-				int RepresentationContext_index = pManager.AddTextParameter("Context Name Text", "ID", "", GH_ParamAccess.item, "");
-				pManager.AddTextParameter("Context Type Text", "T", "Context Type Text", GH_ParamAccess.item);
-				pManager.AddTextParameter("Representation Identifier Text", "Ri", "", GH_ParamAccess.item, "");
-				pManager.AddTextParameter("Representation Type Text", "T", "Representation Type Text", GH_ParamAccess.item, "");
+				int RepresentationContext_index = pManager.AddTextParameter("GUID Text", "ID", "", GH_ParamAccess.item, "");
+				pManager.AddTextParameter("Type Name Text", "N", "Type Name Text", GH_ParamAccess.item);
+				pManager.AddTextParameter("Description Text", "D", "", GH_ParamAccess.item, "");
+				pManager.AddTextParameter("Tag Text", "Tg", "Tag Text", GH_ParamAccess.item, "");
 			}
-			int Name_index = pManager.AddTextParameter("Name Text", "ID", "", GH_ParamAccess.item, "");
+			int Name_index = pManager.AddTextParameter("ElementType Text", "ET", "", GH_ParamAccess.item, "");
 			// Inputs 2, 4, 5 and 6 may be left empty, while input 3 stays required; SolveInstance
 			// returns without output when index 3 has no value.
 			pManager[2].Optional = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
