@@ -126,8 +126,8 @@ namespace DALSALIO.GH.IFC
                         // yields null for items of another type.
                         mySite.Representation = new IfcProductDefinitionShape("", "", new IfcShapeRepresentation(tmpRepr.ConvertAll(a => a.Value as IfcRepresentationItem)));
                     }
-                    if (DA.GetData(3, ref gLatitude)) { mySite.XAngle = new IfcCompoundPlaneAngle(gLatitude); }
-                    if (DA.GetData(4, ref gLongitude)) { mySite.OffsetY = new IfcCompoundPlaneAngle(gLongitude); }
+                    if (DA.GetData(3, ref gLatitude)) { mySite.RefLatitude = new IfcCompoundPlaneAngle(gLatitude); }
+                    if (DA.GetData(4, ref gLongitude)) { mySite.RefLongitude = new IfcCompoundPlaneAngle(gLongitude); }
                     // Elevation has a default of 0, so this normally sets ElevationOfRefHeight to
                     // 0 when unconnected.
                     if (DA.GetData(5, ref gElevation)) { mySite.ElevationOfRefHeight = gElevation; }
