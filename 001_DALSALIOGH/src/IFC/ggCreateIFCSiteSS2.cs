@@ -107,8 +107,8 @@ namespace DALSALIO.GH.IFC
                     {
                         mySite = new IfcSite(ModelBuilder.ifcModel, name,usedIDs) { Guid = getGuid(guid), Description = lname };
                     }
-                    if (DA.GetData(3, ref gLongitude)) { mySite.XAngle = new IfcCompoundPlaneAngle(gLongitude); }
-                    if (DA.GetData(4, ref gLatitude)) { mySite.OffsetY = new IfcCompoundPlaneAngle(gLatitude); }
+                    if (DA.GetData(3, ref gLatitude)) { mySite.RefLatitude = new IfcCompoundPlaneAngle(gLatitude); }
+                    if (DA.GetData(4, ref gLongitude)) { mySite.RefLongitude = new IfcCompoundPlaneAngle(gLongitude); }
                     // Elevation defaults to 0, so this normally runs even when unconnected.
                     if (DA.GetData(5, ref gElevation)) { mySite.ElevationOfRefHeight = gElevation; }
                     GH_IFCSite site = new GH_IFCSite(mySite);

@@ -19,9 +19,6 @@ namespace DALSALIO.IFC
 		internal string RefLatitudeText = "$";
 		internal IfcCompoundPlaneAngle RefLongitude { set { RefLongitudeText = (value == null ? "$" : value.ToString()); }}
 		internal string RefLongitudeText = "$";
-		// The names the site components set.
-		internal IfcCompoundPlaneAngle XAngle { set { RefLatitude = value; } }
-		internal IfcCompoundPlaneAngle OffsetY { set { RefLongitude = value; } }
 		internal double ElevationOfRefHeight { get { return RefElevation; } set { RefElevation = value; } }
 		internal double RefElevationValue;
 		internal string LandTitleNumber = "$";
