@@ -92,7 +92,7 @@ namespace DALSALIO.Tests
 				Solve(doc, mat, "Concrete", "", "");
 				Solve(doc, layer, mat.Params.Output[0], 200.0);
 				Solve(doc, set, layer.Params.Output[0], "Floor 200");
-				string[] o = Solve(doc, new ggCreateIFCSlabType(), null, set.Params.Output[0], "", "Floor 200", null, null, "MyFloor");
+				string[] o = Solve(doc, new ggCreateIFCSlabType(), null, set.Params.Output[0], "Floor 200", "", null, null, "MyFloor");
 				Assert.Single(o);
 				Assert.Matches(@"IFCSLABTYPE\('.{22}',\$,'Floor 200',.*,'MyFloor',\.FLOOR\.\);", o[0]);
 				// Neither a material layer set nor a layer: an error and no type.

@@ -59,9 +59,9 @@ namespace DALSALIO.GH.IFC
                 string description = "";
                 string tag = "";
                 string predefinedType = "";
-                // Name is read from the Global ID index 3, which is required, so a missing value
+                // Name is read from index 2, so a missing value
                 // ends the solve before the material is read.
-                if (!DA.GetData(3,ref name)) { return; }
+                if (!DA.GetData(2,ref name)) { return; }
                 DA.GetData(4, ref description);
                 // A missing material input ends the solve silently with no output.
                 if (!DA.GetData(1, ref matGoo)) { return; }
@@ -89,8 +89,8 @@ namespace DALSALIO.GH.IFC
                         
                 }
                 // The remaining inputs are read only after the material is accepted; gid takes the
-                // Name input at index 2.
-                DA.GetData(2, ref gid);
+                // Global ID input at index 3.
+                DA.GetData(3, ref gid);
                 DA.GetData(5, ref tag);
                 DA.GetData(6, ref predefinedType);
                 var element = new IfcSlabType(name, ifcMp, gH_IFCSlabTypeEnum.Value, batchId)
