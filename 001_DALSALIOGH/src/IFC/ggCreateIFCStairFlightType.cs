@@ -36,9 +36,10 @@ namespace DALSALIO.GH.IFC
 				pManager.AddTextParameter("Representation Type Text", "T", "Representation Type Text", GH_ParamAccess.item, "");
 			}
 			int Name_index = pManager.AddTextParameter("Name Text", "ID", "", GH_ParamAccess.item, "");
-			// Indices 2 to 7 are optional, but input 4 is still checked in SolveInstance and stops
-			// the solve when it is empty.
-			for (int i = 2; i < 8; i++) pManager[i].Optional = true;
+			// The material (1) and indices 3 to 7 are optional; input 7 is read as the type name in
+			// SolveInstance.
+			pManager[1].Optional = true;
+			for (int i = 3; i < 8; i++) pManager[i].Optional = true;
 		}
 
 		protected override void RegisterOutputParams(GH_OutputParamManager pManager)
@@ -54,25 +55,25 @@ namespace DALSALIO.GH.IFC
 			bool type_b = DA.GetData(0, ref type); if (!type_b) return;
 
 			GH_IFCRepresentationMap IfcRepresentationMap = null;
-			// Index 1 must hold a representation map; if it is empty, the component returns
+			// Index 2 must hold a representation map; if it is empty, the component returns
 			// without output or message.
-			bool IfcRepresentationMap_value = DA.GetData(1, ref IfcRepresentationMap);
+			bool IfcRepresentationMap_value = DA.GetData(2, ref IfcRepresentationMap);
 			if (!IfcRepresentationMap_value) return;
 			IfcMaterialSelect material = null;
 			GH_IFCMaterial shadingDevice = null;
 			// A missing or non-IfcMaterialSelect value leaves the material null on the created
 			// type.
-			if (DA.GetData(2, ref shadingDevice)) material = shadingDevice.Value as IfcMaterialSelect;
+			if (DA.GetData(1, ref shadingDevice)) material = shadingDevice.Value as IfcMaterialSelect;
 			string Name = "";
 			string typeName = "";
 			string Description = "";
 			string Tag = "";
 			string elementType = "";
 			DA.GetData(3, ref Name);
-			bool name_value = DA.GetData(4, ref typeName); if (!name_value) return;
+			bool name_value = DA.GetData(7, ref typeName); if (!name_value) return;
 			DA.GetData(5, ref Description);
 			DA.GetData(6, ref Tag);
-			DA.GetData(7, ref elementType);
+			DA.GetData(4, ref elementType);
 			//获取IFCStack
 			List<int> IFCStack = new List<int>();
 			//输出
