@@ -35,9 +35,10 @@ namespace DALSALIO.GH.IFC
 				pManager.AddTextParameter("Representation Type Text", "T", "Representation Type Text", GH_ParamAccess.item, "");
 			}
 			int Name_index = pManager.AddTextParameter("Name Text", "T", "", GH_ParamAccess.item, "");
-			// Indices 2 to 7 are marked optional; input 4 is still checked in SolveInstance and an
-			// empty value stops the solve.
-			for (int i = 2; i < 8; i++) pManager[i].Optional = true;
+			// The material (1) and indices 3 to 7 are marked optional; input 7 is still checked in
+			// SolveInstance and an empty value stops the solve.
+			pManager[1].Optional = true;
+			for (int i = 3; i < 8; i++) pManager[i].Optional = true;
 		}
 
 		protected override void RegisterOutputParams(GH_OutputParamManager pManager)
@@ -53,24 +54,24 @@ namespace DALSALIO.GH.IFC
 			bool type_b = DA.GetData(0, ref type); if (!type_b) return;
 
 			GH_IFCRepresentationMap IfcRepresentationMap = null;
-			// The representation map at index 1 is required; a missing value returns silently with
+			// The representation map at index 2 is required; a missing value returns silently with
 			// no output.
-			bool IfcRepresentationMap_value = DA.GetData(1, ref IfcRepresentationMap);
+			bool IfcRepresentationMap_value = DA.GetData(2, ref IfcRepresentationMap);
 			if (!IfcRepresentationMap_value) return;
 			IfcMaterialSelect material = null;
 			GH_IFCMaterial shadingDevice = null;
-			// Material is optional; it stays null unless input 2 holds an IfcMaterialSelect.
-			if (DA.GetData(2, ref shadingDevice)) material = shadingDevice.Value as IfcMaterialSelect;
+			// Material is optional; it stays null unless input 1 holds an IfcMaterialSelect.
+			if (DA.GetData(1, ref shadingDevice)) material = shadingDevice.Value as IfcMaterialSelect;
 			string Name = "";
 			string typeName = "";
 			string Description = "";
 			string Tag = "";
 			string elementType = "";
 			DA.GetData(3, ref Name);
-			bool name_value = DA.GetData(4, ref typeName); if (!name_value) return;
+			bool name_value = DA.GetData(7, ref typeName); if (!name_value) return;
 			DA.GetData(5, ref Description);
 			DA.GetData(6, ref Tag);
-			DA.GetData(7, ref elementType);
+			DA.GetData(4, ref elementType);
 			//获取IFCStack
 			List<int> IFCStack = new List<int>();
 			//输出
