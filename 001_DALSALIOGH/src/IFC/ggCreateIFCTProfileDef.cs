@@ -131,10 +131,10 @@ namespace DALSALIO.GH.IFC
                 + "Data Type: Plane\n"
                 + "Access: item access\n");
       #endregion
-      // Name and the radii and slopes may stay empty. Indices 1 to 4 must be supplied, or
+      // Name, the radii and slopes, and the position may stay empty. Indices 1 to 4 must be supplied, or
       // SolveInstance returns without output.
       pManager[0].Optional = pManager[5].Optional = pManager[6].Optional
-        = pManager[7].Optional = pManager[8].Optional = pManager[9].Optional = true;
+        = pManager[7].Optional = pManager[8].Optional = pManager[9].Optional = pManager[11].Optional = true;
     }
 
     /// <summary>
