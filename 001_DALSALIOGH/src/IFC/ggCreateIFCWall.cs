@@ -46,7 +46,7 @@ namespace DALSALIO.GH.IFC
         {
             #region --------------------------------------- SetRepresentationItem
             // Registered first, so this parameter is index 0.
-            pManager.AddGeometryParameter("Footprint", "F", "Curve that represent 2d extruded hole of wall", GH_ParamAccess.item);
+            pManager.AddGeometryParameter("ParentProduct", "P", "Parent IfcProduct (spatial structure element) that contains the wall", GH_ParamAccess.item);
 
             for (int i = 0; i < 1; i++)
             {
