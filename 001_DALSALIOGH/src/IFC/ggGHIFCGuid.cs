@@ -32,6 +32,7 @@ namespace DALSALIO.GH.IFC
     {
       // Stored ids are used only when the first entry matches this instance's guid; a copied
       // component with a new instance guid ignores them and makes its own.
+      bool baseRead = base.Read(reader);
       if (reader.ChunkExists(IFCConsts.classNamePrefix))
       {
         GH_IO.Serialization.GH_IReader chunk = reader.FindChunk(IFCConsts.classNamePrefix);
@@ -52,7 +53,7 @@ namespace DALSALIO.GH.IFC
         }
       }
 
-      return base.Read(reader);
+      return baseRead;
     }
 
     public override bool Write(GH_IO.Serialization.GH_IWriter writer)
