@@ -59,7 +59,7 @@ namespace DALSALIO.GH.IFC
             {
                 e.GlobalId = id;
             }
-            if (DA.GetData<string>(2, ref n))
+            if (DA.GetData<string>(2, ref n) && (Params.Input[2].Sources.Count > 0 || !string.IsNullOrEmpty(n)))
             {
                 // An empty value becomes "$", the unset marker for an optional attribute in IFC
                 // step files; single quotes become a typographic apostrophe because a plain one
@@ -67,15 +67,15 @@ namespace DALSALIO.GH.IFC
                 // "Bob’s".
                 e.Name = string.IsNullOrEmpty(n) ? "$" : n.Replace("'", "’");
             }
-            if (DA.GetData<string>(3, ref d))
+            if (DA.GetData<string>(3, ref d) && (Params.Input[3].Sources.Count > 0 || !string.IsNullOrEmpty(d)))
             {
                 e.Description = string.IsNullOrEmpty(d) ? "$" : d.Replace("'", "’");
             }
-            if (DA.GetData<string>(4, ref ot))
+            if (DA.GetData<string>(4, ref ot) && (Params.Input[4].Sources.Count > 0 || !string.IsNullOrEmpty(ot)))
             {
                 e.ObjectType = string.IsNullOrEmpty(ot) ? "$" : ot.Replace("'", "’");
             }
-            if (DA.GetData<string>(5, ref t))
+            if (DA.GetData<string>(5, ref t) && (Params.Input[5].Sources.Count > 0 || !string.IsNullOrEmpty(t)))
             {
                 e.Tag = string.IsNullOrEmpty(t) ? "$" : t.Replace("'", "’");
             }
