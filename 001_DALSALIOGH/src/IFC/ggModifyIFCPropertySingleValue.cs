@@ -61,9 +61,9 @@ namespace DALSALIO.GH.IFC
                         input.identifier = string.IsNullOrEmpty(name) ? "''" : name.Replace(ggConst.STR_Quote, "");
                     }
                     string id = "";
-                    // The identifier has a default of "", so it is always read and can reset an
-                    // existing identifier to two quotes.
-                    if (DA.GetData(2, ref id))
+                    // The identifier has a default of "", so it is only used when the input is
+                    // connected or given a value.
+                    if (DA.GetData(2, ref id) && (Params.Input[2].Sources.Count > 0 || !string.IsNullOrEmpty(id)))
                     {
                         input.identifier = string.IsNullOrEmpty(id) ? ("''") : id.Replace(ggConst.STR_Quote, "");
                     }
