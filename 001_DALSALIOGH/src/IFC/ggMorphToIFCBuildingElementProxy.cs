@@ -56,9 +56,9 @@ namespace DALSALIO.GH.IFC
             base.SolveInstance(DA);
             GH_IFCBuildingElement ghIFCBuildingElement = null;
             if (!DA.GetData(0, ref ghIFCBuildingElement)) return;
-            // The input must already be an IfcBuildingElementProxy; any other element type makes
-            // this cast throw.
-            IfcBuildingElementProxy ifcBuildingElementProxy = new IfcBuildingElementProxy((IfcBuildingElementProxy)ghIFCBuildingElement.Value);
+            // A new IfcBuildingElementProxy is built from the input element, of any building
+            // element type.
+            IfcBuildingElementProxy ifcBuildingElementProxy = new IfcBuildingElementProxy((IfcBuildingElement)ghIFCBuildingElement.Value);
             ifcBuildingElementProxy.TypeRelation = null;
             // The type link is cleared and the owner history marked MODIFIED on the new proxy.
             ifcBuildingElementProxy.OwnerHistoryIndex = ifcBuildingElementProxy.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;

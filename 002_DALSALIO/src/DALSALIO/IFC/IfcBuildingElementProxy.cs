@@ -26,6 +26,7 @@ namespace DALSALIO.IFC
         {
             predefinedTypeValue = b.predefinedTypeValue;
         }
+        internal IfcBuildingElementProxy(IfcBuildingElement b) : base(b) { }
 
         internal IfcBuildingElementProxy(IfcProduct container, IfcBuildingElementProxyType type, List<int> genData) : base(container, type, null, genData) { }
 
