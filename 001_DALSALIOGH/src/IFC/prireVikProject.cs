@@ -65,8 +65,8 @@ namespace DALSALIO.GH.IFC
                             DA.SetData(3, new GH_IFCBuilding(building));
                         }
                     }
-                    DA.SetData(4, new GH_String(projectS.LongName));
-                    DA.SetData(5, new GH_String(projectS.ObjectType));
+                    DA.SetData(4, new GH_String(projectS.ObjectType));
+                    DA.SetData(5, new GH_String(projectS.LongName));
                     // Each declared type is wrapped by GH_IFCTypeProduct.info. An empty type list
                     // gives an empty output.
                     DA.SetDataList(6, projectS.GetDeclaredTypes().ConvertAll(x => GH_IFCTypeProduct._create(x)));
