@@ -218,6 +218,12 @@ namespace DALSALIO.GH.IFC
 
                 List<int> entityIds = new List<int>();
                 var profile = IfcProfileDef.init(Study, "unnamed", curve, tol, entityIds);
+                if (profile == null)
+                {
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile could not be created from the curve");
+                    setData(entityIds);
+                    return;
+                }
                 profile.ProfileType = IfcProfileTypeEnum.CURVE;
                 // The profile and the axis placement are both in p's local frame, so changing the
                 // plane construction above without changing this axis (or the reverse) would
