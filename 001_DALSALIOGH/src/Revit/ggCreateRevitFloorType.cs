@@ -75,11 +75,10 @@ namespace DALSALIO.GH.Revit
                 {
                     if (DA.GetData(0, ref sName))
                     {
-                        // Short-circuit evaluation stops at the first group that returns data, so
-                        // the later groups stay empty. If only the core group is connected, the
-                        // protecting group is never read.
-                        if ((DA.GetDataList(1, GH_LayersStructure)) || 
-                            (DA.GetDataList(2, GH_LayersCore)) || (DA.GetDataList(3, GH_LayersProtecting)))
+                        // Every group is read, and the block runs when at least one of them
+                        // returns data.
+                        if ((DA.GetDataList(1, GH_LayersStructure)) | 
+                            (DA.GetDataList(2, GH_LayersCore)) | (DA.GetDataList(3, GH_LayersProtecting)))
                         {
                             List<int> aiMapping_Floor = new List<int>();
 
