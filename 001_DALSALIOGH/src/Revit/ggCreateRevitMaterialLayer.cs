@@ -107,8 +107,8 @@ namespace DALSALIO.GH.Revit
                 }
                 else
                 {
-                    // In any other mode a list is read, and that list is passed to an item output.
-                    List<GH_RvtParameter> GH_Mapping = new List<GH_RvtParameter>(); if (DA.GetDataList(0, GH_Mapping))
+                    // In any other mode a single item is read and passed to the item output.
+                    GH_RvtParameter GH_Mapping = null; if (DA.GetData(0, ref GH_Mapping))
                     {
                         DA.SetData(0, GH_Mapping);
                         return;
