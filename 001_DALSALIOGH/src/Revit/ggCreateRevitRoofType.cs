@@ -15,7 +15,7 @@ namespace DALSALIO.GH.Revit
 {
     /// <summary>
     /// Same process as the floor-type component, except the slab type is ROOF. The layer ordering
-    /// and the short-circuit read of the groups are identical, so changes should be mirrored in
+    /// is identical, so changes should be mirrored in
     /// both.
     /// </summary>
     public class ggCreateRevitRoofType : ggGuidComp
@@ -71,10 +71,10 @@ namespace DALSALIO.GH.Revit
                 {
                     if (DA.GetData(0, ref sName))
                     {
-                        // As in the floor component, the first group that returns data stops the
-                        // others from being read.
-                        if ((DA.GetDataList(1, GH_LayersStructure)) || 
-                            (DA.GetDataList(2, GH_LayersCore)) || (DA.GetDataList(3, GH_LayersProtecting)))
+                        // Every group is read, even when an earlier one
+                        // returns data.
+                        if ((DA.GetDataList(1, GH_LayersStructure)) | 
+                            (DA.GetDataList(2, GH_LayersCore)) | (DA.GetDataList(3, GH_LayersProtecting)))
                         {
                             List<int> aiMapping_Floor = new List<int>();
 
