@@ -40,7 +40,7 @@ namespace DALSALIO.GH.Revit
 			pManager.AddNumberParameter("Height", "H", "Height of wall\nOptional only when baseline is linear.", GH_ParamAccess.item, 0);
 			pManager.AddBooleanParameter("Orientation", "Flip", "Flip to align wall's base above (TRUE) or to the left (FALSE) of the baseline.", GH_ParamAccess.item, false);
 			pManager.AddCurveParameter("Baseline", "B", "Baseline curve", GH_ParamAccess.item);
-			pManager.AddNumberParameter("Length", "L", "Length\nRequired only for non-linear curves.", GH_ParamAccess.item);
+			pManager.AddNumberParameter("Length", "L", "Length\nRequired for open curves.", GH_ParamAccess.item);
 			pManager.AddTextParameter("Tag", "Tag", "Tag", GH_ParamAccess.item, "");
 			pManager.AddGenericParameter("Element parameters", "Param", "Element parameters.", GH_ParamAccess.list);
 			pManager.AddGenericParameter("Previous ids", "← ID", "For flipflop", GH_ParamAccess.item);
