@@ -31,7 +31,7 @@ namespace DALSALIO.GH.Revit
         { get { return GH_Exposure.senary; } }
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
-            pManager.AddCurveParameter(acf.pmp(22004), acf.pmp(112340), acf.pmp(151674), GH_ParamAccess.item);
+            pManager.AddGeometryParameter(acf.pmp(22004), acf.pmp(112340), acf.pmp(151674), GH_ParamAccess.item);
             pManager.AddVectorParameter(acf.pmp(102327), acf.pmp(9244), acf.pmp(161399), GH_ParamAccess.item);
             
         }
