@@ -14,9 +14,9 @@ namespace DALSALIO.GH
         /// </summary>
         internal static string ggiGburstIfcList(string[] ifcList)
         {
-            string out1 = "new string[]{\"" + ifcList[0];
+            string out1 = "new string[]{\"" + ifcList[0] + "\"";
             for (int i = 1; i < ifcList.Length; ++i)
-                out1 += (",\"" + i + "\"" + ifcList[i]);
+                out1 += (",\"" + ifcList[i] + "\"");
             return out1 += "}";
         }
 
