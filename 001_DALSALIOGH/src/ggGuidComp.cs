@@ -140,6 +140,8 @@ namespace DALSALIO.GH
                         var match = (string.Compare(_componentId_, m_components_id, true) == 0);
                         if (match)
                         {
+                            m_ids.Clear();
+                            m_ids_2str = "";
                             for (int i = 1; i < length; i++)
                             {
                                 m_ids.Add(_ids_2str_[i]);
