@@ -11,6 +11,7 @@ internal class ActorSelection : IfcObject {
 	internal List<RelAssignsToGroup> ActorRoles = new List<RelAssignsToGroup>();
 	//CONSTRUCTORS
 	internal ActorSelection(ActorSelection a) : base(a) {
+		SelectIndex = a.SelectIndex;
 	}
 	internal ActorSelection() {}
 	internal ActorSelection(IfcActorSelect a, List<int> b) : base(a.Model, b) {
