@@ -159,8 +159,10 @@ internal class BrepMesher
             e2.DivideByCount(num, false /*IncludeEnds*/, out wsPts);
             int Wn = wsPts.GetUpperBound(0) + 1;
 
+            west.Add(i11);
             for (int i = 0; i < Wn; i++)
                 west.Add(GetOrAddVertex(wsPts[i]));
+            west.Add(i22);
 
             // Now the north edge
             num = Math.Min((int)(dist1 / TargetEdgeLength + 0.5), Sn + Wn);
@@ -310,9 +312,9 @@ internal class BrepMesher
             // East Pts
             num = (int)(dist2 / TargetEdgeLength + 0.5);
             e2.DivideByCount(num, false, out esPts);
-            // This takes the upper bound, not the count, so the last interior point of e2 is never
-            // added, unlike the south and west sides.
-            int En = esPts.GetUpperBound(0);
+            // This takes the count, so every interior point of e2 is added, as on the south and
+            // west sides.
+            int En = esPts.GetUpperBound(0) + 1;
 
             east.Add(ci2);
             for (int i = 0; i < En; i++)
@@ -322,7 +324,7 @@ internal class BrepMesher
             // North Pts
             num = (int)(dist3 / TargetEdgeLength + 0.5);
             e3.DivideByCount(num, false, out nsPts);
-            int Nn = nsPts.GetUpperBound(0);
+            int Nn = nsPts.GetUpperBound(0) + 1;
 
             north.Add(ci3);
             for (int i = 0; i < Nn; i++)
@@ -355,8 +357,10 @@ internal class BrepMesher
             Curve[] intCurve = new Curve[0];
             Point3d[] points;
             Intersection.BrepPlane(CurrentFace.DuplicateFace(false), pl, PlanarTolerance, out intCurve, out points);
-            // Only the first intersection curve is used; if the plane section yields no curve this
-            // index throws.
+            // Only the first intersection curve is used; if the plane section yields no curve the
+            // straight segment is kept.
+            if (intCurve == null || intCurve.Length == 0)
+                return line;
             line = intCurve[0];
             line.ClosestPoint(p0, out v);
             line.ClosestPoint(p1, out u);
