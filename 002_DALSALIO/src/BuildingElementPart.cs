@@ -18,7 +18,7 @@ internal class BuildingElementPart : IfcElementComponent
     }
     internal BuildingElementPart(BuildingElementPart be) : base(be)
     {
-
+        predefinedTypeValue = be.predefinedTypeValue;
     }
     internal BuildingElementPart(IfcProduct container, IfcBuildingElementPartType type, IfcObjectPlacement optPlc, IfcRepresentationItem optRep, List<int> genData) : base(container, type, optPlc, optRep, genData)
     {
