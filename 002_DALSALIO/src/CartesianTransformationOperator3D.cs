@@ -52,16 +52,16 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
     { fixedReferenceIndex = IfcDirection.FindOrCreate(model, direction.ZAxis, genData).ann; }
 
 	/// <summary>
-	/// Each direction takes a matrix row, e.g. M00,M01,M02 for the first axis. toTransform takes
-	/// columns, so the two ways of building give transposed axes for the same matrix.
+	/// Each direction takes a matrix column, e.g. M00,M10,M20 for the first axis, as toTransform
+	/// does, so the two ways of building give the same axes for the same matrix.
 	/// </summary>
 	internal IfcCartesianTransformationOperator3D(STPModelData model, Transform transform, List<int> genData)
         : base(model,
-			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M00, transform.M01, transform.M02), genData),
-			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M10, transform.M11, transform.M12), genData),
+			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M00, transform.M10, transform.M20), genData),
+			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M01, transform.M11, transform.M21), genData),
 			         new IfcCartesianPoint(model, new Point3d(transform.M03, transform.M13, transform.M23), genData),
 			   1.0, genData)
-    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, new Vector3d(transform.M20, transform.M21, transform.M22), genData).ann; }
+    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, new Vector3d(transform.M02, transform.M12, transform.M22), genData).ann; }
 
 	/// <summary>
 	/// Directions are found or created through IfcDirection.FindOrCreate; the origin point is
