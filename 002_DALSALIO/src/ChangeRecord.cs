@@ -98,7 +98,7 @@ internal class ChangeRecord : STPEntity
   return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.formatInt(ObjectId)
    + ResourceStrings.LookupString(5752) + UtilityIFC.Options.formatInt(OwnerId)
    + ResourceStrings.LookupString(5752) + (StateKind == IfcStateEnum.NA ? "$" : "." + StateKind.ToString() + ".")
-   + "." + (ModelContext.ExportFlag == 0 && ActionKind == IfcChangeActionEnum.NOTDEFINED ? IfcChangeActionEnum.NOCHANGE : ActionKind).ToString()
+   + ResourceStrings.LookupString(5752) + "." + (ModelContext.ExportFlag == 0 && ActionKind == IfcChangeActionEnum.NOTDEFINED ? IfcChangeActionEnum.NOCHANGE : ActionKind).ToString()
    + ResourceStrings.LookupString(2932) + UtilityIFC.Options.formatTimeStamp(CreationTime)
    + ResourceStrings.LookupString(5752) + UtilityIFC.Options.formatInt(UserId)
    + ResourceStrings.LookupString(5752) + UtilityIFC.Options.formatInt(ApplicationId)
