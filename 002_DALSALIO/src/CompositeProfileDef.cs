@@ -131,7 +131,8 @@ internal class IfcCompositeProfileDef : IfcProfileDef
       min,
       new Point3d(max.X, min.Y, max.Z),
       max,
-      new Point3d(min.X, max.Y, max.Z)
+      new Point3d(min.X, max.Y, max.Z),
+      min
     });
   }
 }
