@@ -190,15 +190,17 @@ internal static class CurveUtilities
                 var pts2 = crvs2[0].PointAtStart;
                 var pts3 = crvs2[0].PointAtEnd;
                 // Looks ahead at the next input segment to orient the first kept segment. This
-                // assumes a later segment exists, and crvs[cCnt + 1] is read even when cCnt is the
-                // last index.
-                var n0 = crvs[cCnt + 1].PointAtStart;
-                var n1 = crvs[cCnt + 1].PointAtEnd;
+                // is skipped when cCnt is the last index.
+                if (cCnt + 1 < cnt)
+                {
+                    var n0 = crvs[cCnt + 1].PointAtStart;
+                    var n1 = crvs[cCnt + 1].PointAtEnd;
 
-                // Reverses the first kept segment when its start lies nearer the next segment than
-                // its end does, so the chain runs start to end toward its neighbour.
-                if (Math.Min(pts2.DistanceTo(n0), pts2.DistanceTo(n1)) <
-                    Math.Min(pts3.DistanceTo(n0), pts3.DistanceTo(n1))) crvs2[0].Reverse();
+                    // Reverses the first kept segment when its start lies nearer the next segment than
+                    // its end does, so the chain runs start to end toward its neighbour.
+                    if (Math.Min(pts2.DistanceTo(n0), pts2.DistanceTo(n1)) <
+                        Math.Min(pts3.DistanceTo(n0), pts3.DistanceTo(n1))) crvs2[0].Reverse();
+                }
 
                 // Only the first segment longer than minSize is handled here. The following loop
                 // carries on from the next index and chains each segment onto the last one added.
@@ -273,12 +275,12 @@ internal static class CurveUtilities
             Brep[] bleps = null;
 
             // When div and blend0 are both zero, no offset or fillet is made: the flattened
-            // segments are just joined and returned if closed. The result of JoinCurves is indexed
-            // without a length check.
+            // segments are just joined and returned if closed. An empty join result returns
+            // null.
             if (div <= 0 && blend0 == 0)
             {
                 var jCrv = Curve.JoinCurves(crvs2, tol);
-                if(jCrv[0].IsClosed)
+                if(jCrv.Length > 0 && jCrv[0].IsClosed)
                   return jCrv[0];
                 return null;
             }
@@ -416,12 +418,12 @@ internal static class CurveUtilities
 
                     // For outlines between one and two fillet-circle areas, an unfilleted offset
                     // is tried first. If it already falls below the threshold, the filleted pass
-                    // is skipped. This assumes the probe result is not null.
+                    // is skipped. A null probe result also rejects the outline.
                     if (area0 < 2 * smallArea)
                     {
                         result = OffsetAndFilletCurves(crvs2, ptclst, div, 0, basePoint, dirc, tol, pl, minSize);
 
-                        if (!result.IsClosed) return null;
+                        if (result == null || !result.IsClosed) return null;
 
                         var mp1 = Rhino.Geometry.AreaMassProperties.Compute(result);
                         var area1 = Math.Abs(mp1.Area);
@@ -511,7 +513,7 @@ internal static class CurveUtilities
                     // is dropped, so crvs2 can have fewer items than pts.
                     var ofcrvs = crvs[i].Offset(innerpt, dir, divk, tol, CurveOffsetCornerStyle.None);
 
-                    cc1 = ofcrvs.GetUpperBound(0);
+                    cc1 = ofcrvs == null ? -1 : ofcrvs.GetUpperBound(0);
 
                     if (cc1 >= 0)
                     {
@@ -551,9 +553,8 @@ internal static class CurveUtilities
 
                 pts2.Add(pt);
 
-                // The loop runs to count, which is the original segment count. This assumes every
-                // offset succeeded so crvs2 has the same number of items.
-                for (cc1 = 1; cc1 < count; cc1++)
+                // The loop runs over every offset segment in crvs2.
+                for (cc1 = 1; cc1 < crvs2.Count; cc1++)
                 {
                     cr = crvs2[cc1];
                     pt = cr.PointAt(cr.Domain.Mid);
@@ -935,8 +936,8 @@ internal static class CurveUtilities
 
             double mid = crv.Domain.Mid;
             // Both fillet points on the same half of the domain means they bracket the wrong
-            // corner. The curve is cut to tA..tB and the fillet is sought again.
-            if (f1 > mid && f2 > mid || f1 < mid && f2 < mid)
+            // corner. When tA and tB differ, the curve is cut to tA..tB and the fillet is sought again.
+            if (tA != tB && (f1 > mid && f2 > mid || f1 < mid && f2 < mid))
             {
                 crv = crv.Trim(tA, tB);
                 if (!Curve.GetFilletPoints(crv, crv, radius, t0, t1, out f1, out f2, out filletPln))
@@ -1283,8 +1284,8 @@ internal static class CurveUtilities
                         ptDir = v[boolIdx];
 
                         bool findsame = false;
-                        int c3 = l3.Count - 3;
-                        for (int k0 = 1; k0 < c3; k0++)
+                        int c3 = l3.Count;
+                        for (int k0 = 3; k0 < c3; k0++)
                         {
                             if (l3[k0].DistanceTo(cPt) < baseLength)
                             {
@@ -2063,7 +2064,8 @@ internal static class CurveUtilities
 
         if (a.TryGetPolyline(out b2))
         {
-            b.AddRange(b2);
+            for (int i = 1; i < b2.Count; i++)
+                b.Add(b2[i]);
             return;
         }
         else if(a is PolyCurve)
@@ -2276,7 +2278,10 @@ internal static class CurveUtilities
                         line1 = m[n + 3] - pt2;
                         if (e > 1)
                             if (line1.Length > e * line2.Length || line2.Length > e * line1.Length)
+                            {
+                                crv.Append(new Line(pt1, pt3));
                                 continue;
+                            }
                         angle = DALSALIO.Geometry.BasicOpenNurbs.calcAngleBetweenVectors(line2, line1);
                         if (angle > f)
                         {
@@ -2769,7 +2774,7 @@ internal static class CurveUtilities
                 for (int i1 = 0; i1 < pc.SegmentCount - 1; i1++)
                 {
                     var c1 = pc.SegmentCurve(i1).DuplicateCurve();
-                    var d0 = c0.DivideByLength(smallestSegmentLength, false);
+                    var d0 = c1.DivideByLength(smallestSegmentLength, false);
                     var d1 = c0.DivideByLength(smallestSegmentLength, false);
                     if (d0 != null && d1 != null)
                         if (d0.Length > 0 && d1.Length > 0)
