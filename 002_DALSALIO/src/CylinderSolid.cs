@@ -77,9 +77,10 @@ internal class IfcRightCircularCylinder : IfcCsgPrimitive3D
 
         Brep brep = cStart.ToRevSurface().ToBrep();
         // The revolved surface is open at both ends, and capping is what makes it a closed solid.
-        // CapPlanarHoles returns null when capping fails, and the lines after it do not check for
-        // that.
+        // CapPlanarHoles returns null when capping fails, and then no brep is returned.
         brep = brep.CapPlanarHoles(ModelContext.Tolerance);
+        if (brep == null)
+            return null;
         if (brep.SolidOrientation == BrepSolidOrientation.Inward)
             brep.Flip();
 
