@@ -144,6 +144,10 @@ namespace DALSALIO.DALSALIORhino
             // smaller.
             double join_tolerance = Math.Max(0.00001, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
             Curve[] borders = Curve.JoinCurves(boundaries, join_tolerance);
+            if (borders == null || borders.Length == 0)
+            {
+                return null;
+            }
 
             // use only outer border
             BoundingBox box1 = borders[0].GetBoundingBox(false);
@@ -372,10 +376,8 @@ namespace DALSALIO.DALSALIORhino
 
                     if (true == hasSubLayers)
                     {
-                        // The fourth argument is passed as diff but holds the upper end of the
-                        // slice, not its width. Nested levels therefore receive a span of lo +
-                        // (j+1)/n·diff.
-                        contourSubLayers(_alayer, color, lo + diff * (double)(j) / (double)(childLayers.Count), lo + diff * (double)(j + 1) / (double)(childLayers.Count));
+                        // The fourth argument is the width of this child's slice, diff/n.
+                        contourSubLayers(_alayer, color, lo + diff * (double)(j) / (double)(childLayers.Count), diff / (double)(childLayers.Count));
                     }
                 }
             }
@@ -409,7 +411,7 @@ namespace DALSALIO.DALSALIORhino
 
                     if (true == hasSubLayers)
                     {
-                        contourSubLayers(_alayer, color, lo + diff * (double)(j) / (double)(childLayers.Count), lo + diff * (double)(j + 1) / (double)(childLayers.Count));
+                        contourSubLayers(_alayer, color, lo + diff * (double)(j) / (double)(childLayers.Count), diff / (double)(childLayers.Count));
                     }
                 }
             }
@@ -426,8 +428,8 @@ namespace DALSALIO.DALSALIORhino
         }
 
         /// <summary>
-        /// previousCheck holds the layer just visited, so the walk does not step straight back. A
-        /// layer with no children returns false at once, and its parent is not searched.
+        /// previousCheck holds the layer just visited, so the walk does not step straight back.
+        /// After the children, the parent is searched too, whether or not the layer has children.
         /// </summary>
         private static bool checkCommonParent(Layer layer, int previousCheck, int toCheck)
         {
@@ -453,30 +455,28 @@ namespace DALSALIO.DALSALIORhino
                         return true;
                     }
                 }
+            }
 
-                // search parent
-                Guid id = layer.ParentLayerId;
+            // search parent
+            Guid id = layer.ParentLayerId;
 
-                if (id != Guid.Empty)
+            if (id != Guid.Empty)
+            {
+                int i2 = RhinoDoc.ActiveDoc.Layers.Find(id, true);
+                if (i2 >= 0)
                 {
-                    int i2 = RhinoDoc.ActiveDoc.Layers.Find(id, true);
-                    if (i2 >= 0)
+                    if (i2 == previousCheck)
                     {
-                        if (i2 == previousCheck)
-                        {
-                            // Reaching the parent we came from means this branch has nothing left
-                            // to search.
-                            return false;
-                        }
+                        // Reaching the parent we came from means this branch has nothing left
+                        // to search.
+                        return false;
+                    }
 
-                        if (checkCommonParent(RhinoDoc.ActiveDoc.Layers[i2], layer.LayerIndex, toCheck))
-                        {
-                            return true;
-                        }
+                    if (checkCommonParent(RhinoDoc.ActiveDoc.Layers[i2], layer.LayerIndex, toCheck))
+                    {
+                        return true;
                     }
                 }
-
-                return false;
             }
 
             return false;
@@ -527,6 +527,18 @@ namespace DALSALIO.DALSALIORhino
             l.Color = !col.IsEmpty ? col : Rhino.ApplicationSettings.AppearanceSettings.DefaultLayerColor;
 
             int li = RhinoDoc.ActiveDoc.Layers.Add(l);
+            if (li < 0)
+            {
+                for (int i = 0; i < RhinoDoc.ActiveDoc.Layers.Count; i++)
+                {
+                    Layer _existing = RhinoDoc.ActiveDoc.Layers[i];
+                    if (_existing != null && _existing.IsDeleted == false && _existing.ParentLayerId == parentLayerId && String.Compare(_existing.Name, l.Name, true) == 0)
+                    {
+                        return _existing;
+                    }
+                }
+                return null;
+            }
 
             // The table returns an index; a failed Add returns a negative index.
             return RhinoDoc.ActiveDoc.Layers[li];
@@ -570,6 +582,7 @@ namespace DALSALIO.DALSALIORhino
             {
                 // The shared copy is placed in the user's roaming folder, and that copy is the one
                 // that gets opened.
+                System.IO.Directory.CreateDirectory(userpath);
                 System.IO.File.Copy(apptoolbarpath, roamingtoolbarpath, true);
                 ggBasic.printMessage("toolbar copied");
             }
@@ -773,6 +786,7 @@ namespace DALSALIO.DALSALIORhino
                     if (vecend.IsParallelTo(vec1, RhinoMath.ToRadians(90)) < 0)
                     {
                         _pAdj.Reverse();
+                        _pAdj.ClosestPoint(pt1, out atpar);
                     }
 
                     Point3d pts0 = _pAdj.PointAtStart;
@@ -786,7 +800,7 @@ namespace DALSALIO.DALSALIORhino
                     }
 
                     ptend = pt1;
-                    vecend = vec1;
+                    vecend = _pAdj.TangentAt(atpar);
                 }
                 else
                 {
