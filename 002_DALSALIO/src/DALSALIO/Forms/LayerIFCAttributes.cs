@@ -334,6 +334,7 @@ namespace DALSALIO.Forms
             // Unchecking stores an empty string instead of removing the key.
             tsmi.Checked = !tsmi.Checked;
             layer.SetUserString(Common.GGStringConstants.IFC_OverWrite, tsmi.Checked ? Common.GGStringConstants.IFC_True : "");
+            RhinoDoc.ActiveDoc.Layers.Modify(layer, node.LayerIndex, true);
         }
         /// <summary>
         /// Launch the single layer export process
@@ -361,7 +362,10 @@ namespace DALSALIO.Forms
             {
                 ToolStripTextBox tb = sender as ToolStripTextBox;
                 if (tb != null)
+                {
                     layer.SetUserString(tb.Name, tb.Text);
+                    RhinoDoc.ActiveDoc.Layers.Modify(layer, node.LayerIndex, true);
+                }
             }
         }
 
