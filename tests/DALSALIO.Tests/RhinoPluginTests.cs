@@ -228,7 +228,7 @@ namespace DALSALIO.Tests
 			atts.SetUserString(DALSALIO.Structure.StructModelBase.Prefix, "beam");
 			Guid id = RhinoDoc.ActiveDoc.Objects.AddPoint(Point3d.Origin, atts);
 			Result rc;
-			Run("prireVikDeleteModel Struct_type=Delete_complete " + id, out rc);
+			Run("prireVikDeleteModel Struct_type=Strip_existing_structure " + id, out rc);
 			Assert.Equal(Result.Success, rc);
 			Assert.Equal("", RhinoDoc.ActiveDoc.Objects.Find(id).Attributes.GetUserString(DALSALIO.Structure.StructModelBase.Prefix));
 		}

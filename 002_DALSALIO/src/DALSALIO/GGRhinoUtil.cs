@@ -226,9 +226,9 @@ namespace DALSALIO
             if (rcode != RMA.Rhino.IRhinoCommand.result.success)
                 return (int)rcode;
 
-            // Index 0 leads to the model reset; any other choice strips tags from the selected
+            // Index 1 leads to the model reset; any other choice strips tags from the selected
             // objects.
-            if (i == 0)
+            if (i == 1)
                 resetModel(true, true);
             else
             { //Struct-removal
@@ -336,7 +336,7 @@ namespace DALSALIO
                 if (res == Rhino.Input.GetResult.Option)
                 {
                     if (optStart == go_obj.OptionIndex())
-                        return (int)Rhino.Commands.Result.Cancel;
+                        break;
                     continue;
                 }
                 break;
@@ -556,19 +556,19 @@ namespace DALSALIO
                         buildObj = new IfcBuilding(lModel, ResourceStrings.LookupString(118360), null);
                         lModel.makeContainer(buildObj, hostLayer, maxMeshEdge, mapping, lmats, meshCaches);
                     }
-
-                    // The project root is chosen in this order: the parent site, then the single
-                    // site, then the building. With the default or building-only branches, the
-                    // root is the building.
-                    IfcProject proj = (null != parentSiteObj) ? new IfcProject(parentSiteObj, projname, unit_assignment, new List<int>()) : ((null != siteObj) ? new IfcProject(siteObj, projname, unit_assignment, new List<int>()) : new IfcProject(buildObj, projname, unit_assignment, new List<int>()));
-                    // A project layer passes its own id, name and descriptive strings; any other
-                    // host keeps the fresh Guid and the "Default" name.
-                    proj.Guid = projguid;
-                    proj.LongName = longname;
-                    proj.Description = description;
-                    proj.ObjectType = objtype;
-                    ((IfcContext)proj).Description = contextdescription;
                 }
+
+                // The project root is chosen in this order: the parent site, then the single
+                // site, then the building. With the default or building-only branches, the
+                // root is the building.
+                IfcProject proj = (null != parentSiteObj) ? new IfcProject(parentSiteObj, projname, unit_assignment, new List<int>()) : ((null != siteObj) ? new IfcProject(siteObj, projname, unit_assignment, new List<int>()) : new IfcProject(buildObj, projname, unit_assignment, new List<int>()));
+                // A project layer passes its own id, name and descriptive strings; any other
+                // host keeps the fresh Guid and the "Default" name.
+                proj.Guid = projguid;
+                proj.LongName = longname;
+                proj.Description = description;
+                proj.ObjectType = objtype;
+                ((IfcContext)proj).Description = contextdescription;
 
                 lModel.WriteFile(m_path);
             }
