@@ -147,7 +147,7 @@ namespace DALSALIO.Geometry
             Vector3d v3 = Vector3d.CrossProduct(v, -v2);
             v3.Unitize();
             // recalc the magnitude of the arcs bulge by trig
-            double finalBulge = 2 * Math.Sin(angle) / vLength;
+            double finalBulge = vLength / (2 * Math.Sin(angle));
             // the universal 1 - cos(theta) pythagorean identity moves the midpoint so the arc bulges off onto a 90 or 270 degree arc
             Point3d finalMidPoint = midPt + (v3 * finalBulge * (1 - Math.Cos(angle)));
             // Three-point arc; p1, the shifted mid point and p2 must not be collinear, otherwise
