@@ -51,6 +51,7 @@ namespace Rhino.Display
 	{
 		BoundingBox m_box = BoundingBox.Empty;
 		public BoundingBox BoundingBox { get { return m_box; } }
+		public void IncludeBoundingBox(BoundingBox box) { m_box.Union(box); }
 	}
 
 	public abstract class DisplayConduit

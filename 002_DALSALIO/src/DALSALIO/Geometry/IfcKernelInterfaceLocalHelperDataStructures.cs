@@ -164,7 +164,7 @@ internal class MeshConduit : Rhino.Display.DisplayConduit
     {
         // Adds the mesh extents to the scene box so the view does not clip the overlay. SourceMesh
         // must not be null here.
-        e.BoundingBox.Union(SourceMesh.GetBoundingBox(false));
+        e.IncludeBoundingBox(SourceMesh.GetBoundingBox(false));
     }
     protected override void PostDrawObjects(Rhino.Display.DrawEventArgs e)
     {
@@ -356,6 +356,7 @@ internal static class SegmentPrompt
     {
         // The arrows are drawn dotted in this prompt.
         SegmentConduit csc = new SegmentConduit(conduitLines,true);
+        csc.Enabled = true;
         Rhino.RhinoDoc.ActiveDoc.Views.Redraw();
 
         Rhino.Input.Custom.GetOption gop = new Rhino.Input.Custom.GetOption();
