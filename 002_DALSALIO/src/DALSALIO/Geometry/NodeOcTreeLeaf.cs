@@ -485,7 +485,7 @@ namespace DALSALIO.Geometry
                     mOwner.lastLeaf = this;
                     // leafCapacity is the number a leaf may hold before splitting. The item that
                     // reaches the limit is added first and then the whole list is redistributed.
-                    if (mNodes.Count < mOwner.leafCapacity)
+                    if (mNodes.Count < mOwner.leafCapacity || IsTooSmallToSplit())
                     {
                         mNodes.Add(node);
                     }
@@ -617,9 +617,9 @@ namespace DALSALIO.Geometry
             this.ChildHighXHighYHighZ = null;
 
             // This is the recursion's stopping rule. A child keeps its items once it holds no more
-            // than leafCapacity. Points that cannot be separated, such as identical positions,
-            // keep splitting for as long as they exceed the capacity.
-            if (nodes.Count <= mOwner.leafCapacity)
+            // than leafCapacity, or once the cell is no larger than the tolerance on every axis,
+            // so points that cannot be separated, such as identical positions, stop splitting.
+            if (nodes.Count <= mOwner.leafCapacity || IsTooSmallToSplit())
             {
                 for (int i = 0; i < nodes.Count; i++)
                     mNodes.Add(nodes[i]);
@@ -743,6 +743,13 @@ namespace DALSALIO.Geometry
                 ChildHighXHighYHighZ = new NodeOcTreeLeaf(MidX, MaxX, MidY, MaxY, MidZ, MaxZ, mOwner);
                 ChildHighXHighYHighZ.SubDivide(nodes8);
             }
+        }
+
+        private bool IsTooSmallToSplit()
+        {
+            return (MaxX - MinX) <= mOwner.tolerance
+                && (MaxY - MinY) <= mOwner.tolerance
+                && (MaxZ - MinZ) <= mOwner.tolerance;
         }
 
         /// <summary>
