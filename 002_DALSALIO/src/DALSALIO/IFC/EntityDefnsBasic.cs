@@ -142,7 +142,8 @@ using Rhino.Display;
 		#region Constructors
 		protected IfcManifoldSolidBrep() { }
 
-		protected IfcManifoldSolidBrep(IfcManifoldSolidBrep p) {
+		protected IfcManifoldSolidBrep(IfcManifoldSolidBrep p) :
+			base(p) {
 			mIdxOuter = p.mIdxOuter;
 		}
 
@@ -229,7 +230,7 @@ using Rhino.Display;
         #endregion
 
 		/// <summary>
-		/// When set from a Rhino brep, this is returned directly, without a copy and without the
+		/// When set from a Rhino brep, a copy of this is returned, without the
 		/// face rebuild.
 		/// </summary>
 		internal Brep mBrep;
@@ -281,7 +282,7 @@ using Rhino.Display;
 		#region Methods
 		public override Brep GetBrep(bool precise) {
 			if (mBrep != null)
-				return mBrep;
+				return mBrep.DuplicateBrep();
 			try {
 				List<IfcFace> cfsFaces = ClosedShell.CfsFaces;
 				List<Brep> brepParts = new List<Brep>(cfsFaces.Count);
