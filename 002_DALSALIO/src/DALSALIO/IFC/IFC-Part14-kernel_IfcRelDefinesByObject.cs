@@ -149,7 +149,7 @@ namespace DALSALIO.IFC
         internal void AddObject(IfcObject ifcObject)
         {
             ObjectIds.Add(ifcObject.Index);
-            ifcObject.DefinedByObject = this;
+            ifcObject.DefinedByObjects.Add(this);
         }
 
         internal IfcObject GetRelatingObject()
