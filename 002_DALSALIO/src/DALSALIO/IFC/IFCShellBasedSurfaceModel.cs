@@ -285,7 +285,7 @@ namespace DALSALIO.IFC
             // and the fallback branches overwrite the cache.
             this.CachedBrep = GeometryConverter.OnToBrep(brep);
             if (this.CachedBrep != null && this.CachedBrep.IsValid)
-                return this.CachedBrep;
+                return this.CachedBrep.DuplicateBrep();
 
             // Fallback Solution if the shell does not form a valid BRep
             List<Brep> brs = new List<Brep>();
