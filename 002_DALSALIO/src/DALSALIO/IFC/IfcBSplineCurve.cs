@@ -161,7 +161,7 @@ namespace DALSALIO.IFC
 			str += UtilityIFC.Options.hft(mControlPointsList[0]);
 			for (int i = 1; i < mControlPointsList.Count; i++)
 				str += (AppSettings.COMMA + UtilityIFC.Options.hft(mControlPointsList[i]));
-			str += (AppSettings.CBRAKET + AppSettings.COMMA_DOT + mCurveForm.ToString() + AppSettings.COMMA_DOT) +
+			str += (AppSettings.CBRAKET + AppSettings.COMMA_DOT + mCurveForm.ToString() + AppSettings.STR_DOT + AppSettings.COMMA) +
 			UtilityIFC.Options.hgm(mClosedCurve) + AppSettings.COMMA +
 			UtilityIFC.Options.hgm(mSelfIntersect);
 			return str;
