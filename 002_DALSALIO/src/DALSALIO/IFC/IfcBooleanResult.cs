@@ -198,8 +198,8 @@ namespace DALSALIO.IFC
             if (op == IfcBooleanOperator.UNION)
             {
                 Brep[] brepx = Brep.CreateBooleanUnion(new Brep[] { brep1, brep2 }, ModelContext.Tolerance);
-                // Union checks only for null, so an empty array would throw when indexing [0].
-                if (brepx == null) { ggBasic.printMessage(DALSALIO.Properties.Resources.WarnNoBrepOp + this.index); return brep1; }
+                // An empty union prints a warning and returns the first solid uncached.
+                if (brepx == null || brepx.Length < 1) { ggBasic.printMessage(DALSALIO.Properties.Resources.WarnNoBrepOp + this.index); return brep1; }
                 this.brepOut = brepx[0];
                 return this.brepOut.DuplicateBrep();
             }
