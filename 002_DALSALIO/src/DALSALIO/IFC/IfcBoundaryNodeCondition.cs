@@ -78,29 +78,35 @@ namespace DALSALIO.IFC
             }
             else
             {
-                // Under the older schema an explicit stiffness is dropped and leaves the field
-                // null. Only a true flag or a missing value is converted. For example, a flag of
+                // Under the older schema an explicit stiffness is kept as given. Only a true flag
+                // or a missing value is converted. For example, a flag of
                 // false with no value becomes 0.0.
+                this.TranslationalRestraintX = translationX;
                 if (translationX != null && (translationX.BoolValue || translationX.Value == null))
                 {
                     this.TranslationalRestraintX = new IfcLinearStiffOrF(translationX.BoolValue ? -1.0 : 0.0);
                 }
+                this.TranslationalRestraintY = translationY;
                 if (translationY != null && (translationY.BoolValue || translationY.Value == null))
                 {
                     this.TranslationalRestraintY = new IfcLinearStiffOrF(translationY.BoolValue ? -1.0 : 0.0);
                 }
+                this.TranslationalRestraintZ = translationZ;
                 if (translationZ != null && (translationZ.BoolValue || translationZ.Value == null))
                 {
                     this.TranslationalRestraintZ = new IfcLinearStiffOrF(translationZ.BoolValue ? -1.0 : 0.0);
                 }
+                this.RotationalRestraintX = rotationX;
                 if (rotationX != null && (rotationX.IsRestrained || rotationX.Value == null))
                 {
                     this.RotationalRestraintX = new IfcRotationalStiffOrF(rotationX.IsRestrained ? -1.0 : 0.0);
                 }
+                this.RotationalRestraintY = rotationY;
                 if (rotationY != null && (rotationY.IsRestrained || rotationY.Value == null))
                 {
                     this.RotationalRestraintY = new IfcRotationalStiffOrF(rotationY.IsRestrained ? -1.0 : 0.0);
                 }
+                this.RotationalRestraintZ = rotationZ;
                 if (rotationZ != null && (rotationZ.IsRestrained || rotationZ.Value == null))
                 {
                     this.RotationalRestraintZ = new IfcRotationalStiffOrF(rotationZ.IsRestrained ? -1.0 : 0.0);
