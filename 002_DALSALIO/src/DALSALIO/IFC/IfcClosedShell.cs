@@ -305,7 +305,7 @@ namespace DALSALIO.IFC
                         Polyline ply0 = plyUni[0];
                         Polyline ply1 = plyUni[1];
                         if(ply0.SegmentCount == ply1.SegmentCount &&
-                           plyAll.Count == plyUni[0].SegmentCount - 1)
+                           plyAll.Count == plyUni[0].SegmentCount)
                         {
                             Plane plane = plnUni[0];
                             Vector3d zAx = plane.ZAxis;
@@ -319,12 +319,16 @@ namespace DALSALIO.IFC
                                 {
                                     for (int i = 1; i < ply0.Count; i++)
                                     {
-                                        if(Math.Abs(ply0[i].DistanceTo(ply1.ClosestPoint(ply0[i]))) > tol)
+                                        if(Math.Abs(ply0[i].DistanceTo(ply1.ClosestPoint(ply0[i])) - lineConnect.Length) > tol)
                                         {
                                             ret1 = false;
                                             break;
                                         }
                                     }
+                                }
+                                else
+                                {
+                                    ret1 = false;
                                 }
                                 if(ret1)
                                 {
@@ -337,6 +341,8 @@ namespace DALSALIO.IFC
                                     Extrusion extr = new Extrusion();
                                     extr.SetOuterProfile(CurveUtilities.FlattenCurveToXY(new PolylineCurve(ply0), tol), true);
                                     extr.SetPathAndUp(pl.Origin, pl.Origin + (lineConnect.To - lineConnect.From), pl.YAxis);
+                                    extr.Transform(transform);
+                                    extr.Scale(scale);
                                     return extr;
                                 }
                             }
