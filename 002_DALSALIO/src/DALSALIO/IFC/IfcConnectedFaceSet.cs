@@ -108,7 +108,7 @@ namespace DALSALIO.IFC
             if (node == null)
             { vp2 = new IfcVertexPoint(m, sc.PointAtEnd, genData);
               vertexPoints.Add(vp2);
-              node = ocTree.addNode(vp2.ann, pc.PointAtEnd);
+              node = ocTree.addNode(vp2.ann, sc.PointAtEnd);
             }
             vp2 = m.allEntities[node.Id] as IfcVertexPoint;
             edges.Add(new IfcEdgeCurve(IfcBoundedCurve.CreateWithTolerance(m, sc, tol, genData), vp1, vp2, genData));
@@ -154,7 +154,7 @@ namespace DALSALIO.IFC
           }
           if (node2 == null)
           { IfcVertexPoint vp = new IfcVertexPoint(m, c.PointAtEnd, genData);
-            node2 = ocTree.addNode(vp.ann, c.PointAtStart);
+            node2 = ocTree.addNode(vp.ann, c.PointAtEnd);
           }
           IfcVertexPoint vp1 = m.allEntities[node.Id] as IfcVertexPoint;
           IfcVertexPoint vp2 = m.allEntities[node2.Id] as IfcVertexPoint;
@@ -208,7 +208,10 @@ namespace DALSALIO.IFC
           for (int j=0;j<tc;j++)
           {
             var trim = ob.m_T[l.m_ti[j]];
-            edgeLoop.Add(new IfcOrientedEdge(edges[trim.Edge().m_edge_index], trim.m_bRev3d == false, genData));
+            var edge = trim.Edge();
+            if (edge == null || edges[edge.m_edge_index] == null)
+              continue;
+            edgeLoop.Add(new IfcOrientedEdge(edges[edge.m_edge_index], trim.m_bRev3d == false, genData));
           }
           var eLoop = new IfcEdgeLoop(edgeLoop, genData);
           var iOuterBound = new IfcFaceBound(eLoop, true, genData);
