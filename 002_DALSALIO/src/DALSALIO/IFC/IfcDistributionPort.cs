@@ -20,8 +20,8 @@ namespace DALSALIO.IFC
 
     internal static string ConnectionTypeName = "ConnectionDomain";
     internal static string ConnectionSubTypeName = "SubDomainClassification";
-    internal static string NominalWidthName = "ConnectionName";
-    internal static string NominalHeightName = "MaxConnectors";
+    internal static string NominalWidthName = "NominalWidth";
+    internal static string NominalHeightName = "NominalHeight";
     internal static string DryBulbTemperatureName = "DryBulbTemperature";
     internal static string WetBulbTemperatureName = "WetBulbTemperature";
     internal static string VolumetricFlowRateName = "VolumetricFlowRate";
@@ -87,7 +87,9 @@ namespace DALSALIO.IFC
       IfcPort.parseFields(ifcDP, args, ref fieldIndex);
       // Enum values are written as ".NAME." and the dots are stripped before parsing; an unknown
       // name throws.
-      ifcDP.FlowDirection = (IfcFlowDirectionEnum)System.Enum.Parse(typeof(IfcFlowDirectionEnum), args[fieldIndex++].Replace(".", ""));
+      string dir = args[fieldIndex++];
+      if (dir.StartsWith("."))
+        ifcDP.FlowDirection = (IfcFlowDirectionEnum)System.Enum.Parse(typeof(IfcFlowDirectionEnum), dir.Replace(".", ""));
       if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2X3)
       {
         string str = args[fieldIndex++];
