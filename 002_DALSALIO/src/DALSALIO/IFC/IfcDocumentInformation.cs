@@ -48,6 +48,7 @@ namespace DALSALIO.IFC
       Description = ifcDI.Description;
       // The index lists are copied so the copy and the source do not share them.
       LocationIndices = new List<int>(ifcDI.LocationIndices.ToArray());
+      Location = ifcDI.Location;
       Purpose = ifcDI.Purpose;
       Use = ifcDI.Use;
       Scope = ifcDI.Scope;
@@ -139,10 +140,11 @@ namespace DALSALIO.IFC
       string sp = base.STPData();
       sp += UtilityIFC.cComma + Identification + UtilityIFC.cComma + Name2 + UtilityIFC.cComma + Description;
 
-      // Location is written from LocationIndices, which only the IFC2X3 read path fills, so a
-      // Location string set by the constructor is not written here.
+      // Location is written from LocationIndices, which only the IFC2X3 read path fills; when they
+      // are empty the Location string is written.
       if (LocationIndices.Count == 0)
-        sp += ResourceStrings.LookupString(6073);
+        sp += Location == UtilityIFC.cNull ? ResourceStrings.LookupString(6073) :
+          UtilityIFC.cComma + UtilityIFC.delimiter + Location + UtilityIFC.delimiter + UtilityIFC.cComma;
       else
       {
         sp += UtilityIFC.cEntityLeft + UtilityIFC.Options.argValue(LocationIndices[0]);
