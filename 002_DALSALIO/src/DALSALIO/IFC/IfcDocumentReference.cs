@@ -22,9 +22,9 @@ namespace DALSALIO.IFC
 
     internal IfcDocumentReference() : base() { }
     /// <summary>
-    /// The copy carries no Description or DocumentIndex; they keep their defaults.
+    /// The copy carries the Description and DocumentIndex of the source.
     /// </summary>
-    internal IfcDocumentReference(IfcDocumentReference ifcDR) : base(ifcDR) { }
+    internal IfcDocumentReference(IfcDocumentReference ifcDR) : base(ifcDR) { Description = ifcDR.Description; DocumentIndex = ifcDR.DocumentIndex; }
     public IfcDocumentReference(STPModelData m, string location, string id, string name, string description, IfcDocumentInformation documentInformation)
         : this(m, location, id, name, description, documentInformation, new List<int>()) { }
     internal IfcDocumentReference(STPModelData m, string loc, string id, string nm, string desc, IfcDocumentInformation document, List<int> ownerHistory)
