@@ -46,9 +46,10 @@ namespace DALSALIO.IFC {
 
 			IfcVertexPoint prev = start;
 
-			// Each vertex is joined to the next, so a polyline with N points yields N-1 edges here
-			// plus one closing edge below.
-			for (int i = 1; i < pl.Count; i++) {
+			// Each vertex is joined to the next, so a polyline with N distinct points yields N-1
+			// edges here plus one closing edge below. A repeated last point is not used.
+			int count = pl.IsClosed ? pl.Count - 1 : pl.Count;
+			for (int i = 1; i < count; i++) {
 				IfcVertexPoint end =
 				  new IfcVertexPoint(model, pl[i], genData);
 
@@ -62,9 +63,7 @@ namespace DALSALIO.IFC {
 				prev = end;
 			}
 
-			// Closing edge back to the start vertex. If the polyline's last point already equals
-			// the first, its own vertex is kept, so the loop gets a zero-length edge between two
-			// vertices at the same place.
+			// Closing edge back to the start vertex.
 			this.EdgeIds.Add(
 			  new IfcOrientedEdge(
 				prev,
