@@ -27,9 +27,10 @@ namespace DALSALIO.IFC
         : base() {
         }
         /// <summary>
-        /// Copies nothing, so the inverse lists of the copy start empty.
+        /// Copies only the base entity data, so the inverse lists of the copy start empty.
         /// </summary>
-        protected IfcExternalInformation(IfcExternalInformation i) {
+        protected IfcExternalInformation(IfcExternalInformation i)
+        : base(i) {
         }
         protected IfcExternalInformation(STPModelData m, List<int> genData)
 		: base(m, genData) {
