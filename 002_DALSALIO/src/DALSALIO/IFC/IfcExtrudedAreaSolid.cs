@@ -1476,6 +1476,7 @@ namespace DALSALIO.IFC
                     meshedObject.Vertices.Add(chunks[j]);
                 }
                 meshedObject.Vertices.Add(endPoly[0]);
+                j++;
 
                 int k;
                 // Each side quad is split into two triangles between neighbouring bottom and top
