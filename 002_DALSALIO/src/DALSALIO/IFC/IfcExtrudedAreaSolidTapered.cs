@@ -126,11 +126,11 @@ namespace DALSALIO.IFC
 		internal override BoundingBox ComputeBoundingBox(Transform xform)
 		{
             BoundingBox v = base.ComputeBoundingBox(xform);
-            // The end profile box is taken untransformed and then moved by xform alone, without
-            // the extrusion offset along the depth.
+            // The end profile box is taken untransformed, moved by the extrusion offset along the
+            // depth, then placed and moved by xform.
             IfcProfileDef b = StpMdl[mEndSweptArea] as IfcProfileDef;
             BoundingBox bb = b.GetBoundingBox(false, Transform.Identity);
-			bb.Transform(xform);
+			bb.Transform(xform * PositionTransform * Transform.Translation(Depth * ExtrusionDirection.DirectionVector));
 			v.Union(bb);
 			return v;
 		} 
