@@ -231,6 +231,7 @@ namespace DALSALIO.IFC
                 return new List<Guid>();
             // Scaling happens on the new brep before it is added, so the stored geometry stays in
             // model units.
+            b.Transform(tr);
             b.Scale(scale);
             Guid[] gA = new Guid[1];
             gA[0] = RhinoDoc.ActiveDoc.Objects.AddBrep(b, atts);
