@@ -83,8 +83,8 @@ namespace DALSALIO.IFC
 
 		internal override string STPData()
 		{
-			// Outside 2x3 mode the whole entity is written as an empty string, base fields
-			// included, not just the kind.
+			// In 2x3 mode (UseIfc2x3 is false there) the whole entity is written as an empty
+			// string, base fields included, not just the kind.
 			return UseIfc2x3 == false ? "" : base.STPData() + ResourceStrings.LookupString(5656) + FootingTypeKind.ToString() + ResourceStrings.LookupString(8080);
 		}
 		#endregion
