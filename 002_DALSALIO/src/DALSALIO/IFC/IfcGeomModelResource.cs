@@ -39,7 +39,6 @@ namespace DALSALIO.IFC
         // Transformation is applied before scaling, so translations in the transform are scaled
         // too.
         s.Transform(tr);
-        s.Scale(scale);
         gpr.AddRange(AddRhino(s.ToBrep(), scale, atts, voids, forcedLayer, ref errorCount));
         return gpr;
       }
