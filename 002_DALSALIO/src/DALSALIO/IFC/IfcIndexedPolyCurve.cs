@@ -202,7 +202,7 @@ namespace DALSALIO.IFC
             }
             else { result += ResourceStrings.LookupString(6073); }
             result += SelfIntersection == IfcLogicalEnum.UNKNOWN ? ResourceStrings.LookupString(6139) : (SelfIntersection == IfcLogicalEnum.TRUE ? ResourceStrings.LookupString(5934) : ResourceStrings.LookupString(6033));
-            return base.STPData() + result;
+            return result;
         }
 
         /// <summary>
