@@ -139,11 +139,12 @@ namespace DALSALIO.IFC {
     /// Only one aggregation relation is kept per object; later calls add to it.
     /// </summary>
     internal void AggregateObject(IfcObjectDefinition a) {
-      if (AggregateRelation == null) {
-        AggregateRelation = new IfcRelAggregates(this, a, new List<int>());
+      if (Aggregates.Count == 0) {
+        // The relation's constructor adds it to Aggregates.
+        IfcRelAggregates b = new IfcRelAggregates(this, a, new List<int>());
       }
       else {
-        bool c = AggregateRelation.AddRelatedObject(a);
+        bool c = Aggregates[0].AddRelatedObject(a);
       }
     }
     internal virtual void CollectGlobalIds(HashSet<string> a) {
