@@ -115,7 +115,7 @@ namespace DALSALIO.IFC
             }
 
             STPPoints += ")";
-            return base.STPData() + STPPoints;
+            return STPPoints;
         }
         internal override bool isDuplicate(STPEntity ent)
         {
