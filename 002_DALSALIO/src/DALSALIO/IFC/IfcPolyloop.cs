@@ -438,11 +438,11 @@ namespace DALSALIO.IFC
                         if (onPlane.IsValid())
                             break;
                     }
-                    if (onPlane != null)
+                    if (onPlane != null && onPlane.IsValid())
                         break;
                 }
             }
-            if (onPlane == null)
+            if (onPlane == null || !onPlane.IsValid())
             {
                 string a = "onPlane generate error " + ToString();
                 ggBasic.printMessage(a);
