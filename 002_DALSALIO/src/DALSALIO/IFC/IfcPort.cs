@@ -86,10 +86,10 @@ namespace DALSALIO.IFC
 
         internal IfcElement GetPortElement()
         {
-            // In IFC2x3 the element link is a record, not a nesting relation, so no element is
-            // found here.
+            // In IFC2x3 the element link is a record, not a nesting relation, so the element is
+            // taken from that record.
             if (Model.ExportFlag == Schema.IFC2x3)
-                return null;
+                return PortLinkRecord != null ? PortLinkRecord.Element : null;
 
             if (NestingRelation != null)
                 return NestingRelation.RelatingObject as IfcElement;
