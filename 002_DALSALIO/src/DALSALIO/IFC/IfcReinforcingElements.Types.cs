@@ -97,14 +97,20 @@ namespace DALSALIO.IFC
         internal static void ParseAttributes(IfcReinforcingBarType t, List<string> arrFields, ref int ipos)
         {
             IfcReinforcingElementType.parseFields(t, arrFields, ref ipos);
-            // Both enum fields are parsed without checking for an enum value, so Enum.Parse throws
-            // if either field holds no member name.
+            // The predefined type is parsed without checking for an enum value, so Enum.Parse throws
+            // if that field holds no member name. An unset surface field leaves NONE.
             t.PredefinedType = (IfcReinforcingBarTypeEnum)Enum.Parse(typeof(IfcReinforcingBarTypeEnum), arrFields[ipos++].Replace(UtilityIFC.STEPStringEnumOpen, ""));
             t.NominalDiameter = UtilityIFC.Options.DNumberValue(arrFields[ipos++]);
             t.CrossSectionArea = UtilityIFC.Options.DNumberValue(arrFields[ipos++]);
             t.BarLength = UtilityIFC.Options.DNumberValue(arrFields[ipos++]);
-            t.SurfaceType = (IfcReinforcingBarSurfaceEnum)Enum.Parse(typeof(IfcReinforcingBarSurfaceEnum), arrFields[ipos++].Replace(UtilityIFC.STEPStringEnumOpen, ""));
-            t.ShapeCode = arrFields[ipos++];
+            string surface = arrFields[ipos++];
+            if (surface != "$")
+                t.SurfaceType = (IfcReinforcingBarSurfaceEnum)Enum.Parse(typeof(IfcReinforcingBarSurfaceEnum), surface.Replace(UtilityIFC.STEPStringEnumOpen, ""));
+            string shape = arrFields[ipos++];
+            if (shape.Length >= 2 && shape[0] == '\'' && shape[shape.Length - 1] == '\'')
+                shape = shape.Substring(1, shape.Length - 2);
+            if (!String.IsNullOrEmpty(shape))
+                t.ShapeCode = shape;
             // BendingParameters stays empty after parsing, so writing the type again gives the
             // empty marker for that field.
             ipos += 1;  // refer to bending params, currently not supported
@@ -112,12 +118,12 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             var Data = base.STPData();
-            Data += UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPParamListCOMMON +
+            Data += UtilityIFC.STPStringEnumClose + PredefinedType + UtilityIFC.STEPStringEnumOpen + UtilityIFC.STEPParamListCOMMON +
             UtilityIFC.Options.STPReal(NominalDiameter) + UtilityIFC.STEPParamListCOMMON +
             UtilityIFC.Options.STPReal(CrossSectionArea) + UtilityIFC.STEPParamListCOMMON +
             UtilityIFC.Options.STPReal(BarLength) + UtilityIFC.STPStringEnumClose + SurfaceType +
             (ShapeCode == "$" ? ResourceStrings.LookupString(5633) :
-            UtilityIFC.STEPStringEnumOpen + UtilityIFC.STEPParamListCOMMON + ShapeCode + UtilityIFC.STEPStringCommon);
+            UtilityIFC.STEPStringEnumOpen + UtilityIFC.STEPParamListCOMMON + UtilityIFC.STEPStringCommon + ShapeCode + UtilityIFC.STEPStringCommon + UtilityIFC.STEPParamListCOMMON);
             // With no bending parameters the empty marker closes the record; otherwise each
             // parameter's ToString text is listed.
             if (BendingParameters.Count == 0)
