@@ -729,6 +729,8 @@ namespace DALSALIO.IFC
                             if (plate != null) { Plates.Add(plate); continue; }
                             IfcRailing rail = build as IfcRailing;
                             if (rail != null) { Railings.Add(rail); continue; }
+                            IfcRamp ramp = build as IfcRamp;
+                            if (ramp != null) { Ramps.Add(ramp); continue; }
                             IfcRampFlight rampF = build as IfcRampFlight;
                             if (rampF != null) { RampFlights.Add(rampF); continue; }
                             IfcRoof roof = build as IfcRoof;
