@@ -169,7 +169,7 @@ namespace DALSALIO.IFC
         internal void RemoveCovering(IfcCovering removeCovering)
         {
             mRelatedCoverings.Remove(removeCovering.Index);
-            removeCovering.mHasCoverings.Remove(this);
+            removeCovering.CoversBuildingElements = null;
         }
 
         /// <summary>
