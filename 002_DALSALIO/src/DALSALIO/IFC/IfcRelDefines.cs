@@ -240,7 +240,7 @@ namespace DALSALIO.IFC
             for (int i = 0; i < NestedIndices.Count; i++)
             {
                 IfcObjectDefinition related = Model.Instances[NestedIndices[i]] as IfcObjectDefinition;
-                if (related != null) related.AggregateRelation = null;
+                if (related != null) related.NestingRelation = null;
             }
             return base.Destruct(children);
         }
