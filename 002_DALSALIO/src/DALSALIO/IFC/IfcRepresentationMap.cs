@@ -44,7 +44,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal int InstanceDefinitionIndex = -1;
         /// <summary>
-        /// Holds the geometry after the placement transform has been applied once; see
+        /// Holds the geometry before the placement transform is applied; see
         /// GetTransformedGeometry.
         /// </summary>
         private List<Rhg.GeometryBase> cachedGeometry;
@@ -293,13 +293,12 @@ namespace DALSALIO.IFC
             List<Rhg.GeometryBase> results = new List<Rhg.GeometryBase>();
             for (int i = 0; i < cachedGeometry.Count; ++i)
             {
-                // The cached entries are replaced with transformed copies, so each call applies
-                // the placement again on top of the earlier ones. The caller gets its own
+                // The cached entries stay untransformed, so each call applies the placement
+                // once. The caller gets its own
                 // duplicates, never the cached objects.
                 Rhg.GeometryBase geom = cachedGeometry[i].Duplicate();
                 geom.Transform(tr);
-                cachedGeometry[i] = geom;
-                results.Add(geom.Duplicate());
+                results.Add(geom);
             }
             return results;
         }
@@ -351,9 +350,9 @@ namespace DALSALIO.IFC
                     idef = Rh.RhinoDoc.ActiveDoc.InstanceDefinitions.Find(name, false);
                 }
                 List<Rhg.GeometryBase> geomsForIDef = GetTransformedGeometry();
-                // GetTransformedGeometry can return null, and then Count throws. An empty list
+                // GetTransformedGeometry can return null. A null or empty list
                 // adds no definition, so the index stays -1.
-                if (geomsForIDef.Count > 0)
+                if (geomsForIDef != null && geomsForIDef.Count > 0)
                 {
                         InstanceDefinitionIndex = Rh.RhinoDoc.ActiveDoc.InstanceDefinitions.Add(
                             name,
