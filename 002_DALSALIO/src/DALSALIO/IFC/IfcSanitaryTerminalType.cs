@@ -31,8 +31,10 @@ namespace DALSALIO.IFC
 		internal static void ParseSanitaryTypeFields(IfcSanitaryTerminalType c, List<string> arrFields, ref int ipos)
 		{
 			IfcDistributionFlowElementType.parseFields(c, arrFields, ref ipos);
-			// Only "$" is removed before the enum lookup.
-			c.PredefinedTypeValue = (IfcSanitaryTerminalTypeEnum)Enum.Parse(typeof(IfcSanitaryTerminalTypeEnum), arrFields[ipos++].Replace("$", ""));
+			// "$" and the dots are removed before the enum lookup; an unset value keeps the default.
+			string s = arrFields[ipos++].Replace("$", "").Replace(".", "");
+			if (!string.IsNullOrEmpty(s))
+				c.PredefinedTypeValue = (IfcSanitaryTerminalTypeEnum)Enum.Parse(typeof(IfcSanitaryTerminalTypeEnum), s);
 		}
 		internal static IfcSanitaryTerminalType Parse(string strDef)
 		{
