@@ -139,14 +139,16 @@ namespace DALSALIO.IFC
             }
 
             Rhino.Geometry.Curve curve_b = null;
-            // With exactly two sections the spine is a straight polyline between the plane
-            // origins, and no interpolation is done.
+            // With exactly two sections the spine is a composite curve of one straight segment
+            // between the plane origins, and no interpolation is done.
             if (crv.Count == 2)
             {
                 Polyline pline = new Polyline();
                 pline.Add(crv[0]);
                 pline.Add(crv[1]);
-                this.CurveRef = new IfcPolyline(this.anr, pline, indices).ann;
+                Rhino.Geometry.PolyCurve segment = new Rhino.Geometry.PolyCurve();
+                segment.Append(new Rhino.Geometry.Line(pline[0], pline[1]));
+                this.CurveRef = new IfcCompositeCurve(profiles[0].anr, segment, false, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, indices).ann;
                 return;
             }
 
