@@ -10,10 +10,10 @@ namespace DALSALIO.IFC
     {
         internal static string ShadingDeviceKeyWord = "IFCSHADINGDEVICE";
         /// <summary>
-        /// IFC2X3 models are written with IfcBuildingElementProxyType's keyword instead of
+        /// IFC2X3 models are written with IfcBuildingElementProxy's keyword instead of
         /// IFCSHADINGDEVICE.
         /// </summary>
-        public override string KeyWord => anr.ags != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxyType.buildingElementProxyTypeKeyword;
+        public override string KeyWord => anr.ags != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxy.buildingElementProxyKeyword;
         public IfcShadingDeviceTypeEnum PredefinedType { get => PredefinedTypeValue; set => PredefinedTypeValue = value; }
         internal IfcShadingDeviceTypeEnum PredefinedTypeValue = IfcShadingDeviceTypeEnum.NOTDEFINED;
         internal IfcShadingDevice()
@@ -75,8 +75,8 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // NOTDEFINED is written as "$", which Parse reads back as NOTDEFINED through the
-            // default case.
-            return base.STPData() + (anr.ags != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : "");
+            // default case. Under IFC2X3 the proxy record ends with its unset composition type.
+            return base.STPData() + (anr.ags != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : ",$");
         }
     }
 
