@@ -233,8 +233,8 @@ namespace DALSALIO.IFC
             {
               // An opening whose points all lie inside one existing inner curve is already covered
               // and is not added again.
-              bool foundMatch = true;
-              if (c.TryGetPolyline(out c1))
+              bool foundMatch = c.TryGetPolyline(out c1);
+              if (foundMatch)
               {
                 foreach (Curve oc in openingCurves)
                 {
