@@ -36,7 +36,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             return base.STPData()
-                + (ElementTypeValue == IFC.NOTDEF ? IFC.NOTDEF : ",'" + ElementTypeValue + "'");
+                + (ElementTypeValue == "$" || ElementTypeValue == IFC.NOTDEF ? IFC.NOTDEF : ",'" + ElementTypeValue + "'");
         }
 
     }
