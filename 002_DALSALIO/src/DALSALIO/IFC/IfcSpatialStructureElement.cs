@@ -104,7 +104,7 @@ namespace DALSALIO.IFC
 
         public IfcBuilding(STPModelData m, string name) : this(m, name, null) { }
         public IfcBuilding(IfcSite site, string name) : this(site, name, null, new List<int>()) { }
-        public IfcBuilding(STPModelData m, string name, IfcRepresentationItem optRep) : this(m, name, null, new List<int>()) { }
+        public IfcBuilding(STPModelData m, string name, IfcRepresentationItem optRep) : this(m, name, optRep, new List<int>()) { }
         internal IfcBuilding(STPModelData m, string name, IfcRepresentationItem optRep, List<int> genData) : base(m, name, optRep, genData)
         {
             new IfcRelAggregates(schema, "Site-Buildings", "Site-Buildings", this, genData);
@@ -192,7 +192,7 @@ namespace DALSALIO.IFC
                 }
             }
             List<int> genData = new List<int>();
-            mBuildingStorey = new IfcBuildingStorey(this, name, 0, genData);
+            mBuildingStorey = new IfcBuildingStorey(this, newName, 0, genData);
             return mBuildingStorey;
         }
 
