@@ -28,15 +28,15 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// After the '.' check, the enum is parsed from the next field, so a set type uses up two
-        /// fields.
+        /// The long name is read first; after the '.' check, the enum is parsed from the next
+        /// field, with its dots removed.
         /// </summary>
         protected static void parseFields(IfcSpatialZone s, List<string> arrFields, ref int ipos)
         {
-            IfcProduct.parseFields(s, arrFields, ref ipos);
+            IfcSpatialElement.parseFields(s, arrFields, ref ipos);
             string t = arrFields[ipos++];
             if (t[0] == '.')
-                s.PredefinedTypeValue = (IfcSpatialZoneTypeEnum)Enum.Parse(typeof(IfcSpatialZoneTypeEnum), arrFields[ipos++].Replace("\'", ""));
+                s.PredefinedTypeValue = (IfcSpatialZoneTypeEnum)Enum.Parse(typeof(IfcSpatialZoneTypeEnum), t.Replace(".", ""));
         }
 
         internal override string STPData()
