@@ -93,7 +93,7 @@ namespace DALSALIO.IFC
                 if (sm != null) return sm;
             }
             if (strict) return null;
-            return base.FindStructAnalysisModel(true);
+            return base.FindStructAnalysisModel(false);
         }
 
         public override IfcStructuralAnalysisModel CreateOrFindStructAnalysisModel()
