@@ -81,6 +81,7 @@ namespace DALSALIO.IFC
 
     internal IfcStyledItem(STPModelData model, List<IfcStyleAssignmentSelect> styleList, string styleName, List<int> ids) : base(model, ids)
     {
+      Name = styleName;
       AssignStyles(styleList, ids);
     }
 
