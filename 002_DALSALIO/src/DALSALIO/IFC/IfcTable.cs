@@ -49,8 +49,8 @@ namespace DALSALIO.IFC
 		// IFC Constructors/Writers/Parsers
         static internal void ParseFields(IfcTable entity, List<string> fields, ref int ptr)
         {
-            // Name is kept exactly as read, quotes included, unlike the constructor.
-            entity.Name3 = fields[ptr++];
+            // Name has its quotes removed, as in the constructor.
+            entity.Name3 = fields[ptr++].Replace("'", "");
             entity.RowIds = UtilityIFC.ent_ids(fields[ptr++]);
             entity.ColumnIds = UtilityIFC.ent_ids(fields[ptr++]);
         }
