@@ -60,10 +60,10 @@ namespace DALSALIO.IFC
 		// IFC Constructors/Writers/Parsers
         static internal void ParseFields(IfcTableColumn entity, List<string> fields, ref int ptr)
         {
-            entity.Identifier = fields[ptr++];
-            // Only the name has its quotes removed; identifier and description keep them as read.
+            entity.Identifier = fields[ptr++].Replace("'", "");
+            // Identifier, name and description have their quotes removed as read.
             entity.Name = fields[ptr++].Replace("'", "");
-            entity.Description = fields[ptr++];
+            entity.Description = fields[ptr++].Replace("'", "");
             entity.UnitIndex = UtilityIFC.ent_id(fields[ptr++]);
             entity.referenceId = UtilityIFC.ent_id(fields[ptr++]);
         }
