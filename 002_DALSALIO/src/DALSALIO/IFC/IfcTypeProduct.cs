@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
         /// "$" is the file's unset marker: an empty or null tag is stored as "$" and read back as
         /// "".
         /// </summary>
-        public string Tag { get { return mTag == "$" ? "" : mTag; } set { mTag = string.IsNullOrEmpty(value) ? "$" : value; } }
+        public string Tag { get { return mTag == "$" ? "" : mTag; } set { mTag = string.IsNullOrEmpty(value) ? "$" : value.Replace("'", ""); } }
         #endregion
         #region Inverse
         public List<IfcRelAssignsToProduct> ReferencedBy { get { return ReferencedByList; } }
