@@ -106,9 +106,9 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// Uses only the two outer corners (±FlangeWidth/2, ±Depth/2), e.g. width 100 and depth 200
-        /// give (50, 100) and (-50, -100). The box is exact under the profile transform alone, but
-        /// under a rotating tr it spans only these two transformed points, not all four corners;
+        /// Uses the four outer corners (±FlangeWidth/2, ±Depth/2), e.g. width 100 and depth 200
+        /// give (50, 100), (-50, 100), (-50, -100) and (50, -100). The box spans all four
+        /// transformed corners, so it also holds under a rotating tr;
         /// the accurate flag is ignored.
         /// </summary>
         internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
@@ -118,13 +118,19 @@ namespace DALSALIO.IFC
             double num3 = 0.0;
             Point3d pt = new Point3d(num, num2, num3);
             Point3d point2 = -pt;
+            Point3d point3 = new Point3d(num, -num2, num3);
+            Point3d point4 = -point3;
             // tr is applied after the profile's own transform.
             Transform transform = tr * base.Transform;
             pt.Transform(transform);
             point2.Transform(transform);
+            point3.Transform(transform);
+            point4.Transform(transform);
             BoundingBox empty = BoundingBox.Empty;
             empty.Union(pt);
             empty.Union(point2);
+            empty.Union(point3);
+            empty.Union(point4);
             return empty;
         }
 
