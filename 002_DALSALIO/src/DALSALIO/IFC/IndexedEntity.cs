@@ -17,6 +17,7 @@ namespace DALSALIO.IFC
 
         internal IndexedEntity(IndexedEntity indexedentity)
         {
+            this.EntityIndex = indexedentity.EntityIndex;
         }
         internal IndexedEntity() { }
         /// <summary>
