@@ -153,12 +153,16 @@ internal class SpaceGroup : IfcSystem
     }
 
     /// <summary>
-    /// Only the group fields are read. Name is not filled from the file, so a parsed SpaceGroup
-    /// keeps the unset marker.
+    /// The group fields are read, then, outside IFC2x3, the name, with its delimiter token
+    /// stripped as DatedEntity does.
     /// </summary>
     internal static void ReadFields(SpaceGroup a, List<string> b, ref int c)
     {
         IfcGroup.bbc(a, b, ref c);
+        if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2x3)
+        {
+            a.Name = b[c++].Replace(ResourceStrings.LookupString(6137), "");
+        }
     }
 
     internal override string STPData()
@@ -1389,14 +1393,14 @@ internal class MeasureValue07 : IfcMeasureValue, IfcValue
 
     internal MeasureValue07(string a)
     {
-        // This is the same prefix-skipping parse as the string constructor of
-        // IfcPositiveLengthMeasure: scanning stops at the first digit or '.', and a leading sign
-        // is discarded along with the prefix.
+        // This is a prefix-skipping parse like the string constructor of
+        // IfcPositiveLengthMeasure, but scanning stops at the first digit, '.' or '-', so a
+        // minus sign is kept.
         int i = 0;
         while (i < a.Length)
         {
             char c = a[i];
-            if (char.IsDigit(c) || c == '.')
+            if (char.IsDigit(c) || c == '.' || c == '-')
             {
                 break;
             }
