@@ -417,7 +417,7 @@ namespace DALSALIO.IFC
                         if (end > start)
                             a2 = new Arc(c.PointAt(start), senseAgreement ? c.PointAt((start + end) / 2.0) : c.PointAt(0.0), c.PointAt(end));
                         else
-                            a2 = new Arc(c.PointAt(start), senseAgreement ? c.PointAt((0.0)) : c.PointAt((start + start) / 2.0), c.PointAt(end));
+                            a2 = new Arc(c.PointAt(start), senseAgreement ? c.PointAt((0.0)) : c.PointAt((start + end) / 2.0), c.PointAt(end));
                     }
                 }
             }
