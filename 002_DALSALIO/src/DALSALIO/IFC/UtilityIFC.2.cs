@@ -165,9 +165,8 @@ namespace DALSALIO.IFC
         public override bool Destruct(bool children) 
         {
             // The shared global-axis directions handed out by FindOrCreate are never destroyed
-            // here, because other entities may reuse them. All three fields are dereferenced, so
-            // each of them must be set before this runs.
-            if (n == m.m_xAxisIsGlobalX.n || n == m.m_yAxisIsGlobalY.n || n == m.m_zAxisIsGlobalZ.n) // from FindOrCreate method
+            // here, because other entities may reuse them. A field that is not yet set is skipped.
+            if ((m.m_xAxisIsGlobalX != null && n == m.m_xAxisIsGlobalX.n) || (m.m_yAxisIsGlobalY != null && n == m.m_yAxisIsGlobalY.n) || (m.m_zAxisIsGlobalZ != null && n == m.m_zAxisIsGlobalZ.n)) // from FindOrCreate method
                 return false; 
             return base.Destruct(children); 
         }
@@ -324,8 +323,9 @@ namespace DALSALIO.IFC
         internal override List<Guid> AddRhino(IfcProduct product, double scale, Transform tr, ObjectAttributes atts, bool forcedLayer, ref int errorCount)
         {
             var r = new List<Guid>();
-            // getCurve can return null, which would throw on Transform here.
+            // getCurve can return null, in which case nothing is added.
             var c = getCurve();
+            if (c == null) return r;
             c.Transform(tr);
             c.Scale(scale);
             r.Add(RhinoDoc.ActiveDoc.Objects.AddCurve(c, atts));
