@@ -1606,7 +1606,7 @@ namespace DALSALIO.IFC
 
             //形状表現権の生成
             //集合が一つだけならば
-            IfcRepresentationItem rI = rIt[0];
+            IfcRepresentationItem rI = rIt.Count > 0 ? rIt[0] : null;
 
             if (rIt.Count > 1)
             {
@@ -1708,7 +1708,8 @@ namespace DALSALIO.IFC
                     return IfcRepresentationMap.CreateFromItems(rIt, _al);
                 }
 
-                // If nothing in the definition converted, rIt is empty and indexing it throws.
+                // If nothing in the definition converted, rIt is empty and no map is built.
+                if (rIt.Count == 0) return null;
                 return new IfcRepresentationMap(rIt[0], _al);
             }
 
