@@ -166,8 +166,8 @@ namespace DALSALIO.IFC
       }
       str += ResourceStrings.LookupString(3962);
 
-      // When W axes exist the method returns right after closing the W list, so the predefined
-      // type is written only in the branch where W is empty.
+      // When W axes exist the W list is written, otherwise the empty-value marker; the predefined
+      // type follows in both cases for schemas that have it.
       if (WAxisIds.Count > 0)
       {
         str += ResourceStrings.LookupString(5949) + UtilityIFC.Options.WriteEntityREF(WAxisIds[0]);
@@ -176,10 +176,12 @@ namespace DALSALIO.IFC
           str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.WriteEntityREF(WAxisIds[i]);
 
         str += ResourceStrings.LookupString(5920);
-        return str;
       }
-      // The empty-value marker stands for the absent W list.
-      str += ResourceStrings.LookupString(6139);
+      else
+      {
+        // The empty-value marker stands for the absent W list.
+        str += ResourceStrings.LookupString(6139);
+      }
       if (ModelContext.ExportFlag != SchemaVersion.IFC2X3)
         str += ResourceStrings.LookupString(5656) + PredefinedTypeValue.ToString() + ResourceStrings.LookupString(8080);
       return str;
