@@ -277,7 +277,7 @@ namespace DALSALIO.SectionCatalogue
             }
             else if (strProf[0] == 'U' && char.IsDigit(strProf[1]))
             {
-                strProf = "UPN 100" + strProf.Substring(1);
+                strProf = "UPN " + strProf.Substring(1);
             }
             else if (strProf.StartsWith("SHS"))
             {
@@ -422,7 +422,7 @@ namespace DALSALIO.SectionCatalogue
                 }
                 else if (strNewProf.EndsWith("[.R.]"))
                 {
-                    strNewProf = strNewProf.Substring(0, strNewProf.Length - 4) + "[.L.]";
+                    strNewProf = strNewProf.Substring(0, strNewProf.Length - 5) + "[.L.]";
                 }
                 else if (strNewProf.EndsWith("[.NR.]"))
                 {
@@ -435,7 +435,7 @@ namespace DALSALIO.SectionCatalogue
                 }
                 else if (strNewProf.EndsWith("[.T.]"))
                 {
-                    strNewProf = strNewProf.Substring(0, strNewProf.Length - 3) + "[.X]";
+                    strNewProf = strNewProf.Substring(0, strNewProf.Length - 5) + "[.X]";
                 }
 
                 if (strNewProf.EndsWith("[.W.]"))
