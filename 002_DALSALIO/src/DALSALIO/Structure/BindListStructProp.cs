@@ -17,9 +17,9 @@ namespace DALSALIO.Structure {
             if (item == null)
                 return;
 
-            int item_lot = item.ID;
+            int item_lot = item.ID - 1;
             int old_cnt = Count;
-            // An ID at or past Count appends; any missing positions before it are filled with
+            // An ID past Count appends; any missing positions before it are filled with
             // dummy objects first.
             if (item_lot >= old_cnt) {
                 // 補上中間的空格
@@ -33,8 +33,8 @@ namespace DALSALIO.Structure {
                 }
                 base.Add(item);
             } else {
-                // This branch stores at position ID, while the indexer reads position index - 1.
-                // An object with ID n placed here is read back through this[n + 1].
+                // This branch stores at position ID - 1, matching the indexer's position index - 1.
+                // An object with ID n placed here is read back through this[n].
                 Items[item_lot] = item;
             }
 
