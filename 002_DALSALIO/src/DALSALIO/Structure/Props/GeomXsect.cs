@@ -73,7 +73,7 @@ namespace DALSALIO.Structure.Props
 
         #region constructors
         /// <summary>
-        /// Breps and the open meshes are duplicated, while the offsets are Vector3d values and so
+        /// Breps and meshes are duplicated, while the offsets are Vector3d values and so
         /// are copied. The curve lists are assigned by reference, so this copy and its source share
         /// the same OuterCurves and InnerCurves lists.
         /// </summary>
@@ -120,6 +120,14 @@ namespace DALSALIO.Structure.Props
             if (gxsect.innerMesh != null)
             {
                 innerMesh = gxsect.innerMesh.DuplicateMesh();
+            }
+            if (gxsect.outerMeshCapped != null)
+            {
+                outerMeshCapped = gxsect.outerMeshCapped.DuplicateMesh();
+            }
+            if (gxsect.innerMeshCapped != null)
+            {
+                innerMeshCapped = gxsect.innerMeshCapped.DuplicateMesh();
             }
             OuterCurves = gxsect.OuterCurves;
             InnerCurves = gxsect.InnerCurves;
@@ -216,7 +224,7 @@ namespace DALSALIO.Structure.Props
                 }
                 // Inner curves follow the same YZ rule. Unlike the outer curves, a non-planar
                 // curve here is projected without checking tolerance.
-                if (inner!=null)
+                if (inner != null && inner.Count > 0)
                 {
                     vin = new List<rh.Curve>(inner.Count);
                     for (int i = 0; i < inner.Count; i++)
@@ -339,7 +347,7 @@ namespace DALSALIO.Structure.Props
                     }
                     else
                     {
-                        Surface s = Surface.CreateExtrusion(vout[0], rh.Vector3d.XAxis);
+                        Surface s = Surface.CreateExtrusion(vin[0], rh.Vector3d.XAxis);
                         innerExtrusionCapped = s.ToBrep();
                         if (innerExtrusionCapped != null)
                         {
@@ -858,11 +866,38 @@ namespace DALSALIO.Structure.Props
             {
                 innerMesh.Transform(a);
             }
+            if (innerSection != null)
+            {
+                innerSection.Transform(a);
+            }
+            if (innerExtrusionCapped != null)
+            {
+                innerExtrusionCapped.Transform(a);
+            }
+            if (innerExtrusion != null)
+            {
+                innerExtrusion.Transform(a);
+            }
+            if (outerMeshCapped != null)
+            {
+                outerMeshCapped.Transform(a);
+            }
+            if (innerMeshCapped != null)
+            {
+                innerMeshCapped.Transform(a);
+            }
             if (OuterCurves != null)
             {
                 for (int i = 0; i < OuterCurves.Count; i++)
                 {
                     OuterCurves[i].Transform(a);
+                }
+            }
+            if (InnerCurves != null)
+            {
+                for (int i = 0; i < InnerCurves.Count; i++)
+                {
+                    InnerCurves[i].Transform(a);
                 }
             }
             return true;
