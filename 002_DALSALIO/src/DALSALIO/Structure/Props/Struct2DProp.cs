@@ -76,10 +76,10 @@ namespace DALSALIO.Structure.Props
                  + (mGlobalAxis ? "\tglobal\t" : "\tlocal\t")
                  + getMaterial() + "\t" + mPropType + "\t" + mThickness.ToString(ggBasic.NumberInfo)
                  + "\t" + mMass.ToString(ggBasic.NumberInfo) + "\t" + mBending.ToString(ggBasic.NumberInfo);
-            // When bending is a percentage, the in-plane value follows it after ",%" in the same
-            // column instead of in its own tab column.
+            // When bending is a percentage, the bending column is marked with ",%" before the
+            // in-plane value follows in its own tab column.
             if (mPercentBending)
-                str += ",%" + mInPlane.ToString(ggBasic.NumberInfo);
+                str += ",%\t" + mInPlane.ToString(ggBasic.NumberInfo);
             else
                 str += "\t" + mInPlane.ToString(ggBasic.NumberInfo);
             if (mPercentInPlane)
