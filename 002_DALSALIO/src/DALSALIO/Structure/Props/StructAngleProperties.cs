@@ -104,10 +104,10 @@ namespace DALSALIO.Structure.Props
         {
             mName = def;
             // Drops the first two characters and splits the rest on '/'. The first value sets both
-            // legs and the third sets both thicknesses, each divided by 1000.
+            // legs and the second sets both thicknesses, each divided by 1000.
             String[] pvals = def.Substring(2, def.Length - 2).Split('/');
             hnf = hng = double.Parse(pvals[0], ggBasic.niDOT) / 1000.0;
-            hnk = double.Parse(pvals[2], ggBasic.niDOT) / 1000.0;
+            hnk = double.Parse(pvals[1], ggBasic.niDOT) / 1000.0;
             hnl = hnk;
         }
 
