@@ -193,12 +193,12 @@ namespace DALSALIO.Structure.Props
 
         pt = pt1;
         inter = new Point3d(0, j, -k);
-        pt1 = new Point3d(0, n, -g);
+        pt1 = new Point3d(0, n, -d);
         crv.Append(new ArcCurve(new Arc(pt, inter, pt1)));
 
 
         pt = pt1;
-        pt1 = new Point3d(0, -n, -g);
+        pt1 = new Point3d(0, -n, -d);
         crv.Append(new LineCurve(pt, pt1));
 
 
