@@ -115,9 +115,18 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties scale(double scale)
 		{
 
-			// Scales every stored dimension uniformly, but the fillet points are not carried over
-			// and keep their default of zero.
-			return new StructINUFlange(hnf * scale, hng * scale, hnk * scale, hnl * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale);
+			// Scales every stored dimension uniformly, including the fillet points.
+			return new StructINUFlange(hnf * scale, hng * scale, hnk * scale, hnl * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale)
+			{
+				FilletPointY1 = FilletPointY1 * scale,
+				FilletPointZ1 = FilletPointZ1 * scale,
+				FilletPointY2 = FilletPointY2 * scale,
+				FilletPointZ2 = FilletPointZ2 * scale,
+				FilletPointY3 = FilletPointY3 * scale,
+				FilletPointZ3 = FilletPointZ3 * scale,
+				FilletPointY4 = FilletPointY4 * scale,
+				FilletPointZ4 = FilletPointZ4 * scale
+			};
 
 		}
 
