@@ -153,13 +153,23 @@ namespace DALSALIO.Structure.Props
 
             MeshingParameters mps = MeshingParameters.Minimal;
 
-            // Only the first mesh from each brep is kept, and a null brep gives a null mesh.
-            Mesh m0 = unionOut == null ? null : Mesh.CreateFromBrep(unionOut, mps)[0];
-            Mesh m3 = unionIn == null ? null : Mesh.CreateFromBrep(unionIn, mps)[0];
-            Mesh mTransfer = union == null ? null : Mesh.CreateFromBrep(union, mps)[0];
-            Mesh mStart = startUnion == null ? null : Mesh.CreateFromBrep(startUnion, mps)[0];
+            // The meshes from each brep are joined into one, and a null brep gives a null mesh.
+            Mesh m0 = MeshFromBrep(unionOut, mps);
+            Mesh m3 = MeshFromBrep(unionIn, mps);
+            Mesh mTransfer = MeshFromBrep(union, mps);
+            Mesh mStart = MeshFromBrep(startUnion, mps);
 
             mGeom = new GeomXsect(mName, m0, mStart, m3, mTransfer, unionOut, startUnion, unionIn, union);
+        }
+
+        private static Mesh MeshFromBrep(Brep brep, MeshingParameters mps)
+        {
+            if (brep == null) return null;
+            Mesh[] parts = Mesh.CreateFromBrep(brep, mps);
+            if (parts == null || parts.Length == 0) return null;
+            Mesh joined = new Mesh();
+            foreach (Mesh part in parts) joined.Append(part);
+            return joined;
         }
     }
 }
