@@ -29,12 +29,14 @@ namespace DALSALIO.Structure.Props
             }
 
             /// <summary>
-            /// The copy constructor copies only the area, inertia, torsion and shear factors. The
-            /// mass and weight factors keep their default of 1.
+            /// The copy constructor copies the area, inertia, torsion, shear, mass and weight
+            /// factors.
             /// </summary>
             public PROP_SEC_MOD(PROP_SEC_MOD psm)
             {
                 mA = psm.mA;
+                mM = psm.mM;
+                mW = psm.mW;
                 mI11 = psm.mI11;
                 mI22 = psm.mI22;
                 mJ = psm.mJ;
@@ -119,6 +121,8 @@ namespace DALSALIO.Structure.Props
             DefText = sps.DefText;
             BaseProperties = sps.BaseProperties;
             InitDefaults();
+            useMesh = sps.useMesh;
+            useFillets = sps.useFillets;
         }
 
         internal StructPropSec(IStructCrossSectProfile profile)
@@ -218,6 +222,8 @@ namespace DALSALIO.Structure.Props
                 // Setting the definition clears the generated flag, so the next geometry access
                 // re-runs initSection. DefChanged is left as it is.
                 GeometryGenerated = false;
+                cachedDepth = 0.0;
+                cachedSecondaryDepth = 0.0;
                 DefText = value;
             }
         }
@@ -714,6 +720,8 @@ namespace DALSALIO.Structure.Props
         internal bool SetFromProfile(IStructProfile profile, string name, double scale)
         {
             GeometryGenerated = false;
+            cachedDepth = 0.0;
+            cachedSecondaryDepth = 0.0;
             DefChanged = false;
             // The welded box instance is stored directly rather than copied, and the scale factor
             // is not applied to it.
@@ -793,10 +801,10 @@ namespace DALSALIO.Structure.Props
                 return true;
             }
 
-            // The tapered tee is rebuilt from the source values without applying the scale.
+            // The tapered tee is rebuilt from the source values with the scale applied.
             if (profile is StructTapTeeProperties p)
             {
-                BaseProperties = new StructTapTeeProperties("", p.hnf, p.hng, p.WebThickTop, p.WebThickBot, p.hnl);
+                BaseProperties = new StructTapTeeProperties("", p.hnf * scale, p.hng * scale, p.WebThickTop * scale, p.WebThickBot * scale, p.hnl * scale);
                 DefText = BaseProperties.ToString();
                 return true;
             }
@@ -817,6 +825,8 @@ namespace DALSALIO.Structure.Props
         internal bool SetFromGeometry(GeometryBase geometry, double tol)
         {
             GeometryGenerated = false;
+            cachedDepth = 0.0;
+            cachedSecondaryDepth = 0.0;
             DefChanged = false;
             var plane = Plane.Unset;
             var ang = RhinoDoc.ActiveDoc.ModelAngleToleranceRadians;
@@ -839,7 +849,7 @@ namespace DALSALIO.Structure.Props
                     return true;
                 }
 
-                if (Math.Abs(plane.OriginX) > tol || plane.ZAxis.IsParallelTo(Vector3d.XAxis, ang) != 0)
+                if (Math.Abs(plane.OriginX) > tol || plane.ZAxis.IsParallelTo(Vector3d.XAxis, ang) == 0)
                 {
                     if (Math.Abs(plane.OriginZ) < tol && plane.ZAxis.IsParallelTo(Vector3d.ZAxis, ang) != 0)
                     {
