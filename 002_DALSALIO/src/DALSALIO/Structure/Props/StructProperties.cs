@@ -388,8 +388,8 @@ namespace DALSALIO.Structure.Props
 			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, hnl));
 			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, hnl));
 			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
-			// Quads (0,1,4,5) and (4,1,2,3) split the angle into the vertical leg and the foot.
-			List<int> connect = new List<int>(new int[8] { 0, 1, 4, 5, 4, 1, 2, 3 });
+			// Quads (0,1,2,5) and (2,3,4,5) split the angle into the vertical leg and the foot.
+			List<int> connect = new List<int>(new int[8] { 0, 1, 2, 5, 2, 3, 4, 5 });
 			List<int> edgeConnect = new List<int>(new int[12]
 			{
 				0, 1, 1, 2, 2, 3, 3, 4, 4, 5,
@@ -465,30 +465,40 @@ namespace DALSALIO.Structure.Props
 		{
 			PolyCurve polyCurve = new PolyCurve();
 			// This branch handles a wide shape or any shape with an explicit radius: straight top
-			// and bottom edges with rounded ends. Without a radius the ends are full semicircles
+			// and bottom edges with rounded ends. With a radius the corners are rounded by it and
+			// straight side edges join them. Without a radius the ends are full semicircles
 			// of radius depth/2. Example: depth 100 and width 300 give straight edges at y = ±100
 			// and arcs reaching out to y = ±150.
 			if (Radius > 0.0 || hnf < hng)
 			{
-				double num = (hng - hnf) / 2.0;
+				double num4 = (Radius > 0.0) ? Radius : (hnf / 2.0);
+				double num = hng / 2.0 - num4;
 				double num2 = hnf / 2.0;
 				double num3 = hng / 2.0;
-				double num4 = (Radius > 0.0) ? Radius : (hnf / 2.0);
-				// Each arc's middle point sits 45° around a circle of radius num4 centred on the
-				// end of the straight edge.
+				double num9 = num2 - num4;
+				// Each arc's middle point sits 45° around a circle of radius num4 centred at the
+				// corner point (num, num9).
 				double num5 = num + num4 / Math.Sqrt(2.0);
-				double num6 = num4 / Math.Sqrt(2.0);
+				double num6 = num9 + num4 / Math.Sqrt(2.0);
 				LineCurve curve = new LineCurve(new Point3d(0.0, 0.0 - num, num2), new Point3d(0.0, num, num2));
 				polyCurve.Append(curve);
-				Arc arc = new Arc(new Point3d(0.0, num, num2), new Point3d(0.0, num5, num6), new Point3d(0.0, num3, 0.0));
+				Arc arc = new Arc(new Point3d(0.0, num, num2), new Point3d(0.0, num5, num6), new Point3d(0.0, num3, num9));
 				polyCurve.Append(new ArcCurve(arc));
-				arc = new Arc(new Point3d(0.0, num3, 0.0), new Point3d(0.0, num5, 0.0 - num6), new Point3d(0.0, num, 0.0 - num2));
+				if (num9 > 0.0)
+				{
+					polyCurve.Append(new LineCurve(new Point3d(0.0, num3, num9), new Point3d(0.0, num3, 0.0 - num9)));
+				}
+				arc = new Arc(new Point3d(0.0, num3, 0.0 - num9), new Point3d(0.0, num5, 0.0 - num6), new Point3d(0.0, num, 0.0 - num2));
 				polyCurve.Append(new ArcCurve(arc));
 				curve = new LineCurve(new Point3d(0.0, num, 0.0 - num2), new Point3d(0.0, 0.0 - num, 0.0 - num2));
 				polyCurve.Append(curve);
-				arc = new Arc(new Point3d(0.0, 0.0 - num, 0.0 - num2), new Point3d(0.0, 0.0 - num5, 0.0 - num6), new Point3d(0.0, 0.0 - num3, 0.0));
+				arc = new Arc(new Point3d(0.0, 0.0 - num, 0.0 - num2), new Point3d(0.0, 0.0 - num5, 0.0 - num6), new Point3d(0.0, 0.0 - num3, 0.0 - num9));
 				polyCurve.Append(new ArcCurve(arc));
-				arc = new Arc(new Point3d(0.0, 0.0 - num3, 0.0), new Point3d(0.0, 0.0 - num5, num6), new Point3d(0.0, 0.0 - num, num2));
+				if (num9 > 0.0)
+				{
+					polyCurve.Append(new LineCurve(new Point3d(0.0, 0.0 - num3, 0.0 - num9), new Point3d(0.0, 0.0 - num3, num9)));
+				}
+				arc = new Arc(new Point3d(0.0, 0.0 - num3, num9), new Point3d(0.0, 0.0 - num5, num6), new Point3d(0.0, 0.0 - num, num2));
 				polyCurve.Append(new ArcCurve(arc));
 			}
 			else
