@@ -28,6 +28,8 @@ namespace DALSALIO.Structure.Props
         {
             hnk = p.tw;
             hnl = p.tf;
+            RootRadius = p.RootRadius;
+            ToeRadius = p.ToeRadius;
         }
 
         public StructZProperties(string name, double depth, double width, double webThick, double flangeThick, double rootRadius, double toeRadius)
