@@ -51,14 +51,14 @@ namespace DALSALIO.Structure
         }
 
         /// <summary>
-        /// Falls back to 0.001 when there is no open document, but the tolerance passed in is not
-        /// stored.
+        /// Falls back to 0.001 when there is no open document.
         /// </summary>
         internal StructModelBase() : this(RhinoDoc.ActiveDoc == null ? 0.001 : RhinoDoc.ActiveDoc.ModelAbsoluteTolerance) { }
         internal StructModelBase(double tol)
         {
             // Every new model replaces the shared static ModelStore.
             ModelStore = new StepValueConverter();
+            Tolerance = tol;
         }
 
         #region VIRTUALS
