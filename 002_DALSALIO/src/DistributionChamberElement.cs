@@ -37,10 +37,11 @@ internal class DistributionChamberElement : IfcDistributionFlowElement
     }
 
     /// <summary>
-    /// The copy keeps the default NOTDEFINED; the source's predefined type is not carried over.
+    /// The copy carries over the source's predefined type.
     /// </summary>
     internal DistributionChamberElement(DistributionChamberElement p) : base(p)
     {
+        PredefinedTypeValue = p.PredefinedTypeValue;
     }
 
     internal DistributionChamberElement(IfcProduct container, DistributionChamberElementType type, IfcRepresentationItem rep, IfcDistributionSystem system, List<int> genData) : base(container, type, rep, system, genData)
