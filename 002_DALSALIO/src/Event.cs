@@ -34,6 +34,7 @@ internal class Event : IfcProcess
             predefinedType = a.predefinedType;
             eventTriggerType = a.eventTriggerType;
             userDefinedEventTriggerType = a.userDefinedEventTriggerType;
+            eventOccurrenceTime = a.eventOccurrenceTime;
         }
 
 
