@@ -56,8 +56,9 @@ internal class Fastener : IfcElementComponent
         if (UtilityIFC.ModelData.ExportFlag != eIFCversion.IFC2x)
         {
             strVal = arrFields[ipos++];
-            // Enum.Parse throws on "$" or an unknown name.
-            t.FastenerPredefinedType = (IfcFastenerTypeEnum)Enum.Parse(typeof(IfcFastenerTypeEnum), strVal.Replace(".", ""));
+            // "$" reads as NOTDEFINED. Enum.Parse throws on an unknown name.
+            t.FastenerPredefinedType = (strVal.Trim() == "$") ? IfcFastenerTypeEnum.NOTDEFINED
+                : (IfcFastenerTypeEnum)Enum.Parse(typeof(IfcFastenerTypeEnum), strVal.Replace(".", ""));
         }
     }
 
