@@ -16,7 +16,7 @@ class IfcCostItem : IfcControl
     internal IfcCostItemTypeEnum CostItemType = IfcCostItemTypeEnum.NOTDEFINED;
 
     internal IfcCostItem() {}
-    internal IfcCostItem(IfcCostItem ci) : base(ci) {}
+    internal IfcCostItem(IfcCostItem ci) : base(ci) { CostItemType = ci.CostItemType; CostValues = new List<int>(ci.CostValues); CostQuantities = new List<int>(ci.CostQuantities); }
 
     /// <summary>
     /// Runs the shared constructor first and then nests this item under the parent cost item.
