@@ -63,13 +63,18 @@ abstract class IfcEntityBase : STPEntity, IReferenceHolder, IfcInterface
         return string.Concat(res);
     }
     /// <summary>
-    /// Consumes exactly four fields in write order and advances i past them; the raw text is kept,
-    /// including any quotes.
+    /// Consumes exactly four fields in write order and advances i past them; Description keeps the raw
+    /// text, the other fields drop their enclosing quotes.
     /// </summary>
     protected static void ReadBaseFields(IfcEntityBase ir, List<string> fields, ref int i) {
-        ir.NameValue = fields[i++];
-        ir.ObjectTypeName = fields[i++];
+        ir.NameValue = ReadQuoted(fields[i++]);
+        ir.ObjectTypeName = ReadQuoted(fields[i++]);
         ir.Description = fields[i++];
-        ir.LongName = fields[i++];
+        ir.LongName = ReadQuoted(fields[i++]);
     } 
+    private static string ReadQuoted(string s)
+    {
+        if (s != null && s.Length >= 2 && s[0] == '\'' && s[s.Length - 1] == '\'') return s.Substring(1, s.Length - 2);
+        return s;
+    }
 }
