@@ -65,9 +65,9 @@ internal class MaterialLayerSetUsage : IfcMaterialUsageDefinition
         m.thicknessi = UtilityIFC.Options.parseDouble(arrFields[ipos++]);
         try
         {
-            // The trailing field is read only outside IFC2x3, and only when the ipos+1 bound check
-            // passes. A parse failure leaves it at 0.
-            if (UtilityIFC.ModelData.Schema != Schema.IFC2x3 && ipos+1 < arrFields.Count)
+            // The trailing field is read only outside IFC2x3, and only when the field is
+            // present. A parse failure leaves it at 0.
+            if (UtilityIFC.ModelData.Schema != Schema.IFC2x3 && ipos < arrFields.Count)
                 m.scaleFactor = UtilityIFC.Options.parseDouble(arrFields[ipos++]);
         }
         catch (Exception) { }
