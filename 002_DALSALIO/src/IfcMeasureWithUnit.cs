@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 
 internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
 {
-    internal static string KeyWordName = "IFCUNITVALUE";
+    internal static string KeyWordName = "IFCMEASUREWITHUNIT";
 
     internal IfcValue ValueComponent;
 
@@ -27,6 +27,7 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
         // The value object is shared between copies, not cloned.
         ValueComponent = other.ValueComponent;
         UnitIndex = other.UnitIndex;
+        ValueText = other.ValueText;
     }
 
     internal IfcMeasureWithUnit()
