@@ -38,10 +38,11 @@ internal class IfcMedicalDevice : IfcFlowTerminal
 
     #region Constructors
     /// <summary>
-    /// The copy constructor does not copy medicalDeviceKind.
+    /// The copy constructor also copies medicalDeviceKind.
     /// </summary>
     internal IfcMedicalDevice(IfcMedicalDevice a) : base(a)
     {
+        medicalDeviceKind = a.medicalDeviceKind;
     }
     internal IfcMedicalDevice() : base()
     {
