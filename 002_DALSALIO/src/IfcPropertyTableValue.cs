@@ -25,7 +25,7 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
 
     internal IfcCurveInterpolationEnum CurveInterpolation = IfcCurveInterpolationEnum.NOTDEFINED;
 
-    internal static string KeyWordName = "IFCSIMPLEPROPERTY";
+    internal static string KeyWordName = "IFCPROPERTYTABLEVALUE";
 
     public override string KeyWord
     {
