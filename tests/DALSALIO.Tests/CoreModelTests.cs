@@ -326,6 +326,53 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void BSplineCurveWritesItsFormBetweenDots()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcBSplineCurveWithKnots c = new IfcBSplineCurveWithKnots(m, 1, new List<Point3d> { new Point3d(0, 0, 0), new Point3d(1, 0, 0) },
+				IfcBSplineCurveForm.POLYLINE_FORM, IfcLogicalEnum.FALSE, IfcLogicalEnum.FALSE, new List<int> { 2, 2 }, new List<double> { 0, 1 }, IfcKnotType.UNSPECIFIED);
+			Assert.Contains("),.POLYLINE_FORM.,.F.,.F.", c.ToString());
+		}
+
+		[Fact]
+		public void ExtrudedSolidsDefaultMeshIsClosed()
+		{
+			IfcExtrudedAreaSolid body = BuildModel().ahd.OfType<IfcExtrudedAreaSolid>().Single();
+			Mesh mesh = body.GetDefaultMesh();
+			Assert.Equal(8, mesh.Vertices.Count);
+			Assert.True(mesh.IsClosed);
+		}
+
+		[Fact]
+		public void SpringStiffnessAndDocumentLocationAreWritten()
+		{
+			STPModelData old = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = old;
+			IfcBoundaryNodeCondition support = new IfcBoundaryNodeCondition(old, "Spring", new IfcBoundaryCondition.IfcLinearStiffOrF(5000.0), null, null, null, null, null, new List<int>());
+			Assert.Contains("5000.", support.ToString());
+
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcDocumentInformation doc = new IfcDocumentInformation(m, "D1", "Doc", "", "http://x/doc", "", "", "", "", null, null, null, null, "", null, null,
+				IfcDocumentConfidentialityEnum.NOTDEFINED, IfcDocumentStatusEnum.NOTDEFINED);
+			Assert.Contains(",'http://x/doc',", doc.ToString());
+			Assert.Equal("http://x/doc", new IfcDocumentInformation(doc).Location);
+		}
+
+		[Fact]
+		public void CostItemsAggregateUnderTheScheduleWithoutParentingIt()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcCostSchedule schedule = new IfcCostSchedule(m, IfcCostScheduleTypeEnum.BUDGET, "", DateTime.MinValue, null, new List<int>());
+			IfcCostItem a = new IfcCostItem(m, null, null, schedule, new List<int>()), b = new IfcCostItem(m, null, null, schedule, new List<int>());
+			Assert.Null(schedule.AggregateRelation);
+			Assert.Same(schedule.Aggregates.Single(), a.AggregateRelation);
+			Assert.Same(a.AggregateRelation, b.AggregateRelation);
+		}
+
+		[Fact]
 		public void CatalogueIndexReadsBackWhatItWrites()
 		{
 			// The hidden separator is one character that no digit can match.

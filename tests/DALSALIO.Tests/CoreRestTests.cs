@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using DALSALIO.GH;
 using DALSALIO.GH.IFC;
+using DALSALIO.IFC;
 using DALSALIO.SectionCatalogue;
 using DALSALIO.Structure.Props;
 using Grasshopper.Kernel;
@@ -234,6 +235,41 @@ namespace DALSALIO.Tests
 			var r = new ggCreateIFCRectProfile(); var pd = new prireVikProfileDef();
 			Solve(new GH_Component[] { r, pd }, r, 0, "R", r, 1, true, r, 3, 0.2, r, 4, 0.4, pd, 0, r);
 			Assert.Equal("Brep", Out(pd, 2).Single());
+		}
+
+		// Keywords: a measure with unit and a table value property are read and written under their schema names.
+		[Fact]
+		public void MeasureWithUnitAndTableValueAreReadAndWrittenUnderTheirOwnKeywords()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "rest_" + System.Guid.NewGuid().ToString("N") + ".ifc");
+			File.WriteAllLines(path, new[] { "ISO-10303-21;", "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;",
+				"#9=IFCMEASUREWITHUNIT(IFCLENGTHMEASURE(0.3048),#8);", "#10=IFCPROPERTYTABLEVALUE('T',$,$,$,$,$,$,$);", "ENDSEC;", "END-ISO-10303-21;" });
+			STPModelData m = new STPModelData();
+			m.LoadEntity(path);
+			File.Delete(path);
+			Assert.Equal(0.3048, Assert.IsType<IfcMeasureWithUnit>(m.ahd[9]).GetScaledValue(), 9);
+			Assert.StartsWith("#9=IFCMEASUREWITHUNIT(", m.ahd[9].ToString());
+			Assert.StartsWith("#10=IFCPROPERTYTABLEVALUE('T',", Assert.IsType<IfcPropertyTableValue>(m.ahd[10]).ToString());
+		}
+
+		// Quoted names read from a record are written back with one pair of quotes.
+		[Fact]
+		public void QuotedNamesReadFromARecordAreWrittenBackOnce()
+		{
+			Assert.EndsWith(",'FOOT',#9", IfcConversionBasedUnit.Parse("*,.LENGTHUNIT.,'FOOT',#9").STPData());
+			Assert.Contains(",'T',$,'L'", NamedUnitAssignment.Parse("'N','T',$,'L',$,$").STPData());
+		}
+
+		// Polyline points: a polyline segment of a polycurve does not repeat the point already there.
+		[Fact]
+		public void PolycurveWithALineSegmentGivesAPolylineWithoutARepeatedPoint()
+		{
+			PolyCurve pc = new PolyCurve();
+			pc.Append(new Line(new Point3d(0, 0, 0), new Point3d(4, 0, 0)));
+			pc.Append(new Arc(new Point3d(4, 0, 0), new Point3d(5, 1, 0), new Point3d(4, 2, 0)));
+			Polyline pl = CurveUtilities.CurveToPolyline(pc, 0.01);
+			for (int i = 1; i < pl.Count; i++)
+				Assert.NotEqual(pl[i - 1], pl[i]);
 		}
 	}
 }

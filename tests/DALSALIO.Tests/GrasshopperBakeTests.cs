@@ -103,6 +103,30 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void IfcBakeSwitchReadSetsTheStoredAngleUnit()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			var bake = new GH_GGBakeIFC();
+			doc.AddObject(bake, false);
+			bool radians = GH_GGBakeIFC.useRadians;
+			try
+			{
+				// Saved in degrees, then read into a model in radians.
+				GHConstants.ifcModel.adx = Math.PI / 180;
+				var chunk = new GH_IO.Serialization.GH_Chunk("bake");
+				bake.Write(chunk);
+				GHConstants.ifcModel.adx = 1;
+				bake.Read(chunk);
+				Assert.Equal(Math.PI / 180, GHConstants.ifcModel.adx, 12);
+			}
+			finally
+			{
+				GH_GGBakeIFC.useRadians = radians;
+				GHConstants.ifcModel.adx = radians ? 1 : Math.PI / 180;
+			}
+		}
+
+		[Fact]
 		public void ModelExtractOutputsTheModelsTextOnlyWhenToggled()
 		{
 			GH_Document doc = LoadAndAddDocument();

@@ -252,6 +252,44 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// IFC types: a beam type and a column type take the Name input as their name, not the Global ID text.
+		[Fact]
+		public void BeamAndColumnType_NameFromNameInput()
+		{
+			foreach (GH_Component t in new GH_Component[] { new ggCreateIFCBeamType(), new ggCreateIFCColumnType() })
+				InDocument(doc =>
+				{
+					var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
+					var r = new ggCreateIFCRectProfile(); Goo(doc, r, "R", null, null, 0.2, 0.2);
+					var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
+					Assert.Equal("T1", ((DALSALIO.IFC.IfcRoot)((GH_IFCRoot)Goo(doc, t, null, mp.Params.Output[0], "T1", "").Single()).Value).Name);
+				});
+		}
+
+		// Measure values: degrees and minutes alone, the other parts left at 0, give the site's latitude.
+		[Fact]
+		public void CompoundPlaneAngle_PartsLeftOutAreZero()
+		{
+			InDocument(doc =>
+			{
+				var a = new ggCreateIFCCompoundPlaneAngle(); Goo(doc, a, 51, 30);
+				var site = new ggCreateIFCSite(); Goo(doc, site, null, "S", null, a.Params.Output[0]);
+				Assert.Equal("(51,30,0,0)", ((DALSALIO.IFC.IfcSite)((GH_IFCSite)site.Params.Output[0].VolatileData.AllData(false).Single()).Value).RefLatitudeText);
+			});
+		}
+
+		// Spatial structure: a building given a body keeps it as its representation.
+		[Fact]
+		public void BuildingSS3_KeepsGivenGeometry()
+		{
+			InDocument(doc =>
+			{
+				var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
+				var b = (DALSALIO.IFC.IfcBuilding)((GH_IFCBuilding)Goo(doc, new ggCreateIFCBuildingSS3(), cyl.Params.Output[0], "B").Single()).Value;
+				Assert.Same(((GH_IFCRepresentationItem)cyl.Params.Output[0].VolatileData.AllData(false).Single()).Value, b.GetRepresentationItems().Single());
+			});
+		}
+
 		// Geometry and representation items: orienting from a plane at 0 to one at (1,2,3) moves by (1,2,3).
 		[Fact]
 		public void CartesianTransformationOperator3DOrient_MovesBetweenPlanes()

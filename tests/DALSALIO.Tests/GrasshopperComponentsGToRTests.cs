@@ -121,6 +121,30 @@ namespace DALSALIO.Tests
 			Assert.IsType<GH_IFCDistributionElement>(Out(p).VolatileData.AllData(false).Single());
 		}
 
+		// MEP elements: copies of a mapped part placed on a list of planes, with element parameters
+		// that give no guid, each get their own GlobalId.
+		[Fact]
+		public void MappedPart_OnTwoPlanes_GivesEachCopyItsOwnGlobalId()
+		{
+			string[] o = GrasshopperSolve.InDocument(doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); var c = new ggCreateIFCRightCircularCylinder(); var m = new ggCreateIFCRepresentationMap();
+				var t = new ggCreateIFCLightFixtureType(); var e = new ggCreateIFCElementParameters(); var p = new ggCreateIFCMappedPart();
+				var pl = new Grasshopper.Kernel.Parameters.Param_Plane();
+				pl.PersistentData.Append(new GH_Plane(Plane.WorldXY));
+				pl.PersistentData.Append(new GH_Plane(new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis)));
+				doc.AddObject(pl, false);
+				GrasshopperSolve.Goo(doc, b, "B1");
+				GrasshopperSolve.Goo(doc, c);
+				GrasshopperSolve.Goo(doc, m, Out(c));
+				GrasshopperSolve.Goo(doc, t, null, Out(m), null, null, "LF1");
+				GrasshopperSolve.Goo(doc, e, null, "Lamp");
+				return GrasshopperSolve.Solve(doc, p, Out(b), Out(t), pl, Out(e));
+			});
+			Assert.Equal(2, o.Length);
+			Assert.NotEqual(o[0].Split('\'')[1], o[1].Split('\'')[1]);
+		}
+
 		// Materials: a layer with no material keeps its thickness and is not ventilated.
 		[Fact]
 		public void MaterialLayer_WritesThickness()
@@ -183,6 +207,30 @@ namespace DALSALIO.Tests
 				() => GrasshopperSolve.Text(r.Params.Output[1].VolatileData.AllData(false)));
 			Assert.Single(o);
 			Assert.Contains("IFCMATERIAL('Oak')", o[0]);
+		}
+
+		// Spatial structure and project: the project and the grid take name, description, long name and
+		// object type from the inputs of those names.
+		[Fact]
+		public void ProjectAndGrid_TakeTextInputsAsLabelled()
+		{
+			var s = new ggCreateIFCSite(); var p = new ggCreateIFCProject();
+			string[] o = Solve(new GH_Component[] { s, p }, p, 0, Out(s), p, 1, "P", p, 2, "D", p, 3, "L", p, 4, "O");
+			Assert.Single(o);
+			Assert.Contains("'P','D','O','L'", o[0]);
+			var b = new ggCreateIFCBuildingSS(); var g = new ggCreateIFCGrid();
+			o = Solve(new GH_Component[] { b, g }, b, 0, "B1", g, 0, Out(b), g, 1, "G", g, 2, "D", g, 3, "O",
+				g, 5, new LineCurve(new Point3d(0, 0, 0), new Point3d(10, 0, 0)), g, 7, new LineCurve(new Point3d(0, 0, 0), new Point3d(0, 10, 0)));
+			Assert.Single(o);
+			Assert.Contains("'G','D','O'", o[0]);
+		}
+
+		// Profiles: a hollow rectangle given no fillet radii gets an outer radius of inner plus thickness.
+		[Fact]
+		public void RectangleHollowProfile_OuterRadiusIsInnerPlusThickness()
+		{
+			var r = (DALSALIO.IFC.IfcRectangleHollowProfileDef)((GH_IFCProfileDef)GrasshopperSolve.Goo(new ggCreateIFCRectangleHollowProfileDef(), null, 0.3, 0.2, 0.01).Single()).Value;
+			Assert.Equal(0.01, r.mOuterFilletRadius, 9);
 		}
 
 		// Spatial structure: a grid axis keeps its tag.

@@ -100,6 +100,35 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// IFC types: the stair and shading-device types take the material, the representation map
+		// and the type name at the inputs so labelled.
+		[Fact]
+		public void StairAndShadingDeviceTypes_MapAndNameWhereLabelled()
+		{
+			InDocument(doc =>
+			{
+				GH_Component mat = new ggCreateIFCMaterial(), cyl = new ggCreateIFCRightCircularCylinder(), map = new ggCreateIFCRepresentationMap();
+				Solve(doc, mat, "Steel", "", "");
+				Solve(doc, cyl, null, 3.0);
+				Solve(doc, map, cyl.Params.Output[0]);
+				foreach (GH_Component t in new GH_Component[] { new ggCreateIFCStairType(), new ggCreateIFCShadingDeviceType() })
+					Assert.Matches(@"\('.{22}',\$,'T1',", Solve(doc, t, null, mat.Params.Output[0], map.Params.Output[0], null, null, null, null, "T1").Single());
+			});
+		}
+
+		// Relations/modify: editing one field of an element leaves the fields not wired as they were.
+		[Fact]
+		public void ModifyElementParameters_KeepsFieldsNotGiven()
+		{
+			InDocument(doc =>
+			{
+				GH_Component st = StoreyInBuilding(doc), c = new ggCreateIFCRightCircularCylinder(), w = new ggCreateIFCWallSS();
+				Solve(doc, c, null, 3.0);
+				Solve(doc, w, c.Params.Output[0], "W1", st.Params.Output[0]);
+				Assert.Contains(",'W1','Outer',", Solve(doc, new ggModifyIFCElementParameters(), w.Params.Output[0], null, null, "Outer").Single());
+			});
+		}
+
 		// Property sets: the wall's common set takes only the properties given, under its own name;
 		// with none given no set is made.
 		[Fact]
@@ -241,6 +270,21 @@ namespace DALSALIO.Tests
 				Assert.StartsWith(id + "=IFCWALL(", wall);
 				Assert.Matches(@"\('.{22}',#\d+,'R1',", wall);
 				Assert.EndsWith(roof.Substring(roof.IndexOf(",$,$,#")).Replace(",.NOTDEFINED.);", ");"), wall);
+			});
+		}
+
+		// Relations/modify: a wall morphed to a proxy takes the wall's id and name.
+		[Fact]
+		public void MorphToProxy_FromWall()
+		{
+			InDocument(doc =>
+			{
+				GH_Component st = StoreyInBuilding(doc), c = new ggCreateIFCRightCircularCylinder(), w = new ggCreateIFCWallSS();
+				Solve(doc, c, null, 3.0);
+				string wall = Solve(doc, w, c.Params.Output[0], "W1", st.Params.Output[0]).Single();
+				string proxy = Solve(doc, new ggMorphToIFCBuildingElementProxy(), w.Params.Output[0]).Single();
+				Assert.StartsWith(wall.Substring(0, wall.IndexOf('=')) + "=IFCBUILDINGELEMENTPROXY(", proxy);
+				Assert.Contains(",'W1',", proxy);
 			});
 		}
 

@@ -96,6 +96,21 @@ namespace DALSALIO.Tests
 			Assert.EndsWith(",50.,.T.);", air);
 		}
 
+		// A floor type's layer set holds the layers of every group given, structure and core alike.
+		[Fact]
+		public void RevitFloorType_LayersOfEveryGroup()
+		{
+			InDocument(doc =>
+			{
+				GH_Component mat = new ggCreateRevitMaterial(), l1 = New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMaterialLayer"), l2 = New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMaterialLayer");
+				Goo(doc, mat, "Concrete", "Structure", (int)RevitMaterialClass.Concrete);
+				Goo(doc, l1, mat, 200.0);
+				Goo(doc, l2, mat, 50.0);
+				IfcSlabType t = (IfcSlabType)Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitFloorType"), "F1", l1, l2).Single().ScriptVariable();
+				Assert.Equal(2, ((IfcTypeObject)t).GetMaterialLayerSet().Layers.Count);
+			});
+		}
+
 		// Pipe-fitting types write the Name input as their name and the GUID input as their id.
 		[Fact]
 		public void PipeFittingTypes_NameAndGuidWhereLabelled()

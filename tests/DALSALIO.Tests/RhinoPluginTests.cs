@@ -253,6 +253,15 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void CreatingALayerTwiceGivesTheSameLayer()
+		{
+			Layer parent = RhinoDoc.ActiveDoc.Layers[RhinoDoc.ActiveDoc.Layers.Add(new Layer { Name = "Site" })];
+			Layer first = GGRhino.CreateLayer("Wall, 1", parent, System.Drawing.Color.Empty);
+			Assert.Equal("Wall 1", first.Name);
+			Assert.Equal(first.Id, GGRhino.CreateLayer("Wall, 1", parent, System.Drawing.Color.Empty).Id);
+		}
+
+		[Fact]
 		public void InterpretWithoutFileFails()
 		{
 			Result rc;

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DALSALIO.IFC;
+using Rhino.Geometry;
+using Xunit;
+
+namespace DALSALIO.Tests
+{
+	public class CoreEntityTests
+	{
+		static STPEntity ReadBack(string schema, string line)
+		{
+			STPModelData m = new STPModelData();
+			m.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('" + schema + "'));", "ENDSEC;", "DATA;", line });
+			return m.ahd[int.Parse(line.Substring(1, line.IndexOf('=') - 1))];
+		}
+
+		[Fact]
+		public void TypeRecordsWrittenByTheModelReadBackUnchanged()
+		{
+			// A bar type with a shape code, a sanitary type and a space type with no element type.
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			List<int> g = new List<int>();
+			STPEntity[] types = {
+				new IfcReinforcingBarType(m, "Bar", IfcReinforcingBarTypeEnum.MAIN, 0.012, 0.0001, 3.0, IfcReinforcingBarSurfaceEnum.TEXTURED, "B1", null, g),
+				new IfcSanitaryTerminalType(m, "Basin", IfcSanitaryTerminalTypeEnum.WASHHANDBASIN, g),
+				new IfcSpaceType(m, "Room", IfcSpaceTypeEnum.INTERNAL, g) };
+			foreach (STPEntity t in types)
+			{
+				string line = t.ToString();
+				Assert.Equal(line, ReadBack("IFC4", line).ToString());
+			}
+			Assert.Contains(",.MAIN.,", types[0].ToString());
+			Assert.Contains(",.TEXTURED.,'B1',", types[0].ToString());
+			Assert.EndsWith(",$,.INTERNAL.);", types[2].ToString());
+		}
+
+		[Fact]
+		public void ShadingDeviceInIfc2x3IsWrittenAsAProxyThatReadsBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcShadingDevice shade = new IfcShadingDevice(storey, new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "S", 1.0, 0.1), Plane.WorldXY, 2.0, new List<int>()));
+			string line = shade.ToString();
+			Assert.Contains("=IFCBUILDINGELEMENTPROXY(", line);
+			STPEntity read = ReadBack("IFC2X3", line);
+			Assert.IsType<IfcBuildingElementProxy>(read);
+			Assert.Equal(line, read.ToString());
+		}
+
+		[Fact]
+		public void SpineThroughTwoSectionsIsACompositeCurve()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			m.CurrentModelView = ModelView.Ifc2x3Coordination;
+			List<int> g = new List<int>();
+			IfcSectionedSpine spine = new IfcSectionedSpine(new List<IfcProfileDef> { new IfcRectangleProfileDef(m, "A", 0.2, 0.1), new IfcRectangleProfileDef(m, "B", 0.3, 0.1) },
+				new List<Plane> { Plane.WorldXY, new Plane(new Point3d(0, 0, 3), Vector3d.ZAxis) }, g);
+			Assert.NotNull(spine.SpineCurve);
+			Assert.Equal(3.0, spine.SpineCurve.getCurve().GetLength(), 6);
+		}
+
+		[Fact]
+		public void RepresentationMapPlacesItsGeometryOncePerCall()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			List<int> g = new List<int>();
+			IfcPolyline line = new IfcPolyline(m, new Line(0, 0, 0, 1, 0, 0), g);
+			IfcRepresentationMap map = new IfcRepresentationMap(new IfcAxis2Placement3D(m, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis)), new IfcShapeRepresentation(new List<IfcRepresentationItem> { line }));
+			Assert.Equal(new Point3d(5, 0, 0), map.getGeom().Cast<Curve>().Single().PointAtStart);
+			Assert.Equal(new Point3d(5, 0, 0), map.getGeom().Cast<Curve>().Single().PointAtStart);
+		}
+	}
+}
