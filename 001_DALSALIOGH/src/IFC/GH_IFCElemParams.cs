@@ -21,6 +21,14 @@ namespace DALSALIO.GH.IFC
         {
         }
         internal GH_IFCElemParams(ElementParams a) : base(a) { }
+        /// <summary>
+        /// A wrapper over a copy of these parameters with the given GlobalId; the shared parameter
+        /// object is left as it is.
+        /// </summary>
+        internal GH_IFCElemParams WithGuid(System.Guid guid)
+        {
+            return new GH_IFCElemParams(new ElementParams(guid, Value.Name, Value.Description, Value.ObjectType, Value.Tag));
+        }
 
         /// <summary>
         /// Rejects every source, so this type can only come from components that build it directly.

@@ -88,7 +88,7 @@ namespace DALSALIO.GH.IFC
                     // A connected params object without a GlobalId still gets a fresh one, so
                     // every created beam carries an identity.
                     if (string.IsNullOrEmpty(aGH_IFCElemParams.Value.GlobalId))
-                        aGH_IFCElemParams = new GH_IFCElemParams(new ElementParams(getGuid(""), aGH_IFCElemParams.Value.Name, aGH_IFCElemParams.Value.Description, aGH_IFCElemParams.Value.ObjectType, aGH_IFCElemParams.Value.Tag));
+                        aGH_IFCElemParams = aGH_IFCElemParams.WithGuid(getGuid(""));
                 }
                 else
                     aGH_IFCElemParams.Value.GlobalId = getGuid("");

@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
                 // GlobalId.
                 if (!x || string.IsNullOrEmpty (inElemParam.Value.GlobalId))
                 {
-                    inElemParam = new GH_IFCElemParams(new ElementParams(getGuid(string.Empty), inElemParam.Value.Name, inElemParam.Value.Description, inElemParam.Value.ObjectType, inElemParam.Value.Tag));
+                    inElemParam = inElemParam.WithGuid(getGuid(string.Empty));
                 }
                 GH_IFCCurtainWallType inIfcType = null;
                 DA.GetData(2, ref inIfcType);

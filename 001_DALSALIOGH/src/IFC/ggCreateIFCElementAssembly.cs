@@ -57,7 +57,7 @@ namespace DALSALIO.GH.IFC
 			// A new GlobalId is generated when no parameters are wired or when they carry an empty
 			// Guid, so every assembly gets an identifier.
 			if (!DA.GetData(1, ref gh) || string.IsNullOrEmpty(gh.Value.Guid))
-				gh = new GH_IFCElemParams(new ElementParams(getGuid(""), gh.Value.Name, gh.Value.Description, gh.Value.ObjectType, gh.Value.Tag));
+				gh = gh.WithGuid(getGuid(""));
 			GH_IFCElementAssemblyType input2 = null;
 			// An unwired type leaves input2 null, and a null type is then passed to the
 			// constructor.

@@ -60,10 +60,9 @@ namespace DALSALIO.GH.IFC
             GH_IFCElemParams param = new GH_IFCElemParams();
             DA.GetData<GH_IFCElemParams>(3, ref param);
             // A missing guid is filled from getGuid so every placed copy gets a GlobalId.
-            RootParams.Id guid = param.Value.guid;
-            if (string.IsNullOrEmpty(guid))
+            if (string.IsNullOrEmpty(param.Value.guid))
             {
-                guid = getGuid("");
+                param = param.WithGuid(getGuid(""));
             }
 
             List<int> rel = new List<int>();
@@ -86,7 +85,7 @@ namespace DALSALIO.GH.IFC
             }
             IfcElement ele = iT.genMappedItemElement(host.Value as IfcProduct, plane, rel);
             //apply ElementParameter
-            ele.GlobalId = guid;
+            ele.GlobalId = param.Value.guid;
             ele.Name = param.Value.name;
             ele.Description = param.Value.description;
             ele.ObjectType = param.Value.objectType;

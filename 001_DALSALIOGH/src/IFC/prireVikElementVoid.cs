@@ -47,7 +47,7 @@ namespace DALSALIO.GH.IFC {
       // A new GUID is generated when no parameters are wired or the given GlobalId is null or
       // empty.
       if (!DA.GetData (1, ref param) || string.IsNullOrEmpty (param.Value.GlobalId)) {
-        param = new GH_IFCElemParams(new ElementParams(getGuid (""), param.Value.Name, param.Value.Description, param.Value.ObjectType, param.Value.Tag));
+        param = param.WithGuid(getGuid (""));
       }
       // Related elements are remembered so ClearData can hide them again on the next solution.
       elements.Add (relElement);
@@ -197,7 +197,7 @@ namespace DALSALIO.GH.IFC {
 
       GH_IFCElemParams param = new GH_IFCElemParams ();
       if (!DA.GetData (1, ref param) || string.IsNullOrEmpty (param.Value.GlobalId)) {
-        param = new GH_IFCElemParams(new ElementParams(getGuid (""), param.Value.Name, param.Value.Description, param.Value.ObjectType, param.Value.Tag));
+        param = param.WithGuid(getGuid (""));
       }
 
       int type_int = 0;
