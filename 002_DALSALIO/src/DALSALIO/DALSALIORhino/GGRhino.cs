@@ -487,18 +487,10 @@ namespace DALSALIO.DALSALIORhino
             if (parent != null)
             {
                 // search for the existing element
-                Layer[] children = parent.GetChildren();
-                if (children != null && children.Length > 0)
+                Layer existing = findChildLayer(parent, name);
+                if (existing != null)
                 {
-                    for (int i = 0; i < children.Length; i++)
-                    {
-                        // Layers that are deleted but still present in the table are skipped, so a
-                        // name may be reused.
-                        if (children[i].IsDeleted == false && String.Compare(children[i].Name, name, true) == 0)
-                        {
-                            return children[i];
-                        }
-                    }
+                    return existing;
                 }
             }
 
@@ -527,21 +519,31 @@ namespace DALSALIO.DALSALIORhino
             l.Color = !col.IsEmpty ? col : Rhino.ApplicationSettings.AppearanceSettings.DefaultLayerColor;
 
             int li = RhinoDoc.ActiveDoc.Layers.Add(l);
+            // The table returns an index; a failed Add returns a negative index, and the sibling
+            // that already holds the name, if any, is returned.
             if (li < 0)
             {
-                for (int i = 0; i < RhinoDoc.ActiveDoc.Layers.Count; i++)
+                return findChildLayer(RhinoDoc.ActiveDoc.Layers[RhinoDoc.ActiveDoc.Layers.Find(parentLayerId, true)], l.Name);
+            }
+            return RhinoDoc.ActiveDoc.Layers[li];
+        }
+
+        private static Layer findChildLayer(Layer parent, string name)
+        {
+            Layer[] children = parent.GetChildren();
+            if (children != null && children.Length > 0)
+            {
+                for (int i = 0; i < children.Length; i++)
                 {
-                    Layer _existing = RhinoDoc.ActiveDoc.Layers[i];
-                    if (_existing != null && _existing.IsDeleted == false && _existing.ParentLayerId == parentLayerId && String.Compare(_existing.Name, l.Name, true) == 0)
+                    // Layers that are deleted but still present in the table are skipped, so a
+                    // name may be reused.
+                    if (children[i].IsDeleted == false && String.Compare(children[i].Name, name, true) == 0)
                     {
-                        return _existing;
+                        return children[i];
                     }
                 }
-                return null;
             }
-
-            // The table returns an index; a failed Add returns a negative index.
-            return RhinoDoc.ActiveDoc.Layers[li];
+            return null;
         }
 
         /// <summary>
