@@ -98,10 +98,7 @@ internal class IfcConversionBasedUnit : IfcNamedUnit, IfcResourceObjectSelect, I
 		// Base fields come first, then the name and the measure link, matching the order used by
 		// STPData.
 		IfcNamedUnit.parseFields(conversionBasedUnit, arrFields, ref ipos);
-		string strName = arrFields[ipos++].Replace("$", "");
-		if (strName.Length >= 2 && strName.StartsWith("'") && strName.EndsWith("'"))
-			strName = strName.Substring(1, strName.Length - 2);
-		conversionBasedUnit.name = strName;
+		conversionBasedUnit.name = UtilityIFC.Options.Unquote(arrFields[ipos++].Replace("$", ""));
 		conversionBasedUnit.group = UtilityIFC.Options.parseID(arrFields[ipos++]);
 	}
 	#endregion

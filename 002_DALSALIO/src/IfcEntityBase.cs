@@ -67,14 +67,9 @@ abstract class IfcEntityBase : STPEntity, IReferenceHolder, IfcInterface
     /// text, the other fields drop their enclosing quotes.
     /// </summary>
     protected static void ReadBaseFields(IfcEntityBase ir, List<string> fields, ref int i) {
-        ir.NameValue = ReadQuoted(fields[i++]);
-        ir.ObjectTypeName = ReadQuoted(fields[i++]);
+        ir.NameValue = UtilityIFC.Options.Unquote(fields[i++]);
+        ir.ObjectTypeName = UtilityIFC.Options.Unquote(fields[i++]);
         ir.Description = fields[i++];
-        ir.LongName = ReadQuoted(fields[i++]);
+        ir.LongName = UtilityIFC.Options.Unquote(fields[i++]);
     } 
-    private static string ReadQuoted(string s)
-    {
-        if (s != null && s.Length >= 2 && s[0] == '\'' && s[s.Length - 1] == '\'') return s.Substring(1, s.Length - 2);
-        return s;
-    }
 }

@@ -120,12 +120,16 @@ namespace DALSALIO.IFC
             return sb.ToString();
         }
         /// <summary>
+        /// A STEP string field without its surrounding quotes; any other text, "$" included, as it is.
+        /// </summary>
+        internal string Unquote(string s) { return s != null && s.Length > 1 && s[0] == '\'' && s[s.Length - 1] == '\'' ? s.Substring(1, s.Length - 2) : s; }
+        /// <summary>
         /// The body of a STEP string back to text; surrounding quotes, if any, are dropped.
         /// </summary>
         internal string Decode(string s)
         {
             if (s == null) return "";
-            if (s.Length > 1 && s.StartsWith("'") && s.EndsWith("'")) s = s.Substring(1, s.Length - 2);
+            s = Unquote(s);
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < s.Length; i++)
             {

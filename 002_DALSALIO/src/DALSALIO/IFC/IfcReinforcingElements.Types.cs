@@ -106,9 +106,7 @@ namespace DALSALIO.IFC
             string surface = arrFields[ipos++];
             if (surface != "$")
                 t.SurfaceType = (IfcReinforcingBarSurfaceEnum)Enum.Parse(typeof(IfcReinforcingBarSurfaceEnum), surface.Replace(UtilityIFC.STEPStringEnumOpen, ""));
-            string shape = arrFields[ipos++];
-            if (shape.Length >= 2 && shape[0] == '\'' && shape[shape.Length - 1] == '\'')
-                shape = shape.Substring(1, shape.Length - 2);
+            string shape = UtilityIFC.Options.Unquote(arrFields[ipos++]);
             if (!String.IsNullOrEmpty(shape))
                 t.ShapeCode = shape;
             // BendingParameters stays empty after parsing, so writing the type again gives the

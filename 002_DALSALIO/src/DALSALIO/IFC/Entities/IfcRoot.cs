@@ -43,8 +43,7 @@ namespace DALSALIO.IFC {
     /// Strips the quotes of a string field; "$" and "*" stay as they are.
     /// </summary>
     private static string unquote(string s) {
-      s = s.Trim();
-      return s.Length > 1 && s[0] == '\'' && s[s.Length - 1] == '\'' ? s.Substring(1, s.Length - 2) : s;
+      return UtilityIFC.Options.Unquote(s.Trim());
     }
     protected static void parseFields(IfcRoot r, List<string> arrFields, ref int ipos) {
       r.GlobalIdValue = unquote(arrFields[ipos++]);
