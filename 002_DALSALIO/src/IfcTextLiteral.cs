@@ -99,7 +99,10 @@ internal class TextLiteralWithExtent : TextLiteral
 
         // The text height comes from the extent's second radius times the scale. ExtentId must
         // refer to an EllipseCurve, or this throws.
-        System.Guid rhionObject = RhinoDoc.ActiveDoc.Objects.AddText(Text.Replace(ResourceStrings.LookupString(6137), ""), GetPlane(), extent.SecondRadius * scale,
+        Plane textPlane = GetPlane();
+        textPlane.Transform(tr);
+        textPlane.Transform(Transform.Scale(Point3d.Origin, scale));
+        System.Guid rhionObject = RhinoDoc.ActiveDoc.Objects.AddText(Text.Replace(ResourceStrings.LookupString(6137), ""), textPlane, extent.SecondRadius * scale,
             "", false, false);
         // Only a text object that was actually added is returned. An empty Guid leaves the list
         // empty.
