@@ -14,7 +14,7 @@ internal class IndexedListEntity : STPEntity
   internal string Label = UtilityIFC.cNull;
 
   internal IndexedListEntity() : base() { }
-  internal IndexedListEntity(IndexedListEntity e)
+  internal IndexedListEntity(IndexedListEntity e) : base(e)
   {
     Ordinal = e.Ordinal;
     Values = new List<int>(e.Values.ToArray());
@@ -38,11 +38,13 @@ internal class IndexedListEntity : STPEntity
   }
 
   /// <summary>
-  /// Values[0] is read without a check, so an empty Values list throws here.
+  /// Values[0] is written only when the Values list is not empty.
   /// </summary>
   internal override string STPData()
   {
-    string sp = base.STPData() + UtilityIFC.cComma + UtilityIFC.Options.argValue(Ordinal) + UtilityIFC.cEntityLeft + UtilityIFC.Options.argValue(Values[0]);
+    string sp = base.STPData() + UtilityIFC.cComma + UtilityIFC.Options.argValue(Ordinal) + UtilityIFC.cEntityLeft;
+    if (Values.Count > 0)
+      sp += UtilityIFC.Options.argValue(Values[0]);
     for (int i = 1; i < Values.Count; i++)
       sp += UtilityIFC.cComma + UtilityIFC.Options.argValue(Values[i]);
     return sp + UtilityIFC.cEntityRight + Label;
