@@ -77,7 +77,7 @@ class MeshBuilder
             {
                 crv2.Reverse();
             }
-            else if (crv2.PointAtStart.DistanceTo(p2) < div)
+            else if (crv3.PointAtStart.DistanceTo(p2) < div)
             {
                 temp = crv3;
                 crv3 = crv2;
@@ -829,8 +829,8 @@ class MeshBuilder
                     while (ty <= num2)
                     {
                         flist = new List<int>();
-                        flist.Add(pts4idx[0]);
-                        Curve lc3 = new LineCurve(pts4[0], pts3[ty]);
+                        flist.Add(oxn >= 0 ? pts4idx[0] : 0);
+                        Curve lc3 = new LineCurve(oxn >= 0 ? pts4[0] : p1, pts3[ty]);
                         cnt = (int)(lc3.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -926,7 +926,7 @@ class MeshBuilder
                     {
                         flist = new List<int>();
                         flist.Add(pts1idx[mincnt]);
-                        Curve lc6 = new LineCurve(pts1[mincnt], pts4[oxn]);
+                        Curve lc6 = new LineCurve(pts1[mincnt], oxn >= 0 ? pts4[oxn] : p4);
                         cnt = (int)(lc6.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -941,7 +941,7 @@ class MeshBuilder
                         }
 
 
-                        flist.Add(pts4idx[oxn]);
+                        flist.Add(oxn >= 0 ? pts4idx[oxn] : 3);
                         matrix.Insert(0, flist);
                         mincnt--;
                     }
@@ -1030,6 +1030,31 @@ class MeshBuilder
 
 
             //meshing for remaining indices of c and c3
+
+            //when c3 has no points, the remaining points of c are joined to corner p4
+            if (pts3.Length == 0)
+            {
+                for (; ox1 <= oy2; ox1++)
+                {
+                    flist = new List<int>();
+                    flist.Add(pts1idx[ox1]);
+                    Curve lc20 = new LineCurve(pts1[ox1], p4);
+                    cnt = (int)(lc20.GetLength() / ee);
+                    if (cnt > 1)
+                    {
+                        lc20.DivideByCount(cnt, false, out ptsw);
+                        num4 = ptsw.GetUpperBound(0);
+                        for (int j = 0; j <= num4; j++)
+                        {
+                            mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
+                            flist.Add(vi);
+                            vi++;
+                        }
+                    }
+                    flist.Add(3);
+                    matrix.Add(flist);
+                }
+            }
 
             if (pts3.Length > 0)
             {
@@ -1446,12 +1471,12 @@ class MeshBuilder
         }
 
         // The first turn is measured against the closing edge from the last point to the first.
-        Vector3d runVec = basePLin[0] - basePLin[baseCount];
+        Vector3d runVec = basePLin[0] - basePLin[baseCount - 1];
         Vector3d beforeVec;
         Polyline tempPat  = new Polyline();
-        for (int i = 1; i < baseCount; ++i)
+        for (int i = 1; i <= baseCount; ++i)
         {
-            beforeVec = basePLin[i] - basePLin[i - 1];
+            beforeVec = basePLin[i % baseCount] - basePLin[i - 1];
             if(DALSALIO.Geometry.BasicOpenNurbs.calcAngleBetweenVectors(beforeVec, runVec) > runmin
                 && tempPat.Count > 0)
             {
@@ -1496,7 +1521,7 @@ class MeshBuilder
 
             runVec = beforeVec;
 
-            for (int j = 2; j < numI; ++j)
+            for (int j = 2; j <= numI; ++j)
             {
                 beforeVec = pat[j] - pat[j - 1];
                 if (DALSALIO.Geometry.BasicOpenNurbs.calcAngleBetweenVectors(beforeVec, runVec) > runmin)
@@ -1564,7 +1589,7 @@ class MeshBuilder
                 {
                     // Corners of the polyline that owns the settled point are skipped, so no line
                     // joins a polyline to itself.
-                    if (k != i)
+                    if (k != i && PLinList2[k].Count > 0)
                     {
                         i1 = PLinList2[k].ClosestIndex(settlePoint);
                         tempPoint = PLinList2[k][i1];
