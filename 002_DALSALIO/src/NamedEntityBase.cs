@@ -29,7 +29,7 @@ internal abstract class NamedEntityBase : STPEntity
 
     protected NamedEntityBase() { }
 
-    protected NamedEntityBase(NamedEntityBase a)
+    protected NamedEntityBase(NamedEntityBase a) : base(a)
     {
         LogicalValue = a.LogicalValue;
         // Copies the stored encoded text directly, with no decode and re-encode round trip.
