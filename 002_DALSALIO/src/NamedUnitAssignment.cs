@@ -18,6 +18,7 @@ internal class NamedUnitAssignment : IfcEntityBase
     internal NamedUnitAssignment(NamedUnitAssignment r) : base(r)
     {
         NameValue = r.NameValue;
+        Label = r.Label;
         Code = r.Code;
         NamedUnit = r.NamedUnit;
     }
