@@ -22,12 +22,12 @@ class NonRationalBSplineCurve : IfcBSplineCurve
   internal NonRationalBSplineCurve() { }
   internal NonRationalBSplineCurve(NonRationalBSplineCurve a) : base(a) { }
   /// <summary>
-  /// The constructor throws unless the export flag is IFC2x, even though the message names IFC2x.
+  /// The constructor throws when the export flag is IFC2x, as the message names.
   /// </summary>
   internal NonRationalBSplineCurve(STPModelData a, NurbsCurve b, bool c, List<int> d)
     : base(a, b, c, d)
   {
-    if (ModelContext.ExportFlag == Schema.IFC2x)
+    if (ModelContext.ExportFlag != Schema.IFC2x)
       return;
     throw new System.Exception(KeyWord + " is not support by IFC2x");
   }
