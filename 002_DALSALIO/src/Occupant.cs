@@ -5,7 +5,7 @@ using DALSALIO.Forms;
 
 /// <summary>
 /// Occupant reads the actor reference after the object fields. It accepts the type enum as an
-/// argument but never parses it.
+/// argument and also parses it.
 /// </summary>
 internal class Occupant : ActorSelection
 {
@@ -23,7 +23,7 @@ internal class Occupant : ActorSelection
     #endregion
 
     #region Constructors
-    internal Occupant(Occupant a) : base((ActorSelection)a) { }
+    internal Occupant(Occupant a) : base((ActorSelection)a) { OccupantType = a.OccupantType; }
 
     internal Occupant() { }
 
@@ -44,8 +44,11 @@ internal class Occupant : ActorSelection
     internal static void ParseFields(Occupant a, List<string> b, ref int c)
     {
         IfcObject.parseFields(a, b, ref c);
-        // Only the actor reference is read, so OccupantType stays NOTDEFINED after parsing.
+        // The actor reference is read, then the occupant type; "$" leaves OccupantType NOTDEFINED.
         a.SelectIndex = UtilityIFC.Options.hfs(b[c++]);
+        IfcOccupantTypeEnum t;
+        if (System.Enum.TryParse<IfcOccupantTypeEnum>(b[c++].Replace(".", "").Trim(), true, out t))
+            a.OccupantType = t;
     }
 
     internal override string STPData()
