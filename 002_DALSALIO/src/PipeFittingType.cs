@@ -28,7 +28,9 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
     internal IfcPipeFittingType(STPModelData m, String name, double angle, double radius, List<int> prevDef)
                 : base(m, name, prevDef)
     {
-        aso.Add(CreateBendProperties(m, radius, angle).ann);
+        IfcPropertySet bendProps = CreateBendProperties(m, radius, angle);
+        if (bendProps != null)
+            aso.Add(bendProps.ann);
         predefinedType = IfcPipeFittingTypeEnum.BEND;
     }
     internal IfcPipeFittingType(STPModelData m, String name, IfcPipeFittingTypeEnum type, List<int> prevDef)
