@@ -285,12 +285,13 @@ static class PointCloudTools
             Point3d cP = w;
             cP.Transform(T);
             Point3d[] sP = new Point3d[4];
-            // sP[0] is left in the plane's frame while sP[1..3] are converted back to world, so
-            // the first search centre is compared in a different frame from the others.
+            // All four search centres are converted back to world, so they are compared in the
+            // same frame as the point locations.
             sP[0] = new Point3d(cP);
             sP[1] = new Point3d(-cP.X, cP.Y, cP.Z);
             sP[2] = new Point3d(-cP.X, -cP.Y, cP.Z);
             sP[3] = new Point3d(cP.X, -cP.Y, cP.Z);
+            sP[0].Transform(T_);
             sP[1].Transform(T_);
             sP[2].Transform(T_);
             sP[3].Transform(T_);
@@ -320,9 +321,8 @@ static class PointCloudTools
 
             foreach (var pointObject in pointObjectsList)
             {
-                // The reference object itself is skipped; v is dereferenced here even though line
-                // 246 allows it to be null.
-                if (pointObject.Id != v.Id)
+                // The reference object itself is skipped when one is given.
+                if (v == null || pointObject.Id != v.Id)
                 {
                     PointObject pointObj = pointObject as PointObject;
                     //四角の範囲のやつを検索
