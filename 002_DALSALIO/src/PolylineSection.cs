@@ -132,7 +132,7 @@ internal class PolylineSection : StructFormProperties
         Brep[] joinBrep = Brep.CreateBooleanUnion(clipPlanes, tol);
         // If the union fails, mGeom stays null, so the next genGeomXSect call tries again.
         if (joinBrep == null) return;
-        Brep result = joinBrep[0];
+        foreach (Brep result in joinBrep)
 
         for (int i = 0; i < result.Edges.Count; i++)
         {
@@ -144,11 +144,11 @@ internal class PolylineSection : StructFormProperties
                 joinCurves.Add(crv);
             }
         }
-        // Only the first joined loop becomes the section, so a union that joins into several
-        // separate outlines keeps only one of them.
+        // Every joined loop becomes part of the section, so a union that joins into several
+        // separate outlines keeps all of them.
         Curve[] curves2 = Curve.JoinCurves(joinCurves, tol);
 
-        mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { curves2[0] }), null, tol);
+        mGeom = calcXSectFromCurve(new List<Curve>(curves2), null, tol);
         
     }
 
