@@ -12,6 +12,7 @@ internal abstract class PresentationItemNamed : IfcPresentationItem
   internal string Label = "";
 
   protected PresentationItemNamed(PresentationItemNamed other)
+    : base(other)
   {
     Label = other.Label;
   }

@@ -766,7 +766,7 @@ namespace DALSALIO.IFC
   {
     protected IfcPresentationItem() { }
 
-    protected IfcPresentationItem(IfcPresentationItem i) { }
+    protected IfcPresentationItem(IfcPresentationItem i) : base(i) { }
 
     protected IfcPresentationItem(STPModelData m, List<int> genData)
       : base(m, genData) { }
