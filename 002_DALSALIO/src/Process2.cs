@@ -309,8 +309,8 @@ internal abstract class IfcProcess : IfcObject
 
                 }
 
-                // Keeps the earliest predecessor-derived date, unlike the assignment loop, which
-                // keeps the latest. For example, day 10 and day 12 give day 10.
+                // Keeps the latest predecessor-derived date, like the assignment loop. For
+                // example, day 10 and day 12 give day 12.
                 if (tMax == System.DateTime.MinValue)
 
 
@@ -321,7 +321,7 @@ internal abstract class IfcProcess : IfcObject
                 else
 
 
-                if (t2 < tMax)
+                if (t2 > tMax)
 
 
 
