@@ -86,7 +86,7 @@ internal class RationalBSplineCurve : NonRationalBSplineCurve
 		NurbsCurve dmViewNurbsCurveGivenDegree;
 		List<IfcCartesianPoint> pkc = this.ControlPoints;
 		// Weights is indexed by control point, so it must be at least as long as ControlPoints.
-		dmViewNurbsCurveGivenDegree = new NurbsCurve(4, false, this.Degree + 1, pkc.Count);
+		dmViewNurbsCurveGivenDegree = new NurbsCurve(4, true, this.Degree + 1, pkc.Count);
 		for (int i = 0; i < pkc.Count; i++)
 		{
 			Point3d plf = pkc[i].Position3d;
