@@ -184,8 +184,7 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
     }
     /// <summary>
     /// Arc centred on the foot of the perpendicular from the origin to the axis, running through
-    /// the origin. Its radius is measured from the axis start, so it only matches that
-    /// perpendicular distance when the axis start is that foot point.
+    /// the origin. Its radius is the perpendicular distance from the origin to the axis.
     /// </summary>
     private Arc GetBaseArc()
     {
@@ -201,7 +200,7 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
         Vector3d yDir = Vector3d.CrossProduct(axisDir, radialDir);
         Plane arcPlane = new Plane(center, radialDir, yDir);
         return new Arc(arcPlane,
-            axisLine.From.DistanceTo(Point3d.Origin),
+            center.DistanceTo(Point3d.Origin),
             SweepAngle * ModelContext.DegreeToRadian);
 
     }
@@ -217,11 +216,11 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
     }
 
     /// <summary>
-    /// Compares the angle against 2π radians, while SweepAngle is used as degrees elsewhere.
+    /// Compares the angle, held in the model's angle unit, against a full turn of 2π radians.
     /// </summary>
     internal bool IsFullCircle()
     {
-        return (Math.Abs(this.SweepAngle - 2.0 * Math.PI) < ModelContext.Tolerance);
+        return (Math.Abs(this.SweepAngle * ModelContext.DegreeToRadian - 2.0 * Math.PI) < ModelContext.Tolerance);
     }
 
     /// <summary>
@@ -332,7 +331,7 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
             }
 
             Brep[] caps = Brep.CreatePlanarBreps(profileCurves);
-            if (caps.Length == 1)
+            if (caps != null && caps.Length == 1)
             {
                 parts.Add(caps[0]);
                 Brep endCap = caps[0].DuplicateBrep();
@@ -359,7 +358,7 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
         // give one solid: the outer profile is swept along a polyline of the arc.
         Curve outerCurve = profile.getOuterProfileCurve(false);
         Polyline outerPly = CurveUtilities.CurveToPolyline(outerCurve, 10.0 * ModelContext.Tolerance);
-        Arc sweepArc = GetArc(Transform.Identity);
+        Arc sweepArc = GetBaseArc();
         Polyline railPly = CurveUtilities.ArcToPolyline(sweepArc, 0.005);
 
         Brep sweep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(new PolylineCurve(railPly), new PolylineCurve(outerPly), false, Vector3d.Unset, ModelContext.Tolerance);
