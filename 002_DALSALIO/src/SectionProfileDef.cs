@@ -202,7 +202,7 @@ internal class IfcTShapeProfileDef : IfcParameterizedProfileDef
 
     /// <summary>
     /// Only the outer Width by Depth rectangle is used, so flange, web offset and lip detail cannot
-    /// reach past it. The two opposite corners are mapped through the caller's transform combined
+    /// reach past it. All four corners are mapped through the caller's transform combined
     /// with the profile's own one before being added.
     /// </summary>
     internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
@@ -220,8 +220,14 @@ internal class IfcTShapeProfileDef : IfcParameterizedProfileDef
                 {
                     Point3d urr = new Point3d(-width, -height, 0.0);
                     urr.Transform(T);
+                    Point3d ulr = new Point3d(-width, height, 0.0);
+                    ulr.Transform(T);
+                    Point3d lur = new Point3d(width, -height, 0.0);
+                    lur.Transform(T);
                     r.Union(lll);
                     r.Union(urr);
+                    r.Union(ulr);
+                    r.Union(lur);
                     return r;
                 }
             }

@@ -237,9 +237,9 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// The accurate path defers to the base. The quick path uses only the corners ±(width/2,
-        /// depth/2). For example, width 200 and depth 400 give (100, 200) and (-100, -200) before
-        /// the profile and caller transforms are applied.
+        /// The accurate path defers to the base. The quick path uses the four corners (±width/2,
+        /// ±depth/2). For example, width 200 and depth 400 give (100, 200), (-100, -200),
+        /// (100, -200) and (-100, 200) before the profile and caller transforms are applied.
         /// </summary>
         internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
         {
@@ -252,13 +252,19 @@ namespace DALSALIO.IFC
             double z = 0;
             Point3d ptMax = new Point3d(x, y, z);
             Point3d ptMin = -1 * ptMax;
+            Point3d ptMaxMin = new Point3d(x, -y, z);
+            Point3d ptMinMax = -1 * ptMaxMin;
 
             Transform t = tr * this.Transform;
             ptMax.Transform(t);
             ptMin.Transform(t);
+            ptMaxMin.Transform(t);
+            ptMinMax.Transform(t);
             BoundingBox bb = BoundingBox.Empty;
             bb.Union(ptMax);
             bb.Union(ptMin);
+            bb.Union(ptMaxMin);
+            bb.Union(ptMinMax);
             return bb;
         }
 

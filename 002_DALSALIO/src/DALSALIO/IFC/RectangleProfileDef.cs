@@ -72,7 +72,7 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// The quick box is taken from two opposite corners moved by tr combined with the profile's
+        /// The quick box is taken from the four corners moved by tr combined with the profile's
         /// own Transform. The accurate path is left to the base class.
         /// </summary>
         internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
@@ -80,17 +80,23 @@ namespace DALSALIO.IFC
             if(accurate)
                 return base.GetBoundingBox(accurate, tr);
 
-            // Example: mXDim 200, mYDim 100 gives corners (100,50,0) and (-100,-50,0) before
-            // transforming.
+            // Example: mXDim 200, mYDim 100 gives corners (100,50,0), (-100,-50,0), (100,-50,0)
+            // and (-100,50,0) before transforming.
             double hx = mXDim / 2, hy = mYDim / 2, hz = 0;
             Point3d pt1 = new Point3d(hx, hy, hz);
             Point3d pt2 = -pt1;
+            Point3d pt3 = new Point3d(hx, -hy, hz);
+            Point3d pt4 = -pt3;
             var tt = tr * Transform;
             pt1.Transform(tt);
             pt2.Transform(tt);
+            pt3.Transform(tt);
+            pt4.Transform(tt);
             BoundingBox bb = BoundingBox.Empty;
             bb.Union(pt1);
             bb.Union(pt2);
+            bb.Union(pt3);
+            bb.Union(pt4);
             return bb;
         }
         /// <summary>
