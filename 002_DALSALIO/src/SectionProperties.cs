@@ -36,7 +36,7 @@ internal class SectionProperties : IfcPropertyBase
 	/// </summary>
 	internal static void ParseSectionFields(SectionProperties c, List<string> arrFields, ref int ipos)
 	{
-		IfcSectionTypeEnum ifcSTE = (IfcSectionTypeEnum)Enum.Parse(typeof(IfcSectionTypeEnum), arrFields[ipos++].Replace("$", ""));
+		IfcSectionTypeEnum ifcSTE = (IfcSectionTypeEnum)Enum.Parse(typeof(IfcSectionTypeEnum), arrFields[ipos++].Replace(".", "").Replace("$", ""));
 		c.StartProfileIndex = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
 		c.EndProfileIndex = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
 		c.SectionType = ifcSTE;
@@ -90,7 +90,7 @@ internal class ReinforcingBarDefinition : IfcPropertyBase
 		c.NominalDiameter = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 		c.CrossSectionArea = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 		c.BarLength = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
-		IfcReinforcingBarRoleEnum ifcRBRE = (IfcReinforcingBarRoleEnum)Enum.Parse(typeof(IfcReinforcingBarRoleEnum), arrFields[ipos++].Replace("$", ""));
+		IfcReinforcingBarRoleEnum ifcRBRE = (IfcReinforcingBarRoleEnum)Enum.Parse(typeof(IfcReinforcingBarRoleEnum), arrFields[ipos++].Replace(".", "").Replace("$", ""));
 		// The surface is read with the index parser, not as an enum.
 		c.BarSurface = UtilityIFC.Options.ParseIndex(arrFields[ipos++]);
 		// Bends arrive as one parenthesized aggregate field, parsed into a list of indices.
@@ -101,8 +101,8 @@ internal class ReinforcingBarDefinition : IfcPropertyBase
 	{
 		// Diameter and area go through WriteMeasure, the length through WriteDouble.
 		string ret = base.STPData() + "," + UtilityIFC.Options.WriteMeasure(NominalDiameter) + "," + UtilityIFC.Options.WriteMeasure(CrossSectionArea) + "," +
-			UtilityIFC.Options.WriteDouble(BarLength) + ".," + BarRole.ToString() +
-			".," + UtilityIFC.Options.WriteIndex(BarSurface) + ",(" + UtilityIFC.Options.WriteIndex(Bends[0]);
+			UtilityIFC.Options.WriteDouble(BarLength) + ",." + BarRole.ToString() +
+			".," + UtilityIFC.Options.WriteIndex(BarSurface) + ",(" + (Bends.Count > 0 ? UtilityIFC.Options.WriteIndex(Bends[0]) : "");
 		// The first bend is written before the loop; each later one is prefixed with a comma,
 		// giving "(a,b,c)".
 		for (int i = 1; i < Bends.Count; ++i)
