@@ -84,11 +84,10 @@ internal class IfcSIUnit : IfcNamedUnit
 
 		// Any field that contains "$" is treated as having no prefix.
 		if(str.Contains("$")) {namedUnit.prefix = IfcSIPrefix.NONE;}
-		else {namedUnit.prefix = (IfcSIPrefix)Enum.Parse(typeof(IfcSIPrefix),str.Replace("'", ""));}
+		else {namedUnit.prefix = (IfcSIPrefix)Enum.Parse(typeof(IfcSIPrefix),str.Replace("'", "").Replace(".", ""));}
 
-		// Only single quotes are stripped before Enum.Parse, so a field still wrapped in dots
-		// fails to parse.
-		namedUnit.name = (IfcSIUnitName)Enum.Parse(typeof(IfcSIUnitName),arrFields[ipos++].Replace("'", ""));
+		// Single quotes and enclosing dots are stripped before Enum.Parse.
+		namedUnit.name = (IfcSIUnitName)Enum.Parse(typeof(IfcSIUnitName),arrFields[ipos++].Replace("'", "").Replace(".", ""));
 	}
 
 	internal static IfcSIUnit Parse(string strDef)
