@@ -20,9 +20,9 @@ internal class SpaceHeaterType : IfcFlowTerminalType
     internal static void ParseFields(SpaceHeaterType s, List<string> arrFields, ref int ipos)
     {
         IfcDistributionFlowElementType.parseFields(s, arrFields, ref ipos);
-        // Enum.Parse throws if the field is "$" or has dots around it. Quotes are the only
+        // Enum.Parse throws if the field is "$". Quotes and dots are the only
         // characters removed.
-        s.PredefinedTypeValue = (IfcSpaceHeaterTypeEnum)Enum.Parse(typeof(IfcSpaceHeaterTypeEnum), arrFields[ipos++].Replace("\'", ""));
+        s.PredefinedTypeValue = (IfcSpaceHeaterTypeEnum)Enum.Parse(typeof(IfcSpaceHeaterTypeEnum), arrFields[ipos++].Replace("\'", "").Replace(".", ""));
     }
     internal static SpaceHeaterType Parse(string strDef)
     {
