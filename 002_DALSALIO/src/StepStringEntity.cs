@@ -10,7 +10,7 @@ internal abstract class StepStringEntity : STPEntity
 
     protected StepStringEntity() { }
     
-    protected StepStringEntity(StepStringEntity orig) { StringValue = orig.StringValue; }
+    protected StepStringEntity(StepStringEntity orig) : base(orig) { StringValue = orig.StringValue; }
 
     protected static void ParseStringField(StepStringEntity p, List<string> arrFields, ref int ipos)
     {
@@ -20,6 +20,6 @@ internal abstract class StepStringEntity : STPEntity
     
     internal override string STPData()
     {
-        return base.STPData() + (StringValue == "$" ? ",$" : ",'" + StringValue + "'");
+        return base.STPData() + (StringValue == "$" ? ",$" : ",'" + StringValue.Replace("'", "''") + "'");
     }
 }
