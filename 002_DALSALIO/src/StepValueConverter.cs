@@ -122,10 +122,10 @@ internal class StepValueConverter
                     }
                     word = word + code;
                 }
+                return word;
             }
         }
-        // Also reached when the word runs to the end of the string without a non-letter after it,
-        // so a word at the very end is not returned.
+        // Reached only when the string holds no letter.
         return "";
     }
 
@@ -405,7 +405,7 @@ internal class StepValueConverter
     {
         IDataObject iData = Clipboard.GetDataObject();
         System.Collections.Generic.List<System.String> strList = new System.Collections.Generic.List<System.String>();
-        System.String str = iData.GetData(DataFormats.Text).ToString();
+        System.String str = System.Convert.ToString(iData.GetData(DataFormats.Text));
         return this.loadClipboard(str);
     }
 
@@ -914,11 +914,12 @@ internal class StepValueConverter
                 for (; pos < leng; pos++)
                 {
                     Code = str_indices[pos];
-                    // A closing quote adds the string here, and the check below adds it a second
-                    // time when it is not empty.
+                    // A closing quote adds the string here and clears it, so the check below adds
+                    // only a string left without a closing quote.
                     if (Code == '\'')
                     {
                         array.Add(strw);    // 取得した文字列
+                        strw = "";
                         break;
                     }
                     strw += Code;
@@ -1680,6 +1681,8 @@ internal class StepValueConverter
         while (System.Char.IsDigit(etxt[idx])
                 || (etxt[idx] == '.')
                 || (etxt[idx] == 'e')
+                || (etxt[idx] == 'E')
+                || (etxt[idx] == '+')
                 || (etxt[idx] == '-'))
         {
             str = str + etxt[idx++];
@@ -1702,9 +1705,8 @@ internal class StepValueConverter
         }
 
         pos = idx;
-        // Parsed with the current culture, unlike the other double readers which use a fixed
-        // number format.
-        return System.Double.Parse(str);
+        // Parsed with the fixed number format, like the other double readers.
+        return System.Double.Parse(str, DALSALIO.ggBasic.niDOT);
     }
 
     /// <summary>
