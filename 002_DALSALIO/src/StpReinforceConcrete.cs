@@ -386,10 +386,10 @@ internal class DateRangeEntity : STPEntity
 
     internal static void ParseFields(DateRangeEntity entity, List<string> fieldStrings, ref int pos)
     {
-        // Parsed tokens are stored as they stand, including any quotes. STPData adds quotes of its
-        // own, so a field that already carries quotes would be written with them doubled.
-        entity.StartDate = fieldStrings[pos++];
-        entity.EndDate = fieldStrings[pos++];
+        // Parsed tokens are stored with their single quotes removed, because STPData adds quotes
+        // of its own.
+        entity.StartDate = fieldStrings[pos++].Replace("'", "");
+        entity.EndDate = fieldStrings[pos++].Replace("'", "");
     }
 
     internal override string STPData()
