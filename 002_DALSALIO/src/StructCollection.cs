@@ -219,13 +219,13 @@ internal class StructCollection<T0> : IEnumerable<T0>
         }
 
         T0 el = this.items[lot];
-        if ( el != null && f ) {
-            // The cache is dropped only on a deleting removal; a plain removal can leave a
-            // detached object in the cache.
-            if ( el == this.cache ) {
-                this.cache = default(T0);
-            }
+        // The cache is dropped on any removal of the cached object, so it never holds a
+        // detached object.
+        if ( el != null && el == this.cache ) {
+            this.cache = default(T0);
+        }
 
+        if ( el != null && f ) {
             el.deleteObj();
         }
 
