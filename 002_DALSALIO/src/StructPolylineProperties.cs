@@ -21,7 +21,8 @@ internal class StructPolylineProperties : StructFormProperties
         : base(anEqA)
     {
 
-        Outline = new Polyline(anEqA.Outline);
+        if (anEqA.Outline != null)
+            Outline = new Polyline(anEqA.Outline);
     }
     internal StructPolylineProperties(Polyline plNew, double scaleFactor)
     {
