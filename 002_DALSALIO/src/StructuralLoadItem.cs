@@ -38,6 +38,7 @@ internal abstract class StructuralLoadItem : PlacedElement
     protected StructuralLoadItem(StructuralLoadItem other) : base(other)
     {
         this.Enabled = other.Enabled;
+        this.HasExplicitValue = other.HasExplicitValue;
         this.Ordinal = other.Ordinal;
     }
 
