@@ -132,6 +132,8 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		// and it must be put back on every exit path.
 		double modelAbsoluteTolerance = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
 		RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = anr.Tolerance;
+		try
+		{
 		Plane surfacePlane = ifcPlane.PlaneGeometry;
 		// The profile's local X maps to the surface normal and its Y to the side direction
 		// (tangent × normal), so the profile stands upright on the plane at the rail start.
@@ -182,7 +184,12 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		// Join tolerance is a little over twice the model tolerance so that a cap and a sweep
 		// edge, each off by up to one tolerance, still meet. Only the first joined piece is
 		// returned.
-		brep = Brep.JoinBreps(breps, 2.1 * anr.Tolerance)[0];
+		Brep[] joinedBreps = Brep.JoinBreps(breps, 2.1 * anr.Tolerance);
+		if (joinedBreps == null || joinedBreps.Length == 0)
+		{
+			return null;
+		}
+		brep = joinedBreps[0];
 		brep.Faces.SplitKinkyFaces();
 		// Inward solids are flipped so the result always has outward normals.
 		if (brep.SolidOrientation == BrepSolidOrientation.Inward)
@@ -191,6 +198,11 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		}
 		RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = modelAbsoluteTolerance;
 		return brep;
+		}
+		finally
+		{
+			RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = modelAbsoluteTolerance;
+		}
 	}
 
 	internal DALSALIO.IFC.IfcCurve GetCurveEntity()
