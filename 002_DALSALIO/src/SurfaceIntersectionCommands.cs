@@ -392,6 +392,10 @@ internal static class SurfaceIntersectionCommands
         boundingBox.Inflate(diagonal, diagonal, diagonal);
         geometryBases.Add(boundingBox.ToBrep());
         curve4 = curve4.Extend(CurveEnd.Both, CurveExtensionStyle.Smooth, geometryBases);
+        if (curve4 == null)
+        {
+            return Result.Failure;
+        }
         geometryBases.Clear();
         geometryBases.Add(curve4);
         // The neighbours are extended toward the new curve at the end that touched the old edge. A
@@ -644,7 +648,7 @@ internal static class SurfaceIntersectionCommands
                                                 }
                                             }
                                         }
-                                        else if (brepFace2.Degree(0) != 1 && brepFace2.Degree(2) != 1)
+                                        else if (brepFace2.Degree(0) != 1 && brepFace2.Degree(1) != 1)
                                         {
                                             flag = false;
                                         }
@@ -1003,7 +1007,7 @@ internal static class SurfaceIntersectionCommands
                                                 }
                                             }
                                         }
-                                        else if (brepFace2.Degree(0) != 1 && brepFace2.Degree(2) != 1)
+                                        else if (brepFace2.Degree(0) != 1 && brepFace2.Degree(1) != 1)
                                         {
                                             flag = false;
                                         }
@@ -1210,7 +1214,7 @@ internal static class SurfaceIntersectionCommands
                                                     if (centroid.DistanceTo(volumeMassPropertyClass1.Centroid) < modelAbsoluteTolerance && Math.Abs(volumeMassPropertyClass.Volume - volumeMassPropertyClass1.Volume) < currentValue)
                                                     {
                                                         Rhino.Geometry.Extrusion extrusion = new Rhino.Geometry.Extrusion();
-                                                        Transform transform = Transform.ChangeBasis(Plane.WorldXY, planes[k]);
+                                                        Transform transform = Transform.ChangeBasis(Plane.WorldXY, new Plane(point3d, Vector3d.CrossProduct(planes[k].YAxis, origin), planes[k].YAxis));
                                                         // This counts edges, not joined loops. A face with
                                                         // one edge has one loop.
                                                         if (curves.Count <= 1)
@@ -1248,8 +1252,8 @@ internal static class SurfaceIntersectionCommands
                                                                 }
                                                             }
                                                         }
-                                                        // The path starts on face k's plane, so the profiles
-                                                        // are remapped with that same plane.
+                                                        // The path starts at point3d, so the profiles were remapped
+                                                        // to the plane there, with the path as Z and this up as Y.
                                                         extrusion.SetPathAndUp(point3d, point3d + origin, planes[k].YAxis);
                                                         num1++;
                                                         RhinoDoc.ActiveDoc.Objects.Replace(objRef.ObjectId, (Surface)extrusion);
