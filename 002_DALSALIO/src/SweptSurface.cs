@@ -57,6 +57,10 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 
 	internal override Plane GetPlane()
 	{
+		if (PlacementId == 0)
+		{
+			return Plane.WorldXY;
+		}
 		return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.ahd[PlacementId]).Plane;
 	}
 
@@ -68,7 +72,7 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 
 	internal Transform GetPlacementTransform()
 	{
-		// Entity number 0 means no placement, and identity is used; GetPlane has no such guard.
+		// Entity number 0 means no placement, and identity is used; GetPlane does the same.
 		if (PlacementId != 0)
 		{
 			return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.ahd[PlacementId]).Transform;
@@ -85,6 +89,9 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 	{
 		base.RequestNodes(treeView, node);
 		anr.ahd[ProfileId].RequestRootNode(node, expand: false);
-		anr.ahd[PlacementId].RequestRootNode(node, expand: false);
+		if (PlacementId != 0)
+		{
+			anr.ahd[PlacementId].RequestRootNode(node, expand: false);
+		}
 	}
 }
