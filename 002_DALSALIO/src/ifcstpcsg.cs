@@ -62,7 +62,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
     {
         // Adds the void list as one more field; with no voids it still writes "()" so the field
         // count stays the same.
-        string text = base.STPData() + "(";
+        string text = base.STPData() + ",(";
         if (this.ShellIds.Count > 0)
         {
             text += UtilityIFC.Options.hft(this.ShellIds[0]);
@@ -217,9 +217,8 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
 
         Rhino.Geometry.Curve curve = null;
 
-        // A zero at either end is read as no trimming, so the whole directrix is swept; an
-        // interval that really starts at 0 is never trimmed.
-        if (this.StartParam == 0.0 || this.EndParam == 0.0)
+        // Zero at both ends is read as no trimming, so the whole directrix is swept.
+        if (this.StartParam == 0.0 && this.EndParam == 0.0)
         {
             curve = ifcCurve.getCurve();
         }
@@ -271,10 +270,9 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
                         endEdges.Add(loops[1]);
                     }
                 }
-                // startEdges and endEdges build up over all profiles, so on later passes earlier
-                // loops are capped again; the end caps are only tried when start capping gives a
-                // non-null result.
-                Rhino.Geometry.Brep[] caps = Rhino.Geometry.Brep.CreatePlanarBreps(startEdges);
+                // startEdges and endEdges build up over all profiles and are capped together on the
+                // last pass; the end caps are only tried when start capping gives a non-null result.
+                Rhino.Geometry.Brep[] caps = i == profiles.Count - 1 ? Rhino.Geometry.Brep.CreatePlanarBreps(startEdges) : null;
                 if (caps != null)
                 {
                     if (caps.GetUpperBound(0) >= 0)
