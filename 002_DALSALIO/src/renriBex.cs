@@ -32,7 +32,8 @@ internal class BcfArchiveLoader
 			path = openFileDialog.FileName;
 		}
 		// OpenRead throws if the path is not a readable zip archive.
-		ZipArchive zipArchive = ZipFile.OpenRead(path);
+		using (ZipArchive zipArchive = ZipFile.OpenRead(path))
+		{
 		Markup markup = new Markup();
 		List<string> list = new List<string>();
 		for (int i = 0; i < zipArchive.Entries.Count; i++)
@@ -61,6 +62,7 @@ internal class BcfArchiveLoader
 		int count = list.Count;
 		DALSALIO.ggBasic.printMessage(count.ToString());
 		return markup;
+		}
 	}
 }
 /// <summary>
@@ -364,8 +366,8 @@ internal class Comment : SelectableItem
 			if (string.Compare(child.Name, ResourceStrings.LookupString(6164), true) == 0)
 			{
 				// DateTime.Parse uses the current culture and throws on text it cannot read.
-				// ToString below also uses the current culture, so a round trip holds only on
-				// machines with matching settings.
+				// ToCommentXml below writes an ISO 8601 form, which DateTime.Parse reads in any
+				// culture.
 				result.commentDate = DateTime.Parse(child.InnerText);
 			}
 			if (string.Compare(child.Name, ResourceStrings.LookupString(6171), true) == 0)
@@ -403,7 +405,7 @@ internal class Comment : SelectableItem
 		if (this.commentDate != DateTime.MinValue)
 		{
 			XmlElement dateElement = doc.CreateElement(ResourceStrings.LookupString(6164), namespaceUri);
-			dateElement.InnerText = this.commentDate.ToString();
+			dateElement.InnerText = XmlConvert.ToString(this.commentDate, XmlDateTimeSerializationMode.RoundtripKind);
 			xmlElement.AppendChild(dateElement);
 		}
 		if (!string.IsNullOrEmpty(this.commentText))
@@ -534,7 +536,7 @@ internal class Topic : SelectableItem
 			}
 			else if (string.Compare(xmlNode.Name, ResourceStrings.LookupString(6309), true) == 0)
 			{
-				result.assignedTo = xmlNode.InnerText;
+				result.creationAuthor = xmlNode.InnerText;
 			}
 			else if (string.Compare(xmlNode.Name, ResourceStrings.LookupString(6994), true) == 0)
 			{
