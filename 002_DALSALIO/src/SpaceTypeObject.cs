@@ -33,7 +33,7 @@ internal class IfcSpaceType : IfcSpatialStructureElementType
         // missing field.
         try
         {
-            s.PredefinedTypeValue = (IfcSpaceTypeEnum)Enum.Parse(typeof(IfcSpaceTypeEnum), arrFields[ipos++].Replace(".", ""));
+            s.PredefinedTypeValue = (IfcSpaceTypeEnum)Enum.Parse(typeof(IfcSpaceTypeEnum), arrFields[ipos++].Replace(".", "").Replace("\'", ""));
         }
         catch (Exception) { }
     }
