@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using DALSALIO.IFC;
 using Rhino.Geometry;
@@ -72,6 +74,37 @@ namespace DALSALIO.Tests
 			IfcRepresentationMap map = new IfcRepresentationMap(new IfcAxis2Placement3D(m, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis)), new IfcShapeRepresentation(new List<IfcRepresentationItem> { line }));
 			Assert.Equal(new Point3d(5, 0, 0), map.getGeom().Cast<Curve>().Single().PointAtStart);
 			Assert.Equal(new Point3d(5, 0, 0), map.getGeom().Cast<Curve>().Single().PointAtStart);
+		}
+
+		[Fact]
+		public void SIUnitWithAPrefixReadsBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			string line = new IfcSIUnit(m, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, new List<int>()).ToString();
+			int b = line.IndexOf('(');
+			IfcSIUnit read = IfcSIUnit.Parse(line.Substring(b + 1, line.LastIndexOf(')') - b - 1));
+			Assert.Equal(IfcSIPrefix.MILLI, read.Prefix);
+			Assert.Equal(IfcSIUnitName.METRE, read.UnitName);
+		}
+
+		[Fact]
+		public void BcfArchiveIsReleasedOnceRead()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "entity_test_" + Guid.NewGuid().ToString("N") + ".bcfzip");
+			try
+			{
+				using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+				using (StreamWriter w = new StreamWriter(zip.CreateEntry(ResourceStrings.LookupString(6446)).Open()))
+					w.Write("<?xml version=\"1.0\"?><A><B/></A>");
+				Assert.NotNull(BcfArchiveLoader.OpenBcfArchive(path));
+				// Saving the package again needs the file free.
+				using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+			}
+			finally
+			{
+				File.Delete(path);
+			}
 		}
 	}
 }

@@ -336,6 +336,19 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void NamedItemWritesTheFieldsItsParserReads()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			PresentationNamedItem item = new PresentationNamedItem(m, new List<int>()) { Label = "Front", Ordinal = 7, Reference = new MeasureValue07(2.5) };
+			string line = item.ToString();
+			Assert.EndsWith(");", line);
+			int open = line.IndexOf('(');
+			PresentationNamedItem back = PresentationNamedItem.Parse(line.Substring(open + 1, line.Length - open - 3));
+			Assert.Equal("Front", back.Label);
+			Assert.Equal(7, back.Ordinal);
+		}
+
+		[Fact]
 		public void ExtrudedSolidsDefaultMeshIsClosed()
 		{
 			IfcExtrudedAreaSolid body = BuildModel().ahd.OfType<IfcExtrudedAreaSolid>().Single();

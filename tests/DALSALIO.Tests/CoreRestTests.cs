@@ -271,5 +271,53 @@ namespace DALSALIO.Tests
 			for (int i = 1; i < pl.Count; i++)
 				Assert.NotEqual(pl[i - 1], pl[i]);
 		}
+
+		// Meshing: a four-sided patch whose fourth side is shorter than two elements, beside two
+		// skipped points of the first side, is meshed.
+		[Fact]
+		public void QuadPatchWithAShortFourthSideIsMeshed()
+		{
+			Brep b = Brep.CreateFromCornerPoints(new Point3d(0, 0, 0), new Point3d(14, 0, 0), new Point3d(10, 10, 0), new Point3d(1.9, 0.6, 0), 0.001);
+			Assert.True(MeshBuilder.MeshFromBrepEdges(b, 1.0).IsValid);
+		}
+
+		// Meshing: when the side opposite the longest is shorter than two elements, every point of
+		// the longest side is in a face.
+		[Fact]
+		public void QuadPatchWithAShortOppositeSideUsesEveryPointOfTheLongestSide()
+		{
+			Brep b = Brep.CreateFromCornerPoints(new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(5.9, 4, 0), new Point3d(4.1, 4, 0), 0.001);
+			Mesh m = MeshBuilder.MeshFromBrepEdges(b, 1.0);
+			Assert.All(Enumerable.Range(0, m.Vertices.Count), i => Assert.Contains(m.Faces, f => f.A == i || f.B == i || f.C == i || f.D == i));
+		}
+
+		// Corner lines: each corner of a rectangle in a square base is joined to the nearest corner
+		// of the base, a round polyline with no sharp turn is passed over, and an open base is read
+		// as closed.
+		[Fact]
+		public void CornerLinesJoinEachCornerOfARectangleToTheNearestCornerOfTheBase()
+		{
+			Polyline square = new Polyline(new[] { new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(10, 10, 0), new Point3d(0, 10, 0), new Point3d(0, 0, 0) });
+			Polyline ring = new Polyline(Enumerable.Range(0, 16).Select(i => new Point3d(5 + System.Math.Cos(i * System.Math.PI / 8), 5 + System.Math.Sin(i * System.Math.PI / 8), 0)));
+			ring.Add(ring[0]);
+			var polylines = new[] { new Polyline(new[] { new Point3d(2, 2, 0), new Point3d(8, 2, 0), new Point3d(8, 8, 0), new Point3d(2, 8, 0), new Point3d(2, 2, 0) }), ring }.ToList();
+			var lines = MeshBuilder.FindCornerConnectorLines(square, polylines, null);
+			Point3d[] corners = polylines[0].Take(4).ToArray();
+			Assert.Equal(corners.SelectMany(p => new[] { p, p }), lines.Select(l => l.PointAtEnd));
+			Assert.Contains(lines, l => l.PointAtStart == new Point3d(0, 10, 0) && l.PointAtEnd == corners[3]);
+			Assert.Equal(8, MeshBuilder.FindCornerConnectorLines(new Polyline(square.Take(4)), polylines, null).Count);
+		}
+
+		// Symmetric point groups: on a plane off the world origin, the point at the picked position
+		// is moved to the target.
+		[Fact]
+		public void SymmetricGroupsMoveThePointAtThePickedPositionOnAPlaneOffTheOrigin()
+		{
+			Rhino.RhinoDoc.ActiveDoc = new Rhino.RhinoDoc();
+			System.Guid reference = Rhino.RhinoDoc.ActiveDoc.Objects.AddPoint(new Point3d(50, 50, 0));
+			System.Guid id = Rhino.RhinoDoc.ActiveDoc.Objects.AddPoint(new Point3d(6, 1, 0));
+			PointCloudTools.GroupPointsBySymmetry(Rhino.RhinoDoc.ActiveDoc.Objects.Find(reference), new Point3d(6, 1, 0), new Point3d(7, 2, 0), 0.5, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis));
+			Assert.Equal(new Point3d(7, 2, 0), ((Rhino.DocObjects.PointObject)Rhino.RhinoDoc.ActiveDoc.Objects.Find(id)).PointGeometry.Location);
+		}
 	}
 }

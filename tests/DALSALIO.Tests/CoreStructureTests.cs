@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using DALSALIO.IFC;
 using DALSALIO.Structure.Props;
+using Rhino.Geometry;
 using Xunit;
 
 namespace DALSALIO.Tests
@@ -15,6 +19,35 @@ namespace DALSALIO.Tests
 			Assert.True(hea200.getMesh(InsertPoint.DEFAULT, true, false).Faces.Count > hea200.getMesh(InsertPoint.DEFAULT, false, false).Faces.Count);
 			StructIProperties copy = new StructIProperties(hea200);
 			Assert.Equal(hea200.getMesh(InsertPoint.DEFAULT, true, false).Faces.Count, copy.getMesh(InsertPoint.DEFAULT, true, false).Faces.Count);
+		}
+
+		[Fact]
+		public void SpaceHeaterTypeWrittenByTheModelReadsBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			SpaceHeaterType heater = new SpaceHeaterType(m, "Heater", new List<int>()) { PredefinedType = IfcSpaceHeaterTypeEnum.CONVECTOR };
+			string line = heater.ToString();
+			Assert.EndsWith(",.CONVECTOR.);", line);
+			STPModelData read = new STPModelData();
+			read.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;", line });
+			Assert.Equal(line, read.ahd[heater.ann].ToString());
+		}
+
+		[Fact]
+		public void RotatedProfileBoxesHoldAllFourCorners()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			m.CurrentModelView = ModelView.Ifc2x3Coordination;
+			UtilityIFC.ModelData = m;
+			Transform quarter = Transform.Rotation(Math.PI / 4, Point3d.Origin);
+			// A 0.2 by 0.4 outline turned by 45 degrees reaches 0.3/sqrt(2) on both axes.
+			IfcProfileDef[] profiles = {
+				new IfcTShapeProfileDef(m, "T", 0.4, 0.2, 0.01, 0.02, new List<int>()),
+				new IfcIShapeProfileDef(m, "I", 0.4, 0.2, 0.01, 0.02, 0.0),
+				new IfcRectangleProfileDef(m, "R", 0.4, 0.2, new List<int>()) };
+			foreach (IfcProfileDef p in profiles)
+				Assert.Equal(0.3 / Math.Sqrt(2), p.GetBoundingBox(false, quarter).Max.X, 9);
 		}
 	}
 }

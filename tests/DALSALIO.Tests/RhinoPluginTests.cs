@@ -348,5 +348,35 @@ namespace DALSALIO.Tests
 			Assert.IsType<IfcSite>(m.ahd[1]);
 			Assert.Contains("#1: link to an entity not read, skipped", sw.ToString());
 		}
+
+		[Fact]
+		public void TextWithExtentIsPlacedAndScaledLikeTheOtherGeometry()
+		{
+			STPModelData m = new STPModelData();
+			UtilityIFC.ModelData = m;
+			EllipseCurve extent = EllipseCurve.Parse("2.,0.5");
+			m.AddEntity(extent);
+			TextLiteralWithExtent text = new TextLiteralWithExtent(m, "'A'", new Plane(new Point3d(1, 0, 0), Vector3d.ZAxis), IfcTextPath.RIGHT, extent, "'bottom-left'", new List<int>());
+			int errors = 0;
+			Guid id = text.AddRhino(null, 1000, Transform.Translation(0, 2, 0), null, false, ref errors).Single();
+			Assert.Equal(new Point3d(1000, 2000, 0), ((TextDot)RhinoDoc.ActiveDoc.Objects.Find(id).Geometry).Point);
+		}
+
+		[Fact]
+		public void BrepWithVoidsReadsBackAsWritten()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			Mesh mesh = new Mesh();
+			mesh.Vertices.Add(0, 0, 0); mesh.Vertices.Add(1, 0, 0); mesh.Vertices.Add(0, 1, 0); mesh.Vertices.Add(0, 0, 1);
+			mesh.Faces.AddFace(0, 2, 1); mesh.Faces.AddFace(0, 1, 3); mesh.Faces.AddFace(1, 2, 3); mesh.Faces.AddFace(0, 3, 2);
+			List<int> g = new List<int>();
+			IfcFacetedBrepWithVoids brep = new IfcFacetedBrepWithVoids(new IfcClosedShell(m, mesh, g), new List<IfcClosedShell> { new IfcClosedShell(m, mesh, g) }, g);
+			string file = TempFile(".ifc");
+			Assert.True(m.WriteFile(file));
+			STPModelData read = new STPModelData();
+			read.LoadEntity(file);
+			Assert.Equal(brep.ToString(), read.ahd[brep.ann].ToString());
+		}
 	}
 }
