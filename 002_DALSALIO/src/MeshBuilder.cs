@@ -1031,85 +1031,57 @@ class MeshBuilder
 
             //meshing for remaining indices of c and c3
 
-            //when c3 has no points, the remaining points of c are joined to corner p4
-            if (pts3.Length == 0)
+            while(ox1 <= oy2)
             {
-                for (; ox1 <= oy2; ox1++)
+                flist = new List<int>();
+                flist.Add(pts1idx[ox1]);
+                // when c3 has no points, the remaining points of c are joined to corner p4
+                Curve lc10 = new LineCurve(pts1[ox1], pts3.Length > 0 ? pts3[oy1] : p4);
+                cnt = (int)(lc10.GetLength() / ee);
+                if (cnt > 1)
                 {
-                    flist = new List<int>();
-                    flist.Add(pts1idx[ox1]);
-                    Curve lc20 = new LineCurve(pts1[ox1], p4);
-                    cnt = (int)(lc20.GetLength() / ee);
-                    if (cnt > 1)
+                    lc10.DivideByCount(cnt, false, out ptsw);
+                    num4 = ptsw.GetUpperBound(0);
+                    for (int j = 0; j <= num4; j++)
                     {
-                        lc20.DivideByCount(cnt, false, out ptsw);
-                        num4 = ptsw.GetUpperBound(0);
-                        for (int j = 0; j <= num4; j++)
-                        {
-                            mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
-                            flist.Add(vi);
-                            vi++;
-                        }
+                        mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
+                        flist.Add(vi);
+                        vi++;
                     }
-                    flist.Add(3);
-                    matrix.Add(flist);
                 }
+
+
+                flist.Add(pts3.Length > 0 ? pts3idx[oy1] : 3);
+                
+
+                matrix.Add(flist);
+                ox1++;
             }
 
-            if (pts3.Length > 0)
+            while(ox2 >= oy1)
             {
-                while(ox1 <= oy2)
+                flist = new List<int>();
+                flist.Add(pts1idx[oy2]);
+                Curve lc11 = new LineCurve(pts1[oy2], pts3[ox2]);
+                cnt = (int)(lc11.GetLength() / ee);
+                if (cnt > 1)
                 {
-                    flist = new List<int>();
-                    flist.Add(pts1idx[ox1]);
-                    Curve lc10 = new LineCurve(pts1[ox1], pts3[oy1]);
-                    cnt = (int)(lc10.GetLength() / ee);
-                    if (cnt > 1)
+                    lc11.DivideByCount(cnt, false, out ptsw);
+                    num4 = ptsw.GetUpperBound(0);
+                    for (int j = 0; j <= num4; j++)
                     {
-                        lc10.DivideByCount(cnt, false, out ptsw);
-                        num4 = ptsw.GetUpperBound(0);
-                        for (int j = 0; j <= num4; j++)
-                        {
-                            mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
-                            flist.Add(vi);
-                            vi++;
-                        }
+                        mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
+                        flist.Add(vi);
+                        vi++;
                     }
-
-
-                    flist.Add(pts3idx[oy1]);
-                    
-
-                    matrix.Add(flist);
-                    ox1++;
                 }
 
-                while(ox2 >= oy1)
-                {
-                    flist = new List<int>();
-                    flist.Add(pts1idx[oy2]);
-                    Curve lc11 = new LineCurve(pts1[oy2], pts3[ox2]);
-                    cnt = (int)(lc11.GetLength() / ee);
-                    if (cnt > 1)
-                    {
-                        lc11.DivideByCount(cnt, false, out ptsw);
-                        num4 = ptsw.GetUpperBound(0);
-                        for (int j = 0; j <= num4; j++)
-                        {
-                            mesh.Vertices.Add(brep.ClosestPoint(ptsw[j]));
-                            flist.Add(vi);
-                            vi++;
-                        }
-                    }
 
+                flist.Add(pts3idx[ox2]);
+                
 
-                    flist.Add(pts3idx[ox2]);
-                    
-
-                    matrix.Add(flist);
-                    ox2--;
-                }
-
+                matrix.Add(flist);
+                ox2--;
             }
 
             flist = new List<int>();
