@@ -207,31 +207,7 @@ internal class IfcTShapeProfileDef : IfcParameterizedProfileDef
     /// </summary>
     internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
     {
-        Point3d lll;
-        {
-            double width = WidthValue / 2;
-            {
-                double height = DepthValue / 2;
-                lll = new Point3d(width, height, 0.0);
-                // The profile transform is applied first, then tr.
-                Transform T = tr * Transform;
-                lll.Transform(T);
-                BoundingBox r = BoundingBox.Empty;
-                {
-                    Point3d urr = new Point3d(-width, -height, 0.0);
-                    urr.Transform(T);
-                    Point3d ulr = new Point3d(-width, height, 0.0);
-                    ulr.Transform(T);
-                    Point3d lur = new Point3d(width, -height, 0.0);
-                    lur.Transform(T);
-                    r.Union(lll);
-                    r.Union(urr);
-                    r.Union(ulr);
-                    r.Union(lur);
-                    return r;
-                }
-            }
-        }
+        return GetCornerBox(WidthValue / 2, DepthValue / 2, tr);
     }
 
     internal override Curve getOuterProfileCurve(bool precise)

@@ -247,25 +247,7 @@ namespace DALSALIO.IFC
             {
                 return base.GetBoundingBox(true, tr);
             }
-            double x = mOverallWidth / 2;
-            double y = mOverallDepth / 2;
-            double z = 0;
-            Point3d ptMax = new Point3d(x, y, z);
-            Point3d ptMin = -1 * ptMax;
-            Point3d ptMaxMin = new Point3d(x, -y, z);
-            Point3d ptMinMax = -1 * ptMaxMin;
-
-            Transform t = tr * this.Transform;
-            ptMax.Transform(t);
-            ptMin.Transform(t);
-            ptMaxMin.Transform(t);
-            ptMinMax.Transform(t);
-            BoundingBox bb = BoundingBox.Empty;
-            bb.Union(ptMax);
-            bb.Union(ptMin);
-            bb.Union(ptMaxMin);
-            bb.Union(ptMinMax);
-            return bb;
+            return GetCornerBox(mOverallWidth / 2, mOverallDepth / 2, tr);
         }
 
         /// <summary>

@@ -113,25 +113,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override BoundingBox GetBoundingBox(bool accurate, Transform tr)
         {
-            double num = this.FlangeWidth / 2.0;
-            double num2 = this.Depth / 2.0;
-            double num3 = 0.0;
-            Point3d pt = new Point3d(num, num2, num3);
-            Point3d point2 = -pt;
-            Point3d point3 = new Point3d(num, -num2, num3);
-            Point3d point4 = -point3;
-            // tr is applied after the profile's own transform.
-            Transform transform = tr * base.Transform;
-            pt.Transform(transform);
-            point2.Transform(transform);
-            point3.Transform(transform);
-            point4.Transform(transform);
-            BoundingBox empty = BoundingBox.Empty;
-            empty.Union(pt);
-            empty.Union(point2);
-            empty.Union(point3);
-            empty.Union(point4);
-            return empty;
+            return GetCornerBox(this.FlangeWidth / 2.0, this.Depth / 2.0, tr);
         }
 
         /// <summary>

@@ -82,22 +82,7 @@ namespace DALSALIO.IFC
 
             // Example: mXDim 200, mYDim 100 gives corners (100,50,0), (-100,-50,0), (100,-50,0)
             // and (-100,50,0) before transforming.
-            double hx = mXDim / 2, hy = mYDim / 2, hz = 0;
-            Point3d pt1 = new Point3d(hx, hy, hz);
-            Point3d pt2 = -pt1;
-            Point3d pt3 = new Point3d(hx, -hy, hz);
-            Point3d pt4 = -pt3;
-            var tt = tr * Transform;
-            pt1.Transform(tt);
-            pt2.Transform(tt);
-            pt3.Transform(tt);
-            pt4.Transform(tt);
-            BoundingBox bb = BoundingBox.Empty;
-            bb.Union(pt1);
-            bb.Union(pt2);
-            bb.Union(pt3);
-            bb.Union(pt4);
-            return bb;
+            return GetCornerBox(mXDim / 2, mYDim / 2, tr);
         }
         /// <summary>
         /// Closed outline that starts and ends at (-hx,-hy), so it has five points for four edges.

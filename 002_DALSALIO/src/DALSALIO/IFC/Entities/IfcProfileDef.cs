@@ -129,6 +129,20 @@ namespace DALSALIO.IFC {
       return c.GetBoundingBox(true);
     }
     /// <summary>
+    /// The box of the four corners (±halfX, ±halfY) moved by tr combined with the profile's own
+    /// Transform, so it also holds under a rotating tr.
+    /// </summary>
+    internal BoundingBox GetCornerBox(double halfX, double halfY, Transform tr) {
+      Transform t = tr * Transform;
+      BoundingBox bb = BoundingBox.Empty;
+      foreach (Point3d corner in new[] { new Point3d(halfX, halfY, 0), new Point3d(-halfX, -halfY, 0), new Point3d(halfX, -halfY, 0), new Point3d(-halfX, halfY, 0) }) {
+        Point3d p = corner;
+        p.Transform(t);
+        bb.Union(p);
+      }
+      return bb;
+    }
+    /// <summary>
     /// The outer curve extruded along Z by depth, then placed by the transform.
     /// </summary>
     internal Brep GetExtrusion(Transform tr, double depth, bool precise) {
