@@ -67,8 +67,6 @@ namespace DALSALIO
 
         internal bool bResultsSigned = true;
 
-        #region NEW for issue 504
-
         internal double pointTol = 0.001;
         internal bool bConnCurves = true;
         internal int iVer = 0;
@@ -84,7 +82,6 @@ namespace DALSALIO
 
         #region Location Size Panel Text
         internal string strColAxis = ResourceStrings.LookupString(6974);
-        #endregion
         #endregion
 
         #endregion
