@@ -85,8 +85,8 @@ namespace DALSALIO.Tests
 			Assert.Equal("HEA200", found.ToString());
 			Assert.Null(cat.ResolveProperties("HEM 300"));
 			// The region owning a section is found by its title, in any case.
-			Assert.Same(reg, cat.hfy("hea200"));
-			Assert.Null(cat.hfy("HEM300"));
+			Assert.Same(reg, cat.FindRegionOfSection("hea200"));
+			Assert.Null(cat.FindRegionOfSection("HEM300"));
 		}
 
 		[Fact]
@@ -247,9 +247,9 @@ namespace DALSALIO.Tests
 			STPModelData m = new STPModelData();
 			m.LoadEntity(path);
 			File.Delete(path);
-			Assert.Equal(0.3048, Assert.IsType<IfcMeasureWithUnit>(m.ahd[9]).GetScaledValue(), 9);
-			Assert.StartsWith("#9=IFCMEASUREWITHUNIT(", m.ahd[9].ToString());
-			Assert.StartsWith("#10=IFCPROPERTYTABLEVALUE('T',", Assert.IsType<IfcPropertyTableValue>(m.ahd[10]).ToString());
+			Assert.Equal(0.3048, Assert.IsType<IfcMeasureWithUnit>(m.Entities[9]).GetScaledValue(), 9);
+			Assert.StartsWith("#9=IFCMEASUREWITHUNIT(", m.Entities[9].ToString());
+			Assert.StartsWith("#10=IFCPROPERTYTABLEVALUE('T',", Assert.IsType<IfcPropertyTableValue>(m.Entities[10]).ToString());
 		}
 
 		// Quoted names read from a record are written back with one pair of quotes.

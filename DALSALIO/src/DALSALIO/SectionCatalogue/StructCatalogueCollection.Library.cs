@@ -64,15 +64,10 @@ namespace DALSALIO.SectionCatalogue
             return LookupProperties(strDen, strProf, bLowerCaps);
         }
 
-        internal List<StructRegCollection> qde
-        {
-            get { return Groups; }
-        }
-
         /// <summary>
         /// The region whose families hold a section of this title, or null.
         /// </summary>
-        internal StructRegCollection hfy(string title)
+        internal StructRegCollection FindRegionOfSection(string title)
         {
             foreach (StructRegCollection regCol in Groups)
                 foreach (StructPropCollection propCol in regCol.profileList)

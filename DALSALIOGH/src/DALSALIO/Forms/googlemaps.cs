@@ -197,7 +197,7 @@ namespace DALSALIO.Forms
         {
             InitializeComponent();
 
-            regionComboBox.DataSource = StructModelBase.mCatalogue.qde;
+            regionComboBox.DataSource = StructModelBase.mCatalogue.Groups;
             regionComboBox.SelectedIndex = 0;
             StructRegCollection region = (StructRegCollection)regionComboBox.SelectedItem;
 
@@ -216,7 +216,7 @@ namespace DALSALIO.Forms
             region = ((StructRegCollection)regionComboBox.SelectedItem).strTitle;
             if (string.IsNullOrEmpty(region))
             {
-                StructRegCollection owner = StructModelBase.mCatalogue.hfy(((StructBaseProperties)serialComboBox.SelectedItem).Title);
+                StructRegCollection owner = StructModelBase.mCatalogue.FindRegionOfSection(((StructBaseProperties)serialComboBox.SelectedItem).Title);
                 region = owner.strTitle;
             }
             type = ((StructPropCollection)typeComboBox.SelectedItem).strTitle;
