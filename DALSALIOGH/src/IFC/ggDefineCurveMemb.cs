@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
 				// The element goes through an "as" cast, so a value that is not an IfcElement ends
 				// up null here and the call below would throw.
 				IfcElement iElement = id.Value as IfcElement;
-				List<IfcStructuralCurveMember> structuralCurveMembers = iElement.amm(p.fvl, p.fvr, p.fvo, p.fvp, p.fvm, p.fvn, p.fvs, p.fvt, (List<int>) localIds);
+				List<IfcStructuralCurveMember> structuralCurveMembers = iElement.CreateCurveMembers(p.CurveType, p.Length, p.PrimaryCount, p.SecondaryCount, p.StartParams, p.EndParams, p.Points, p.Curves, (List<int>) localIds);
 				
 				if (structuralCurveMembers != null) {
 					int count = structuralCurveMembers.Count;

@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
 
 				List<int> localIds = new List<int>();
 				IfcElement iElement = id.Value as IfcElement;
-				var partialSurface = iElement.amn(p.fvy, p.fwc, p.fwa, p.fvz, p.fwb, localIds);
+				var partialSurface = iElement.CreateSurfaceMember(p.SurfaceType, p.SurfaceProperties, p.PointCount, p.Edges, p.IsEnabled, localIds);
 				// When the call returns null, output 0 is left empty, but the ids are still
 				// recorded below.
 				if (partialSurface != null) {

@@ -220,7 +220,7 @@ namespace DALSALIO.IFC
         {
             // The lookup uses the direction index; Vector3d.Unset is returned when the entry is
             // not a direction.
-            IfcDirection o = ModelContext.ahd[DirectionIndex] as IfcDirection;
+            IfcDirection o = ModelContext.Entities[DirectionIndex] as IfcDirection;
             if (o != null)
                 return o.DirectionVector;
             return Vector3d.Unset;
@@ -281,7 +281,7 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             if (DirectionIndex > 0)
-                ModelContext.ahd[DirectionIndex].RequestRootNode(node, false);
+                ModelContext.Entities[DirectionIndex].RequestRootNode(node, false);
         }
     }
 
@@ -318,15 +318,6 @@ namespace DALSALIO.IFC
         internal double Length;
         internal List<Point3d> Points = new List<Point3d>();
         internal List<Curve> Curves = new List<Curve>();
-        // The names the components read them by (the tertiary count has none).
-        internal IfcStructuralCurveTypeEnum fvl { get { return CurveType; } }
-        internal StructuralCurveMemberEndParams fvm { get { return StartParams; } }
-        internal StructuralCurveMemberEndParams fvn { get { return EndParams; } }
-        internal int fvo { get { return PrimaryCount; } }
-        internal int fvp { get { return SecondaryCount; } }
-        internal double fvr { get { return Length; } }
-        internal List<Point3d> fvs { get { return Points; } }
-        internal List<Curve> fvt { get { return Curves; } }
         /// <summary>
         /// empty constructor
         /// </summary>

@@ -158,12 +158,6 @@ namespace DALSALIO.IFC
         internal int PointCount = 1;
         internal bool IsEnabled = true;
         internal BoundaryFaceCondition SurfaceProperties;
-        // The names the components read them by.
-        internal IfcStructuralSurfaceTypeEnum fvy { get { return SurfaceType; } }
-        internal List<StructuralSurfaceMemberEdgeParams> fvz { get { return Edges; } }
-        internal int fwa { get { return PointCount; } }
-        internal bool fwb { get { return IsEnabled; } }
-        internal BoundaryFaceCondition fwc { get { return SurfaceProperties; } }
 
         internal StructuralSurfaceMemberParams() { }
         internal StructuralSurfaceMemberParams(IfcStructuralSurfaceTypeEnum type, bool planar,

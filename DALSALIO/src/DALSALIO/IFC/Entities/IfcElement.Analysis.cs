@@ -8,7 +8,7 @@ namespace DALSALIO.IFC {
     /// (with none, the axis of the element's extruded body), split at the joints within tol of
     /// it. Null when the element has no analysis model or no axis.
     /// </summary>
-    internal List<IfcStructuralCurveMember> amm(IfcStructuralCurveTypeEnum type, double tol, int memberId, int nodeId,
+    internal List<IfcStructuralCurveMember> CreateCurveMembers(IfcStructuralCurveTypeEnum type, double tol, int memberId, int nodeId,
       StructuralCurveMemberEndParams start, StructuralCurveMemberEndParams end, List<Point3d> joints, List<Curve> curves, List<int> genData) {
       IfcStructuralAnalysisModel sam = containedIn == null ? null : containedIn.GetOrCreateAnalysisModel();
       if (curves.Count == 0) {
@@ -46,7 +46,7 @@ namespace DALSALIO.IFC {
     /// parameter component gives none) are not applied. Null without an analysis model or such a
     /// body.
     /// </summary>
-    internal IfcStructuralSurfaceMember amn(IfcStructuralSurfaceTypeEnum type, BoundaryFaceCondition condition, int index,
+    internal IfcStructuralSurfaceMember CreateSurfaceMember(IfcStructuralSurfaceTypeEnum type, BoundaryFaceCondition condition, int index,
       List<StructuralSurfaceMemberEdgeParams> edges, bool planar, List<int> genData) {
       IfcStructuralAnalysisModel sam = containedIn == null ? null : containedIn.GetOrCreateAnalysisModel();
       Plane pln = Plane.WorldXY;
