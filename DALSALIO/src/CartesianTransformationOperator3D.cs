@@ -30,7 +30,7 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 			// Without a stored axis the operator falls back to world Z, so a record with no third
 			// axis still gives a full basis.
 			if(fixedReferenceIndex <= 0) return Vector3d.ZAxis;
-			else return (ModelContext.ahd[fixedReferenceIndex] as IfcDirection).DirectionVector;
+			else return (ModelContext.Entities[fixedReferenceIndex] as IfcDirection).DirectionVector;
 		}
 	}
     #endregion
@@ -150,7 +150,7 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 	{
 		base.RequestNodes(treeView, node);
 		if(fixedReferenceIndex > 0)
-			ModelContext.ahd[fixedReferenceIndex].RequestRootNode(node, false);
+			ModelContext.Entities[fixedReferenceIndex].RequestRootNode(node, false);
 	}
     #endregion
 }

@@ -18,7 +18,7 @@ internal class IfcCompositeProfileDef : IfcProfileDef
     get
     {
       // An id whose entity is not a profile yields a null entry here.
-      return mProfileIds.ConvertAll(id => ModelContext.ahd[id] as IfcProfileDef);
+      return mProfileIds.ConvertAll(id => ModelContext.Entities[id] as IfcProfileDef);
     }
   }
 
@@ -97,7 +97,7 @@ internal class IfcCompositeProfileDef : IfcProfileDef
   {
     for (int index = 0; index < mProfileIds.Count; ++index)
     {
-      IfcProfileDef profile = ModelContext.ahd[mProfileIds[index]] as IfcProfileDef;
+      IfcProfileDef profile = ModelContext.Entities[mProfileIds[index]] as IfcProfileDef;
       // Members that are missing or not profiles are skipped rather than failing.
       if (profile != null)
       {
@@ -117,7 +117,7 @@ internal class IfcCompositeProfileDef : IfcProfileDef
     BoundingBox empty = BoundingBox.Empty;
     for (int index = 0; index < mProfileIds.Count; ++index)
     {
-      IfcProfileDef profile = ModelContext.ahd[mProfileIds[index]] as IfcProfileDef;
+      IfcProfileDef profile = ModelContext.Entities[mProfileIds[index]] as IfcProfileDef;
       // A missing member throws here, unlike the curve fill above.
       Curve profileCurve = profile.getOuterProfileCurve(precise);
       if (profileCurve != null)

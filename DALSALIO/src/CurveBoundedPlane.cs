@@ -149,7 +149,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
 
     internal override Brep getBrep()
     {
-        DALSALIO.IFC.IfcCurve outer = ModelContext.ahd[this.OuterBoundIndex] as DALSALIO.IFC.IfcCurve;
+        DALSALIO.IFC.IfcCurve outer = ModelContext.Entities[this.OuterBoundIndex] as DALSALIO.IFC.IfcCurve;
         Rhino.Collections.CurveList CL = new Rhino.Collections.CurveList();
         Curve crv = outer.getCurve();
         // Without an outer curve there is no surface. Inner curves that fail are skipped instead.
@@ -160,7 +160,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
         CL.Add(crv);
         for (int i = 0; i < this.InnerBoundIndices.Count; i++)
         {
-            outer = (DALSALIO.IFC.IfcCurve)ModelContext.ahd[this.InnerBoundIndices[i]];
+            outer = (DALSALIO.IFC.IfcCurve)ModelContext.Entities[this.InnerBoundIndices[i]];
             crv = outer.getCurve();
             if (crv != null) { CL.Add(crv); }
         }
@@ -198,7 +198,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     /// </summary>
     internal DALSALIO.IFC.IfcPlane Plane
     {
-      get { return ModelContext.ahd[this.PlaneIndex] as DALSALIO.IFC.IfcPlane; }
+      get { return ModelContext.Entities[this.PlaneIndex] as DALSALIO.IFC.IfcPlane; }
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     /// </summary>
     internal DALSALIO.IFC.IfcCurve OuterBound
     {
-      get { return ModelContext.ahd[this.OuterBoundIndex] as DALSALIO.IFC.IfcCurve; }
+      get { return ModelContext.Entities[this.OuterBoundIndex] as DALSALIO.IFC.IfcCurve; }
     }
     
     /// <summary>
@@ -223,7 +223,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
 
     private DALSALIO.IFC.IfcCurve LookupOuter(int a)
     {
-        return ModelContext.ahd[a] as DALSALIO.IFC.IfcCurve;
+        return ModelContext.Entities[a] as DALSALIO.IFC.IfcCurve;
     }
 
     /// <summary>
@@ -364,7 +364,7 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
 
     internal DALSALIO.IFC.IfcSurface Surface
     {
-      get { return ModelContext.ahd[this.mSurfaceIndex] as DALSALIO.IFC.IfcSurface; }
+      get { return ModelContext.Entities[this.mSurfaceIndex] as DALSALIO.IFC.IfcSurface; }
     }
 
     /// <summary>
@@ -376,7 +376,7 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
     {
       get
       {
-        return this.mBoundIndices.ConvertAll<IfcCompositeCurveTypeB>(delegate(int a) { return ModelContext.ahd[a] as IfcCompositeCurveTypeB; });
+        return this.mBoundIndices.ConvertAll<IfcCompositeCurveTypeB>(delegate(int a) { return ModelContext.Entities[a] as IfcCompositeCurveTypeB; });
       }
     }
 

@@ -14,7 +14,7 @@ internal class CurveSegmentReference : NamedEntityBase
     /// <summary>
     /// Gives null when the indexed record is not an IfcCurveSegment2D.
     /// </summary>
-    public IfcCurveSegment2D CurveSegment => anr.ahd[CurveIndex] as IfcCurveSegment2D;
+    public IfcCurveSegment2D CurveSegment => anr.Entities[CurveIndex] as IfcCurveSegment2D;
 
     internal CurveSegmentReference() { }
 
@@ -62,8 +62,8 @@ internal class CurveSegmentReference : NamedEntityBase
     public override void RequestNodes(TreeViewStrategy treeView = null, TreeNodeBase node = null)
     {
         base.RequestNodes(treeView, node);
-        // No guard for zero, unlike the alignment record; the index must exist in anr.ahd.
-        anr.ahd[CurveIndex].RequestRootNode(node, false);
+        // No guard for zero, unlike the alignment record; the index must exist in anr.Entities.
+        anr.Entities[CurveIndex].RequestRootNode(node, false);
     }
 
     internal static string CurveSegmentKeyword = ResourceStrings.LookupString(2582);

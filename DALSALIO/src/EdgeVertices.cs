@@ -87,12 +87,12 @@ internal class EdgeVertices : StpEntityBase
     internal ConnectionGeometry StartVertex
     {
       // Yields null when the entity at that index is not a ConnectionGeometry.
-      get { return ModelContext.ahd[this.mStartIndex] as ConnectionGeometry; }
+      get { return ModelContext.Entities[this.mStartIndex] as ConnectionGeometry; }
     }
 
     internal ConnectionGeometry EndVertex
     {
-      get { return ModelContext.ahd[this.mEndIndex] as ConnectionGeometry; }
+      get { return ModelContext.Entities[this.mEndIndex] as ConnectionGeometry; }
     }
 
     #endregion

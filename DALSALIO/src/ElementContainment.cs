@@ -73,7 +73,7 @@ internal class ElementContainment
 	{
 		for (int i = 0; i < RelatedIds.Count; i++)
 		{
-			IfcElement element = anr.ahd[RelatedIds[i]] as IfcElement;
+			IfcElement element = anr.Entities[RelatedIds[i]] as IfcElement;
 			if (element != null)
 				element.arf.Add(this);
 		}

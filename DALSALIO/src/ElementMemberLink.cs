@@ -19,8 +19,8 @@ internal class ElementMemberLink
 	/// </summary>
 	internal override void PreSaveProcessing()
 	{
-		(anr.ahd[ElementId] as IfcElement).ara.Add(this);
-		(anr.ahd[MemberId] as IfcStructuralMember).PhysicalPart = this;
+		(anr.Entities[ElementId] as IfcElement).ara.Add(this);
+		(anr.Entities[MemberId] as IfcStructuralMember).PhysicalPart = this;
 	}
 
 	internal ElementMemberLink() : base() { }
@@ -70,12 +70,12 @@ internal class ElementMemberLink
 
 	internal IfcElement GetElement()
 	{
-		return anr.ahd[ElementId] as IfcElement;
+		return anr.Entities[ElementId] as IfcElement;
 	}
 
 	internal IfcStructuralMember GetStructuralMember()
 	{
-		return anr.ahd[MemberId] as IfcStructuralMember;
+		return anr.Entities[MemberId] as IfcStructuralMember;
 	}
 
 	internal static string ElementKeyword = ResourceStrings.LookupString(19293);
@@ -87,13 +87,13 @@ internal class ElementMemberLink
 		base.RequestRootNode(node, true); //expand
 	} //RequestRoot
 	/// <summary>
-	/// Adds the element and the member as collapsed children; both ids must resolve in ahd.
+	/// Adds the element and the member as collapsed children; both ids must resolve in Entities.
 	/// </summary>
 	public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView,
 		DALSALIO.Forms.TreeNodeBase node) //RequestChildren
 	{
-		anr.ahd[ElementId].RequestRootNode(node, false); //no expand
-		anr.ahd[MemberId].RequestRootNode(node, false); //no expand
+		anr.Entities[ElementId].RequestRootNode(node, false); //no expand
+		anr.Entities[MemberId].RequestRootNode(node, false); //no expand
 	} //RequestChildren
 
 } //class ElementMemberLink

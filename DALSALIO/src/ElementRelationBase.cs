@@ -17,7 +17,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		get
 		{
-			return anr.ahd[ConnectionSpecIndex] as StpEntityBase;
+			return anr.Entities[ConnectionSpecIndex] as StpEntityBase;
 		}
 		set
 		{
@@ -25,9 +25,9 @@ internal class IfcRelConnectsElements : IfcRelConnects
 			ConnectionSpecIndex = ((value == null) ? 0 : value.ann);
 		}
 	}
-	internal IfcElement RelatingElement => anr.ahd[RelatingElementIndex] as IfcElement;
+	internal IfcElement RelatingElement => anr.Entities[RelatingElementIndex] as IfcElement;
 
-	internal IfcElement RelatedElement => anr.ahd[RelatedElementIndex] as IfcElement;
+	internal IfcElement RelatedElement => anr.Entities[RelatedElementIndex] as IfcElement;
 
 	internal IfcRelConnectsElements()
 	{
@@ -93,8 +93,8 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	/// </summary>
 	internal override void LinkToElements()
 	{
-		IfcElement ifcElement = anr.ahd[RelatingElementIndex] as IfcElement;
-		IfcElement ifcElement2 = anr.ahd[RelatedElementIndex] as IfcElement;
+		IfcElement ifcElement = anr.Entities[RelatingElementIndex] as IfcElement;
+		IfcElement ifcElement2 = anr.Entities[RelatedElementIndex] as IfcElement;
 		if (ifcElement != null)
 		{
 			ifcElement.arh.Add(this);
@@ -110,6 +110,6 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		// Any element other than the relating one gives the relating element, even an element that
 		// is in neither slot.
-		return anr.ahd[((RelatingElementIndex == i.ann) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
+		return anr.Entities[((RelatingElementIndex == i.ann) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
 	}
 }

@@ -13,7 +13,7 @@ internal class TextLiteral : IfcGeometricRepresentationItem
     {
         get
         {
-            return ModelContext.ahd[PlacementId] as IfcAxis2Placement;
+            return ModelContext.Entities[PlacementId] as IfcAxis2Placement;
         }
     }
     internal IfcTextPath Path;
@@ -94,7 +94,7 @@ internal class TextLiteralWithExtent : TextLiteral
 
     internal override List<System.Guid> AddRhino(IfcProduct product, double scale, Transform tr, ObjectAttributes atts, bool forcedLayer, ref int errorCount)
     {
-        EllipseCurve extent = ModelContext.ahd[this.ExtentId] as EllipseCurve;
+        EllipseCurve extent = ModelContext.Entities[this.ExtentId] as EllipseCurve;
         var retArray = new List<System.Guid>();
 
         // The text height comes from the extent's second radius times the scale. ExtentId must

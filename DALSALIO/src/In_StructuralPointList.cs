@@ -134,6 +134,6 @@ internal class StructuralPointList : NamedStpEntity
     internal List<PointEntity> GetPoints()
     {
         // Ids whose entries are not points become null items in the result.
-        return PointIds.ConvertAll(id => ModelContext.ahd[id] as PointEntity);
+        return PointIds.ConvertAll(id => ModelContext.Entities[id] as PointEntity);
     }
 }

@@ -69,7 +69,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
         internal void RegisterWithMaterial()
         {
 
-            IfcMaterial mat = anr.ahd[materialId] as IfcMaterial;
+            IfcMaterial mat = anr.Entities[materialId] as IfcMaterial;
 
             if (mat != null)
             {

@@ -37,16 +37,16 @@ internal class MaterialSelection : STPEntity, IfcMaterialSelect, IfcInterface
         IfcMaterialConstituentSet constituentSet = new IfcMaterialConstituentSet(name, description, this.Materials.ConvertAll<IfcMaterialConstituent>((IfcMaterial a) => new IfcMaterialConstituent(a.Name, "", a, 0, "")));
         // The order matters: the slot of the new set is cleared before its id is changed,
         // otherwise the wrong slot would be emptied.
-        this.m.ahd[constituentSet.mid] = null;
+        this.m.Entities[constituentSet.mid] = null;
         constituentSet.id = this.mid;
-        this.m.ahd[this.mid] = constituentSet;
+        this.m.Entities[this.mid] = constituentSet;
         base.TranslateSchema(schema);
     }
 
     /// <summary>
     /// An id that does not resolve to an IfcMaterial gives a null entry rather than an error.
     /// </summary>
-    internal List<IfcMaterial> Materials { get { return MaterialIds.ConvertAll<IfcMaterial>((int a) => m.ahd[a] as IfcMaterial); } }
+    internal List<IfcMaterial> Materials { get { return MaterialIds.ConvertAll<IfcMaterial>((int a) => m.Entities[a] as IfcMaterial); } }
     public IfcRelAssociatesMaterial Associates
     {
         get
@@ -73,7 +73,7 @@ internal class MaterialSelection : STPEntity, IfcMaterialSelect, IfcInterface
         get
         {
             // Throws when no material ids are held.
-            return m.ahd[MaterialIds[0]] as IfcMaterial;
+            return m.Entities[MaterialIds[0]] as IfcMaterial;
         }
     }
     static internal string MaterialSelectionKeyWord = ResourceStrings.LookupString(10078);
@@ -95,7 +95,7 @@ internal class MaterialSelection : STPEntity, IfcMaterialSelect, IfcInterface
         base.RequestNodes(treeView, node);
         foreach (int i in MaterialIds)
         {
-            m.ahd[i].RequestRootNode(node, false);
+            m.Entities[i].RequestRootNode(node, false);
         }
     }
 }

@@ -18,21 +18,21 @@ internal class MemberConnection
 
 	internal IfcStructuralMember Member
 	{
-		get { return anr.ahd[MemberId] as IfcStructuralMember; }
+		get { return anr.Entities[MemberId] as IfcStructuralMember; }
 	}
 	internal IfcStructuralConnection Connection
 	{
-		get { return anr.ahd[ConnectionId] as IfcStructuralConnection; }
+		get { return anr.Entities[ConnectionId] as IfcStructuralConnection; }
 	}
 	internal IfcBoundaryCondition BoundaryCondition
 	{
-		get { return anr.ahd[BoundaryConditionId] as IfcBoundaryCondition; }
+		get { return anr.Entities[BoundaryConditionId] as IfcBoundaryCondition; }
 		// Assigning null stores id 0, which RequestNodes treats as absent.
 		set { BoundaryConditionId = value == null ? 0 : value.ann; }
 	}
 	internal StepStringEntity Load
 	{
-		get { return anr.ahd[LoadId] as StepStringEntity; }
+		get { return anr.Entities[LoadId] as StepStringEntity; }
 		set { LoadId = value == null ? 0 : value.ann; }
 	}
 	internal double Eccentricity
@@ -42,7 +42,7 @@ internal class MemberConnection
 	}
 	internal IfcAxis2Placement3D AxisPlacement
 	{
-		get { return anr.ahd[AxisPlacementId] as IfcAxis2Placement3D; }
+		get { return anr.Entities[AxisPlacementId] as IfcAxis2Placement3D; }
 		set { AxisPlacementId = value == null ? 0 : value.ann; }
 	}
 
@@ -52,10 +52,10 @@ internal class MemberConnection
 	/// </summary>
 	internal override void PreSaveProcessing()
 	{
-		IfcStructuralMember member = anr.ahd[MemberId] as IfcStructuralMember;
+		IfcStructuralMember member = anr.Entities[MemberId] as IfcStructuralMember;
 		if (member != null)
 			member.Subordinates.Add(this);
-		IfcStructuralConnection connection = anr.ahd[ConnectionId] as IfcStructuralConnection;
+		IfcStructuralConnection connection = anr.Entities[ConnectionId] as IfcStructuralConnection;
 		if (connection != null)
 			connection.ConnectedMembers.Add(this);
 	}
@@ -65,10 +65,10 @@ internal class MemberConnection
 	/// </summary>
 	public override bool Destruct(bool children)
 	{
-		IfcStructuralConnection connection = anr.ahd[ConnectionId] as IfcStructuralConnection;
+		IfcStructuralConnection connection = anr.Entities[ConnectionId] as IfcStructuralConnection;
 		if (connection != null)
 			connection.ConnectedMembers.Remove(this);
-		IfcStructuralMember member = anr.ahd[MemberId] as IfcStructuralMember;
+		IfcStructuralMember member = anr.Entities[MemberId] as IfcStructuralMember;
 		if (member != null)
 			member.Subordinates.Remove(this);
 		if (children && connection != null)
@@ -147,14 +147,14 @@ internal class MemberConnection
 	{
 		// Member and connection are always listed. The other three are listed only when their id
 		// is above zero.
-		anr.ahd[MemberId].RequestRootNode(node, false); //no expand
-		anr.ahd[ConnectionId].RequestRootNode(node, false); //no expand
+		anr.Entities[MemberId].RequestRootNode(node, false); //no expand
+		anr.Entities[ConnectionId].RequestRootNode(node, false); //no expand
 		if (BoundaryConditionId > 0)
-			anr.ahd[BoundaryConditionId].RequestRootNode(node, false);
+			anr.Entities[BoundaryConditionId].RequestRootNode(node, false);
 		if (LoadId > 0)
-			anr.ahd[LoadId].RequestRootNode(node, false);
+			anr.Entities[LoadId].RequestRootNode(node, false);
 		if (AxisPlacementId > 0)
-			anr.ahd[AxisPlacementId].RequestRootNode(node, false);
+			anr.Entities[AxisPlacementId].RequestRootNode(node, false);
 	} //RequestChildren
 
 } //class MemberConnection

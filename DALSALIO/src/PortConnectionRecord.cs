@@ -14,11 +14,11 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	internal int RealizingElementIndex;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcPort RelatingPort => anr.ahd[RelatingPortIndex] as IfcPort;
+	internal IfcPort RelatingPort => anr.Entities[RelatingPortIndex] as IfcPort;
 
-	internal IfcPort RelatedPort => anr.ahd[RelatedPortIndex] as IfcPort;
+	internal IfcPort RelatedPort => anr.Entities[RelatedPortIndex] as IfcPort;
 
-	internal IfcElement Element => anr.ahd[RealizingElementIndex] as IfcElement;
+	internal IfcElement Element => anr.Entities[RealizingElementIndex] as IfcElement;
 
 	internal IfcRelConnectsPorts()
 	{
@@ -84,6 +84,6 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	{
 		// Passing the related port returns the relating one. Any other port, even one in neither
 		// slot, returns the related port.
-		return anr.ahd[(RelatedPortIndex != a.ann) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
+		return anr.Entities[(RelatedPortIndex != a.ann) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
 	}
 }

@@ -12,9 +12,9 @@ internal class PortLinkRecord : IfcRelConnects
 	internal int ElementIndex;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcPort Port => anr.ahd[PortIndex] as IfcPort;
+	internal IfcPort Port => anr.Entities[PortIndex] as IfcPort;
 
-	internal IfcElement Element => anr.ahd[ElementIndex] as IfcElement;
+	internal IfcElement Element => anr.Entities[ElementIndex] as IfcElement;
 
 	internal PortLinkRecord()
 	{
@@ -64,8 +64,8 @@ internal class PortLinkRecord : IfcRelConnects
 	/// </summary>
 	internal override void LinkToPortAndElement()
 	{
-		IfcPort ifcPort = anr.ahd[PortIndex] as IfcPort;
+		IfcPort ifcPort = anr.Entities[PortIndex] as IfcPort;
 		ifcPort.PortLinkRecord = this;
-		(anr.ahd[ElementIndex] as IfcElement).arj.Add(this);
+		(anr.Entities[ElementIndex] as IfcElement).arj.Add(this);
 	}
 }

@@ -19,7 +19,7 @@ internal class ProfileAssociation : IfcRelAssociates
 	private bool hasMeasureValue = true;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcProfileProperties ProfileProperties => anr.ahd[profilePropertiesIndex] as IfcProfileProperties;
+	internal IfcProfileProperties ProfileProperties => anr.Entities[profilePropertiesIndex] as IfcProfileProperties;
 
 	internal ProfileAssociation()
 	{
@@ -105,10 +105,10 @@ internal class ProfileAssociation : IfcRelAssociates
 		base.RequestNodes(treeView, node);
 		// The profile properties child is always added. The auxiliary child is added only when its
 		// index is above 0.
-		anr.ahd[profilePropertiesIndex].RequestRootNode(node, expand: false);
+		anr.Entities[profilePropertiesIndex].RequestRootNode(node, expand: false);
 		if (AuxiliaryIndex > 0)
 		{
-			anr.ahd[AuxiliaryIndex].RequestRootNode(node, expand: false);
+			anr.Entities[AuxiliaryIndex].RequestRootNode(node, expand: false);
 		}
 	}
 }

@@ -15,9 +15,9 @@ internal class StructuralAssignment : IfcRelConnects
 	internal static string TypeKeyword = "IFCRELCONNECTSSTRUCTURALMEMBER";
 
 	public override string KeyWord => TypeKeyword;
-	internal IStepObject RelatingItem => anr.ahd[relatingItemIndex] as IStepObject;
+	internal IStepObject RelatingItem => anr.Entities[relatingItemIndex] as IStepObject;
 
-	internal PlacedElement Related => anr.ahd[relatedIndex] as PlacedElement;
+	internal PlacedElement Related => anr.Entities[relatedIndex] as PlacedElement;
 
 	internal StructuralAssignment()
 	{
@@ -70,7 +70,7 @@ internal class StructuralAssignment : IfcRelConnects
 	{
 		PlacedElement related = Related;
 		related.LocalPlacement = this;
-		IfcStructuralItem ifcStructuralItem = anr.ahd[relatingItemIndex] as IfcStructuralItem;
+		IfcStructuralItem ifcStructuralItem = anr.Entities[relatingItemIndex] as IfcStructuralItem;
 		if (ifcStructuralItem != null)
 		{
 			ifcStructuralItem.Assignments2.Add(this);

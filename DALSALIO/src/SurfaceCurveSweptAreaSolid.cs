@@ -31,7 +31,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	{
 		get
 		{
-			return anr.ahd[CurveId] as DALSALIO.IFC.IfcCurve;
+			return anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		}
 	}
 
@@ -39,7 +39,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	{
 		get
 		{
-			return anr.ahd[SurfaceId] as DALSALIO.IFC.IfcSurface;
+			return anr.Entities[SurfaceId] as DALSALIO.IFC.IfcSurface;
 		}
 	}
 
@@ -112,7 +112,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 
 	public override Brep GetBrep(bool precise)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = (DALSALIO.IFC.IfcCurve)anr.ahd[CurveId];
+		DALSALIO.IFC.IfcCurve ifcCurve = (DALSALIO.IFC.IfcCurve)anr.Entities[CurveId];
 		DALSALIO.IFC.IfcPlane ifcPlane = SurfaceEntity as DALSALIO.IFC.IfcPlane;
 		// The rail is trimmed to StartParam..EndParam; with both at 0 this asks for an empty
 		// interval.
@@ -207,7 +207,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 
 	internal DALSALIO.IFC.IfcCurve GetCurveEntity()
 	{
-		return anr.ahd[CurveId] as DALSALIO.IFC.IfcCurve;
+		return anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 	}
 
 	public override void RequestRootNode(TreeNodeBase node, bool expand)
@@ -218,13 +218,13 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 	{
 		base.RequestNodes(treeView, node);
-		anr.ahd[CurveId].RequestRootNode(node, expand: false);
-		anr.ahd[SurfaceId].RequestRootNode(node, expand: false);
+		anr.Entities[CurveId].RequestRootNode(node, expand: false);
+		anr.Entities[SurfaceId].RequestRootNode(node, expand: false);
 	}
 
 	internal override Curve GetTransformedCurve(Transform xform)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = anr.ahd[CurveId] as DALSALIO.IFC.IfcCurve;
+		DALSALIO.IFC.IfcCurve ifcCurve = anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		if (ifcCurve != null)
 		{
 			Curve curve = ifcCurve.getCurve();
@@ -240,11 +240,11 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	/// </summary>
 	internal override Plane __nc52c5cb159fd21bc7eede5ba(Transform xform)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = anr.ahd[CurveId] as DALSALIO.IFC.IfcCurve;
+		DALSALIO.IFC.IfcCurve ifcCurve = anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		Curve curve = ifcCurve.getCurve();
 		Point3d origin = curve.PointAtStart;
 		Vector3d tangent = curve.TangentAtStart;
-		DALSALIO.IFC.IfcPlane ifcPlane = anr.ahd[SurfaceId] as DALSALIO.IFC.IfcPlane;
+		DALSALIO.IFC.IfcPlane ifcPlane = anr.Entities[SurfaceId] as DALSALIO.IFC.IfcPlane;
 		if (ifcPlane == null)
 		{
 			return new Plane(origin, tangent);

@@ -88,7 +88,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
             List<Rhino.Geometry.Brep> list = new List<Rhino.Geometry.Brep>(this.ShellIds.Count);
             for (int i = 0; i < this.ShellIds.Count; i++)
             {
-                Rhino.Geometry.Brep voidBrep = ((IfcClosedShell)anr.ahd[this.ShellIds[i]]).getBrep(0);
+                Rhino.Geometry.Brep voidBrep = ((IfcClosedShell)anr.Entities[this.ShellIds[i]]).getBrep(0);
                 // Void shells that give no brep are skipped, not treated as errors.
                 if (voidBrep != null)
                 {
@@ -142,14 +142,14 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     {
         get
         {
-            return anr.ahd[this.CurveId] as IfcCurve;
+            return anr.Entities[this.CurveId] as IfcCurve;
         }
     }
     internal IfcDirection FixedReference
     {
         get
         {
-            return anr.ahd[this.DirectionId] as IfcDirection;
+            return anr.Entities[this.DirectionId] as IfcDirection;
         }
     }
     #endregion
@@ -226,7 +226,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
         {
             curve = ifcCurve.getCurve(new Rhino.Geometry.Interval(this.StartParam, this.EndParam));
         }
-        Vector3d direction = (anr.ahd[this.DirectionId] as IfcDirection).DirectionVector;
+        Vector3d direction = (anr.Entities[this.DirectionId] as IfcDirection).DirectionVector;
         Vector3d tangentAtStart = curve.TangentAtStart;
         // The profile plane has its X axis along the fixed reference and its Y axis along tangent
         // × reference; a reference parallel to the start tangent gives a zero Y axis and so an
@@ -327,8 +327,8 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
     {
         base.RequestNodes(treeView, node);
-        anr.ahd[this.CurveId].RequestRootNode(node, false);
-        anr.ahd[this.DirectionId].RequestRootNode(node, false);
+        anr.Entities[this.CurveId].RequestRootNode(node, false);
+        anr.Entities[this.DirectionId].RequestRootNode(node, false);
     }
 
     internal override Rhino.Geometry.Curve GetTransformedCurve(Rhino.Geometry.Transform xform)

@@ -18,7 +18,7 @@ internal abstract class Conic : IfcCurve {
 	/// world XY.
 	/// </summary>
 	int placementIndex = 0;
-	internal IfcAxis2Placement AxisPlacement { get { return ModelContext.ahd[placementIndex] as IfcAxis2Placement; } }
+	internal IfcAxis2Placement AxisPlacement { get { return ModelContext.Entities[placementIndex] as IfcAxis2Placement; } }
 	#endregion DATA
 
 	#region C&D
@@ -55,7 +55,7 @@ internal abstract class Conic : IfcCurve {
     {
 		base.RequestNodes(treeView, node);
 		// Unlike the placement properties, this does not check for a zero index.
-		ModelContext.ahd[placementIndex].RequestRootNode(node, false); 
+		ModelContext.Entities[placementIndex].RequestRootNode(node, false); 
     }
     #endregion EXTENT Function
 }

@@ -223,11 +223,11 @@ namespace DALSALIO.GH
                 mlb = PRIREVIKInfo.hwn;
             foreach (var record in this.records)
             {
-                // Indices past the end of aeb and null entries are skipped. The list is emptied
+                // Indices past the end of the entity table and null entries are skipped. The list is emptied
                 // either way, so each item is destructed at most once per clear.
-                if (record < mlb.aeb.Count)
+                if (record < mlb.Entities.Count)
                 {
-                    var item = mlb.aeb[record];
+                    var item = mlb.Entities[record];
                     if (item != null) item.Destruct(false);
                 }
             }
@@ -241,7 +241,7 @@ namespace DALSALIO.GH
             STPModelData mlb = PRIREVIKInfo.hwn;
             foreach (var record in data)
             {
-                var ab = mlb.aeb[record].Destruct(false);
+                var ab = mlb.Entities[record].Destruct(false);
             }
             base.ClearData();
         }

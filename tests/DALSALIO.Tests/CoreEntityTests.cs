@@ -15,7 +15,7 @@ namespace DALSALIO.Tests
 		{
 			STPModelData m = new STPModelData();
 			m.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('" + schema + "'));", "ENDSEC;", "DATA;", line });
-			return m.ahd[int.Parse(line.Substring(1, line.IndexOf('=') - 1))];
+			return m.Entities[int.Parse(line.Substring(1, line.IndexOf('=') - 1))];
 		}
 
 		[Fact]

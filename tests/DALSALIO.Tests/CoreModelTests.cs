@@ -19,7 +19,7 @@ namespace DALSALIO.Tests
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
 			IfcDirection d = new IfcDirection(m, 0, 0, 1);
 			Assert.Equal("#" + d.Index + "=IFCDIRECTION((0.,0.,1.));", d.ToString());
-			Assert.Same(d, m.ahd[d.Index]);
+			Assert.Same(d, m.Entities[d.Index]);
 		}
 
 		[Fact]
@@ -138,7 +138,7 @@ namespace DALSALIO.Tests
 			Assert.Equal("END-ISO-10303-21;", lines[lines.Length - 1]);
 			Assert.Equal("ENDSEC;", lines[lines.Length - 2]);
 			List<string> written = EntityLines(lines);
-			Assert.Equal(m.ahd.Count(e => e != null && e.ToString() != ""), written.Count);
+			Assert.Equal(m.Entities.Count(e => e != null && e.ToString() != ""), written.Count);
 			Assert.Contains(written, l => l.Contains("=IFCWALL("));
 
 			STPModelData read = new STPModelData();
@@ -151,10 +151,10 @@ namespace DALSALIO.Tests
 			foreach (string line in plain)
 			{
 				int id = int.Parse(line.Substring(1, line.IndexOf('=') - 1));
-				Assert.Equal(m.ahd[id].KeyWord, read.ahd[id].KeyWord);
+				Assert.Equal(m.Entities[id].KeyWord, read.Entities[id].KeyWord);
 				// A placement whose product was not read writes nothing; the others write the
 				// same line again.
-				string again = read.ahd[id].ToString();
+				string again = read.Entities[id].ToString();
 				if (again != "") Assert.Equal(line, again);
 			}
 			File.Delete(path);
@@ -173,7 +173,7 @@ namespace DALSALIO.Tests
 			mesh.Faces.Clear(); mesh.Faces.AddFace(0, 1, 2); mesh.Faces.AddFace(0, 2, 4);
 			IfcTriangulatedFaceSet.FromMesh(m, mesh, g);
 			new IfcEdgeLoop(m, new Polyline(new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0) }), g);
-			new IfcPresentationLayerAssignment(m, "Layer A", "", new List<IfcLayeredItem> { shell, m.ahd.OfType<IfcExtrudedAreaSolid>().Single() }, "", g);
+			new IfcPresentationLayerAssignment(m, "Layer A", "", new List<IfcLayeredItem> { shell, m.Entities.OfType<IfcExtrudedAreaSolid>().Single() }, "", g);
 			new MaterialLayerSetUsage(m, new IfcMaterialLayerSet(new IfcMaterialLayer(m, new IfcMaterial(m, "Concrete", "", ""), 0.2, false, "Core", "", "", 0, g), "LS", "", g), IfcLayerSetDirectionEnum.AXIS2, IfcDirectionSenseEnum.NEGATIVE, 0, g);
 			// Composite curves need a view that takes them.
 			m.CurrentModelView = ModelView.Ifc2x3Coordination;
@@ -239,10 +239,10 @@ namespace DALSALIO.Tests
 			STPModelData m = new STPModelData();
 			m.LoadEntity(path);
 			Assert.Equal(Schema.IFC4, m.ExportFlag);
-			Assert.Equal(new Point3d(1.5, -2, 3), ((IfcCartesianPoint)m.ahd[5]).Position3d);
-			Assert.Equal(new Vector3d(0, 1, 0), ((IfcDirection)m.ahd[7]).Direction3d);
-			Assert.Null(m.ahd[6]);
-			Assert.Equal("#7=IFCDIRECTION((0.,1.,0.));", m.ahd[7].ToString());
+			Assert.Equal(new Point3d(1.5, -2, 3), ((IfcCartesianPoint)m.Entities[5]).Position3d);
+			Assert.Equal(new Vector3d(0, 1, 0), ((IfcDirection)m.Entities[7]).Direction3d);
+			Assert.Null(m.Entities[6]);
+			Assert.Equal("#7=IFCDIRECTION((0.,1.,0.));", m.Entities[7].ToString());
 			File.Delete(path);
 		}
 
@@ -259,7 +259,7 @@ namespace DALSALIO.Tests
 			}
 			STPModelData read = new STPModelData();
 			read.LoadEntity(path);
-			IfcWall wall = read.ahd.OfType<IfcWall>().Single();
+			IfcWall wall = read.Entities.OfType<IfcWall>().Single();
 			Assert.Equal("Wall 1", wall.Name);
 			File.Delete(path);
 		}
@@ -294,9 +294,9 @@ namespace DALSALIO.Tests
 			STPModelData m = new STPModelData();
 			m.decode(new[] { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;" }.Concat(lines).ToList());
 			foreach (string line in lines)
-				Assert.Equal(line, m.ahd[int.Parse(line.Substring(1, line.IndexOf('=') - 1))].ToString());
-			Assert.IsType<IfcPileType>(m.ahd[12]);
-			Assert.IsType<MotorConnection>(m.ahd[25]);
+				Assert.Equal(line, m.Entities[int.Parse(line.Substring(1, line.IndexOf('=') - 1))].ToString());
+			Assert.IsType<IfcPileType>(m.Entities[12]);
+			Assert.IsType<MotorConnection>(m.Entities[25]);
 			// A lag time written from the model holds its duration as a typed value.
 			Assert.Contains(",IFCDURATION('P0Y0M1DT0H0M0S'),.WORKTIME.", new IfcLagTime(m, "L", IfcDataOriginEnum.NOTDEFINED, null, new IfcDuration(0, 0, 1, 0, 0, 0), IfcTaskDurationEnum.WORKTIME, new List<int>()).ToString());
 			// An older-schema profile cleared of its placement takes the model's shared default one.
@@ -304,7 +304,7 @@ namespace DALSALIO.Tests
 			IfcRectangleProfileDef rect = new IfcRectangleProfileDef(old, "R", 0.2, 0.1);
 			rect.Position = null;
 			Assert.Same(old.ahn, rect.Position);
-			Assert.Equal("Partition", ((IfcWall)m.ahd[6]).ObjectType);
+			Assert.Equal("Partition", ((IfcWall)m.Entities[6]).ObjectType);
 		}
 
 		[Fact]
@@ -320,8 +320,8 @@ namespace DALSALIO.Tests
 			Assert.True(m.WriteFile(path));
 			STPModelData read = new STPModelData();
 			read.LoadEntity(path);
-			Assert.Equal(set.ToString(), read.ahd[set.Index].ToString());
-			Assert.Equal(0.35, ((IfcMaterialLayerSet)read.ahd[set.Index]).Thickness, 9);
+			Assert.Equal(set.ToString(), read.Entities[set.Index].ToString());
+			Assert.Equal(0.35, ((IfcMaterialLayerSet)read.Entities[set.Index]).Thickness, 9);
 			File.Delete(path);
 		}
 
@@ -351,7 +351,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void ExtrudedSolidsDefaultMeshIsClosed()
 		{
-			IfcExtrudedAreaSolid body = BuildModel().ahd.OfType<IfcExtrudedAreaSolid>().Single();
+			IfcExtrudedAreaSolid body = BuildModel().Entities.OfType<IfcExtrudedAreaSolid>().Single();
 			Mesh mesh = body.GetDefaultMesh();
 			Assert.Equal(8, mesh.Vertices.Count);
 			Assert.True(mesh.IsClosed);

@@ -32,7 +32,7 @@ namespace DALSALIO.Tests
 		{
 			GrasshopperSolve.WallInBuilding(doc, out _);
 			doc.NewSolution(true);
-			return GHConstants.ifcModel.ahd.OfType<IfcWall>().Single();
+			return GHConstants.ifcModel.Entities.OfType<IfcWall>().Single();
 		}
 
 		private static GH_Document LoadAndAddDocument()
@@ -147,7 +147,7 @@ namespace DALSALIO.Tests
 			// The header's time stamp is the time of writing, which may have moved on a second since.
 			Func<string, string> untimed = t => System.Text.RegularExpressions.Regex.Replace(t, @"'\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d'", "''");
 			Assert.Equal(untimed(GHConstants.ifcModel.ToString()), untimed(text));
-			Assert.Contains(GHConstants.ifcModel.ahd.OfType<IfcWall>().Single().ToString(), text);
+			Assert.Contains(GHConstants.ifcModel.Entities.OfType<IfcWall>().Single().ToString(), text);
 		}
 	}
 }

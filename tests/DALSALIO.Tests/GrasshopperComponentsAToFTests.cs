@@ -124,7 +124,7 @@ namespace DALSALIO.Tests
 			var s = (IfcCostSchedule)((GH_IFCCostSchedule)o.Single()).Value;
 			Assert.Equal(DALSALIO.IFC.IfcCostScheduleTypeEnum.BUDGET, s.PredefinedType);
 			Assert.Equal("Approved", s.Identifier);
-			Assert.IsType<StepDateReference>(s.anr.ahd[int.Parse(s.SubmittedOn.TrimStart('#'))]);
+			Assert.IsType<StepDateReference>(s.anr.Entities[int.Parse(s.SubmittedOn.TrimStart('#'))]);
 		}
 
 		// Property sets and quantities: a length quantity takes the value and the model's length unit; an unknown type is an error.
@@ -184,7 +184,7 @@ namespace DALSALIO.Tests
 				var dt = new ggCreateIFCDoorType(); Goo(doc, dt, null, null, m.Params.Output[0], lin.Params.Output[0], pan.Params.Output[0], 0.9, 2.1, "DT", "et");
 				Goo(doc, new ggCreateIFCDoorStandardCase(), w.Params.Output[0], null, dt.Params.Output[0], new Rhino.Geometry.Plane(new Point3d(1, 0, 0), Vector3d.ZAxis));
 				var type = (DALSALIO.IFC.IfcDoorType)((GH_IFCDoorType)dt.Params.Output[0].VolatileData.AllData(false).Single()).Value;
-				DALSALIO.IFC.IfcDoor door = GHConstants.ifcModel.ahd.OfType<DALSALIO.IFC.IfcDoor>().Last();
+				DALSALIO.IFC.IfcDoor door = GHConstants.ifcModel.Entities.OfType<DALSALIO.IFC.IfcDoor>().Last();
 				Assert.Same(type.GetOrCreatePolyline(0.9, 2.1), door.GetRepresentationItems().Single());
 			});
 		}
@@ -219,7 +219,7 @@ namespace DALSALIO.Tests
 				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
 				var bt = new ggCreateIFCBeamType(); Goo(doc, bt, null, mp.Params.Output[0], "BT", "");
 				Goo(doc, new ggCreateIFCBeamStandardCase(), st.Params.Output[0], null, bt.Params.Output[0], CurveParam(new Point3d(0, 0, 0), new Point3d(3, 0, 3)));
-				Point3d c = GHConstants.ifcModel.ahd.OfType<DALSALIO.IFC.IfcBeamStandardCase>().Last().GetBoundingBox(true).Center;
+				Point3d c = GHConstants.ifcModel.Entities.OfType<DALSALIO.IFC.IfcBeamStandardCase>().Last().GetBoundingBox(true).Center;
 				Assert.True(c.DistanceTo(new Point3d(1.5, 0, 1.5)) < 1e-6, c.ToString());
 			});
 		}

@@ -200,7 +200,7 @@ namespace DALSALIO.Tests
 				{
 					string roof = Solve(doc, new ggCreateIFCRoofStandardCase(), st.Params.Output[0], null, type.Params.Output[0], slope, null, rect.Params.Output[0]).Single();
 					Assert.Matches(@"=IFCROOF\('.{22}',\$,\$,\$,\$,#\d+,#\d+,\$,\$\);", roof);
-					IfcRoof r = GHConstants.ifcModel.ahd.OfType<IfcRoof>().Last();
+					IfcRoof r = GHConstants.ifcModel.Entities.OfType<IfcRoof>().Last();
 					IfcRepresentationItem body = r.GetRepresentationItems().Single();
 					List<IfcBooleanOperand> cuts = new List<IfcBooleanOperand>();
 					IfcExtrudedAreaSolid solid = slope == 0 ? (IfcExtrudedAreaSolid)body : (IfcExtrudedAreaSolid)((IfcBooleanResult)body).FindSweptAreaSolid(cuts);
@@ -247,7 +247,7 @@ namespace DALSALIO.Tests
 				string slab = Solve(doc, sl, ex.Params.Output[0], null, st.Params.Output[0]).Single();
 				Assert.Single(Solve(doc, new ggDefineSurfaceMemb(), sl.Params.Output[0]));
 				int id = int.Parse(slab.Substring(1, slab.IndexOf('=') - 1));
-				List<IfcCartesianPoint> points = GHConstants.ifcModel.ahd.OfType<IfcCartesianPoint>().Where(p => p.Index > id).ToList();
+				List<IfcCartesianPoint> points = GHConstants.ifcModel.Entities.OfType<IfcCartesianPoint>().Where(p => p.Index > id).ToList();
 				Assert.NotEmpty(points);
 				Assert.All(points, p => Assert.Equal(3.0, p.Location.Z, 6));
 			});

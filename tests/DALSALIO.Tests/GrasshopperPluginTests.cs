@@ -63,24 +63,24 @@ namespace DALSALIO.Tests
 
 			doc.NewSolution(true);
 
-			IfcMaterial material = model.ahd.OfType<IfcMaterial>().Single();
+			IfcMaterial material = model.Entities.OfType<IfcMaterial>().Single();
 			Assert.Same(material, ((GH_IFCMaterial)comp.Params.Output[0].VolatileData.AllData(true).First()).Value);
 
 			comp.ClearData();
-			Assert.DoesNotContain(material, model.ahd);
+			Assert.DoesNotContain(material, model.Entities);
 		}
 
 		[Fact]
 		public void SolveWithoutTheRequiredNameAddsNothing()
 		{
 			GH_Document doc = LoadAndAddDocument();
-			int count = GHConstants.ifcModel.ahd.Count(e => e != null);
+			int count = GHConstants.ifcModel.Entities.Count(e => e != null);
 			var comp = new ggCreateIFCMaterial();
 			doc.AddObject(comp, false);
 
 			doc.NewSolution(true);
 
-			Assert.Equal(count, GHConstants.ifcModel.ahd.Count(e => e != null));
+			Assert.Equal(count, GHConstants.ifcModel.Entities.Count(e => e != null));
 		}
 
 		[Fact]
@@ -93,7 +93,7 @@ namespace DALSALIO.Tests
 
 			doc.NewSolution(true);
 
-			IfcWall made = model.ahd.OfType<IfcWall>().Single();
+			IfcWall made = model.Entities.OfType<IfcWall>().Single();
 			Assert.Same(made, ((GH_IFCBuildingElement)wall.Params.Output[0].VolatileData.AllData(true).Single()).Value);
 			Assert.StartsWith("#" + made.Index + "=IFCWALL(", made.ToString());
 			Assert.Same(((GH_IFCProject)project.Params.Output[0].VolatileData.AllData(true).Single()).Value, model.Context);
@@ -113,7 +113,7 @@ namespace DALSALIO.Tests
 
 			doc.NewSolution(true);
 
-			Assert.Single(GHConstants.ifcModel.ahd.OfType<IfcProject>());
+			Assert.Single(GHConstants.ifcModel.Entities.OfType<IfcProject>());
 			Assert.Empty(project.Params.Output[0].VolatileData.AllData(true));
 			Assert.Contains("There is second IfcProject", project.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}

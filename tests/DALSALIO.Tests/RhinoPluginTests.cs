@@ -120,18 +120,18 @@ namespace DALSALIO.Tests
 			Assert.True(HostUtils.ImportFile(ifc));
 			Assert.True(HostUtils.ImportFile(zip));
 			Assert.Equal(0, RhinoDoc.ActiveDoc.Objects.Count);
-			Assert.DoesNotContain(UtilityIFC.ModelData.ahd, e => e is IfcDirection);
+			Assert.DoesNotContain(UtilityIFC.ModelData.Entities, e => e is IfcDirection);
 		}
 
 		[Fact]
 		public void SaveAndOpenKeepTheModel()
 		{
-			string line = ModelWithOneDirection().ahd.First(e => e != null).ToString();
+			string line = ModelWithOneDirection().Entities.First(e => e != null).ToString();
 			string file = TempFile(".3dm");
 			Assert.True(HostUtils.SaveDocument(file));
 			GGRhinoUtil.CleanRhinoFile();
 			Assert.True(HostUtils.OpenDocument(file));
-			Assert.Contains(UtilityIFC.ModelData.ahd, e => e != null && e.ToString() == line);
+			Assert.Contains(UtilityIFC.ModelData.Entities, e => e != null && e.ToString() == line);
 		}
 
 		[Fact]
@@ -140,11 +140,11 @@ namespace DALSALIO.Tests
 			string a = TempFile(".3dm"), b = TempFile(".3dm");
 			new IfcDirection(ModelWithOneDirection(), new Vector3d(1, 0, 0), new List<int>());
 			Assert.True(HostUtils.SaveDocument(a));
-			string[] own = ModelWithOneDirection().ahd.Where(e => e != null).Select(e => e.ToString()).ToArray();
+			string[] own = ModelWithOneDirection().Entities.Where(e => e != null).Select(e => e.ToString()).ToArray();
 			Assert.True(HostUtils.SaveDocument(b));
 			Assert.True(HostUtils.OpenDocument(a));
 			Assert.True(HostUtils.OpenDocument(b));
-			Assert.Equal(own, UtilityIFC.ModelData.ahd.Where(e => e != null).Select(e => e.ToString()));
+			Assert.Equal(own, UtilityIFC.ModelData.Entities.Where(e => e != null).Select(e => e.ToString()));
 		}
 
 		[Fact]
@@ -205,7 +205,7 @@ namespace DALSALIO.Tests
 			Result rc;
 			Run("prireVikCleanRhinoFile", out rc);
 			Assert.Equal(Result.Success, rc);
-			Assert.DoesNotContain(UtilityIFC.ModelData.ahd, e => e != null);
+			Assert.DoesNotContain(UtilityIFC.ModelData.Entities, e => e != null);
 		}
 
 		[Fact]
@@ -218,7 +218,7 @@ namespace DALSALIO.Tests
 			Run("prireVikResetModel", out rc);
 			Assert.Equal(Result.Success, rc);
 			Assert.Equal(own, RhinoDoc.ActiveDoc.Objects.Single().Id);
-			Assert.DoesNotContain(UtilityIFC.ModelData.ahd, e => e != null);
+			Assert.DoesNotContain(UtilityIFC.ModelData.Entities, e => e != null);
 		}
 
 		[Fact]
@@ -345,7 +345,7 @@ namespace DALSALIO.Tests
 			Console.SetOut(sw);
 			try { m.decode(new List<string> { "DATA;", "#1=IFCSITE('6aBcDeFgHiJkLmNoPqRsTu',$,'S',$,$,#99,$,$,$,$,$,0.,$,$);", "ENDSEC;" }); }
 			finally { Console.SetOut(old); }
-			Assert.IsType<IfcSite>(m.ahd[1]);
+			Assert.IsType<IfcSite>(m.Entities[1]);
 			Assert.Contains("#1: link to an entity not read, skipped", sw.ToString());
 		}
 
@@ -376,7 +376,7 @@ namespace DALSALIO.Tests
 			Assert.True(m.WriteFile(file));
 			STPModelData read = new STPModelData();
 			read.LoadEntity(file);
-			Assert.Equal(brep.ToString(), read.ahd[brep.ann].ToString());
+			Assert.Equal(brep.ToString(), read.Entities[brep.ann].ToString());
 		}
 	}
 }

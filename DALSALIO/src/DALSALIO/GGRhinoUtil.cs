@@ -171,10 +171,10 @@ namespace DALSALIO
             // The exchange model as the Part 21 lines that ReadDocument decodes; an empty model
             // gives no lines.
             STPModelData model = UtilityIFC.ModelData;
-            if (model == null || !model.ahd.Any(e => e != null))
+            if (model == null || !model.Entities.Any(e => e != null))
                 return ggCmdLst;
             ggCmdLst.Add(model.FileID(RhinoDoc.ActiveDoc.Path));
-            foreach (STPEntity e in model.ahd)
+            foreach (STPEntity e in model.Entities)
                 if (e != null && e.ToString() != "") ggCmdLst.Add(e.ToString());
             ggCmdLst.Add(model.FileEnd());
             return ggCmdLst;

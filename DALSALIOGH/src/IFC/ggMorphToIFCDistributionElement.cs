@@ -42,7 +42,7 @@ namespace DALSALIO.GH.IFC
             newIel.OwnerHistoryIndex = newIel.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;
             // The id map must point at the copy before it is output, or lookups by the new id
             // would not find this object.
-            newIel.Model.idm[newIel.Id] = newIel;
+            newIel.Model.Entities[newIel.Id] = newIel;
             DA.SetData(0, new GH_IFCElement(newIel));
 
         }

@@ -141,8 +141,8 @@ namespace DALSALIO.IFC
         /// </summary>
         public virtual bool Destruct(bool children)
         {
-            if (anr == null || ann <= 0 || ann >= anr.ahd.Count || anr.ahd[ann] != this) return false;
-            anr.ahd[ann] = null;
+            if (anr == null || ann <= 0 || ann >= anr.Entities.Count || anr.Entities[ann] != this) return false;
+            anr.Entities[ann] = null;
             return true;
         }
 

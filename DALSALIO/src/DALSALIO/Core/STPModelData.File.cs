@@ -20,7 +20,7 @@ namespace DALSALIO.IFC
         internal string m_filename = "";
 
         // Aliases of the table, as the exporters reach it.
-        internal List<STPEntity> streamedGeometries { get { return ahd; } }
+        internal List<STPEntity> streamedGeometries { get { return entities; } }
         internal IfcContext Context { get { return aib; } set { aib = value as IfcProject; } }
 
         #region Part 21 write
@@ -64,8 +64,8 @@ namespace DALSALIO.IFC
         internal bool WriteFile(string path)
         {
             if (string.IsNullOrEmpty(path)) return false;
-            for (int i = 1, n = ahd.Count; i < n; i++)
-                if (ahd[i] != null) ahd[i].TranslateSchema(ExportFlag);
+            for (int i = 1, n = entities.Count; i < n; i++)
+                if (entities[i] != null) entities[i].TranslateSchema(ExportFlag);
             if (string.Compare(Path.GetExtension(path), ".ifczip", true) != 0)
             {
                 using (StreamWriter w = new StreamWriter(path, false, new UTF8Encoding(false))) WriteStream(w, path);
@@ -91,9 +91,9 @@ namespace DALSALIO.IFC
         void WriteStream(TextWriter w, string path)
         {
             w.WriteLine(FileID(path));
-            for (int i = 1; i < ahd.Count; i++)
+            for (int i = 1; i < entities.Count; i++)
             {
-                string line = ahd[i] == null ? "" : ahd[i].ToString();
+                string line = entities[i] == null ? "" : entities[i].ToString();
                 if (line != "") w.WriteLine(line);
             }
             w.WriteLine(FileEnd());
@@ -141,8 +141,8 @@ namespace DALSALIO.IFC
                     if (upper.StartsWith("ISO-10303-21") || upper.StartsWith("END-ISO-10303-21") || upper == "DATA;") continue;
                     STPEntity e = UtilityIFC.ParseEntity(record);
                     if (e == null || e.ann <= 0) continue;
-                    while (ahd.Count <= e.ann) ahd.Add(null);
-                    ahd[e.ann] = e;
+                    while (entities.Count <= e.ann) entities.Add(null);
+                    entities[e.ann] = e;
                     e.anr = this;
                     read.Add(e);
                 }
@@ -159,7 +159,7 @@ namespace DALSALIO.IFC
                     if (aib == null && e is IfcProject) aib = (IfcProject)e;
                     if (mContext == null && e is IfcGeometricRepresentationContext && !(e is IfcGeometricRepresentationSubContext)) mContext = (IfcGeometricRepresentationContext)e;
                 }
-                if (get_ent_from_name(ahj) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)ahd[ahj];
+                if (get_ent_from_name(ahj) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)entities[ahj];
                 if (aib != null) aib.ApplyTolerance();
                 // Materials read go to the project's list, keyed by name as GetOrAddMaterial keys them.
                 if (aib != null)
@@ -251,7 +251,7 @@ namespace DALSALIO.IFC
             {
                 int n = 0;
                 bool any = false;
-                foreach (STPEntity e in ahd)
+                foreach (STPEntity e in entities)
                 {
                     IfcSpatialElement top = e as IfcSpatialElement;
                     if (top == null || top.AggregateRelation != null) continue;
@@ -263,7 +263,7 @@ namespace DALSALIO.IFC
             }
             List<IfcRepresentationMap> maps = new List<IfcRepresentationMap>();
             List<IfcStructuralItem> items = new List<IfcStructuralItem>();
-            foreach (STPEntity e in ahd)
+            foreach (STPEntity e in entities)
             {
                 if (e is IfcRepresentationMap) maps.Add((IfcRepresentationMap)e);
                 else if (e is IfcStructuralItem) items.Add((IfcStructuralItem)e);

@@ -5,14 +5,14 @@ using Rhino.Geometry;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// The IFC model: the entity table (ahd, indexed by id; slot 0 stays empty), its schema and
+    /// The IFC model: the entity table (entities, indexed by id; slot 0 stays empty), its schema and
     /// model view, units and the shared default entities. Other names are aliases of these.
     /// </summary>
     public partial class STPModelData
     {
         internal static STPModelData dummyInstance = new STPModelData();
 
-        internal List<STPEntity> ahd = new List<STPEntity> { null };
+        internal List<STPEntity> entities = new List<STPEntity> { null };
         internal Schema ExportFlag = Schema.IFC2x3;
         internal ModelView CurrentModelView = ModelView.If2x3NotAssigned;
         internal double Tolerance = 0.0001;
@@ -31,30 +31,28 @@ namespace DALSALIO.IFC
         }
 
         // Aliases of the table.
-        internal List<STPEntity> Entities { get { return ahd; } }
-        internal List<STPEntity> Instances { get { return ahd; } }
-        internal List<STPEntity> instances { get { return ahd; } }
-        internal List<STPEntity> mSTPObjects { get { return ahd; } }
-        internal List<STPEntity> mEntities { get { return ahd; } }
-        internal List<STPEntity> mInstances { get { return ahd; } }
-        internal List<STPEntity> entitiez { get { return ahd; } }
-        internal List<STPEntity> AllEntities { get { return ahd; } }
-        internal List<STPEntity> allEntities { get { return ahd; } }
-        internal List<STPEntity> hashtable { get { return ahd; } }
-        internal List<STPEntity> BaseDefs { get { return ahd; } }
-        internal List<STPEntity> m_ParseData { get { return ahd; } }
-        internal List<STPEntity> IFCObjects { get { return ahd; } }
-        internal List<STPEntity> ObjDic { get { return ahd; } }
-        internal List<STPEntity> IDDictionary { get { return ahd; } }
-        internal List<STPEntity> ModelInstances { get { return ahd; } }
-        internal List<STPEntity> STP { get { return ahd; } }
-        internal List<STPEntity> ItemsIfc { get { return ahd; } }
-        internal List<STPEntity> STPEntityData { get { return ahd; } }
-        internal List<STPEntity> Pool { get { return ahd; } }
-        internal List<STPEntity> dictIfcEntities { get { return ahd; } }
-        internal List<STPEntity> m { get { return ahd; } }
-        internal List<STPEntity> aeb { get { return ahd; } }
-        internal List<STPEntity> idm { get { return ahd; } }
+        internal List<STPEntity> Entities { get { return entities; } }
+        internal List<STPEntity> Instances { get { return entities; } }
+        internal List<STPEntity> instances { get { return entities; } }
+        internal List<STPEntity> mSTPObjects { get { return entities; } }
+        internal List<STPEntity> mEntities { get { return entities; } }
+        internal List<STPEntity> mInstances { get { return entities; } }
+        internal List<STPEntity> entitiez { get { return entities; } }
+        internal List<STPEntity> AllEntities { get { return entities; } }
+        internal List<STPEntity> allEntities { get { return entities; } }
+        internal List<STPEntity> hashtable { get { return entities; } }
+        internal List<STPEntity> BaseDefs { get { return entities; } }
+        internal List<STPEntity> m_ParseData { get { return entities; } }
+        internal List<STPEntity> IFCObjects { get { return entities; } }
+        internal List<STPEntity> ObjDic { get { return entities; } }
+        internal List<STPEntity> IDDictionary { get { return entities; } }
+        internal List<STPEntity> ModelInstances { get { return entities; } }
+        internal List<STPEntity> STP { get { return entities; } }
+        internal List<STPEntity> ItemsIfc { get { return entities; } }
+        internal List<STPEntity> STPEntityData { get { return entities; } }
+        internal List<STPEntity> Pool { get { return entities; } }
+        internal List<STPEntity> dictIfcEntities { get { return entities; } }
+        internal List<STPEntity> m { get { return entities; } }
         internal STPEntity this[int id] { get { return get_ent_from_name(id); } }
         internal STPEntity get(int id) { return get_ent_from_name(id); }
 
@@ -135,7 +133,7 @@ namespace DALSALIO.IFC
         internal IfcProject aib;
         // The declared types: the project's, or every type in the model when it has no project.
         internal STPModelData DeclaredTypes { get { return this; } }
-        internal List<IfcTypeProduct> GetDeclaredTypes() { return aib != null ? aib.GetDeclaredTypes() : ahd.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
+        internal List<IfcTypeProduct> GetDeclaredTypes() { return aib != null ? aib.GetDeclaredTypes() : entities.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
         internal IfcProject AllowInverseAdd { get { return aib; } }
         internal IfcProject Project { get { return aib; } }
         // Id of the world coordinate system read from the file.
@@ -170,15 +168,15 @@ namespace DALSALIO.IFC
         internal int AddEntity(STPEntity e)
         {
             e.anr = this;
-            e.ann = ahd.Count;
-            ahd.Add(e);
+            e.ann = entities.Count;
+            entities.Add(e);
             return e.ann;
         }
 
         /// <summary>
         /// The entity with this id, or null when there is none.
         /// </summary>
-        internal STPEntity get_ent_from_name(int id) { return id > 0 && id < ahd.Count ? ahd[id] : null; }
+        internal STPEntity get_ent_from_name(int id) { return id > 0 && id < entities.Count ? entities[id] : null; }
     }
 
     /// <summary>

@@ -32,9 +32,9 @@ namespace DALSALIO.DALSALIORhino
             TreeNodeBase root = new TreeNodeBase(VersionInfo.ProductName);
             mTree.Nodes.Add(root);
             if (UtilityIFC.ModelData == null) return;
-            foreach (IfcProject proj in UtilityIFC.ModelData.ahd.OfType<IfcProject>())
+            foreach (IfcProject proj in UtilityIFC.ModelData.Entities.OfType<IfcProject>())
                 proj.RequestRootNode(root, true);
-            new ProductClassifierNode("", UtilityIFC.ModelData.ahd.OfType<IfcProduct>().ToList()).RequestRootNode(root, false);
+            new ProductClassifierNode("", UtilityIFC.ModelData.Entities.OfType<IfcProduct>().ToList()).RequestRootNode(root, false);
             root.Expand();
         }
     }

@@ -302,13 +302,13 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
   public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView, DALSALIO.Forms.TreeNodeBase node)
   {
     base.RequestNodes(treeView, node);
-    // Node lookups index anr.ahd by entity number, so the world placement, true north and parent
+    // Node lookups index anr.Entities by entity number, so the world placement, true north and parent
     // entries must exist there. Zero or null references are skipped.
-    anr.ahd[anr.piu.ann].RequestRootNode(node, false);
+    anr.Entities[anr.piu.ann].RequestRootNode(node, false);
     if (ReferenceDirectionId > 0)
-      anr.ahd[ReferenceDirectionId].RequestRootNode(node, false);
+      anr.Entities[ReferenceDirectionId].RequestRootNode(node, false);
     if (mParent != null)
-      anr.ahd[mParent.Index].RequestRootNode(node, false);
+      anr.Entities[mParent.Index].RequestRootNode(node, false);
   }
   /// <summary>
   /// Matching ignores case, and the first match wins. Returns null when no sub-context matches.
@@ -352,7 +352,7 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   /// Registration silently does nothing if ParentId does not name a IfcGeometricRepresentationContext. Otherwise the
   /// active flag is copied from the parent, and calling this twice adds the sub-context twice.
   /// </summary>
-  internal void RegisterWithParent() { IfcGeometricRepresentationContext c = anr.ahd[ParentId] as IfcGeometricRepresentationContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
+  internal void RegisterWithParent() { IfcGeometricRepresentationContext c = anr.Entities[ParentId] as IfcGeometricRepresentationContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
   /// <summary>
   /// Base output already ends with the sub-context token; the parent id, scale, projection and
   /// label follow in that order.

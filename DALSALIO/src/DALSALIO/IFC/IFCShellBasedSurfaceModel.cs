@@ -358,7 +358,7 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             for (int i = 0; i < this.ShellIndices.Count; ++i)
-                ModelContext.ahd[this.ShellIndices[i]].RequestRootNode(node, false);
+                ModelContext.Entities[this.ShellIndices[i]].RequestRootNode(node, false);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace DALSALIO.IFC
         /// <returns>Instance of <c>IfcShell</c>.</returns>
         private IfcShell GetShell(int ri)
         {
-            return ModelContext.ahd[ri] as IfcShell;
+            return ModelContext.Entities[ri] as IfcShell;
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace DALSALIO.IFC
 
 		private IfcCartesianPoint FindPoint(int index)
 		{
-			return ModelContext.ahd[index] as IfcCartesianPoint;
+			return ModelContext.Entities[index] as IfcCartesianPoint;
 		}
 
 		internal IfcBSplineCurveForm Form
@@ -171,7 +171,7 @@ namespace DALSALIO.IFC
 		{
 			for (int i = 0; i < mControlPointsList.Count; i++)
 			{
-				IfcCartesianPoint cp = ModelContext.ahd[mControlPointsList[i]] as IfcCartesianPoint;
+				IfcCartesianPoint cp = ModelContext.Entities[mControlPointsList[i]] as IfcCartesianPoint;
 				// Each id must resolve to a point, or cp is null and this throws.
 				nc.Points.SetPoint(i, cp.Position3d);
 			}
@@ -196,7 +196,7 @@ namespace DALSALIO.IFC
 		{
 			base.RequestNodes(treeView, node);
 			for (int i = 0; i < mControlPointsList.Count; i++)
-				ModelContext.ahd[mControlPointsList[i]].RequestRootNode(node, false);
+				ModelContext.Entities[mControlPointsList[i]].RequestRootNode(node, false);
 		}
 
 		#endregion // Methods

@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
 					nodeTree.__n41ada064598cacdc267014e0(endPoint.ann, c.PointAtEnd);
 				}
 				else
-					endPoint = m.ahd[node.Id] as IfcCartesianPoint;
+					endPoint = m.Entities[node.Id] as IfcCartesianPoint;
 
 				// A start point passed in comes from the previous segment and is reused as given.
 				if (startPoint == null)
@@ -101,7 +101,7 @@ namespace DALSALIO.IFC
 						nodeTree.__n41ada064598cacdc267014e0(startPoint.ann, c.PointAtStart);
 					}
 					else
-						startPoint = m.ahd[node.Id] as IfcCartesianPoint;
+						startPoint = m.Entities[node.Id] as IfcCartesianPoint;
 				}
 				return new IfcPolyline(startPoint, endPoint, genData);
 			}

@@ -51,7 +51,7 @@ namespace DALSALIO.IFC
         {
             // Yields null when the id does not resolve to a unit assignment, which callers check
             // for.
-            get { return anr.ahd[unitAssignmentId] as IfcUnitAssignment; }
+            get { return anr.Entities[unitAssignmentId] as IfcUnitAssignment; }
         }
 
         public List<IfcRelDefinesByProperties> IsDefinedBy
@@ -185,9 +185,9 @@ namespace DALSALIO.IFC
                 }
             // fallback is all
             if (typeProducts.Count == 0)
-                for (int i = 1; i < anr.ahd.Count; i++)
+                for (int i = 1; i < anr.Entities.Count; i++)
                 {
-                    IfcTypeProduct typeProduct = anr.ahd[i] as IfcTypeProduct;
+                    IfcTypeProduct typeProduct = anr.Entities[i] as IfcTypeProduct;
                     if (typeProduct != null)
                         typeProducts.Add(typeProduct);
                 }
@@ -197,9 +197,9 @@ namespace DALSALIO.IFC
         public List<IfcGroup> GetGroups()
         {
             List<IfcGroup> groups = new List<IfcGroup>();
-            for (int i = 1; i < anr.ahd.Count; i++)
+            for (int i = 1; i < anr.Entities.Count; i++)
             {
-                IfcGroup group = anr.ahd[i] as IfcGroup;
+                IfcGroup group = anr.Entities[i] as IfcGroup;
                 if (group != null)
                     groups.Add(group);
             }
@@ -245,7 +245,7 @@ namespace DALSALIO.IFC
             {
                 // The first geometric context found sets the model tolerance; later ones are
                 // ignored.
-                IfcGeometricRepresentationContext c = anr.ahd[representationContextIds[i]] as IfcGeometricRepresentationContext;
+                IfcGeometricRepresentationContext c = anr.Entities[representationContextIds[i]] as IfcGeometricRepresentationContext;
                 if (c != null)
                 {
                     anr.Tolerance = c.Precision;
@@ -304,11 +304,11 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             for (int i = 0; i < representationContextIds.Count; i++)
             {
-                STPEntity o = anr.ahd[representationContextIds[i]];
+                STPEntity o = anr.Entities[representationContextIds[i]];
                 o.RequestRootNode(node, false);
             }
             if (unitAssignmentId > 0)
-                anr.ahd[unitAssignmentId].RequestRootNode(node, false);
+                anr.Entities[unitAssignmentId].RequestRootNode(node, false);
             if (definedByProperties.Count > 0)
                 for (int i = 0; i < definedByProperties.Count; i++)
                     definedByProperties[i].RelatingPropertyDefinition.RequestRootNode(node, false);
@@ -316,7 +316,7 @@ namespace DALSALIO.IFC
 
         private IfcRepresentationContext ToRepresentationContext(int i)
         {
-            return anr.ahd[i] as IfcRepresentationContext;
+            return anr.Entities[i] as IfcRepresentationContext;
         }
         
         private static IfcPropertySetDefinition ToPropertySetDefinition(IfcRelDefinesByProperties i)

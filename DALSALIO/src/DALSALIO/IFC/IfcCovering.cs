@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
         {
             if (ari == null && CoversBuildingElements != null)
             {
-                IfcBuildingElement element = ModelContext.ahd[CoversBuildingElements.RelatingElementId] as IfcBuildingElement;
+                IfcBuildingElement element = ModelContext.Entities[CoversBuildingElements.RelatingElementId] as IfcBuildingElement;
                 if (element != null && element.ari != null)
                 {
                     ari = element.ari;

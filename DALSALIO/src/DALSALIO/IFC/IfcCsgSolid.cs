@@ -125,7 +125,7 @@ namespace DALSALIO.IFC
         {
             node.RemoveDummyNode();
             // Child nodes come from the root expression and are added unexpanded.
-            ModelContext.ahd[this.mTreeRootExpression].RequestRootNode(node, false);
+            ModelContext.Entities[this.mTreeRootExpression].RequestRootNode(node, false);
         }
         #endregion
         
@@ -137,7 +137,7 @@ namespace DALSALIO.IFC
 
         internal IfcCsgSelect CsgSelect
         {
-            get { return ModelContext.ahd[this.mTreeRootExpression] as IfcCsgSelect; }
+            get { return ModelContext.Entities[this.mTreeRootExpression] as IfcCsgSelect; }
         }
 
         public override string KeyWord

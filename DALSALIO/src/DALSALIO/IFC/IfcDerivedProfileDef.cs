@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
     {
       get
       {
-        return ModelContext.ahd[mParentProfile] as IfcProfileDef;
+        return ModelContext.Entities[mParentProfile] as IfcProfileDef;
       }
     }
 
@@ -30,7 +30,7 @@ namespace DALSALIO.IFC
     {
       get
       {
-        return ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D;
+        return ModelContext.Entities[mOperator] as IfcCartesianTransformationOperator2D;
       }
     }
 
@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
     internal override bool isParameterized()
     {
       // Follows the parent, so a missing parent throws.
-      return (ModelContext.ahd[mParentProfile] as IfcProfileDef).isParameterized();
+      return (ModelContext.Entities[mParentProfile] as IfcProfileDef).isParameterized();
     }
 
     internal override string STPData()
@@ -97,8 +97,8 @@ namespace DALSALIO.IFC
 
     protected override void fillProfileCurves(bool precise)
     {
-      IfcProfileDef parent = ModelContext.ahd[mParentProfile] as IfcProfileDef;
-      IfcCartesianTransformationOperator2D transformOperator = ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D;
+      IfcProfileDef parent = ModelContext.Entities[mParentProfile] as IfcProfileDef;
+      IfcCartesianTransformationOperator2D transformOperator = ModelContext.Entities[mOperator] as IfcCartesianTransformationOperator2D;
       if (precise)
       {
         mCurves = parent.getProfileCurves(true);
@@ -131,14 +131,14 @@ namespace DALSALIO.IFC
       {
         // The operator is applied first, then the base placement, since the right factor acts
         // first.
-        return base.Transform * (ModelContext.ahd[mOperator] as IfcCartesianTransformationOperator2D).Transformation;
+        return base.Transform * (ModelContext.Entities[mOperator] as IfcCartesianTransformationOperator2D).Transformation;
       }
     }
 
     internal override Polyline getPolyline(bool precise)
     {
       // Returns null when the parent gives no polyline, so callers must check.
-      Polyline polyline = (ModelContext.ahd[mParentProfile] as IfcProfileDef).getPolyline(precise);
+      Polyline polyline = (ModelContext.Entities[mParentProfile] as IfcProfileDef).getPolyline(precise);
       if (polyline != null)
         polyline.Transform(Transform);
       return polyline;
@@ -153,8 +153,8 @@ namespace DALSALIO.IFC
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
     {
       base.RequestNodes(treeView, node);
-      ModelContext.ahd[mParentProfile].RequestRootNode(node, false);
-      ModelContext.ahd[mOperator].RequestRootNode(node, false);
+      ModelContext.Entities[mParentProfile].RequestRootNode(node, false);
+      ModelContext.Entities[mOperator].RequestRootNode(node, false);
     }
   }
 }

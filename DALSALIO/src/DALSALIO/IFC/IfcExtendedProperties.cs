@@ -144,7 +144,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 			{
 
 
-			    return anr.ahd[a] as IfcProperty;
+			    return anr.Entities[a] as IfcProperty;
 
 			});
         }
@@ -182,7 +182,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 
             {
 
-                anr.ahd[propertyIds[i]].RequestRootNode(node, false);
+                anr.Entities[propertyIds[i]].RequestRootNode(node, false);
 
             }
         }

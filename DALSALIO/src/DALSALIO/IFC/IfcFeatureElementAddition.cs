@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Each relationship's projected element is added as a collapsed child.
             foreach (var projRel in projectedBy)
-                Model.ahd[projRel.RelatedFeatureIndex].RequestRootNode(node, false);
+                Model.Entities[projRel.RelatedFeatureIndex].RequestRootNode(node, false);
         }
         #endregion
     }

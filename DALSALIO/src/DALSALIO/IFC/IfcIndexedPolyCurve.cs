@@ -17,7 +17,7 @@ namespace DALSALIO.IFC
         override public string KeyWord { get { return IndexedKeyword; } }
 
         int pointListId;
-        internal IfcCartesianPointList PointList { get { return anr.ahd[pointListId] as IfcCartesianPointList; } }
+        internal IfcCartesianPointList PointList { get { return anr.Entities[pointListId] as IfcCartesianPointList; } }
         internal List<IfcSegmentIndexSelect> Segments = new List<IfcSegmentIndexSelect>();
         internal IfcLogicalEnum SelfIntersection = IfcLogicalEnum.UNKNOWN;
 
@@ -242,7 +242,7 @@ namespace DALSALIO.IFC
         public override void RequestRootNode(TreeNodeBase node, bool expand) { base.RequestRootNode(node, true); }
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
         {
-            base.RequestNodes(treeView, node); anr.ahd[pointListId].RequestRootNode(node, false);
+            base.RequestNodes(treeView, node); anr.Entities[pointListId].RequestRootNode(node, false);
         }
 
     }

@@ -12,7 +12,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return m.ahd[MaterialIndex] as IfcMaterial;
+                return m.Entities[MaterialIndex] as IfcMaterial;
             }
         }
         /// <summary>
@@ -31,7 +31,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return m.ahd[ProfileIndex] as IfcProfileDef;
+                return m.Entities[ProfileIndex] as IfcProfileDef;
             }
         }
         internal IfcMaterialProfileSet ProfileSet
@@ -114,11 +114,11 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             if (MaterialIndex > 0)
             {
-                m.ahd[MaterialIndex].RequestRootNode(node, false);
+                m.Entities[MaterialIndex].RequestRootNode(node, false);
             }
             if (ProfileIndex > 0)
             {
-                m.ahd[ProfileIndex].RequestRootNode(node, false);
+                m.Entities[ProfileIndex].RequestRootNode(node, false);
             }
         }
         static internal string ProfileKeyWord = ResourceStrings.LookupString(10062);

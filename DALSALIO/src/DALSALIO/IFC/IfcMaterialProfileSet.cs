@@ -33,7 +33,7 @@ namespace DALSALIO.IFC
         /// Profiles without a shape are still listed but give nothing to the composite. A composite
         /// is made only when at least one shape exists. An empty list throws at profiles[0].
         /// </summary>
-        internal IfcMaterialProfileSet(string name, List<IfcMaterialProfile> profiles, List<int> genData) : this(profiles[0].m, name, genData) { var geoData = new List<IfcProfileDef>(profiles.Count); for (var i = 0; i < profiles.Count; ++i) { var p1 = profiles[i]; mMaterialProfiles.Add(p1.mid); if (p1.ProfileIndex > 0) geoData.Add(m.ahd[p1.ProfileIndex] as IfcProfileDef); }if (geoData.Count > 0) mCompositeProfile = new IfcCompositeProfileDef(profiles[0].m, name, geoData, "", genData).mid; }
+        internal IfcMaterialProfileSet(string name, List<IfcMaterialProfile> profiles, List<int> genData) : this(profiles[0].m, name, genData) { var geoData = new List<IfcProfileDef>(profiles.Count); for (var i = 0; i < profiles.Count; ++i) { var p1 = profiles[i]; mMaterialProfiles.Add(p1.mid); if (p1.ProfileIndex > 0) geoData.Add(m.Entities[p1.ProfileIndex] as IfcProfileDef); }if (geoData.Count > 0) mCompositeProfile = new IfcCompositeProfileDef(profiles[0].m, name, geoData, "", genData).mid; }
         internal static IfcMaterialProfileSet Parse(string strDef) { IfcMaterialProfileSet m = new IfcMaterialProfileSet(); int iPos = 0; parseFields(m, UtilityIFC.Options.hfp(strDef), ref iPos); return m; }
         internal static void parseFields(IfcMaterialProfileSet m, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(m, arrFields, ref ipos); m.mName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mMaterialProfiles = UtilityIFC.Options.hfh(arrFields[ipos++]); m.mCompositeProfile = UtilityIFC.Options.hfs(arrFields[ipos++]); }
         internal override string STPData()
@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
             for (var i = 0; i < mUsages.Count; ++i) mUsages[i].Destruct(children);
             // The back-links of the member profiles are cleared so they can join another set
             // afterwards.
-            for (var i = 0; i < mMaterialProfiles.Count; ++i) { var p1 = m.ahd[mMaterialProfiles[i]] as IfcMaterialProfile; if (p1 != null) p1.ProfileSet = null; }
+            for (var i = 0; i < mMaterialProfiles.Count; ++i) { var p1 = m.Entities[mMaterialProfiles[i]] as IfcMaterialProfile; if (p1 != null) p1.ProfileSet = null; }
             return base.Destruct(children);
         }
         /// <summary>
@@ -77,7 +77,7 @@ namespace DALSALIO.IFC
         {
             if (mMaterialProfiles.Count < 1) return null;
             // Throws if the first id does not resolve to a material profile.
-            return (m.ahd[mMaterialProfiles[0]] as IfcMaterialProfile).Profile;
+            return (m.Entities[mMaterialProfiles[0]] as IfcMaterialProfile).Profile;
         }
         internal List<IfcProfileDef> GetProfiles()
         {
@@ -94,11 +94,11 @@ namespace DALSALIO.IFC
         }
         internal List<IfcMaterialProfile> GetMaterialProfiles()
         {
-            return mMaterialProfiles.ConvertAll<IfcMaterialProfile>(x=>m.ahd[x] as IfcMaterialProfile);
+            return mMaterialProfiles.ConvertAll<IfcMaterialProfile>(x=>m.Entities[x] as IfcMaterialProfile);
         }
         internal IfcMaterialProfile GetMaterialProfile()
         {
-            return mMaterialProfiles.Count == 0 ? null : (m.ahd[mMaterialProfiles[0]] as IfcMaterialProfile); 
+            return mMaterialProfiles.Count == 0 ? null : (m.Entities[mMaterialProfiles[0]] as IfcMaterialProfile); 
         }
         /// <summary>
         /// An IfcMaterial instance that the complete set of profiles consist of.
@@ -150,11 +150,11 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             for (int i = 0; i < mMaterialProfiles.Count; ++i)
             {
-                m.ahd[mMaterialProfiles[i]].RequestRootNode(node, false);
+                m.Entities[mMaterialProfiles[i]].RequestRootNode(node, false);
             }
             if (mCompositeProfile > 0)
             {
-                m.ahd[mCompositeProfile].RequestRootNode(node, false);
+                m.Entities[mCompositeProfile].RequestRootNode(node, false);
             }
         }
         static internal string ProfileSetKeyWord = ResourceStrings.LookupString(10017);

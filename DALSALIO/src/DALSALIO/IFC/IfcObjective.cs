@@ -124,12 +124,12 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             for (int a = 0; a < this.BenchmarkIndices.Count; a++)
-                anr.ahd[this.BenchmarkIndices[a]].RequestRootNode(node, false);
+                anr.Entities[this.BenchmarkIndices[a]].RequestRootNode(node, false);
         }
         #endregion
 
         #region Private Methods
-        private IfcConstraint GetConstraint(int a) { return anr.ahd[a] as IfcConstraint; }
+        private IfcConstraint GetConstraint(int a) { return anr.Entities[a] as IfcConstraint; }
         #endregion
 
         #region "Data"

@@ -17,7 +17,7 @@ namespace DALSALIO.IFC
       get
       {
         // A position of zero or below means no placement, and Transform falls back to identity.
-        return mPosition <= 0 ? null : ModelContext.ahd[mPosition] as IfcAxis2Placement2D;
+        return mPosition <= 0 ? null : ModelContext.Entities[mPosition] as IfcAxis2Placement2D;
       }
       set
       {
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
       base.RequestNodes(treeView, node);
       if (mPosition <= 0)
         return;
-      ModelContext.ahd[mPosition].RequestRootNode(node, false);
+      ModelContext.Entities[mPosition].RequestRootNode(node, false);
     }
   }
 }

@@ -284,7 +284,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
         {
             // Looked up on each read, so it follows whatever currently sits at RegistryIndex, and
             // returns null if that entry does not implement IColorful.
-            return ModelContext.ahd[RegistryIndex] as IColorful;
+            return ModelContext.Entities[RegistryIndex] as IColorful;
         }
     }
 

@@ -112,7 +112,7 @@ namespace DALSALIO.IFC
             get
             {
                 if ((this.Aggregates.Count == 0)) { return null; }
-                STPEntity entity = this.anr.ahd[this.Aggregates[0].RelatedObjectIds[0]];
+                STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
                 IfcBuilding building = entity as IfcBuilding;
                 if ((building != null)) { return building; }
                 IfcSite site = entity as IfcSite;
@@ -160,7 +160,7 @@ namespace DALSALIO.IFC
                 new IfcRelAggregates(this.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)created, entityId);
                 return created;
             }
-            STPEntity entity = this.anr.ahd[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcBuilding building = entity as IfcBuilding;
             if (building != null) { return building; }
             return ((IfcSite)entity).FindOrCreateBuilding(name);
@@ -175,10 +175,10 @@ namespace DALSALIO.IFC
             get
             {
                 List<yd> res = new List<yd>();
-                int count = this.anr.ahd.Count;
+                int count = this.anr.Entities.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    yd definition = this.anr.ahd[i] as yd;
+                    yd definition = this.anr.Entities[i] as yd;
                     if ((definition != null)) { res.Add(definition); }
                 }
                 return res;
@@ -268,7 +268,7 @@ namespace DALSALIO.IFC
         internal override int SelectObjects()
         {
             if ((this.Aggregates.Count == 0)) return 0;
-            STPEntity entity = this.anr.ahd[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcSite site = entity as IfcSite;
             if ((site != null)) return site.SelectObjects();
             IfcBuilding building = entity as IfcBuilding;
@@ -278,7 +278,7 @@ namespace DALSALIO.IFC
         internal List<Mesh> GetMeshes(Transform transform)
         {
             if ((this.Aggregates.Count == 0)) return new List<Mesh>();
-            STPEntity entity = this.anr.ahd[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcSite site = entity as IfcSite;
             if ((site != null)) return site.getMesh(transform);
             IfcBuilding building = entity as IfcBuilding;
@@ -334,9 +334,9 @@ namespace DALSALIO.IFC
             }
             // The loop starts at 1, so the entry at index 0 is never repaired; null slots are
             // skipped.
-            for (int i = 1; i < model.ahd.Count; i++)
+            for (int i = 1; i < model.Entities.Count; i++)
             {
-                STPEntity entity = model.ahd[i];
+                STPEntity entity = model.Entities[i];
                 if ((entity != null)) entity.repair();
             }
             model.WriteFile();

@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
 {
 	/// <summary>
 	/// Links one material definition to its related objects. The material is stored as an index
-	/// into anr.ahd and looked up again on each access.
+	/// into anr.Entities and looked up again on each access.
 	/// </summary>
 	public class IfcRelAssociatesMaterial : IfcRelAssociates
 	{
@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
 		private int materialIndex;
 
 		public override string KeyWord => TypeKeyword;
-		internal IfcMaterialSelect SelectedMaterial => anr.ahd[materialIndex] as IfcMaterialSelect;
+		internal IfcMaterialSelect SelectedMaterial => anr.Entities[materialIndex] as IfcMaterialSelect;
 		// Other names of the material and of the related objects used by callers.
 		internal IfcMaterialSelect RelatingMaterial => SelectedMaterial;
 		internal List<int> HasAssociations => RelatedObjectIndices;
@@ -72,7 +72,7 @@ namespace DALSALIO.IFC
 		internal override void LinkToAssociates()
 		{
 			base.LinkToAssociates();
-			IfcMaterialSelect ifcMaterialSelect = anr.ahd[materialIndex] as IfcMaterialSelect;
+			IfcMaterialSelect ifcMaterialSelect = anr.Entities[materialIndex] as IfcMaterialSelect;
 			if (ifcMaterialSelect != null)
 			{
 				ifcMaterialSelect.Associates = this;
@@ -157,7 +157,7 @@ namespace DALSALIO.IFC
 			base.RequestNodes(treeView, node);
 			if (materialIndex > 0)
 			{
-				anr.ahd[materialIndex].RequestRootNode(node, expand: false);
+				anr.Entities[materialIndex].RequestRootNode(node, expand: false);
 			}
 		}
 	}

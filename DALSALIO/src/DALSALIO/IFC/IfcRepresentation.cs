@@ -43,7 +43,7 @@ namespace DALSALIO.IFC
 		private int contextId;
 		internal IfcRepresentationContext Context
 		{
-			get { return anr.ahd[contextId] as IfcRepresentationContext; }
+			get { return anr.Entities[contextId] as IfcRepresentationContext; }
 		}
 		/// <summary>
 		/// The set of the representation items used to build up the resulting representation.
@@ -183,7 +183,7 @@ namespace DALSALIO.IFC
 			if (children)
 				for (int i = 0; i < ItemIds.Count; i++)
 				{
-					IfcRepresentationItem ar = anr.ahd[ItemIds[i]] as IfcRepresentationItem;
+					IfcRepresentationItem ar = anr.Entities[ItemIds[i]] as IfcRepresentationItem;
 					if (ar != null)
 						ar.Destruct(children);
 				}
@@ -323,7 +323,7 @@ namespace DALSALIO.IFC
 			bool ret_val = false;
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				IfcRepresentationItem ari = anr.ahd[ItemIds[i]] as IfcRepresentationItem;
+				IfcRepresentationItem ari = anr.Entities[ItemIds[i]] as IfcRepresentationItem;
 				double tol = anr.Tolerance;
 				IfcExtrudedAreaSolid ira;
 				IfcMappedItem ii;
@@ -384,9 +384,9 @@ namespace DALSALIO.IFC
 					// The new solid takes over the replaced item's id, so every reference to that
 					// item now resolves to the extrusion. The slot where the solid was first
 					// created is cleared.
-					anr.ahd[ira.ann] = null;
+					anr.Entities[ira.ann] = null;
 					ira.ann = ItemIds[i];
-					anr.ahd[ira.ann] = ira;
+					anr.Entities[ira.ann] = ira;
 					// The type no longer describes the new geometry, so it is reset to unset.
 					RepTypeValue = ".UNDEFINED.";
 					ret_val = true;
@@ -550,7 +550,7 @@ namespace DALSALIO.IFC
 			List<Mesh> lb = new List<Mesh>();
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				STPEntity ascs = anr.ahd[ItemIds[i]];
+				STPEntity ascs = anr.Entities[ItemIds[i]];
 				IfcGeometricRepresentationItem igsi;
 				IfcTopologicalRepresentationItem itri;
 				IfcMappedItem ogg;
@@ -601,11 +601,11 @@ namespace DALSALIO.IFC
 		public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 		{
 			base.RequestNodes(treeView, node);
-			STPEntity pContext = anr.ahd[contextId];
+			STPEntity pContext = anr.Entities[contextId];
 			pContext.RequestRootNode(node, false);
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				STPEntity ari = anr.ahd[ItemIds[i]];
+				STPEntity ari = anr.Entities[ItemIds[i]];
 				ari.RequestRootNode(node, false);
 			}
 			if (LayerAssignmentItems.Count > 0)
@@ -740,7 +740,7 @@ namespace DALSALIO.IFC
 
 			return lu;
 		}
-		private IfcRepresentationItem converterEntity(int argument) { return anr.ahd[argument] as IfcRepresentationItem; }
+		private IfcRepresentationItem converterEntity(int argument) { return anr.Entities[argument] as IfcRepresentationItem; }
 		private static int converterEntityInt(IfcRepresentationItem argument) { return argument.ann; }
 		#region IfcRepresentation_Constants
 

@@ -55,8 +55,8 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Null when the index does not point to an IfcAxis2Placement.
         /// </summary>
-        internal IfcAxis2Placement Placement => anr.ahd[PlacementIndex] as IfcAxis2Placement;
-        internal IfcRepresentation Representation => anr.ahd[RepresentationIndex] as IfcRepresentation;
+        internal IfcAxis2Placement Placement => anr.Entities[PlacementIndex] as IfcAxis2Placement;
+        internal IfcRepresentation Representation => anr.Entities[RepresentationIndex] as IfcRepresentation;
         internal IfcRepresentation MappedRepresentation => Representation;
 
         /// <summary>
@@ -263,9 +263,9 @@ namespace DALSALIO.IFC
         internal Rhg.BoundingBox GetBoundingBox(bool deep)
         {
             Rhg.Transform rTr = Rhg.Transform.Identity;
-            IfcAxis2Placement placement = anr.ahd[PlacementIndex] as IfcAxis2Placement;
+            IfcAxis2Placement placement = anr.Entities[PlacementIndex] as IfcAxis2Placement;
             if (placement != null) rTr = placement.Transform;
-            IfcRepresentation rep = anr.ahd[RepresentationIndex] as IfcRepresentation;
+            IfcRepresentation rep = anr.Entities[RepresentationIndex] as IfcRepresentation;
             Rhg.BoundingBox bbox = rep.GetCombinedBounds(deep);
             bbox.Transform(rTr);
             return bbox;
@@ -282,7 +282,7 @@ namespace DALSALIO.IFC
             // Geometry is fetched only once, and a null result is fetched again on the next call.
             if (cachedGeometry == null)
             {
-                IfcRepresentation rep = (IfcRepresentation)anr.ahd[RepresentationIndex];
+                IfcRepresentation rep = (IfcRepresentation)anr.Entities[RepresentationIndex];
                 cachedGeometry = rep.GetGeometries();
             }
             if (cachedGeometry == null)
@@ -310,7 +310,7 @@ namespace DALSALIO.IFC
         /// <param name="externalTransform"></param>
         internal List<Rhg.Mesh> GetMeshes(double outScaling, Rhg.Transform externalTransform)
         {
-            IfcRepresentation rep = anr.ahd[RepresentationIndex] as IfcRepresentation;
+            IfcRepresentation rep = anr.Entities[RepresentationIndex] as IfcRepresentation;
             return rep.GetMeshes(outScaling, externalTransform);
         }
         internal void AddItems(List<IfcRepresentationItem> item)
@@ -411,8 +411,8 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Adds the placement and the representation as child nodes of this node, in that
             // order.
-            anr.ahd[PlacementIndex].RequestRootNode(node, false);
-            anr.ahd[RepresentationIndex].RequestRootNode(node, false);
+            anr.Entities[PlacementIndex].RequestRootNode(node, false);
+            anr.Entities[RepresentationIndex].RequestRootNode(node, false);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
 
         #region IfcResourceConstraintRelationship properties
         public override string KeyWord => KeyWordText;
-        internal IfcConstraint Constraint => anr.ahd[ConstraintIndex] as IfcConstraint;
+        internal IfcConstraint Constraint => anr.Entities[ConstraintIndex] as IfcConstraint;
         /// <summary>
         /// Builds a new list on each read. Entries whose entity is not an IfcResourceObjectSelect
         /// come back null.
@@ -163,7 +163,7 @@ namespace DALSALIO.IFC
 
         private IfcResourceObjectSelect GetRelatedObject(int i)
         {
-            return anr.ahd[i] as IfcResourceObjectSelect;
+            return anr.Entities[i] as IfcResourceObjectSelect;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace DALSALIO.IFC
         /// Resolves the reference through the model's entity table on every read and yields null if
         /// that entry is not a composite curve.
         /// </summary>
-        internal IfcCompositeCurve SpineCurve => anr.ahd[CurveRef] as IfcCompositeCurve;
+        internal IfcCompositeCurve SpineCurve => anr.Entities[CurveRef] as IfcCompositeCurve;
 
         internal List<int> ProfileIds = new List<int>();
         internal List<IfcProfileDef> Profiles => ProfileIds.ConvertAll<IfcProfileDef>(ProfileAt);
@@ -253,9 +253,9 @@ namespace DALSALIO.IFC
             var outer = new List<Curve>(ProfileIds.Count);
             for (int i = 0; i < ProfileIds.Count; ++i)
             {
-                IfcProfileDef prof = anr.ahd[ProfileIds[i]] as IfcProfileDef;
+                IfcProfileDef prof = anr.Entities[ProfileIds[i]] as IfcProfileDef;
                 Curve c = prof.getOuterProfileCurve(true);
-                IfcAxis2Placement3D ax = anr.ahd[PlacementIds[i]] as IfcAxis2Placement3D;
+                IfcAxis2Placement3D ax = anr.Entities[PlacementIds[i]] as IfcAxis2Placement3D;
                 var tr = ax.Transform;
                 c.Transform(tr);
                 c.Transform(trans);
@@ -403,22 +403,22 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
 
-            anr.ahd[CurveRef].RequestRootNode(node, false);
+            anr.Entities[CurveRef].RequestRootNode(node, false);
 
             for (int i = 0; i < ProfileIds.Count; ++i)
-                anr.ahd[ProfileIds[i]].RequestRootNode(node, false);
+                anr.Entities[ProfileIds[i]].RequestRootNode(node, false);
             for (int i = 0; i < PlacementIds.Count; ++i)
-                anr.ahd[PlacementIds[i]].RequestRootNode(node, false);
+                anr.Entities[PlacementIds[i]].RequestRootNode(node, false);
         }
 
         private IfcProfileDef ProfileAt(int index)
         {
-            return anr.ahd[index] as IfcProfileDef;
+            return anr.Entities[index] as IfcProfileDef;
         }
 
         private IfcAxis2Placement3D PlacementAt(int index)
         {
-            return anr.ahd[index] as IfcAxis2Placement3D;
+            return anr.Entities[index] as IfcAxis2Placement3D;
         }
 
         private static int ProfileId(IfcProfileDef profile)

@@ -95,7 +95,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return anr.ahd[ProductRepresentationId] as IfcProductRepresentationSelect;
+                return anr.Entities[ProductRepresentationId] as IfcProductRepresentationSelect;
             }
         }
 
@@ -219,7 +219,7 @@ namespace DALSALIO.IFC
 
         private IfcShapeModel ShapeModelAt(int index)
         {
-            return anr.ahd[index] as IfcShapeModel;
+            return anr.Entities[index] as IfcShapeModel;
         }
 
         private static IfcRepresentationItem AsRepresentationItem(IfcGeometricRepresentationItem item)

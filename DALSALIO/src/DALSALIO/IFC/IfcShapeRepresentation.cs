@@ -203,7 +203,7 @@ namespace DALSALIO.IFC
             {
                 // Only the first profile decides the identifier. The cast result is used without a
                 // null check, so the first id must resolve to an IfcProfileDef.
-                IfcProfileDef prof = ModelContext.ahd[s.ProfileIds[0]] as IfcProfileDef;
+                IfcProfileDef prof = ModelContext.Entities[s.ProfileIds[0]] as IfcProfileDef;
                 if (prof.profileKind == IfcProfileTypeEnum.CURVE)
                     IdentifierValue = ResourceStrings.LookupString(15894);
             }
@@ -507,14 +507,14 @@ namespace DALSALIO.IFC
             if (Items.Count > 0)
             {
                 // Only the first item is replaced; any others stay in place.
-                IfcRepresentationItem ri = ModelContext.ahd[ItemIds[0]] as IfcRepresentationItem;
+                IfcRepresentationItem ri = ModelContext.Entities[ItemIds[0]] as IfcRepresentationItem;
                 ri.Destruct(destruct);
                 // The new item gives up its own slot and takes the old item's index. References to
                 // the old index then reach the new item, and the slot the new item held is
                 // cleared.
-                ModelContext.ahd[gri.ann] = null;
+                ModelContext.Entities[gri.ann] = null;
                 gri.ann = ri.ann;
-                ModelContext.ahd[ri.ann] = gri;
+                ModelContext.Entities[ri.ann] = gri;
                 return true;
             }
             // With no items present the new item is appended under its own index, so this method

@@ -25,9 +25,9 @@ namespace DALSALIO.IFC
 		internal double RefElevation { get { return RefElevationValue; } set { RefElevationValue = value; } }
 		internal int PostalAddressIndex;
 		/// <summary>
-		/// Index 0 means no address. The getter looks the address up in anr.ahd on every read.
+		/// Index 0 means no address. The getter looks the address up in anr.Entities on every read.
 		/// </summary>
-		internal IfcPostalAddress PostalAddress { get { return anr.ahd[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.ann); } }
+		internal IfcPostalAddress PostalAddress { get { return anr.Entities[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.ann); } }
 
         internal IfcSite()
         { }
@@ -210,7 +210,7 @@ namespace DALSALIO.IFC
                 }
                 else if (agg.RelatedObjectIds.Count > 0)
                 {
-                    IfcSite s = anr.ahd[agg.RelatedObjectIds[0]] as IfcSite;
+                    IfcSite s = anr.Entities[agg.RelatedObjectIds[0]] as IfcSite;
                     if (s == null)
                         continue;
                     agg.AddRelatedObject(sp);

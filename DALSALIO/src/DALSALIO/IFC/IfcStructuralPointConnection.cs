@@ -34,7 +34,7 @@ namespace DALSALIO.IFC
 		{
 			// Looks the id up in the model's entity table; yields null when the entity there is
 			// not an IfcAxis2Placement3D.
-			get { return anr.ahd[condCoord] as IfcAxis2Placement3D; }
+			get { return anr.Entities[condCoord] as IfcAxis2Placement3D; }
 			// Assigning null clears the reference by storing the 0 sentinel rather than keeping
 			// the old id.
 			set { condCoord = value == null ? 0 : value.ann; }
@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
 			// Ids of zero or less mean no boundary condition is attached.
 			if (BoundaryConditionId <= 0)
 				return null;
-			return anr.ahd[BoundaryConditionId] as IfcBoundaryNodeCondition;
+			return anr.Entities[BoundaryConditionId] as IfcBoundaryNodeCondition;
 		}
 
 		public override bool Destruct(bool children)
@@ -159,7 +159,7 @@ namespace DALSALIO.IFC
 		{
 			base.RequestNodes(treeView, node);
 			// The placement is attached as a collapsed child node under this connection.
-			if (condCoord > 0) anr.ahd[condCoord].RequestRootNode(node, false);
+			if (condCoord > 0) anr.Entities[condCoord].RequestRootNode(node, false);
 		}
 
 		#endregion

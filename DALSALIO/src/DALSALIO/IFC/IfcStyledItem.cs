@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
 {
   /// <summary>
   /// Links one representation item to its presentation styles. Both are kept as integer indices and
-  /// looked up through anr.ahd each time they are read.
+  /// looked up through anr.Entities each time they are read.
   /// </summary>
   public class IfcStyledItem : IfcRepresentationItem
   {
@@ -42,7 +42,7 @@ namespace DALSALIO.IFC
     {
       get
       {
-        return anr.ahd[item] as IfcRepresentationItem;
+        return anr.Entities[item] as IfcRepresentationItem;
       }
       set
       {
@@ -56,7 +56,7 @@ namespace DALSALIO.IFC
       {
         // Keeps the order of styles. An index that does not resolve to an IfcStyleAssignmentSelect
         // becomes a null entry.
-        return styles.ConvertAll(x => anr.ahd[x] as IfcStyleAssignmentSelect);
+        return styles.ConvertAll(x => anr.Entities[x] as IfcStyleAssignmentSelect);
       }
     }
 
@@ -243,7 +243,7 @@ namespace DALSALIO.IFC
     /// </summary>
     public override bool Destruct(bool children)
     {
-      IfcRepresentationItem representationItem = anr.ahd[item] as IfcRepresentationItem;
+      IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
       if (representationItem != null)
         representationItem.Style = null;
       return base.Destruct(children);
@@ -257,7 +257,7 @@ namespace DALSALIO.IFC
     {
       if (item > 0)
       {
-        IfcRepresentationItem representationItem = anr.ahd[item] as IfcRepresentationItem;
+        IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
         if (representationItem != null)
           return representationItem.AddRhino(product, scale, tr, atts, forcedLayer, ref errorCount);
       }
@@ -268,7 +268,7 @@ namespace DALSALIO.IFC
     {
       if (item > 0)
       {
-        IfcRepresentationItem representationItem = anr.ahd[item] as IfcRepresentationItem;
+        IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
         if (representationItem != null)
           return representationItem.AddRhino(product, scale, tr, atts, voids, forcedLayer, ref errorCount);
       }
@@ -295,10 +295,10 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       if (item > 0)
-        anr.ahd[item].RequestRootNode(node, false);
+        anr.Entities[item].RequestRootNode(node, false);
       foreach (int style in styles)
       {
-        anr.ahd[style].RequestRootNode(node, false);
+        anr.Entities[style].RequestRootNode(node, false);
       }
     }
 

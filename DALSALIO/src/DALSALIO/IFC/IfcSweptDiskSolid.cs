@@ -34,7 +34,7 @@ namespace DALSALIO.IFC
 		{
 			get
 			{
-				return anr.ahd[DirectrixId] as IfcCurve;
+				return anr.Entities[DirectrixId] as IfcCurve;
 			}
 		}
 
@@ -117,7 +117,7 @@ namespace DALSALIO.IFC
 
 		public override Brep GetBrep(bool precise)
 		{
-			IfcCurve ifcCurve = anr.ahd[DirectrixId] as IfcCurve;
+			IfcCurve ifcCurve = anr.Entities[DirectrixId] as IfcCurve;
 			if (ifcCurve != null)
 			{
 				Curve curve;
@@ -155,7 +155,7 @@ namespace DALSALIO.IFC
 		public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 		{
 			base.RequestNodes(treeView, node);
-			anr.ahd[DirectrixId].RequestRootNode(node, expand: false);
+			anr.Entities[DirectrixId].RequestRootNode(node, expand: false);
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace DALSALIO.IFC
     using ModelUnits = Units;
 
     /// <summary>
-    /// List of unit entity indices for a model; units are stored as indices into anr.ahd and
+    /// List of unit entity indices for a model; units are stored as indices into anr.Entities and
     /// resolved on each access.
     /// </summary>
     public class IfcUnitAssignment : STPEntity
@@ -277,7 +277,7 @@ namespace DALSALIO.IFC
             // unchanged.
             for (int i = 0; i < unitIndices.Count; i++)
             {
-                IfcNamedUnit ifcNamedUnit = anr.ahd[unitIndices[i]] as IfcNamedUnit;
+                IfcNamedUnit ifcNamedUnit = anr.Entities[unitIndices[i]] as IfcNamedUnit;
                 if (ifcNamedUnit != null && ifcNamedUnit.UnitEnum == ((IfcNamedUnit)unit).UnitEnum)
                 {
                     unitIndices[i] = unit.ann;
@@ -374,13 +374,13 @@ namespace DALSALIO.IFC
             for (int i = 0; i < unitIndices.Count; i++)
             {
                 // Each unit is added as a collapsed child in list order.
-                anr.ahd[unitIndices[i]].RequestRootNode(node, false);
+                anr.Entities[unitIndices[i]].RequestRootNode(node, false);
             }
         }
 
         private IfcUnit ResolveUnit(int index)
         {
-            return anr.ahd[index] as IfcUnit;
+            return anr.Entities[index] as IfcUnit;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
         // reflects later replacements; an index whose entity is not a segment yields a null entry.
         return mSegments.ConvertAll<IfcCompositeCurveSegment>(delegate(int x)
         {
-          return anr.ahd[x] as IfcCompositeCurveSegment;
+          return anr.Entities[x] as IfcCompositeCurveSegment;
         }); 
       }
     }
@@ -162,10 +162,10 @@ namespace DALSALIO.IFC
       {
         // The new curve takes over this entity's index so existing references to it now resolve to
         // the replacement; its own freshly allocated slot is cleared first.
-        anr.ahd[pc.ann] = null;
+        anr.Entities[pc.ann] = null;
         pc.ann = ann;
         Destruct(true);
-        anr.ahd[ann] = pc;
+        anr.Entities[ann] = pc;
       }
     }
     internal override Curve getCurve()
@@ -248,7 +248,7 @@ namespace DALSALIO.IFC
         System.Collections.Generic.List<Curve> crvs = new System.Collections.Generic.List<Curve>(mSegments.Count);
         for (int i = 0; i < mSegments.Count; i++)
         {
-          Curve crv = (anr.ahd[mSegments[i]] as IfcCompositeCurveSegment).getCurve();
+          Curve crv = (anr.Entities[mSegments[i]] as IfcCompositeCurveSegment).getCurve();
           if (crv != null) crvs.Add(crv);
         }
         return getPC(crvs);
@@ -308,7 +308,7 @@ namespace DALSALIO.IFC
       double len = 0;
       for (int i = 0; i < mSegments.Count; i++)
       {
-        IfcCompositeCurveSegment seg = anr.ahd[mSegments[i]] as IfcCompositeCurveSegment;
+        IfcCompositeCurveSegment seg = anr.Entities[mSegments[i]] as IfcCompositeCurveSegment;
         if (seg != null)
         {
           Interval iv = seg.domain();
@@ -350,7 +350,7 @@ namespace DALSALIO.IFC
       base.RequestNodes(treeView, node);
       for (int i = 0; i < mSegments.Count; i++)
       {
-        anr.ahd[mSegments[i]].RequestRootNode(node, false);
+        anr.Entities[mSegments[i]].RequestRootNode(node, false);
       }
     }
     #endregion

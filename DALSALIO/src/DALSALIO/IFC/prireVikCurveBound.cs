@@ -13,7 +13,7 @@ namespace DALSALIO.IFC{
 	{
         #region DATA
 		int startPointIndex = 0;
-		internal IfcCartesianPoint StartPoint { get { return ModelContext.ahd[startPointIndex] as IfcCartesianPoint; } }
+		internal IfcCartesianPoint StartPoint { get { return ModelContext.Entities[startPointIndex] as IfcCartesianPoint; } }
 		double startDirection = 0.0;
 		double segmentLength = 0.0;
         #endregion
@@ -64,7 +64,7 @@ namespace DALSALIO.IFC{
         public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView, DALSALIO.Forms.TreeNodeBase node)
         {
 			base.RequestNodes(treeView, node);
-			ModelContext.ahd[startPointIndex].RequestRootNode(node, false); 
+			ModelContext.Entities[startPointIndex].RequestRootNode(node, false); 
         }
         #endregion
     }

@@ -64,7 +64,7 @@ namespace DALSALIO.IFC
         {
             // CoordinatesId must refer to a 3D point list in the model table. The points are
             // appended after any vertices already on the mesh.
-            IfcCartesianPointList3D pl = ModelContext.ahd[CoordinatesId] as IfcCartesianPointList3D;
+            IfcCartesianPointList3D pl = ModelContext.Entities[CoordinatesId] as IfcCartesianPointList3D;
             m.Vertices.AddVertices(pl.Points3d);
         }
 
@@ -76,10 +76,10 @@ namespace DALSALIO.IFC
         public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView, DALSALIO.Forms.TreeNodeBase node)
         {
             base.RequestNodes(treeView, node);
-            ModelContext.ahd[CoordinatesId].RequestRootNode(node, false);
+            ModelContext.Entities[CoordinatesId].RequestRootNode(node, false);
             // A NormalsId of 0 or less means no normal list, so that node is skipped.
             if (NormalsId > 0)
-                ModelContext.ahd[NormalsId].RequestRootNode(node, false);
+                ModelContext.Entities[NormalsId].RequestRootNode(node, false);
         }
     }
 
@@ -129,10 +129,10 @@ namespace DALSALIO.IFC
             {
                 // Otherwise the item takes over the existing first item's id and slot in the model
                 // table. The old item is destructed first, and bDestruct is passed on to it.
-                IfcRepresentationItem newItem = ModelContext.ahd[ItemIds[0]] as IfcRepresentationItem;
+                IfcRepresentationItem newItem = ModelContext.Entities[ItemIds[0]] as IfcRepresentationItem;
                 newItem.Destruct(bDestruct);
                 item.ann = newItem.ann;
-                ModelContext.ahd[item.ann] = item;
+                ModelContext.Entities[item.ann] = item;
             }
             return true;
         }

@@ -60,7 +60,7 @@ namespace DALSALIO.IFC {
     public override string KeyWord { get { return GroupKeyWord; } }
 
     internal int RelatingGroupIndex;
-    internal IfcGroup RelatingGroup { get { return anr.ahd[RelatingGroupIndex] as IfcGroup; } }
+    internal IfcGroup RelatingGroup { get { return anr.Entities[RelatingGroupIndex] as IfcGroup; } }
     internal void ffi(IfcObjectDefinition o) { AddRelatedObject(o); }
     public override IfcDistributionSystem getDistributionSystem() { return RelatingGroup as IfcDistributionSystem; }
     internal List<int> ffh { get { return RelatedObjectIds; } }

@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return mKW; } }
 
     internal int ProfileIndex;
-    internal IfcProfileDef ProfileDefinition { get { return anr.ahd[ProfileIndex] as IfcProfileDef; } }
+    internal IfcProfileDef ProfileDefinition { get { return anr.Entities[ProfileIndex] as IfcProfileDef; } }
     private ProfileAssociation associates;
     internal ProfileAssociation mAssociates
     {

@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return PropertySetKeyWord; } }
 
     internal List<int> PropertyIndices = new List<int>();
-    public List<IfcProperty> HasProperties { get { return PropertyIndices.ConvertAll(i => anr.ahd[i] as IfcProperty); } }
+    public List<IfcProperty> HasProperties { get { return PropertyIndices.ConvertAll(i => anr.Entities[i] as IfcProperty); } }
     // Other names of the set's defines-by-properties relation and of linking a type to the set.
     internal IfcRelDefinesByProperties DefinesOccurrence { get { return DefinesByProperties; } }
     internal IfcRelDefinesByProperties IfcProperties { get { return DefinesByProperties; } }
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       foreach (int i in PropertyIndices)
-        anr.ahd[i].RequestRootNode(node, false);
+        anr.Entities[i].RequestRootNode(node, false);
     }
   }
 
@@ -88,7 +88,7 @@ namespace DALSALIO.IFC
     internal IfcValue NominalValue;
     internal string identifier { get { return propertyName; } set { propertyName = value; } }
     internal int UnitIndex;
-    public IfcUnit Unit { get { return anr.ahd[UnitIndex] as IfcUnit; } }
+    public IfcUnit Unit { get { return anr.Entities[UnitIndex] as IfcUnit; } }
 
     internal IfcPropertySingleValue() { }
     internal IfcPropertySingleValue(IfcPropertySingleValue p) : base(p)

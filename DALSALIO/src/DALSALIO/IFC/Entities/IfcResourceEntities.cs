@@ -167,7 +167,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       if (CreatingActorIndex > 0)
-        anr.ahd[CreatingActorIndex].RequestRootNode(node, false);
+        anr.Entities[CreatingActorIndex].RequestRootNode(node, false);
     }
   }
 }

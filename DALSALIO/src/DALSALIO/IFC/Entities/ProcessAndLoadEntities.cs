@@ -167,7 +167,7 @@ internal partial class IfcRelSequence : IfcRelConnects
         UserDefinedSequenceType = r.UserDefinedSequenceType;
     }
 
-    internal IfcProcess fpl() { return anr.ahd[RelatingProcessIndex] as IfcProcess; }
+    internal IfcProcess fpl() { return anr.Entities[RelatingProcessIndex] as IfcProcess; }
     /// <summary>
     /// A lag written as a number of seconds (IFC2x3); a lag entity or none gives zero.
     /// </summary>
@@ -199,7 +199,7 @@ internal partial class IfcRelSequence : IfcRelConnects
     internal override void LinkToElements()
     {
         IfcProcess a = fpl();
-        IfcProcess b = anr.ahd[RelatedProcessIndex] as IfcProcess;
+        IfcProcess b = anr.Entities[RelatedProcessIndex] as IfcProcess;
         if (a != null && !a.Successors.Contains(this)) a.Successors.Add(this);
         if (b != null && !b.Predecessors.Contains(this)) b.Predecessors.Add(this);
     }
@@ -240,7 +240,7 @@ internal partial class ProcessAssignment : IfcRelAssigns
     }
     internal override void RegisterReferences()
     {
-        IfcProcess p = anr.ahd[RelatingProcessIndex] as IfcProcess;
+        IfcProcess p = anr.Entities[RelatingProcessIndex] as IfcProcess;
         if (p != null && !p.Assignments3.Contains(this))
             p.Assignments3.Add(this);
         base.RegisterReferences();

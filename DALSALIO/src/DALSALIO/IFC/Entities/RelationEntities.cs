@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return AssignsToProductKeyWord; } }
 
     internal int RelatingProductIndex;
-    internal IfcProductSelect RelatingProduct { get { return anr.ahd[RelatingProductIndex] as IfcProductSelect; } }
+    internal IfcProductSelect RelatingProduct { get { return anr.Entities[RelatingProductIndex] as IfcProductSelect; } }
 
     internal IfcRelAssignsToProduct() { }
     internal IfcRelAssignsToProduct(IfcRelAssignsToProduct r) : base(r) { RelatingProductIndex = r.RelatingProductIndex; }
@@ -59,7 +59,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return DocumentKeyWord; } }
 
     internal int RelatingDocumentIndex;
-    internal IfcDocumentSelect RelatingDocument { get { return anr.ahd[RelatingDocumentIndex] as IfcDocumentSelect; } }
+    internal IfcDocumentSelect RelatingDocument { get { return anr.Entities[RelatingDocumentIndex] as IfcDocumentSelect; } }
 
     internal IfcRelAssociatesDocument() { }
     internal IfcRelAssociatesDocument(IfcRelAssociatesDocument r) : base(r) { RelatingDocumentIndex = r.RelatingDocumentIndex; }
@@ -132,7 +132,7 @@ namespace DALSALIO.IFC
     }
     internal override void LinkRelations()
     {
-      IfcFeatureElementAddition f = anr.ahd[RelatedFeatureIndex] as IfcFeatureElementAddition;
+      IfcFeatureElementAddition f = anr.Entities[RelatedFeatureIndex] as IfcFeatureElementAddition;
       if (f != null && !f.projectedBy.Contains(this))
         f.projectedBy.Add(this);
     }
@@ -167,7 +167,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal IfcSystem getLoadingModel()
     {
-      return anr.ahd[RelatingSystemIndex] as IfcSystem;
+      return anr.Entities[RelatingSystemIndex] as IfcSystem;
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal IfcSpatialElement getRelatingElement()
     {
-      return RelatedBuildingIndices.Count == 0 ? null : anr.ahd[RelatedBuildingIndices[0]] as IfcSpatialElement;
+      return RelatedBuildingIndices.Count == 0 ? null : anr.Entities[RelatedBuildingIndices[0]] as IfcSpatialElement;
     }
 
     internal static IfcRelServicesBuildings Parse(string strDef)
@@ -200,12 +200,12 @@ namespace DALSALIO.IFC
     }
     internal override void LinkToElements()
     {
-      IfcSystem sys = anr.ahd[RelatingSystemIndex] as IfcSystem;
+      IfcSystem sys = anr.Entities[RelatingSystemIndex] as IfcSystem;
       if (sys != null)
         sys.ServicesRelation = this;
       foreach (int i in RelatedBuildingIndices)
       {
-        IfcSpatialElement b = anr.ahd[i] as IfcSpatialElement;
+        IfcSpatialElement b = anr.Entities[i] as IfcSpatialElement;
         if (b != null && !b.servicesRelations.Contains(this))
           b.servicesRelations.Add(this);
       }
@@ -214,7 +214,7 @@ namespace DALSALIO.IFC
     {
       foreach (int i in RelatedBuildingIndices)
       {
-        IfcSpatialElement b = anr.ahd[i] as IfcSpatialElement;
+        IfcSpatialElement b = anr.Entities[i] as IfcSpatialElement;
         if (b != null)
           b.servicesRelations.Remove(this);
       }
