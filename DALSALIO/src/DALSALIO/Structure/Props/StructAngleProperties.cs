@@ -286,9 +286,9 @@ namespace DALSALIO.Structure.Props
         /// <returns>If a name is set, the name is returned, otherwise it is reconstructed manually</returns>
         public override string ToString()
         {
-            // When hne is set the stored name is returned unchanged. Otherwise a name is built
+            // When haveRealName is set the stored name is returned unchanged. Otherwise a name is built
             // from the dimensions in the ggBasic.NumberInfo format.
-            if (hne)
+            if (haveRealName)
             {
                 return mName;
             }
@@ -480,7 +480,7 @@ namespace DALSALIO.Structure.Props
         /// <returns>If a name is set, the name is returned, otherwise it is reconstructed manually</returns>
         public override string ToString()
         {
-            if (hne)
+            if (haveRealName)
             {
                 return mName;
             }

@@ -5,18 +5,12 @@ namespace DALSALIO.Structure.Props
         /// <summary>
         /// Set on sections taken from the catalogue; such a section is named by its title.
         /// </summary>
-        internal bool hne;
+        internal bool haveRealName;
 
         internal bool isEditable
         {
-            get { return hne; }
-            set { hne = value; }
-        }
-
-        internal bool haveRealName
-        {
-            get { return hne; }
-            set { hne = value; }
+            get { return haveRealName; }
+            set { haveRealName = value; }
         }
 
         /// <summary>

@@ -147,7 +147,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		return true;
 	}
 	public override string ToString(){
-		if(hne)return mName;
+		if(haveRealName)return mName;
 		return "CHS"+hnp.ToString(ggBasic.NumberInfo)+"x"+wallThickness.ToString(ggBasic.NumberInfo);
 	}
 	internal override IfcProfileDef getIFC(STPModelData md,string name,List<int> genData){

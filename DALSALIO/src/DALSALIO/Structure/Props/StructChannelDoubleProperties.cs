@@ -125,8 +125,8 @@ namespace DALSALIO.Structure.Props
 
     public override string ToString()
     {
-      // When hne is set, the stored name is returned in place of the generated dimension string.
-      if (hne)
+      // When haveRealName is set, the stored name is returned in place of the generated dimension string.
+      if (haveRealName)
       {
         return this.mName;
       }

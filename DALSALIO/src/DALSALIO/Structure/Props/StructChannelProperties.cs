@@ -216,7 +216,7 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		return true;
 	}
 	public override string ToString(){
-		if(hne)return mName;
+		if(haveRealName)return mName;
 		return "C"+hnf.ToString(ggBasic.NumberInfo)+"x"+hng.ToString(ggBasic.NumberInfo)
 			+"x"+WebThickness.ToString(ggBasic.NumberInfo)+"x"+FlangeThickness.ToString(ggBasic.NumberInfo);
 	}

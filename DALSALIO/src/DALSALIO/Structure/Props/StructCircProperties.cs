@@ -61,7 +61,7 @@ namespace DALSALIO.Structure.Props
 
         public override string ToString()
         {
-            if (hne) return mName;
+            if (haveRealName) return mName;
             return "D" + (hnp * 1000).ToString(ggBasic.NumberInfo);
         }
 

@@ -90,7 +90,7 @@ namespace DALSALIO.Structure.Props
 		public override String ToString()
 		{
 			// Unnamed sections show "(depth x width Dia)"; named ones show the stored name.
-			if (!hne)
+			if (!haveRealName)
 			{
 				String[] str = new string[]{
 					"(",

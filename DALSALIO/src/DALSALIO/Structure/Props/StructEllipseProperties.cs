@@ -60,7 +60,7 @@ namespace DALSALIO.Structure.Props
 		{
 			// Unnamed sections show their dimensions as "(depth x width)"; named ones show the
 			// stored name.
-			if (!hne)
+			if (!haveRealName)
 			{
 				String[] str = new string[]{
 					"(",

@@ -200,10 +200,10 @@ namespace DALSALIO.Structure.Props
                 try
                 {
                     var ints = BaseProperties;
-                    // The generated text is used only for sections that are not flagged hne, not
+                    // The generated text is used only for sections that are not flagged haveRealName, not
                     // explicit and not form properties. For those, the stored DefText is returned
                     // unchanged.
-                    if (ints != null && !BaseProperties.hne && !BaseProperties.mIsExplicit && !(BaseProperties is StructFormProperties))
+                    if (ints != null && !BaseProperties.haveRealName && !BaseProperties.mIsExplicit && !(BaseProperties is StructFormProperties))
                     {
                         var sdef = BaseProperties.ToString();
                         // An empty string from BaseProperties falls back to the stored text, and
@@ -376,7 +376,7 @@ namespace DALSALIO.Structure.Props
             // geometry access.
             if (!GeometryGenerated)
                 initSection(false);
-            return BaseProperties != null && BaseProperties.hne;
+            return BaseProperties != null && BaseProperties.haveRealName;
         }
 
         /// <summary>
@@ -502,9 +502,9 @@ namespace DALSALIO.Structure.Props
             }
 
             DALSALIO.IFC.IfcMaterial material = null;
-            // Catalogue sections, those flagged hne, are described by their title. All others are
+            // Catalogue sections, those flagged haveRealName, are described by their title. All others are
             // described by the raw definition text.
-            var text = BaseProperties is { hne: true } ? BaseProperties.Title : DefText;
+            var text = BaseProperties is { haveRealName: true } ? BaseProperties.Title : DefText;
             var text2 = BaseProperties == null || string.IsNullOrEmpty(BaseProperties.Title) ? mName : BaseProperties.Title;
             // The alias lookup uses the lower-cased name, so alias keys must be stored in lower
             // case.

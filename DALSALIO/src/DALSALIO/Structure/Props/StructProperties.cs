@@ -137,8 +137,8 @@ namespace DALSALIO.Structure.Props
 
 		public override string ToString()
 		{
-			// When hne is set, the stored name is used as the label instead of the dimension list.
-			if (hne)
+			// When haveRealName is set, the stored name is used as the label instead of the dimension list.
+			if (haveRealName)
 			{
 				return mName;
 			}
@@ -295,7 +295,7 @@ namespace DALSALIO.Structure.Props
 
 		public override string ToString()
 		{
-			if (hne)
+			if (haveRealName)
 			{
 				return mName;
 			}
@@ -404,7 +404,7 @@ namespace DALSALIO.Structure.Props
 
 		public override string ToString()
 		{
-			if (hne)
+			if (haveRealName)
 			{
 				return mName;
 			}
@@ -527,7 +527,7 @@ namespace DALSALIO.Structure.Props
 
 		public override string ToString()
 		{
-			if (hne)
+			if (haveRealName)
 			{
 				return mName;
 			}

@@ -72,7 +72,7 @@ namespace DALSALIO.Structure.Props
 
         public override string ToString()
         {
-            if (hne) return mName;
+            if (haveRealName) return mName;
             return "RHS" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + hnk.ToString(ggBasic.NumberInfo);
         }
 

@@ -46,7 +46,7 @@ namespace DALSALIO.Structure.Props
         /// </summary>
         public override string ToString()
         {
-            if (hne) return mName;
+            if (haveRealName) return mName;
             return "R" + (hng * 1000).ToString(ggBasic.NumberInfo) + "x" + (hnf * 1000).ToString(ggBasic.NumberInfo);
         }
 

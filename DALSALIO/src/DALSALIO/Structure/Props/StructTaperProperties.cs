@@ -95,7 +95,7 @@ namespace DALSALIO.Structure.Props
 		{
 			// Unnamed sections show "(depth x top width x bottom width)"; named ones show the
 			// stored name.
-			if (!hne)
+			if (!haveRealName)
 			{
 				String[] str = new string[]{
 					"(",
