@@ -44,7 +44,6 @@ internal class IfcGridAxis : STPEntity
     }
   }
   internal IfcCurve AxisCurve { get { return Curve; } }
-  internal Rhino.Geometry.Curve dki() { return BuildCurve(); }
 
   internal List<CurvePlane> Annotations = new List<CurvePlane>();
   internal Rhino.Geometry.Transform Transformation = Rhino.Geometry.Transform.Unset;

@@ -15,13 +15,13 @@ namespace DALSALIO.GH.IFC
 		internal GH_IFCGridAxis(GH_IFCGridAxis a)
 			: base(a.Value)
 		{
-			mCrv = ((mh)a.Value).dki();
+			mCrv = ((mh)a.Value).BuildCurve();
 		}
 
 		internal GH_IFCGridAxis(mh a)
 			: base(a)
 		{
-			mCrv = a.dki();
+			mCrv = a.BuildCurve();
 		}
 
 		internal override void DrawVPWires(Grasshopper.Kernel.GH_PreviewWireArgs args)
