@@ -1349,11 +1349,6 @@ internal static class SurfaceIntersectionCommands
         return ExtrudeFaces(brep, heightDist * vector3d, true, tolerance);
     }
 
-    internal static Brep icf(Brep brep, Vector3d pathVector, bool brpBoth, double tolerance)
-    {
-        return ExtrudeFaces(brep, pathVector, brpBoth, tolerance);
-    }
-
     /// <summary>
     /// With a single face its loops are extruded directly. With several faces each one is extruded
     /// on its own and the results are merged. brpBoth only affects the multi-face branch, where it

@@ -319,7 +319,7 @@ namespace DALSALIO.Structure.Props
                     // The capped solid is built from the planar section along X. If no planar
                     // section can be made, the open extrusion of the first curve is capped
                     // instead.
-                    outerExtrusionCapped = SurfaceIntersectionCommands.icf(outerSection, rh.Vector3d.XAxis, true, tol);
+                    outerExtrusionCapped = SurfaceIntersectionCommands.ExtrudeFaces(outerSection, rh.Vector3d.XAxis, true, tol);
                 }
                 else
                 {
@@ -343,7 +343,7 @@ namespace DALSALIO.Structure.Props
                     innerSection = CreateSectionBrep(curves);
                     if (innerSection != null)
                     {
-                        innerExtrusionCapped = SurfaceIntersectionCommands.icf(innerSection, rh.Vector3d.XAxis, true, tol);
+                        innerExtrusionCapped = SurfaceIntersectionCommands.ExtrudeFaces(innerSection, rh.Vector3d.XAxis, true, tol);
                     }
                     else
                     {
