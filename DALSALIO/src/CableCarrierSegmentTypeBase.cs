@@ -24,7 +24,7 @@ internal abstract class IfcFlowSegmentType: IfcDistributionFlowElementType
 	/// <summary>
 	/// Virtual so derived types can return their own occurrence class.
 	/// </summary>
-	internal virtual IfcFlowSegment __n7251274eafa01bbf49e54d46(
+	internal virtual IfcFlowSegment CreateSegment(
 			IfcProduct product,
 			IfcDistributionSystem ds,
 			Line line,

@@ -47,7 +47,7 @@ internal class IfcPipeSegmentType : pw
     /// <summary>
     /// Builds this type's pipe segment along a straight line.
     /// </summary>
-    internal override IfcFlowSegment __n7251274eafa01bbf49e54d46(IfcProduct container, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef)
+    internal override IfcFlowSegment CreateSegment(IfcProduct container, IfcDistributionSystem system, Line line, IfcCardinalPointReference cardinalPoint, List<int> prevDef)
     {
         return new IfcPipeSegment(container, this, system, line, cardinalPoint, prevDef);
     }

@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 // Only the end points are kept, which is enough for a curve that is linear within
                 // the model tolerance.
                 Line fdm = new Line(bac.Value.PointAtStart, bac.Value.PointAtEnd);
-                IfcFlowSegment fa = ht.__n7251274eafa01bbf49e54d46(ab, cg, fdm, bhd.Value, nfo);
+                IfcFlowSegment fa = ht.CreateSegment(ab, cg, fdm, bhd.Value, nfo);
                 // A null result gives no output and records no entity labels.
                 if (fa == null) return;
                 fa.Guid = GUID.Value.Guid; fa.Name = GUID.Value.Name; fa.Description = GUID.Value.Description;

@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
             for (int j = 1; j < b.Count; j++)
             {
                 var line0 = new Line(b[j - 1], b[j]);
-                IfcFlowSegment segment = c.__n7251274eafa01bbf49e54d46(a, e, line0, f, g);
+                IfcFlowSegment segment = c.CreateSegment(a, e, line0, f, g);
                 h.Add(segment);
                 // Only the first representation item of each segment is collected.
                 l.Add(segment.GetRepresentationItems()[0]);
