@@ -183,10 +183,6 @@ internal partial class IFCFile
 {
     internal static PrireVikM File { get { return GHConstants.ifcModel; } }
 }
-internal partial class IFCGGLib
-{
-    internal static PrireVikM KpL { get { return GHConstants.ifcModel; } }
-}
 internal partial class IfcGHInfo
 {
     internal static PrireVikM Database { get { return GHConstants.ifcModel; } }
@@ -220,10 +216,6 @@ internal partial class ModelFactory
 {
     internal static PrireVikM Instance { get { return GHConstants.ifcModel; } }
 }
-internal partial class MoldOO3
-{
-    internal static PrireVikM phyMnf { get { return GHConstants.ifcModel; } }
-}
 internal partial class MyPlugIn
 {
     internal static PrireVikM STPRevit { get { return GHConstants.rvtModel; } }
@@ -245,14 +237,6 @@ internal partial class prireVikCategory
 {
     internal static PrireVikM newEntityId() { return GHConstants.ifcModel; }
 }
-internal partial class PRIREVIKInfo
-{
-    internal static PrireVikM hwn { get { return GHConstants.ifcModel; } }
-}
-internal partial class ssc
-{
-    internal static PrireVikM nsSet { get { return GHConstants.ifcModel; } }
-}
 internal partial class StepFileBits
 {
     internal static PrireVikM OID() { return GHConstants.ifcModel; }
@@ -271,22 +255,6 @@ namespace DALSALIO.GH
     internal partial class Constants
     {
         internal static PrireVikM IfcGuid { get { return GHConstants.ifcModel; } }
-        internal static PrireVikM aseIFCRoot { get { return GHConstants.ifcModel; } }
-    }
-}
-namespace DALSALIO.IFC
-{
-    internal partial class aba
-    {
-        internal static PrireVikM hwo { get { return GHConstants.rvtModel; } }
-        internal static PrireVikM hwn { get { return GHConstants.ifcModel; } }
-    }
-}
-namespace DALSALIO.Localizations
-{
-    internal partial class ggBeta3
-    {
-        internal static PrireVikM hwn { get { return GHConstants.ifcModel; } }
     }
 }
 namespace DALSALIO

@@ -25,13 +25,13 @@ using DALSALIO.GH;
 namespace DALSALIO.GH
 {
     /// <summary>
-    /// Bake component for the IFC export. The settings menus write straight into PRIREVIKInfo.hwn, so
+    /// Bake component for the IFC export. The settings menus write straight into GHConstants.ifcModel, so
     /// every instance on the canvas shares one set of export options.
     /// </summary>
     public class GH_GGBakeIFC : DALSALIO.GH.GH_GGBakeStructure
     {
         /// <summary>
-        /// These statics hold values loaded by Read; the menus and Write work on PRIREVIKInfo.hwn
+        /// These statics hold values loaded by Read; the menus and Write work on GHConstants.ifcModel
         /// instead.
         /// </summary>
         internal static bool useRadians = true;
@@ -71,8 +71,8 @@ namespace DALSALIO.GH
             saveFileDialog.Filter = aab.hur;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                // Saves the shared model hwn to the chosen path.
-                GH_GGBakeStructure.hwt(saveFileDialog.FileName, true, PRIREVIKInfo.hwn, true);
+                // Saves the shared model GHConstants.ifcModel to the chosen path.
+                GH_GGBakeStructure.hwt(saveFileDialog.FileName, true, GHConstants.ifcModel, true);
             }
         }
 
@@ -81,24 +81,24 @@ namespace DALSALIO.GH
         #region ToolStripMenuItem handling preview
 
         /// <summary>
-        /// Each check mark reflects the current state of hwn, so the menu stays in step with
+        /// Each check mark reflects the current state of GHConstants.ifcModel, so the menu stays in step with
         /// whatever was last loaded or toggled.
         /// </summary>
         public override void AppendAdditionalMenuItems(ToolStripDropDown menu)
         {
             ToolStripSeparator toolStripSeparator = Menu_AppendSeparator((ToolStrip)menu);
-            ToolStripMenuItem toolStripMenuItem = Menu_AppendItem((ToolStrip)menu, aab.hns, (EventHandler)this.SetSchema, true, PRIREVIKInfo.hwn.adq != Schema.IFC2x3);
-            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem((ToolStrip)menu, aab.hnw, (EventHandler)this.SetAccuratePreview, true, PRIREVIKInfo.hwn.adt);
+            ToolStripMenuItem toolStripMenuItem = Menu_AppendItem((ToolStrip)menu, aab.hns, (EventHandler)this.SetSchema, true, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
+            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem((ToolStrip)menu, aab.hnw, (EventHandler)this.SetAccuratePreview, true, GHConstants.ifcModel.adt);
             ToolStripMenuItem toolStripMenuItem2 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfn);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, PRIREVIKInfo.hwn.adh == IFCRepMapExport.NONE);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, PRIREVIKInfo.hwn.adh == IFCRepMapExport.SAT);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, PRIREVIKInfo.hwn.adh == IFCRepMapExport.DWG);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, GHConstants.ifcModel.adh == IFCRepMapExport.NONE);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, GHConstants.ifcModel.adh == IFCRepMapExport.SAT);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, GHConstants.ifcModel.adh == IFCRepMapExport.DWG);
             ToolStripMenuItem toolStripMenuItem3 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfq);
             // Item texts are the enum names, so SetTarget can parse the clicked text straight back
             // into an ExportTarget.
             String[] strArray = System.Enum.GetNames(typeof(ExportTarget));
             EventHandler eventHandler = new EventHandler(this.SetTarget);
-            int modelview = (int)PRIREVIKInfo.hwn.agt;
+            int modelview = (int)GHConstants.ifcModel.Target;
             int num1 = 0;
             for (; num1 < (int)strArray.Length; ++num1)
             {
@@ -128,7 +128,7 @@ namespace DALSALIO.GH
             try
             {
                 // Text that is not an ExportTarget name throws and leaves the target unchanged.
-                PRIREVIKInfo.hwn.agt = (ExportTarget)Enum.Parse(typeof(ExportTarget), toolStripMenuItem.Text);
+                GHConstants.ifcModel.Target = (ExportTarget)Enum.Parse(typeof(ExportTarget), toolStripMenuItem.Text);
                 Instances.ActiveCanvas.Document.ExpireSolution();
                 // Expiring and then scheduling after 1 ms makes the canvas re-solve with the new
                 // setting.
@@ -143,8 +143,8 @@ namespace DALSALIO.GH
         {
             // Toggles between the two schemas. The model view on the next line must follow, so
             // both always change together.
-            PRIREVIKInfo.hwn.adq = PRIREVIKInfo.hwn.adq != Schema.IFC2x3 ? Schema.IFC2x3 : Schema.IFC4;
-            PRIREVIKInfo.hwn.ads = PRIREVIKInfo.hwn.adq == Schema.IFC2x3 ? ModelView.IFC2X3_Extended_FM_V1_0 : ModelView.IFC4_ADD2_IDM_V1_0;
+            GHConstants.ifcModel.ExportFlag = GHConstants.ifcModel.ExportFlag != Schema.IFC2x3 ? Schema.IFC2x3 : Schema.IFC4;
+            GHConstants.ifcModel.CurrentModelView = GHConstants.ifcModel.ExportFlag == Schema.IFC2x3 ? ModelView.IFC2X3_Extended_FM_V1_0 : ModelView.IFC4_ADD2_IDM_V1_0;
             Instances.ActiveCanvas.Document.ExpireSolution();
             Instances.ActiveCanvas.Document.ScheduleSolution(1);
         }
@@ -153,7 +153,7 @@ namespace DALSALIO.GH
         {
             GH_GGBakeIFC.useRadians = !GH_GGBakeIFC.useRadians;
             // Angle factor. 1 keeps radians; π/180 converts degrees, so 180 × 0.0174532… = π.
-            PRIREVIKInfo.hwn.adx = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
+            GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
             Instances.ActiveCanvas.Document.ExpireSolution();
             Instances.ActiveCanvas.Document.ScheduleSolution(1);
         }
@@ -207,12 +207,12 @@ namespace DALSALIO.GH
             }
             // Loaded values only reach the shared model when it exists; otherwise they stay in the
             // statics.
-            if (PRIREVIKInfo.hwn != null)
+            if (GHConstants.ifcModel != null)
             {
-                PRIREVIKInfo.hwn.adx = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
-                PRIREVIKInfo.hwn.adq = flag ? Schema.IFC4 : Schema.IFC2x3;
-                PRIREVIKInfo.hwn.adt = AccuratePreview;
-                PRIREVIKInfo.hwn.adh = GH_GGBakeIFC.cadExport;
+                GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
+                GHConstants.ifcModel.ExportFlag = flag ? Schema.IFC4 : Schema.IFC2x3;
+                GHConstants.ifcModel.adt = AccuratePreview;
+                GHConstants.ifcModel.adh = GH_GGBakeIFC.cadExport;
             }
             return base.Read(reader);
         }
@@ -221,10 +221,10 @@ namespace DALSALIO.GH
         {
             // Stored as radians when the factor is within tolerance of 1, matching the factor that
             // SetRadians sets.
-            writer.SetBoolean(GGUsers.hfk, Math.Abs(PRIREVIKInfo.hwn.adx - (double)1) < PRIREVIKInfo.hwn.Tolerance);
-            writer.SetBoolean(aab.hns, PRIREVIKInfo.hwn.adq != Schema.IFC2x3);
-            writer.SetBoolean(GGUsers.hfb, PRIREVIKInfo.hwn.adt);
-            writer.SetString(aab.hmb, PRIREVIKInfo.hwn.adh.ToString());
+            writer.SetBoolean(GGUsers.hfk, Math.Abs(GHConstants.ifcModel.PlaneAngleFactor - (double)1) < GHConstants.ifcModel.Tolerance);
+            writer.SetBoolean(aab.hns, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
+            writer.SetBoolean(GGUsers.hfb, GHConstants.ifcModel.adt);
+            writer.SetString(aab.hmb, GHConstants.ifcModel.adh.ToString());
             return base.Write(writer);
         }
 
@@ -240,21 +240,21 @@ namespace DALSALIO.GH
 
         protected void SetAccuratePreview(object sender, EventArgs e)
         {
-            PRIREVIKInfo.hwn.adt = !PRIREVIKInfo.hwn.adt;
+            GHConstants.ifcModel.adt = !GHConstants.ifcModel.adt;
         }
         protected void SetCADNone(object sender, EventArgs e)
         {
-            PRIREVIKInfo.hwn.adh = IFCRepMapExport.NONE;
+            GHConstants.ifcModel.adh = IFCRepMapExport.NONE;
         }
 
         protected void SetCADDWG(object sender, EventArgs e)
         {
-            PRIREVIKInfo.hwn.adh = IFCRepMapExport.DWG;
+            GHConstants.ifcModel.adh = IFCRepMapExport.DWG;
         }
 
         protected void SetCADSAT(object sender, EventArgs e)
         {
-            PRIREVIKInfo.hwn.adh = IFCRepMapExport.SAT;
+            GHConstants.ifcModel.adh = IFCRepMapExport.SAT;
         }
         #endregion
     }

@@ -217,10 +217,10 @@ namespace DALSALIO.GH
 
         public override void ClearData()
         {
-            // When no model was given, it falls back to the shared model hwn.
+            // When no model was given, it falls back to the shared model GHConstants.ifcModel.
             STPModelData mlb = this.data;
             if (mlb == null)
-                mlb = PRIREVIKInfo.hwn;
+                mlb = GHConstants.ifcModel;
             foreach (var record in this.records)
             {
                 // Indices past the end of the entity table and null entries are skipped. The list is emptied
@@ -238,7 +238,7 @@ namespace DALSALIO.GH
         public void ClearData(List<int> data)
         {
             // Works on the shared model only, whatever model was passed to setData.
-            STPModelData mlb = PRIREVIKInfo.hwn;
+            STPModelData mlb = GHConstants.ifcModel;
             foreach (var record in data)
             {
                 var ab = mlb.Entities[record].Destruct(false);
@@ -323,7 +323,7 @@ namespace DALSALIO.GH
                         if (fullFileName.Value.EndsWith(PRIREVIKInfo.hhf) == false)
                             filename = filename + PRIREVIKInfo.hhf;
                         #region save
-                        GH_GGBakeStructure.hwt(filename, false, PRIREVIKInfo.hwn, false);
+                        GH_GGBakeStructure.hwt(filename, false, GHConstants.ifcModel, false);
                         #endregion
                         // The output holds the time of the save and the path as given, before any
                         // extension was appended.
@@ -389,7 +389,7 @@ namespace DALSALIO.GH
 
                     if (doIt)
                     {
-                        DA.SetData(0, PRIREVIKInfo.hwn.ToString());
+                        DA.SetData(0, GHConstants.ifcModel.ToString());
                     }
                 }
             }

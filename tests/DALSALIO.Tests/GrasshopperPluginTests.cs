@@ -35,7 +35,6 @@ namespace DALSALIO.Tests
 
 			ModelDataEntry entry = ggGHInit.ggiGreceptor.ggiGdistinctIFCDocuments[doc.RuntimeID];
 			Assert.Same(entry.ModelData, GHConstants.ifcModel);
-			Assert.Same(GHConstants.ifcModel, PRIREVIKInfo.hwn);
 			Assert.True(ggGHInit.ggiGreceptor.ggiGDistinctRVTDocuments.ContainsKey(doc.RuntimeID));
 		}
 

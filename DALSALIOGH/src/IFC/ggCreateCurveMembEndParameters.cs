@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
 				// The plane is rebuilt from the origin and the X and Y axes alone, so the Z axis
 				// is always X cross Y.
 				Plane plane = new Plane(origin, gh_plane.Value.XAxis, gh_plane.Value.YAxis);
-				placement = new IfcAxis2Placement3D(Res.hwn, plane, localIds);
+				placement = new IfcAxis2Placement3D(GHConstants.ifcModel, plane, localIds);
 				// Ids are recorded only when a plane is supplied; otherwise the placement stays
 				// null.
 				setData(localIds);

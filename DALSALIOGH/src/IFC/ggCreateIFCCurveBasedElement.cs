@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
             var pbT = t as IfcPlateType;
             // Only the chord from start to end point is used, so the curve must be linear within
             // the document tolerance.
-            if (pbT != null && crv.IsLinear(aba.hwn.Tolerance))
+            if (pbT != null && crv.IsLinear(GHConstants.ifcModel.Tolerance))
             {
                 // Always built with the default cardinal point; this component has no input to
                 // choose another.

@@ -61,13 +61,13 @@ namespace DALSALIO.GH.IFC
             List<int> d = new List<int>();
             List<IfcProperty> props = new List<IfcProperty>();
             if (thickness != null)
-                props.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(167123) /* "Thickness" */, "", new IfcLengthMeasure(thickness.Value), null, d));
+                props.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(167123) /* "Thickness" */, "", new IfcLengthMeasure(thickness.Value), null, d));
             if (u != null)
-                props.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(166722) /* "Shading Coefficient" */, "", new IfcRatio(u.Value), null, d));
+                props.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(166722) /* "Shading Coefficient" */, "", new IfcRatio(u.Value), null, d));
             if (shading != null)
-                props.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(166602) /* "Transmittance Visible" */, "", new IfcRatio(shading.Value), null, d));
+                props.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(166602) /* "Transmittance Visible" */, "", new IfcRatio(shading.Value), null, d));
             if (trn_v != null)
-                props.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(166465) /* "Transmittance Solar" */, "", new IfcRatio(trn_v.Value), null, d));
+                props.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(166465) /* "Transmittance Solar" */, "", new IfcRatio(trn_v.Value), null, d));
             
             // With no inputs connected nothing is set, so the output stays empty rather than
             // holding an empty property set.

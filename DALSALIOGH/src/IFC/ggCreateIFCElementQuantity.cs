@@ -70,11 +70,11 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(0, ref n))
                 {
                     GH_GGLengthEnum lu = null;
-                    // Defaults are the shared units from aba.hwn with factor 1. These apply for
+                    // Defaults are the shared units from GHConstants.ifcModel with factor 1. These apply for
                     // metres and also when no unit is given.
-                    IfcNamedUnit lengthUnit = aba.hwn.aem;
-                    IfcNamedUnit areaUnit = aba.hwn.aen;
-                    IfcNamedUnit volumeUnit = aba.hwn.aeo;
+                    IfcNamedUnit lengthUnit = GHConstants.ifcModel.aem;
+                    IfcNamedUnit areaUnit = GHConstants.ifcModel.aen;
+                    IfcNamedUnit volumeUnit = GHConstants.ifcModel.aeo;
                     // Multipliers applied to every input value before it is stored and summed.
                     // They stay 1 for the SI prefixed units, because those declare the unit
                     // instead of rescaling.
@@ -92,15 +92,15 @@ namespace DALSALIO.GH.IFC
                         }
                         else if (u==Units.Length.mm)
                         {
-                            lengthUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE,l);
-                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.SQUARE_METRE,l);
-                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.CUBIC_METRE,l);
+                            lengthUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE,l);
+                            areaUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.AREAUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.SQUARE_METRE,l);
+                            volumeUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.CUBIC_METRE,l);
                         }
                         else if (u==Units.Length.cm)
                         {
-                            lengthUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE,l);
-                            areaUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.SQUARE_METRE,l);
-                            volumeUnit = new IfcSIUnit(aba.hwn, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.CUBIC_METRE,l);
+                            lengthUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE,l);
+                            areaUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.AREAUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.SQUARE_METRE,l);
+                            volumeUnit = new IfcSIUnit(GHConstants.ifcModel, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.CUBIC_METRE,l);
                         }
                         else if (u==Units.Length.inch)
                         {
@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                             lf = 0.0254;
                             af = lf * lf;
                             vf = lf * lf * lf;
-                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103666), new IfcMeasureWithUnit(lf, aba.hwn.aem,l),l);
+                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103666), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.aem,l),l);
                             // areaUnit here is still the default area unit, because the right-hand
                             // side is evaluated before the variable is reassigned. The same
                             // applies to volumeUnit on the next line.
@@ -123,7 +123,7 @@ namespace DALSALIO.GH.IFC
                             lf = 0.3048;
                             af = 0.092903;
                             vf = 0.028317;
-                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103612), new IfcMeasureWithUnit(lf, aba.hwn.aem,l),l);
+                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103612), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.aem,l),l);
                             areaUnit = new IfcConversionBasedUnit(IfcUnitEnum.AREAUNIT, acf.pmp(103501), new IfcMeasureWithUnit(af, areaUnit,l),l);
                             volumeUnit = new IfcConversionBasedUnit(IfcUnitEnum.VOLUMEUNIT, acf.pmp(103505), new IfcMeasureWithUnit(vf, volumeUnit,l),l);
                         }
@@ -157,7 +157,7 @@ namespace DALSALIO.GH.IFC
                             // value, not the raw input.
                             value = QArea.Value * af;
                             pQArea += value;
-                            IfcQuantityArea v = new IfcQuantityArea(aba.hwn, m.Value, d.Value, areaUnit, value, "",l);
+                            IfcQuantityArea v = new IfcQuantityArea(GHConstants.ifcModel, m.Value, d.Value, areaUnit, value, "",l);
                             q.Add(v);
                         }
                         // Set whether or not the area input had data, so the output repeats the
@@ -171,7 +171,7 @@ namespace DALSALIO.GH.IFC
                             // The description gets a per-quantity suffix appended, so the length,
                             // perimeter and volume entries differ even when they share one
                             // description input.
-                            IfcQuantityLength x = new IfcQuantityLength(aba.hwn, m.Value, d.Value + acf.pmp(104357), lengthUnit, value, "", l);
+                            IfcQuantityLength x = new IfcQuantityLength(GHConstants.ifcModel, m.Value, d.Value + acf.pmp(104357), lengthUnit, value, "", l);
                             q.Add(x);
                         }
                         DA.SetData(2, new GH_Number(pQLength));
@@ -180,7 +180,7 @@ namespace DALSALIO.GH.IFC
                         {
                             value = QPerimeter.Value * lf;
                             pQPerimeter += value;
-                            IfcQuantityLength x = new IfcQuantityLength(aba.hwn, m.Value, d.Value + acf.pmp(104370), lengthUnit, value, "", l);
+                            IfcQuantityLength x = new IfcQuantityLength(GHConstants.ifcModel, m.Value, d.Value + acf.pmp(104370), lengthUnit, value, "", l);
                             q.Add(x);
                         }
                         DA.SetData(3, new GH_Number(pQPerimeter));
@@ -189,7 +189,7 @@ namespace DALSALIO.GH.IFC
                         {
                             value = QVolume.Value * vf;
                             pQVolume += value;
-                            IfcQuantityVolume w = new IfcQuantityVolume(aba.hwn, m.Value, d.Value + acf.pmp(104256), volumeUnit, value, "", l);
+                            IfcQuantityVolume w = new IfcQuantityVolume(GHConstants.ifcModel, m.Value, d.Value + acf.pmp(104256), volumeUnit, value, "", l);
                             q.Add(w);
                         }
                         DA.SetData(4, new GH_Number(pQVolume));

@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
 				DA.GetData<string>(7, ref data7);
 				List<int> list = new List<int>();
 				DALSALIO.IFC.IfcRepresentationMap value2 = data.Value as DALSALIO.IFC.IfcRepresentationMap;
-				DALSALIO.IFC.IfcFootingType value3 = new DALSALIO.IFC.IfcFootingType(aba.hwn, data4, value.Value, list)
+				DALSALIO.IFC.IfcFootingType value3 = new DALSALIO.IFC.IfcFootingType(GHConstants.ifcModel, data4, value.Value, list)
 				{
 					Guid = getGuid(data3),
 					Description = data5,

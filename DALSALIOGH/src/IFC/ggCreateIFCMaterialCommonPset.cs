@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
                 // The active schema decides the output shape: one fixed property set under
                 // IFC2X3_TC1, or a material-properties entity holding only the supplied values
                 // under any other schema.
-                Schema currentSchema = aba.hwn.adq;
+                Schema currentSchema = GHConstants.ifcModel.adq;
                 switch (currentSchema)
                 {
                     case Schema.IFC2X3_TC1:
@@ -82,13 +82,13 @@ namespace DALSALIO.GH.IFC
 
                             List<IfcProperty> lIfcProperty_CommPset = new List<IfcProperty>();
                             if (gH_Number_MatThermCond_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(186881), "", new yb(gH_Number_MatThermCond_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(186881), "", new yb(gH_Number_MatThermCond_Value.Value), null, intLog_Compps));
 
                             if (gH_Number_MatThermMassDens_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(181708), "", new yr(gH_Number_MatThermMassDens_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181708), "", new yr(gH_Number_MatThermMassDens_Value.Value), null, intLog_Compps));
 
                             if (gH_Number_MatMatYieldStr_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(17016), "", new xy(gH_Number_MatMatYieldStr_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(17016), "", new xy(gH_Number_MatMatYieldStr_Value.Value), null, intLog_Compps));
 
                             // When no optional value is supplied, no entity is created and the
                             // output is left unset.

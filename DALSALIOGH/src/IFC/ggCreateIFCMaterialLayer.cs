@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
                 List<int> intLog_Compps = new List<int>();
                 // The active schema is passed in, and all optional text fields fall back to empty
                 // strings.
-                GH_IFCMaterialLayer oIfcMaterialLayer = new GH_IFCMaterialLayer(new DALSALIO.IFC.IfcMaterialLayer(aba.hwn, oMatVal, fLayerThickness, bLayerVent, sDesc, sCateg, sName, fLayerPrio, intLog_Compps));
+                GH_IFCMaterialLayer oIfcMaterialLayer = new GH_IFCMaterialLayer(new DALSALIO.IFC.IfcMaterialLayer(GHConstants.ifcModel, oMatVal, fLayerThickness, bLayerVent, sDesc, sCateg, sName, fLayerPrio, intLog_Compps));
                 DA.SetData(0, oIfcMaterialLayer);
                 setData(intLog_Compps);
             }

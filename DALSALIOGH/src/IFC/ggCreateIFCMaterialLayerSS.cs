@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
                 // The constructor fills exIds, and setData receives them after construction.
                 List<int> exIds = new List<int>();
 
-                IfcMaterialLayer layer = new IfcMaterialLayer(IFCGGLib.KpL, mtl, thk.Value,
+                IfcMaterialLayer layer = new IfcMaterialLayer(GHConstants.ifcModel, mtl, thk.Value,
                   gh_bol.Value, "", "", "", 0, exIds);
 
                 setData(exIds);

@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                                 // The scale factor mScaleToCAD is passed together with the parsed
                                 // section properties.
                                 ifcProfile = IfcProfileDef.emf
-                                  (IFCGGLib.KpL, name, sSB, exIds,
+                                  (GHConstants.ifcModel, name, sSB, exIds,
                                   DALSALIO.DALSALIORhino.GGRhino.mScaleToCAD);
                             }
                         }
@@ -152,7 +152,7 @@ namespace DALSALIO.GH.IFC
                                     }
                                     // localPlane is overwritten by the out parameter, and the
                                     // value returned is not read afterwards.
-                                    ifcProfile = IfcArbitraryClosedProfileDef.CreateFromBrep(IFCGGLib.KpL, name, brep, tolerance,
+                                    ifcProfile = IfcArbitraryClosedProfileDef.CreateFromBrep(GHConstants.ifcModel, name, brep, tolerance,
                                       Vector3d.ZAxis, exIds, out localPlane);
                                 }
                                 else
@@ -183,7 +183,7 @@ namespace DALSALIO.GH.IFC
                                             this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve Polygon需要在世界坐标XY平面上");
                                             return;
                                         }
-                                        ifcProfile = IfcProfileDef.ema(IFCGGLib.KpL,
+                                        ifcProfile = IfcProfileDef.ema(GHConstants.ifcModel,
                                           name, curve, tolerance, exIds);
                                     }
                                     else
@@ -215,7 +215,7 @@ namespace DALSALIO.GH.IFC
 
                     // An empty name falls back to the profile's own ProfileName.
                     IfcMaterialProfile iMP =
-                      new IfcMaterialProfile(IFCGGLib.KpL, string.IsNullOrEmpty(name) ? ifcProfile.ProfileName : name, mtl, ifcProfile, os.Value, cat, exIds);
+                      new IfcMaterialProfile(GHConstants.ifcModel, string.IsNullOrEmpty(name) ? ifcProfile.ProfileName : name, mtl, ifcProfile, os.Value, cat, exIds);
                     iMP.Description = desc;
 
                     GH_IFCMaterialProfile gh_s = new GH_IFCMaterialProfile(iMP);

@@ -80,25 +80,25 @@ namespace DALSALIO.GH.IFC
             // Only yield strength, ultimate strength and the value at index 4 go through UnitConv;
             // the other inputs are stored unscaled.
             if (gH_Number_YS != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19832), "", new nIFC.IfcPressureMeasure(gH_Number_YS.Value * UnitConv), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19832), "", new nIFC.IfcPressureMeasure(gH_Number_YS.Value * UnitConv), null, intLog_Compps));
 
             if (gH_Number_UTS != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19828), "", new nIFC.IfcPressureMeasure(gH_Number_UTS.Value * UnitConv), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19828), "", new nIFC.IfcPressureMeasure(gH_Number_UTS.Value * UnitConv), null, intLog_Compps));
 
             if (gH_Number_YM != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19717), "", new yt(gH_Number_YM.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19717), "", new yt(gH_Number_YM.Value), null, intLog_Compps));
 
             if (gH_Number_SM != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19734), "", new ya(gH_Number_SM.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19734), "", new ya(gH_Number_SM.Value), null, intLog_Compps));
 
             if (gH_Number_PR != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19750), "", new nIFC.IfcPressureMeasure(gH_Number_PR.Value * UnitConv), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19750), "", new nIFC.IfcPressureMeasure(gH_Number_PR.Value * UnitConv), null, intLog_Compps));
 
             if (gH_Number_TE != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(19659), "", new yt(gH_Number_TE.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19659), "", new yt(gH_Number_TE.Value), null, intLog_Compps));
 
             if (gH_Number_TC != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(181174), "", new yr(gH_Number_TC.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181174), "", new yr(gH_Number_TC.Value), null, intLog_Compps));
 
             // An empty set is never emitted; with no values supplied the output stays unset and
             // nothing is logged.

@@ -75,9 +75,9 @@ namespace DALSALIO.GH.IFC
 			DALSALIO.IFC.IfcMaterialProfile ifcMaterialProfile = data.Value as DALSALIO.IFC.IfcMaterialProfile;
 			if (ifcMaterialProfile != null)
 			{
-				// When ProfileSet is set and aba.hwn.adq is non-zero, the profile is rebuilt from its own
+				// When ProfileSet is set and GHConstants.ifcModel.adq is non-zero, the profile is rebuilt from its own
 				// fields, so the member type does not receive the incoming instance.
-				if (ifcMaterialProfile.ProfileSet != null && (int)aba.hwn.adq != 0)
+				if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.adq != 0)
 				{
 					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 				}
@@ -113,9 +113,9 @@ namespace DALSALIO.GH.IFC
 					DALSALIO.IFC.IfcRepresentationMap ifcRepresentationMap = data.Value as DALSALIO.IFC.IfcRepresentationMap;
 					if (ifcRepresentationMap != null)
 					{
-						// The representation-map branch uses the constructor that takes aba.hwn,
+						// The representation-map branch uses the constructor that takes GHConstants.ifcModel,
 						// and the map becomes the only entry of RepresentationMaps.
-						DALSALIO.IFC.IfcMemberType value4 = new DALSALIO.IFC.IfcMemberType(aba.hwn, text2, value.Value, list)
+						DALSALIO.IFC.IfcMemberType value4 = new DALSALIO.IFC.IfcMemberType(GHConstants.ifcModel, text2, value.Value, list)
 						{
 							Guid = getGuid(data3),
 							Description = text3,

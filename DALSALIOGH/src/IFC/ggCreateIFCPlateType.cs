@@ -111,7 +111,7 @@ namespace DALSALIO.GH.IFC
 					DA.GetData<string>(6, ref text);
 					// The material goes through MaterialSelect instead of the constructor, so any
 					// of the four kinds is accepted.
-					DALSALIO.IFC.IfcPlateType value2 = new DALSALIO.IFC.IfcPlateType(aba.hwn, data3, value.Value, list)
+					DALSALIO.IFC.IfcPlateType value2 = new DALSALIO.IFC.IfcPlateType(GHConstants.ifcModel, data3, value.Value, list)
 					{
 						Guid = getGuid(text3),
 						Description = text2,

@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
                     {
                         List<int> params_handle_table = new List<int>();
 
-                        IfcSite siteResult = new IfcSite(ssc.nsSet, name, params_handle_table) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
+                        IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, params_handle_table) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
 
                         //跟需要承接的父节点进行关联
                         IfcRelAggregates __aggregate = (ihost.Value as IfcProject).IsDecomposedBy[0];

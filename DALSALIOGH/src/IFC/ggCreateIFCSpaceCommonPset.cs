@@ -89,29 +89,29 @@ namespace DALSALIO.GH.IFC
 
                 if (Reference != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "Reference", "", new IfcText(Reference.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(Reference.Value), null, params_handle_table));
                 }
                 if (pIsExternal != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "IsExternal", "", new IfcBoolean(pIsExternal.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(pIsExternal.Value), null, params_handle_table));
                 }
                 if (pGrossPlannedArea != null)
                 {
                     // Example: 12 entered with a factor of 0.5 is stored as 6; the same factor is
                     // applied to net area.
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "GrossPlannedArea", "", new IfcAreaMeasure(pGrossPlannedArea.Value * factor), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "GrossPlannedArea", "", new IfcAreaMeasure(pGrossPlannedArea.Value * factor), null, params_handle_table));
                 }
                 if (pNetPlannedArea != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "NetPlannedArea", "", new IfcAreaMeasure(pNetPlannedArea.Value * factor), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NetPlannedArea", "", new IfcAreaMeasure(pNetPlannedArea.Value * factor), null, params_handle_table));
                 }
                 if (pPubicOwned!=null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "PubicOwned", "", new IfcBoolean(pPubicOwned.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "PubicOwned", "", new IfcBoolean(pPubicOwned.Value), null, params_handle_table));
                 }
                 if (pAtmospericPressure!=null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(ssc.nsSet, "AtmospericPressure", "", new IfcBoolean(pAtmospericPressure.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "AtmospericPressure", "", new IfcBoolean(pAtmospericPressure.Value), null, params_handle_table));
                 }
 
                 // If no property was supplied, no set is created and the output is left empty.

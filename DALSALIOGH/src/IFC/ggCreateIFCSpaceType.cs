@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 
                     // Empty strings, not nulls, are stored for omitted description, tag and
                     // element type because of the "" defaults.
-                    IfcSpaceType retObj = new IfcSpaceType(ssc.nsSet, name, st.Value, params_handle_table) { Guid=getGuid(guidStr), Description = description,Tag=tag,ElementType=et};
+                    IfcSpaceType retObj = new IfcSpaceType(GHConstants.ifcModel, name, st.Value, params_handle_table) { Guid=getGuid(guidStr), Description = description,Tag=tag,ElementType=et};
                     GH_IFCSpaceType sti = new GH_IFCSpaceType(retObj);
 
                     setData(params_handle_table);

@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
 
                 // Argument order must match the constructor: the depth, thickness and offset
                 // inputs, the two threshold values, then inputs 8 to 13 in turn.
-                IfcWindowLiningProperties ifc = new IfcWindowLiningProperties(aba.hwn, name, depth, thickness, offset, threshold_depth, threshold_thickness, offset1, offset2, thk1, depth2, offset3, offset4, d);
+                IfcWindowLiningProperties ifc = new IfcWindowLiningProperties(GHConstants.ifcModel, name, depth, thickness, offset, threshold_depth, threshold_thickness, offset1, offset2, thk1, depth2, offset3, offset4, d);
                 // The description is assigned after construction; an unwired input keeps the empty
                 // default.
                 ifc.Description = desc;

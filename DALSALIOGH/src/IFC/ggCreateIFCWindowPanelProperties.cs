@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 List<int> d = new List<int>();
 
                 // Thickness comes before depth here, the reverse of the input order.
-                IfcWindowPanelProperties ifc = new IfcWindowPanelProperties(aba.hwn, name, operation, posit, thickness.Value, depth.Value, d);
+                IfcWindowPanelProperties ifc = new IfcWindowPanelProperties(GHConstants.ifcModel, name, operation, posit, thickness.Value, depth.Value, d);
                 ifc.Description = desc;
                 ifc.Guid = getGuid(guid);
 

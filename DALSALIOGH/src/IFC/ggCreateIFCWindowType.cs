@@ -133,7 +133,7 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(12, ref utyp);
                         List<int> d = new List<int>();
 
-                        IfcWindowType ifc = new IfcWindowType(aba.hwn, name, tip, typ, utyp, lining, ppl, d);
+                        IfcWindowType ifc = new IfcWindowType(GHConstants.ifcModel, name, tip, typ, utyp, lining, ppl, d);
                         // getGuid turns the text read above into the object's Guid after
                         // construction.
                         ifc.Guid = getGuid(guid);

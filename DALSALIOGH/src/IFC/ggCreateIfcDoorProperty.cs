@@ -133,68 +133,68 @@ namespace DALSALIO.GH.IFC
             List<IfcProperty> list2 = new List<IfcProperty>();
             if (referencePointMark != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(10157), "", new yz((referencePointMark).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(10157), "", new yz((referencePointMark).Value), null, list));
             }
             // NOTKNOWN is treated as no status, so that value is never written as a property.
             if (status.Value != IfcStatusEnum.NOTKNOWN)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(103060), "", new IfcLabel(status.Value.ToString()), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(103060), "", new IfcLabel(status.Value.ToString()), null, list));
             }
             if (itemCode != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(173652), "", new IfcLabel((itemCode).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(173652), "", new IfcLabel((itemCode).Value), null, list));
             }
             if (renovationLevel != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(172051), "", new IfcLabel((renovationLevel).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(172051), "", new IfcLabel((renovationLevel).Value), null, list));
             }
             if (component != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(168629), "", new IfcLabel((component).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(168629), "", new IfcLabel((component).Value), null, list));
             }
             if (extraOption != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(168499), "", new IfcLabel((extraOption).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(168499), "", new IfcLabel((extraOption).Value), null, list));
             }
             if (finishing != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(171426), "", new IfcLabel((finishing).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171426), "", new IfcLabel((finishing).Value), null, list));
             }
             if (FireDoor != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(28947), "", new IfcBoolean((FireDoor).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(28947), "", new IfcBoolean((FireDoor).Value), null, list));
             }
             if (energy != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(171222), "", new IfcVolumetricFlowRateMeasure((energy).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171222), "", new IfcVolumetricFlowRateMeasure((energy).Value), null, list));
             }
             if (commonWidth != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(173990), "", new yh((commonWidth).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(173990), "", new yh((commonWidth).Value), null, list));
             }
             if (commonHeight != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(171041), "", new yt((commonHeight).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171041), "", new yt((commonHeight).Value), null, list));
             }
             if (airproof != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(137189), "", new IfcBoolean((airproof).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(137189), "", new IfcBoolean((airproof).Value), null, list));
             }
             if (handicap != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(171675), "", new IfcBoolean((handicap).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171675), "", new IfcBoolean((handicap).Value), null, list));
             }
             if (thief != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(170459), "", new IfcBoolean((thief).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(170459), "", new IfcBoolean((thief).Value), null, list));
             }
             if (sound != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(170389), "", new IfcBoolean((sound).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(170389), "", new IfcBoolean((sound).Value), null, list));
             }
             if (falloff != null)
             {
-                list2.Add(new IfcPropertySingleValue(aba.hwn, acf.pmp(170365), "", new IfcBoolean((falloff).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(170365), "", new IfcBoolean((falloff).Value), null, list));
             }
             // With no inputs supplied, no set is built and the output stays empty instead of
             // holding an empty property set.
@@ -351,7 +351,7 @@ namespace DALSALIO.GH.IFC
             // share this instance.
             List<int> m_cached_data = new List<int>();
 
-            DA.SetData(0, new GH_IFCDoorLiningProperties(new IfcDoorLiningProperties(aba.hwn, name,
+            DA.SetData(0, new GH_IFCDoorLiningProperties(new IfcDoorLiningProperties(GHConstants.ifcModel, name,
               LiningDepth, LiningThickness, ThresholdDepth, ThresholdThickness, TransomThickness,
               TransomOffset, LiningOffset, ThresholdOffset, CasingThickness, CasingDepth, LiningToPanelOffsetX, LiningToPanelOffsetY, m_cached_data)
             {
@@ -503,7 +503,7 @@ namespace DALSALIO.GH.IFC
             // Shared with the panel object and then handed to setData, so it must be one instance.
             List<int> m_cached_data = new List<int>();
 
-            DA.SetData(0, new GH_IFCDoorPanelProperties(new IfcDoorPanelProperties(aba.hwn, name, (depth).Value, 
+            DA.SetData(0, new GH_IFCDoorPanelProperties(new IfcDoorPanelProperties(GHConstants.ifcModel, name, (depth).Value, 
                 OperationType,
                 (thickness).Value, PanelPosition, m_cached_data) { Guid = this.getGuid(globalID), Description = description }));
             

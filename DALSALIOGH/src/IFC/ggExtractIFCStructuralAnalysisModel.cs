@@ -275,9 +275,9 @@ namespace DALSALIO.GH.IFC
                 var deltaIds = new List<int>();
                 
                 // Each flag is wrapped directly as a stiffness-or-flag value; no numeric stiffness
-                // is given in this component. The condition is created in MoldOO3.phyMnf, not in
+                // is given in this component. The condition is created in GHConstants.ifcModel, not in
                 // the model of any connected input.
-                var ifcJoint = new IfcBoundaryNodeCondition(MoldOO3.phyMnf, name.Value,
+                var ifcJoint = new IfcBoundaryNodeCondition(GHConstants.ifcModel, name.Value,
                     new IfcBoundaryCondition.IfcLinearStiffOrF(linTX.Value),
                     new IfcBoundaryCondition.IfcLinearStiffOrF(linTY.Value),
                     new IfcBoundaryCondition.IfcLinearStiffOrF(linTZ.Value),
@@ -362,9 +362,9 @@ namespace DALSALIO.GH.IFC
 
                 var deltaIds = new List<int>();
 
-                // The encoding depends on the schema version of MoldOO3.phyMnf, so the same inputs
+                // The encoding depends on the schema version of GHConstants.ifcModel, so the same inputs
                 // can give different stored values.
-                if (MoldOO3.phyMnf.ExportFlag == Schema.IFC2x3)
+                if (GHConstants.ifcModel.ExportFlag == Schema.IFC2x3)
                 {
                     // With IFC2x3 a fixed direction is stored as the measure -1.0 and a free
                     // one as its stiffness; for example, TConX true gives -1.0 whatever
@@ -391,7 +391,7 @@ namespace DALSALIO.GH.IFC
 
 
                 // All six values are assigned in both branches, so every argument here is defined.
-                var ifcJoint = new IfcBoundaryNodeCondition(MoldOO3.phyMnf, name.Value, LinearStiffnessX, LinearStiffnessY, LinearStiffnessZ, RotationalStiffnessX, RotationalStiffnessY, RotationalStiffnessZ, deltaIds);
+                var ifcJoint = new IfcBoundaryNodeCondition(GHConstants.ifcModel, name.Value, LinearStiffnessX, LinearStiffnessY, LinearStiffnessZ, RotationalStiffnessX, RotationalStiffnessY, RotationalStiffnessZ, deltaIds);
                 var gJoint = new GH_IFCBoundaryNodeCondition(ifcJoint);
 
                 // Passes the ids collected during construction to setData before output.

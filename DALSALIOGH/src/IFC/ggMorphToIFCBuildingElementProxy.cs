@@ -64,7 +64,7 @@ namespace DALSALIO.GH.IFC
             ifcBuildingElementProxy.OwnerHistoryIndex = ifcBuildingElementProxy.Model.GetOwnerHistory(IfcChangeActionEnum.MODIFIED).Id;
             ifcBuildingElementProxy.StepId = ghIFCBuildingElement.Value.Id;
             // Registering under the same ID replaces any earlier entry in the shared lookup.
-            Constants.aseIFCRoot.Entities[ifcBuildingElementProxy.ID] = ifcBuildingElementProxy;
+            GHConstants.ifcModel.Entities[ifcBuildingElementProxy.ID] = ifcBuildingElementProxy;
             DA.SetData(0, new GH_IFCBuildingElement(ifcBuildingElementProxy));
         }
 

@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
             ifcWall.StepId = ghIFCBuildingElement.Value.Id;
             // Registering under the element's ID replaces any earlier entry with that ID in the
             // shared lookup.
-            Constants.aseIFCRoot.Entities[ifcWall.ID] = ifcWall;
+            GHConstants.ifcModel.Entities[ifcWall.ID] = ifcWall;
             // Output is set before the optional inputs are read, so the early return below still
             // leaves a wall on the output.
             DA.SetData(0, new GH_IFCWall(ifcWall));

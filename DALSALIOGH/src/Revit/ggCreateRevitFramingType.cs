@@ -101,7 +101,7 @@ namespace DALSALIO.GH.Revit
 
                 // The zero and empty-string arguments are passed as literals here and are not
                 // taken from any input.
-                var rvtMaterialProfile = new IfcMaterialProfile( DALSALIO.IFC.aba.hwo, name, mat.Value as IfcMaterial, profile, 0, "", ids );
+                var rvtMaterialProfile = new IfcMaterialProfile( GHConstants.rvtModel, name, mat.Value as IfcMaterial, profile, 0, "", ids );
 
                 rvtMaterialProfile.Description = description;
 
@@ -120,7 +120,7 @@ namespace DALSALIO.GH.Revit
                 }
                 // Unlike the other components, this call passes the schema object along with the
                 // ids.
-                setData(aba.hwo, ids);
+                setData(GHConstants.rvtModel, ids);
                 DA.SetData(0, new GH_RvtMemberType( rvtFramingType ) );
             }
             catch(Exception ex)

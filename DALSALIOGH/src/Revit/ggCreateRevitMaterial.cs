@@ -80,10 +80,10 @@ namespace DALSALIO.GH.Revit
 
                         List<int> aiMapping_Material = new List<int>();
 
-                        IfcMaterial aMaterial = new IfcMaterial(aba.hwo, sMaterial, sCategory, sClass, aiMapping_Material); GH_RvtMaterial GH_Material = new GH_RvtMaterial(aMaterial);
+                        IfcMaterial aMaterial = new IfcMaterial(GHConstants.rvtModel, sMaterial, sCategory, sClass, aiMapping_Material); GH_RvtMaterial GH_Material = new GH_RvtMaterial(aMaterial);
                         // The ids that the new entities appended to the mapping list are handed to
                         // setData after construction.
-                        setData(aba.hwo, aiMapping_Material);
+                        setData(GHConstants.rvtModel, aiMapping_Material);
 
                         DA.SetData(0, GH_Material);
                         return;

@@ -81,7 +81,7 @@ namespace DALSALIO.GH.Revit
 
                             // The layer counts as ventilated only when its function is
                             // ThermalAirLayer, and the function name is stored as the category.
-                            IfcMaterialLayer GH_MatLayer = new IfcMaterialLayer(aba.hwo, (IfcMaterial)GH_Material.Value, dThickness, (cuLayerFunc == RevitMaterialLayerFunction.ThermalAirLayer), "", cuLayerFunc.ToString(), "", 0, aiMapping_MatLayer);
+                            IfcMaterialLayer GH_MatLayer = new IfcMaterialLayer(GHConstants.rvtModel, (IfcMaterial)GH_Material.Value, dThickness, (cuLayerFunc == RevitMaterialLayerFunction.ThermalAirLayer), "", cuLayerFunc.ToString(), "", 0, aiMapping_MatLayer);
                             // The output is set before the properties are built, so a later
                             // exception still overwrites it with null.
                             DA.SetData(0, new GH_RvtMaterialLayer(GH_MatLayer));
@@ -90,16 +90,16 @@ namespace DALSALIO.GH.Revit
                             // renames the stored property.
                             List<IfcProperty> aIfcProps = new List<IfcProperty>
                             {
-                                new IfcPropertySingleValue(aba.hwo, acf.pmp(157918), "", new IfcBoolean(bIsVentilated), null, aiMapping_MatLayer),
-                                new IfcPropertySingleValue(aba.hwo, acf.pmp(157904), "", new IfcBoolean(bIsInner), null, aiMapping_MatLayer),
-                                new IfcPropertySingleValue(aba.hwo, acf.pmp(157933), "", new IfcBoolean(bMergeAlways), null, aiMapping_MatLayer)
+                                new IfcPropertySingleValue(GHConstants.rvtModel, acf.pmp(157918), "", new IfcBoolean(bIsVentilated), null, aiMapping_MatLayer),
+                                new IfcPropertySingleValue(GHConstants.rvtModel, acf.pmp(157904), "", new IfcBoolean(bIsInner), null, aiMapping_MatLayer),
+                                new IfcPropertySingleValue(GHConstants.rvtModel, acf.pmp(157933), "", new IfcBoolean(bMergeAlways), null, aiMapping_MatLayer)
                             };
 
                             // The property set is not stored in a variable; it is linked to the
                             // layer through the shared mapping list and the layer argument.
                             IfcMaterialProperties aIfcPropSet = new IfcMaterialProperties("", aIfcProps, GH_MatLayer, aiMapping_MatLayer);
 
-                            setData(aba.hwo, aiMapping_MatLayer);
+                            setData(GHConstants.rvtModel, aiMapping_MatLayer);
                             return;
 
                         }

@@ -90,19 +90,19 @@ namespace DALSALIO.GH.Revit
                                 IfcMaterialLayer aIfcMatLayer_Prot = GH_LayersProtecting[i].Value as IfcMaterialLayer;
                                 // Layers with a description are copied with an empty description
                                 // into this roof's mapping.
-                                if (!String.IsNullOrEmpty(aIfcMatLayer_Prot.Description)) { aIfcMatLayer_Prot = new IfcMaterialLayer(aba.hwo, aIfcMatLayer_Prot.Material, aIfcMatLayer_Prot.Thickness, aIfcMatLayer_Prot.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Prot.Name, aIfcMatLayer_Prot.Category, "", aIfcMatLayer_Prot.Priority, aiMapping_Floor); }
+                                if (!String.IsNullOrEmpty(aIfcMatLayer_Prot.Description)) { aIfcMatLayer_Prot = new IfcMaterialLayer(GHConstants.rvtModel, aIfcMatLayer_Prot.Material, aIfcMatLayer_Prot.Thickness, aIfcMatLayer_Prot.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Prot.Name, aIfcMatLayer_Prot.Category, "", aIfcMatLayer_Prot.Priority, aiMapping_Floor); }
                                 aIfcMatLayers.Add(aIfcMatLayer_Prot);
                             }
                             for (int i = GH_LayersCore.Count - 1; i >= 0; i--)
                             {
                                 IfcMaterialLayer aIfcMatLayer_Core = GH_LayersCore[i].Value as IfcMaterialLayer;
-                                if (!String.IsNullOrEmpty(aIfcMatLayer_Core.Description)) { aIfcMatLayer_Core = new IfcMaterialLayer(aba.hwo, aIfcMatLayer_Core.Material, aIfcMatLayer_Core.Thickness, aIfcMatLayer_Core.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Core.Name, aIfcMatLayer_Core.Category, "", aIfcMatLayer_Core.Priority, aiMapping_Floor); }
+                                if (!String.IsNullOrEmpty(aIfcMatLayer_Core.Description)) { aIfcMatLayer_Core = new IfcMaterialLayer(GHConstants.rvtModel, aIfcMatLayer_Core.Material, aIfcMatLayer_Core.Thickness, aIfcMatLayer_Core.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Core.Name, aIfcMatLayer_Core.Category, "", aIfcMatLayer_Core.Priority, aiMapping_Floor); }
                                 aIfcMatLayers.Add(aIfcMatLayer_Core);
                             }
                             for (int i = GH_LayersStructure.Count - 1; i >= 0; i--)
                             {
                                 IfcMaterialLayer aIfcMatLayer_Struct = GH_LayersStructure[i].Value as IfcMaterialLayer;
-                                if (!String.IsNullOrEmpty(aIfcMatLayer_Struct.Description)) { aIfcMatLayer_Struct = new IfcMaterialLayer(aba.hwo, aIfcMatLayer_Struct.Material, aIfcMatLayer_Struct.Thickness, aIfcMatLayer_Struct.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Struct.Name, aIfcMatLayer_Struct.Category, "", aIfcMatLayer_Struct.Priority, aiMapping_Floor); }
+                                if (!String.IsNullOrEmpty(aIfcMatLayer_Struct.Description)) { aIfcMatLayer_Struct = new IfcMaterialLayer(GHConstants.rvtModel, aIfcMatLayer_Struct.Material, aIfcMatLayer_Struct.Thickness, aIfcMatLayer_Struct.IsVentilated == IfcLogicalEnum.TRUE, aIfcMatLayer_Struct.Name, aIfcMatLayer_Struct.Category, "", aIfcMatLayer_Struct.Priority, aiMapping_Floor); }
                                 aIfcMatLayers.Add(aIfcMatLayer_Struct);
                             }
 
@@ -123,7 +123,7 @@ namespace DALSALIO.GH.Revit
                                 IfcPropertySet aIfcPropSet_Type = new IfcPropertySet(acf.pmp(158522), GH_Props.ConvertAll(param => param.Value as IfcProperty), aiMapping_Floor); aIfcPropSet_Type.ctw(GH_FloorType);
                             }
 
-                            setData(aba.hwo, aiMapping_Floor);
+                            setData(GHConstants.rvtModel, aiMapping_Floor);
                             DA.SetData(0, GH_Floor);
                             return;
                         }

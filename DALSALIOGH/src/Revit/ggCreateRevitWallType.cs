@@ -101,21 +101,21 @@ namespace DALSALIO.GH.Revit
                     // cleared, so the stored layer has neither. Layers with no category are added
                     // as they came in.
                     if (!String.IsNullOrEmpty(l.Category))
-                        l = new IfcMaterialLayer(aba.hwo, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
+                        l = new IfcMaterialLayer(GHConstants.rvtModel, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
                     lstLayer.Add(l);
                 }
                 for (int i = lstISite.Count - 1; i >= 0; i--)
                 {
                     var l = lstISite[i].Value as IfcMaterialLayer;
                     if (!String.IsNullOrEmpty(l.Category))
-                        l = new IfcMaterialLayer(aba.hwo, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
+                        l = new IfcMaterialLayer(GHConstants.rvtModel, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
                     lstLayer.Add(l);
                 }
                 for (int i = lstOSite.Count - 1; i >= 0; i--)
                 {
                     var l = lstOSite[i].Value as IfcMaterialLayer;
                     if (!String.IsNullOrEmpty(l.Category))
-                        l = new IfcMaterialLayer(aba.hwo, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
+                        l = new IfcMaterialLayer(GHConstants.rvtModel, l.Material, l.Thickness, l.IsVentilated == IfcLogicalEnum.TRUE, "", l.Description, "", l.Priority, gid_list);
                     lstLayer.Add(l);
                 }
                         

@@ -64,7 +64,7 @@ namespace DALSALIO.GH.Revit
                 // The extrusion is built from a duplicate, so the upstream geometry is never
                 // changed.
                 Brep brep2 = brep.DuplicateBrep();
-                var rvtSweptSolid = IfcExtrudedAreaSolid.FromBrepAlongVector( DALSALIO.IFC.aba.hwo, brep2, v, ids, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance );
+                var rvtSweptSolid = IfcExtrudedAreaSolid.FromBrepAlongVector( GHConstants.rvtModel, brep2, v, ids, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance );
 
                 // A null result means the geometry could not be turned into an extrusion; no
                 // output is set and the collected ids are not passed on.
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.Revit
             {
                 Curve curve2 = curve.DuplicateCurve();
                 // The curve path passes an empty string where the Brep path has no such argument.
-                var rvtSweptSolid = IfcExtrudedAreaSolid.FromCurveAlongVector( DALSALIO.IFC.aba.hwo, curve2, v, "", ids, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance );
+                var rvtSweptSolid = IfcExtrudedAreaSolid.FromCurveAlongVector( GHConstants.rvtModel, curve2, v, "", ids, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance );
 
                 if(rvtSweptSolid is null)
                 {

@@ -35,7 +35,7 @@ namespace DALSALIO.GH.Revit
             base.SolveInstance(DA);
 
             // Refused for the IFC2X3 schema before any input is read.
-            if(DALSALIO.IFC.aba.hwo.adq == Schema.IFC2X3)
+            if(GHConstants.rvtModel.ExportFlag == Schema.IFC2X3)
             {
                 AddRuntimeMessage( GH_RuntimeMessageLevel.Error, acf.pmp(156177));
                 return;
@@ -58,7 +58,7 @@ namespace DALSALIO.GH.Revit
 
             // Uses the profile value as given, without copying it.
             var profile = goo.Value as IfcProfileDef;
-            var rvtSolid = new IfcFixedReferenceSweptAreaSolid( profile, IfcBoundedCurve.Create( DALSALIO.IFC.aba.hwo, curve, ids ), IfcDirection.FindOrCreate( DALSALIO.IFC.aba.hwo, dir, ids ), ids );
+            var rvtSolid = new IfcFixedReferenceSweptAreaSolid( profile, IfcBoundedCurve.Create( GHConstants.rvtModel, curve, ids ), IfcDirection.FindOrCreate( GHConstants.rvtModel, dir, ids ), ids );
 
             setData(ids);
             DA.SetData(0, new GH_IFCSweptAreaSolid( rvtSolid ) );

@@ -126,7 +126,7 @@ namespace DALSALIO.GH.Revit
 
             var ifcSpine = new IfcCompositeCurve( new List<IfcCompositeCurveSegment> 
                                                   { new IfcCompositeCurveSegment( IfcTransitionCode.CONTINUOUS, true, 
-                                                                                  IfcBoundedCurve.Create( DALSALIO.IFC.aba.hwo, spine, ids ) ) },
+                                                                                  IfcBoundedCurve.Create( GHConstants.rvtModel, spine, ids ) ) },
                                                   ids );
 
 
@@ -145,14 +145,14 @@ namespace DALSALIO.GH.Revit
             // Profiles and placements are paired by index, so both lists must keep the same order.
             List<IfcProfileDef> profiles = new List<IfcProfileDef>
                                              {
-                                                 IfcProfileDef.ema( DALSALIO.IFC.aba.hwo, "", profile1, tol, ids ),
-                                                 IfcProfileDef.ema( DALSALIO.IFC.aba.hwo, "", profile2, tol, ids )
+                                                 IfcProfileDef.ema( GHConstants.rvtModel, "", profile1, tol, ids ),
+                                                 IfcProfileDef.ema( GHConstants.rvtModel, "", profile2, tol, ids )
                                              };
 
             var placements = new List<IfcAxis2Placement3D>
                                              {
-                                                 new IfcAxis2Placement3D( DALSALIO.IFC.aba.hwo, profile1Pl, ids ),
-                                                 new IfcAxis2Placement3D( DALSALIO.IFC.aba.hwo, profile2Pl, ids )
+                                                 new IfcAxis2Placement3D( GHConstants.rvtModel, profile1Pl, ids ),
+                                                 new IfcAxis2Placement3D( GHConstants.rvtModel, profile2Pl, ids )
                                              };
 
             var ss = new IfcSectionedSpine( ifcSpine, profiles, placements, ids );
