@@ -20,7 +20,5 @@ namespace DALSALIO.GH.IFC
         public string objectType { get { return ObjectType; } set { ObjectType = value; } }
         public string InternalObjectType { get { return ObjectType; } set { ObjectType = value; } }
         public string tag { get { return Tag; } set { Tag = value; } }
-        public string czi { get { return ObjectType; } set { ObjectType = value; } }
-        public string czj { get { return Tag; } set { Tag = value; } }
     }
 }

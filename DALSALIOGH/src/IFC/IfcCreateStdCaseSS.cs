@@ -71,10 +71,10 @@ namespace DALSALIO.GH.IFC
 
             //  Retrieve data.
             DA.GetData(0, ref ifcHost);
-            // When no element parameters arrive, only pwz is filled, from getGuid(""); the czd,
-            // cze, czf, czi and czj values read below are whatever a fresh GH_IFCElemParams holds.
+            // When no element parameters arrive, only GlobalId is filled, from getGuid(""); the
+            // Name, Description, ObjectType and Tag values read below are whatever a fresh GH_IFCElemParams holds.
             if (!DA.GetData(1, ref ip))
-                ip.Value.pwz = getGuid("");
+                ip.Value.GlobalId = getGuid("");
             if (!DA.GetData(2, ref ifcST))
                 return;
             DA.GetData(3, ref h0);
@@ -114,11 +114,11 @@ namespace DALSALIO.GH.IFC
                            ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, slabBrep, h0.Value, isGn.Value, adjPlnsUnref,
                                RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, runtimeMsgCodes)
                     {
-                        GlobalId = ip.Value.czd,
-                        Name = ip.Value.cze,
-                        Description = ip.Value.czf,
-                        ObjectType = ip.Value.czi,
-                        Tag = ip.Value.czj
+                        GlobalId = ip.Value.GlobalId,
+                        Name = ip.Value.Name,
+                        Description = ip.Value.Description,
+                        ObjectType = ip.Value.ObjectType,
+                        Tag = ip.Value.Tag
                     };
                     // Collected message codes are reported before the output is set, so warnings
                     // raised while building the slab appear even when the result is used
@@ -145,11 +145,11 @@ namespace DALSALIO.GH.IFC
                     IfcSlabStandardCase ifcIfcSS = new IfcSlabStandardCase
                         ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, srfCrv, h0.Value, isGn.Value, adjPlnsUnref, runtimeMsgCodes)
                     {
-                        GlobalId = ip.Value.czd,
-                        Name = ip.Value.cze,
-                        Description = ip.Value.czf,
-                        ObjectType = ip.Value.czi,
-                        Tag = ip.Value.czj
+                        GlobalId = ip.Value.GlobalId,
+                        Name = ip.Value.Name,
+                        Description = ip.Value.Description,
+                        ObjectType = ip.Value.ObjectType,
+                        Tag = ip.Value.Tag
                     };
                     if (ifcIfcSS != null)
                     {
@@ -225,10 +225,10 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(0, ref ifcHost))
                 return;
             GH_IFCElemParams ip = new GH_IFCElemParams();
-            // When no element parameters arrive, only pwz is set; the other identity fields come
+            // When no element parameters arrive, only GlobalId is set; the other identity fields come
             // from a default GH_IFCElemParams.
             if (!DA.GetData(1, ref ip))
-                ip.Value.pwz = getGuid("");
+                ip.Value.GlobalId = getGuid("");
 
             GH_IFCWallType ifcWT = null;
             if (!DA.GetData(2, ref ifcWT))
@@ -274,11 +274,11 @@ namespace DALSALIO.GH.IFC
                     IfcWall wl = new IfcWall(product, it, cuu, h0,
                         gh_IsExt.Value, tol, runtimeMsgCodes)
                     {
-                        GlobalId = ip.Value.czd,
-                        Name = ip.Value.cze,
-                        Description = ip.Value.czf,
-                        ObjectType = ip.Value.czi,
-                        Tag = ip.Value.czj
+                        GlobalId = ip.Value.GlobalId,
+                        Name = ip.Value.Name,
+                        Description = ip.Value.Description,
+                        ObjectType = ip.Value.ObjectType,
+                        Tag = ip.Value.Tag
                     };
                     GH_IFCWall ifcW = new GH_IFCWall(wl);
                     setData(runtimeMsgCodes);
@@ -336,11 +336,11 @@ namespace DALSALIO.GH.IFC
 
             // Identity fields are set once after the branch so all three constructor paths share
             // them.
-            wal.GlobalId = ip.Value.czd;
-            wal.Name = ip.Value.cze;
-            wal.Description = ip.Value.czf;
-            wal.ObjectType = ip.Value.czi;
-            wal.Tag = ip.Value.czj;
+            wal.GlobalId = ip.Value.GlobalId;
+            wal.Name = ip.Value.Name;
+            wal.Description = ip.Value.Description;
+            wal.ObjectType = ip.Value.ObjectType;
+            wal.Tag = ip.Value.Tag;
 
             GH_IFCWall ifcWall = new GH_IFCWall(wal);
             // Message codes are flushed before the output is set, matching the other components.
@@ -408,10 +408,10 @@ namespace DALSALIO.GH.IFC
             // 3) Retrieve the basic parameters..
             if (!DA.GetData(0, ref host))
                 return;
-            // When no element parameters arrive, only pwz is set; the other identity fields come
+            // When no element parameters arrive, only GlobalId is set; the other identity fields come
             // from a default GH_IFCElemParams.
             if (!DA.GetData(1, ref ip))
-                ip.Value.pwz = getGuid("");
+                ip.Value.GlobalId = getGuid("");
             if (!DA.GetData(2, ref ifcPT))
                 return;
             if (!DA.GetData(3, ref axis))
@@ -430,10 +430,10 @@ namespace DALSALIO.GH.IFC
             IfcPile pile = new IfcPile
                 (host.Value as IfcProduct, ifcPT.Value as IfcPileType, axis.Value, dir.Value, runtimeMsgCodes)
             {
-                GlobalId = ip.Value.czd,
-                Name = ip.Value.cze,
-                Description = ip.Value.czf,
-                Tag = ip.Value.czj, ObjectType = ip.Value.czi
+                GlobalId = ip.Value.GlobalId,
+                Name = ip.Value.Name,
+                Description = ip.Value.Description,
+                Tag = ip.Value.Tag, ObjectType = ip.Value.ObjectType
             };
 
             // 5) No natural rivals/complements of IfcPile at the moment..
@@ -509,10 +509,10 @@ namespace DALSALIO.GH.IFC
 
             // 2) Retrieve the basic parameters.. 
             DA.GetData(0, ref ifcHost);
-            // When no element parameters arrive, only pwz is set; the other identity fields come
+            // When no element parameters arrive, only GlobalId is set; the other identity fields come
             // from a default GH_IFCElemParams.
             if (!DA.GetData(1, ref ip))
-                ip.Value.pwz = getGuid("");
+                ip.Value.GlobalId = getGuid("");
             if (!DA.GetData(2, ref ifcPT))
                 return;
             // The choice between IfcPlateStandardCase and plain IfcPlate is made from the type
@@ -557,11 +557,11 @@ namespace DALSALIO.GH.IFC
                         ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
                         h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
                         scaling, runtimeMsgCodes)
-                    { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj }
+                    { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag }
                     : new IfcPlate
                         ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
                         adjPlns, scaling, runtimeMsgCodes)
-                    { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, Tag = ip.Value.czj, ObjectType = ip.Value.czi };
+                    { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, Tag = ip.Value.Tag, ObjectType = ip.Value.ObjectType };
 
                     if (plt != null)
                     {
@@ -584,11 +584,11 @@ namespace DALSALIO.GH.IFC
                             ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
                             h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
                             scaling, runtimeMsgCodes)
-                        { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj }
+                        { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag }
                         : new IfcPlate
                             ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
                             adjPlns, scaling, runtimeMsgCodes)
-                        { GlobalId = ip.Value.czd, Name = ip.Value.cze, Description = ip.Value.czf, ObjectType = ip.Value.czi, Tag = ip.Value.czj };
+                        { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag };
 
                         if (plt != null)
                         {

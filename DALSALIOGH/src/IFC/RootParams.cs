@@ -27,10 +27,6 @@ namespace DALSALIO.GH.IFC
         public Id IFCGuid { get { return GlobalId; } set { GlobalId = value; } }
         public string name { get { return Name; } set { Name = value; } }
         public string description { get { return Description; } set { Description = value; } }
-        public Id czd { get { return GlobalId; } set { GlobalId = value; } }
-        public Id pwz { get { return GlobalId; } set { GlobalId = value; } }
-        public string cze { get { return Name; } set { Name = value; } }
-        public string czf { get { return Description; } set { Description = value; } }
 
         /// <summary>
         /// The GlobalId, read and written either as a GUID or as its encoded IFC text; an unset id
