@@ -36,7 +36,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		// The prefix is three characters, then diameter and thickness in millimetres separated by
 		// 'x'; both are divided by 1000 to store metres.
 		string[] s=def.Substring(3,def.Length-3).Split('x');
-		hnp=double.Parse(s[0],ggBasic.niDOT)/1000;
+		diameter=double.Parse(s[0],ggBasic.niDOT)/1000;
 		wallThickness=double.Parse(s[1],ggBasic.niDOT)/1000;
 	}
 	/// <summary>
@@ -48,7 +48,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 	/// diameter, thickness, A, Iyy, Izz and J</param>
 	public StructCHSProperties(string name,double[] dims){
 		mName=name;
-		hnp=dims[0];wallThickness=dims[1];A=dims[2];Iyy=dims[3];Izz=dims[4];It=dims[5];
+		diameter=dims[0];wallThickness=dims[1];A=dims[2];Iyy=dims[3];Izz=dims[4];It=dims[5];
 	}
 	#endregion
 	#region Methods
@@ -56,13 +56,13 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		// Fills only values left at zero, so properties read from a library or the dims array are
 		// kept. Ring area from outer and inner diameter, e.g. 0.1 m by 0.005 m gives
 		// pi*(0.01-0.0081)/4 = 0.00149 m2.
-		if(A==0)A=Math.PI*(Math.Pow(hnp,2)-Math.Pow(hnp-2*wallThickness,2))/4;
+		if(A==0)A=Math.PI*(Math.Pow(diameter,2)-Math.Pow(diameter-2*wallThickness,2))/4;
 		// If either second moment is zero both are recomputed and set equal, because a circular
 		// tube has the same inertia about any axis.
-		if(Iyy==0||Izz==0)Iyy=Izz=Math.PI*(Math.Pow(hnp,4)-Math.Pow(hnp-2*wallThickness,4))/64;
-		// Torsion constant uses the mean diameter, hnp minus one wall thickness, so it is a
+		if(Iyy==0||Izz==0)Iyy=Izz=Math.PI*(Math.Pow(diameter,4)-Math.Pow(diameter-2*wallThickness,4))/64;
+		// Torsion constant uses the mean diameter, diameter minus one wall thickness, so it is a
 		// thin-wall value.
-		if(It==0)It=Math.PI*Math.Pow(hnp-wallThickness,3)*wallThickness/4;
+		if(It==0)It=Math.PI*Math.Pow(diameter-wallThickness,3)*wallThickness/4;
 		// Shear areas default to half the gross area in both directions.
 		if(Asy==0||Asz==0)Asy=Asz=0.5*A;
 	}
@@ -70,22 +70,22 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		StructCHSProperties s2=(StructCHSProperties)sect2;
 		// Interpolates the diameter linearly towards sect2: scale 0 keeps this diameter, 1 gives
 		// sect2's. Wall thickness is always kept from this section.
-		double p1=hnp+(s2.hnp-hnp)*scale;
+		double p1=diameter+(s2.diameter-diameter)*scale;
 		return new StructCHSProperties("",p1,wallThickness);
 	}
 	/// <summary>
 	/// Only the diameter is scaled here; scale() below scales the thickness too.
 	/// </summary>
-	public override StructBaseProperties extrapSect2d(double scale){return new StructCHSProperties("",hnp*scale,wallThickness);}
-	public override StructBaseProperties scale(double scale){return new StructCHSProperties("",hnp*scale,wallThickness*scale);}
+	public override StructBaseProperties extrapSect2d(double scale){return new StructCHSProperties("",diameter*scale,wallThickness);}
+	public override StructBaseProperties scale(double scale){return new StructCHSProperties("",diameter*scale,wallThickness*scale);}
 	public override void genGeomXSect(double tol){
-		// Three points on a circle of diameter hnp in the YZ plane, centred at the origin.
-		Circle c=new Circle(new Point3d(0,-hnp/2,0),new Point3d(0,hnp/2,0),new Point3d(0,0,hnp/2));
+		// Three points on a circle of diameter diameter in the YZ plane, centred at the origin.
+		Circle c=new Circle(new Point3d(0,-diameter/2,0),new Point3d(0,diameter/2,0),new Point3d(0,0,diameter/2));
 		ArcCurve g0=new ArcCurve(c);
 		// A zero thickness yields a solid disc from the outer curve alone; otherwise the inner
 		// circle is passed with the outer.
 		if(wallThickness>0){
-			c=new Circle(new Point3d(0,-hnp/2+wallThickness,0),new Point3d(0,hnp/2-wallThickness,0),new Point3d(0,0,hnp/2-wallThickness));
+			c=new Circle(new Point3d(0,-diameter/2+wallThickness,0),new Point3d(0,diameter/2-wallThickness,0),new Point3d(0,0,diameter/2-wallThickness));
 			Curve g1=new ArcCurve(c);
 			List<Curve> curves=new List<Curve>(new Curve[]{g0,g1});
 			mGeom=calcXSectFromCurve(curves,null,tol);
@@ -98,7 +98,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		// The ring is approximated by eight points at 45 degree steps, ordered from the top (+Z)
 		// through +Y.
 		List<Point3d> points=new List<Point3d>(4);
-		double r0=hnp/2,r;
+		double r0=diameter/2,r;
 		r=r0;//outer section
 		double r0c=r*Math.Cos(Math.PI/4);
 		points.Add(new Point3d(0,0,r));
@@ -126,7 +126,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 		points.Add(new Point3d(0,-r0c,r0c));
 		// Inner points 8 to 15 follow the same angular order as outer points 0 to 7, so quad i
 		// joins outer i, i+1 with inner i+9, i+8.
-		r=(hnp-2*wallThickness)/2;
+		r=(diameter-2*wallThickness)/2;
 		r0c=r*Math.Cos(Math.PI/4);
 		points.Add(new Point3d(0,0,r));
 		points.Add(new Point3d(0,r0c,r0c));
@@ -148,7 +148,7 @@ public class StructCHSProperties : StructCircProperties,IStructCHSProfile
 	}
 	public override string ToString(){
 		if(haveRealName)return mName;
-		return "CHS"+hnp.ToString(ggBasic.NumberInfo)+"x"+wallThickness.ToString(ggBasic.NumberInfo);
+		return "CHS"+diameter.ToString(ggBasic.NumberInfo)+"x"+wallThickness.ToString(ggBasic.NumberInfo);
 	}
 	internal override IfcProfileDef getIFC(STPModelData md,string name,List<int> genData){
 		return new IfcCircleHollowProfileDef(md,name,Diameter/2,WallThickness,genData);
