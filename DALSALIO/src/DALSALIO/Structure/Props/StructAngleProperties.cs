@@ -45,8 +45,8 @@ namespace DALSALIO.Structure.Props
         {
             hnf = depth;
             hng = width;
-            hnk = webThick;
-            hnl = flangeThick;
+            tw = webThick;
+            tf = flangeThick;
             RootRadiusValue = rr;
             EdgeRadiusValue = redge;
         }
@@ -63,8 +63,8 @@ namespace DALSALIO.Structure.Props
         {
             hnf = depth;
             hng = width;
-            hnk = webThick;
-            hnl = flangeThick;
+            tw = webThick;
+            tf = flangeThick;
         }
 
         /// <summary>
@@ -73,8 +73,8 @@ namespace DALSALIO.Structure.Props
         /// <param name="p">Base</param>
         public StructAngleProperties(StructAngleProperties p) : base(p)
         {
-            hnk = p.WebThickness;
-            hnl = p.FlangeThickness;
+            tw = p.WebThickness;
+            tf = p.FlangeThickness;
             RootRadiusValue = p.RootRadiusValue;
             EdgeRadiusValue = p.EdgeRadiusValue;
         }
@@ -90,8 +90,8 @@ namespace DALSALIO.Structure.Props
             // throws.
             hnf = dims[0];
             hng = dims[1];
-            hnk = dims[2];
-            hnl = dims[3];
+            tw = dims[2];
+            tf = dims[3];
             RootRadiusValue = dims[4];
             EdgeRadiusValue = dims[5];
         }
@@ -107,8 +107,8 @@ namespace DALSALIO.Structure.Props
             // legs and the second sets both thicknesses, each divided by 1000.
             String[] pvals = def.Substring(2, def.Length - 2).Split('/');
             hnf = hng = double.Parse(pvals[0], ggBasic.niDOT) / 1000.0;
-            hnk = double.Parse(pvals[1], ggBasic.niDOT) / 1000.0;
-            hnl = hnk;
+            tw = double.Parse(pvals[1], ggBasic.niDOT) / 1000.0;
+            tf = tw;
         }
 
         /// <summary>
@@ -357,8 +357,8 @@ namespace DALSALIO.Structure.Props
             mName = name;
             hnf = dims[0];
             hng = dims[1];
-            hnk = dims[2];
-            hnl = dims[3];
+            tw = dims[2];
+            tf = dims[3];
             RootRadiusValue = dims[4];
             EdgeRadiusValue = dims[5];
             // The seventh array element is the spacing, so dims must hold at least seven values.

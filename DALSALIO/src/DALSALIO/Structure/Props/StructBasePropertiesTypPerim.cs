@@ -1,17 +1,15 @@
 namespace DALSALIO.Structure.Props
 {
     /// <summary>
-    /// A section given by depth and width plus web (hnk) and flange (hnl) thickness.
+    /// A section given by depth and width plus web (tw) and flange (tf) thickness.
     /// </summary>
     public partial class StructBasePropertiesTypPerim : StructBasePropertiesTyp, IStructProfileTypPerim
     {
-        internal double hnk;
-        internal double hnl;
+        internal double tw;
+        internal double tf;
 
-        public double WebThickness { get { return hnk; } }
-        public double FlangeThickness { get { return hnl; } }
-        internal double tw { get { return hnk; } set { hnk = value; } }
-        internal double tf { get { return hnl; } set { hnl = value; } }
+        public double WebThickness { get { return tw; } }
+        public double FlangeThickness { get { return tf; } }
 
         internal StructBasePropertiesTypPerim(string name) : base(name)
         {
@@ -19,8 +17,8 @@ namespace DALSALIO.Structure.Props
 
         protected StructBasePropertiesTypPerim(StructBasePropertiesTypPerim p) : base(p)
         {
-            hnk = p.hnk;
-            hnl = p.hnl;
+            tw = p.tw;
+            tf = p.tf;
         }
 
         internal virtual void ComputeSectionProperties()

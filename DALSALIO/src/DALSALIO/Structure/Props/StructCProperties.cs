@@ -41,28 +41,28 @@ namespace DALSALIO.Structure.Props
 
       // Only depth and width are interpolated; girth, thickness and radius are kept from this
       // section.
-      return new StructCProperties("", Depth, Width, this.Girth, this.hnk, this.toeRadius);
+      return new StructCProperties("", Depth, Width, this.Girth, this.tw, this.toeRadius);
 
     }
 
     public override StructBaseProperties extrapSect2d(double scale)
     {
       return new StructCProperties("", this.hnf * scale, this.hng * scale,
-        this.Girth * scale, this.hnk * scale, this.toeRadius);
+        this.Girth * scale, this.tw * scale, this.toeRadius);
     }
 
     public override StructBaseProperties scale(double scale)
     {
       // Girth and thickness scale, but the radius is passed on unscaled.
       return new StructCProperties("", this.hnf * scale, this.hng * scale,
-        this.Girth * scale, this.hnk * scale, this.toeRadius);
+        this.Girth * scale, this.tw * scale, this.toeRadius);
     }
 
 
     protected override Curve getCurve(bool fillets)
     {
       double a = this.Girth;
-      double b = this.hnk;
+      double b = this.tw;
 
       // When the lip is shorter than the thickness, there is no inner lip face, so the plain
       // channel outline is used instead.
@@ -83,7 +83,7 @@ namespace DALSALIO.Structure.Props
       {
         // The outer corner radius equals the inner radius plus the thickness, so the outer and
         // inner arcs stay concentric.
-        var h = this.toeRadius + this.hnk;
+        var h = this.toeRadius + this.tw;
         // Each arc's middle point sits on the corner diagonal, offset by factor i times the radius
         // on both axes, so that three points define the arc.
         var i = 1 - MathConstants.SqrtTwoReciprocalGap;
@@ -249,7 +249,7 @@ namespace DALSALIO.Structure.Props
     internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
     {
       // The lip girth and the single radius are passed straight to the IFC C-shape profile.
-      return new CShapeProfile(md, name, this.hnf, this.hng, this.hnk, this.Girth, this.toeRadius, genData);
+      return new CShapeProfile(md, name, this.hnf, this.hng, this.tw, this.Girth, this.toeRadius, genData);
     }
   }
 }

@@ -37,8 +37,8 @@ namespace DALSALIO.Structure.Props
       mName = name;
       hnf = dims[0];// depth;
       hng = dims[1];// width;
-      hnk = dims[2];// web thickness;
-      hnl = dims[3];// flange thickness;
+      tw = dims[2];// web thickness;
+      tf = dims[3];// flange thickness;
       toeRadius = dims[4];// toe radius;
       rootRadius = dims[5];// root radius;
 

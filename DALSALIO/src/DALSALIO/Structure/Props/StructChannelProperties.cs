@@ -22,10 +22,10 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 	/// </summary>
 	public StructChannelProperties():base(""){}
 	public StructChannelProperties(string name,double depth,double width,double webThick,double flangeThick):base(name){
-		hnf=depth;hng=width;hnk=webThick;hnl=flangeThick;
+		hnf=depth;hng=width;tw=webThick;tf=flangeThick;
 	}
 	internal StructChannelProperties(StructChannelProperties c):base(c){
-		this.hnk=c.WebThickness;this.hnl=c.FlangeThickness;this.toeRadius=c.toeRadius;this.rootRadius=c.rootRadius;
+		this.tw=c.WebThickness;this.tf=c.FlangeThickness;this.toeRadius=c.toeRadius;this.rootRadius=c.rootRadius;
 	}
 	#region Derived versions
 	internal StructChannelProperties(string name,double depth,double width,double webThick,double flangeThick,double fiA,double fiB)
@@ -47,11 +47,11 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		// separated by 'x', converted to metres.
 		string[] b=a.Substring(2,a.Length-2).Split('x');
 		hnf=double.Parse(b[0],ggBasic.NumberInfo)/1000;hng=double.Parse(b[1],ggBasic.NumberInfo)/1000;
-		hnk=double.Parse(b[2],ggBasic.NumberInfo)/1000;hnl=double.Parse(b[3],ggBasic.NumberInfo)/1000;
+		tw=double.Parse(b[2],ggBasic.NumberInfo)/1000;tf=double.Parse(b[3],ggBasic.NumberInfo)/1000;
 	}
 	internal StructChannelProperties(string a,double[] items):base(a){
 		#region process items
-		hnf=items[0];hng=items[1];hnk=items[2];hnl=items[3];
+		hnf=items[0];hng=items[1];tw=items[2];tf=items[3];
 		// Slope values are read only when more than six items are given; then items 6 and 7 must
 		// both exist.
 		toeRadius=items[4];rootRadius=items[5];if(items.Length>6){flangeSlope=items[6];slopeOriginY=items[7];}

@@ -44,8 +44,8 @@ namespace DALSALIO.Structure.Props
 		{
 			hnf = depth;
 			hng = width;
-			hnk = webThick;
-			hnl = FlangeThick;
+			tw = webThick;
+			tf = FlangeThick;
 			RootRadius = rad1;
 			ToeRadius = rad2;
 			WebDepth = dweb;
@@ -62,8 +62,8 @@ namespace DALSALIO.Structure.Props
 			weight = dims[0];
 			hnf = dims[1];
 			hng = dims[2];
-			hnk = dims[3];
-			hnl = dims[4];
+			tw = dims[3];
+			tf = dims[4];
 			RootRadius = dims[5];
 			ToeRadius = dims[6];
 			WebDepth = dims[7];
@@ -102,21 +102,21 @@ namespace DALSALIO.Structure.Props
 
 			// The flange location is reset to a quarter of the outstand, e.g. width 200 and web 10
 			// give 47.5.
-			return new StructINUFlange(depth, width, hnk, hnl, RootRadius, ToeRadius, WebDepth, (width - hnk) / 4);
+			return new StructINUFlange(depth, width, tw, tf, RootRadius, ToeRadius, WebDepth, (width - tw) / 4);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
 			// Only depth and width scale here; unlike scale(), plate thicknesses and radii are
 			// kept.
-			return new StructINUFlange(hnf * scale, hng * scale, hnk, hnl, RootRadius, ToeRadius, WebDepth, (hng * scale - hnk) / 4);
+			return new StructINUFlange(hnf * scale, hng * scale, tw, tf, RootRadius, ToeRadius, WebDepth, (hng * scale - tw) / 4);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
 
 			// Scales every stored dimension uniformly, including the fillet points.
-			return new StructINUFlange(hnf * scale, hng * scale, hnk * scale, hnl * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale)
+			return new StructINUFlange(hnf * scale, hng * scale, tw * scale, tf * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale)
 			{
 				FilletPointY1 = FilletPointY1 * scale,
 				FilletPointZ1 = FilletPointZ1 * scale,
@@ -138,12 +138,12 @@ namespace DALSALIO.Structure.Props
 			var xSect = new PolyCurve();
 			// The outline starts on the +Y face of the web and runs clockwise in YZ around the
 			// section, ending where it began so it forms one closed curve.
-			pt0 = new Point3d(0, hnk / 2, -WebDepth / 2);
-			pt1 = new Point3d(0, hnk / 2, WebDepth / 2);
+			pt0 = new Point3d(0, tw / 2, -WebDepth / 2);
+			pt1 = new Point3d(0, tw / 2, WebDepth / 2);
 			xSect.Append(new LineCurve(pt0, pt1));
 
 			// Add inner radius
-			pt2 = new Point3d(0, hnk / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap,
+			pt2 = new Point3d(0, tw / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap,
 				WebDepth / 2 + RootRadius - RootRadius * MathConstants.SqrtTwoReciprocalGap);
 			pt0 = new Point3d(0, FilletPointY1, FilletPointZ1);		// Radial corner
 			crv = new Arc(pt1, pt2, pt0);
@@ -192,20 +192,20 @@ namespace DALSALIO.Structure.Props
 
 			// Add inner radius
 			pt1 = pt0;
-			var ptMid1 = new Point3d(0, -hnk / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, WebDepth / 2 + RootRadius - RootRadius * MathConstants.SqrtTwoReciprocalGap);
-			var ptend = new Point3d(0, -hnk / 2, WebDepth / 2);
+			var ptMid1 = new Point3d(0, -tw / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, WebDepth / 2 + RootRadius - RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			var ptend = new Point3d(0, -tw / 2, WebDepth / 2);
 			crv = new Arc(pt1, ptMid1, ptend);
 			rad = new ArcCurve(crv);
 			xSect.Append(rad);
 
 			// Now add web vertical section
 			pt0 = ptend;
-			pt1 = new Point3d(0, -hnk / 2, -WebDepth / 2);
+			pt1 = new Point3d(0, -tw / 2, -WebDepth / 2);
 			xSect.Append(new LineCurve(pt0, pt1));
 
 			// Web fillet rads
 			pt0 = pt1;
-			ptMid1 = new Point3d(0, -hnk / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			ptMid1 = new Point3d(0, -tw / 2 - RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
 			ptend = new Point3d(0, -FilletPointY1, -FilletPointZ1);
 			crv = new Arc(pt0, ptMid1, ptend);
 			rad = new ArcCurve(crv);
@@ -251,8 +251,8 @@ namespace DALSALIO.Structure.Props
 
 			// Add inner radius
 			pt0 = pt1;
-			ptMid1 = new Point3d(0, hnk / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
-			ptend = new Point3d(0, hnk / 2, -WebDepth / 2);
+			ptMid1 = new Point3d(0, tw / 2 + RootRadius * MathConstants.SqrtTwoReciprocalGap, -WebDepth / 2 - RootRadius + RootRadius * MathConstants.SqrtTwoReciprocalGap);
+			ptend = new Point3d(0, tw / 2, -WebDepth / 2);
 			crv = new Arc(pt0, ptMid1, ptend);
 			rad = new ArcCurve(crv);
 			xSect.Append(rad);

@@ -182,8 +182,8 @@ namespace DALSALIO.Structure.Props
 		{
 			WebThickTop = p.WebThickTop;
 			WebThickBot = p.WebThickBot;
-			// Copies tf into hnl, so the copy keeps whatever tf reports for the source.
-			hnl = p.tf;
+			// Copies tf into tf, so the copy keeps whatever tf reports for the source.
+			tf = p.tf;
 		}
 
 		public StructTapTeeProperties(string name, double depth, double width, double webThickTop, double webThickBot, double flangeThick)
@@ -193,7 +193,7 @@ namespace DALSALIO.Structure.Props
 			hng = width;
 			WebThickTop = webThickTop;
 			WebThickBot = webThickBot;
-			hnl = flangeThick;
+			tf = flangeThick;
 		}
 
 		/// <summary>
@@ -208,7 +208,7 @@ namespace DALSALIO.Structure.Props
 			hnf = dims[1];
 			hng = dims[2];
 			WebThickBot = (WebThickTop = dims[3]);
-			hnl = dims[4];
+			tf = dims[4];
 			A = dims[6];
 			Iyy = dims[7];
 			Welyy = dims[8];
@@ -233,17 +233,17 @@ namespace DALSALIO.Structure.Props
 			StructTapTeeProperties structTapTeeProperties = (StructTapTeeProperties)sect2;
 			double num = hnf + (structTapTeeProperties.hnf - hnf) * scale;
 			double num2 = hng + (structTapTeeProperties.hng - hng) * scale;
-			return new StructTapTeeProperties("", num, num2, WebThickTop, WebThickBot, hnl);
+			return new StructTapTeeProperties("", num, num2, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, hnl);
+			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, hnl * scale);
+			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
 		}
 
 		/// <summary>
@@ -309,7 +309,7 @@ namespace DALSALIO.Structure.Props
 			// that.
 			if (Math.Abs(WebThickTop - WebThickBot) < 1E-05)
 			{
-				return new SectionProfileDef(md, name, hnf, hng, WebThickBot, hnl, genData);
+				return new SectionProfileDef(md, name, hnf, hng, WebThickBot, tf, genData);
 			}
 			return null;
 		}
@@ -325,7 +325,7 @@ namespace DALSALIO.Structure.Props
 		{
 			WebThickTop = p.WebThickTop;
 			WebThickBot = p.WebThickBot;
-			hnl = p.tf;
+			tf = p.tf;
 		}
 
 		public StructTapAngProperties(string name, double depth, double width, double webThickTop, double webThickBot, double flangeThick)
@@ -335,7 +335,7 @@ namespace DALSALIO.Structure.Props
 			hng = width;
 			WebThickTop = webThickTop;
 			WebThickBot = webThickBot;
-			hnl = flangeThick;
+			tf = flangeThick;
 		}
 
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
@@ -343,22 +343,22 @@ namespace DALSALIO.Structure.Props
 			StructTapAngProperties structTapAngProperties = (StructTapAngProperties)sect2;
 			double num = hnf + (structTapAngProperties.hnf - hnf) * scale;
 			double num2 = hng + (structTapAngProperties.hng - hng) * scale;
-			return new StructTapAngProperties("", num, num2, WebThickTop, WebThickBot, hnl);
+			return new StructTapAngProperties("", num, num2, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, hnl);
+			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, hnl * scale);
+			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
 		}
 
 		/// <summary>
 		/// Angle with its outer corner at the origin. The vertical leg runs up to hnf at thickness
-		/// WebThickTop and the horizontal leg runs out to -hng at thickness hnl. Dividing by 1.0
+		/// WebThickTop and the horizontal leg runs out to -hng at thickness tf. Dividing by 1.0
 		/// has no effect.
 		/// </summary>
 		public override void genGeomXSect(double tol)
@@ -368,8 +368,8 @@ namespace DALSALIO.Structure.Props
 			list.Add(new Point3d(0.0, 0.0, hnf / 1.0));
 			list.Add(new Point3d(0.0, 0.0, 0.0));
 			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, hnl / 1.0));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, hnl / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, tf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, tf / 1.0));
 			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
 			PolylineCurve item = new PolylineCurve(list);
 			List<Curve> curves = new List<Curve>(new Curve[1] { item });
@@ -385,8 +385,8 @@ namespace DALSALIO.Structure.Props
 			list.Add(new Point3d(0.0, 0.0, hnf / 1.0));
 			list.Add(new Point3d(0.0, 0.0, 0.0));
 			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, hnl));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, hnl));
+			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, tf));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, tf));
 			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
 			// Quads (0,1,2,5) and (2,3,4,5) split the angle into the vertical leg and the foot.
 			List<int> connect = new List<int>(new int[8] { 0, 1, 2, 5, 2, 3, 4, 5 });
@@ -408,7 +408,7 @@ namespace DALSALIO.Structure.Props
 			{
 				return mName;
 			}
-			return ResourceStrings.LookupString(120144) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hng.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hnl.ToString(ggBasic.NumberInfo);
+			return ResourceStrings.LookupString(120144) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hng.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + tf.ToString(ggBasic.NumberInfo);
 		}
 	}
 	public class StructRectCircProperties : StructBasePropertiesTyp

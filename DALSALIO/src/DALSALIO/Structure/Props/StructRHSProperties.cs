@@ -37,7 +37,7 @@ namespace DALSALIO.Structure.Props
             {
                 hnf = dims[0];
                 hng = dims[1];
-                hnk = hnl = dims[2];
+                tw = tf = dims[2];
             }
         }
 
@@ -45,8 +45,8 @@ namespace DALSALIO.Structure.Props
         {
             hnf = depth;
             hng = width;
-            hnk = webThick;
-            hnl = flangeThick;
+            tw = webThick;
+            tf = flangeThick;
         }
 
         public StructRHSProperties(string name, double depth, double width, double webThick, double flangeThick, double outerRadius, double innerRadius)
@@ -64,7 +64,7 @@ namespace DALSALIO.Structure.Props
 
         public override void genGeomXSect(double tol)
         {
-            double y = hng / 2, z = hnf / 2, yi = y - hnk, zi = z - hnl;
+            double y = hng / 2, z = hnf / 2, yi = y - tw, zi = z - tf;
             Polyline outer = new Polyline(new Point3d[] { new Point3d(0, -y, z), new Point3d(0, y, z), new Point3d(0, y, -z), new Point3d(0, -y, -z), new Point3d(0, -y, z) });
             Polyline inner = new Polyline(new Point3d[] { new Point3d(0, -yi, zi), new Point3d(0, yi, zi), new Point3d(0, yi, -zi), new Point3d(0, -yi, -zi), new Point3d(0, -yi, zi) });
             mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { new PolylineCurve(outer), new PolylineCurve(inner) }), null, tol);
@@ -73,12 +73,12 @@ namespace DALSALIO.Structure.Props
         public override string ToString()
         {
             if (haveRealName) return mName;
-            return "RHS" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + hnk.ToString(ggBasic.NumberInfo);
+            return "RHS" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + tw.ToString(ggBasic.NumberInfo);
         }
 
         internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
         {
-            return new IfcRectangleHollowProfileDef(md, name, hnf, hng, hnk, OuterRadius, InnerRadius, genData);
+            return new IfcRectangleHollowProfileDef(md, name, hnf, hng, tw, OuterRadius, InnerRadius, genData);
         }
     }
 }

@@ -7,8 +7,8 @@ using DALSALIO.IFC;
 namespace DALSALIO.Structure.Props
 {
     /// <summary>
-    /// Z-shaped section stored as depth (hnf), width (hng), web thickness (hnk) and flange
-    /// thickness (hnl), plus optional root and toe fillet radii.
+    /// Z-shaped section stored as depth (hnf), width (hng), web thickness (tw) and flange
+    /// thickness (tf), plus optional root and toe fillet radii.
     /// </summary>
     public class StructZProperties : StructBasePropertiesTypPerim
     {
@@ -21,13 +21,13 @@ namespace DALSALIO.Structure.Props
         #region constructors
         #region start
         /// <summary>
-        /// The copy constructor sets only hnk and hnl from tw and tf here; everything else comes
+        /// The copy constructor sets only tw and tf from tw and tf here; everything else comes
         /// from the base copy constructor.
         /// </summary>
         public StructZProperties(StructZProperties p) : base(p)
         {
-            hnk = p.tw;
-            hnl = p.tf;
+            tw = p.tw;
+            tf = p.tf;
             RootRadius = p.RootRadius;
             ToeRadius = p.ToeRadius;
         }
@@ -37,8 +37,8 @@ namespace DALSALIO.Structure.Props
         {
             hnf = depth;
             hng = width;
-            hnk = webThick;
-            hnl = flangeThick;
+            tw = webThick;
+            tf = flangeThick;
             RootRadius = rootRadius;
             ToeRadius = toeRadius;
         }
@@ -97,7 +97,7 @@ namespace DALSALIO.Structure.Props
             double lenZ = hng / 2.0;
             // Z of the inner face of the flange. Example: depth 200, flange 10 gives lenX 100 and
             // flangeZ 90.
-            double flangeZ = lenX - hnl;
+            double flangeZ = lenX - tf;
             double toeZ = flangeZ + ToeRadius;
             double rootZ = flangeZ - RootRadius;
             double yc = tw / 2.0;
