@@ -30,11 +30,11 @@ internal class ElementMemberLink
 		MemberId = p.MemberId;
 	}
 	/// <summary>
-	/// Construction is refused unless the element's model has ags equal to zero.
+	/// Construction is refused unless the element's model has ExportFlag equal to zero.
 	/// </summary>
 	internal ElementMemberLink(IfcElement element, IfcStructuralMember member, List<int> ids) : base(element.anr, ids)
 	{
-		if (element.anr.ags != 0)
+		if (element.anr.ExportFlag != 0)
 			throw new Exception(ElementKeyword + ResourceStrings.LookupString(18604));
 		ElementId = element.ann;
 		MemberId = member.ann;

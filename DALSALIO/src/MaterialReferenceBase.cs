@@ -31,7 +31,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
 
         {
 
-            if (a.anr.ags == DALSALIO.IFC.Schema.Ifc2x3Final)
+            if (a.anr.ExportFlag == DALSALIO.IFC.Schema.Ifc2x3Final)
             {
 
                 materialId = a.ann;

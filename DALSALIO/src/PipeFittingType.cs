@@ -59,7 +59,7 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
     }
     /// <summary>
     /// Each positive value becomes one property, and values of zero or less are left out. Returns
-    /// null when both are left out. The radius is divided by m.agz first, so radius 500 with m.agz
+    /// null when both are left out. The radius is divided by m.PlaneAngleFactor first, so radius 500 with m.PlaneAngleFactor
     /// of 1000 is stored as 0.5.
     /// </summary>
     internal static IfcPropertySet CreateBendProperties(STPModelData m, double radius, double area)
@@ -69,7 +69,7 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
         const double zeroLengthMeasure = 0.0;
 
         if (radius > zeroLengthMeasure) 
-            props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23132), "", new IfcPlaneAngleMeasure(radius / m.agz), null, prevDef));
+            props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23132), "", new IfcPlaneAngleMeasure(radius / m.PlaneAngleFactor), null, prevDef));
         if (area > zeroLengthMeasure)
             props.Add(new IfcPropertySingleValue(m, ResourceStrings.LookupString(23110), "", new IfcPositiveLengthMeasure(area), null, prevDef));
 

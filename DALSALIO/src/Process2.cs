@@ -58,7 +58,7 @@ internal abstract class IfcProcess : IfcObject
 
         {
 
-            if (anr.agu == ModelView.Ifc4NotAssigned)
+            if (anr.CurrentModelView == ModelView.Ifc4NotAssigned)
 
             {
 
@@ -67,7 +67,7 @@ internal abstract class IfcProcess : IfcObject
 
             }
 
-            if (anr.agu == ModelView.If2x3NotAssigned)
+            if (anr.CurrentModelView == ModelView.If2x3NotAssigned)
 
             {
 
@@ -93,7 +93,7 @@ internal abstract class IfcProcess : IfcObject
 
         {
 
-            if (anr.agu == ModelView.Ifc4NotAssigned)
+            if (anr.CurrentModelView == ModelView.Ifc4NotAssigned)
 
             {
 
@@ -102,7 +102,7 @@ internal abstract class IfcProcess : IfcObject
 
             }
 
-            if (anr.agu == ModelView.If2x3NotAssigned)
+            if (anr.CurrentModelView == ModelView.If2x3NotAssigned)
 
             {
 
@@ -127,7 +127,7 @@ internal abstract class IfcProcess : IfcObject
 
             parseFields(a, b, ref c);
 
-            if (UtilityIFC.ModelData.ags != Schema.Ifc2x3Final)
+            if (UtilityIFC.ModelData.ExportFlag != Schema.Ifc2x3Final)
 
             {
 
@@ -142,7 +142,7 @@ internal abstract class IfcProcess : IfcObject
 
         internal override string STPData()
         {
-            return base.STPData() + (anr.ags != Schema.Ifc2x3Final ? (identification == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + identification + ResourceStrings.LookupString(6068)) + (longDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + longDescription + ResourceStrings.LookupString(6137)) : "");
+            return base.STPData() + (anr.ExportFlag != Schema.Ifc2x3Final ? (identification == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + identification + ResourceStrings.LookupString(6068)) + (longDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + longDescription + ResourceStrings.LookupString(6137)) : "");
         }
 
 

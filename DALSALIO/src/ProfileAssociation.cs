@@ -40,7 +40,7 @@ internal class ProfileAssociation : IfcRelAssociates
 	internal ProfileAssociation(IfcProfileProperties a, List<int> b)
 		: base(a.anr, b)
 	{
-		if (a.anr.ags != Schema.IFC2x3)
+		if (a.anr.ExportFlag != Schema.IFC2x3)
 		{
 			throw new Exception(TypeKeyword + "；");
 		}

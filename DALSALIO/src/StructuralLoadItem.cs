@@ -64,7 +64,7 @@ internal abstract class StructuralLoadItem : PlacedElement
             loadItem.Enabled = UtilityIFC.Options.hgj(item);
             loadItem.HasExplicitValue = true;
         }
-        if (UtilityIFC.ModelData.ags == Schema.IFC2X3)
+        if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
         {
             loadItem.Ordinal = UtilityIFC.Options.hfs(values[index++]);
         }
@@ -76,10 +76,10 @@ internal abstract class StructuralLoadItem : PlacedElement
         fields[0] = base.STPData();
         // The newer schema writes the separator with no value when the flag is implicit; the older
         // schema always writes both the flag and the ordinal.
-        fields[1] = (this.HasExplicitValue || anr.ags == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : ResourceStrings.LookupString(6051));
-        fields[2] = (this.HasExplicitValue || anr.ags == Schema.IFC2X3 ? UtilityIFC.Options.hgk(this.Enabled) : "");
-        fields[3] = (anr.ags == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : "");
-        fields[4] = (anr.ags == Schema.IFC2X3 ? UtilityIFC.Options.hft(this.Ordinal) : "");
+        fields[1] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : ResourceStrings.LookupString(6051));
+        fields[2] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.hgk(this.Enabled) : "");
+        fields[3] = (anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : "");
+        fields[4] = (anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.hft(this.Ordinal) : "");
         return string.Concat(fields);
     }
 }

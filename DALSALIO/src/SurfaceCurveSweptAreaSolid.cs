@@ -62,7 +62,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		CurveId = directrix.ann;
 		// The parameter bounds are filled only under this schema; otherwise they stay 0 and are
 		// still written as 0.
-		if (profile.anr.ags == DALSALIO.IFC.Schema.IFC2x3)
+		if (profile.anr.ExportFlag == DALSALIO.IFC.Schema.IFC2x3)
 		{
 			Interval interval = directrix.domain();
 			if (interval.IsValid)

@@ -123,16 +123,16 @@ internal class Circle2 : Conic {
 	}
 
 	/// <summary>
-	/// The domain is a parameter range; multiplying by ModelContext.agz turns it into radians.
+	/// The domain is a parameter range; multiplying by ModelContext.PlaneAngleFactor turns it into radians.
 	/// </summary>
 	internal override Curve getCurve(Interval domain) {
-		double baseRad = domain.T0 * ModelContext.agz;
+		double baseRad = domain.T0 * ModelContext.PlaneAngleFactor;
 		double start = baseRad, end;
 		{
 			// Both ends are wrapped into [0, 2π) so the arc can be built from angles on one turn.
 			int startlap = (int)Math.Floor((start) / ggBasic.TWOPI);
 			start -= startlap * ggBasic.TWOPI;
-			end = domain.T1 * ModelContext.agz;
+			end = domain.T1 * ModelContext.PlaneAngleFactor;
 			int endlap = (int)Math.Floor((end) / ggBasic.TWOPI);
 			double endAng = end - endlap * ggBasic.TWOPI;
 			Arc arc;

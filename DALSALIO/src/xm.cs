@@ -20,7 +20,7 @@ internal class Valve : FlowElementSubType
     /// <summary>
     /// In the 2x3 schema the base class keyword is written; any other schema writes IFCVALVE.
     /// </summary>
-    public override string KeyWord => anr.ags != Schema.ifc2x3 ? KeyWordText : base.KeyWord;
+    public override string KeyWord => anr.ExportFlag != Schema.ifc2x3 ? KeyWordText : base.KeyWord;
 
     /// <summary>
     /// The enumeration type of the valve assembly defined as PSET_Common within an IfcSpecifiedPropertySet as applicable for the type of valve defined.
@@ -67,7 +67,7 @@ internal class Valve : FlowElementSubType
     /// </summary>
     internal override string STPData()
     {
-        string vat = (Schema.ifc2x3 == anr.ags ? "" :
+        string vat = (Schema.ifc2x3 == anr.ExportFlag ? "" :
             predefinedTypeValue == IfcValveTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue.ToString() + ".");
         return base.STPData() + vat;
     }
@@ -222,7 +222,7 @@ internal class VibrationIsolator : IfcElementComponent
     internal static void ReadAttributes(VibrationIsolator ms, List<string> arrFields, ref int ipos)
     {
         IfcElementComponent.parseFields(ms, arrFields, ref ipos);
-        if (Schema.ifc2x3 != UtilityIFC.ModelData.ags)
+        if (Schema.ifc2x3 != UtilityIFC.ModelData.ExportFlag)
         {
             string s = arrFields[ipos++];
             // Only a value starting with a dot is parsed; "$" leaves NOTDEFINED.
@@ -237,7 +237,7 @@ internal class VibrationIsolator : IfcElementComponent
     internal override string STPData()
     {
         return base.STPData() +
-            (Schema.ifc2x3 == anr.ags ? "" :
+            (Schema.ifc2x3 == anr.ExportFlag ? "" :
             predefinedTypeValue == IfcVibrationIsolatorTypeEnum.NOTDEFINED ? ",$"
             : ",." + predefinedTypeValue + ".");
     }
@@ -352,14 +352,14 @@ internal class IfcVoidingFeature : IfcFeatureElementSubtraction
     internal static void ReadAttributes(IfcVoidingFeature ms, List<string> arrFields, ref int ipos)
     {
         IfcFeatureElementSubtraction.parseFields(ms, arrFields, ref ipos);
-        if (Schema.ifc2x3 != UtilityIFC.ModelData.ags) ms.voidingFeatureTypeValue = (IfcVoidingFeatureTypeEnum)Enum.Parse(typeof(IfcVoidingFeatureTypeEnum), arrFields[ipos++].Replace(".", ""));
+        if (Schema.ifc2x3 != UtilityIFC.ModelData.ExportFlag) ms.voidingFeatureTypeValue = (IfcVoidingFeatureTypeEnum)Enum.Parse(typeof(IfcVoidingFeatureTypeEnum), arrFields[ipos++].Replace(".", ""));
     }
     /// <summary>
     /// Writes the type even when it is NOTDEFINED, never as "$".
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + (Schema.ifc2x3 == anr.ags ? "" : ",." + voidingFeatureTypeValue + ".");
+        return base.STPData() + (Schema.ifc2x3 == anr.ExportFlag ? "" : ",." + voidingFeatureTypeValue + ".");
     }
     /// <summary>
     /// Voiding features add no objects to the document; an empty list is returned.

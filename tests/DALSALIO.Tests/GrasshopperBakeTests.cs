@@ -112,17 +112,17 @@ namespace DALSALIO.Tests
 			try
 			{
 				// Saved in degrees, then read into a model in radians.
-				GHConstants.ifcModel.adx = Math.PI / 180;
+				GHConstants.ifcModel.PlaneAngleFactor = Math.PI / 180;
 				var chunk = new GH_IO.Serialization.GH_Chunk("bake");
 				bake.Write(chunk);
-				GHConstants.ifcModel.adx = 1;
+				GHConstants.ifcModel.PlaneAngleFactor = 1;
 				bake.Read(chunk);
-				Assert.Equal(Math.PI / 180, GHConstants.ifcModel.adx, 12);
+				Assert.Equal(Math.PI / 180, GHConstants.ifcModel.PlaneAngleFactor, 12);
 			}
 			finally
 			{
 				GH_GGBakeIFC.useRadians = radians;
-				GHConstants.ifcModel.adx = radians ? 1 : Math.PI / 180;
+				GHConstants.ifcModel.PlaneAngleFactor = radians ? 1 : Math.PI / 180;
 			}
 		}
 

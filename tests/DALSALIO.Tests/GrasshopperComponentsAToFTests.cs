@@ -152,7 +152,7 @@ namespace DALSALIO.Tests
 		{
 			InDocument(doc =>
 			{
-				GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC4;
+				GHConstants.ifcModel.ExportFlag = DALSALIO.IFC.Schema.IFC4;
 				var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
 				var map = new ggCreateIFCRepresentationMap(); Goo(doc, map, cyl.Params.Output[0]);
 				Assert.EndsWith(",$,$,.BRACKET.);", Goo(doc, new ggCreateIFCDiscreteAccessoryType(), 1, map.Params.Output[0], null, "DA").Single().ToString());
@@ -230,9 +230,9 @@ namespace DALSALIO.Tests
 		{
 			InDocument(doc =>
 			{
-				DALSALIO.IFC.Schema schema = GHConstants.ifcModel.adq;
-				DALSALIO.IFC.ModelView view = GHConstants.ifcModel.ads;
-				GHConstants.ifcModel.adq = DALSALIO.IFC.Schema.IFC2x3;
+				DALSALIO.IFC.Schema schema = GHConstants.ifcModel.ExportFlag;
+				DALSALIO.IFC.ModelView view = GHConstants.ifcModel.CurrentModelView;
+				GHConstants.ifcModel.ExportFlag = DALSALIO.IFC.Schema.IFC2x3;
 				Instances.ActiveCanvas.Document = doc;
 				var menu = new System.Windows.Forms.ContextMenuStrip();
 				new GH_GGBakeIFC().AppendMenuItems(menu);
@@ -246,8 +246,8 @@ namespace DALSALIO.Tests
 				}
 				finally
 				{
-					GHConstants.ifcModel.adq = schema;
-					GHConstants.ifcModel.ads = view;
+					GHConstants.ifcModel.ExportFlag = schema;
+					GHConstants.ifcModel.CurrentModelView = view;
 				}
 			});
 		}

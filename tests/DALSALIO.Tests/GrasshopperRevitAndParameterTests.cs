@@ -204,8 +204,8 @@ namespace DALSALIO.Tests
 		{
 			GH_Document doc = new GH_Document();
 			Instances.DocumentServer.AddDocument(doc);
-			Schema schema = GHConstants.ifcModel.adq;
-			GHConstants.ifcModel.adq = Schema.IFC4;
+			Schema schema = GHConstants.ifcModel.ExportFlag;
+			GHConstants.ifcModel.ExportFlag = Schema.IFC4;
 			try
 			{
 				GH_Component rect = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCRectProfile"), lib = New<GH_Component>("DALSALIO.GH.IFC.ggCreateIFCLibraryReference"),
@@ -229,7 +229,7 @@ namespace DALSALIO.Tests
 			}
 			finally
 			{
-				GHConstants.ifcModel.adq = schema;
+				GHConstants.ifcModel.ExportFlag = schema;
 				Instances.DocumentServer.RemoveDocument(doc);
 			}
 		}

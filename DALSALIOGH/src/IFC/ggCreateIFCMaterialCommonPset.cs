@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
                 // The active schema decides the output shape: one fixed property set under
                 // IFC2X3_TC1, or a material-properties entity holding only the supplied values
                 // under any other schema.
-                Schema currentSchema = GHConstants.ifcModel.adq;
+                Schema currentSchema = GHConstants.ifcModel.ExportFlag;
                 switch (currentSchema)
                 {
                     case Schema.IFC2X3_TC1:

@@ -75,9 +75,9 @@ namespace DALSALIO.GH.IFC
 			DALSALIO.IFC.IfcMaterialProfile ifcMaterialProfile = data.Value as DALSALIO.IFC.IfcMaterialProfile;
 			if (ifcMaterialProfile != null)
 			{
-				// When ProfileSet is set and GHConstants.ifcModel.adq is non-zero, the profile is rebuilt from its own
+				// When ProfileSet is set and GHConstants.ifcModel.ExportFlag is non-zero, the profile is rebuilt from its own
 				// fields, so the member type does not receive the incoming instance.
-				if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.adq != 0)
+				if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.ExportFlag != 0)
 				{
 					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 				}

@@ -76,8 +76,8 @@ namespace DALSALIO.GH.IFC
 				{
 					DALSALIO.IFC.IfcMaterialProfile ifcMaterialProfile = gH_IFCMaterialProfile.Value as DALSALIO.IFC.IfcMaterialProfile;
 					// As in the member type component, a profile with pyl set is rebuilt from its
-					// fields when GHConstants.ifcModel.adq is non-zero.
-					if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.adq != 0)
+					// fields when GHConstants.ifcModel.ExportFlag is non-zero.
+					if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.ExportFlag != 0)
 					{
 						ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 					}

@@ -18,7 +18,7 @@ namespace DALSALIO.IFC
         internal double Tolerance = 0.0001;
         internal double ScaleSI = 1.0;
         internal double PlaneAngleFactor = 1.0;
-        internal ExportTarget agt = ExportTarget.Universal;
+        internal ExportTarget Target = ExportTarget.Universal;
         // Whether the model is rebuilt (re-organised) before it is written.
         internal bool Reorganise;
 
@@ -57,7 +57,6 @@ namespace DALSALIO.IFC
         internal STPEntity get(int id) { return get_ent_from_name(id); }
 
         // Aliases of the schema and model view.
-        internal Schema ags { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema Schema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema SchemaVersion { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema iSchema { get { return ExportFlag; } set { ExportFlag = value; } }
@@ -66,23 +65,17 @@ namespace DALSALIO.IFC
         internal Schema mFormatSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema mSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema State { get { return ExportFlag; } set { ExportFlag = value; } }
-        internal Schema adq { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema schema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema aSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema Release { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema Version { get { return ExportFlag; } set { ExportFlag = value; } }
         internal bool IsLegacySchema { get { return ExportFlag == Schema.IFC2x3; } }
-        internal ModelView agu { get { return CurrentModelView; } set { CurrentModelView = value; } }
         internal ModelView IFCModelView { get { return CurrentModelView; } set { CurrentModelView = value; } }
         internal ModelView ModelViewDefinition { get { return CurrentModelView; } set { CurrentModelView = value; } }
         internal ModelView ModelView { get { return CurrentModelView; } set { CurrentModelView = value; } }
-        internal ModelView ads { get { return CurrentModelView; } set { CurrentModelView = value; } }
-        internal ModelView adr { get { return CurrentModelView; } set { CurrentModelView = value; } }
 
         // Aliases of the angle factor (file angle units to radians).
-        internal double agz { get { return PlaneAngleFactor; } set { PlaneAngleFactor = value; } }
         internal double DegreeToRadian { get { return PlaneAngleFactor; } }
-        internal double adx { get { return PlaneAngleFactor; } set { PlaneAngleFactor = value; } }
 
         // Shared default entities, made on first use where callers expect one.
         private IfcCartesianPoint mOrigin;

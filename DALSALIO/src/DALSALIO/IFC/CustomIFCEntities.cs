@@ -14,10 +14,10 @@ class FurnitureElement : IfcFurnishingElement
   internal IfcFurnitureTypeEnum FurnitureTypeValue = IfcFurnitureTypeEnum.NOTDEFINED;
   internal static string FurnitureKeyWord = ResourceStrings.LookupString(8627);
   /// <summary>
-  /// When anr.ags is 0, this element is written under the generic element keyword and the furniture
+  /// When anr.ExportFlag is 0, this element is written under the generic element keyword and the furniture
   /// type field is left off (see STPData).
   /// </summary>
-  public override string KeyWord { get { return anr.ags == 0 ? IfcFurnishingElement.ElementKeyWord : FurnitureKeyWord; } }
+  public override string KeyWord { get { return anr.ExportFlag == 0 ? IfcFurnishingElement.ElementKeyWord : FurnitureKeyWord; } }
   internal static void ParseFurnitureFields(FurnitureElement c, List<string> strUsage, ref int pos)
   {
     IfcFurnishingElement.ReadElementFields(c, strUsage, ref pos);
@@ -30,7 +30,7 @@ class FurnitureElement : IfcFurnishingElement
     return;
   }
   internal static FurnitureElement Parse(string strDef) { FurnitureElement modelRep = new FurnitureElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureFields(modelRep, fieldData, ref pos); return modelRep; }
-  internal override string STPData() { return base.STPData() + (anr.ags == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
+  internal override string STPData() { return base.STPData() + (anr.ExportFlag == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
 }
 
 class GenericEntity : IfcControl
@@ -50,9 +50,9 @@ class IfcFurnitureType : IfcFurnishingElementType
   internal IfcFurnitureType(STPModelData model, string name, IfcAssemblyPlaceEnum aPlace, IfcFurnitureTypeEnum fType, List<int> contextIds) : base(model, name, contextIds)
   {
     AssemblyPlace = aPlace; FurnitureKind = fType;
-    // When anr.ags is not 0 and no name was given, the type takes its name from the furniture
+    // When anr.ExportFlag is not 0 and no name was given, the type takes its name from the furniture
     // kind, unless that kind is NOTDEFINED.
-    if (anr.ags != 0 && string.IsNullOrEmpty(ElementTypeName) && fType != IfcFurnitureTypeEnum.NOTDEFINED)
+    if (anr.ExportFlag != 0 && string.IsNullOrEmpty(ElementTypeName) && fType != IfcFurnitureTypeEnum.NOTDEFINED)
       ElementTypeName = fType.ToString();
   }
   internal static string FurnitureTypeKeyWord = ResourceStrings.LookupString(8277);
@@ -63,10 +63,10 @@ class IfcFurnitureType : IfcFurnishingElementType
   {
     IfcFurnishingElementType.ReadElementTypeFields(t, strUsage, ref pos);
     // The assembly place is always present. The furniture kind field exists only when
-    // UtilityIFC.ModelData.ags is not 0; otherwise parsing stops here and FurnitureKind stays
+    // UtilityIFC.ModelData.ExportFlag is not 0; otherwise parsing stops here and FurnitureKind stays
     // NOTDEFINED.
     t.AssemblyPlace = (IfcAssemblyPlaceEnum)Enum.Parse(typeof(IfcAssemblyPlaceEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), ""));
-    if (UtilityIFC.ModelData.ags == 0)
+    if (UtilityIFC.ModelData.ExportFlag == 0)
       return;
     string str = strUsage[pos++];
     if (str.StartsWith(ResourceStrings.LookupString(8080)))
@@ -75,10 +75,10 @@ class IfcFurnitureType : IfcFurnishingElementType
   }
   internal static IfcFurnitureType Parse(string strDef) { IfcFurnitureType modelRep = new IfcFurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
-  /// When anr.ags is 0, the assembly place closes the record; otherwise the furniture kind follows
+  /// When anr.ExportFlag is 0, the assembly place closes the record; otherwise the furniture kind follows
   /// it.
   /// </summary>
-  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (AssemblyPlace) + (anr.ags == 0 ? ResourceStrings.LookupString(8080) : ResourceStrings.LookupString(10662) + FurnitureKind + ResourceStrings.LookupString(8080)); }
+  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (AssemblyPlace) + (anr.ExportFlag == 0 ? ResourceStrings.LookupString(8080) : ResourceStrings.LookupString(10662) + FurnitureKind + ResourceStrings.LookupString(8080)); }
   /// <summary>
   /// This uses the first representation map, so at least one map must exist.
   /// </summary>
@@ -133,10 +133,10 @@ namespace DALSALIO.IFC
     internal IfcGeographicElement(IfcGeographicElement p) : base((IfcElement)p) { GeographicKind = p.GeographicKind; }
     internal IfcGeographicElement(IfcProduct host, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)null, geometryOverride, genData) { }
     /// <summary>
-    /// This typed constructor refuses to build when anr.ags is 0. The untyped one above does not
+    /// This typed constructor refuses to build when anr.ExportFlag is 0. The untyped one above does not
     /// check.
     /// </summary>
-    internal IfcGeographicElement(IfcProduct host, IfcGeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (anr.ags == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
+    internal IfcGeographicElement(IfcProduct host, IfcGeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (anr.ExportFlag == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
 
     internal static string GeographicElementKeyWord = ResourceStrings.LookupString(8212);
     public override string KeyWord { get { return GeographicElementKeyWord; } }
@@ -151,9 +151,9 @@ namespace DALSALIO.IFC
       return;
     }
     /// <summary>
-    /// When anr.ags is 0, nothing is written for this entity.
+    /// When anr.ExportFlag is 0, nothing is written for this entity.
     /// </summary>
-    internal override string STPData() { return anr.ags == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicKind + ResourceStrings.LookupString(8080); }
+    internal override string STPData() { return anr.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicKind + ResourceStrings.LookupString(8080); }
   }
 }
 
@@ -162,9 +162,9 @@ class IfcGeographicElementType : IfcElementType
   internal IfcGeographicElementType() : base() { }
   internal IfcGeographicElementType(IfcGeographicElementType p) : base((IfcElementType)p) { GeographicElementKind = p.GeographicElementKind; }
   /// <summary>
-  /// Construction throws when model.ags is 0, after the kind has been assigned.
+  /// Construction throws when model.ExportFlag is 0, after the kind has been assigned.
   /// </summary>
-  internal IfcGeographicElementType(STPModelData model, string name, IfcGeographicElementTypeEnum gType, List<int> contextIds) : base(model, name, contextIds) { GeographicElementKind = gType; if (model.ags == 0) throw new Exception(GeographicElementTypeKeyWord + ResourceStrings.LookupString(12901)); }
+  internal IfcGeographicElementType(STPModelData model, string name, IfcGeographicElementTypeEnum gType, List<int> contextIds) : base(model, name, contextIds) { GeographicElementKind = gType; if (model.ExportFlag == 0) throw new Exception(GeographicElementTypeKeyWord + ResourceStrings.LookupString(12901)); }
 
   internal static string GeographicElementTypeKeyWord = ResourceStrings.LookupString(8203);
   public override string KeyWord { get { return GeographicElementTypeKeyWord; } }
@@ -172,11 +172,11 @@ class IfcGeographicElementType : IfcElementType
   internal static IfcGeographicElementType Parse(string strDef) { IfcGeographicElementType modelRep = new IfcGeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   internal static void ParseGeographicTypeFields(IfcGeographicElementType t, List<string> strUsage, ref int pos) { IfcElementType.parseFields(t, strUsage, ref pos); string str = strUsage[pos++]; if (str.StartsWith(ResourceStrings.LookupString(8080))) t.GeographicElementKind = (IfcGeographicElementTypeEnum)Enum.Parse(typeof(IfcGeographicElementTypeEnum), str.Replace(ResourceStrings.LookupString(8080), "")); return; }
   /// <summary>
-  /// Writes nothing when anr.ags is 0, mirroring the constructor check.
+  /// Writes nothing when anr.ExportFlag is 0, mirroring the constructor check.
   /// </summary>
-  internal override string STPData() { return anr.ags == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicElementKind + ResourceStrings.LookupString(8080); }
+  internal override string STPData() { return anr.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicElementKind + ResourceStrings.LookupString(8080); }
   /// <summary>
-  /// This uses the first representation map; the element constructor throws if anr.ags is 0.
+  /// This uses the first representation map; the element constructor throws if anr.ExportFlag is 0.
   /// </summary>
   internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcGeographicElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
 }

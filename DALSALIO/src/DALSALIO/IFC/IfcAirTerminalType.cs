@@ -61,7 +61,7 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// Writes the predefined type on every call, whatever anr.ags is.
+        /// Writes the predefined type on every call, whatever anr.ExportFlag is.
         /// </summary>
         internal override string STPData()
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Heat recovery unit. When anr.ags is zero it reports the generic device keyword.
+    /// Heat recovery unit. When anr.ExportFlag is zero it reports the generic device keyword.
     /// </summary>
     public class IfcAirToAirHeatRecovery : IfcEnergyConversionDevice
     {
@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if ((int)anr.ags != 0)
+                if ((int)anr.ExportFlag != 0)
                     return AirToAirRecoveryKeyWord;
                 return IfcEnergyConversionDevice.EnergyConversionDeviceKeyWord;
             }
@@ -57,7 +57,7 @@ namespace DALSALIO.IFC
             return ifcAirToAirHeatRecovery;
         }
         /// <summary>
-        /// Unlike the other elements here, the type field is written even when anr.ags is zero, so
+        /// Unlike the other elements here, the type field is written even when anr.ExportFlag is zero, so
         /// the record always has one more field.
         /// </summary>
         internal override string STPData()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Alarm, a control element. When anr.ags is zero it takes the base control keyword.
+    /// Alarm, a control element. When anr.ExportFlag is zero it takes the base control keyword.
     /// </summary>
     public class IfcAlarm : IfcDistributionControlElement
     {
@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if ((int)anr.ags != 0)
+                if ((int)anr.ExportFlag != 0)
                     return AlarmKeyWord;
                 return IfcDistributionControlElement.ase;
             }
@@ -56,12 +56,12 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// The type field is left out when anr.ags is zero, which keeps the record length matching
+        /// The type field is left out when anr.ExportFlag is zero, which keeps the record length matching
         /// the base keyword.
         /// </summary>
         internal override string STPData()
         {
-            return base.STPData() + ((int)anr.ags == 0 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
+            return base.STPData() + ((int)anr.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
         }
 
         internal static string AlarmKeyWord = ResourceStrings.LookupString(2641);

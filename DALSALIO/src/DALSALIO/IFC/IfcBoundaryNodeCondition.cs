@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcBoundaryNodeCondition(STPModelData model, string name, IfcLinearStiffOrF translationX, IfcLinearStiffOrF translationY, IfcLinearStiffOrF translationZ, IfcRotationalStiffOrF rotationX, IfcRotationalStiffOrF rotationY, IfcRotationalStiffOrF rotationZ, List<int> ids) : base(model, name, ids)
         {
-            if (model.ags != Schema.IFC2X3)
+            if (model.ExportFlag != Schema.IFC2X3)
             {
                 this.TranslationalRestraintX = translationX;
                 this.TranslationalRestraintY = translationY;
@@ -144,7 +144,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            if (anr.ags != Schema.IFC2X3)
+            if (anr.ExportFlag != Schema.IFC2X3)
             {
                 string[] fields = new string[13];
                 fields[0] = base.STPData();

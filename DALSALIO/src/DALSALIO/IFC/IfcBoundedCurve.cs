@@ -119,7 +119,7 @@ namespace DALSALIO.IFC
 			{
 				// Schemas other than IFC2x and IFC4 take an indexed point list instead of separate
 				// point entities.
-				if (m.ags != Schema.IFC2x && m.ags != Schema.IFC4)
+				if (m.ExportFlag != Schema.IFC2x && m.ExportFlag != Schema.IFC4)
 				{
 					if (twoD)
 					{
@@ -180,7 +180,7 @@ namespace DALSALIO.IFC
 			PolyCurve polyCurve = c as PolyCurve;
 			if (polyCurve != null)
 			{
-				if (m.ags != Schema.IFC2x && m.ags != Schema.IFC4)
+				if (m.ExportFlag != Schema.IFC2x && m.ExportFlag != Schema.IFC4)
 				{
 					IfcIndexedPolyCurve indexedPolyCurve = IfcIndexedPolyCurve.FromPolyCurve(m, polyCurve, twoD, genData);
 					if (indexedPolyCurve != null)
@@ -190,7 +190,7 @@ namespace DALSALIO.IFC
 			}
 
 			// IFC2x has no B-spline entity, so NURBS curves fall through to simplification there.
-			if (m.ags != Schema.IFC2x)
+			if (m.ExportFlag != Schema.IFC2x)
 			{
 				NurbsCurve nurbsCurve = c as NurbsCurve;
 				if (nurbsCurve != null)

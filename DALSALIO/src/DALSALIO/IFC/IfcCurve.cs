@@ -44,7 +44,7 @@ namespace DALSALIO.IFC
 		internal static IfcCurve CreateFromCurve(STPModelData m, Curve curve, List<int> genData)
 		{
 			double tol = m.Tolerance;
-			if (m.agt != ExportTarget.Basic)
+			if (m.Target != ExportTarget.Basic)
 			{
 				Circle circle = Circle.Unset;
 				if (curve.TryGetCircle(out circle, tol))
@@ -66,7 +66,7 @@ namespace DALSALIO.IFC
 			double tol = m.Tolerance;
 			// A closed arc is written as a circle unless the target is Basic; open arcs go through
 			// the general curve path.
-			if (arc.IsCircle && m.agt != ExportTarget.Basic)
+			if (arc.IsCircle && m.Target != ExportTarget.Basic)
 			{
 				IfcAxis2Placement placement = null;
 				Plane plane = arc.Plane;

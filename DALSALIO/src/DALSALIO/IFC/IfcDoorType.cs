@@ -184,7 +184,7 @@ namespace DALSALIO.IFC
     {
       // IFC2X3 records have no predefined type field, so the field order differs by schema and the
       // shared position counter must advance to match.
-      if (UtilityIFC.ModelData.ags == Schema.IFC2X3)
+      if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
       {
         IfcTypeProduct.ParseProductFields(doorType, strFields, ref ist_scope);
       }

@@ -76,7 +76,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 
             parseFields(a, b, ref c);
 
-            if (UtilityIFC.ModelData.ags != Schema.Ifc2x3Final)
+            if (UtilityIFC.ModelData.ExportFlag != Schema.Ifc2x3Final)
 
             {
 
@@ -104,7 +104,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
                 return "";
 
             // Ifc2x3Final writes only the base data. The name, description and ids are left out.
-            if (anr.ags == Schema.Ifc2x3Final)
+            if (anr.ExportFlag == Schema.Ifc2x3Final)
 
                 return base.STPData();
 

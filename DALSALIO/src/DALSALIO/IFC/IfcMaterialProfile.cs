@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
         {
             // This record is never written for the IFC2x3 schema, which gets an empty line
             // instead.
-            if (m.ags == Schema.IFC2x3) return "";
+            if (m.ExportFlag == Schema.IFC2x3) return "";
             // Each stored default string is written as the format's empty-value token, so a name,
             // description or category that was never set round-trips as unset.
             return base.STPData() + (this.StoredName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.StoredName + ResourceStrings.LookupString(6068))) + (this.StoredDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : (ResourceStrings.LookupString(6137) + this.StoredDescription + ResourceStrings.LookupString(6068))) + UtilityIFC.Options.hft(MaterialIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ProfileIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Priority) + (this.Category == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : (ResourceStrings.LookupString(6027) + this.Category + ResourceStrings.LookupString(6137)));

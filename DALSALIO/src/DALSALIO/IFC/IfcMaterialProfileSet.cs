@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
         internal static void parseFields(IfcMaterialProfileSet m, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(m, arrFields, ref ipos); m.mName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mMaterialProfiles = UtilityIFC.Options.hfh(arrFields[ipos++]); m.mCompositeProfile = UtilityIFC.Options.hfs(arrFields[ipos++]); }
         internal override string STPData()
         {
-            if (m.ags == Schema.IFC2x3) return "";
+            if (m.ExportFlag == Schema.IFC2x3) return "";
             // A set with no profiles is not written at all, which keeps the [0] access below from
             // throwing.
             if (mMaterialProfiles.Count == 0) return "";

@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
                 // Older-schema files and files with no model view assigned fall back to the base
                 // keyword, so the record stays readable where the standard-case entity is not
                 // defined.
-                if (anr.ags != Schema.IFC2x3 && anr.agu != ModelView.NotAssigned) return MemberStandardCaseKeyWord;
+                if (anr.ExportFlag != Schema.IFC2x3 && anr.CurrentModelView != ModelView.NotAssigned) return MemberStandardCaseKeyWord;
                 return base.KeyWord;
             }
         }

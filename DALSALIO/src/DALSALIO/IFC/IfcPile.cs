@@ -40,13 +40,13 @@ namespace DALSALIO.IFC
       return r;
     }
     /// <summary>
-    /// A NOTDEFINED kind is written as "$" only when the model setting ags is non-zero; otherwise
+    /// A NOTDEFINED kind is written as "$" only when the model setting ExportFlag is non-zero; otherwise
     /// it is written as .NOTDEFINED.. A NOTDEFINED construction type is always written as "$".
     /// </summary>
     internal override string STPData()
     {
       return base.STPData() +
-        ((int)anr.ags != 0 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
+        ((int)anr.ExportFlag != 0 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
         (constructionType == IfcPileConstructionEnum.NOTDEFINED ? ",$" : ",." + constructionType.ToString() + ".");
     }
     // IFCPILE( 'network_158',#325,$,'0001B:394',#4643,#28959,$,$,$,.PILE.,.WRAPPED_DRIVEN.);

@@ -50,11 +50,11 @@ namespace DALSALIO.IFC
       return r;
     }
     /// <summary>
-    /// When the model setting ags is zero, nothing is written for this type.
+    /// When the model setting ExportFlag is zero, nothing is written for this type.
     /// </summary>
     internal override string STPData()
     {
-      return (int)anr.ags == 0 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
+      return (int)anr.ExportFlag == 0 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
     }
   }
 }

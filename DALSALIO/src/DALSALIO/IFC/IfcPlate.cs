@@ -202,7 +202,7 @@ namespace DALSALIO.IFC
             IfcBuildingElement.parseFields(plate, fields, ref index);
             // The type field is read only outside IFC2X3, so IFC2X3 records end after the building
             // element fields.
-            if (UtilityIFC.ModelData.ags != Schema.IFC2X3)
+            if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2X3)
             {
                 String field = fields[index++];
                 // The field is consumed even when it does not start with '.'. Only then is the
@@ -215,7 +215,7 @@ namespace DALSALIO.IFC
         {
             // IFC2X3 writes no type field, matching ParsePlateFields. Elsewhere NOTDEFINED is
             // written as resource string 6051.
-            return (anr.ags != Schema.IFC2X3) ? base.STPData() + ((predefinedType == IfcPlateTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : base.STPData();
+            return (anr.ExportFlag != Schema.IFC2X3) ? base.STPData() + ((predefinedType == IfcPlateTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : base.STPData();
         }
 
         internal override List<Guid> BakeIntoDocument(double scale, Layer layer, bool obtainSolid, ref int cntr_rep)

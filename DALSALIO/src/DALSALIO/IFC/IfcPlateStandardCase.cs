@@ -8,10 +8,10 @@ namespace DALSALIO.IFC
     public class IfcPlateStandardCase : IfcPlate
     {
         /// <summary>
-        /// The standard-case keyword is used only outside IFC2X3 and when anr.agu is nonzero.
+        /// The standard-case keyword is used only outside IFC2X3 and when anr.CurrentModelView is nonzero.
         /// Otherwise the plate keyword is used.
         /// </summary>
-        public override string KeyWord { get { return (anr.ags != Schema.IFC2X3 && anr.agu != 0) ? standardCaseKeyWord : base.KeyWord; } }
+        public override string KeyWord { get { return (anr.ExportFlag != Schema.IFC2X3 && anr.CurrentModelView != 0) ? standardCaseKeyWord : base.KeyWord; } }
         internal static String standardCaseKeyWord = ResourceStrings.LookupString(23258);
 
         internal IfcPlateStandardCase() : base() { }

@@ -318,7 +318,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
         s.RegistryIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
         // The enabled field is only present when this model setting is non-zero, so reading and
         // writing must agree on the setting or the fields shift.
-        if ((int)UtilityIFC.ModelData.ags != 0)
+        if ((int)UtilityIFC.ModelData.ExportFlag != 0)
             s.IsEnabled = UtilityIFC.Options.hgj(arrFields[ipos++]);
     }
     internal static IfcCurveStyle Parse(string strDef)
@@ -337,7 +337,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
             data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SourceIndex) + ResourceStrings.LookupString(5752) + StyleText + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(RegistryIndex);
         // The enabled suffix is added even when the body is blanked, so a blanked record can still
         // carry that field.
-        return data + ((int)ModelContext.ags != 0 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(IsEnabled) : "");
+        return data + ((int)ModelContext.ExportFlag != 0 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(IsEnabled) : "");
     }
     public override IfcStyleAssignmentSelect Duplicate()
     {

@@ -62,7 +62,7 @@ namespace DALSALIO.IFC
 		{
 			// Under IFC2x3, a material whose text is empty gives an empty string instead of a
 			// record.
-			if (anr.ags == Schema.IFC2x3 && string.IsNullOrEmpty(SelectedMaterial?.ToString()))
+			if (anr.ExportFlag == Schema.IFC2x3 && string.IsNullOrEmpty(SelectedMaterial?.ToString()))
 			{
 				return "";
 			}

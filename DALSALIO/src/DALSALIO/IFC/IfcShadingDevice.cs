@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
         /// IFC2X3 models are written with IfcBuildingElementProxy's keyword instead of
         /// IFCSHADINGDEVICE.
         /// </summary>
-        public override string KeyWord => anr.ags != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxy.buildingElementProxyKeyword;
+        public override string KeyWord => anr.ExportFlag != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxy.buildingElementProxyKeyword;
         public IfcShadingDeviceTypeEnum PredefinedType { get => PredefinedTypeValue; set => PredefinedTypeValue = value; }
         internal IfcShadingDeviceTypeEnum PredefinedTypeValue = IfcShadingDeviceTypeEnum.NOTDEFINED;
         internal IfcShadingDevice()
@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
             IfcBuildingElement.parseFields(a, fields, ref pos);
             // The predefined-type field is read only outside IFC2X3, matching STPData, which
             // writes it only then.
-            if(UtilityIFC.ModelData.ags != Schema.IFC2X3)
+            if(UtilityIFC.ModelData.ExportFlag != Schema.IFC2X3)
             {
                 // pos advances whatever the field holds. A "$" or any non-enum value leaves
                 // PredefinedType at NOTDEFINED.
@@ -76,7 +76,7 @@ namespace DALSALIO.IFC
         {
             // NOTDEFINED is written as "$", which Parse reads back as NOTDEFINED through the
             // default case. Under IFC2X3 the proxy record ends with its unset composition type.
-            return base.STPData() + (anr.ags != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : ",$");
+            return base.STPData() + (anr.ExportFlag != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : ",$");
         }
     }
 

@@ -126,13 +126,13 @@ namespace DALSALIO.IFC
     }
 
     /// <summary>
-    /// When anr.ags is 0, assignments are kept as they are, and bare presentation styles are
+    /// When anr.ExportFlag is 0, assignments are kept as they are, and bare presentation styles are
     /// bundled into one new PresentationStyleAssignment added last. Example: [styleA, assignmentB,
     /// styleC] gives [B, new(A, C)].
     /// </summary>
     internal void AssignStyles(List<IfcStyleAssignmentSelect> styleList, List<int> ids)
     {
-      if (anr.ags == 0)
+      if (anr.ExportFlag == 0)
       {
         List<IfcPresentationStyle> presentationStyles = new List<IfcPresentationStyle>();
         for (int i = 0; i < styleList.Count; i++)

@@ -68,7 +68,7 @@ namespace DALSALIO.IFC
 			Radius = radius;
 			InnerRadius = innerRadius;
 			// Bounds are filled only for schema 0; for others they stay 0.
-			if (anr.ags == 0)
+			if (anr.ExportFlag == 0)
 			{
 				Interval interval = ifcCurve.domain();
 				StartParam = interval.Min;
@@ -89,7 +89,7 @@ namespace DALSALIO.IFC
 			array[7] = ",";
 			// Schema 0 writes bounds with one formatter and other schemas with another, the same
 			// one used for the inner radius, so each schema's field rules are kept.
-			array[8] = ((anr.ags != 0) ? (UtilityIFC.Options.hgg(StartParam) + "," + UtilityIFC.Options.hgg(EndParam)) : (UtilityIFC.Options.hgi(StartParam) + "," + UtilityIFC.Options.hgi(EndParam)));
+			array[8] = ((anr.ExportFlag != 0) ? (UtilityIFC.Options.hgg(StartParam) + "," + UtilityIFC.Options.hgg(EndParam)) : (UtilityIFC.Options.hgi(StartParam) + "," + UtilityIFC.Options.hgi(EndParam)));
 			return string.Concat(array);
 		}
 

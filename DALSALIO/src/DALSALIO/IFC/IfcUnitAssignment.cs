@@ -99,9 +99,9 @@ namespace DALSALIO.IFC
             if (FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT) == null)
             {
                 IfcSIUnit radian = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
-                // If anr.agz is not 1.0, angles are given in degrees: 1 degree =
+                // If anr.PlaneAngleFactor is not 1.0, angles are given in degrees: 1 degree =
                 // 0.017453292519943295 rad, i.e. pi/180.
-                unitIndices.Add((anr.agz != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).ann : radian.ann);
+                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).ann : radian.ann);
             }
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
@@ -288,7 +288,7 @@ namespace DALSALIO.IFC
 
         /// <summary>
         /// Reading this property has side effects: it updates anr.ScaleSI, anr.Tolerance and
-        /// anr.agz from the units found.
+        /// anr.PlaneAngleFactor from the units found.
         /// </summary>
         internal double LengthScale
         {
@@ -320,7 +320,7 @@ namespace DALSALIO.IFC
                             continue;
                         }
                         double num3 = ifcNamedUnit.GetFactor();
-                        anr.agz = num3;
+                        anr.PlaneAngleFactor = num3;
                     }
                 }
                 return result;

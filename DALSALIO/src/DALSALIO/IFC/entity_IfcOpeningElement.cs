@@ -52,13 +52,13 @@ namespace DALSALIO.IFC
         {
             // The predefined type exists only beyond IFC2x3, and the schema is taken from the
             // global model data rather than this entity's model. "$" reads as NOTDEFINED.
-            IfcFeatureElementSubtraction.parseFields(a, b, ref c); if (UtilityIFC.ModelData.ags != Schema.IFC2x3) a.OpeningElementType = (IfcOpeningElementTypeEnum)System.Enum.Parse(typeof(IfcOpeningElementTypeEnum), b[c++].Replace(".", "").Replace("$", "NOTDEFINED"));
+            IfcFeatureElementSubtraction.parseFields(a, b, ref c); if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2x3) a.OpeningElementType = (IfcOpeningElementTypeEnum)System.Enum.Parse(typeof(IfcOpeningElementTypeEnum), b[c++].Replace(".", "").Replace("$", "NOTDEFINED"));
         }
 
         internal override string STPData()
         {
             // IFC2x3 records end without the type field. NOTDEFINED is written as "$".
-            return base.STPData() + ((anr.ags == Schema.IFC2x3) ? "" : (OpeningElementType == IfcOpeningElementTypeEnum.NOTDEFINED ? ",$" : ",." + OpeningElementType + "."));
+            return base.STPData() + ((anr.ExportFlag == Schema.IFC2x3) ? "" : (OpeningElementType == IfcOpeningElementTypeEnum.NOTDEFINED ? ",$" : ",." + OpeningElementType + "."));
         }
         #endregion
         #region "Geometry"
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
             {
                 // IFC2x3 has no standard-case opening, so it is written under the plain opening
                 // keyword.
-                if (anr.ags != Schema.IFC2x3)
+                if (anr.ExportFlag != Schema.IFC2x3)
                     return OpeningStandardCaseKeyWord;
                 else
                     return IfcOpeningElement.OpeningKeyWord;

@@ -264,7 +264,7 @@ namespace DALSALIO.IFC
         internal static void ReadAttributes(IfcWall s, List<string> arrFields, ref int i)
         {
             IfcBuildingElement.parseFields(s, arrFields, ref i);
-            if (Schema.ifc2x3 != UtilityIFC.ModelData.ags)
+            if (Schema.ifc2x3 != UtilityIFC.ModelData.ExportFlag)
             {
                 string typ = arrFields[i++];
                 if (typ[0] == '.')
@@ -280,7 +280,7 @@ namespace DALSALIO.IFC
         }
         internal override string STPData()
         {
-            return base.STPData() + (anr.ags == Schema.ifc2x3 ? "" :
+            return base.STPData() + (anr.ExportFlag == Schema.ifc2x3 ? "" :
                 predefinedTypeValue == IfcWallTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue + ".");
         }
         /// <summary>
