@@ -36,7 +36,7 @@ internal class DirectionVector: IfcGeometricRepresentationItem
 	{
 		// Length is read before any normalisation, so a zero vector gives Magnitude 0.
 		this.DirectionRef = new IfcDirection(m, paraV3d, aliasIDs).Id;
-		this.Magnitude = (double)paraV3d.Length;
+		this.Magnitude = paraV3d.Length;
 	}
 
 	internal DirectionVector(
@@ -57,7 +57,7 @@ internal class DirectionVector: IfcGeometricRepresentationItem
 			Vector2d vec = new Vector2d(O.X - P.X, O.Y - P.Y);
 			IfcDirection direction2d = new IfcDirection(m, vec, aliasIDs);
 			this.DirectionRef = direction2d.Id;
-			this.Magnitude = (double)vec.Length;
+			this.Magnitude = vec.Length;
 		}
 
 		else
@@ -65,7 +65,7 @@ internal class DirectionVector: IfcGeometricRepresentationItem
 			Vector3d vec = O - P;
 			IfcDirection direction = new IfcDirection(m, vec, aliasIDs);
 			this.DirectionRef = direction.Id;
-			this.Magnitude = (double)vec.Length;
+			this.Magnitude = vec.Length;
 		}
 	}
 

@@ -535,7 +535,7 @@ internal class StepValueConverter
     internal System.String frank_wrapKeyContent(System.String args, System.String Key, System.String KeyContent)
     {
         System.Int32 idx = 0;
-        System.Int32 etxtlen = (System.Int32)(args.Length);
+        System.Int32 etxtlen = args.Length;
         System.String tagstr = "";
         System.Boolean keyFound = false;
         System.String str = "";

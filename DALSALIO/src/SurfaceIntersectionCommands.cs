@@ -150,7 +150,7 @@ internal static class SurfaceIntersectionCommands
                 {
                     if (!optionToggle.CurrentValue)
                     {
-                        for (int j = 0; j < (int)curveArray.Length; j++)
+                        for (int j = 0; j < curveArray.Length; j++)
                         {
                             PolyCurve polyCurve = curveArray[j] as PolyCurve;
                             if (polyCurve == null)
@@ -170,7 +170,7 @@ internal static class SurfaceIntersectionCommands
                     }
                     else
                     {
-                        for (int l = 0; l < (int)curveArray.Length; l++)
+                        for (int l = 0; l < curveArray.Length; l++)
                         {
                             Curve curve = curveArray[l];
                             PolyCurve polyCurve1 = curve as PolyCurve;
@@ -190,7 +190,7 @@ internal static class SurfaceIntersectionCommands
                             }
                         }
                     }
-                    for (int n = 0; n < (int)point3dArray.Length; n++)
+                    for (int n = 0; n < point3dArray.Length; n++)
                     {
                         RhinoDoc.ActiveDoc.Objects.AddPoint(point3dArray[n]);
                     }
@@ -250,7 +250,7 @@ internal static class SurfaceIntersectionCommands
         List<Curve> curves1 = new List<Curve>();
         Curve curve2 = null;
         int num4 = 0;
-        for (int i = 0; i < (int)curveArray.Length; i++)
+        for (int i = 0; i < curveArray.Length; i++)
         {
             curve2 = curveArray[i];
             PolyCurve polyCurve = curve2 as PolyCurve;
@@ -461,7 +461,7 @@ internal static class SurfaceIntersectionCommands
         curves1[num1] = curve7;
         // Exactly one planar face is required. Anything else leaves the object unchanged.
         Brep[] brepArray = Brep.CreatePlanarBreps((IEnumerable<Curve>)Curve.JoinCurves((IEnumerable<Curve>)curves1));
-        if (brepArray == null || (int)brepArray.Length != 1)
+        if (brepArray == null || brepArray.Length != 1)
         {
             return Result.Failure;
         }
@@ -669,7 +669,7 @@ internal static class SurfaceIntersectionCommands
 
                                     // Both caps must have the same number of loops, for example
                                     // one outer boundary and one hole each.
-                                    if ((int)curveArray.Length == (int)curveArray1.Length)
+                                    if (curveArray.Length == curveArray1.Length)
                                     {
                                         List<Curve> curves1 = new List<Curve>();
                                         List<Curve> curves2 = new List<Curve>();
@@ -679,7 +679,7 @@ internal static class SurfaceIntersectionCommands
                                         BoundingBox boundingBox = curve.GetBoundingBox(true);
                                         double diagonal = boundingBox.Diagonal.Length;
                                         Curve[] curveArray2 = curveArray;
-                                        for (int k = 0; k < (int)curveArray2.Length; k++)
+                                        for (int k = 0; k < curveArray2.Length; k++)
                                         {
                                             Curve curve1 = curveArray2[k];
                                             int num6 = 0;
@@ -702,7 +702,7 @@ internal static class SurfaceIntersectionCommands
                                         boundingBox = curve.GetBoundingBox(true);
                                         diagonal = boundingBox.Diagonal.Length;
                                         Curve[] curveArray3 = curveArray1;
-                                        for (int l = 0; l < (int)curveArray3.Length; l++)
+                                        for (int l = 0; l < curveArray3.Length; l++)
                                         {
                                             Curve curve2 = curveArray3[l];
                                             int num7 = 0;
@@ -871,7 +871,7 @@ internal static class SurfaceIntersectionCommands
                         curve.Transform(transform2);
                         BoundingBox boundingBox1 = curve.GetBoundingBox(true);
                         double diagonal1 = boundingBox1.Diagonal.Length;
-                        for (int p = 1; p < (int)curveArray4.Length; p++)
+                        for (int p = 1; p < curveArray4.Length; p++)
                         {
                             Curve curve4 = curveArray4[p];
                             curve4.Transform(transform1);
@@ -1022,7 +1022,7 @@ internal static class SurfaceIntersectionCommands
                                 if (curveArray != null && curveArray.Length > 0)
                                 {
                                     Curve[] curveArray1 = Curve.JoinCurves(brepFace3.DuplicateFace(false).DuplicateEdgeCurves(), tolerance);
-                                    if ((int)curveArray.Length == (int)curveArray1.Length)
+                                    if (curveArray.Length == curveArray1.Length)
                                     {
                                         List<Curve> curves = new List<Curve>();
                                         List<Curve> curves1 = new List<Curve>();
@@ -1030,7 +1030,7 @@ internal static class SurfaceIntersectionCommands
                                         BoundingBox boundingBox = topCurve.GetBoundingBox(true);
                                         double diagonal = boundingBox.Diagonal.Length;
                                         Curve[] curveArray2 = curveArray;
-                                        for (int k = 0; k < (int)curveArray2.Length; k++)
+                                        for (int k = 0; k < curveArray2.Length; k++)
                                         {
                                             Curve curve = curveArray2[k];
                                             int num5 = 0;
@@ -1049,7 +1049,7 @@ internal static class SurfaceIntersectionCommands
                                         }
                                         // Unlike TryCreateExtrusion, these loops are only sorted
                                         // by length and are not ranked by size.
-                                        for (int l = 0; l < (int)curveArray1.Length; l++)
+                                        for (int l = 0; l < curveArray1.Length; l++)
                                         {
                                             Curve curve1 = curveArray1[l];
                                             int num6 = 0;
@@ -1176,8 +1176,8 @@ internal static class SurfaceIntersectionCommands
                                     {
                                         BrepFace item = brep.Faces[nums[k]];
                                         int[] numArray = item.AdjacentEdges();
-                                        List<Curve> curves = new List<Curve>((int)numArray.Length);
-                                        for (int m = 0; m < (int)numArray.Length; m++)
+                                        List<Curve> curves = new List<Curve>(numArray.Length);
+                                        for (int m = 0; m < numArray.Length; m++)
                                         {
                                             curves.Add(brep.Edges[numArray[m]].DuplicateCurve());
                                         }
@@ -1230,7 +1230,7 @@ internal static class SurfaceIntersectionCommands
                                                             // boundary and the rest as holes.
                                                             double length = curveArray[0].GetLength();
                                                             int num3 = 0;
-                                                            for (int n = 1; n < (int)curveArray.Length; n++)
+                                                            for (int n = 1; n < curveArray.Length; n++)
                                                             {
                                                                 double num4 = curveArray[n].GetLength();
                                                                 if (num4 > length)
@@ -1242,7 +1242,7 @@ internal static class SurfaceIntersectionCommands
                                                             Curve curve1 = curveArray[num3].DuplicateCurve();
                                                             curve1.Transform(transform);
                                                             extrusion.SetOuterProfile(curve1, true);
-                                                            for (int o = 0; o < (int)curveArray.Length; o++)
+                                                            for (int o = 0; o < curveArray.Length; o++)
                                                             {
                                                                 if (o != num3)
                                                                 {
@@ -1291,9 +1291,9 @@ internal static class SurfaceIntersectionCommands
     /// </summary>
     internal static Brep ExtrudeProfiles(Curve[] profileCurves, Vector3d pathVec, double tolerance)
     {
-        List<Brep> breps = new List<Brep>((int)profileCurves.Length + 2);
+        List<Brep> breps = new List<Brep>(profileCurves.Length + 2);
 
-        for (int i = 0; i < (int)profileCurves.Length; i++)
+        for (int i = 0; i < profileCurves.Length; i++)
         {
             Curve curve = profileCurves[i];
             Curve curve1 = curve.Simplify(CurveSimplifyOptions.Merge, tolerance, RhinoDoc.ActiveDoc.ModelAngleToleranceDegrees);
@@ -1313,9 +1313,9 @@ internal static class SurfaceIntersectionCommands
         // The loops are grouped into planar faces, holes included. Each cap is also copied to the
         // far end by pathVec.
         Brep[] brepArray = Brep.CreatePlanarBreps(profileCurves);
-        if (brepArray != null && (int)brepArray.Length > 0)
+        if (brepArray != null && brepArray.Length > 0)
         {
-            for (int j = 0; j < (int)brepArray.Length; j++)
+            for (int j = 0; j < brepArray.Length; j++)
             {
                 Brep brep1 = brepArray[j];
                 breps.Add(brep1);
@@ -1329,7 +1329,7 @@ internal static class SurfaceIntersectionCommands
         {
             return null;
         }
-        if ((int)brepArray1.Length == 1)
+        if (brepArray1.Length == 1)
         {
             return brepArray1[0];
         }
@@ -1356,17 +1356,16 @@ internal static class SurfaceIntersectionCommands
     /// </summary>
     internal static Brep ExtrudeFaces(Brep brep, Vector3d pathVector, bool brpBoth, double tolerance)
     {
-        if ((int)brep.Faces.Count == 1)
+        if (brep.Faces.Count == 1)
         {
             int[] numArray = brep.Faces[0].AdjacentEdges();
-            List<Curve> curves = new List<Curve>((int)numArray.Length);
-            for (int i = 0; i < (int)numArray.Length; i++)
+            List<Curve> curves = new List<Curve>(numArray.Length);
+            for (int i = 0; i < numArray.Length; i++)
             {
                 curves.Add(brep.Edges[numArray[i]].DuplicateCurve());
             }
             Curve[] curveArray = Curve.JoinCurves(curves, tolerance);
-            Brep brep1 = ExtrudeProfiles(curveArray, pathVector, tolerance);
-            return brep1;
+            return ExtrudeProfiles(curveArray, pathVector, tolerance);
         }
         else
         {
@@ -1374,8 +1373,8 @@ internal static class SurfaceIntersectionCommands
             for (int j = 0; j < brep.Faces.Count; j++)
             {
                 int[] numArray1 = brep.Faces[j].AdjacentEdges();
-                List<Curve> curves1 = new List<Curve>((int)numArray1.Length);
-                for (int k = 0; k < (int)numArray1.Length; k++)
+                List<Curve> curves1 = new List<Curve>(numArray1.Length);
+                for (int k = 0; k < numArray1.Length; k++)
                 {
                     curves1.Add(brep.Edges[numArray1[k]].DuplicateCurve());
                 }
@@ -1404,8 +1403,7 @@ internal static class SurfaceIntersectionCommands
             {
                 return null;
             }
-            Brep brep4 = Brep.MergeBreps(breps, tolerance);
-            return brep4;
+            return Brep.MergeBreps(breps, tolerance);
         }
     }
 
