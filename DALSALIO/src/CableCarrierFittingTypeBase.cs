@@ -35,7 +35,6 @@ internal abstract class CableCarrierFittingTypeBase: IfcDistributionFlowElementT
 		// Requires at least one representation map; an empty list throws.
 		fs = new IfcMappedItem(RepresentationMaps[0], transformOperator, aliasIDs);
 		// Returns a plain PortedFlowElement, not a CableCarrierFitting.
-		PortedFlowElement faust = new PortedFlowElement(product, this, fs, ds, aliasIDs);
-		return faust;
+		return new PortedFlowElement(product, this, fs, ds, aliasIDs);
 	}
 }

@@ -32,8 +32,6 @@ internal abstract class IfcFlowSegmentType: IfcDistributionFlowElementType
 			List<int> aliasIDs)
 	{
 		// The default creates a plain IfcFlowSegment along the line.
-		IfcFlowSegment cablecarriersegment = new IfcFlowSegment(product, this, ds, line, cpr, aliasIDs);
-
-		return cablecarriersegment;
+		return new IfcFlowSegment(product, this, ds, line, cpr, aliasIDs);
 	}
 }

@@ -83,8 +83,7 @@ internal class Fastener : IfcElementComponent
         // When bCreateElement is false, nothing is baked and an empty list is returned.
         if (!ModelContext.bCreateElement) return new List<Guid>();
 
-        List<Guid> lstId = base.BakeIntoDocument(dTolerance, pLayer, parent_isHidden, ref iCount);
-        return lstId;
+        return base.BakeIntoDocument(dTolerance, pLayer, parent_isHidden, ref iCount);
     }
 
     /// <summary>

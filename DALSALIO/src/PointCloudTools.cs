@@ -49,8 +49,7 @@ static class PointCloudTools
     internal static List<Point3d> SortAndCullPoints(List<Point3d> f)
     {
         Point3d[] ptArray = Point3d.SortAndCullPointList(f, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
-        List<Point3d> pointCloud = new List<Point3d>(ptArray);
-        return pointCloud;
+        return new List<Point3d>(ptArray);
     }
     #endregion
 
@@ -571,8 +570,7 @@ class PointObjectList : List<PointObject>
     internal List<Point3d> GetSortedCulledLocations(double tolerance)
     {
         Point3d[] ptArray = Point3d.SortAndCullPointList(this.GetPointLocations(), tolerance);
-        List<Point3d> pointCloud = new List<Point3d>(ptArray);
-        return pointCloud;
+        return new List<Point3d>(ptArray);
     }
     #region SortPcCloud
     //これはx値を基準にして基準が同じならy座標を比較するようになっている

@@ -167,8 +167,7 @@ internal class IfcRevolvedAreaSolid : IfcSweptAreaSolid
 
     internal override Curve GetTransformedCurve(Transform xform)
     {
-        ArcCurve reCurve = new ArcCurve(GetArc(xform));
-        return reCurve;
+        return new ArcCurve(GetArc(xform));
     }
 
     /// <summary>
