@@ -1291,21 +1291,21 @@ namespace DALSALIO.GH.IFC
         /// Every string field starts as an empty string, never null, so a default-constructed case
         /// can be read without null checks.
         /// </summary>
-        internal string ika ="";
-        internal string ikb ="";
-        internal string ikc = "";
-        internal string ikd = "";
+        internal string objectType ="";
+        internal string description ="";
+        internal string ownerHistoryIId = "";
+        internal string ownerHistoryGuid = "";
         /// <summary>
         /// Starts as the zero vector (0,0,0) when no vector is passed in.
         /// </summary>
-        internal Vector3d ike = new Vector3d(0,0,0);
+        internal Vector3d gravity = new Vector3d(0,0,0);
         // Name input, Description input, owner history id and Guid inputs in turn; the load case's
         // own Guid when no Params are given.
-        internal string ObjectType { get { return ika; } }
-        internal string Description { get { return ikb; } }
+        internal string ObjectType { get { return objectType; } }
+        internal string Description { get { return description; } }
         internal string IFCGuid = "";
-        internal string OwnerHistoryIId { get { return ikc; } }
-        internal string OwnerHistoryGuid { get { return ikd; } }
+        internal string OwnerHistoryIId { get { return ownerHistoryIId; } }
+        internal string OwnerHistoryGuid { get { return ownerHistoryGuid; } }
 
         internal LoadCaseParams()
         {
@@ -1317,11 +1317,11 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         internal LoadCaseParams(string a, string b, string c, string d, Vector3d e)
         {
-            this.ika = a;
-            this.ikb = b;
-            this.ikc = c;
-            this.ikd = d;
-            this.ike = e;
+            this.objectType = a;
+            this.description = b;
+            this.ownerHistoryIId = c;
+            this.ownerHistoryGuid = d;
+            this.gravity = e;
         }
     }
 
