@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC
                         // Attaches the new storey to the incoming building object in place. The
                         // same building wrapper therefore gains one storey for every solve that
                         // reaches this line.
-                        ifcbuilding.iiz(gh_buildingstorey);
+                        ifcbuilding.AddStorey(gh_buildingstorey);
 
                         this.setData(GnIDs);
 
@@ -161,7 +161,7 @@ namespace DALSALIO.GH.IFC
                         IfcBuildingStorey buildingstorey = new IfcBuildingStorey((IfcBuilding)ifcbuilding.Value, name, elev, GnIDs) { Guid = getGuid(""), Description = desc };
                         GH_IFCBuildingStorey gh_buildingstorey = new GH_IFCBuildingStorey(buildingstorey);
 
-                        ifcbuilding.iiz(gh_buildingstorey);
+                        ifcbuilding.AddStorey(gh_buildingstorey);
 
                         this.setData(GnIDs);
 

@@ -25,7 +25,6 @@ namespace DALSALIO.GH.IFC
         internal GH_IFCBuilding(IfcBuilding a) : base(a) { }
 
         internal void AddStorey(GH_IFCBuildingStorey a) { storeys.Add(a); }
-        internal void iiz(GH_IFCBuildingStorey a) { AddStorey(a); }
         internal  void RemoveStorey(GH_IFCBuildingStorey a) { storeys.Remove(a); }
 
         /// <summary>
