@@ -14,7 +14,7 @@ namespace DALSALIO.GH.IFC
   /// </summary>
   public class ggCreateIFCProject : ggGuidComp
   {
-    internal IfcProject ien;
+    internal IfcProject project;
 
     public ggCreateIFCProject()
       : base("IFC Project", "SSIfcProject", @"IfcProject Description:=SSIfcProject", "WYMIFCGrid", "SSIfcProject")
@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
           // error.
           if (site != null)
           {
-            m_file.Context = ien = new IfcProject(site, name, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
+            m_file.Context = project = new IfcProject(site, name, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
             {
               Guid = getGuid(name2),
               Description = description,
@@ -92,14 +92,14 @@ namespace DALSALIO.GH.IFC
               ObjectType = objectType
             };
             setData(allentities);
-            DA.SetData(0, new GH_IFCProject(ien));
+            DA.SetData(0, new GH_IFCProject(project));
             return;
           }
 
           IfcBuilding build = gps.Value as IfcBuilding;
           if (build != null)
           {
-            m_file.Context = ien = new IfcProject(build, name, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
+            m_file.Context = project = new IfcProject(build, name, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
             {
               Guid = getGuid(name2),
               Description = description,
@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
               ObjectType = objectType
             };
             setData(allentities);
-            DA.SetData(0, new GH_IFCProject(ien));
+            DA.SetData(0, new GH_IFCProject(project));
             return;
           }
           AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "parent IfcSite or IfcBuilding is null.");
@@ -124,9 +124,9 @@ namespace DALSALIO.GH.IFC
     public override void ClearData()
     {
       base.ClearData();
-      if (ien != null)
+      if (project != null)
       {
-        ien = null;
+        project = null;
         m_file.Context = null;
       }
     }

@@ -13,7 +13,7 @@ namespace DALSALIO.GH.IFC
   /// </summary>
   public class ggCreateIFCProjectLibrary : ggGuidComp
   {
-    internal IfcProjectLibrary iem;
+    internal IfcProjectLibrary projectLibrary;
     public ggCreateIFCProjectLibrary()
       : base("IFC ProyectLibrary", "SSIfcProjectLibrary", @"IfcProjectLibrary Description:=SSIfcProjectLibrary", "WYMIFCGrid", "SSIfcProjectLibrary")
     {
@@ -63,7 +63,7 @@ namespace DALSALIO.GH.IFC
           DA.GetData(3, ref objectType);
           List<int> allentities = new List<int>();
           // Units come from the active Rhino document when the solve runs.
-          m_file.Context = iem = new IfcProjectLibrary(m_file, name2, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
+          m_file.Context = projectLibrary = new IfcProjectLibrary(m_file, name2, DALSALIORhino.GGRhino.ActiveUnits(), allentities)
           {
             Guid = getGuid(name),
             Description = description,
@@ -71,7 +71,7 @@ namespace DALSALIO.GH.IFC
             ObjectType = objectType
           };
           setData(allentities);
-          DA.SetData(0, new GH_IFCProjectLibrary(iem));
+          DA.SetData(0, new GH_IFCProjectLibrary(projectLibrary));
         }
       }
       catch (Exception ex)
@@ -86,9 +86,9 @@ namespace DALSALIO.GH.IFC
     public override void ClearData()
     {
       base.ClearData();
-      if (iem != null)
+      if (projectLibrary != null)
       {
-        iem = null;
+        projectLibrary = null;
         m_file.Context = null;
       }
     }
