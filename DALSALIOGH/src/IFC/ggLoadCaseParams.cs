@@ -31,8 +31,6 @@ namespace DALSALIO.GH.IFC
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
             pManager.AddTextParameter("Name", "Name", "Name Input is an IfcLabel which the name identifies", GH_ParamAccess.item, "");
-            // The Description input is read into a variable named guid and passed as the second
-            // LoadCaseParams argument.
             pManager.AddTextParameter("Description", "Description", "GUID", GH_ParamAccess.item, "");
             pManager.AddTextParameter("OwnerHistory.IId", "OwnerHistory.IId", "OwnerHistory.IId", GH_ParamAccess.item, "");
             pManager.AddTextParameter("OwnerHistory.Guid", "OwnerHistory.Guid", "OwnerHistory.Guid", GH_ParamAccess.item, "");
@@ -50,18 +48,18 @@ namespace DALSALIO.GH.IFC
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             GH_String name = new GH_String("");
-            GH_String guid = new GH_String("");
+            GH_String description = new GH_String("");
             GH_String OwnerHistoryId = new GH_String("");
             GH_String OwnerHistoryGuid = new GH_String("");
 
             DA.GetData(0, ref name);
-            DA.GetData(1, ref guid);
+            DA.GetData(1, ref description);
             DA.GetData(2, ref OwnerHistoryId);
             DA.GetData(3, ref OwnerHistoryGuid);
             // A zero gravity vector is used when none is given.
             GH_Vector vec = new GH_Vector(new Vector3d(0.0, 0.0, 0.0));
             DA.GetData(4, ref vec);
-            DA.SetData(0, (new GH_IFCLoadCaseParams(new LoadCaseParams(name.Value,guid.Value,OwnerHistoryId.Value, OwnerHistoryGuid.Value, vec.Value))));
+            DA.SetData(0, (new GH_IFCLoadCaseParams(new LoadCaseParams(name.Value,description.Value,OwnerHistoryId.Value, OwnerHistoryGuid.Value, vec.Value))));
         }
 
         public override Guid ComponentGuid
