@@ -66,7 +66,7 @@ internal class ElementContainment
 	}
 
 	/// <summary>
-	/// Every related id that resolves to an element gets this record added to its arf list before
+	/// Every related id that resolves to an element gets this record added to its containments list before
 	/// the base step runs.
 	/// </summary>
 	internal override void PreSaveProcessing()
@@ -75,7 +75,7 @@ internal class ElementContainment
 		{
 			IfcElement element = anr.Entities[RelatedIds[i]] as IfcElement;
 			if (element != null)
-				element.arf.Add(this);
+				element.containments.Add(this);
 		}
 		base.PreSaveProcessing();
 	}

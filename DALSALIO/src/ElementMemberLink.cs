@@ -19,7 +19,7 @@ internal class ElementMemberLink
 	/// </summary>
 	internal override void PreSaveProcessing()
 	{
-		(anr.Entities[ElementId] as IfcElement).ara.Add(this);
+		(anr.Entities[ElementId] as IfcElement).memberLinks.Add(this);
 		(anr.Entities[MemberId] as IfcStructuralMember).PhysicalPart = this;
 	}
 

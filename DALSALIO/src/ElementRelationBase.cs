@@ -49,9 +49,9 @@ internal class IfcRelConnectsElements : IfcRelConnects
 		: base(i.anr, b)
 	{
 		RelatingElementIndex = i.ann;
-		i.arh.Add(this);
+		i.connectedTo.Add(this);
 		RelatedElementIndex = j.ann;
-		j.arc.Add(this);
+		j.connectedFrom.Add(this);
 	}
 
 	internal IfcRelConnectsElements(StpEntityBase k, IfcElement i, IfcElement j, List<int> b)
@@ -97,11 +97,11 @@ internal class IfcRelConnectsElements : IfcRelConnects
 		IfcElement ifcElement2 = anr.Entities[RelatedElementIndex] as IfcElement;
 		if (ifcElement != null)
 		{
-			ifcElement.arh.Add(this);
+			ifcElement.connectedTo.Add(this);
 		}
 		if (ifcElement2 != null)
 		{
-			ifcElement2.arc.Add(this);
+			ifcElement2.connectedFrom.Add(this);
 		}
 		base.LinkToElements();
 	}

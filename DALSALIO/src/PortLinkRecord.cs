@@ -31,11 +31,11 @@ internal class PortLinkRecord : IfcRelConnects
 		: base(a.anr, c)
 	{
 		PortIndex = a.ann;
-		// A port holds one such record, and a newer one replaces it. The element's arj list gains
+		// A port holds one such record, and a newer one replaces it. The element's hasPorts list gains
 		// an entry on every link.
 		a.PortLinkRecord = this;
 		ElementIndex = b.ann;
-		b.arj.Add(this);
+		b.hasPorts.Add(this);
 	}
 
 	internal static PortLinkRecord Parse(string strDef)
@@ -66,6 +66,6 @@ internal class PortLinkRecord : IfcRelConnects
 	{
 		IfcPort ifcPort = anr.Entities[PortIndex] as IfcPort;
 		ifcPort.PortLinkRecord = this;
-		(anr.Entities[ElementIndex] as IfcElement).arj.Add(this);
+		(anr.Entities[ElementIndex] as IfcElement).hasPorts.Add(this);
 	}
 }

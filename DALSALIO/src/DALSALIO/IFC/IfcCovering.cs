@@ -89,18 +89,18 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// A covering with no ari inherits it from the element it covers and registers itself in
+        /// A covering with no containedIn inherits it from the element it covers and registers itself in
         /// that element's related indices. This runs before base.repair().
         /// </summary>
         internal override void repair()
         {
-            if (ari == null && CoversBuildingElements != null)
+            if (containedIn == null && CoversBuildingElements != null)
             {
                 IfcBuildingElement element = ModelContext.Entities[CoversBuildingElements.RelatingElementId] as IfcBuildingElement;
-                if (element != null && element.ari != null)
+                if (element != null && element.containedIn != null)
                 {
-                    ari = element.ari;
-                    element.ari.RelatedIndices.Add(ann);
+                    containedIn = element.containedIn;
+                    element.containedIn.RelatedIndices.Add(ann);
                 }
             }
             base.repair();

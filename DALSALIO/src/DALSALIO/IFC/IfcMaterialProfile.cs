@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
             if (mDerivedProfiles.ContainsKey(abc)) return mDerivedProfiles[abc];
             var positions = new List<int>();
             var p = Profile;
-            var pillarPosXY = IfcElement.arp(Rhino.Geometry.Plane.WorldXY, p, abc, m.Tolerance);
+            var pillarPosXY = IfcElement.PlaneAtCardinalPoint(Rhino.Geometry.Plane.WorldXY, p, abc, m.Tolerance);
             var tempMatrix = new CartesianTransform2D(m, null, null, new Rhino.Geometry.Point2d(pillarPosXY.OriginX, pillarPosXY.OriginY), 1, positions);
             var peShp = new IfcDerivedProfileDef(m, p.Name + ResourceStrings.LookupString(6385) + abc.ToString(), p, tempMatrix, "", positions);
             mDerivedProfiles.Add(abc, peShp);

@@ -194,7 +194,7 @@ namespace DALSALIO.IFC
                 IfcElement ob = obj as IfcElement;
                 // If a product is not an IfcElement and the relating entity is a grid, the grid
                 // takes this relation as its container.
-                if (ob != null) { ob.ari = this; }
+                if (ob != null) { ob.containedIn = this; }
                 else if (red is IfcGrid)
                 {
                     IfcGrid grid = red as IfcGrid;
@@ -219,7 +219,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal void RemoveElement(IfcElement element)
         {
-            element.ari = null; RelatedIndices.Remove(element.ann);
+            element.containedIn = null; RelatedIndices.Remove(element.ann);
         }
         internal IfcStructuralAnalysisModel FindAnalysisModel()
         {

@@ -61,7 +61,7 @@ namespace DALSALIO.IFC
             // Linking back to the physical element happens after all base work, including
             // connection creation, is done.
             if (physical != null)
-                physical.arv(this, owner);
+                physical.LinkStructuralMember(this, owner);
         }
 
         internal IfcStructuralCurveMember(IfcStructuralAnalysisModel sm,

@@ -66,7 +66,7 @@ namespace DALSALIO.IFC
         /// from the related structure of a.
         /// </summary>
         internal IfcWindow(IfcBuildingElement a, IfcWindowType b, Plane c, double d, double e,
-            List<int> f) : base(a.ari.RelatingStructure, b, null, f)
+            List<int> f) : base(a.containedIn.RelatingStructure, b, null, f)
         {
             this.OverallWidth = d;
             this.OverallHeight = e;

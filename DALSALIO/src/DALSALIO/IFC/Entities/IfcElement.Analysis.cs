@@ -32,7 +32,7 @@ namespace DALSALIO.IFC {
         for (int i = 0; i < pieces.Length; i++) {
           IfcStructuralCurveMember m = sam.CreateCurveMember(pieces[i], type, GetMaterialProfile(), Vector3d.Unset, tol, memberId, nodeId,
             i == 0 ? start : null, i == pieces.Length - 1 ? end : null, genData);
-          arv(m, genData);
+          LinkStructuralMember(m, genData);
           members.Add(m);
         }
       }
@@ -75,7 +75,7 @@ namespace DALSALIO.IFC {
         new MemberConnection(m, n, genData);
       if (condition != null && face is IfcFaceSurface)
         new MemberConnection(m, new ConnectionItem(sam, (IfcFaceSurface)face, condition, genData), genData);
-      arv(m, genData);
+      LinkStructuralMember(m, genData);
       return m;
     }
   }

@@ -22,19 +22,18 @@ namespace DALSALIO.IFC {
 
     // Inverse relations; the other names are aliases.
     internal IfcRelContainedInSpatialStructure containedIn;
-    internal IfcRelContainedInSpatialStructure ari { get { return containedIn; } set { containedIn = value; } }
     public IfcRelContainedInSpatialStructure ContainedInStructure { get { return containedIn; } }
     internal List<IfcRelVoidsElement> voids = new List<IfcRelVoidsElement>();
     public List<IfcRelVoidsElement> HasOpenings { get { return voids; } }
     internal List<IfcRelVoidsElement> IfcOpenings { get { return voids; } }
     internal List<IfcRelCoversBldgElements> mHasCoverings = new List<IfcRelCoversBldgElements>();
     public List<IfcRelCoversBldgElements> HasCoverings { get { return mHasCoverings; } }
-    internal List<ElementMemberLink> ara = new List<ElementMemberLink>();
-    internal List<ElementMemberLink> StructuralMemberLinks { get { return ara; } }
-    internal List<PortLinkRecord> arj = new List<PortLinkRecord>();
-    internal List<IfcRelConnectsElements> arh = new List<IfcRelConnectsElements>();
-    internal List<IfcRelConnectsElements> arc = new List<IfcRelConnectsElements>();
-    internal List<ElementContainment> arf = new List<ElementContainment>();
+    internal List<ElementMemberLink> memberLinks = new List<ElementMemberLink>();
+    internal List<ElementMemberLink> StructuralMemberLinks { get { return memberLinks; } }
+    internal List<PortLinkRecord> hasPorts = new List<PortLinkRecord>();
+    internal List<IfcRelConnectsElements> connectedTo = new List<IfcRelConnectsElements>();
+    internal List<IfcRelConnectsElements> connectedFrom = new List<IfcRelConnectsElements>();
+    internal List<ElementContainment> containments = new List<ElementContainment>();
 
     public IfcMaterialSelect MaterialSelect {
       get { return MaterialSelect2; }
@@ -123,7 +122,7 @@ namespace DALSALIO.IFC {
     /// The plane moved so that the given cardinal point of the profile's bounding box lies on
     /// its origin; the centroid is taken as the box centre.
     /// </summary>
-    internal static Plane arp(Plane pln, IfcProfileDef p, IfcCardinalPointReference cp, double tol) {
+    internal static Plane PlaneAtCardinalPoint(Plane pln, IfcProfileDef p, IfcCardinalPointReference cp, double tol) {
       BoundingBox bb = p.GetBoundingBox(true, Transform.Identity);
       if (cp == IfcCardinalPointReference.DEFAULT || !bb.IsValid)
         return pln;
@@ -167,8 +166,8 @@ namespace DALSALIO.IFC {
     /// <summary>
     /// Links a structural member made from this element.
     /// </summary>
-    internal void arv(IfcStructuralMember member, List<int> genData) {
-      ara.Add(new ElementMemberLink(this, member, genData));
+    internal void LinkStructuralMember(IfcStructuralMember member, List<int> genData) {
+      memberLinks.Add(new ElementMemberLink(this, member, genData));
     }
 
     /// <summary>
