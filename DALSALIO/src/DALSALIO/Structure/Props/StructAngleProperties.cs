@@ -43,8 +43,8 @@ namespace DALSALIO.Structure.Props
         /// <param name="flangeThick">The flange thickness</param>
         public StructAngleProperties(string name, double depth, double width, double webThick, double flangeThick, double rr, double redge) : base(name)
         {
-            hnf = depth;
-            hng = width;
+            h = depth;
+            b = width;
             tw = webThick;
             tf = flangeThick;
             RootRadiusValue = rr;
@@ -61,8 +61,8 @@ namespace DALSALIO.Structure.Props
         /// <param name="flangeThick">The flange thickness</param>
         public StructAngleProperties(string name, double depth, double width, double webThick, double flangeThick) : base(name)
         {
-            hnf = depth;
-            hng = width;
+            h = depth;
+            b = width;
             tw = webThick;
             tf = flangeThick;
         }
@@ -88,8 +88,8 @@ namespace DALSALIO.Structure.Props
         {
             // dims must hold at least six values in the documented order, otherwise indexing
             // throws.
-            hnf = dims[0];
-            hng = dims[1];
+            h = dims[0];
+            b = dims[1];
             tw = dims[2];
             tf = dims[3];
             RootRadiusValue = dims[4];
@@ -106,7 +106,7 @@ namespace DALSALIO.Structure.Props
             // Drops the first two characters and splits the rest on '/'. The first value sets both
             // legs and the second sets both thicknesses, each divided by 1000.
             String[] pvals = def.Substring(2, def.Length - 2).Split('/');
-            hnf = hng = double.Parse(pvals[0], ggBasic.niDOT) / 1000.0;
+            h = b = double.Parse(pvals[0], ggBasic.niDOT) / 1000.0;
             tw = double.Parse(pvals[1], ggBasic.niDOT) / 1000.0;
             tf = tw;
         }
@@ -124,8 +124,8 @@ namespace DALSALIO.Structure.Props
             // Depth 100 to 200 at scale 0.25 gives 125. Thicknesses stay those of this section.
             // Radii are not passed, so the result has none. sect2 must be an angle or the cast
             // throws.
-            double lhnf = hnf + (sc2.hnf - hnf) * scale;
-            double lhng = hng + (sc2.hng - hng) * scale;
+            double lhnf = h + (sc2.h - h) * scale;
+            double lhng = b + (sc2.b - b) * scale;
             return new StructAngleProperties("", lhnf, lhng, WebThickness, FlangeThickness);
         }
 
@@ -139,7 +139,7 @@ namespace DALSALIO.Structure.Props
         {
             // Only the legs are scaled; thicknesses keep their values. Depth 100 at scale 1.5
             // becomes 150 with the same thickness. Radii are not carried over.
-            return new StructAngleProperties("", hnf * scale, hng * scale, WebThickness, FlangeThickness);
+            return new StructAngleProperties("", h * scale, b * scale, WebThickness, FlangeThickness);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties scale(double scale)
         {
             // All four dimensions scale together. Radii are not carried to the new section.
-            return new StructAngleProperties("", hnf * scale, hng * scale, WebThickness * scale, FlangeThickness * scale);
+            return new StructAngleProperties("", h * scale, b * scale, WebThickness * scale, FlangeThickness * scale);
         }
 
         /// <summary>
@@ -164,24 +164,24 @@ namespace DALSALIO.Structure.Props
 
             if (!fillet)
             {
-                outline.Append(new LineCurve(new Point3d(0, -hng / 2 + WebThickness, hnf / 2), new Point3d(0, -hng / 2, hnf / 2)));
-                outline.Append(new LineCurve(new Point3d(0, -hng / 2, hnf / 2), new Point3d(0, -hng / 2, -hnf / 2)));
-                outline.Append(new LineCurve(new Point3d(0, -hng / 2, -hnf / 2), new Point3d(0, hng / 2, -hnf / 2)));
-                outline.Append(new LineCurve(new Point3d(0, hng / 2, -hnf / 2), new Point3d(0, hng / 2, -hnf / 2 + FlangeThickness)));
-                outline.Append(new LineCurve(new Point3d(0, hng / 2, -hnf / 2 + FlangeThickness), new Point3d(0, -hng / 2 + WebThickness, -hnf / 2 + FlangeThickness)));
-                outline.Append(new LineCurve(new Point3d(0, -hng / 2 + WebThickness, -hnf / 2 + FlangeThickness), new Point3d(0, -hng / 2 + WebThickness, hnf / 2)));
+                outline.Append(new LineCurve(new Point3d(0, -b / 2 + WebThickness, h / 2), new Point3d(0, -b / 2, h / 2)));
+                outline.Append(new LineCurve(new Point3d(0, -b / 2, h / 2), new Point3d(0, -b / 2, -h / 2)));
+                outline.Append(new LineCurve(new Point3d(0, -b / 2, -h / 2), new Point3d(0, b / 2, -h / 2)));
+                outline.Append(new LineCurve(new Point3d(0, b / 2, -h / 2), new Point3d(0, b / 2, -h / 2 + FlangeThickness)));
+                outline.Append(new LineCurve(new Point3d(0, b / 2, -h / 2 + FlangeThickness), new Point3d(0, -b / 2 + WebThickness, -h / 2 + FlangeThickness)));
+                outline.Append(new LineCurve(new Point3d(0, -b / 2 + WebThickness, -h / 2 + FlangeThickness), new Point3d(0, -b / 2 + WebThickness, h / 2)));
                 return outline;
             }
 
             // The first segment starts EdgeRadiusValue short of the web's inner face so the final
             // toe arc can meet it. With a zero radius this matches the unfilleted outline.
-            outline.Append(new LineCurve(new Point3d(0, -hng / 2 + WebThickness - EdgeRadiusValue, hnf / 2), new Point3d(0, -hng / 2, hnf / 2)));
-            outline.Append(new LineCurve(new Point3d(0, -hng / 2, hnf / 2), new Point3d(0, -hng / 2, -hnf / 2)));
-            outline.Append(new LineCurve(new Point3d(0, -hng / 2, -hnf / 2), new Point3d(0, hng / 2, -hnf / 2)));
+            outline.Append(new LineCurve(new Point3d(0, -b / 2 + WebThickness - EdgeRadiusValue, h / 2), new Point3d(0, -b / 2, h / 2)));
+            outline.Append(new LineCurve(new Point3d(0, -b / 2, h / 2), new Point3d(0, -b / 2, -h / 2)));
+            outline.Append(new LineCurve(new Point3d(0, -b / 2, -h / 2), new Point3d(0, b / 2, -h / 2)));
             // The flange side stops short of the flange thickness by the edge radius, leaving room
             // for the toe arc. With radius 0 it reaches the full thickness.
-            Point3d startpt = new Point3d(0, hng / 2, -hnf / 2 + (FlangeThickness - EdgeRadiusValue));
-            outline.Append(new LineCurve(new Point3d(0, hng / 2, -hnf / 2), startpt));
+            Point3d startpt = new Point3d(0, b / 2, -h / 2 + (FlangeThickness - EdgeRadiusValue));
+            outline.Append(new LineCurve(new Point3d(0, b / 2, -h / 2), startpt));
 
             Point3d endpt;
             Point3d midpt;
@@ -190,11 +190,11 @@ namespace DALSALIO.Structure.Props
             // bottom web toe fillet
             if (EdgeRadiusValue > 0)
             {
-                endpt = new Point3d(0, hng / 2 - EdgeRadiusValue, -hnf / 2 + FlangeThickness);
-                // Midpoint of the toe arc, 45° round from its centre at (hng/2 - r, -hnf/2 +
+                endpt = new Point3d(0, b / 2 - EdgeRadiusValue, -h / 2 + FlangeThickness);
+                // Midpoint of the toe arc, 45° round from its centre at (b/2 - r, -h/2 +
                 // FlangeThickness - r). For r = 10 the point sits 7.07 along each axis from that
                 // centre, which fixes the arc's bulge direction.
-                midpt = new Point3d(0, hng / 2 - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)), -hnf / 2 + FlangeThickness - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)));
+                midpt = new Point3d(0, b / 2 - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)), -h / 2 + FlangeThickness - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)));
                 arc = new Arc(startpt, midpt, endpt);
                 outline.Append(new ArcCurve(arc));
             }
@@ -206,15 +206,15 @@ namespace DALSALIO.Structure.Props
             }
 
             // flange toe fillet
-            startpt = new Point3d(0, -hng / 2 + WebThickness + RootRadiusValue, -hnf / 2 + FlangeThickness);
+            startpt = new Point3d(0, -b / 2 + WebThickness + RootRadiusValue, -h / 2 + FlangeThickness);
             outline.Append(new LineCurve(endpt, startpt));
             if (RootRadiusValue > 0)
             {
-                endpt = new Point3d(0, -hng / 2 + WebThickness, -hnf / 2 + FlangeThickness + RootRadiusValue);
-                // Root fillet centre is (-hng/2 + WebThickness + r, -hnf/2 + FlangeThickness + r).
+                endpt = new Point3d(0, -b / 2 + WebThickness, -h / 2 + FlangeThickness + RootRadiusValue);
+                // Root fillet centre is (-b/2 + WebThickness + r, -h/2 + FlangeThickness + r).
                 // The midpoint is taken back toward the inside corner so the arc is concave,
                 // filling the root.
-                midpt = new Point3d(0, -hng / 2 + WebThickness + RootRadiusValue - (RootRadiusValue / Math.Sqrt(2.0)), -hnf / 2 + FlangeThickness + RootRadiusValue - (RootRadiusValue / Math.Sqrt(2.0)));
+                midpt = new Point3d(0, -b / 2 + WebThickness + RootRadiusValue - (RootRadiusValue / Math.Sqrt(2.0)), -h / 2 + FlangeThickness + RootRadiusValue - (RootRadiusValue / Math.Sqrt(2.0)));
                 arc = new Arc(startpt, midpt, endpt);
                 outline.Append(new ArcCurve(arc));
             }
@@ -226,13 +226,13 @@ namespace DALSALIO.Structure.Props
             }
 
             // rest of the profile
-            outline.Append(new LineCurve(endpt, new Point3d(0, -hng / 2 + WebThickness, hnf / 2 - EdgeRadiusValue)));
+            outline.Append(new LineCurve(endpt, new Point3d(0, -b / 2 + WebThickness, h / 2 - EdgeRadiusValue)));
             if (EdgeRadiusValue > 0)
             {
                 // Closing toe arc from the inner web face to the top edge. It ends at the point
                 // where the outline began, so the polycurve closes only when EdgeRadiusValue
                 // matches the offset used on the first segment.
-                arc = new Arc(new Point3d(0, -hng / 2 + WebThickness, hnf / 2 - EdgeRadiusValue), new Point3d(0, -hng / 2 + WebThickness - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)), hnf / 2 - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0))), new Point3d(0, -hng / 2 + WebThickness - EdgeRadiusValue, hnf / 2));
+                arc = new Arc(new Point3d(0, -b / 2 + WebThickness, h / 2 - EdgeRadiusValue), new Point3d(0, -b / 2 + WebThickness - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0)), h / 2 - EdgeRadiusValue + (EdgeRadiusValue / Math.Sqrt(2.0))), new Point3d(0, -b / 2 + WebThickness - EdgeRadiusValue, h / 2));
                 outline.Append(new ArcCurve(arc));
             }
 
@@ -254,12 +254,12 @@ namespace DALSALIO.Structure.Props
         internal override bool meshSection(double len, ref Mesh mesh3d, ref Mesh mesh3dNoCap, ref Mesh mesh3dNoFillet, ref Mesh mesh3dNoCapNoFillet)
         {
             List<Point3d> pt = new List<Point3d>(6);
-            pt.Add(new Point3d(0, -hng / 2 + WebThickness, hnf / 2));
-            pt.Add(new Point3d(0, -hng / 2, hnf / 2));
-            pt.Add(new Point3d(0, -hng / 2, -hnf / 2));
-            pt.Add(new Point3d(0, hng / 2, -hnf / 2));
-            pt.Add(new Point3d(0, hng / 2, -hnf / 2 + FlangeThickness));
-            pt.Add(new Point3d(0, -hng / 2 + WebThickness, -hnf / 2 + FlangeThickness));
+            pt.Add(new Point3d(0, -b / 2 + WebThickness, h / 2));
+            pt.Add(new Point3d(0, -b / 2, h / 2));
+            pt.Add(new Point3d(0, -b / 2, -h / 2));
+            pt.Add(new Point3d(0, b / 2, -h / 2));
+            pt.Add(new Point3d(0, b / 2, -h / 2 + FlangeThickness));
+            pt.Add(new Point3d(0, -b / 2 + WebThickness, -h / 2 + FlangeThickness));
             // The cap is two quads, 0-1-2-5 (web) and 2-3-4-5 (flange), which together cover the L
             // without overlap.
             List<int> capno = new List<int>(new int[] { 0, 1, 2, 5, 2, 3, 4, 5 });
@@ -294,7 +294,7 @@ namespace DALSALIO.Structure.Props
             }
             else
             {
-                return "XSe" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + WebThickness.ToString(ggBasic.NumberInfo) + "x" + FlangeThickness.ToString(ggBasic.NumberInfo);
+                return "XSe" + h.ToString(ggBasic.NumberInfo) + "x" + b.ToString(ggBasic.NumberInfo) + "x" + WebThickness.ToString(ggBasic.NumberInfo) + "x" + FlangeThickness.ToString(ggBasic.NumberInfo);
             }
         }
 
@@ -302,7 +302,7 @@ namespace DALSALIO.Structure.Props
         {
             // The angle's own root and edge radii go to the exchange profile. The trailing 0 is
             // passed as given.
-            return new LShapeProfileDef(md, name, hnf, hng, WebThickness, RootRadiusValue, EdgeRadiusValue, 0, genData);
+            return new LShapeProfileDef(md, name, h, b, WebThickness, RootRadiusValue, EdgeRadiusValue, 0, genData);
         }
     }
 
@@ -355,8 +355,8 @@ namespace DALSALIO.Structure.Props
         public StructAngleDoubleProperties(string name, double[] dims)
         {
             mName = name;
-            hnf = dims[0];
-            hng = dims[1];
+            h = dims[0];
+            b = dims[1];
             tw = dims[2];
             tf = dims[3];
             RootRadiusValue = dims[4];
@@ -374,8 +374,8 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             StructAngleDoubleProperties sc2 = (StructAngleDoubleProperties)sect2;
-            double lhnf = hnf + (sc2.hnf - hnf) * scale;
-            double lhng = hng + (sc2.hng - hng) * scale;
+            double lhnf = h + (sc2.h - h) * scale;
+            double lhng = b + (sc2.b - b) * scale;
             return new StructAngleDoubleProperties("", lhnf, lhng, WebThickness, FlangeThickness, Spacing);
         }
 
@@ -386,7 +386,7 @@ namespace DALSALIO.Structure.Props
         /// <returns>A new section properties</returns>
         public override StructBaseProperties extrapSect2d(double scale)
         {
-            return new StructAngleDoubleProperties("", hnf * scale, hng * scale, WebThickness, FlangeThickness, Spacing);
+            return new StructAngleDoubleProperties("", h * scale, b * scale, WebThickness, FlangeThickness, Spacing);
         }
 
         /// <summary>
@@ -397,8 +397,8 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties scale(double scale)
         {
             return new StructAngleDoubleProperties("",
-                hnf * scale,
-                hng * scale,
+                h * scale,
+                b * scale,
                 WebThickness * scale,
                 FlangeThickness * scale,
                 Spacing * scale);
@@ -413,9 +413,9 @@ namespace DALSALIO.Structure.Props
             Curve outline0 = getCurve(true);
             Curve outline0_2 = outline0;
             // Mirroring in the world XY plane negates Z, turning the angle upside down. The shift
-            // by hng/2 then puts the outer web face at y = 0.
+            // by b/2 then puts the outer web face at y = 0.
             outline0_2.Transform(Transform.Mirror(Plane.WorldXY));
-            outline0_2.Transform(Transform.Translation(new Vector3d(0, hng / 2, 0)));
+            outline0_2.Transform(Transform.Translation(new Vector3d(0, b / 2, 0)));
             Curve outline1 = outline0_2.DuplicateCurve();
             // Mirroring in the ZX plane negates Y, giving the second angle back to back with the
             // first about y = 0.
@@ -432,7 +432,7 @@ namespace DALSALIO.Structure.Props
             // The square outlines get the same mirror, shift and spacing as the filleted ones.
             // This keeps both curve sets aligned for the section calculation.
             outline2.Transform(Transform.Mirror(Plane.WorldXY));
-            outline2.Transform(Transform.Translation(new Vector3d(0, hng / 2, 0)));
+            outline2.Transform(Transform.Translation(new Vector3d(0, b / 2, 0)));
             outline0 = outline2.DuplicateCurve();
             outline0.Transform(Transform.Mirror(Plane.WorldZX));
             if (Spacing != 0)
@@ -450,14 +450,14 @@ namespace DALSALIO.Structure.Props
             List<Point3d> pt = new List<Point3d>(8);
             // Eight corners describe the pair as a single outline in the order listed. The cap and
             // edge lists below index into them.
-            pt.Add(new Point3d(0, -hng,      hnf / 2      ));
-            pt.Add(new Point3d(0,  hng,      hnf / 2      ));
-            pt.Add(new Point3d(0,  hng,      hnf / 2 - FlangeThickness ));
-            pt.Add(new Point3d(0,  WebThickness,       hnf / 2 - FlangeThickness ));
-            pt.Add(new Point3d(0,  WebThickness,      -hnf / 2      ));
-            pt.Add(new Point3d(0, -WebThickness,      -hnf / 2      ));
-            pt.Add(new Point3d(0, -WebThickness,       hnf / 2 - FlangeThickness ));
-            pt.Add(new Point3d(0, -hng,      hnf / 2 - FlangeThickness ));
+            pt.Add(new Point3d(0, -b,      h / 2      ));
+            pt.Add(new Point3d(0,  b,      h / 2      ));
+            pt.Add(new Point3d(0,  b,      h / 2 - FlangeThickness ));
+            pt.Add(new Point3d(0,  WebThickness,       h / 2 - FlangeThickness ));
+            pt.Add(new Point3d(0,  WebThickness,      -h / 2      ));
+            pt.Add(new Point3d(0, -WebThickness,      -h / 2      ));
+            pt.Add(new Point3d(0, -WebThickness,       h / 2 - FlangeThickness ));
+            pt.Add(new Point3d(0, -b,      h / 2 - FlangeThickness ));
             // Two quads form the cap: 0-1-2-7 for the top band and 3-4-5-6 for the stem below it.
             List<int> capno = new List<int>(new int[] {0, 1, 2, 7, 3, 4, 5, 6});
             // Edges run round all eight corners and close from 7 back to 0.
@@ -486,7 +486,7 @@ namespace DALSALIO.Structure.Props
             }
             else
             {
-                return "XSe" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + WebThickness.ToString(ggBasic.NumberInfo) + "x" + FlangeThickness.ToString(ggBasic.NumberInfo);
+                return "XSe" + h.ToString(ggBasic.NumberInfo) + "x" + b.ToString(ggBasic.NumberInfo) + "x" + WebThickness.ToString(ggBasic.NumberInfo) + "x" + FlangeThickness.ToString(ggBasic.NumberInfo);
             }
         }
 
@@ -495,9 +495,9 @@ namespace DALSALIO.Structure.Props
             // The base profile is cast to a parameterised profile so its position can be set. The
             // cast gives null if another profile type is returned.
             var angle = base.getIFC(md, "Angle0", genData) as IFC.IfcParameterizedProfileDef;
-            // The base single-angle profile is placed at -(Spacing + hng)/2 along x, pointing in
+            // The base single-angle profile is placed at -(Spacing + b)/2 along x, pointing in
             // -x. Mirroring then gives the partner angle on the other side of the axis.
-            angle.mPosition = new IFC.IfcAxis2Placement2D(md, new Point2d(-(Spacing + hng) / 2, 0), new Vector2d(-1, 0), genData).ann;
+            angle.mPosition = new IFC.IfcAxis2Placement2D(md, new Point2d(-(Spacing + b) / 2, 0), new Vector2d(-1, 0), genData).ann;
             var angle2 = new MirroredProfileDef(md, "Angle1", angle, "", genData);
             // The two angles are exported together as one composite profile under the requested
             // name.

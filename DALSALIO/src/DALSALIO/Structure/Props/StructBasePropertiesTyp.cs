@@ -1,17 +1,15 @@
 namespace DALSALIO.Structure.Props
 {
     /// <summary>
-    /// A section given by its overall depth (hnf) and width (hng).
+    /// A section given by its overall depth (h) and width (b).
     /// </summary>
     public partial class StructBasePropertiesTyp : StructBaseProperties, IStructProfileTyp
     {
-        internal double hnf;
-        internal double hng;
+        internal double h;
+        internal double b;
 
-        public double Height { get { return hnf; } }
-        public double Width { get { return hng; } }
-        internal double h { get { return hnf; } set { hnf = value; } }
-        internal double b { get { return hng; } set { hng = value; } }
+        public double Height { get { return h; } }
+        public double Width { get { return b; } }
 
         internal StructBasePropertiesTyp(string name) : base(name)
         {
@@ -19,8 +17,8 @@ namespace DALSALIO.Structure.Props
 
         protected StructBasePropertiesTyp(StructBasePropertiesTyp p) : base(p)
         {
-            hnf = p.hnf;
-            hng = p.hng;
+            h = p.h;
+            b = p.b;
         }
     }
 }

@@ -23,8 +23,8 @@ namespace DALSALIO.Structure.Props
       double thick, double rootRadius) :
       base(name, depth, width, thick, thick)
     {
-      this.hnf = depth;
-      this.hng = width;
+      this.h = depth;
+      this.b = width;
       this.Girth = girth;
 
       // toeRadius keeps the radius passed in as rootRadius; it is the only radius this section
@@ -36,8 +36,8 @@ namespace DALSALIO.Structure.Props
     {
       StructCProperties other = (StructCProperties)sect2;
 
-      double Depth = this.hnf + (other.hnf - this.hnf) * scale;
-      double Width = this.hng + (other.hng - this.hng) * scale;
+      double Depth = this.h + (other.h - this.h) * scale;
+      double Width = this.b + (other.b - this.b) * scale;
 
       // Only depth and width are interpolated; girth, thickness and radius are kept from this
       // section.
@@ -47,14 +47,14 @@ namespace DALSALIO.Structure.Props
 
     public override StructBaseProperties extrapSect2d(double scale)
     {
-      return new StructCProperties("", this.hnf * scale, this.hng * scale,
+      return new StructCProperties("", this.h * scale, this.b * scale,
         this.Girth * scale, this.tw * scale, this.toeRadius);
     }
 
     public override StructBaseProperties scale(double scale)
     {
       // Girth and thickness scale, but the radius is passed on unscaled.
-      return new StructCProperties("", this.hnf * scale, this.hng * scale,
+      return new StructCProperties("", this.h * scale, this.b * scale,
         this.Girth * scale, this.tw * scale, this.toeRadius);
     }
 
@@ -73,8 +73,8 @@ namespace DALSALIO.Structure.Props
 
       // These are half-dimensions about the centre. The web lies at y = -w, the lip ends at z =
       // ±e, f is the inner face of the lips and g is the inner face of the flanges.
-      var w = this.hng / 2;
-      var d = this.hnf / 2;
+      var w = this.b / 2;
+      var d = this.h / 2;
       var e = d - a;
       var f = w - b;
       var g = d - b;
@@ -249,7 +249,7 @@ namespace DALSALIO.Structure.Props
     internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
     {
       // The lip girth and the single radius are passed straight to the IFC C-shape profile.
-      return new CShapeProfile(md, name, this.hnf, this.hng, this.tw, this.Girth, this.toeRadius, genData);
+      return new CShapeProfile(md, name, this.h, this.b, this.tw, this.Girth, this.toeRadius, genData);
     }
   }
 }

@@ -35,8 +35,8 @@ namespace DALSALIO.Structure.Props
     public StructChannelDoubleProperties(string name, double[] dims)
     {
       mName = name;
-      hnf = dims[0];// depth;
-      hng = dims[1];// width;
+      h = dims[0];// depth;
+      b = dims[1];// width;
       tw = dims[2];// web thickness;
       tf = dims[3];// flange thickness;
       toeRadius = dims[4];// toe radius;
@@ -54,8 +54,8 @@ namespace DALSALIO.Structure.Props
     {
       StructChannelDoubleProperties p2 = (StructChannelDoubleProperties)sect2;
 
-      double Depth = this.hnf + (p2.hnf - this.hnf) * scale;
-      double Width = this.hng + (p2.hng - this.hng) * scale;
+      double Depth = this.h + (p2.h - this.h) * scale;
+      double Width = this.b + (p2.b - this.b) * scale;
 
 
       return new StructChannelDoubleProperties("", Depth, Width, this.WebThickness,
@@ -63,7 +63,7 @@ namespace DALSALIO.Structure.Props
     }
     public override StructBaseProperties extrapSect2d(double scale)
     {
-      return new StructChannelDoubleProperties("", this.hnf * scale, this.hng * scale,
+      return new StructChannelDoubleProperties("", this.h * scale, this.b * scale,
         this.WebThickness, this.FlangeThickness, this.toeRadius, this.rootRadius, this.Spacing);
     }
     /// <summary>
@@ -72,7 +72,7 @@ namespace DALSALIO.Structure.Props
     /// </summary>
     public override StructBaseProperties scale(double scale)
     {
-      return new StructChannelDoubleProperties("", this.hnf * scale, this.hng * scale,
+      return new StructChannelDoubleProperties("", this.h * scale, this.b * scale,
         this.WebThickness * scale, this.FlangeThickness * scale, this.toeRadius * scale, this.rootRadius * scale, this.Spacing * scale);
     }
 
@@ -87,7 +87,7 @@ namespace DALSALIO.Structure.Props
 
 
       //move the profile by half the width
-      c.Transform(Transform.Translation(new Vector3d(0, this.hng / 2, 0)));
+      c.Transform(Transform.Translation(new Vector3d(0, this.b / 2, 0)));
 
 
       //transform outer flange to the outer dimension of the section
@@ -106,7 +106,7 @@ namespace DALSALIO.Structure.Props
 
       //now repeat without fillets for the outer curves
       c = getCurve(false);
-      c.Transform(Transform.Translation(new Vector3d(0, this.hng / 2, 0)));
+      c.Transform(Transform.Translation(new Vector3d(0, this.b / 2, 0)));
 
       Curve outer2 = c.DuplicateCurve();
       outer2.Transform(Transform.Mirror(Plane.WorldZX));
@@ -133,8 +133,8 @@ namespace DALSALIO.Structure.Props
       else
       {
         return "C " +
-                this.hnf.ToString(valleBex.NumberInfo) + "x" +
-                this.hng.ToString(valleBex.NumberInfo) + "x" +
+                this.h.ToString(valleBex.NumberInfo) + "x" +
+                this.b.ToString(valleBex.NumberInfo) + "x" +
                 this.WebThickness.ToString(valleBex.NumberInfo) + "x" +
                 this.FlangeThickness.ToString(valleBex.NumberInfo);
       }
@@ -142,10 +142,10 @@ namespace DALSALIO.Structure.Props
 
     internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
     {
-      IfcUShapeProfileDef p0 = new IfcUShapeProfileDef(md, "Flat", this.hnf, this.hng, this.WebThickness, this.FlangeThickness, this.toeRadius, this.rootRadius, 0, genData);
+      IfcUShapeProfileDef p0 = new IfcUShapeProfileDef(md, "Flat", this.h, this.b, this.WebThickness, this.FlangeThickness, this.toeRadius, this.rootRadius, 0, genData);
       // This moves the channel off centre by half of spacing plus width. For example, spacing 10
       // and width 100 place it 55 from the axis.
-      p0.Position = new IfcAxis2Placement2D(md, new Point2d(((this.Spacing + this.hng) / 2), 0), genData);
+      p0.Position = new IfcAxis2Placement2D(md, new Point2d(((this.Spacing + this.b) / 2), 0), genData);
 
       // The mirrored copy of p0 is the second channel, so both share the same dimensions.
       MirroredProfileDef p1 = new MirroredProfileDef(md, "Root-Toe", p0, "", genData);

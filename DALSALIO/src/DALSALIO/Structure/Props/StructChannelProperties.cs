@@ -22,7 +22,7 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 	/// </summary>
 	public StructChannelProperties():base(""){}
 	public StructChannelProperties(string name,double depth,double width,double webThick,double flangeThick):base(name){
-		hnf=depth;hng=width;tw=webThick;tf=flangeThick;
+		h=depth;b=width;tw=webThick;tf=flangeThick;
 	}
 	internal StructChannelProperties(StructChannelProperties c):base(c){
 		this.tw=c.WebThickness;this.tf=c.FlangeThickness;this.toeRadius=c.toeRadius;this.rootRadius=c.rootRadius;
@@ -46,12 +46,12 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		// The prefix is two characters, then depth, width, web and flange thickness in millimetres
 		// separated by 'x', converted to metres.
 		string[] b=a.Substring(2,a.Length-2).Split('x');
-		hnf=double.Parse(b[0],ggBasic.NumberInfo)/1000;hng=double.Parse(b[1],ggBasic.NumberInfo)/1000;
+		h=double.Parse(b[0],ggBasic.NumberInfo)/1000;this.b=double.Parse(b[1],ggBasic.NumberInfo)/1000;
 		tw=double.Parse(b[2],ggBasic.NumberInfo)/1000;tf=double.Parse(b[3],ggBasic.NumberInfo)/1000;
 	}
 	internal StructChannelProperties(string a,double[] items):base(a){
 		#region process items
-		hnf=items[0];hng=items[1];tw=items[2];tf=items[3];
+		h=items[0];b=items[1];tw=items[2];tf=items[3];
 		// Slope values are read only when more than six items are given; then items 6 and 7 must
 		// both exist.
 		toeRadius=items[4];rootRadius=items[5];if(items.Length>6){flangeSlope=items[6];slopeOriginY=items[7];}
@@ -63,14 +63,14 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		StructChannelProperties sect=(StructChannelProperties)sect2;
 		// Depth and width become the ratio of this section to sect2 times scale, not an
 		// interpolation; thicknesses are kept unchanged.
-		double depth,width;depth=hnf/sect.hnf*scale;width=hng/sect.hng*scale;
+		double depth,width;depth=h/sect.h*scale;width=b/sect.b*scale;
 		return new StructChannelProperties("",depth,width,WebThickness,FlangeThickness);
 	}
 	public override StructBaseProperties extrapSect2d(double scale){
-		return new StructChannelProperties("",hnf*scale,hng*scale,WebThickness,FlangeThickness);
+		return new StructChannelProperties("",h*scale,b*scale,WebThickness,FlangeThickness);
 	}
 	public override StructBaseProperties scale(double scale){
-		return new StructChannelProperties("",hnf*scale,hng*scale,WebThickness*scale,FlangeThickness*scale);
+		return new StructChannelProperties("",h*scale,b*scale,WebThickness*scale,FlangeThickness*scale);
 	}
 	public override void genGeomXSect(double tol){
 		Curve c1=getCurve(true);
@@ -87,44 +87,44 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 			// Without fillets, or with both radii zero, the plain eight-corner outline is used.
 			if(!fillets||(rootRadius==0&&toeRadius==0)){
 				c=new PolylineCurve(new List<Point3d>{
-				                    new Point3d(0,hng/2,hnf/2),
-				                    new Point3d(0,-hng/2,hnf/2),
-				                    new Point3d(0,-hng/2,-hnf/2),
-				                    new Point3d(0,hng/2,-hnf/2),
-				                    new Point3d(0,hng/2,-hnf/2+FlangeThickness),
-				                    new Point3d(0,-hng/2+WebThickness,-hnf/2+FlangeThickness),
-				                    new Point3d(0,-hng/2+WebThickness,hnf/2-FlangeThickness),
-				                    new Point3d(0,hng/2,hnf/2-FlangeThickness),
-				                    new Point3d(0,hng/2,hnf/2)});
+				                    new Point3d(0,b/2,h/2),
+				                    new Point3d(0,-b/2,h/2),
+				                    new Point3d(0,-b/2,-h/2),
+				                    new Point3d(0,b/2,-h/2),
+				                    new Point3d(0,b/2,-h/2+FlangeThickness),
+				                    new Point3d(0,-b/2+WebThickness,-h/2+FlangeThickness),
+				                    new Point3d(0,-b/2+WebThickness,h/2-FlangeThickness),
+				                    new Point3d(0,b/2,h/2-FlangeThickness),
+				                    new Point3d(0,b/2,h/2)});
 			}else{
 				PolyCurve pc=new PolyCurve();
-				pc.Append(new Line(new Point3d(0,hng/2,hnf/2),new Point3d(0,-hng/2,hnf/2)));
-				pc.Append(new Line(new Point3d(0,-hng/2,hnf/2),new Point3d(0,-hng/2,-hnf/2)));
-				pc.Append(new Line(new Point3d(0,-hng/2,-hnf/2),new Point3d(0,hng/2,-hnf/2)));
+				pc.Append(new Line(new Point3d(0,b/2,h/2),new Point3d(0,-b/2,h/2)));
+				pc.Append(new Line(new Point3d(0,-b/2,h/2),new Point3d(0,-b/2,-h/2)));
+				pc.Append(new Line(new Point3d(0,-b/2,-h/2),new Point3d(0,b/2,-h/2)));
 				// Along the flange tip edge a zero rootRadius gives a sharp corner; otherwise the
 				// line stops rootRadius short and an arc turns onto the inner flange face.
-				if(rootRadius==0)pc.Append(new Line(new Point3d(0,hng/2,-hnf/2),new Point3d(0,hng/2,-hnf/2+FlangeThickness)));
+				if(rootRadius==0)pc.Append(new Line(new Point3d(0,b/2,-h/2),new Point3d(0,b/2,-h/2+FlangeThickness)));
 				else{
-					pc.Append(new Line(new Point3d(0,hng/2,-hnf/2),new Point3d(0,hng/2,-hnf/2+FlangeThickness-rootRadius)));
-					pc.Append(new Arc(new Point3d(0,hng/2,-hnf/2+FlangeThickness-rootRadius),Vector3d.ZAxis,new Point3d(0,hng/2-rootRadius,-hnf/2+FlangeThickness)));
+					pc.Append(new Line(new Point3d(0,b/2,-h/2),new Point3d(0,b/2,-h/2+FlangeThickness-rootRadius)));
+					pc.Append(new Arc(new Point3d(0,b/2,-h/2+FlangeThickness-rootRadius),Vector3d.ZAxis,new Point3d(0,b/2-rootRadius,-h/2+FlangeThickness)));
 				}
 				if(toeRadius==0){
-					pc.Append(new Line(new Point3d(0,hng/2-rootRadius,-hnf/2+FlangeThickness),new Point3d(0,-hng/2+WebThickness,-hnf/2+FlangeThickness)));
-					pc.Append(new Line(new Point3d(0,-hng/2+WebThickness,-hnf/2+FlangeThickness),new Point3d(0,-hng/2+WebThickness,hnf/2-FlangeThickness)));
+					pc.Append(new Line(new Point3d(0,b/2-rootRadius,-h/2+FlangeThickness),new Point3d(0,-b/2+WebThickness,-h/2+FlangeThickness)));
+					pc.Append(new Line(new Point3d(0,-b/2+WebThickness,-h/2+FlangeThickness),new Point3d(0,-b/2+WebThickness,h/2-FlangeThickness)));
 				}else{
 					// toeRadius rounds the corners between the inner flange faces and the inner
 					// web face; the inner web line is shortened by toeRadius at both ends.
-					pc.Append(new Line(new Point3d(0,hng/2-rootRadius,-hnf/2+FlangeThickness),new Point3d(0,-hng/2.0+WebThickness+toeRadius,-hnf/2.0+FlangeThickness)));
-					pc.Append(new Arc(new Point3d(0,-hng/2+WebThickness+toeRadius,-hnf/2+FlangeThickness),new Vector3d(0,-1,0),new Point3d(0,-hng/2.0+WebThickness,-hnf/2+FlangeThickness+toeRadius)));
-					pc.Append(new Line(new Point3d(0,-hng/2.0+WebThickness,-hnf/2+FlangeThickness+toeRadius),new Point3d(0,-hng/2.0+WebThickness,hnf/2-FlangeThickness-toeRadius)));
-					pc.Append(new Arc(new Point3d(0,-hng/2+WebThickness,hnf/2-FlangeThickness-toeRadius),Vector3d.ZAxis,new Point3d(0,-hng/2+WebThickness+toeRadius,hnf/2-FlangeThickness)));
+					pc.Append(new Line(new Point3d(0,b/2-rootRadius,-h/2+FlangeThickness),new Point3d(0,-b/2.0+WebThickness+toeRadius,-h/2.0+FlangeThickness)));
+					pc.Append(new Arc(new Point3d(0,-b/2+WebThickness+toeRadius,-h/2+FlangeThickness),new Vector3d(0,-1,0),new Point3d(0,-b/2.0+WebThickness,-h/2+FlangeThickness+toeRadius)));
+					pc.Append(new Line(new Point3d(0,-b/2.0+WebThickness,-h/2+FlangeThickness+toeRadius),new Point3d(0,-b/2.0+WebThickness,h/2-FlangeThickness-toeRadius)));
+					pc.Append(new Arc(new Point3d(0,-b/2+WebThickness,h/2-FlangeThickness-toeRadius),Vector3d.ZAxis,new Point3d(0,-b/2+WebThickness+toeRadius,h/2-FlangeThickness)));
 				}
-				if(rootRadius==0)pc.Append(new Line(new Point3d(0,-hng/2+WebThickness+toeRadius,hnf/2-FlangeThickness),new Point3d( 0,hng/2,hnf/2-FlangeThickness)));
+				if(rootRadius==0)pc.Append(new Line(new Point3d(0,-b/2+WebThickness+toeRadius,h/2-FlangeThickness),new Point3d( 0,b/2,h/2-FlangeThickness)));
 				else{
-					pc.Append(new Line(new Point3d(0,-hng/2+WebThickness+toeRadius,hnf/2-FlangeThickness),new Point3d(0,hng/2-rootRadius,hnf/2-FlangeThickness)));
-					pc.Append(new Arc(new Point3d(0,hng/2-rootRadius,hnf/2-FlangeThickness),Vector3d.YAxis,new Point3d(0,hng/2,hnf/2-FlangeThickness+rootRadius)));
+					pc.Append(new Line(new Point3d(0,-b/2+WebThickness+toeRadius,h/2-FlangeThickness),new Point3d(0,b/2-rootRadius,h/2-FlangeThickness)));
+					pc.Append(new Arc(new Point3d(0,b/2-rootRadius,h/2-FlangeThickness),Vector3d.YAxis,new Point3d(0,b/2,h/2-FlangeThickness+rootRadius)));
 				}
-				pc.Append(new Line(new Point3d(0,hng/2,hnf/2-FlangeThickness+rootRadius),new Point3d(0,hng/2,hnf/2)));
+				pc.Append(new Line(new Point3d(0,b/2,h/2-FlangeThickness+rootRadius),new Point3d(0,b/2,h/2)));
 				c=pc;
 			}
 			return c;
@@ -137,13 +137,13 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		if(!fillets){rootRadius=toeRadius=0;}
 		Point3d p1;
 		PolyCurve pc2=new PolyCurve();
-		pc2.Append(new Line(new Point3d(0,-hng/2,-hnf/2),new Point3d(0,hng/2,-hnf/2)));
-		p1=new Point3d(0,hng/2,-hnf/2);
-		Curve c2=new LineCurve(p1,new Point3d(0,hng/2,-hnf/2+FlangeThickness));
+		pc2.Append(new Line(new Point3d(0,-b/2,-h/2),new Point3d(0,b/2,-h/2)));
+		p1=new Point3d(0,b/2,-h/2);
+		Curve c2=new LineCurve(p1,new Point3d(0,b/2,-h/2+FlangeThickness));
 		// A horizontal line at the inner face of the bottom flange is rotated about (slopeOriginY,
 		// inner flange level) by flangeSlope degrees to form the sloped inner flange face.
-		Curve c3=new LineCurve(new Point3d(0,-hng/2,-hnf/2+FlangeThickness),new Point3d(0,hng,-hnf/2+FlangeThickness));
-		Point3d pCen=new Point3d(0,slopeOriginY,-hnf/2+FlangeThickness);
+		Curve c3=new LineCurve(new Point3d(0,-b/2,-h/2+FlangeThickness),new Point3d(0,b,-h/2+FlangeThickness));
+		Point3d pCen=new Point3d(0,slopeOriginY,-h/2+FlangeThickness);
 		c3.Transform(Transform.Rotation(-flangeSlope*Math.PI/180,Vector3d.XAxis,pCen));//Flange edge rotation
 		double t3,t31;
 		Plane dum;
@@ -155,7 +155,7 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 			pc2.Append(lin1);
 			Arc arc1=new Arc(c2.PointAt(t3),Vector3d.ZAxis,p1=c3.PointAt(t31));
 			pc2.Append(arc1);
-			Curve c1c=new LineCurve(new Point3d(0,-hng/2+WebThickness,-hnf/2),new Point3d(0,-hng/2+WebThickness,hnf/2));
+			Curve c1c=new LineCurve(new Point3d(0,-b/2+WebThickness,-h/2),new Point3d(0,-b/2+WebThickness,h/2));
 			// The second fillet joins the sloped face to the inner web face at toeRadius; pC is
 			// its tangent point on the web.
 			Curve.GetFilletPoints(c1c,c3,toeRadius,c1c.Domain.Mid,c3.Domain.Mid,out t3,out t31,out dum);
@@ -186,18 +186,18 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		}
 		// Restores the radii saved before drawing.
 		toeRadius=fiT;rootRadius=fiU;
-		pc2.Append(new Line(new Point3d(0,hng/2,hnf/2),new Point3d(0,-hng/2,hnf/2)));
-		pc2.Append(new Line(new Point3d(0,-hng/2,hnf/2),new Point3d(0,-hng/2,-hnf/2)));
+		pc2.Append(new Line(new Point3d(0,b/2,h/2),new Point3d(0,-b/2,h/2)));
+		pc2.Append(new Line(new Point3d(0,-b/2,h/2),new Point3d(0,-b/2,-h/2)));
 		#endregion
 		return pc2;
 	}
 	internal override bool meshSection(double len,ref Mesh mesh3d,ref Mesh mesh3dNoCap,
 	                                   ref Mesh mesh3dNoFillet,ref Mesh Mesh3dNoCapNoFillet){
 		double halfWidth,halfDepth;
-		halfWidth=hng/2;halfDepth=hnf/2;
+		halfWidth=b/2;halfDepth=h/2;
 		// Preview meshes ignore fillets and slopes: eight corners with inner faces offset by web
 		// and flange thickness.
-		double innerWidth,innerDepth;innerWidth=hng/2-WebThickness;innerDepth=hnf/2-FlangeThickness;
+		double innerWidth,innerDepth;innerWidth=b/2-WebThickness;innerDepth=h/2-FlangeThickness;
 		List<Point3d> points=new List<Point3d>(8);
 		points.Add(new Point3d(0,halfWidth,halfDepth));points.Add(new Point3d(0,-halfWidth,halfDepth));
 		points.Add(new Point3d(0,-halfWidth,-halfDepth));points.Add(new Point3d(0,halfWidth,-halfDepth));
@@ -217,13 +217,13 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 	}
 	public override string ToString(){
 		if(haveRealName)return mName;
-		return "C"+hnf.ToString(ggBasic.NumberInfo)+"x"+hng.ToString(ggBasic.NumberInfo)
+		return "C"+h.ToString(ggBasic.NumberInfo)+"x"+b.ToString(ggBasic.NumberInfo)
 			+"x"+WebThickness.ToString(ggBasic.NumberInfo)+"x"+FlangeThickness.ToString(ggBasic.NumberInfo);
 	}
 	internal override IfcProfileDef getIFC(STPModelData md,string name,List<int> genData){
 		// Exported with toeRadius as fillet and rootRadius as edge radius; flange slope is
 		// exported as zero.
-		return new IfcUShapeProfileDef(md,name,hnf,hng,WebThickness,FlangeThickness,toeRadius,rootRadius,0,genData);
+		return new IfcUShapeProfileDef(md,name,h,b,WebThickness,FlangeThickness,toeRadius,rootRadius,0,genData);
 	}
 	#endregion
 }}

@@ -13,14 +13,14 @@ namespace DALSALIO.Structure.Props
 	{
 		public StructDiamProperties(String name, double depth, double width) : base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 		}
 
 		public StructDiamProperties(StructDiamProperties p) : base(p)
 		{
-			hnf = p.hnf;
-			hng = p.hng;
+			h = p.h;
+			b = p.b;
 		}
 
 
@@ -31,20 +31,20 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
 			var _sect2 = (StructDiamProperties)sect2;
-			var depth = hnf + (_sect2.hnf - hnf) * scale;
-			var width = hng + (_sect2.hng - hng) * scale;
+			var depth = h + (_sect2.h - h) * scale;
+			var width = b + (_sect2.b - b) * scale;
 
 			return new StructDiamProperties("", depth, width);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructDiamProperties("", hnf * scale, hng * scale);
+			return new StructDiamProperties("", h * scale, b * scale);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructDiamProperties("", hnf * scale, hng * scale);
+			return new StructDiamProperties("", h * scale, b * scale);
 		}
 
 		public override void genGeomXSect(double tol)
@@ -53,11 +53,11 @@ namespace DALSALIO.Structure.Props
 			var pts = new List<Point3d>();
 			// Vertices sit at the midpoints of the bounding box, width along Y and depth along Z.
 			// The first point is repeated at the end so the polyline closes.
-			pts.Add(new Point3d(0, hng / 2, 0));
-			pts.Add(new Point3d(0, 0, -hnf / 2));
-			pts.Add(new Point3d(0, -hng / 2, 0));
-			pts.Add(new Point3d(0, 0, hnf / 2));
-			pts.Add(new Point3d(0, hng / 2, 0));
+			pts.Add(new Point3d(0, b / 2, 0));
+			pts.Add(new Point3d(0, 0, -h / 2));
+			pts.Add(new Point3d(0, -b / 2, 0));
+			pts.Add(new Point3d(0, 0, h / 2));
+			pts.Add(new Point3d(0, b / 2, 0));
 			var lin = new PolylineCurve(pts);
 			List<Curve> liEll = new List<Curve> { lin };
 			mGeom = calcXSectFromCurve(liEll, null,  tol);
@@ -69,10 +69,10 @@ namespace DALSALIO.Structure.Props
 			// not closed by a repeated point; crvLns pairs each vertex index with the next and 3
 			// back to 0.
 			var pts = new List<Point3d>(4);
-			pts.Add(new Point3d(0, hng / 2, 0));
-			pts.Add(new Point3d(0, 0, hnf / 2));
-			pts.Add(new Point3d(0, -hng / 2, 0));
-			pts.Add(new Point3d(0, 0, -hnf / 2));
+			pts.Add(new Point3d(0, b / 2, 0));
+			pts.Add(new Point3d(0, 0, h / 2));
+			pts.Add(new Point3d(0, -b / 2, 0));
+			pts.Add(new Point3d(0, 0, -h / 2));
 			List<int> capPts = new List<int>() { 0, 1, 2, 3 };
 			List<int> crvLns = new List<int>() { 0, 1, 1, 2, 2, 3, 3, 0 };
 			
@@ -94,9 +94,9 @@ namespace DALSALIO.Structure.Props
 			{
 				String[] str = new string[]{
 					"(",
-					hnf.ToString(ggBasic.NumberInfo),
+					h.ToString(ggBasic.NumberInfo),
 					"x",
-					hng.ToString(ggBasic.NumberInfo),
+					b.ToString(ggBasic.NumberInfo),
 					"Dia)"
 				};
 				return String.Concat(str);

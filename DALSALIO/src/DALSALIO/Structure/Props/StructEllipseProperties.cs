@@ -12,8 +12,8 @@ namespace DALSALIO.Structure.Props
 	{
 		public StructEllipseProperties(String name, double depth, double width) : base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 		}
 
 		public StructEllipseProperties(StructEllipseProperties p) : base(p)
@@ -26,20 +26,20 @@ namespace DALSALIO.Structure.Props
 			// gives this section, 1 gives sect2, and values outside 0..1 extrapolate, e.g. depth
 			// 200 to 300 at 0.5 gives 250.
 			var _sect2 = (StructEllipseProperties)sect2;
-			var depth = hnf + (_sect2.hnf - hnf) * scale;
-			var width = hng + (_sect2.hng - hng) * scale;
+			var depth = h + (_sect2.h - h) * scale;
+			var width = b + (_sect2.b - b) * scale;
 
 			return new StructEllipseProperties("", depth, width);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructEllipseProperties("", hnf * scale, hng * scale);
+			return new StructEllipseProperties("", h * scale, b * scale);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructEllipseProperties("", hnf * scale, hng * scale);
+			return new StructEllipseProperties("", h * scale, b * scale);
 		}
 
 		public override void genGeomXSect(double tol)
@@ -48,8 +48,8 @@ namespace DALSALIO.Structure.Props
 			Plane plOrient = Plane.WorldYZ;
 			// The ellipse lies in the world YZ plane with width along Y and depth along Z, so each
 			// radius is half of its overall dimension.
-			var xRad = hng / 2;
-			var yRad = hnf / 2;
+			var xRad = b / 2;
+			var yRad = h / 2;
 			var ellRat = new Ellipse(plOrient, xRad, yRad);
 			NurbsCurve ellNurb = ellRat.ToNurbsCurve();
 			
@@ -64,9 +64,9 @@ namespace DALSALIO.Structure.Props
 			{
 				String[] str = new string[]{
 					"(",
-					hnf.ToString(ggBasic.NumberInfo),
+					h.ToString(ggBasic.NumberInfo),
 					"x",
-					hng.ToString(ggBasic.NumberInfo),
+					b.ToString(ggBasic.NumberInfo),
 					")"
 				};
 				return String.Concat(str);
@@ -81,7 +81,7 @@ namespace DALSALIO.Structure.Props
 		{
 			// The export takes semi-axes, so width and depth are halved, in the same order as the
 			// geometric section.
-			return new EllipseProfile(md, name, hng / 2, hnf / 2, genData);
+			return new EllipseProfile(md, name, b / 2, h / 2, genData);
 		}
 
 

@@ -42,8 +42,8 @@ namespace DALSALIO.Structure.Props
 		public StructINUFlange(double depth, double width, double webThick, double FlangeThick, 
 			              double rad1, double rad2, double dweb, double xFlangeLoc) 
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 			tw = webThick;
 			tf = FlangeThick;
 			RootRadius = rad1;
@@ -60,8 +60,8 @@ namespace DALSALIO.Structure.Props
 		{
 			mName = name;
 			weight = dims[0];
-			hnf = dims[1];
-			hng = dims[2];
+			h = dims[1];
+			b = dims[2];
 			tw = dims[3];
 			tf = dims[4];
 			RootRadius = dims[5];
@@ -97,8 +97,8 @@ namespace DALSALIO.Structure.Props
 			// of this section. The fillet points are not passed on and keep their default of zero.
 			var _sect2 = (StructIProperties)sect2;
 
-			var depth = hnf + (_sect2.hnf - hnf) * scale;
-			var width = hng + (_sect2.hng - hng) * scale;
+			var depth = h + (_sect2.h - h) * scale;
+			var width = b + (_sect2.b - b) * scale;
 
 			// The flange location is reset to a quarter of the outstand, e.g. width 200 and web 10
 			// give 47.5.
@@ -109,14 +109,14 @@ namespace DALSALIO.Structure.Props
 		{
 			// Only depth and width scale here; unlike scale(), plate thicknesses and radii are
 			// kept.
-			return new StructINUFlange(hnf * scale, hng * scale, tw, tf, RootRadius, ToeRadius, WebDepth, (hng * scale - tw) / 4);
+			return new StructINUFlange(h * scale, b * scale, tw, tf, RootRadius, ToeRadius, WebDepth, (b * scale - tw) / 4);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
 
 			// Scales every stored dimension uniformly, including the fillet points.
-			return new StructINUFlange(hnf * scale, hng * scale, tw * scale, tf * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale)
+			return new StructINUFlange(h * scale, b * scale, tw * scale, tf * scale, RootRadius * scale, ToeRadius * scale, WebDepth * scale, XFlangeLocation * scale)
 			{
 				FilletPointY1 = FilletPointY1 * scale,
 				FilletPointZ1 = FilletPointZ1 * scale,
@@ -166,10 +166,10 @@ namespace DALSALIO.Structure.Props
 			pt1 = pt0;
 			// The corner is outside the toe arc, so fillet point 4 must lie on the flange's top or
 			// outer face for these lines to join.
-			pt0 = new Point3d(0, hng / 2, hnf / 2);
+			pt0 = new Point3d(0, b / 2, h / 2);
 			xSect.Append(new LineCurve(pt1, pt0));
 			pt1 = pt0;
-			pt0 = new Point3d(0, -hng / 2, hnf / 2);
+			pt0 = new Point3d(0, -b / 2, h / 2);
 			xSect.Append(new LineCurve(pt1, pt0));
 
 			pt1 = pt0;
@@ -225,11 +225,11 @@ namespace DALSALIO.Structure.Props
 
 			// Now add bottom of Flange
 			pt0 = ptend;
-			pt1 = new Point3d(0, -hng / 2, -hnf / 2);
+			pt1 = new Point3d(0, -b / 2, -h / 2);
 			xSect.Append(new LineCurve(pt0, pt1));
 
 			pt0 = pt1;
-			pt1 = new Point3d(0, hng / 2, -hnf / 2);
+			pt1 = new Point3d(0, b / 2, -h / 2);
 			xSect.Append(new LineCurve(pt0, pt1));
 
 			pt0 = pt1;

@@ -804,7 +804,7 @@ namespace DALSALIO.Structure.Props
             // The tapered tee is rebuilt from the source values with the scale applied.
             if (profile is StructTapTeeProperties p)
             {
-                BaseProperties = new StructTapTeeProperties("", p.hnf * scale, p.hng * scale, p.WebThickTop * scale, p.WebThickBot * scale, p.tf * scale);
+                BaseProperties = new StructTapTeeProperties("", p.h * scale, p.b * scale, p.WebThickTop * scale, p.WebThickBot * scale, p.tf * scale);
                 DefText = BaseProperties.ToString();
                 return true;
             }

@@ -32,7 +32,7 @@ namespace DALSALIO.Structure.Props
 		public StructTapIProperties(string name, double depth, double widthTop, double widthBot, double webThickTop, double webThickBot, double FlangeThickTop, double FlangeThickBot)
 			: base(name)
 		{
-			hnf = depth;
+			h = depth;
 			WidthTop = widthTop;
 			WidthBot = widthBot;
 			WebThickTop = webThickTop;
@@ -50,7 +50,7 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
 			StructTapIProperties structTapIProperties = (StructTapIProperties)sect2;
-			double num = hnf + (structTapIProperties.hnf - hnf) * scale;
+			double num = h + (structTapIProperties.h - h) * scale;
 			double num2 = WidthTop + (structTapIProperties.WidthTop - WidthTop) * scale;
 			double num3 = WidthBot + (structTapIProperties.WidthBot - WidthBot) * scale;
 			return new StructTapIProperties("", num, num2, num3, WebThickTop, WebThickBot, FlangeThickTop, FlangeThickBot);
@@ -61,7 +61,7 @@ namespace DALSALIO.Structure.Props
 		/// </summary>
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTapIProperties("", hnf * scale, WidthTop * scale, WidthBot * scale, WebThickTop, WebThickBot, FlangeThickTop, FlangeThickBot);
+			return new StructTapIProperties("", h * scale, WidthTop * scale, WidthBot * scale, WebThickTop, WebThickBot, FlangeThickTop, FlangeThickBot);
 		}
 
 		/// <summary>
@@ -69,25 +69,25 @@ namespace DALSALIO.Structure.Props
 		/// </summary>
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructTapIProperties("", hnf * scale, WidthTop * scale, WidthBot * scale, WebThickTop * scale, WebThickBot * scale, FlangeThickTop * scale, FlangeThickBot * scale);
+			return new StructTapIProperties("", h * scale, WidthTop * scale, WidthBot * scale, WebThickTop * scale, WebThickBot * scale, FlangeThickTop * scale, FlangeThickBot * scale);
 		}
 
 		public override void genGeomXSect(double tol)
 		{
 			List<Point3d> list = new List<Point3d>();
-			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, WidthTop / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, WidthTop / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, WebThickTop / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, hnf / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, WidthTop / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, WidthTop / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, WebThickTop / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, h / 2.0));
 			PolylineCurve item = new PolylineCurve(list);
 			List<Curve> curves = new List<Curve>(new Curve[1] { item });
 			mGeom = calcXSectFromCurve(curves, null, tol);
@@ -98,18 +98,18 @@ namespace DALSALIO.Structure.Props
 			// The same twelve corners as genGeomXSect but without the closing repeat; the index
 			// lists below refer to these positions, so the order must not change.
 			List<Point3d> list = new List<Point3d>(12);
-			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, WidthTop / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, WidthTop / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, WebThickTop / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - hnf) / 2.0 + FlangeThickBot));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, hnf / 2.0 - FlangeThickTop));
-			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, hnf / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, WidthTop / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, WidthTop / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, WebThickTop / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, WidthBot / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - WidthBot) / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - h) / 2.0 + FlangeThickBot));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, h / 2.0 - FlangeThickTop));
+			list.Add(new Point3d(0.0, (0.0 - WidthTop) / 2.0, h / 2.0 - FlangeThickTop));
 			// Cap indices, read in groups of four as quads: top flange (0,1,2,11), web (10,3,4,9)
 			// and bottom flange (8,5,6,7). Reordering the points breaks these quads.
 			List<int> connect = new List<int>(new int[12]
@@ -144,14 +144,13 @@ namespace DALSALIO.Structure.Props
 			}
 			// Label order is depth, top width, bottom width, top web, bottom web, top flange,
 			// bottom flange, joined by resource string 6385.
-			return ResourceStrings.LookupString(119482) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WidthTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WidthBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + FlangeThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + FlangeThickBot.ToString(ggBasic.NumberInfo);
+			return ResourceStrings.LookupString(119482) + h.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WidthTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WidthBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + FlangeThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + FlangeThickBot.ToString(ggBasic.NumberInfo);
 		}
 
 		internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
 		{
 			// Profile points start and end at the same bottom-right web corner so the polyline is
-			// closed, and they run in the opposite direction to the mesh outline. The values use
-			// h, not hnf.
+			// closed, and they run in the opposite direction to the mesh outline.
 			IfcPolyline ifcPolyLine = new IfcPolyline(new List<IfcCartesianPoint>
 			{
 				new IfcCartesianPoint(md, new Point2d(WebThickBot / 2.0, (0.0 - h) / 2.0 + FlangeThickBot), genData),
@@ -189,8 +188,8 @@ namespace DALSALIO.Structure.Props
 		public StructTapTeeProperties(string name, double depth, double width, double webThickTop, double webThickBot, double flangeThick)
 			: base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 			WebThickTop = webThickTop;
 			WebThickBot = webThickBot;
 			tf = flangeThick;
@@ -205,8 +204,8 @@ namespace DALSALIO.Structure.Props
 			: base(name)
 		{
 			weight = dims[0];
-			hnf = dims[1];
-			hng = dims[2];
+			h = dims[1];
+			b = dims[2];
 			WebThickBot = (WebThickTop = dims[3]);
 			tf = dims[4];
 			A = dims[6];
@@ -231,38 +230,38 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
 			StructTapTeeProperties structTapTeeProperties = (StructTapTeeProperties)sect2;
-			double num = hnf + (structTapTeeProperties.hnf - hnf) * scale;
-			double num2 = hng + (structTapTeeProperties.hng - hng) * scale;
+			double num = h + (structTapTeeProperties.h - h) * scale;
+			double num2 = b + (structTapTeeProperties.b - b) * scale;
 			return new StructTapTeeProperties("", num, num2, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, tf);
+			return new StructTapTeeProperties("", h * scale, b * scale, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructTapTeeProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
+			return new StructTapTeeProperties("", h * scale, b * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
 		}
 
 		/// <summary>
-		/// Tee with the flange at the top of width hng and the web narrowing from WebThickTop under
+		/// Tee with the flange at the top of width b and the web narrowing from WebThickTop under
 		/// the flange to WebThickBot at the bottom, centred at the origin. The first point is
 		/// repeated at the end to close the outline.
 		/// </summary>
 		public override void genGeomXSect(double tol)
 		{
 			List<Point3d> list = new List<Point3d>();
-			list.Add(new Point3d(0.0, hng / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, WebThickTop / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, hng / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, hng / 2.0, hnf / 2.0));
+			list.Add(new Point3d(0.0, b / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, WebThickTop / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, b / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, b / 2.0, h / 2.0));
 			PolylineCurve polylineCurve = new PolylineCurve(list);
 			List<Curve> curves = new List<Curve>(new Curve[1] { polylineCurve });
 			mGeom = calcXSectFromCurve(curves, null, tol);
@@ -271,14 +270,14 @@ namespace DALSALIO.Structure.Props
 		internal override bool meshSection(double len, ref Rhino.Geometry.Mesh mesh3d, ref Rhino.Geometry.Mesh mesh3dNoCap, ref Rhino.Geometry.Mesh mesh3dNoFillet, ref Rhino.Geometry.Mesh mesh3dNoCapNoFillet)
 		{
 			List<Point3d> list = new List<Point3d>(8);
-			list.Add(new Point3d(0.0, hng / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 2.0, hnf / 2.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - hnf) / 2.0));
-			list.Add(new Point3d(0.0, WebThickTop / 2.0, hnf / 2.0 - tf));
-			list.Add(new Point3d(0.0, hng / 2.0, hnf / 2.0 - tf));
+			list.Add(new Point3d(0.0, b / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 2.0, h / 2.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, WebThickBot / 2.0, (0.0 - h) / 2.0));
+			list.Add(new Point3d(0.0, WebThickTop / 2.0, h / 2.0 - tf));
+			list.Add(new Point3d(0.0, b / 2.0, h / 2.0 - tf));
 			// Two quads: the flange (0,1,2,7) and the web (3,4,5,6).
 			List<int> connect = new List<int>(new int[8] { 0, 1, 2, 7, 3, 4, 5, 6 });
 			List<int> edgeConnect = new List<int>(new int[16]
@@ -299,7 +298,7 @@ namespace DALSALIO.Structure.Props
 			{
 				return mName;
 			}
-			return ResourceStrings.LookupString(119463) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hng.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + tf.ToString(ggBasic.NumberInfo);
+			return ResourceStrings.LookupString(119463) + h.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + b.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + tf.ToString(ggBasic.NumberInfo);
 		}
 
 		internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
@@ -309,7 +308,7 @@ namespace DALSALIO.Structure.Props
 			// that.
 			if (Math.Abs(WebThickTop - WebThickBot) < 1E-05)
 			{
-				return new SectionProfileDef(md, name, hnf, hng, WebThickBot, tf, genData);
+				return new SectionProfileDef(md, name, h, b, WebThickBot, tf, genData);
 			}
 			return null;
 		}
@@ -331,8 +330,8 @@ namespace DALSALIO.Structure.Props
 		public StructTapAngProperties(string name, double depth, double width, double webThickTop, double webThickBot, double flangeThick)
 			: base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 			WebThickTop = webThickTop;
 			WebThickBot = webThickBot;
 			tf = flangeThick;
@@ -341,36 +340,36 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
 			StructTapAngProperties structTapAngProperties = (StructTapAngProperties)sect2;
-			double num = hnf + (structTapAngProperties.hnf - hnf) * scale;
-			double num2 = hng + (structTapAngProperties.hng - hng) * scale;
+			double num = h + (structTapAngProperties.h - h) * scale;
+			double num2 = b + (structTapAngProperties.b - b) * scale;
 			return new StructTapAngProperties("", num, num2, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop, WebThickBot, tf);
+			return new StructTapAngProperties("", h * scale, b * scale, WebThickTop, WebThickBot, tf);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructTapAngProperties("", hnf * scale, hng * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
+			return new StructTapAngProperties("", h * scale, b * scale, WebThickTop * scale, WebThickBot * scale, tf * scale);
 		}
 
 		/// <summary>
-		/// Angle with its outer corner at the origin. The vertical leg runs up to hnf at thickness
-		/// WebThickTop and the horizontal leg runs out to -hng at thickness tf. Dividing by 1.0
+		/// Angle with its outer corner at the origin. The vertical leg runs up to h at thickness
+		/// WebThickTop and the horizontal leg runs out to -b at thickness tf. Dividing by 1.0
 		/// has no effect.
 		/// </summary>
 		public override void genGeomXSect(double tol)
 		{
 			List<Point3d> list = new List<Point3d>();
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
-			list.Add(new Point3d(0.0, 0.0, hnf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, h / 1.0));
+			list.Add(new Point3d(0.0, 0.0, h / 1.0));
 			list.Add(new Point3d(0.0, 0.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, tf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 1.0, 0.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 1.0, tf / 1.0));
 			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, tf / 1.0));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, h / 1.0));
 			PolylineCurve item = new PolylineCurve(list);
 			List<Curve> curves = new List<Curve>(new Curve[1] { item });
 			mGeom = calcXSectFromCurve(curves, null, tol);
@@ -381,13 +380,13 @@ namespace DALSALIO.Structure.Props
 			// Seven points are added even though the capacity given is six. The seventh repeats
 			// point 0 and is not used by the index lists below.
 			List<Point3d> list = new List<Point3d>(6);
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
-			list.Add(new Point3d(0.0, 0.0, hnf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, h / 1.0));
+			list.Add(new Point3d(0.0, 0.0, h / 1.0));
 			list.Add(new Point3d(0.0, 0.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, 0.0));
-			list.Add(new Point3d(0.0, (0.0 - hng) / 1.0, tf));
+			list.Add(new Point3d(0.0, (0.0 - b) / 1.0, 0.0));
+			list.Add(new Point3d(0.0, (0.0 - b) / 1.0, tf));
 			list.Add(new Point3d(0.0, (0.0 - WebThickBot) / 1.0, tf));
-			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, hnf / 1.0));
+			list.Add(new Point3d(0.0, (0.0 - WebThickTop) / 1.0, h / 1.0));
 			// Quads (0,1,2,5) and (2,3,4,5) split the angle into the vertical leg and the foot.
 			List<int> connect = new List<int>(new int[8] { 0, 1, 2, 5, 2, 3, 4, 5 });
 			List<int> edgeConnect = new List<int>(new int[12]
@@ -408,7 +407,7 @@ namespace DALSALIO.Structure.Props
 			{
 				return mName;
 			}
-			return ResourceStrings.LookupString(120144) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hng.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + tf.ToString(ggBasic.NumberInfo);
+			return ResourceStrings.LookupString(120144) + h.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + b.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickTop.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + WebThickBot.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + tf.ToString(ggBasic.NumberInfo);
 		}
 	}
 	public class StructRectCircProperties : StructBasePropertiesTyp
@@ -424,15 +423,15 @@ namespace DALSALIO.Structure.Props
 		public StructRectCircProperties(string name, double depth, double width)
 			: base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 		}
 
 		public StructRectCircProperties(string name, double depth, double width, double radius)
 			: base(name)
 		{
-			hnf = depth;
-			hng = width;
+			h = depth;
+			b = width;
 			Radius = radius;
 		}
 
@@ -443,14 +442,14 @@ namespace DALSALIO.Structure.Props
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
 			StructRectCircProperties structRectCircProperties = (StructRectCircProperties)sect2;
-			double num = hnf + (structRectCircProperties.hnf - hnf) * scale;
-			double num2 = hng + (structRectCircProperties.hng - hng) * scale;
+			double num = h + (structRectCircProperties.h - h) * scale;
+			double num2 = b + (structRectCircProperties.b - b) * scale;
 			return new StructRectCircProperties("", num, num2);
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructRectCircProperties("", hnf * scale, hng * scale);
+			return new StructRectCircProperties("", h * scale, b * scale);
 		}
 
 		/// <summary>
@@ -458,7 +457,7 @@ namespace DALSALIO.Structure.Props
 		/// </summary>
 		public override StructBaseProperties scale(double scale)
 		{
-			return new StructRectCircProperties("", hnf * scale, hng * scale);
+			return new StructRectCircProperties("", h * scale, b * scale);
 		}
 
 		public override void genGeomXSect(double tol)
@@ -469,12 +468,12 @@ namespace DALSALIO.Structure.Props
 			// straight side edges join them. Without a radius the ends are full semicircles
 			// of radius depth/2. Example: depth 100 and width 300 give straight edges at y = ±100
 			// and arcs reaching out to y = ±150.
-			if (Radius > 0.0 || hnf < hng)
+			if (Radius > 0.0 || h < b)
 			{
-				double num4 = (Radius > 0.0) ? Radius : (hnf / 2.0);
-				double num = hng / 2.0 - num4;
-				double num2 = hnf / 2.0;
-				double num3 = hng / 2.0;
+				double num4 = (Radius > 0.0) ? Radius : (h / 2.0);
+				double num = b / 2.0 - num4;
+				double num2 = h / 2.0;
+				double num3 = b / 2.0;
 				double num9 = num2 - num4;
 				// Each arc's middle point sits 45° around a circle of radius num4 centred at the
 				// corner point (num, num9).
@@ -503,11 +502,11 @@ namespace DALSALIO.Structure.Props
 			}
 			else
 			{
-				double num2 = hng / 2.0;
-				double z = (hnf - hng) / 2.0;
-				double num3 = hnf / 2.0;
-				double num7 = hng / 2.0 / Math.Sqrt(2.0);
-				double num8 = z + hng / 2.0 / Math.Sqrt(2.0);
+				double num2 = b / 2.0;
+				double z = (h - b) / 2.0;
+				double num3 = h / 2.0;
+				double num7 = b / 2.0 / Math.Sqrt(2.0);
+				double num8 = z + b / 2.0 / Math.Sqrt(2.0);
 				LineCurve curve = new LineCurve(new Point3d(0.0, 0.0 - num2, 0.0 - z), new Point3d(0.0, 0.0 - num2, z));
 				polyCurve.Append(curve);
 				Arc arc = new Arc(new Point3d(0.0, 0.0 - num2, z), new Point3d(0.0, 0.0 - num7, num8), new Point3d(0.0, 0.0, num3));
@@ -531,7 +530,7 @@ namespace DALSALIO.Structure.Props
 			{
 				return mName;
 			}
-			return ResourceStrings.LookupString(120157) + hnf.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + hng.ToString(ggBasic.NumberInfo);
+			return ResourceStrings.LookupString(120157) + h.ToString(ggBasic.NumberInfo) + ResourceStrings.LookupString(6385) + b.ToString(ggBasic.NumberInfo);
 		}
 	}
 }

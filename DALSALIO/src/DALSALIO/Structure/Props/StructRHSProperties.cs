@@ -15,8 +15,8 @@ namespace DALSALIO.Structure.Props
         internal double InnerRadius;
 
         public double CornerRadius { get { return OuterRadius; } }
-        internal double mDepth { get { return hnf; } set { hnf = value; } }
-        internal double mWidth { get { return hng; } set { hng = value; } }
+        internal double mDepth { get { return h; } set { h = value; } }
+        internal double mWidth { get { return b; } set { b = value; } }
 
         /// <summary>
         /// Definition text such as "RHS100x50x5" or "SHS100x5", in millimetres after a three
@@ -35,16 +35,16 @@ namespace DALSALIO.Structure.Props
                 dims.Insert(0, dims[0]);
             if (dims.Count >= 3)
             {
-                hnf = dims[0];
-                hng = dims[1];
+                h = dims[0];
+                b = dims[1];
                 tw = tf = dims[2];
             }
         }
 
         public StructRHSProperties(string name, double depth, double width, double webThick, double flangeThick) : base(name)
         {
-            hnf = depth;
-            hng = width;
+            h = depth;
+            b = width;
             tw = webThick;
             tf = flangeThick;
         }
@@ -64,7 +64,7 @@ namespace DALSALIO.Structure.Props
 
         public override void genGeomXSect(double tol)
         {
-            double y = hng / 2, z = hnf / 2, yi = y - tw, zi = z - tf;
+            double y = b / 2, z = h / 2, yi = y - tw, zi = z - tf;
             Polyline outer = new Polyline(new Point3d[] { new Point3d(0, -y, z), new Point3d(0, y, z), new Point3d(0, y, -z), new Point3d(0, -y, -z), new Point3d(0, -y, z) });
             Polyline inner = new Polyline(new Point3d[] { new Point3d(0, -yi, zi), new Point3d(0, yi, zi), new Point3d(0, yi, -zi), new Point3d(0, -yi, -zi), new Point3d(0, -yi, zi) });
             mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { new PolylineCurve(outer), new PolylineCurve(inner) }), null, tol);
@@ -73,12 +73,12 @@ namespace DALSALIO.Structure.Props
         public override string ToString()
         {
             if (haveRealName) return mName;
-            return "RHS" + hnf.ToString(ggBasic.NumberInfo) + "x" + hng.ToString(ggBasic.NumberInfo) + "x" + tw.ToString(ggBasic.NumberInfo);
+            return "RHS" + h.ToString(ggBasic.NumberInfo) + "x" + b.ToString(ggBasic.NumberInfo) + "x" + tw.ToString(ggBasic.NumberInfo);
         }
 
         internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
         {
-            return new IfcRectangleHollowProfileDef(md, name, hnf, hng, tw, OuterRadius, InnerRadius, genData);
+            return new IfcRectangleHollowProfileDef(md, name, h, b, tw, OuterRadius, InnerRadius, genData);
         }
     }
 }

@@ -11,8 +11,8 @@ namespace DALSALIO.Structure.Props
     {
         public StructRectProperties(string name, double depth, double width) : base(name)
         {
-            hnf = depth;
-            hng = width;
+            h = depth;
+            b = width;
         }
 
         internal StructRectProperties(StructRectProperties p) : base(p)
@@ -22,22 +22,22 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             StructRectProperties s2 = (StructRectProperties)sect2;
-            return new StructRectProperties("", hnf + (s2.hnf - hnf) * scale, hng + (s2.hng - hng) * scale);
+            return new StructRectProperties("", h + (s2.h - h) * scale, b + (s2.b - b) * scale);
         }
 
         public override StructBaseProperties extrapSect2d(double scale)
         {
-            return new StructRectProperties("", hnf * scale, hng * scale);
+            return new StructRectProperties("", h * scale, b * scale);
         }
 
         public override StructBaseProperties scale(double scale)
         {
-            return new StructRectProperties("", hnf * scale, hng * scale);
+            return new StructRectProperties("", h * scale, b * scale);
         }
 
         public override void genGeomXSect(double tol)
         {
-            Polyline pl = new Polyline(new Point3d[] { new Point3d(0, -hng / 2, hnf / 2), new Point3d(0, hng / 2, hnf / 2), new Point3d(0, hng / 2, -hnf / 2), new Point3d(0, -hng / 2, -hnf / 2), new Point3d(0, -hng / 2, hnf / 2) });
+            Polyline pl = new Polyline(new Point3d[] { new Point3d(0, -b / 2, h / 2), new Point3d(0, b / 2, h / 2), new Point3d(0, b / 2, -h / 2), new Point3d(0, -b / 2, -h / 2), new Point3d(0, -b / 2, h / 2) });
             mGeom = calcXSectFromCurve(new List<Curve>(new Curve[] { new PolylineCurve(pl) }), null, tol);
         }
 
@@ -47,12 +47,12 @@ namespace DALSALIO.Structure.Props
         public override string ToString()
         {
             if (haveRealName) return mName;
-            return "R" + (hng * 1000).ToString(ggBasic.NumberInfo) + "x" + (hnf * 1000).ToString(ggBasic.NumberInfo);
+            return "R" + (b * 1000).ToString(ggBasic.NumberInfo) + "x" + (h * 1000).ToString(ggBasic.NumberInfo);
         }
 
         internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
         {
-            return new IfcRectangleProfileDef(md, name, hnf, hng, genData);
+            return new IfcRectangleProfileDef(md, name, h, b, genData);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DALSALIO.Structure.Props
 
 		public StructTaperProperties(String name, double depth, double widthTop, double widthBot) : base(name)
 		{
-			hnf = depth;
+			h = depth;
 			WidthTop = widthTop;
 			WidthBottom = widthBot;
 		}
@@ -33,7 +33,7 @@ namespace DALSALIO.Structure.Props
 			// The cast requires sect2 to be a tapered section. Depth and both widths blend
 			// linearly, e.g. top width 100 to 200 at scale 0.25 gives 125.
 			var _sect2 = (StructTaperProperties)sect2;
-			var depth = hnf + (_sect2.hnf - hnf) * scale;
+			var depth = h + (_sect2.h - h) * scale;
 			var pivot = WidthTop + (_sect2.WidthTop - WidthTop) * scale;
 			var base_ = WidthBottom + (_sect2.WidthBottom - WidthBottom) * scale;
 
@@ -42,12 +42,12 @@ namespace DALSALIO.Structure.Props
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			return new StructTaperProperties("", hnf * scale, WidthTop * scale, WidthBottom * scale);
+			return new StructTaperProperties("", h * scale, WidthTop * scale, WidthBottom * scale);
 		}
 
 		public override StructBaseProperties scale(double scale)
 		{
-			return (new StructTaperProperties("", hnf * scale, WidthTop * scale, WidthBottom * scale));
+			return (new StructTaperProperties("", h * scale, WidthTop * scale, WidthBottom * scale));
 		}
 
 		public override void genGeomXSect(double tol)
@@ -57,11 +57,11 @@ namespace DALSALIO.Structure.Props
 			var pts = new List<Point3d>();
 			// Top edge at +depth/2 and bottom edge at -depth/2; repeating the first point closes
 			// the trapezoid.
-			pts.Add(new Point3d(0, scale * WidthTop / 2, scale * hnf / 2));
-			pts.Add(new Point3d(0, -scale * WidthTop / 2, scale * hnf / 2));
-			pts.Add(new Point3d(0, -scale * WidthBottom / 2, -scale * hnf / 2));
-			pts.Add(new Point3d(0, scale * WidthBottom / 2, -scale * hnf / 2));
-			pts.Add(new Point3d(0, scale * WidthTop / 2, scale * hnf / 2));
+			pts.Add(new Point3d(0, scale * WidthTop / 2, scale * h / 2));
+			pts.Add(new Point3d(0, -scale * WidthTop / 2, scale * h / 2));
+			pts.Add(new Point3d(0, -scale * WidthBottom / 2, -scale * h / 2));
+			pts.Add(new Point3d(0, scale * WidthBottom / 2, -scale * h / 2));
+			pts.Add(new Point3d(0, scale * WidthTop / 2, scale * h / 2));
 			var lin = new PolylineCurve(pts);
 			List<Curve> liEll = new List<Curve> { lin };
 			mGeom = calcXSectFromCurve(liEll, null,  tol);
@@ -72,10 +72,10 @@ namespace DALSALIO.Structure.Props
 			// Same four corners as the geometric section, listed in the opposite order and without
 			// a closing point; crvLns joins 0-1, 1-2, 2-3 and 3-0.
 			var pts = new List<Rhino.Geometry.Point3d>(4);
-			pts.Add(new Rhino.Geometry.Point3d(0, -WidthTop / 2, hnf / 2));
-			pts.Add(new Rhino.Geometry.Point3d(0, WidthTop / 2, hnf / 2));
-			pts.Add(new Rhino.Geometry.Point3d(0, WidthBottom / 2, -hnf / 2));
-			pts.Add(new Rhino.Geometry.Point3d(0, -WidthBottom / 2, -hnf / 2));
+			pts.Add(new Rhino.Geometry.Point3d(0, -WidthTop / 2, h / 2));
+			pts.Add(new Rhino.Geometry.Point3d(0, WidthTop / 2, h / 2));
+			pts.Add(new Rhino.Geometry.Point3d(0, WidthBottom / 2, -h / 2));
+			pts.Add(new Rhino.Geometry.Point3d(0, -WidthBottom / 2, -h / 2));
 			List<int> capPts = new List<int>() { 0, 1, 2, 3 };
 			List<int> crvLns = new List<int>() { 0, 1, 1, 2, 2, 3, 3, 0 };
 			
@@ -99,7 +99,7 @@ namespace DALSALIO.Structure.Props
 			{
 				String[] str = new string[]{
 					"(",
-					hnf.ToString(ggBasic.NumberInfo),
+					h.ToString(ggBasic.NumberInfo),
 					"x",
 					WidthTop.ToString(ggBasic.NumberInfo),
 					"x",

@@ -7,7 +7,7 @@ using DALSALIO.IFC;
 namespace DALSALIO.Structure.Props
 {
     /// <summary>
-    /// Z-shaped section stored as depth (hnf), width (hng), web thickness (tw) and flange
+    /// Z-shaped section stored as depth (h), width (b), web thickness (tw) and flange
     /// thickness (tf), plus optional root and toe fillet radii.
     /// </summary>
     public class StructZProperties : StructBasePropertiesTypPerim
@@ -35,8 +35,8 @@ namespace DALSALIO.Structure.Props
         public StructZProperties(string name, double depth, double width, double webThick, double flangeThick, double rootRadius, double toeRadius)
             : base(name)
         {
-            hnf = depth;
-            hng = width;
+            h = depth;
+            b = width;
             tw = webThick;
             tf = flangeThick;
             RootRadius = rootRadius;
@@ -53,8 +53,8 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             StructZProperties other = (StructZProperties)sect2;
-            double depth = hnf / other.hnf * scale;
-            double width = hng / other.hng * scale;
+            double depth = h / other.h * scale;
+            double width = b / other.b * scale;
 
             return new StructZProperties("", depth, width, tw, tf, RootRadius, ToeRadius);
         }
@@ -64,16 +64,16 @@ namespace DALSALIO.Structure.Props
         /// </summary>
         public override StructBaseProperties extrapSect2d(double scale)
         {
-            double depth = hnf * scale;
-            double width = hng * scale;
+            double depth = h * scale;
+            double width = b * scale;
 
             return new StructZProperties("", depth, width, tw, tf, RootRadius, ToeRadius);
         }
 
         public override StructBaseProperties scale(double scale)
         {
-            double depth = hnf * scale;
-            double width = hng * scale;
+            double depth = h * scale;
+            double width = b * scale;
 
             return new StructZProperties("", depth, width, tw, tf, RootRadius, ToeRadius);
         }
@@ -83,7 +83,7 @@ namespace DALSALIO.Structure.Props
         /// </summary>
         internal override IfcProfileDef getIFC(STPModelData md, string name, List<int> genData)
         {
-            return new LShapeProfileDef2(md, name, hnf, hng, tw, tf, RootRadius, ToeRadius, genData);
+            return new LShapeProfileDef2(md, name, h, b, tw, tf, RootRadius, ToeRadius, genData);
         }
 
         /// <summary>
@@ -93,8 +93,8 @@ namespace DALSALIO.Structure.Props
         /// </summary>
         public override void genGeomXSect(double tol)
         {
-            double lenX = hnf / 2.0;
-            double lenZ = hng / 2.0;
+            double lenX = h / 2.0;
+            double lenZ = b / 2.0;
             // Z of the inner face of the flange. Example: depth 200, flange 10 gives lenX 100 and
             // flangeZ 90.
             double flangeZ = lenX - tf;
