@@ -30,7 +30,7 @@ internal class IfcAxis1Placement : IfcPlacement
 
     internal IfcAxis1Placement() : base() { }
     internal IfcAxis1Placement(IfcAxis1Placement a) : base((IfcPlacement)a) { directionId = a.directionId; }
-    internal IfcAxis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.ahg.ann; }
+    internal IfcAxis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.XAxis.ann; }
     internal IfcAxis1Placement(STPModelData a, Point3d b, List<int> c) : base(a, b, c) { }
     internal IfcAxis1Placement(STPModelData a, Point3d b, Vector3d c, List<int> d) : base(a, b, d) 
     {

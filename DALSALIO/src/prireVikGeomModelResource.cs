@@ -82,7 +82,7 @@ internal class Circle2 : Conic {
 		radius = p.radius;
 	}
 	internal Circle2(STPModelData model, double r, List<int> genData)
-		: base(model.ahn, genData) {
+		: base(model.DefaultPlacement2D, genData) {
 		radius = r;
 	}
 	internal Circle2(IfcAxis2Placement p, double r, List<int> genData)

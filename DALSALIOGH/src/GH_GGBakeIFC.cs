@@ -88,11 +88,11 @@ namespace DALSALIO.GH
         {
             ToolStripSeparator toolStripSeparator = Menu_AppendSeparator((ToolStrip)menu);
             ToolStripMenuItem toolStripMenuItem = Menu_AppendItem((ToolStrip)menu, aab.hns, (EventHandler)this.SetSchema, true, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
-            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem((ToolStrip)menu, aab.hnw, (EventHandler)this.SetAccuratePreview, true, GHConstants.ifcModel.adt);
+            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem((ToolStrip)menu, aab.hnw, (EventHandler)this.SetAccuratePreview, true, GHConstants.ifcModel.IFCRhino_Accurate);
             ToolStripMenuItem toolStripMenuItem2 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfn);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, GHConstants.ifcModel.adh == IFCRepMapExport.NONE);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, GHConstants.ifcModel.adh == IFCRepMapExport.SAT);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, GHConstants.ifcModel.adh == IFCRepMapExport.DWG);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.NONE);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.SAT);
+            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.DWG);
             ToolStripMenuItem toolStripMenuItem3 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfq);
             // Item texts are the enum names, so SetTarget can parse the clicked text straight back
             // into an ExportTarget.
@@ -211,8 +211,8 @@ namespace DALSALIO.GH
             {
                 GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
                 GHConstants.ifcModel.ExportFlag = flag ? Schema.IFC4 : Schema.IFC2x3;
-                GHConstants.ifcModel.adt = AccuratePreview;
-                GHConstants.ifcModel.adh = GH_GGBakeIFC.cadExport;
+                GHConstants.ifcModel.IFCRhino_Accurate = AccuratePreview;
+                GHConstants.ifcModel.IFCRhino_Rep = GH_GGBakeIFC.cadExport;
             }
             return base.Read(reader);
         }
@@ -223,8 +223,8 @@ namespace DALSALIO.GH
             // SetRadians sets.
             writer.SetBoolean(GGUsers.hfk, Math.Abs(GHConstants.ifcModel.PlaneAngleFactor - (double)1) < GHConstants.ifcModel.Tolerance);
             writer.SetBoolean(aab.hns, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
-            writer.SetBoolean(GGUsers.hfb, GHConstants.ifcModel.adt);
-            writer.SetString(aab.hmb, GHConstants.ifcModel.adh.ToString());
+            writer.SetBoolean(GGUsers.hfb, GHConstants.ifcModel.IFCRhino_Accurate);
+            writer.SetString(aab.hmb, GHConstants.ifcModel.IFCRhino_Rep.ToString());
             return base.Write(writer);
         }
 
@@ -240,21 +240,21 @@ namespace DALSALIO.GH
 
         protected void SetAccuratePreview(object sender, EventArgs e)
         {
-            GHConstants.ifcModel.adt = !GHConstants.ifcModel.adt;
+            GHConstants.ifcModel.IFCRhino_Accurate = !GHConstants.ifcModel.IFCRhino_Accurate;
         }
         protected void SetCADNone(object sender, EventArgs e)
         {
-            GHConstants.ifcModel.adh = IFCRepMapExport.NONE;
+            GHConstants.ifcModel.IFCRhino_Rep = IFCRepMapExport.NONE;
         }
 
         protected void SetCADDWG(object sender, EventArgs e)
         {
-            GHConstants.ifcModel.adh = IFCRepMapExport.DWG;
+            GHConstants.ifcModel.IFCRhino_Rep = IFCRepMapExport.DWG;
         }
 
         protected void SetCADSAT(object sender, EventArgs e)
         {
-            GHConstants.ifcModel.adh = IFCRepMapExport.SAT;
+            GHConstants.ifcModel.IFCRhino_Rep = IFCRepMapExport.SAT;
         }
         #endregion
     }

@@ -219,7 +219,7 @@ namespace DALSALIO.Tests
 			IfcConversionBasedUnit volume = new IfcConversionBasedUnit(IfcUnitEnum.VOLUMEUNIT, "cubic_foot", new IfcMeasureWithUnit(0.028317, m.VolumeUnit, g), g);
 			Assert.EndsWith("(*,.AREAUNIT.,$,.SQUARE_METRE.);", m.AreaUnit.ToString());
 			Assert.EndsWith("(*,.VOLUMEUNIT.,$,.CUBIC_METRE.);", m.VolumeUnit.ToString());
-			Assert.Same(m.AreaUnit, m.ahp);
+			Assert.Same(m.AreaUnit, m.mArea);
 			Assert.Contains(",.AREAUNIT.,'square_foot',#", area.ToString());
 			Assert.Contains(",.VOLUMEUNIT.,'cubic_foot',#", volume.ToString());
 		}
@@ -303,7 +303,7 @@ namespace DALSALIO.Tests
 			STPModelData old = new STPModelData(true, Schema.IFC2x3);
 			IfcRectangleProfileDef rect = new IfcRectangleProfileDef(old, "R", 0.2, 0.1);
 			rect.Position = null;
-			Assert.Same(old.ahn, rect.Position);
+			Assert.Same(old.DefaultPlacement2D, rect.Position);
 			Assert.Equal("Partition", ((IfcWall)m.Entities[6]).ObjectType);
 		}
 

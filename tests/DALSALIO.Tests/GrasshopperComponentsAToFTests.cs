@@ -133,7 +133,7 @@ namespace DALSALIO.Tests
 		{
 			var q = (DALSALIO.IFC.IfcQuantityLength)((GH_IFCEntity)Goo(new ggCreateIFCPhysicalQuantity(), "Len", null, "IfcQuantityLength", 3.5).Single()).Value;
 			Assert.Equal(3.5, q.Value);
-			Assert.Same(q.anr.aem, q.Unit);
+			Assert.Same(q.anr.LengthUnit, q.Unit);
 			ggCreateIFCPhysicalQuantity c = new ggCreateIFCPhysicalQuantity();
 			Assert.Empty(Goo(c, "X", null, "IfcQuantityFoo", 1.0));
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));

@@ -72,9 +72,9 @@ namespace DALSALIO.GH.IFC
                     GH_GGLengthEnum lu = null;
                     // Defaults are the shared units from GHConstants.ifcModel with factor 1. These apply for
                     // metres and also when no unit is given.
-                    IfcNamedUnit lengthUnit = GHConstants.ifcModel.aem;
-                    IfcNamedUnit areaUnit = GHConstants.ifcModel.aen;
-                    IfcNamedUnit volumeUnit = GHConstants.ifcModel.aeo;
+                    IfcNamedUnit lengthUnit = GHConstants.ifcModel.LengthUnit;
+                    IfcNamedUnit areaUnit = GHConstants.ifcModel.AreaUnit;
+                    IfcNamedUnit volumeUnit = GHConstants.ifcModel.VolumeUnit;
                     // Multipliers applied to every input value before it is stored and summed.
                     // They stay 1 for the SI prefixed units, because those declare the unit
                     // instead of rescaling.
@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                             lf = 0.0254;
                             af = lf * lf;
                             vf = lf * lf * lf;
-                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103666), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.aem,l),l);
+                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103666), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.LengthUnit,l),l);
                             // areaUnit here is still the default area unit, because the right-hand
                             // side is evaluated before the variable is reassigned. The same
                             // applies to volumeUnit on the next line.
@@ -123,7 +123,7 @@ namespace DALSALIO.GH.IFC
                             lf = 0.3048;
                             af = 0.092903;
                             vf = 0.028317;
-                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103612), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.aem,l),l);
+                            lengthUnit = new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, acf.pmp(103612), new IfcMeasureWithUnit(lf, GHConstants.ifcModel.LengthUnit,l),l);
                             areaUnit = new IfcConversionBasedUnit(IfcUnitEnum.AREAUNIT, acf.pmp(103501), new IfcMeasureWithUnit(af, areaUnit,l),l);
                             volumeUnit = new IfcConversionBasedUnit(IfcUnitEnum.VOLUMEUNIT, acf.pmp(103505), new IfcMeasureWithUnit(vf, volumeUnit,l),l);
                         }

@@ -74,15 +74,15 @@ namespace DALSALIO.GH.IFC
                 // Counts have no unit; time and weight take the project's units, when there is one.
                 var units = m.Project == null ? null : m.Project.UnitAssignment;
                 if (string.Compare(gh_Type.Value, IfcQuantityArea.AreaKeyWord, true) == 0)
-                    quantity = new IfcQuantityArea(m, gh_Name.Value, gh_Description.Value, m.aen, number, "", ids);
+                    quantity = new IfcQuantityArea(m, gh_Name.Value, gh_Description.Value, m.AreaUnit, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityCount.CountKeyWord, true) == 0)
                     quantity = new IfcQuantityCount(m, gh_Name.Value, gh_Description.Value, null, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityLength.LengthKeyWord, true) == 0)
-                    quantity = new IfcQuantityLength(m, gh_Name.Value, gh_Description.Value, m.aem, number, "", ids);
+                    quantity = new IfcQuantityLength(m, gh_Name.Value, gh_Description.Value, m.LengthUnit, number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityTime.TimeKeyWord, true) == 0)
                     quantity = new IfcQuantityTime(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.TIMEUNIT), number, "", ids);
                 else if (string.Compare(gh_Type.Value, IfcQuantityVolume.VolumeKeyWord, true) == 0)
-                    quantity = new IfcQuantityVolume(m, gh_Name.Value, gh_Description.Value, m.aeo, number, "", ids);
+                    quantity = new IfcQuantityVolume(m, gh_Name.Value, gh_Description.Value, m.VolumeUnit, number, "", ids);
                 else if (string.Compare(gh_Type.Value, QuantityWeight.WeightKeyWord, true) == 0)
                     quantity = new QuantityWeight(m, gh_Name.Value, gh_Description.Value, units == null ? null : units.FindNamedUnit(IfcUnitEnum.MASSUNIT), number, "", ids);
                 else

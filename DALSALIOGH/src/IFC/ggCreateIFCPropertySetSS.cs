@@ -94,7 +94,7 @@ namespace DALSALIO.GH.IFC
                     {
                         pSHArea += SHArea.Value;
                         IfcAreaMeasure hv = new IfcAreaMeasure(SHArea.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel,acf.pmp(11838),acf.pmp(32195),hv, GHConstants.ifcModel.aen,l);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel,acf.pmp(11838),acf.pmp(32195),hv, GHConstants.ifcModel.AreaUnit,l);
                         a.Add(p);
                     }
                     DA.SetData(1, new GH_Number(pSHArea));
@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
                         IfcLengthMeasure hv = new IfcLengthMeasure(SHLength.Value);
                         // Length and perimeter both use the length unit. The property name is what
                         // tells them apart.
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(14064), acf.pmp(32195), hv, GHConstants.ifcModel.aem, l);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(14064), acf.pmp(32195), hv, GHConstants.ifcModel.LengthUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(2, new GH_Number(pSHLength));
@@ -114,7 +114,7 @@ namespace DALSALIO.GH.IFC
                     {
                         pSHPerimeter += SHPerimeter.Value;
                         IfcLengthMeasure hv = new IfcLengthMeasure(SHPerimeter.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(103772), acf.pmp(32195), hv, GHConstants.ifcModel.aem, l);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(103772), acf.pmp(32195), hv, GHConstants.ifcModel.LengthUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(3, new GH_Number(pSHPerimeter));
@@ -123,7 +123,7 @@ namespace DALSALIO.GH.IFC
                     {
                         pSHVolume += SHVolume.Value;
                         IfcVolumeMeasure hv = new IfcVolumeMeasure(SHVolume.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(109913), acf.pmp(32195), hv, GHConstants.ifcModel.aeo, l);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(109913), acf.pmp(32195), hv, GHConstants.ifcModel.VolumeUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(4, new GH_Number(pSHVolume));

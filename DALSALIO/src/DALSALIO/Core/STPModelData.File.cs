@@ -21,7 +21,7 @@ namespace DALSALIO.IFC
 
         // Aliases of the table, as the exporters reach it.
         internal List<STPEntity> streamedGeometries { get { return entities; } }
-        internal IfcContext Context { get { return aib; } set { aib = value as IfcProject; } }
+        internal IfcContext Context { get { return Project; } set { Project = value as IfcProject; } }
 
         #region Part 21 write
         static string SchemaName(Schema s) { return s == Schema.IFC2x3 || s == Schema.SAM ? "IFC2X3" : "IFC4"; }
@@ -156,15 +156,15 @@ namespace DALSALIO.IFC
                 }
                 foreach (STPEntity e in read)
                 {
-                    if (aib == null && e is IfcProject) aib = (IfcProject)e;
+                    if (Project == null && e is IfcProject) Project = (IfcProject)e;
                     if (mContext == null && e is IfcGeometricRepresentationContext && !(e is IfcGeometricRepresentationSubContext)) mContext = (IfcGeometricRepresentationContext)e;
                 }
-                if (get_ent_from_name(ahj) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)entities[ahj];
-                if (aib != null) aib.ApplyTolerance();
+                if (get_ent_from_name(WorldCoordinateSystemId) is IfcAxis2Placement3D) mWorld = (IfcAxis2Placement3D)entities[WorldCoordinateSystemId];
+                if (Project != null) Project.ApplyTolerance();
                 // Materials read go to the project's list, keyed by name as GetOrAddMaterial keys them.
-                if (aib != null)
+                if (Project != null)
                     foreach (STPEntity e in read)
-                        if (e is IfcMaterial && !aib.Materials.ContainsKey(e.Name)) aib.Materials.Add(e.Name, (IfcMaterial)e);
+                        if (e is IfcMaterial && !Project.Materials.ContainsKey(e.Name)) Project.Materials.Add(e.Name, (IfcMaterial)e);
             }
             finally
             {
@@ -178,7 +178,7 @@ namespace DALSALIO.IFC
         internal IfcContext Parse(List<string> lines)
         {
             decode(lines);
-            return aib;
+            return Project;
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace DALSALIO.IFC
                 for (string l = r.ReadLine(); l != null; l = r.ReadLine()) lines.Add(l);
             }
             decode(lines);
-            return aib;
+            return Project;
         }
 
         /// <summary>
@@ -341,7 +341,6 @@ namespace DALSALIO.IFC
             if (children != null)
                 foreach (Layer child in children) makeContainer(host, child, maxMeshEdge, mapping, mats, meshCaches);
         }
-        internal void ajj(IfcSpatialElement container, Layer layer, double maxMeshEdge, Dictionary<Guid, IfcRepresentationMap> mapping, Dictionary<string, IfcMaterial> mats, HashSet<int> meshCaches) { makeContainer(container, layer, maxMeshEdge, mapping, mats, meshCaches); }
         #endregion
     }
 }

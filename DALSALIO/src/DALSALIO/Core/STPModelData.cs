@@ -80,17 +80,14 @@ namespace DALSALIO.IFC
         // Shared default entities, made on first use where callers expect one.
         private IfcCartesianPoint mOrigin;
         internal IfcCartesianPoint InstanceZero { get { return mOrigin ?? (mOrigin = new IfcCartesianPoint(this, Point3d.Origin, new List<int>())); } }
-        internal IfcCartesianPoint pis { get { return InstanceZero; } }
-        internal IfcCartesianPoint pit { get { return InstanceZero; } }
         internal IfcCartesianPoint OriginAxes { get { return InstanceZero; } }
         private IfcAxis2Placement3D mWorld;
-        internal IfcAxis2Placement3D piu { get { return mWorld ?? (mWorld = new IfcAxis2Placement3D(this, Plane.WorldXY, new List<int>())); } set { mWorld = value; } }
-        internal IfcAxis2Placement3D global3DPlacement { get { return piu; } }
-        internal IfcAxis2Placement3D DefaultAxisPlacement { get { return piu; } }
-        internal IfcAxis2Placement3D originPlacement { get { return piu; } }
-        internal IfcAxis2Placement3D WorldXY { get { return piu; } }
-        internal IfcAxis2Placement3D DefaultLocalPlacement { get { return piu; } }
-        internal IfcAxis2Placement3D WorldCoordinateSystem { get { return piu; } }
+        internal IfcAxis2Placement3D WorldCoordinateSystem { get { return mWorld ?? (mWorld = new IfcAxis2Placement3D(this, Plane.WorldXY, new List<int>())); } set { mWorld = value; } }
+        internal IfcAxis2Placement3D global3DPlacement { get { return WorldCoordinateSystem; } }
+        internal IfcAxis2Placement3D DefaultAxisPlacement { get { return WorldCoordinateSystem; } }
+        internal IfcAxis2Placement3D originPlacement { get { return WorldCoordinateSystem; } }
+        internal IfcAxis2Placement3D WorldXY { get { return WorldCoordinateSystem; } }
+        internal IfcAxis2Placement3D DefaultLocalPlacement { get { return WorldCoordinateSystem; } }
         internal IfcAxis2Placement3D localDefaultAxes, ahm;
         private IfcDirection mX, mY, mZ;
         internal IfcDirection m_xAxisIsGlobalX { get { return mX ?? (mX = new IfcDirection(this, Vector3d.XAxis, new List<int>())); } }
@@ -98,53 +95,43 @@ namespace DALSALIO.IFC
         internal IfcDirection m_zAxisIsGlobalZ { get { return mZ ?? (mZ = new IfcDirection(this, Vector3d.ZAxis, new List<int>())); } }
         internal IfcDirection XAxis { get { return m_xAxisIsGlobalX; } }
         internal IfcDirection ZAxis { get { return m_zAxisIsGlobalZ; } }
-        internal IfcDirection ahi { get { return m_zAxisIsGlobalZ; } }
-        internal IfcDirection ahg { get { return m_xAxisIsGlobalX; } }
         internal IfcDirection mPositionAdded { get { return m_zAxisIsGlobalZ; } }
         // The shared default 2D placement of profiles.
         private IfcAxis2Placement2D mPlacement2D;
-        internal IfcAxis2Placement2D ahn { get { return mPlacement2D ?? (mPlacement2D = new IfcAxis2Placement2D(this, new List<int>())); } set { mPlacement2D = value; } }
+        internal IfcAxis2Placement2D DefaultPlacement2D { get { return mPlacement2D ?? (mPlacement2D = new IfcAxis2Placement2D(this, new List<int>())); } set { mPlacement2D = value; } }
         // The main geometric representation context, and the plan and hydrogram sub-contexts.
         private IfcGeometricRepresentationContext mContext;
-        internal IfcGeometricRepresentationContext ahr { get { return mContext ?? (mContext = new IfcGeometricRepresentationContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }
-        // The context if the model has one (made by ahr or read); never made here.
+        internal IfcGeometricRepresentationContext RepresentationContext { get { return mContext ?? (mContext = new IfcGeometricRepresentationContext(this, "Model", "Model", 3, Plane.WorldXY, new Vector2d(0, 1), Tolerance, new List<int>())); } set { mContext = value; } }
+        // The context if the model has one (made by RepresentationContext or read); never made here.
         internal IfcGeometricRepresentationContext GeometricContext { get { return mContext; } }
-        internal IfcGeometricRepresentationContext ahs, aht;
+        internal IfcGeometricRepresentationContext PlanContext, HydrogramContext;
         // The length, area and volume units (metre, square and cubic metre unless set), made on first use.
         private IfcNamedUnit mLength;
-        internal IfcNamedUnit aho { get { return mLength ?? (mLength = new IfcSIUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
-        internal IfcNamedUnit ahp, ahq;
-        internal IfcNamedUnit aem { get { return aho; } }
-        internal IfcNamedUnit LengthUnit { get { return aho; } }
-        internal IfcNamedUnit aen { get { return ahp ?? (ahp = new IfcSIUnit(this, IfcUnitEnum.AREAUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SQUARE_METRE, new List<int>())); } set { ahp = value; } }
-        internal IfcNamedUnit AreaUnit { get { return aen; } set { ahp = value; } }
-        internal IfcNamedUnit aeo { get { return ahq ?? (ahq = new IfcSIUnit(this, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.CUBIC_METRE, new List<int>())); } set { ahq = value; } }
-        internal IfcNamedUnit VolumeUnit { get { return aeo; } set { ahq = value; } }
+        internal IfcNamedUnit LengthUnit { get { return mLength ?? (mLength = new IfcSIUnit(this, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.NONE, IfcSIUnitName.METRE, new List<int>())); } set { mLength = value; } }
+        internal IfcNamedUnit mArea, mVolume;
+        internal IfcNamedUnit AreaUnit { get { return mArea ?? (mArea = new IfcSIUnit(this, IfcUnitEnum.AREAUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SQUARE_METRE, new List<int>())); } set { mArea = value; } }
+        internal IfcNamedUnit VolumeUnit { get { return mVolume ?? (mVolume = new IfcSIUnit(this, IfcUnitEnum.VOLUMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.CUBIC_METRE, new List<int>())); } set { mVolume = value; } }
         // Boundary node conditions shared by name.
-        internal Dictionary<string, IfcBoundaryNodeCondition> aih = new Dictionary<string, IfcBoundaryNodeCondition>();
+        internal Dictionary<string, IfcBoundaryNodeCondition> BoundaryNodeConditions = new Dictionary<string, IfcBoundaryNodeCondition>();
         internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
-        internal IfcProject aib;
+        internal IfcProject Project;
         // The declared types: the project's, or every type in the model when it has no project.
         internal STPModelData DeclaredTypes { get { return this; } }
-        internal List<IfcTypeProduct> GetDeclaredTypes() { return aib != null ? aib.GetDeclaredTypes() : entities.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
-        internal IfcProject AllowInverseAdd { get { return aib; } }
-        internal IfcProject Project { get { return aib; } }
+        internal List<IfcTypeProduct> GetDeclaredTypes() { return Project != null ? Project.GetDeclaredTypes() : entities.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
+        internal IfcProject AllowInverseAdd { get { return Project; } }
         // Id of the world coordinate system read from the file.
-        internal int ahj;
+        internal int WorldCoordinateSystemId;
 
         // Flags set by the exporters.
-        internal bool aio, aip, aha, mbSTEP2, STPHQ, STPFCADExport, mSuppressFaces, mPropertySetsOnly, isVirtualModel;
+        internal bool SuppressOutput, MeshOnly, TimeInDays, mbSTEP2, STPHQ, STPFCADExport, mSuppressFaces, mPropertySetsOnly, isVirtualModel;
         // What the exporters were asked to do, and which native files go with the IFC file.
         internal string modelInstructions = "";
         internal IfcGeometricRepresentationItem.IFCRepMapExport IFCRhino_Rep = IfcGeometricRepresentationItem.IFCRepMapExport.NONE;
-        internal IfcGeometricRepresentationItem.IFCRepMapExport adh { get { return IFCRhino_Rep; } set { IFCRhino_Rep = value; } }
         // Accurate (not meshed) preview of the native geometry, and the version of its format.
         internal bool IFCRhino_Accurate;
-        internal bool adt { get { return IFCRhino_Accurate; } set { IFCRhino_Accurate = value; } }
         internal double IFCRhino_Version = 1.0;
-        internal bool SuppressOutput { get { return aio; } set { aio = value; } }
-        internal bool SPWriter { get { return aio; } set { aio = value; } }
-        internal bool use_persistance { get { return aio; } set { aio = value; } }
+        internal bool SPWriter { get { return SuppressOutput; } set { SuppressOutput = value; } }
+        internal bool use_persistance { get { return SuppressOutput; } set { SuppressOutput = value; } }
         internal bool ForIFC, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
         // Counts the structural items made.
         internal Counter Tracker = new Counter();
@@ -153,7 +140,7 @@ namespace DALSALIO.IFC
         // Ids of entities that are left out when written.
         internal HashSet<int> mSkipped = new HashSet<int>();
         internal bool isSet(int id) { return mSkipped.Contains(id); }
-        internal bool aim = true, ain = true, aik = true, bCreateElement = true, IncludeFasteners = true;
+        internal bool BakePlates = true, BakeRailings = true, BakeProxyElements = true, bCreateElement = true, IncludeFasteners = true;
 
         /// <summary>
         /// Gives the entity the next id and puts it in the table.

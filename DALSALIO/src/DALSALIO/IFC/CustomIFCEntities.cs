@@ -238,18 +238,18 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
   }
   internal IfcGeometricRepresentationContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, Plane worldCoordSystem, Vector2d trueNorth, double precision, List<int> genData) : this(model, name, type, cDim, precision, genData)
   {
-    // The world coordinate system is written into the shared placement anr.piu only when the plane
+    // The world coordinate system is written into the shared placement anr.WorldCoordinateSystem only when the plane
     // is valid and differs from the world axes. That means the origin lies beyond the model
     // tolerance, or an axis is not parallel in the same direction. RhinoCommon's IsParallelTo
     // returns 1 only for same-direction parallels, so a flipped axis also counts as different.
     if (worldCoordSystem.IsValid && (worldCoordSystem.Origin.DistanceTo(Point3d.Origin) > anr.Tolerance || worldCoordSystem.XAxis.IsParallelTo(Vector3d.XAxis) != 1 || worldCoordSystem.YAxis.IsParallelTo(Vector3d.YAxis) != 1))
     {
-      DALSALIO.IFC.IfcAxis2Placement3D ifcCoordSys = anr.piu;
+      DALSALIO.IFC.IfcAxis2Placement3D ifcCoordSys = anr.WorldCoordinateSystem;
       ifcCoordSys.Location = new DALSALIO.IFC.IfcCartesianPoint(model, worldCoordSystem.Origin, genData);
       ifcCoordSys.Axis = new DALSALIO.IFC.IfcDirection(model, worldCoordSystem.ZAxis, genData);
       ifcCoordSys.RefDirection = new DALSALIO.IFC.IfcDirection(model, worldCoordSystem.XAxis, genData);
     }
-    DALSALIO.IFC.IfcAxis2Placement3D worldPlacement = anr.piu;
+    DALSALIO.IFC.IfcAxis2Placement3D worldPlacement = anr.WorldCoordinateSystem;
     // A zero-length true north falls back to (0,1), so a direction entity is always created and
     // ReferenceDirectionId is never 0 after this constructor.
     ReferenceDirectionId = new DALSALIO.IFC.IfcDirection(model, (trueNorth.Length > 0 ? trueNorth : new Vector2d(0, 1)), genData).ann;
@@ -268,10 +268,10 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     t.CoordinateDimension = UtilityIFC.Options.hgc(strUsage[pos++]);
     t.Precision = UtilityIFC.Options.hgf(strUsage[pos++]);
     // The third field is the world coordinate system id. It is pushed into
-    // UtilityIFC.ModelData.ahj only when positive, so a missing or zero reference leaves the
+    // UtilityIFC.ModelData.WorldCoordinateSystemId only when positive, so a missing or zero reference leaves the
     // model's value unchanged.
     int id = UtilityIFC.Options.hfs(strUsage[pos++]);
-    if (id > 0) UtilityIFC.ModelData.ahj = id;
+    if (id > 0) UtilityIFC.ModelData.WorldCoordinateSystemId = id;
     t.ReferenceDirectionId = UtilityIFC.Options.hfs(strUsage[pos++]);
   }
   internal override string STPData()
@@ -280,10 +280,10 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     // system and true-north fields, then appends its own fields in its own STPData.
     if (this is IfcGeometricRepresentationSubContext)
       return base.STPData() + ResourceStrings.LookupString(8403);
-    // The world coordinate system is written from anr.piu.ann, not from a stored field. A zero
+    // The world coordinate system is written from anr.WorldCoordinateSystem.ann, not from a stored field. A zero
     // dimension, zero precision or zero ReferenceDirectionId is written as the omitted-value
     // token.
-    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hgi(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(anr.piu.ann) + ResourceStrings.LookupString(5752) +
+    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hgi(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(anr.WorldCoordinateSystem.ann) + ResourceStrings.LookupString(5752) +
       (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hft(ReferenceDirectionId));
   }
   internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
@@ -304,7 +304,7 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     base.RequestNodes(treeView, node);
     // Node lookups index anr.Entities by entity number, so the world placement, true north and parent
     // entries must exist there. Zero or null references are skipped.
-    anr.Entities[anr.piu.ann].RequestRootNode(node, false);
+    anr.Entities[anr.WorldCoordinateSystem.ann].RequestRootNode(node, false);
     if (ReferenceDirectionId > 0)
       anr.Entities[ReferenceDirectionId].RequestRootNode(node, false);
     if (mParent != null)

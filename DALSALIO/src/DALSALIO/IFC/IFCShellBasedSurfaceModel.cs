@@ -141,9 +141,9 @@ namespace DALSALIO.IFC
             ObjectAttributes atts, bool forcedLayer, ref int errorCount)
         {
             List<Guid> guids = new List<Guid>();
-            // When aip is set, output is a mesh only, with no B-rep attempt and no per-face
+            // When MeshOnly is set, output is a mesh only, with no B-rep attempt and no per-face
             // fallback.
-            if (ModelContext.aip)
+            if (ModelContext.MeshOnly)
             {
                 Mesh msh = this.BuildMesh();
                 if (msh != null && msh.IsValid)
@@ -222,7 +222,7 @@ namespace DALSALIO.IFC
             ref int errorCount)
         {
             List<Guid> guids = new List<Guid>();
-            // Unlike the other overload, this one does not check aip, so voids always go through
+            // Unlike the other overload, this one does not check MeshOnly, so voids always go through
             // B-rep subtraction. Scale is applied by the called overload.
             Brep brep = this.BuildBrep(true);
             if (brep != null)
@@ -237,9 +237,9 @@ namespace DALSALIO.IFC
 
         public override GeometryBase getGeom(bool precise)
         {
-            // The aip flag forces a mesh whatever precise says. Otherwise a mesh is used only when
+            // The MeshOnly flag forces a mesh whatever precise says. Otherwise a mesh is used only when
             // no brep can be built.
-            if (ModelContext.aip)
+            if (ModelContext.MeshOnly)
             {
                 return this.BuildMesh();
             }

@@ -35,10 +35,10 @@ namespace DALSALIO.IFC
         internal IfcAxis2Placement2D(IfcAxis2Placement2D a) : base((IfcPlacement)a) { refDirectionId = a.refDirectionId; }
 
         /// <summary>
-        /// Uses the model's shared direction ahg, and creates a (1,0,0) direction only when that is
+        /// Uses the model's shared direction XAxis, and creates a (1,0,0) direction only when that is
         /// null.
         /// </summary>
-        internal IfcAxis2Placement2D(STPModelData a, List<int> b) : base(a, b) { refDirectionId = (a.ahg ?? new IfcDirection(a, new Vector3d(1, 0, 0), b)).ann; }
+        internal IfcAxis2Placement2D(STPModelData a, List<int> b) : base(a, b) { refDirectionId = (a.XAxis ?? new IfcDirection(a, new Vector3d(1, 0, 0), b)).ann; }
 
         internal IfcAxis2Placement2D(STPModelData a, Point2d b, List<int> c) : base(a, b, c) { }
         internal IfcAxis2Placement2D(STPModelData a, Point2d b, Vector2d c, List<int> d) : base(a, b, d)

@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
             else if (b.XAxis.IsParallelTo(Vector3d.XAxis, tol) != 1)
             {
                 refDirectionId = IfcDirection.FindOrCreate(a, b.XAxis, c).ann;
-                axisId = a.ahi == null ? new IfcDirection(a, new Vector3d(0, 0, 1), c).ann : a.ahi.ann;
+                axisId = a.ZAxis == null ? new IfcDirection(a, new Vector3d(0, 0, 1), c).ann : a.ZAxis.ann;
             }
         }
 
@@ -92,8 +92,8 @@ namespace DALSALIO.IFC
 
         public override bool Destruct(bool children)
         {
-            // The placement model.piu is never destroyed; Destruct reports false for it.
-            if (ann == model.piu.ann)
+            // The placement model.WorldCoordinateSystem is never destroyed; Destruct reports false for it.
+            if (ann == model.WorldCoordinateSystem.ann)
                 return false;
 
             return base.Destruct(children);
@@ -103,9 +103,9 @@ namespace DALSALIO.IFC
         {
             get
             {
-                // The placements piu and ahm always give world XY, whatever their stored fields
+                // The placements WorldCoordinateSystem and ahm always give world XY, whatever their stored fields
                 // hold.
-                if (ann == model.piu.ann)
+                if (ann == model.WorldCoordinateSystem.ann)
                     return Plane.WorldXY;
 
                 IfcAxis2Placement3D xyPlacement = model.ahm;

@@ -274,13 +274,13 @@ namespace DALSALIO.IFC
                 return new IfcBoundaryNodeCondition(model, "", translationX, translationY, translationZ, rotationX, rotationY, rotationZ, new List<int>());
             }
             // The key also serves as the name of the cached condition.
-            if (!model.aih.ContainsKey(str))
+            if (!model.BoundaryNodeConditions.ContainsKey(str))
             {
                 IfcBoundaryNodeCondition ifcBoundaryNodeCondition = new IfcBoundaryNodeCondition(model, str, translationX, translationY, translationZ, rotationX, rotationY, rotationZ, new List<int>());
-                model.aih.Add(str, ifcBoundaryNodeCondition);
+                model.BoundaryNodeConditions.Add(str, ifcBoundaryNodeCondition);
                 return ifcBoundaryNodeCondition;
             }
-            return model.aih[str];
+            return model.BoundaryNodeConditions[str];
         }
     }
 }

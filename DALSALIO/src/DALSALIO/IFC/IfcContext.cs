@@ -106,8 +106,8 @@ namespace DALSALIO.IFC
         {
             Name = name;
             // The representation context is linked only when the model already has one.
-            if (f.ahr != null)
-                representationContextIds.Add(f.ahr.ann);
+            if (f.RepresentationContext != null)
+                representationContextIds.Add(f.RepresentationContext.ann);
             IfcUnitAssignment unit = new IfcUnitAssignment(f, secondSetOfEntities);
             unit.AddLengthUnit(units, secondSetOfEntities);
             unitAssignmentId = unit.ann;
@@ -118,8 +118,8 @@ namespace DALSALIO.IFC
         internal IfcContext(STPModelData f, string name, IfcUnitAssignment unitAssignment, List<int> secondSetOfEntities) : base(f, secondSetOfEntities)
         {
             Name = name;
-            if (f.ahr != null)
-                representationContextIds.Add(f.ahr.ann);
+            if (f.RepresentationContext != null)
+                representationContextIds.Add(f.RepresentationContext.ann);
             unitAssignmentId = unitAssignment.ann;
             Aggregates.Clear();
         }

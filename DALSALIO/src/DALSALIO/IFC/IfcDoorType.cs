@@ -143,11 +143,11 @@ namespace DALSALIO.IFC
       List<IfcCartesianPoint> pts = new List<IfcCartesianPoint>(5);
       List<int> genData = new List<int>();
 
-      pts.Add(anr.pit); // cp0
+      pts.Add(anr.InstanceZero); // cp0
       pts.Add(new IfcCartesianPoint(anr, new Point3d(0.0, 0.0, height), genData)); // cpH
       pts.Add(new IfcCartesianPoint(anr, new Point3d(width, 0.0, height), genData)); // cpW
       pts.Add(new IfcCartesianPoint(anr, new Point3d(width, 0.0, 0.0), genData)); // cpW
-      pts.Add(anr.pit); // cp0
+      pts.Add(anr.InstanceZero); // cp0
 
       IfcPolyline polyline = new IfcPolyline(pts, genData);
       // Both lists grow together, so index i in polylineSizes always describes polylines[i].

@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
       {
         // Clearing the position for the older schema points it at the shared default placement,
         // since it cannot be omitted there.
-        mPosition = value == null ? ModelContext.ExportFlag == Schema.Ifc2x3 ? ModelContext.ahn.ann : 0 : value.ann;
+        mPosition = value == null ? ModelContext.ExportFlag == Schema.Ifc2x3 ? ModelContext.DefaultPlacement2D.ann : 0 : value.ann;
       }
     }
 
@@ -48,7 +48,7 @@ namespace DALSALIO.IFC
       if (ModelContext.ExportFlag != Schema.Ifc2x3)
         return;
       // Older-schema profiles always get a placement, shared when one exists.
-      Position = ModelContext.ahn == null ? new IfcAxis2Placement2D(m, genData) : ModelContext.ahn;
+      Position = ModelContext.DefaultPlacement2D == null ? new IfcAxis2Placement2D(m, genData) : ModelContext.DefaultPlacement2D;
     }
 
     protected static void parseFields(
@@ -99,9 +99,9 @@ namespace DALSALIO.IFC
 
     public override bool Destruct(bool children)
     {
-      IfcAxis2Placement2D defaultPlacement = ModelContext.ahn;
+      IfcAxis2Placement2D defaultPlacement = ModelContext.DefaultPlacement2D;
       // The shared default placement is left alone so other profiles keep it.
-      if (defaultPlacement == null || mPosition != ModelContext.ahn.ann)
+      if (defaultPlacement == null || mPosition != ModelContext.DefaultPlacement2D.ann)
       {
         IfcAxis2Placement2D position = Position;
         if (position != null)
@@ -118,9 +118,9 @@ namespace DALSALIO.IFC
       {
         if (position != null)
           return;
-        if (ModelContext.ahn == null)
-          ModelContext.ahn = new IfcAxis2Placement2D(ModelContext, new List<int>());
-        mPosition = ModelContext.ahn.ann;
+        if (ModelContext.DefaultPlacement2D == null)
+          ModelContext.DefaultPlacement2D = new IfcAxis2Placement2D(ModelContext, new List<int>());
+        mPosition = ModelContext.DefaultPlacement2D.ann;
       }
       else if (position != null && Point3d.Origin.DistanceTo(position.Origin) < ModelContext.Tolerance)
       {

@@ -29,7 +29,7 @@ namespace DALSALIO.IFC
 
         protected IfcPlacement(IfcPlacement o) : base(o) { locationId = o.locationId; }
         protected IfcPlacement() { }
-        protected IfcPlacement(STPModelData m, List<int> genData) : base(m, genData) { locationId = m.pis.ann; }
+        protected IfcPlacement(STPModelData m, List<int> genData) : base(m, genData) { locationId = m.InstanceZero.ann; }
         protected IfcPlacement(IfcCartesianPoint p, List<int> genData) : base(p.model, genData) { locationId = p.ann; }
         protected IfcPlacement(STPModelData m, Point2d position, List<int> genData) : base(m, genData)
         {

@@ -220,8 +220,8 @@ namespace DALSALIO.IFC
 
         internal override List<Guid> BakeIntoDocument(double scale, Layer layer, bool obtainSolid, ref int cntr_rep)
         {
-            // When anr.aim is false, nothing is baked and an empty list is returned.
-            return !anr.aim ? new List<Guid>() : base.BakeIntoDocument(scale, layer, obtainSolid, ref cntr_rep);
+            // When anr.BakePlates is false, nothing is baked and an empty list is returned.
+            return !anr.BakePlates ? new List<Guid>() : base.BakeIntoDocument(scale, layer, obtainSolid, ref cntr_rep);
         }
         internal override List<Guid> BakeRepresentation(IfcProductRepresentation representation, Transform transform, double argRounding, ObjectAttributes argAttr, bool isCoarse, ref int idPropCounter)
         {

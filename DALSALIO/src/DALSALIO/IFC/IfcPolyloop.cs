@@ -622,7 +622,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // When this flag is set, nothing is written for the entity.
-            if (anr.aio)
+            if (anr.SuppressOutput)
                 return "";
             // 'IFCPOLYLOOP(' +
 

@@ -263,7 +263,7 @@ internal class ColourRgbItem : PresentationItemBase, ColourSpecification
     {
         // When this context flag is set the record is written as an empty string, with no name and
         // no components.
-        if (ModelContext.aio)
+        if (ModelContext.SuppressOutput)
             return "";
         return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Red) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Green) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Blue);
     }
@@ -331,7 +331,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
     internal override string STPData()
     {
         string data;
-        if (ModelContext.aio)
+        if (ModelContext.SuppressOutput)
             data = "";
         else
             data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SourceIndex) + ResourceStrings.LookupString(5752) + StyleText + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(RegistryIndex);

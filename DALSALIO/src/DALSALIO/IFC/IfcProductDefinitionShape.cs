@@ -116,10 +116,10 @@ namespace DALSALIO.IFC
 		{ IfcProductRepresentation.ParseAttributes(shape, strList, ref ptr); }
 
 		/// <summary>
-		/// When ModelContext.aio is set, the shape writes no attributes.
+		/// When ModelContext.SuppressOutput is set, the shape writes no attributes.
 		/// </summary>
 		internal override string STPData()
-		{ return ((ModelContext.aio ? "" : (base.STPData()))); }
+		{ return ((ModelContext.SuppressOutput ? "" : (base.STPData()))); }
 
 		/// <summary>
 		/// Returns only the representations that are IfcShapeModel, in their stored order; the

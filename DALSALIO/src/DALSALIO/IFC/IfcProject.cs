@@ -47,7 +47,7 @@ namespace DALSALIO.IFC
             Length l, List<int> entity_id)
             : base(stpModelData, name, l, entity_id)
         {
-            stpModelData.aib = this;
+            stpModelData.Project = this;
             if (string.IsNullOrEmpty(this.Name) == false) { } // if specified by user
             else Name = ResourceStrings.LookupString(23210);
         }
@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
             IfcUnitAssignment c, List<int> entity_id)
             : base(stpModelData, name, c, entity_id)
         {
-            stpModelData.aib = this;
+            stpModelData.Project = this;
             if (string.IsNullOrEmpty(this.Name) == false) { } // if specified by user
             else Name = ResourceStrings.LookupString(23210);
         }
@@ -217,7 +217,7 @@ namespace DALSALIO.IFC
             if (defineTypes)
             {
                 Layer mapLayer = SolviFen.findLayer(ResourceStrings.LookupString(7544), (Layer)null, true);
-                List<IfcTypeProduct> types = this.anr.aib.GetDeclaredTypes();
+                List<IfcTypeProduct> types = this.anr.Project.GetDeclaredTypes();
                 for (int p = 0; p < types.Count; p++)
                 {
                     types[p].AddToLayer(projectLayer, this.anr.Tolerance);

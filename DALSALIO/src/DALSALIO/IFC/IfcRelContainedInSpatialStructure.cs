@@ -366,8 +366,8 @@ namespace DALSALIO.IFC
                     guids.AddRange(lists.Plates[r].BakeIntoDocument(sc, layer, sm, ref m_A));
                 }
             }
-            // Railings are baked only when the anr.ain flag is set.
-            if (lists.Railings.Count > 0 && anr.ain)
+            // Railings are baked only when the anr.BakeRailings flag is set.
+            if (lists.Railings.Count > 0 && anr.BakeRailings)
             {
                 if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5595), p_L, Color.Empty); }
                 for (int s = 0; s < lists.Railings.Count; s++)
@@ -472,8 +472,8 @@ namespace DALSALIO.IFC
                     guids.AddRange(lists.FeatureElements[ae].BakeIntoDocument(sc, layer, sm, ref m_A));
                 }
             }
-            // Proxy elements are baked only when the anr.aik flag is set.
-            if (lists.ProxyElements.Count > 0 && anr.aik)
+            // Proxy elements are baked only when the anr.BakeProxyElements flag is set.
+            if (lists.ProxyElements.Count > 0 && anr.BakeProxyElements)
             {
                 if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18988), p_L, Color.Empty); }
                 for (int af = 0; af < lists.ProxyElements.Count; af++)

@@ -85,22 +85,22 @@ namespace DALSALIO.IFC
 			Identifier = identifier.Replace("'", "");
 			RepType = repType.Replace("'", "");
 
-			// The context is chosen in a fixed order. m.ahr is the default. An identifier equal to
-			// "HYDROGRAM" (case-insensitive) takes m.aht if that is set. Otherwise m.ahs, when
+			// The context is chosen in a fixed order. m.RepresentationContext is the default. An identifier equal to
+			// "HYDROGRAM" (case-insensitive) takes m.HydrogramContext if that is set. Otherwise m.PlanContext, when
 			// present, overrides the default.
-			if (m.ahr != null)
-				contextId = m.ahr.ann;
+			if (m.RepresentationContext != null)
+				contextId = m.RepresentationContext.ann;
 			if (string.Compare(identifier, "HYDROGRAM", true) == 0)
 			{
-				if (m.aht != null)
+				if (m.HydrogramContext != null)
 				{
-					contextId = m.aht.ann;
+					contextId = m.HydrogramContext.ann;
 					return;
 				}
 			}
-			if (m.ahs != null)
+			if (m.PlanContext != null)
 			{
-				contextId = m.ahs.ann;
+				contextId = m.PlanContext.ann;
 				return;
 			}
 		}
@@ -293,7 +293,7 @@ namespace DALSALIO.IFC
 		{
 			// A context id of 0 means none was set, so the model default is filled in.
 			if (contextId == 0)
-				contextId = anr.ahr.ann;
+				contextId = anr.RepresentationContext.ann;
 		}
 		/// <summary>
 		/// Register a Representation with the Representation Context
@@ -355,13 +355,13 @@ namespace DALSALIO.IFC
 							Point3d pt = new Point3d(boxbr.Min.X, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, (boxbr.Min.Z + boxbr.Max.Z) / 2.0);
 							Plane pl = new Plane(pt, Vector3d.YAxis, Vector3d.ZAxis);
 							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pl, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ahi, brdx, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdx, genData);
 						}
 						else
 						{
 							Point3d pt = new Point3d((boxbr.Min.X + boxbr.Max.X) / 2.0, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, boxbr.Min.Z);
 							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pt, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ahi, brdz, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdz, genData);
 						}
 					else
 					{
@@ -372,13 +372,13 @@ namespace DALSALIO.IFC
 							// +Y so the solid grows from min Y towards max Y.
 							Plane pl = new Plane(pt, -Vector3d.XAxis, Vector3d.ZAxis);
 							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pl, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ahi, brdy, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdy, genData);
 						}
 						else
 						{
 							Point3d pt = new Point3d((boxbr.Min.X + boxbr.Max.X) / 2.0, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, boxbr.Min.Z);
 							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pt, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ahi, boxbr.Max.Z - boxbr.Min.Z, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, boxbr.Max.Z - boxbr.Min.Z, genData);
 						}
 					}
 					// The new solid takes over the replaced item's id, so every reference to that
@@ -473,7 +473,7 @@ namespace DALSALIO.IFC
 					{
 						// When this model flag is set, a face-based model is added as one mesh
 						// when it can be built. Otherwise it falls back to its breps.
-						if (anr.aip)
+						if (anr.MeshOnly)
 						{
 							Mesh fs1 = imsb.GetMesh();
 							if (fs1 != null)

@@ -602,8 +602,8 @@ namespace DALSALIO.IFC
         /// <returns>Generated STEP File Line.</returns>
         internal override string STPData()
         {
-            // When the aio flag is set, shape representations write no line at all.
-            if (ModelContext.aio)
+            // When the SuppressOutput flag is set, shape representations write no line at all.
+            if (ModelContext.SuppressOutput)
               return "";
             return base.STPData();
         }

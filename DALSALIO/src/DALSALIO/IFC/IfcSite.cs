@@ -118,7 +118,7 @@ namespace DALSALIO.IFC
         
         /// <summary>
         /// Site data comes from the layer's user strings and a named construction plane. Each child
-        /// layer is passed to anr.ajj with this site as parent.
+        /// layer is passed to anr.makeContainer with this site as parent.
         /// </summary>
         void import(Layer l, double zScale, Dictionary<System.Guid, IfcRepresentationMap> _id, Dictionary<string, IfcMaterial> _mats, HashSet<int> dupes)
         {
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
             {
                 foreach (Layer level in childLayers)
                 {
-                    anr.ajj(this, level, zScale, _id, _mats, dupes);
+                    anr.makeContainer(this, level, zScale, _id, _mats, dupes);
                 }
             }
         }

@@ -211,11 +211,11 @@ namespace DALSALIO.IFC
     }
 
     /// <summary>
-    /// Writes nothing while anr.aio is set. Field order matches ReadAttributes.
+    /// Writes nothing while anr.SuppressOutput is set. Field order matches ReadAttributes.
     /// </summary>
     internal override string STPData()
     {
-      if (anr.aio)
+      if (anr.SuppressOutput)
         return "";
 
       string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(item);

@@ -66,19 +66,19 @@ namespace DALSALIO.IFC
             }
             else if (length == ModelUnits.Length.inch)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.aho, references), references).ann);
-                // Inch units define 1 inch as 0.0254 m against the length unit anr.aho.
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.LengthUnit, references), references).ann);
+                // Inch units define 1 inch as 0.0254 m against the length unit anr.LengthUnit.
                 anr.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.ft)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.aho, references), references).ann);
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.LengthUnit, references), references).ann);
                 anr.ScaleSI = 0.01;
             }
             else
             {
-                // Any other length uses the model's existing length unit anr.aho.
-                unitIndices.Add(anr.aho.ann);
+                // Any other length uses the model's existing length unit anr.LengthUnit.
+                unitIndices.Add(anr.LengthUnit.ann);
             }
             // Adds area, volume, angle and time only where none is present yet, so no unit type is
             // listed twice.
@@ -88,13 +88,13 @@ namespace DALSALIO.IFC
         internal void AddMissingBaseUnits(List<int> references)
         {
             // Area and volume are added only when the model already holds such units.
-            if (FindNamedUnit(IfcUnitEnum.AREAUNIT) == null && anr.ahp != null)
+            if (FindNamedUnit(IfcUnitEnum.AREAUNIT) == null && anr.mArea != null)
             {
-                unitIndices.Add(anr.ahp.ann);
+                unitIndices.Add(anr.mArea.ann);
             }
-            if (FindNamedUnit(IfcUnitEnum.VOLUMEUNIT) == null && anr.ahq != null)
+            if (FindNamedUnit(IfcUnitEnum.VOLUMEUNIT) == null && anr.mVolume != null)
             {
-                unitIndices.Add(anr.ahq.ann);
+                unitIndices.Add(anr.mVolume.ann);
             }
             if (FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT) == null)
             {
@@ -106,9 +106,9 @@ namespace DALSALIO.IFC
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
                 IfcSIUnit second = new IfcSIUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
-                // With anr.aha set, time is in days defined as 86400 seconds; otherwise plain
+                // With anr.TimeInDays set, time is in days defined as 86400 seconds; otherwise plain
                 // seconds.
-                if (anr.aha)
+                if (anr.TimeInDays)
                 {
                     global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new IfcTimeMeasure(86400.0), second, references);
                     unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).ann);
@@ -142,20 +142,20 @@ namespace DALSALIO.IFC
             if (FindDerivedUnit(IfcDerivedUnitEnum.TORQUEUNIT) == null)
             {
                 // Torque is force x length (N·m in SI).
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, 1, references), IfcDerivedUnitEnum.TORQUEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), IfcDerivedUnitEnum.TORQUEUNIT, references).ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.LINEARFORCEUNIT) == null)
             {
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, -1, references), IfcDerivedUnitEnum.LINEARFORCEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARFORCEUNIT, references).ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.PLANARFORCEUNIT) == null)
             {
                 // Planar force and modulus of elasticity share the same form, force x length^-2.
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, -2, references), IfcDerivedUnitEnum.PLANARFORCEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.PLANARFORCEUNIT, references).ann);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT) == null)
             {
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, -2, references), IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT, references).ann);
             }
             IfcNamedUnit timeUnit = FindNamedUnit(IfcUnitEnum.TIMEUNIT);
             // An existing time unit with factor 1 is replaced in the derivation by a fresh second;
@@ -166,11 +166,11 @@ namespace DALSALIO.IFC
             }
             // Acceleration is length x time^-2, e.g. m/s². These units are added even if already
             // present.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 1, references), new DerivedUnitElement(timeUnit, -2, references), IfcDerivedUnitEnum.ACCELERATIONUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(timeUnit, -2, references), IfcDerivedUnitEnum.ACCELERATIONUNIT, references).ann);
             unitIndices.Add(new IfcSIUnit(model, IfcUnitEnum.PRESSUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.PASCAL, references).ann);
             // Section modulus is length cubed, moment of inertia length to the fourth power.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 3, references), IfcDerivedUnitEnum.SECTIONMODULUSUNIT, references).ann);
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.aho, 4, references), IfcDerivedUnitEnum.MOMENTOFINERTIAUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 3, references), IfcDerivedUnitEnum.SECTIONMODULUSUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 4, references), IfcDerivedUnitEnum.MOMENTOFINERTIAUNIT, references).ann);
             // A non-SI mass unit counts as missing, so kilogram is added alongside it.
             IfcNamedUnit massUnit = FindNamedUnit(IfcUnitEnum.MASSUNIT) as IfcSIUnit;
             if (massUnit == null)
@@ -180,8 +180,8 @@ namespace DALSALIO.IFC
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MASSDENSITYUNIT) == null)
             {
-                // Density is mass x volume^-1 and uses anr.ahq as the volume unit.
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.ahq, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).ann);
+                // Density is mass x volume^-1 and uses anr.mVolume as the volume unit.
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.mVolume, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).ann);
             }
             IfcNamedUnit temperatureUnit = FindNamedUnit(IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT) as IfcSIUnit;
             if (temperatureUnit == null)
@@ -194,7 +194,7 @@ namespace DALSALIO.IFC
                 // Thermal expansion coefficient is temperature^-1, e.g. 1/K.
                 unitIndices.Add(new DerivedUnit(new DerivedUnitElement(temperatureUnit, -1, references), IfcDerivedUnitEnum.THERMALEXPANSIONCOEFFICIENTUNIT, references).ann);
             }
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, -1, references), IfcDerivedUnitEnum.LINEARSTIFFNESSUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARSTIFFNESSUNIT, references).ann);
             IfcNamedUnit angleUnit = FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT);
             // As for time: a found angle unit with factor 1 is replaced by a fresh radian for the
             // derivation.
@@ -203,7 +203,7 @@ namespace DALSALIO.IFC
                 angleUnit = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
             }
             // Rotational stiffness is force x length x angle^-1, e.g. N·m/rad.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.aho, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).ann);
         }
 
         internal void AddUnit(IfcUnit unit)
