@@ -64,7 +64,7 @@ namespace DALSALIO.GH.IFC
 
                         // The log list collects the entities created here and is handed to setData
                         // only after construction has filled it.
-                        GH_IFCEntity gHIfcPropertySet = new GH_IFCEntity(new mb(oMatDef.Value as nIFC.IfcMaterial, fMatThermCond_Value, fMatThermMassDens_Value, fMatYieldStr_Value, intLog_Compps));
+                        GH_IFCEntity gHIfcPropertySet = new GH_IFCEntity(new IfcExtendedMaterialProperties(oMatDef.Value as nIFC.IfcMaterial, fMatThermCond_Value, fMatThermMassDens_Value, fMatYieldStr_Value, intLog_Compps));
                         setData(intLog_Compps);
                         DA.SetData(0, gHIfcPropertySet);
                         break;

@@ -8,12 +8,12 @@ namespace DALSALIO.GH.IFC
     /// ENTITY IfcExtendedMaterialProperties (Material, ExtendedProperties, Description, Name)
     /// holding thermal conductivity, mass density and yield strength.
     /// </summary>
-    internal class mb : RawStepEntity
+    internal class IfcExtendedMaterialProperties : RawStepEntity
     {
         internal static string ExtendedKeyWord = "IFCEXTENDEDMATERIALPROPERTIES";
         public override string KeyWord { get { return ExtendedKeyWord; } }
 
-        internal mb(IfcMaterial material, double thermalConductivity, double massDensity, double yieldStrength, List<int> genData) : base(material.ModelContext, genData)
+        internal IfcExtendedMaterialProperties(IfcMaterial material, double thermalConductivity, double massDensity, double yieldStrength, List<int> genData) : base(material.ModelContext, genData)
         {
             List<IfcProperty> properties = new List<IfcProperty>
             {
@@ -21,7 +21,7 @@ namespace DALSALIO.GH.IFC
                 new IfcPropertySingleValue(material.ModelContext, acf.pmp(181708), "", new yr(massDensity), null, genData),
                 new IfcPropertySingleValue(material.ModelContext, acf.pmp(17016), "", new xy(yieldStrength), null, genData)
             };
-            Fields = new List<string> { UtilityIFC.Options.hft(material.Index), UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), "$", UtilityIFC.Options.WrapBString("") };
+            Fields = new List<string> { UtilityIFC.Options.FormatRefValue(material.Index), UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), "$", UtilityIFC.Options.WrapBString("") };
         }
     }
 }
