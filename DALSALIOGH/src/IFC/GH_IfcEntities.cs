@@ -196,5 +196,5 @@ namespace DALSALIO.GH.IFC
     public interface IGH_IfcUnit { IfcUnit IfcUnit { get; } }
     public interface IGH_IfcStyleAssignment { IfcStyleAssignmentSelect IfcStyleAssignment { get; } }
     public interface IGH_IfcExternalReference { IfcResourceObjectSelect IfcResourceObjectSelect { get; } }
-    public interface abm { IfcAxis2Placement IfcAxis2Placement { get; } }
+    public interface IGH_IfcAxis2Placement { IfcAxis2Placement IfcAxis2Placement { get; } }
 }

@@ -319,7 +319,7 @@ namespace DALSALIO.GH.IFC
 		}
 	}
 
-	public class GH_IFCAxis2Placement2D : GH_IFCPlacement, abm
+	public class GH_IFCAxis2Placement2D : GH_IFCPlacement, IGH_IfcAxis2Placement
 	{
 		public GH_IFCAxis2Placement2D()
 		{
