@@ -72,7 +72,7 @@ namespace DALSALIO.GH
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 // Saves the shared model GHConstants.ifcModel to the chosen path.
-                GH_GGBakeStructure.hwt(saveFileDialog.FileName, true, GHConstants.ifcModel, true);
+                GH_GGBakeStructure.SimpleIfcExporter(saveFileDialog.FileName, true, GHConstants.ifcModel, true);
             }
         }
 

@@ -38,8 +38,6 @@ namespace DALSALIO.GH
 
 
         }
-        // Another name of SimpleIfcExporter.
-        internal static void hwt(string path, bool destruct, STPModelData data, bool ShowProgress) { SimpleIfcExporter(path, destruct, data, ShowProgress); }
 
         /// <summary>
         /// Writes the model in data to path as a STEP text file, or as a zip holding one ".ifc"

@@ -42,7 +42,6 @@ namespace DALSALIO.GH
         protected STPModelData m_file { get { return GHConstants.ifcModel; } }
         internal static string IconBasePath = HiddenText.Of("IconBasePath");
         // Other names of the shared models used by the components (aDALSALIO by the Revit ones).
-        protected STPModelData STPModelA9999 { get { return GHConstants.ifcModel; } }
         protected STPModelData Study { get { return GHConstants.ifcModel; } }
         protected STPModelData ifcSolver { get { return GHConstants.ifcModel; } }
         protected STPModelData aDALSALIO { get { return GHConstants.rvtModel; } }
@@ -323,7 +322,7 @@ namespace DALSALIO.GH
                         if (fullFileName.Value.EndsWith(PRIREVIKInfo.hhf) == false)
                             filename = filename + PRIREVIKInfo.hhf;
                         #region save
-                        GH_GGBakeStructure.hwt(filename, false, GHConstants.ifcModel, false);
+                        GH_GGBakeStructure.SimpleIfcExporter(filename, false, GHConstants.ifcModel, false);
                         #endregion
                         // The output holds the time of the save and the path as given, before any
                         // extension was appended.

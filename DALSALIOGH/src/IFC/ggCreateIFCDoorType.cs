@@ -91,7 +91,7 @@ namespace DALSALIO.GH.IFC
             // constructor.
             DA.SetData(
                 0, new GH_IFCDoorType(
-                    new IfcDoorType(STPModelA9999, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ObjectType, LiningProperties_GOO.Value as IfcDoorLiningProperties, PanelProperties_GOO.ConvertAll(obj => (IfcDoorPanelProperties)obj.Value), warnings)
+                    new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ObjectType, LiningProperties_GOO.Value as IfcDoorLiningProperties, PanelProperties_GOO.ConvertAll(obj => (IfcDoorPanelProperties)obj.Value), warnings)
                     { Guid = getGuid(Name), Description = Description, Tag = Tag, ApplicableOccurrence = ApplicableOccurrence, MaterialSelect = MaterialSelect },W,H));
             // Warnings collected while constructing the entity are handed to the base component
             // after the output is set.

@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
             // The map is wrapped in a one-element list. If the goo does not hold an
             // IfcRepresentationMap, the list holds a single null.
             IfcRepresentationMap Map = MapGOO.Value as IfcRepresentationMap;
-            IfcDoorType doorstyle = new IfcDoorType(STPModelA9999, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ParameterTakesPrecedence.Value, warnings)
+            IfcDoorType doorstyle = new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ParameterTakesPrecedence.Value, warnings)
             { Guid = getGuid(Name), Description = Description, Tag = Tag, ApplicableOccurrence = ApplicableOccurrence, MaterialSelect = MaterialSelect, RepresentationMaps = new List<IfcRepresentationMap>() { Map }};
             // Unlike the other door type component, warnings are reported before the output is
             // set.
