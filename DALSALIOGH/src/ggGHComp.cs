@@ -217,16 +217,16 @@ namespace DALSALIO.GH
         public override void ClearData()
         {
             // When no model was given, it falls back to the shared model GHConstants.ifcModel.
-            STPModelData mlb = this.data;
-            if (mlb == null)
-                mlb = GHConstants.ifcModel;
+            STPModelData model = this.data;
+            if (model == null)
+                model = GHConstants.ifcModel;
             foreach (var record in this.records)
             {
                 // Indices past the end of the entity table and null entries are skipped. The list is emptied
                 // either way, so each item is destructed at most once per clear.
-                if (record < mlb.Entities.Count)
+                if (record < model.Entities.Count)
                 {
-                    var item = mlb.Entities[record];
+                    var item = model.Entities[record];
                     if (item != null) item.Destruct(false);
                 }
             }
@@ -237,10 +237,10 @@ namespace DALSALIO.GH
         public void ClearData(List<int> data)
         {
             // Works on the shared model only, whatever model was passed to setData.
-            STPModelData mlb = GHConstants.ifcModel;
+            STPModelData model = GHConstants.ifcModel;
             foreach (var record in data)
             {
-                var ab = mlb.Entities[record].Destruct(false);
+                model.Entities[record].Destruct(false);
             }
             base.ClearData();
         }
