@@ -53,7 +53,7 @@ internal class IfcAirTerminal : IfcFlowTerminal
         int ipos = 0;
         do
         {
-            ReadAirTerminalFields(airTerminal, UtilityIFC.Helper.hfp(strDef), ref ipos);
+            ReadAirTerminalFields(airTerminal, UtilityIFC.Helper.Split(strDef), ref ipos);
         }
         while (false);
         return airTerminal;

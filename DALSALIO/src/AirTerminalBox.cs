@@ -53,7 +53,7 @@ internal class AirTerminalBox : FlowElementSubType
         int ipos = 0;
         do
         {
-            ReadAirTerminalBoxFields(airTerminalBox, UtilityIFC.Helper.hfp(strDef), ref ipos);
+            ReadAirTerminalBoxFields(airTerminalBox, UtilityIFC.Helper.Split(strDef), ref ipos);
         }
         while (false);
         return airTerminalBox;

@@ -41,7 +41,7 @@ internal class AirTerminalBoxType : DistributionFlowElementType
         int ipos = 0;
         do
         {
-            ReadAirTerminalBoxTypeFields(airTerminalBoxType, UtilityIFC.Helper.hfp(strDef), ref ipos);
+            ReadAirTerminalBoxTypeFields(airTerminalBoxType, UtilityIFC.Helper.Split(strDef), ref ipos);
         }
         while (false);
         return airTerminalBoxType;

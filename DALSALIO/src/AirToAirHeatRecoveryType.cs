@@ -43,7 +43,7 @@ internal class AirToAirHeatRecoveryType : EnergyConversionDeviceType
         int ipos = 0;
         do
         {
-            ReadRecoveryTypeFields(recoveryType, UtilityIFC.Helper.hfp(strDef), ref ipos);
+            ReadRecoveryTypeFields(recoveryType, UtilityIFC.Helper.Split(strDef), ref ipos);
         }
         while (false);
         return recoveryType;

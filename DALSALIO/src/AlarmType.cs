@@ -42,7 +42,7 @@ internal class IfcAlarmType : IfcDistributionControlElementType
         int ipos = 0;
         do
         {
-            ReadAlarmTypeFields(ifcAlarmType, UtilityIFC.Helper.hfp(strDef), ref ipos);
+            ReadAlarmTypeFields(ifcAlarmType, UtilityIFC.Helper.Split(strDef), ref ipos);
         }
         while (false);
         return ifcAlarmType;

@@ -41,8 +41,8 @@ internal class AlignmentSegment : ProductBase
 
         // Fields are consumed strictly in file order; c must point just past the product fields
         // here.
-        a.FirstNodeIndex = UtilityIFC.Options.hfs(b[c++]);
-        a.SecondNodeIndex = UtilityIFC.Options.hfs(b[c++]);
+        a.FirstNodeIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
+        a.SecondNodeIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
         a.Label = b[c++].Replace(ResourceStrings.LookupString(6137), "");
     }
 
@@ -51,7 +51,7 @@ internal class AlignmentSegment : ProductBase
         var parsTemp = new AlignmentSegment();
 
         int read = 0;
-        ReadAlignmentFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadAlignmentFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }
@@ -62,8 +62,8 @@ internal class AlignmentSegment : ProductBase
         // default type.
         return base.STPData()
             + (AlignmentType == IfcAlignmentTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(5656) + AlignmentType.ToString() + ResourceStrings.LookupString(2932))
-            + UtilityIFC.Options.hft(FirstNodeIndex)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SecondNodeIndex)
+            + UtilityIFC.Options.FormatRefValue(FirstNodeIndex)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(SecondNodeIndex)
             + ResourceStrings.LookupString(5752) + (Label == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + Label + ResourceStrings.LookupString(6137));
     }
 

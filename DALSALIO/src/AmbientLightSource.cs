@@ -37,7 +37,7 @@ internal class AmbientLightSource : LightSourceBase
     {
         AmbientLightSource ent = new AmbientLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(AmbientLightSource entity, System.Collections.Generic.List<string> fields, ref int index)

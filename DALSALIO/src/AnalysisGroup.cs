@@ -60,7 +60,7 @@ internal class AnalysisGroup : DALSALIO.IFC.IfcGroup
 	{
 		AnalysisGroup ent = new AnalysisGroup();
 		int ipos = 0;
-		ParseGroupFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseGroupFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 
@@ -71,8 +71,8 @@ internal class AnalysisGroup : DALSALIO.IFC.IfcGroup
 		// "FIRST_ORDER_THEORY"; a "$" value also throws.
 		ent.AnalysisTheory = (IfcAnalysisTheoryTypeEnum)Enum.Parse(typeof(IfcAnalysisTheoryTypeEnum),
 			arrFields[ipos++].Replace(".", ""));
-		ent.SequenceNumber = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		ent.IsActive = UtilityIFC.Options.hgj(arrFields[ipos++]);
+		ent.SequenceNumber = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		ent.IsActive = UtilityIFC.Options.ParseFlag(arrFields[ipos++]);
 	}
 	#endregion
 
@@ -89,9 +89,9 @@ internal class AnalysisGroup : DALSALIO.IFC.IfcGroup
 			ResourceStrings.LookupString(5656),
 			AnalysisTheory.ToString(),
 			ResourceStrings.LookupString(2932),
-			UtilityIFC.Options.hft(this.SequenceNumber),
+			UtilityIFC.Options.FormatRefValue(this.SequenceNumber),
 			ResourceStrings.LookupString(5752),
-			UtilityIFC.Options.hgk(this.IsActive)
+			UtilityIFC.Options.FormatBool(this.IsActive)
 		};
 		return string.Concat(dataFields);
 	}

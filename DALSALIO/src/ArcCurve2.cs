@@ -34,8 +34,8 @@ internal class ArcCurve2 : MeasureCurveBase
     {
         MeasureCurveBase.ReadMeasureFields(a, b, ref c);
         // Read after the shared values so the layout matches the write order in STPData.
-        a.additionalValue = UtilityIFC.Options.hgf(b[c++]);
-        a.additionalFlag = UtilityIFC.Options.hgj(b[c++]);
+        a.additionalValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.additionalFlag = UtilityIFC.Options.ParseFlag(b[c++]);
     }
 
     internal static ArcCurve2 Parse(string strDef)
@@ -43,7 +43,7 @@ internal class ArcCurve2 : MeasureCurveBase
         var parsTemp = new ArcCurve2();
 
         int read = 0;
-        ReadArcCurveFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadArcCurveFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }
@@ -53,8 +53,8 @@ internal class ArcCurve2 : MeasureCurveBase
         // The extra fields are appended after the base output; keep this in step with the read
         // order.
         return base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(additionalValue)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(additionalFlag);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(additionalValue)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(additionalFlag);
     }
 
     internal Curve ToCurve()

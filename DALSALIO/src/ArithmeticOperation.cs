@@ -38,9 +38,9 @@ internal class ArithmeticOperation : STPEntity
 
   internal static void ReadFields(ArithmeticOperation item, List<string> fields, ref int index)
   {
-    item.Id = UtilityIFC.Options.hfs(fields[index++]);
+    item.Id = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
-    item.Operands = UtilityIFC.Options.hfh(fields[index++]);
+    item.Operands = UtilityIFC.Options.ParseRefs(fields[index++]);
 
     // Enum.Parse is case-sensitive and throws on any name that is not an IfcArithmeticOperatorEnum
     // member once LookupString(8080) is removed.
@@ -53,14 +53,14 @@ internal class ArithmeticOperation : STPEntity
 
   /// <summary>
   /// Operands must hold at least one index, because Operands[0] is read directly. Example: [3, 7]
-  /// writes hft(3), then LookupString(5752) and hft(7).
+  /// writes FormatRefValue(3), then LookupString(5752) and FormatRefValue(7).
   /// </summary>
   internal override string STPData()
   {
-    string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(Id) + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(Operands[0]);
+    string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Id) + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(Operands[0]);
     for (int i = 1; i < Operands.Count; i++)
     {
-      result = result + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(Operands[i]);
+      result = result + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Operands[i]);
     }
 
     return result + ResourceStrings.LookupString(3251) + Operator.ToString() + ResourceStrings.LookupString(2932) + Left + ResourceStrings.LookupString(5752) + Right;
@@ -70,7 +70,7 @@ internal class ArithmeticOperation : STPEntity
   {
     ArithmeticOperation ia = new ArithmeticOperation();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 

@@ -58,7 +58,7 @@ internal class AsymmetricIShapeProfileDef : IfcParameterizedProfileDef
 
     /// <summary>
     /// Stored order differs from field declaration order: both edge radii come before both slopes.
-    /// Only WebThickness and BottomFlangeSlope go through hgf; every other value must be a plain
+    /// Only WebThickness and BottomFlangeSlope go through ParseReal; every other value must be a plain
     /// number or double.Parse throws.
     /// </summary>
     internal static void ParseAttributes(AsymmetricIShapeProfileDef a, List<string> b, ref int c)
@@ -66,7 +66,7 @@ internal class AsymmetricIShapeProfileDef : IfcParameterizedProfileDef
         parseFields(a, b, ref c);
         a.BottomFlangeWidth = double.Parse(b[c++], ggBasic.NumberInfo);
         a.OverallDepth = double.Parse(b[c++], ggBasic.NumberInfo);
-        a.WebThickness = UtilityIFC.Options.hgf(b[c++]);
+        a.WebThickness = UtilityIFC.Options.ParseReal(b[c++]);
         a.BottomFlangeThickness = double.Parse(b[c++], ggBasic.NumberInfo);
         a.BottomFilletRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.TopFlangeWidth = double.Parse(b[c++], ggBasic.NumberInfo);
@@ -75,24 +75,24 @@ internal class AsymmetricIShapeProfileDef : IfcParameterizedProfileDef
         a.TopEdgeRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.BottomEdgeRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.TopFlangeSlope = double.Parse(b[c++], ggBasic.NumberInfo);
-        a.BottomFlangeSlope = UtilityIFC.Options.hgf(b[c++]);
+        a.BottomFlangeSlope = UtilityIFC.Options.ParseReal(b[c++]);
     }
 
     internal static AsymmetricIShapeProfileDef Parse(string strDef)
     {
         AsymmetricIShapeProfileDef a = new AsymmetricIShapeProfileDef();
         int c = 0;
-        ParseAttributes(a, UtilityIFC.Options.hfp(strDef), ref c);
+        ParseAttributes(a, UtilityIFC.Options.Split(strDef), ref c);
         return a;
     }
 
     /// <summary>
-    /// Must list values in the same order ParseAttributes reads them. The two fields read with hgf
-    /// are written with hgg, and the rest with hgi.
+    /// Must list values in the same order ParseAttributes reads them. The two fields read with ParseReal
+    /// are written with FormatDouble, and the rest with FormatReal.
     /// </summary>
     internal override string STPData()
     {
-        string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.BottomFlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.OverallDepth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.WebThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.BottomFlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.BottomFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.TopFlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.TopFlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.TopFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.TopEdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.BottomEdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.TopFlangeSlope), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.BottomFlangeSlope) };
+        string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.BottomFlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.OverallDepth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.WebThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.BottomFlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.BottomFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.TopFlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.TopFlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.TopFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.TopEdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.BottomEdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.TopFlangeSlope), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.BottomFlangeSlope) };
         return string.Concat(strArray);
     }
 

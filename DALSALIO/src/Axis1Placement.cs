@@ -48,14 +48,14 @@ internal class IfcAxis1Placement : IfcPlacement
         if (model.SPWriter)
             return "";
 
-        return base.STPData() + "," + UtilityIFC.Options.hft(directionId);
+        return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(directionId);
     }
 
     internal static IfcAxis1Placement Parse(string strDef)
     {
         IfcAxis1Placement myPlacement = new IfcAxis1Placement();
         int ipos = 0;
-        ReadFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(myPlacement, UtilityIFC.Options.Split(strDef), ref ipos);
 
         return myPlacement;
     }
@@ -64,7 +64,7 @@ internal class IfcAxis1Placement : IfcPlacement
     {
         IfcPlacement.parseFields(a, b, ref ipos);
         // Direction comes after the IfcPlacement fields, in the same order STPData writes them.
-        a.directionId = UtilityIFC.Options.hfs(b[ipos++]);
+        a.directionId = UtilityIFC.Options.ParseRefValue(b[ipos++]);
     }
 
     public override Plane Plane

@@ -63,7 +63,7 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 	{
 		IfcStructuralLoadSingleForce ent = new IfcStructuralLoadSingleForce();
 		int ipos = 0;
-		ParseAxisFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseAxisFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 
@@ -74,14 +74,14 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 	internal static void ParseAxisFields(IfcStructuralLoadSingleForce ent, List<string> arrFields, ref int ipos)
 	{
 		StepEntity2.gdh(ent, arrFields, ref ipos);
-		double x = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
-		double y = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
-		double z = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		double x = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		double y = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		double z = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		ent.Axis = new Rhino.Geometry.Vector3d(x, y, z);
 
-		x = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
-		y = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
-		z = DALSALIO.IFC.UtilityIFC.Options.hgf(arrFields[ipos++]);
+		x = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		y = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		z = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		ent.RefDirection = new Rhino.Geometry.Vector3d(x, y, z);
 	}
 	#endregion
@@ -99,17 +99,17 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 			base.STPData(), ResourceStrings.LookupString(5752),
 
 			// X
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.X), ResourceStrings.LookupString(5752),
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.Axis.X), ResourceStrings.LookupString(5752),
 			// Y
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.Y), ResourceStrings.LookupString(5752),
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.Axis.Y), ResourceStrings.LookupString(5752),
 			// Z
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.Axis.Z), ResourceStrings.LookupString(5752),
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.Axis.Z), ResourceStrings.LookupString(5752),
 			// X
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.X), ResourceStrings.LookupString(5752),
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.RefDirection.X), ResourceStrings.LookupString(5752),
 			// Y
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.Y), ResourceStrings.LookupString(5752),
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.RefDirection.Y), ResourceStrings.LookupString(5752),
 			// Z
-			DALSALIO.IFC.UtilityIFC.Options.hgg(this.RefDirection.Z)
+			DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.RefDirection.Z)
 		};
 		return string.Concat(dataFields);
 	}

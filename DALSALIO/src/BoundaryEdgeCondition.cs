@@ -56,7 +56,7 @@ internal class BoundaryEdgeCondition : IfcBoundaryCondition
     {
         BoundaryEdgeCondition condition = new BoundaryEdgeCondition();
         int num = 0;
-        BoundaryEdgeCondition.ReadValues(condition, UtilityIFC.Options.hfp(strDef), ref num);
+        BoundaryEdgeCondition.ReadValues(condition, UtilityIFC.Options.Split(strDef), ref num);
         return condition;
     }
 
@@ -67,12 +67,12 @@ internal class BoundaryEdgeCondition : IfcBoundaryCondition
     internal static void ReadValues(BoundaryEdgeCondition condition, List<string> values, ref int index)
     {
         IfcBoundaryCondition.parseFields(condition, values, ref index);
-        condition.LinearStiffnessX = UtilityIFC.Options.hgf(values[index++]);
-        condition.LinearStiffnessY = UtilityIFC.Options.hgf(values[index++]);
-        condition.LinearStiffnessZ = UtilityIFC.Options.hgf(values[index++]);
-        condition.AngularStiffnessX = UtilityIFC.Options.hgf(values[index++]);
-        condition.AngularStiffnessY = UtilityIFC.Options.hgf(values[index++]);
-        condition.AngularStiffnessZ = UtilityIFC.Options.hgf(values[index++]);
+        condition.LinearStiffnessX = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.LinearStiffnessY = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.LinearStiffnessZ = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.AngularStiffnessX = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.AngularStiffnessY = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.AngularStiffnessZ = UtilityIFC.Options.ParseReal(values[index++]);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ internal class BoundaryEdgeCondition : IfcBoundaryCondition
     /// </summary>
     internal override string STPData()
     {
-        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessZ), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.AngularStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.AngularStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.AngularStiffnessZ) };
+        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessZ), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.AngularStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.AngularStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.AngularStiffnessZ) };
         return string.Concat(fields);
     }
 }

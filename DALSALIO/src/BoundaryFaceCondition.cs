@@ -42,7 +42,7 @@ internal class BoundaryFaceCondition : IfcBoundaryCondition
     {
         BoundaryFaceCondition condition = new BoundaryFaceCondition();
         int num = 0;
-        BoundaryFaceCondition.ReadValues(condition, UtilityIFC.Options.hfp(strDef), ref num);
+        BoundaryFaceCondition.ReadValues(condition, UtilityIFC.Options.Split(strDef), ref num);
         return condition;
     }
 
@@ -53,9 +53,9 @@ internal class BoundaryFaceCondition : IfcBoundaryCondition
     internal static void ReadValues(BoundaryFaceCondition condition, List<string> values, ref int index)
     {
         IfcBoundaryCondition.parseFields(condition, values, ref index);
-        condition.LinearStiffnessX = UtilityIFC.Options.hgf(values[index++]);
-        condition.LinearStiffnessY = UtilityIFC.Options.hgf(values[index++]);
-        condition.LinearStiffnessZ = UtilityIFC.Options.hgf(values[index++]);
+        condition.LinearStiffnessX = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.LinearStiffnessY = UtilityIFC.Options.ParseReal(values[index++]);
+        condition.LinearStiffnessZ = UtilityIFC.Options.ParseReal(values[index++]);
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ internal class BoundaryFaceCondition : IfcBoundaryCondition
     /// </summary>
     internal override string STPData()
     {
-        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.hgg(this.LinearStiffnessZ) };
+        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessX), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessY), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatDouble(this.LinearStiffnessZ) };
         return string.Concat(fields);
     }
 }

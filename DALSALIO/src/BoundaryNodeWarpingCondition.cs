@@ -37,7 +37,7 @@ internal class BoundaryNodeWarpingCondition : IfcBoundaryNodeCondition
     {
         BoundaryNodeWarpingCondition condition = new BoundaryNodeWarpingCondition();
         int num = 0;
-        BoundaryNodeWarpingCondition.ReadValues(condition, UtilityIFC.Options.hfp(strDef), ref num);
+        BoundaryNodeWarpingCondition.ReadValues(condition, UtilityIFC.Options.Split(strDef), ref num);
         return condition;
     }
 

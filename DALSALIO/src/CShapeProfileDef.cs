@@ -52,7 +52,7 @@ internal class CShapeProfileDef : IfcParameterizedProfileDef
     }
 
     /// <summary>
-    /// Nine values after the base fields. Only WallThickness and Angle go through hgf; the rest
+    /// Nine values after the base fields. Only WallThickness and Angle go through ParseReal; the rest
     /// must be plain numbers or double.Parse throws.
     /// </summary>
     internal static void ParseAttributes(CShapeProfileDef a, List<string> b, ref int c)
@@ -60,30 +60,30 @@ internal class CShapeProfileDef : IfcParameterizedProfileDef
         parseFields(a, b, ref c);
         a.Depth = double.Parse(b[c++], ggBasic.NumberInfo);
         a.Width = double.Parse(b[c++], ggBasic.NumberInfo);
-        a.WallThickness = UtilityIFC.Options.hgf(b[c++]);
+        a.WallThickness = UtilityIFC.Options.ParseReal(b[c++]);
         a.Girth = double.Parse(b[c++], ggBasic.NumberInfo);
         a.InternalFilletRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.WallEndRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.OutsideFilletRadius = double.Parse(b[c++], ggBasic.NumberInfo);
         a.InsideFilletRadius = double.Parse(b[c++], ggBasic.NumberInfo);
-        a.Angle = UtilityIFC.Options.hgf(b[c++]);
+        a.Angle = UtilityIFC.Options.ParseReal(b[c++]);
     }
 
     internal static CShapeProfileDef Parse(string strDef)
     {
         CShapeProfileDef a = new CShapeProfileDef();
         int c = 0;
-        ParseAttributes(a, UtilityIFC.Options.hfp(strDef), ref c);
+        ParseAttributes(a, UtilityIFC.Options.Split(strDef), ref c);
         return a;
     }
 
     /// <summary>
-    /// Mirrors ParseAttributes order: the hgf-read fields are written with hgg, and the others with
-    /// hgi.
+    /// Mirrors ParseAttributes order: the ParseReal-read fields are written with FormatDouble, and the others with
+    /// FormatReal.
     /// </summary>
     internal override string STPData()
     {
-        string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.Depth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.Width), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.WallThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.Girth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.InternalFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.WallEndRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.OutsideFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.InsideFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.Angle) };
+        string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.Depth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.Width), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.WallThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.Girth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.InternalFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.WallEndRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.OutsideFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.InsideFilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.Angle) };
         return string.Concat(strArray);
     }
 

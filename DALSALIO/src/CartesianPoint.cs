@@ -62,7 +62,7 @@ internal class CartesianPoint : StepEntity2
 	{
 		CartesianPoint ent = new CartesianPoint();
 		int ipos = 0;
-		ParsePointFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParsePointFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 
@@ -73,9 +73,9 @@ internal class CartesianPoint : StepEntity2
 	internal static void ParsePointFields(CartesianPoint ent, List<string> arrFields, ref int ipos)
 	{
 		StepEntity2.gdh(ent, arrFields, ref ipos);
-		ent.X = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.Y = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.Z = UtilityIFC.Options.hgf(arrFields[ipos++]);
+		ent.X = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.Y = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.Z = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 	}
 	#endregion
 
@@ -89,11 +89,11 @@ internal class CartesianPoint : StepEntity2
 		{
 			base.STPData(),
 			ResourceStrings.LookupString(5752),
-			UtilityIFC.Options.hgg(this.X),
+			UtilityIFC.Options.FormatDouble(this.X),
 			ResourceStrings.LookupString(5752),
-			UtilityIFC.Options.hgg(this.Y),
+			UtilityIFC.Options.FormatDouble(this.Y),
 			ResourceStrings.LookupString(5752),
-			UtilityIFC.Options.hgg(this.Z)
+			UtilityIFC.Options.FormatDouble(this.Z)
 		};
 		return string.Concat(dataFields);
 	}

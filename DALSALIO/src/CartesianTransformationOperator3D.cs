@@ -112,17 +112,17 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 	internal static void ParseFields(IfcCartesianTransformationOperator3D p, List<string> args, ref int pos)
 	{
 	    IfcCartesianTransformationOperator.ReadAttributes(p, args, ref pos);
-	    p.fixedReferenceIndex = UtilityIFC.Options.hfs(args[pos++]);
+	    p.fixedReferenceIndex = UtilityIFC.Options.ParseRefValue(args[pos++]);
     }
 	/// <summary>
 	/// Written in the same field order that ParseFields reads.
 	/// </summary>
-	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(fixedReferenceIndex); }
+	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(fixedReferenceIndex); }
 	internal static IfcCartesianTransformationOperator3D Parse(string strDef)
 	{
 		IfcCartesianTransformationOperator3D p = new IfcCartesianTransformationOperator3D();
 		int pos = 0;
-	    ParseFields(p, UtilityIFC.Options.hfp(strDef), ref pos);
+	    ParseFields(p, UtilityIFC.Options.Split(strDef), ref pos);
 		return p;
 	}
     #endregion

@@ -43,7 +43,7 @@ internal class CartesianTransformationOperator3DNonUniform : IfcCartesianTransfo
 	{
 		CartesianTransformationOperator3DNonUniform p = new CartesianTransformationOperator3DNonUniform();
 		int pos = 0;
-		ParseFields(p, UtilityIFC.Options.hfp(strDef), ref pos);
+		ParseFields(p, UtilityIFC.Options.Split(strDef), ref pos);
 		return p;
 	}
 	/// <summary>
@@ -53,10 +53,10 @@ internal class CartesianTransformationOperator3DNonUniform : IfcCartesianTransfo
 	internal static void ParseFields(CartesianTransformationOperator3DNonUniform p, List<string> args, ref int pos)
 	{
 	    IfcCartesianTransformationOperator3D.ParseFields(p, args, ref pos);
-	    p.scale2 = UtilityIFC.Options.hgf(args[pos++]);
-	    p.scale3 = UtilityIFC.Options.hgf(args[pos++]);
+	    p.scale2 = UtilityIFC.Options.ParseReal(args[pos++]);
+	    p.scale3 = UtilityIFC.Options.ParseReal(args[pos++]);
     }
-	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(scale2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(scale3); }
+	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(scale2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(scale3); }
     #endregion iN&Out
 
 	#region EXTENT Func

@@ -66,7 +66,7 @@ internal class IfcCompositeProfileDef : IfcProfileDef
   {
     IfcCompositeProfileDef profile = new IfcCompositeProfileDef();
     int ipos = 0;
-    List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+    List<string> arrFields = UtilityIFC.Options.Split(strDef);
     ReadCompositeFields(profile, arrFields, ref ipos);
     return profile;
   }
@@ -75,18 +75,18 @@ internal class IfcCompositeProfileDef : IfcProfileDef
   {
     IfcProfileDef.parseFields(profile, arrFields, ref ipos);
     // Field order must match the base fields, then the member list, then the label.
-    profile.mProfileIds = UtilityIFC.Options.hfh(arrFields[ipos++]);
+    profile.mProfileIds = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
     profile.mLabel = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), "");
   }
 
   internal override string STPData()
   {
     // Needs at least one member; an empty list throws on index zero.
-    string str = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(mProfileIds[0]);
+    string str = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(mProfileIds[0]);
     int index = 1;
     while (index < mProfileIds.Count)
     {
-      str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(mProfileIds[index]);
+      str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(mProfileIds[index]);
       ++index;
     }
     // The default label is written as an omitted value, so reading it back restores the default.

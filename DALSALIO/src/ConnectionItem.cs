@@ -27,7 +27,7 @@ internal class ConnectionItem : IfcStructuralConnection
     {
         ConnectionItem c = new ConnectionItem();
         int ipos = 0;
-        ReadFields(c, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(c, UtilityIFC.Options.Split(strDef), ref ipos);
         return c;
     }
     internal static void ReadFields(ConnectionItem c, List<string> arrFields, ref int ipos)

@@ -65,7 +65,7 @@ internal class IfcStructuralPlanarAction : SurfaceLoadAction
 	{
 		IfcStructuralPlanarAction ent = new IfcStructuralPlanarAction();
 		int ipos = 0;
-		ParseConstantFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseConstantFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 

@@ -45,7 +45,7 @@ internal class IfcControllerType : IfcDistributionControlElementType
     {
         IfcControllerType o = new IfcControllerType();
         int startIndex = 0;
-        ParseControllerTypeFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseControllerTypeFields(o, UtilityIFC.Options.Split(strDef), ref startIndex);
         return o;
     }
 

@@ -46,7 +46,7 @@ internal class CooledBeam : IfcEnergyConversionDevice
     {
         CooledBeam cooledBeam = new CooledBeam();
         int startIndex = 0;
-        ParseCooledBeamFields(cooledBeam, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseCooledBeamFields(cooledBeam, UtilityIFC.Options.Split(strDef), ref startIndex);
         return cooledBeam;
     }
 

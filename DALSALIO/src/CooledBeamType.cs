@@ -44,7 +44,7 @@ internal class CooledBeamType : EnergyConversionDeviceType
     {
         CooledBeamType o = new CooledBeamType();
         int startIndex = 0;
-        ParseCooledBeamTypeFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseCooledBeamTypeFields(o, UtilityIFC.Options.Split(strDef), ref startIndex);
         return o;
     }
 

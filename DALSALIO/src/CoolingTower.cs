@@ -46,7 +46,7 @@ internal class CoolingTower : IfcEnergyConversionDevice
     {
         CoolingTower coolingTower = new CoolingTower();
         int startIndex = 0;
-        ParseCoolingTowerFields(coolingTower, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseCoolingTowerFields(coolingTower, UtilityIFC.Options.Split(strDef), ref startIndex);
         return coolingTower;
     }
 

@@ -44,7 +44,7 @@ internal class CoolingTowerType : EnergyConversionDeviceType
     {
         CoolingTowerType o = new CoolingTowerType();
         int startIndex = 0;
-        ParseCoolingTowerTypeFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseCoolingTowerTypeFields(o, UtilityIFC.Options.Split(strDef), ref startIndex);
         return o;
     }
 

@@ -45,7 +45,7 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     {
       IfcCurveBoundedPlane me = new IfcCurveBoundedPlane();
       int pos = 0;
-      IfcCurveBoundedPlane.ParseCurveBoundedFields(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      IfcCurveBoundedPlane.ParseCurveBoundedFields(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -55,9 +55,9 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     internal static void ParseCurveBoundedFields(IfcCurveBoundedPlane me, List<string> lineList, ref int pos)
     {
       DALSALIO.IFC.IfcBoundedSurface.parseFields(me, lineList, ref pos);
-      me.PlaneIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.OuterBoundIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.InnerBoundIndices = DALSALIO.IFC.UtilityIFC.Options.hfh(lineList[pos++]);
+      me.PlaneIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.OuterBoundIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.InnerBoundIndices = DALSALIO.IFC.UtilityIFC.Options.ParseRefs(lineList[pos++]);
     }
 
     internal override string STPData()
@@ -67,19 +67,19 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
       string innerString = "( ";
       if(this.InnerBoundIndices.Count > 0)
       {
-      // The first index takes the looked-up prefix; the rest are written by hft.
+      // The first index takes the looked-up prefix; the rest are written by FormatRefValue.
       innerString += ResourceStrings.LookupString(4412) + this.InnerBoundIndices[0];
       for (int i = 1; i < this.InnerBoundIndices.Count; i++)
       {
-          innerString += " , " + DALSALIO.IFC.UtilityIFC.Options.hft(this.InnerBoundIndices[i]);
+          innerString += " , " + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.InnerBoundIndices[i]);
       }
       }
       innerString += " )";
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.PlaneIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.PlaneIndex)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.OuterBoundIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.OuterBoundIndex)
           + UtilityIFC.SplitChar
           + innerString;
       return returnString;
@@ -277,7 +277,7 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
     {
       FaceSurface me = new FaceSurface();
       int pos = 0;
-      FaceSurface.ParseFaceSurfaceFields(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      FaceSurface.ParseFaceSurfaceFields(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -287,9 +287,9 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
     internal static void ParseFaceSurfaceFields(FaceSurface me, List<string> lineList, ref int pos)
     {
       DALSALIO.IFC.IfcBoundedSurface.parseFields(me, lineList, ref pos);
-      me.mSurfaceIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.mBoundIndices = DALSALIO.IFC.UtilityIFC.Options.hfh(lineList[pos++]);
-      me.mSameSense = DALSALIO.IFC.UtilityIFC.Options.hgj(lineList[pos++]);
+      me.mSurfaceIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.mBoundIndices = DALSALIO.IFC.UtilityIFC.Options.ParseRefs(lineList[pos++]);
+      me.mSameSense = DALSALIO.IFC.UtilityIFC.Options.ParseFlag(lineList[pos++]);
     }
 
     internal override string STPData()
@@ -298,9 +298,9 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
       // flag.
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.mSurfaceIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.mSurfaceIndex)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hfu(this.mBoundIndices)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefs(this.mBoundIndices)
           + UtilityIFC.SplitChar
           + (this.mSameSense ? 
           UtilityIFC.TrueValue 

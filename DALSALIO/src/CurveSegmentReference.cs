@@ -34,7 +34,7 @@ internal class CurveSegmentReference : NamedEntityBase
     {
         NamedEntityBase.ReadLogicalFields(a, b, ref c);
         // The curve index comes after the logical, name and description fields.
-        a.CurveIndex = UtilityIFC.Options.hfs(b[c++]);
+        a.CurveIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
     }
 
     internal static CurveSegmentReference Parse(string strDef)
@@ -42,7 +42,7 @@ internal class CurveSegmentReference : NamedEntityBase
         var parsTemp = new CurveSegmentReference();
 
         int read = 0;
-        ReadCurveSegmentFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadCurveSegmentFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }
@@ -50,7 +50,7 @@ internal class CurveSegmentReference : NamedEntityBase
     internal override string STPData()
     {
         return base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(CurveIndex);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(CurveIndex);
     }
 
     public override void RequestRootNode(TreeNodeBase node, bool expand)

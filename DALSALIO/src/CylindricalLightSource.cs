@@ -44,7 +44,7 @@ internal class CylindricalLightSource : LightSourceBase
     {
         CylindricalLightSource ent = new CylindricalLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(CylindricalLightSource entity, System.Collections.Generic.List<string> fields, ref int index)
@@ -52,10 +52,10 @@ internal class CylindricalLightSource : LightSourceBase
         LightSourceBase.ReadFields(entity, fields, ref index);
         // Four fields follow the base ones: an integer, then three reals, in the order STPData
         // writes them.
-        entity.Index5 = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-        entity.Intensity = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Spread = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Attenuation = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
+        entity.Index5 = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+        entity.Intensity = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Spread = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Attenuation = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
     }
     /// <summary>
     /// Gets the list of attributes that have been explicitly declared by this class i.e. 
@@ -68,13 +68,13 @@ internal class CylindricalLightSource : LightSourceBase
         string[] temp_array = new string[9] {
                                     base.STPData(),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Index5),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Index5),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Intensity),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Intensity),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Spread),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Spread),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Attenuation)};
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Attenuation)};
         return String.Concat(temp_array);
     }
 }

@@ -28,7 +28,7 @@ internal class DirectedMaterialLayer : IfcMaterialLayer
     /// Parsing starts at field zero, and the base layer fields must be read first so the index
     /// lands on the direction field.
     /// </summary>
-    internal static DirectedMaterialLayer Parse(string strDef) { DirectedMaterialLayer l = new DirectedMaterialLayer(); int ipos = 0; ParseLayerFields(l, UtilityIFC.Options.hfp(strDef), ref ipos); return l; }
+    internal static DirectedMaterialLayer Parse(string strDef) { DirectedMaterialLayer l = new DirectedMaterialLayer(); int ipos = 0; ParseLayerFields(l, UtilityIFC.Options.Split(strDef), ref ipos); return l; }
     internal static void ParseLayerFields(DirectedMaterialLayer l, List<string> arrFields, ref int ipos)
     {
         IfcMaterialLayer.ParseLayerFields(l, arrFields, ref ipos);
@@ -38,14 +38,14 @@ internal class DirectedMaterialLayer : IfcMaterialLayer
         // The sense field is a bracketed list: the first and last characters are dropped before
         // its items are split. The index has already moved on, so the field just read sits at ipos
         // - 1.
-        List<string> directionSense = UtilityIFC.Options.hfp(arrFields[ipos++].Substring(1, arrFields[ipos - 1].Length - 2));
-        for (int i = 0; i < directionSense.Count; i++) l.Dimensions.Add(UtilityIFC.Options.hgf(directionSense[i]));
+        List<string> directionSense = UtilityIFC.Options.Split(arrFields[ipos++].Substring(1, arrFields[ipos - 1].Length - 2));
+        for (int i = 0; i < directionSense.Count; i++) l.Dimensions.Add(UtilityIFC.Options.ParseReal(directionSense[i]));
     }
     internal override string STPData()
     {
         // Only the first two sense values are ever written. An empty Dimensions list makes the
         // index [0] throw.
-        return base.STPData() + ResourceStrings.LookupString(5656) + Direction.ToString() + ResourceStrings.LookupString(9406) + UtilityIFC.Options.hgi(Dimensions[0]) + (Dimensions.Count > 1 ? (ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Dimensions[1])) : "") + ResourceStrings.LookupString(5920);
+        return base.STPData() + ResourceStrings.LookupString(5656) + Direction.ToString() + ResourceStrings.LookupString(9406) + UtilityIFC.Options.FormatReal(Dimensions[0]) + (Dimensions.Count > 1 ? (ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Dimensions[1])) : "") + ResourceStrings.LookupString(5920);
     }
     internal static string LayerKeyWord = ResourceStrings.LookupString(9378);
 }

@@ -37,14 +37,14 @@ internal class DirectionalLightSource : LightSourceBase
     {
         DirectionalLightSource ent = new DirectionalLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(DirectionalLightSource entity, System.Collections.Generic.List<string> fields, ref int index)
     {
         LightSourceBase.ReadFields(entity, fields, ref index);
         // Must come after the base read; the shared index points at the fifth own field.
-        entity.Index3 = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+        entity.Index3 = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
     }
     /// <summary>
     /// Gets the list of attributes that have been explicitly declared by this class i.e. 
@@ -54,6 +54,6 @@ internal class DirectionalLightSource : LightSourceBase
     {
         // Uses the same separator as the base, so a record holds five comma-joined attributes
         // after the inherited data.
-        return base.STPData() + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.hft(Index3);
+        return base.STPData() + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Index3);
     }
 }

@@ -22,20 +22,20 @@ internal class DistanceExpression : STPEntity
 
     internal static void ReadDistanceFields(DistanceExpression a, List<string> b, ref int c)
     {
-        a.Length = UtilityIFC.Options.hgf(b[c++]);
-        a.ReferenceIds = UtilityIFC.Options.hfh(b[c++]);
+        a.Length = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ReferenceIds = UtilityIFC.Options.ParseRefs(b[c++]);
     }
 
     internal override string STPData()
     {
         // ReferenceIds[0] is read without a check, so writing a record with an empty list throws.
         string a = base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Length)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ReferenceIds[0]);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Length)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ReferenceIds[0]);
 
         // Later ids follow the first, each behind a separator; the closing token ends the list.
         for (int i = 1; i < ReferenceIds.Count; i++)
-            a += ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ReferenceIds[i]);
+            a += ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ReferenceIds[i]);
 
         return a + ResourceStrings.LookupString(5920);
     }
@@ -44,7 +44,7 @@ internal class DistanceExpression : STPEntity
         var parsTemp = new DistanceExpression();
 
         int read = 0;
-        ReadDistanceFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadDistanceFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }

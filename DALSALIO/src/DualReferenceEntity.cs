@@ -36,14 +36,14 @@ internal abstract class DualReferenceEntity : STPEntity
     protected static void ParseReferenceFields(DualReferenceEntity o, List<string> strList, ref int p)
     {
         // Field order must match STPData: primary reference first, then secondary.
-        o.primaryId = UtilityIFC.Options.hfs(strList[p++]);
-        o.secondaryId = UtilityIFC.Options.hfs(strList[p++]);
+        o.primaryId = UtilityIFC.Options.ParseRefValue(strList[p++]);
+        o.secondaryId = UtilityIFC.Options.ParseRefValue(strList[p++]);
     }
 
     internal override string STPData()
     {
-        return string.Concat(base.STPData(), ",", UtilityIFC.Options.hft(primaryId), ",",
-            UtilityIFC.Options.hft(secondaryId));
+        return string.Concat(base.STPData(), ",", UtilityIFC.Options.FormatRefValue(primaryId), ",",
+            UtilityIFC.Options.FormatRefValue(secondaryId));
     }
 
     internal void AttachToPrimary()

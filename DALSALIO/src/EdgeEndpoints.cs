@@ -44,7 +44,7 @@ internal class EdgeEndpoints : StpEntityBase
     {
       EdgeEndpoints me = new EdgeEndpoints();
       int pos = 0;
-      EdgeEndpoints.ParseVertices(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      EdgeEndpoints.ParseVertices(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -56,8 +56,8 @@ internal class EdgeEndpoints : StpEntityBase
       // Base fields must be read first because every read advances pos, and the order has to match
       // STPData.
       StpEntityBase.ParseFields(me, lineList, ref pos);
-      me.mStartIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.mEndIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
+      me.mStartIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.mEndIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
     }
 
     internal override string STPData()
@@ -65,9 +65,9 @@ internal class EdgeEndpoints : StpEntityBase
       // Field order mirrors ParseVertices: base fields, then start index, then end index.
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.mStartIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.mStartIndex)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.mEndIndex);
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.mEndIndex);
       return returnString;
     }
 

@@ -42,7 +42,7 @@ internal class EdgeVertices : StpEntityBase
     {
       EdgeVertices me = new EdgeVertices();
       int pos = 0;
-      EdgeVertices.ParseEdgeVertices(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      EdgeVertices.ParseEdgeVertices(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -54,8 +54,8 @@ internal class EdgeVertices : StpEntityBase
       // Base fields, then start and end index. VectorEdge relies on pos being left just past the
       // end index.
       StpEntityBase.ParseFields(me, lineList, ref pos);
-      me.mStartIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.mEndIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
+      me.mStartIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.mEndIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
     }
 
     internal override string STPData()
@@ -63,9 +63,9 @@ internal class EdgeVertices : StpEntityBase
       // Same field order as ParseEdgeVertices, so a written record parses back to the same values.
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.mStartIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.mStartIndex)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.mEndIndex);
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.mEndIndex);
       return returnString;
     }
 
@@ -138,7 +138,7 @@ internal class VectorEdge : EdgeVertices
     {
       VectorEdge me = new VectorEdge();
       int pos = 0;
-      VectorEdge.ParseVectorFields(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      VectorEdge.ParseVectorFields(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -150,9 +150,9 @@ internal class VectorEdge : EdgeVertices
       // Inherited fields come first; the three components are read from where the base parse left
       // pos.
       EdgeVertices.ParseEdgeVertices(me, lineList, ref pos);
-      me.mX = DALSALIO.IFC.UtilityIFC.Options.hgf(lineList[pos++]);
-      me.mY = DALSALIO.IFC.UtilityIFC.Options.hgf(lineList[pos++]);
-      me.mZ = DALSALIO.IFC.UtilityIFC.Options.hgf(lineList[pos++]);
+      me.mX = DALSALIO.IFC.UtilityIFC.Options.ParseReal(lineList[pos++]);
+      me.mY = DALSALIO.IFC.UtilityIFC.Options.ParseReal(lineList[pos++]);
+      me.mZ = DALSALIO.IFC.UtilityIFC.Options.ParseReal(lineList[pos++]);
     }
 
     internal override string STPData()
@@ -161,11 +161,11 @@ internal class VectorEdge : EdgeVertices
       // matching the parse order.
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hgg(this.mX)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.mX)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hgg(this.mY)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.mY)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hgg(this.mZ);
+          + DALSALIO.IFC.UtilityIFC.Options.FormatDouble(this.mZ);
       return returnString;
     }
 

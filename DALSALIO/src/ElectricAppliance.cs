@@ -59,7 +59,7 @@ internal class IfcElectricAppliance : IfcFlowTerminal
   {
     IfcElectricAppliance appliance = new IfcElectricAppliance();
     int pos = 0;
-    IfcElectricAppliance.ParseApplianceFields(appliance, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcElectricAppliance.ParseApplianceFields(appliance, UtilityIFC.Options.Split(strDef), ref pos);
     return appliance;
   }
 

@@ -43,7 +43,7 @@ internal class ElementAction : StructuralActivityBase
 	{
 		ElementAction ent = new ElementAction();
 		int ipos = 0;
-		ParseElementFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseElementFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 

@@ -37,14 +37,14 @@ internal class ElementContainment
 	{
 		ElementContainment theSE = new ElementContainment();
 		int ipos = 0;
-		ParseFields(theSE, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(theSE, UtilityIFC.Options.Split(strDef), ref ipos);
 		return theSE;
 	}
 
 	internal static void ParseFields(ElementContainment ptr, List<string> lststr, ref int ipos)
 	{
 		IfcRelConnects.parseFields(ptr, lststr, ref ipos);
-		ptr.RelatedIds = UtilityIFC.Options.hfh(lststr[ipos++]);
+		ptr.RelatedIds = UtilityIFC.Options.ParseRefs(lststr[ipos++]);
 		// The 6137 text is removed on read and added back on write, so a load and save round trip
 		// gives the same label.
 		ptr.Label = lststr[ipos++].Replace(ResourceStrings.LookupString(6137), "");
@@ -55,9 +55,9 @@ internal class ElementContainment
 		// With no related ids nothing is written at all, not even the base fields.
 		if (RelatedIds.Count == 0)
 			return "";
-		string data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(RelatedIds[0]);
+		string data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(RelatedIds[0]);
 		for (int i = 1; i < RelatedIds.Count; i++)
-			data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(RelatedIds[i]);
+			data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(RelatedIds[i]);
 		// When the label still equals the default, the 3504 text is written in its place instead
 		// of the label.
 		return data + (Label == ResourceStrings.LookupString(6139)

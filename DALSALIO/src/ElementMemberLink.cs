@@ -44,7 +44,7 @@ internal class ElementMemberLink
 	{
 		ElementMemberLink theSE = new ElementMemberLink();
 		int ipos = 0;
-		ParseFields(theSE, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(theSE, UtilityIFC.Options.Split(strDef), ref ipos);
 		return theSE;
 	}
 
@@ -55,8 +55,8 @@ internal class ElementMemberLink
 	internal static void ParseFields(ElementMemberLink ptr, List<string> lststr, ref int ipos)
 	{
 		IfcRelConnects.parseFields(ptr, lststr, ref ipos);
-		ptr.ElementId = UtilityIFC.Options.hfs(lststr[ipos++]);
-		ptr.MemberId = UtilityIFC.Options.hfs(lststr[ipos++]);
+		ptr.ElementId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
+		ptr.MemberId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
 	}
 
 	internal override string STPData()
@@ -64,8 +64,8 @@ internal class ElementMemberLink
 		// Each reference is preceded by the 5752 separator, so the field order matches
 		// ParseFields.
 		return base.STPData() +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ElementId) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(MemberId);
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ElementId) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(MemberId);
 	}
 
 	internal IfcElement GetElement()

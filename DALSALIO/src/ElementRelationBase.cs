@@ -64,7 +64,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		IfcRelConnectsElements elementRelation = new IfcRelConnectsElements();
 		int ipos = 0;
-		ParseFields(elementRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(elementRelation, UtilityIFC.Options.Split(strDef), ref ipos);
 		return elementRelation;
 	}
 
@@ -72,9 +72,9 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		parseFields(i, arrFields, ref ipos);
 		// This field order must match STPData: connection spec, relating element, related element.
-		i.ConnectionSpecIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		i.RelatingElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		i.RelatedElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.ConnectionSpecIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		i.RelatingElementIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		i.RelatedElementIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 	}
 
 	internal override string STPData()
@@ -84,7 +84,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 		{
 			return "";
 		}
-		return string.Concat(base.STPData(), ",", UtilityIFC.Options.hft(ConnectionSpecIndex), ",", UtilityIFC.Options.hft(RelatingElementIndex), ",", UtilityIFC.Options.hft(RelatedElementIndex));
+		return string.Concat(base.STPData(), ",", UtilityIFC.Options.FormatRefValue(ConnectionSpecIndex), ",", UtilityIFC.Options.FormatRefValue(RelatingElementIndex), ",", UtilityIFC.Options.FormatRefValue(RelatedElementIndex));
 	}
 
 	/// <summary>

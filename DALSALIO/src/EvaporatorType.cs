@@ -48,7 +48,7 @@ internal class EvaporatorType : EnergyConversionDeviceType
             int icurr = 0;
 
 
-            ParseAttributes(ret, UtilityIFC.Options.hfp(strDef), ref icurr);
+            ParseAttributes(ret, UtilityIFC.Options.Split(strDef), ref icurr);
 
 
             return ret;

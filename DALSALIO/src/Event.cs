@@ -4,7 +4,7 @@ internal class Event : IfcProcess
 {
 
         /// <summary>
-        /// Read with hfs and written with hft as the last field of the record.
+        /// Read with ParseRefValue and written with FormatRefValue as the last field of the record.
         /// </summary>
         internal int eventOccurrenceTime;
 
@@ -55,7 +55,7 @@ internal class Event : IfcProcess
 
             a.userDefinedEventTriggerType = b[c++].Replace(ResourceStrings.LookupString(6137), "");
 
-            a.eventOccurrenceTime = UtilityIFC.Options.hfs(b[c++]);
+            a.eventOccurrenceTime = UtilityIFC.Options.ParseRefValue(b[c++]);
         }
 
 
@@ -68,7 +68,7 @@ internal class Event : IfcProcess
             int icurr = 0;
 
 
-            ParseAttributes(ret, UtilityIFC.Options.hfp(strDef), ref icurr);
+            ParseAttributes(ret, UtilityIFC.Options.Split(strDef), ref icurr);
 
 
             return ret;
@@ -81,7 +81,7 @@ internal class Event : IfcProcess
         {
             // Under Ifc2x3Final this entity writes an empty string. The parsed fields are written
             // only for later schemas.
-            return anr.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(eventOccurrenceTime) : "";
+            return anr.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(eventOccurrenceTime) : "";
         }
 
 

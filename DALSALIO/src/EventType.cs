@@ -32,9 +32,9 @@ internal class EventType : IfcTypeProcess
 
         /// <summary>
         /// The sentinel reads back as "". Null or empty input stores the sentinel, and quotes are
-        /// stripped before hfq.
+        /// stripped before Encode.
         /// </summary>
-        internal string UserDefinedEventTriggerType { get { return userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(userDefinedEventTriggerType); } set { userDefinedEventTriggerType = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        internal string UserDefinedEventTriggerType { get { return userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(userDefinedEventTriggerType); } set { userDefinedEventTriggerType = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
         internal IfcEventTypeEnum predefinedType = IfcEventTypeEnum.NOTDEFINED;
@@ -97,7 +97,7 @@ internal class EventType : IfcTypeProcess
             int icurr = 0;
 
 
-            ParseAttributes(ret, UtilityIFC.Options.hfp(strDef), ref icurr);
+            ParseAttributes(ret, UtilityIFC.Options.Split(strDef), ref icurr);
 
 
             return ret;

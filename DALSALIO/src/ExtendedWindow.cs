@@ -29,7 +29,7 @@ class ExtendedWindow : IfcWindow
         ExtendedWindow rv = new ExtendedWindow();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }

@@ -45,7 +45,7 @@ internal class ExternalInformationEntity : DALSALIO.IFC.IfcExternalInformation
         int i = 0;
         // The split field list is read from position zero, and ReadFields moves the shared index
         // past every field it consumes.
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(ExternalInformationEntity entity, System.Collections.Generic.List<string> fields, ref int index)
@@ -66,7 +66,7 @@ internal class ExternalInformationEntity : DALSALIO.IFC.IfcExternalInformation
                                     ResourceStrings.LookupString(8813),
                                     Name4,
                                     (Location == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(13023) : ResourceStrings.LookupString(3967) + Location + ResourceStrings.LookupString(6068)),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Number),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Number),
                                     (Description == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + Description + ResourceStrings.LookupString(6068)),
                                     (Source == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : ResourceStrings.LookupString(6137) + Source + ResourceStrings.LookupString(6068)),
                                     (Reference == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + Reference + ResourceStrings.LookupString(6137))};

@@ -52,17 +52,17 @@ internal class IfcSurfaceOfLinearExtrusion : SweptSurface
 	internal static void ReadExtrusionAttributes(IfcSurfaceOfLinearExtrusion entity, List<string> fields, ref int index)
 	{
 		SweptSurface.ReadSurfaceAttributes(entity, fields, ref index);
-		entity.DirectionId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.DirectionId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
 		// Field order: swept-surface fields, direction reference, depth; STPData writes the same
 		// order.
-		entity.Depth = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
+		entity.Depth = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
 	}
 
 	internal static IfcSurfaceOfLinearExtrusion Parse(string strDef)
 	{
 		IfcSurfaceOfLinearExtrusion surface = new IfcSurfaceOfLinearExtrusion();
 		int startIndex = 0;
-		ReadExtrusionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
+		ReadExtrusionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref startIndex);
 		return surface;
 	}
 
@@ -71,9 +71,9 @@ internal class IfcSurfaceOfLinearExtrusion : SweptSurface
 		string[] array = new string[5];
 		array[0] = base.STPData();
 		array[1] = ",";
-		array[2] = DALSALIO.IFC.UtilityIFC.Options.hft(DirectionId);
+		array[2] = DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(DirectionId);
 		array[3] = ",";
-		array[4] = DALSALIO.IFC.UtilityIFC.Options.hgi(Depth);
+		array[4] = DALSALIO.IFC.UtilityIFC.Options.FormatReal(Depth);
 		return string.Concat(array);
 	}
 

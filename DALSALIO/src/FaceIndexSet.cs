@@ -30,32 +30,32 @@ internal class FaceIndexSet : IfcGeometricRepresentationItem
     internal static void ReadFields(FaceIndexSet a, List<string> b, ref int c)
     {
         IfcGeometricRepresentationItem.parseFields(a, b, ref c);
-        a.SetIndex = UtilityIFC.Options.hfs(b[c++]);
+        a.SetIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
         string indices = b[c++];
         // "$" stands for an unset list and leaves FaceIndices empty.
         if (indices != "$")
-           a.FaceIndices = UtilityIFC.Options.hfh(indices);
+           a.FaceIndices = UtilityIFC.Options.ParseRefs(indices);
     }
     internal static FaceIndexSet Parse(string strDef)
     {
         FaceIndexSet myPlacement = new FaceIndexSet();
         int ipos = 0;
-        ReadFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(myPlacement, UtilityIFC.Options.Split(strDef), ref ipos);
         return myPlacement;
     }
 
     internal override string STPData()
     {
         string str = base.STPData();
-        str += "," + UtilityIFC.Options.hft(SetIndex);
+        str += "," + UtilityIFC.Options.FormatRefValue(SetIndex);
         // An empty list is written back as "$", which matches how ReadFields reads it; otherwise
         // the indices go out as "(i0,i1,...)".
         if (FaceIndices.Count <= 0)
             return str + ",$";
 
-        str += ",(" + UtilityIFC.Options.hft(FaceIndices[0]);
+        str += ",(" + UtilityIFC.Options.FormatRefValue(FaceIndices[0]);
         for (int i = 1; i < FaceIndices.Count; i++)
-            str += "," + UtilityIFC.Options.hft(FaceIndices[i]);
+            str += "," + UtilityIFC.Options.FormatRefValue(FaceIndices[i]);
         return str + ")";
     }
 

@@ -23,10 +23,10 @@ internal class FileNameHeader : STPEntity
   }
 
   /// <summary>
-  /// The setter strips LookupString(6137) and encodes with hfq, and the getter decodes with hfr.
+  /// The setter strips LookupString(6137) and encodes with Encode, and the getter decodes with Decode.
   /// ReadFields stores the raw field, so parsed text is treated as already encoded.
   /// </summary>
-  public string FileDescription { get { return UtilityIFC.Options.hfr(description); } set { description = UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+  public string FileDescription { get { return UtilityIFC.Options.Decode(description); } set { description = UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
   public override string Name
   {
@@ -78,7 +78,7 @@ internal class FileNameHeader : STPEntity
 
   internal static void ReadFields(FileNameHeader item, List<string> fields, ref int index)
   {
-    item.ModelId = UtilityIFC.Options.hfs(fields[index++]);
+    item.ModelId = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
     item.OriginatingSystem = fields[index++];
 
@@ -89,14 +89,14 @@ internal class FileNameHeader : STPEntity
 
   internal override string STPData()
   {
-    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ModelId) + ResourceStrings.LookupString(5752) + OriginatingSystem + ResourceStrings.LookupString(5752) + description + ResourceStrings.LookupString(5752) + Authorization;
+    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ModelId) + ResourceStrings.LookupString(5752) + OriginatingSystem + ResourceStrings.LookupString(5752) + description + ResourceStrings.LookupString(5752) + Authorization;
   }
 
   internal static FileNameHeader Parse(string strDef)
   {
     FileNameHeader ia = new FileNameHeader();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 

@@ -28,7 +28,7 @@ internal class FlowElementSubType : IfcDistributionFlowElement
     {
         FlowElementSubType flowElement = new FlowElementSubType();
         int ipos = 0;
-        ReadFlowElementFields(flowElement, UtilityIFC.Helper.hfp(strDef), ref ipos);
+        ReadFlowElementFields(flowElement, UtilityIFC.Helper.Split(strDef), ref ipos);
         return flowElement;
     }
 

@@ -34,7 +34,7 @@ internal class GeneralLightSource : IntListDerivedItem
     {
         GeneralLightSource ent = new GeneralLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(GeneralLightSource entity, System.Collections.Generic.List<string> fields, ref int index)

@@ -32,7 +32,7 @@ internal class GlobalOrLocalStyledItem : StyledItemBase
   {
     GlobalOrLocalStyledItem ia = new GlobalOrLocalStyledItem();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 
@@ -40,7 +40,7 @@ internal class GlobalOrLocalStyledItem : StyledItemBase
   {
     StyledItemBase.ReadBaseFields(item, fields, ref index);
 
-    item.Position = UtilityIFC.Options.hfs(fields[index++]);
+    item.Position = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
     string tmp = fields[index++];
     // When the field equals LookupString(6139), GlobalOrLocal keeps the enum default. Enum.Parse
@@ -55,7 +55,7 @@ internal class GlobalOrLocalStyledItem : StyledItemBase
   /// </summary>
   internal override string STPData()
   {
-    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(Position) + ResourceStrings.LookupString(5656) + GlobalOrLocal.ToString() + ResourceStrings.LookupString(8080);
+    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Position) + ResourceStrings.LookupString(5656) + GlobalOrLocal.ToString() + ResourceStrings.LookupString(8080);
   }
 
   internal static string GlobalOrLocalKeyword = ResourceStrings.LookupString(3490);

@@ -54,7 +54,7 @@ class IfcCostItem : IfcControl
         IfcCostItem ip = new IfcCostItem(); int pos = 0;
 
 
-        List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+        List<string> arrFields = UtilityIFC.Options.Split(strDef);
         ReadFields(ip, arrFields, ref pos);
         return ip;
     }
@@ -78,12 +78,12 @@ class IfcCostItem : IfcControl
 
         if (tmp != NULL)
         {
-            ip.CostValues = UtilityIFC.Options.hfh(tmp);
+            ip.CostValues = UtilityIFC.Options.ParseRefs(tmp);
         }
         tmp = fields[i++];
 
         if (tmp == NULL) return;
-        ip.CostQuantities = UtilityIFC.Options.hfh(tmp);
+        ip.CostQuantities = UtilityIFC.Options.ParseRefs(tmp);
     }
 
     internal static string CostItemKeyword = "IFCCOSTITEM";
@@ -102,9 +102,9 @@ class IfcCostItem : IfcControl
             s += ",$";
         else
         {
-            s += ",(" + UtilityIFC.Options.hft(CostValues[0]);
+            s += ",(" + UtilityIFC.Options.FormatRefValue(CostValues[0]);
             for (int i = 1; i < CostValues.Count; i++)
-                s += ", " + UtilityIFC.Options.hft(CostValues[i]);
+                s += ", " + UtilityIFC.Options.FormatRefValue(CostValues[i]);
             s += ")";
         }
 
@@ -112,9 +112,9 @@ class IfcCostItem : IfcControl
             s += "," + NULL;
         else
         {
-            s += ",(" + UtilityIFC.Options.hft(CostQuantities[0]);
+            s += ",(" + UtilityIFC.Options.FormatRefValue(CostQuantities[0]);
             for (int i = 1; i < CostQuantities.Count; i++)
-                s += ", " + UtilityIFC.Options.hft(CostQuantities[i]);
+                s += ", " + UtilityIFC.Options.FormatRefValue(CostQuantities[i]);
             s += ")";
         }
         return s;

@@ -21,8 +21,8 @@ class IfcCostSchedule : IfcControl
     /// </summary>
     internal string Identifier
     {
-        get { return IdentifierValue == NULL ? "" : UtilityIFC.Options.hfr(IdentifierValue); }
-        set { IdentifierValue = string.IsNullOrEmpty(value) ? NULL : UtilityIFC.Options.hfq(value.Replace("'", "")); }
+        get { return IdentifierValue == NULL ? "" : UtilityIFC.Options.Decode(IdentifierValue); }
+        set { IdentifierValue = string.IsNullOrEmpty(value) ? NULL : UtilityIFC.Options.Encode(value.Replace("'", "")); }
     }
 
     internal IfcCostScheduleTypeEnum PredefinedTypeValue = IfcCostScheduleTypeEnum.NOTDEFINED;
@@ -71,7 +71,7 @@ class IfcCostSchedule : IfcControl
         IfcCostSchedule cs = new IfcCostSchedule(); int pos = 0;
 
 
-        List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+        List<string> arrFields = UtilityIFC.Options.Split(strDef);
 
         ReadFields(cs,arrFields , ref pos);
         return cs;
@@ -87,11 +87,11 @@ class IfcCostSchedule : IfcControl
         IfcControl.ParseTagFields(cs, fields, ref i);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
         {
-            cs.submitterRef = UtilityIFC.Options.hfs(fields[i++]);
-            cs.preparerRef = UtilityIFC.Options.hfs(fields[i++]);
+            cs.submitterRef = UtilityIFC.Options.ParseRefValue(fields[i++]);
+            cs.preparerRef = UtilityIFC.Options.ParseRefValue(fields[i++]);
             cs.SubmittedOn = fields[i++];
             cs.IdentifierValue = fields[i++].Replace("'", "");
-            cs.Aggregates = UtilityIFC.Options.hfh(fields[i++]);
+            cs.Aggregates = UtilityIFC.Options.ParseRefs(fields[i++]);
             cs.SubmittedBy = fields[i++];
             cs.tagValue = fields[i++].Replace("'", "");
             cs.PredefinedTypeValue = (IfcCostScheduleTypeEnum)Enum.Parse(typeof(IfcCostScheduleTypeEnum), fields[i++].Replace(".", ""));
@@ -116,12 +116,12 @@ class IfcCostSchedule : IfcControl
         if (ModelContext.ExportFlag != Schema.IFC2X3)
             return base.STPData() + "," + "." + PredefinedTypeValue.ToString() + "." + "," + (IdentifierValue == NULL ? "$" : "'" + IdentifierValue + "'") + "," + SubmittedOn + "," + SubmittedBy;
 
-        string res = base.STPData() + "," + UtilityIFC.Options.hft(submitterRef) + "," + UtilityIFC.Options.hft(preparerRef) + "," + SubmittedOn + "," + (IdentifierValue == NULL ? "$" : "'" + IdentifierValue + "'");
+        string res = base.STPData() + "," + UtilityIFC.Options.FormatRefValue(submitterRef) + "," + UtilityIFC.Options.FormatRefValue(preparerRef) + "," + SubmittedOn + "," + (IdentifierValue == NULL ? "$" : "'" + IdentifierValue + "'");
         if (Aggregates.Count > 0)
         {
-            res += ",(" + UtilityIFC.Options.hft(Aggregates[0]);
+            res += ",(" + UtilityIFC.Options.FormatRefValue(Aggregates[0]);
             for (int i = 1; i < Aggregates.Count; i++)
-                res += "," + UtilityIFC.Options.hft(Aggregates[i]);
+                res += "," + UtilityIFC.Options.FormatRefValue(Aggregates[i]);
             res += "),";
         }
         else

@@ -22,7 +22,7 @@ class IfcCrewResource : ResourceBase
     internal static IfcCrewResource Parse(string strDef)
     {
         IfcCrewResource cr = new IfcCrewResource(); int pos = 0;
-        List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+        List<string> arrFields = UtilityIFC.Options.Split(strDef);
         ReadFields(cr, arrFields, ref pos);
         return cr;
     }
@@ -87,7 +87,7 @@ class IfcCrewResourceType : ResourceTypeBase
     internal static IfcCrewResourceType Parse(string strDef)
     {
         IfcCrewResourceType crt = new IfcCrewResourceType(); int pos = 0;
-        List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+        List<string> arrFields = UtilityIFC.Options.Split(strDef);
         ReadTypeFields(crt, arrFields, ref pos);
         return crt;
     }

@@ -83,7 +83,7 @@ internal class IfcDuctSegment : IfcFlowSegment
   {
     IfcDuctSegment segment = new IfcDuctSegment();
     int pos = 0;
-    IfcDuctSegment.ParseSegmentFields(segment, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctSegment.ParseSegmentFields(segment, UtilityIFC.Options.Split(strDef), ref pos);
     return segment;
   }
 
@@ -149,7 +149,7 @@ internal class IfcDuctSegmentType : IfcFlowSegmentType
   {
     IfcDuctSegmentType segmentType = new IfcDuctSegmentType();
     int pos = 0;
-    IfcDuctSegmentType.ParseSegmentTypeFields(segmentType, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctSegmentType.ParseSegmentTypeFields(segmentType, UtilityIFC.Options.Split(strDef), ref pos);
     return segmentType;
   }
 

@@ -57,7 +57,7 @@ internal class DuctSilencerType : FlowTreatmentDeviceTypeBase
   {
     DuctSilencerType silencerType = new DuctSilencerType();
     int pos = 0;
-    DuctSilencerType.ParseSilencerTypeFields(silencerType, UtilityIFC.Options.hfp(strDef), ref pos);
+    DuctSilencerType.ParseSilencerTypeFields(silencerType, UtilityIFC.Options.Split(strDef), ref pos);
     return silencerType;
   }
 

@@ -10,8 +10,8 @@ abstract class IfcEntityBase : STPEntity, IReferenceHolder, IfcInterface
     /// </summary>
     public override string Name
     {
-        get { return NameValue == NULL ? "" : DALSALIO.IFC.UtilityIFC.Options.hfr(NameValue); }
-        set { if (!string.IsNullOrEmpty(value)) NameValue = DALSALIO.IFC.UtilityIFC.Options.hfq(value.Replace("'", "")); }
+        get { return NameValue == NULL ? "" : DALSALIO.IFC.UtilityIFC.Options.Decode(NameValue); }
+        set { if (!string.IsNullOrEmpty(value)) NameValue = DALSALIO.IFC.UtilityIFC.Options.Encode(value.Replace("'", "")); }
     }
     internal string NameValue = NULL;
     internal string ObjectTypeName = NULL;

@@ -38,7 +38,7 @@ internal class IfcIndexedElement : IndexedGeometricItem
         IndexedGeometricItem.ParseFields(entity, fields, ref index);
         // The reference is read after the base fields, so its position depends on how many fields
         // the base parser consumes.
-        entity.ReferenceIndex = UtilityIFC.Options.hfs(fields[index++]);
+        entity.ReferenceIndex = UtilityIFC.Options.ParseRefValue(fields[index++]);
     }
 
 
@@ -46,7 +46,7 @@ internal class IfcIndexedElement : IndexedGeometricItem
     {
         IfcIndexedElement entity = new IfcIndexedElement();
         int index = 0;
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 
@@ -54,6 +54,6 @@ internal class IfcIndexedElement : IndexedGeometricItem
     {
         // Written with a leading separator so it follows the base fields in the same order the
         // parser reads them.
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ReferenceIndex);
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ReferenceIndex);
     }
 }

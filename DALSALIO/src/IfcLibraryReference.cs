@@ -57,7 +57,7 @@ internal class IfcLibraryReference : DALSALIO.IFC.IfcExternalReference, DALSALIO
     {
         IfcLibraryReference ent = new IfcLibraryReference();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(IfcLibraryReference entity, System.Collections.Generic.List<string> fields, ref int index)
@@ -74,7 +74,7 @@ internal class IfcLibraryReference : DALSALIO.IFC.IfcExternalReference, DALSALIO
         // Description, but ReferenceId is still appended in every mode. Changing this affects the
         // field count that a reader of the older layout expects.
         return base.STPData() +
- ((int)ModelContext.ExportFlag == 0 ? ResourceStrings.LookupString(5752) : (Name == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + Name + ResourceStrings.LookupString(6068)) + (Description == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : ResourceStrings.LookupString(6137) + Description + ResourceStrings.LookupString(6068))) + DALSALIO.IFC.UtilityIFC.Options.hft(ReferenceId);
+ ((int)ModelContext.ExportFlag == 0 ? ResourceStrings.LookupString(5752) : (Name == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + Name + ResourceStrings.LookupString(6068)) + (Description == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : ResourceStrings.LookupString(6137) + Description + ResourceStrings.LookupString(6068))) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(ReferenceId);
     }
     /// <summary>
     /// Attribute: KeyWord

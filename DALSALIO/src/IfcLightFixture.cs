@@ -47,7 +47,7 @@ internal class IfcLightFixture : DALSALIO.IFC.IfcFlowTerminal
     {
         IfcLightFixture ent = new IfcLightFixture();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     /// <summary>

@@ -42,7 +42,7 @@ internal class IfcLightFixtureType : DALSALIO.IFC.IfcFlowTerminalType
     {
         IfcLightFixtureType ent = new IfcLightFixtureType();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     /// <summary>

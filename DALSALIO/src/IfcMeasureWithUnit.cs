@@ -50,7 +50,7 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
     {
         IfcMeasureWithUnit ifcMeasureWithUnit = new IfcMeasureWithUnit();
         int pos = 0;
-        ParseFields(ifcMeasureWithUnit, UtilityIFC.Options.hfp(strDef), ref pos);
+        ParseFields(ifcMeasureWithUnit, UtilityIFC.Options.Split(strDef), ref pos);
         return ifcMeasureWithUnit;
     }
 
@@ -68,13 +68,13 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
             measure.ValueText = text;
         }
 
-        measure.UnitIndex = UtilityIFC.Options.hfs(fields[pos++]);
+        measure.UnitIndex = UtilityIFC.Options.ParseRefValue(fields[pos++]);
     }
 
     internal override string STPData()
     {
         // Exactly one of ValueComponent and ValueText supplies the value field.
-        return base.STPData() + "," + ((ValueComponent != null) ? ValueComponent.ToString() : ValueText) + "," + UtilityIFC.Options.hft(UnitIndex);
+        return base.STPData() + "," + ((ValueComponent != null) ? ValueComponent.ToString() : ValueText) + "," + UtilityIFC.Options.FormatRefValue(UnitIndex);
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
         // A "$" field means no list, and the collection stays empty.
         if (text[0] != '$')
         {
-            List<string> list = UtilityIFC.Options.hfp(text);
+            List<string> list = UtilityIFC.Options.Split(text);
             for (int i = 0; i < list.Count; i++)
             {
                 // Items that anz cannot turn into a value are dropped, so on rewrite the list can
@@ -75,7 +75,7 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
 
         if (text[0] != '$')
         {
-            List<string> list2 = UtilityIFC.Options.hfp(text);
+            List<string> list2 = UtilityIFC.Options.Split(text);
             for (int j = 0; j < list2.Count; j++)
             {
                 IfcValue ifcDefinedValue2 = STPEntity.anz(list2[j]);
@@ -89,8 +89,8 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
         // The field order after the two lists is fixed: expression, defining unit, defined unit,
         // interpolation.
         property.Expression = fields[pos++];
-        property.DefiningUnitIndex = UtilityIFC.Options.hfs(fields[pos++]);
-        property.DefinedUnitIndex = UtilityIFC.Options.hfs(fields[pos++]);
+        property.DefiningUnitIndex = UtilityIFC.Options.ParseRefValue(fields[pos++]);
+        property.DefinedUnitIndex = UtilityIFC.Options.ParseRefValue(fields[pos++]);
 
         text = fields[pos++];
         // A "$" keeps NOTDEFINED. Otherwise the dots are stripped, so ".LINEAR." parses as LINEAR;
@@ -105,7 +105,7 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
     {
         IfcPropertyTableValue ifcPropertyTableValue = new IfcPropertyTableValue();
         int pos = 0;
-        ParseFields(ifcPropertyTableValue, UtilityIFC.Options.hfp(strDef), ref pos);
+        ParseFields(ifcPropertyTableValue, UtilityIFC.Options.Split(strDef), ref pos);
         return ifcPropertyTableValue;
     }
 
@@ -128,6 +128,6 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
 
         // Interpolation is always written between dots, even NOTDEFINED, so a parsed "$" comes
         // back as ".NOTDEFINED.".
-        return str + (DefinedValues.Count > 0 ? ")" : "") + "," + Expression + "," + UtilityIFC.Options.hft(DefiningUnitIndex) + "," + UtilityIFC.Options.hft(DefinedUnitIndex) + ",." + CurveInterpolation + ".";
+        return str + (DefinedValues.Count > 0 ? ")" : "") + "," + Expression + "," + UtilityIFC.Options.FormatRefValue(DefiningUnitIndex) + "," + UtilityIFC.Options.FormatRefValue(DefinedUnitIndex) + ",." + CurveInterpolation + ".";
     }
 }

@@ -53,7 +53,7 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 	{
 		IfcRelConnectsWithRealizingElements detailedRelation = new IfcRelConnectsWithRealizingElements();
 		int ipos = 0;
-		ParseFields(detailedRelation, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(detailedRelation, UtilityIFC.Options.Split(strDef), ref ipos);
 		return detailedRelation;
 	}
 
@@ -62,7 +62,7 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 		IfcRelConnectsElements.ParseFields(i, arrFields, ref ipos);
 		// Read after the base fields, in the order STPData writes them: the realizing elements, then
 		// the connection type.
-		i.RelatingPoints = UtilityIFC.Options.hfh(arrFields[ipos++]);
+		i.RelatingPoints = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
 		i.ConnectionType = arrFields[ipos] == "$" ? null : UtilityIFC.Options.UnwrapBString(arrFields[ipos]);
 		ipos++;
 	}
@@ -76,10 +76,10 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 		string text = base.STPData() + ", (";
 		if (RelatingPoints.Count > 0)
 		{
-			text += UtilityIFC.Options.hft(RelatingPoints[0]);
+			text += UtilityIFC.Options.FormatRefValue(RelatingPoints[0]);
 			for (int j = 1; j < RelatingPoints.Count; j++)
 			{
-				text = text + "," + UtilityIFC.Options.hft(RelatingPoints[j]);
+				text = text + "," + UtilityIFC.Options.FormatRefValue(RelatingPoints[j]);
 			}
 		}
 		return text + ")," + (string.IsNullOrEmpty(ConnectionType) ? "$" : UtilityIFC.Options.WrapBString(ConnectionType));

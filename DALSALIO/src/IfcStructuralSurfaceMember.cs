@@ -60,7 +60,7 @@ internal class IfcStructuralSurfaceMember : IfcStructuralMember
     {
         IfcStructuralSurfaceMember s = new IfcStructuralSurfaceMember();
         int ipos = 0;
-        ReadFields(s, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(s, UtilityIFC.Options.Split(strDef), ref ipos);
         return s;
     }
     internal static void ReadFields(IfcStructuralSurfaceMember s, List<string> arrFields, ref int ipos)
@@ -69,11 +69,11 @@ internal class IfcStructuralSurfaceMember : IfcStructuralMember
         // The logical token is removed before Enum.Parse, and a name outside the enum throws
         // ArgumentException.
         s.SurfaceType = (IfcStructuralSurfaceTypeEnum)Enum.Parse(typeof(IfcStructuralSurfaceTypeEnum), arrFields[ipos++].Replace(ResourceStrings.LookupString(8080), ""));
-        s.Thickness = UtilityIFC.Options.hgf(arrFields[ipos++]);
+        s.Thickness = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
     }
     internal override string STPData()
     {
-        return base.STPData() + ResourceStrings.LookupString(5656) + SurfaceType.ToString() + ResourceStrings.LookupString(2932) + UtilityIFC.Options.hgg(Thickness);
+        return base.STPData() + ResourceStrings.LookupString(5656) + SurfaceType.ToString() + ResourceStrings.LookupString(2932) + UtilityIFC.Options.FormatDouble(Thickness);
     }
     internal override List<Guid> BakeIntoDocument(double scale, Layer layer, bool flag, ref int errCount)
     {
@@ -119,7 +119,7 @@ internal class ScalarListItem : IfcStructuralSurfaceMember
     {
         ScalarListItem s = new ScalarListItem();
         int ipos = 0;
-        ReadFields(s, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(s, UtilityIFC.Options.Split(strDef), ref ipos);
         return s;
     }
     internal static void ReadFields(ScalarListItem s, List<string> arrFields, ref int ipos)
@@ -127,17 +127,17 @@ internal class ScalarListItem : IfcStructuralSurfaceMember
         IfcStructuralSurfaceMember.ReadFields(s, arrFields, ref ipos);
         // The values are a nested list inside one field, parsed on their own, so they add only one
         // to ipos.
-        List<string> valueFields = UtilityIFC.Options.hfp(arrFields[ipos++]);
+        List<string> valueFields = UtilityIFC.Options.Split(arrFields[ipos++]);
         for (int i = 0; i < valueFields.Count; i++)
-            s.Values.Add(UtilityIFC.Options.hgf(valueFields[i]));
-        s.Count = UtilityIFC.Options.hfs(arrFields[ipos++]);
+            s.Values.Add(UtilityIFC.Options.ParseReal(valueFields[i]));
+        s.Count = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
     }
     internal override string STPData()
     {
         // Values[0] is read with no check, so an empty list throws when the record is written.
-        string data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hgi(Values[0]);
+        string data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatReal(Values[0]);
         for (int i = 1; i < Values.Count; i++)
-            data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Values[i]);
-        return data + ResourceStrings.LookupString(3962) + UtilityIFC.Options.hft(Count);
+            data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Values[i]);
+        return data + ResourceStrings.LookupString(3962) + UtilityIFC.Options.FormatRefValue(Count);
     }
 }

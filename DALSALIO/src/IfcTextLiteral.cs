@@ -33,7 +33,7 @@ internal class TextLiteral : IfcGeometricRepresentationItem
     {
         TextLiteral itl = new TextLiteral();
         int i = 0;
-        ReadTextFields(itl, UtilityIFC.Options.hfp(strDef), ref i);
+        ReadTextFields(itl, UtilityIFC.Options.Split(strDef), ref i);
         return itl;
     }
 
@@ -42,7 +42,7 @@ internal class TextLiteral : IfcGeometricRepresentationItem
         IfcGeometricRepresentationItem.parseFields(i, arrFields, ref ipos);
         // The text field is stored as written, quotes included. STPData writes it back unchanged.
         i.Text = arrFields[ipos++];
-        i.PlacementId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+        i.PlacementId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         // The enumeration is written as ".NAME.", so the dots are removed before parsing. An
         // unknown name throws.
         i.Path = (IfcTextPath)System.Enum.Parse(typeof(IfcTextPath), arrFields[ipos++].Replace(".", ""));
@@ -50,7 +50,7 @@ internal class TextLiteral : IfcGeometricRepresentationItem
 
     internal override string STPData()
     {
-        return base.STPData() + "," + Text + "," + UtilityIFC.Options.hft(PlacementId) + ",." + this.Path.ToString() + ".";
+        return base.STPData() + "," + Text + "," + UtilityIFC.Options.FormatRefValue(PlacementId) + ",." + this.Path.ToString() + ".";
     }
 
     internal Plane GetPlane()
@@ -76,20 +76,20 @@ internal class TextLiteralWithExtent : TextLiteral
     {
         TextLiteralWithExtent itl = new TextLiteralWithExtent();
         int i = 0;
-        ReadExtentFields(itl, UtilityIFC.Options.hfp(strDef), ref i);
+        ReadExtentFields(itl, UtilityIFC.Options.Split(strDef), ref i);
         return itl;
     }
 
     internal static void ReadExtentFields(TextLiteralWithExtent i, List<string> arrFields, ref int ipos)
     {
         TextLiteral.ReadTextFields(i, arrFields, ref ipos);
-        i.ExtentId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+        i.ExtentId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         i.BoxAlignment = arrFields[ipos++];
     }
 
     internal override string STPData()
     {
-        return base.STPData() + "," + UtilityIFC.Options.hft(ExtentId) + "," + BoxAlignment;
+        return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(ExtentId) + "," + BoxAlignment;
     }
 
     internal override List<System.Guid> AddRhino(IfcProduct product, double scale, Transform tr, ObjectAttributes atts, bool forcedLayer, ref int errorCount)

@@ -48,7 +48,7 @@ internal class IfcTransportElementType : IfcElementType
         int index = 0;
         // Fields are read in order through a shared index, so the base fields must be consumed
         // before the predefined type.
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 

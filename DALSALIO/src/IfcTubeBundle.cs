@@ -59,7 +59,7 @@ internal class IfcTubeBundle : IfcEnergyConversionDevice
     {
         IfcTubeBundle entity = new IfcTubeBundle();
         int index = 0;
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 

@@ -68,7 +68,7 @@ internal class IfcTubeBundleType : EnergyConversionDeviceType
     {
         IfcTubeBundleType entity = new IfcTubeBundleType();
         int index = 0;
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 

@@ -67,7 +67,7 @@ internal class IfcUnitaryControlElementType : IfcDistributionControlElementType
     {
         IfcUnitaryControlElementType result = new IfcUnitaryControlElementType();
         int index = 0;
-        ParseFieldsInto(result, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(result, UtilityIFC.Options.Split(strDef), ref index);
         return result;
     }
 

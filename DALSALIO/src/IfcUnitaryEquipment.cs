@@ -63,7 +63,7 @@ internal class IfcUnitaryEquipment : IfcEnergyConversionDevice
     {
         IfcUnitaryEquipment entity = new IfcUnitaryEquipment();
         int index = 0;
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 

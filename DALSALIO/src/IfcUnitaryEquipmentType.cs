@@ -45,7 +45,7 @@ internal class IfcUnitaryEquipmentType : EnergyConversionDeviceType
     {
         IfcUnitaryEquipmentType entity = new IfcUnitaryEquipmentType();
         int index = 0;
-        ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
         return entity;
     }
 

@@ -39,7 +39,7 @@ internal class StructuralCurveLoadItem : IfcStructuralCurveAction
     {
         StructuralCurveLoadItem load = new StructuralCurveLoadItem();
         int index = 0;
-        ParseLoadFields(load, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseLoadFields(load, UtilityIFC.Options.Split(strDef), ref index);
         return load;
     }
 
@@ -75,24 +75,24 @@ internal class StructuralCurveLoadWithIds : StructuralCurveLoadItem
     {
         StructuralCurveLoadWithIds load = new StructuralCurveLoadWithIds();
         int index = 0;
-        ParseLoadIdFields(load, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseLoadIdFields(load, UtilityIFC.Options.Split(strDef), ref index);
         return load;
     }
 
     internal static void ParseLoadIdFields(StructuralCurveLoadWithIds load, List<string> p, ref int index)
     {
         StructuralCurveLoadItem.ParseLoadFields(load, p, ref index);
-        load.LoadIndex = UtilityIFC.Options.hfs(p[index++]);
-        load.LoadIds = UtilityIFC.Options.hfh(p[index++]);
+        load.LoadIndex = UtilityIFC.Options.ParseRefValue(p[index++]);
+        load.LoadIds = UtilityIFC.Options.ParseRefs(p[index++]);
     }
 
     internal override string STPData()
     {
         // Writes LoadIds[0] unconditionally, so an empty id list throws here.
-        string data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(LoadIndex)
-            + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(LoadIds[0]);
+        string data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(LoadIndex)
+            + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(LoadIds[0]);
         for (int i = 1; i < LoadIds.Count; i++)
-            data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(LoadIds[i]);
+            data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(LoadIds[i]);
         return data + ResourceStrings.LookupString(5920);
     }
 }

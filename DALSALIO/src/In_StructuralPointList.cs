@@ -87,18 +87,18 @@ internal class StructuralPointList : NamedStpEntity
     {
         StructuralPointList list = new StructuralPointList();
         int index = 0;
-        ParseCoordinates(list, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseCoordinates(list, UtilityIFC.Options.Split(strDef), ref index);
         return list;
     }
 
     internal static void ParseCoordinates(StructuralPointList list, List<string> p, ref int index)
     {
         ParseLabel(list, p, ref index);
-        list.PointIds = UtilityIFC.Options.hfh(p[index++]);
+        list.PointIds = UtilityIFC.Options.ParseRefs(p[index++]);
         string data = p[index++];
         if (data != ResourceStrings.LookupString(6139))
         {
-            List<string> items = UtilityIFC.Options.hfp(data);
+            List<string> items = UtilityIFC.Options.Split(data);
             char[] separators = ResourceStrings.LookupString(5752).ToCharArray();
             for (int i = 0; i < items.Count; i++)
             {
@@ -121,14 +121,14 @@ internal class StructuralPointList : NamedStpEntity
         {
             // Only the first two values of each point are written; an empty value list at any
             // point throws.
-            values = ResourceStrings.LookupString(2240) + UtilityIFC.Options.hgi(PointValues[0][0])
-                + (PointValues[0].Count > 1 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(PointValues[0][1]) : "");
+            values = ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatReal(PointValues[0][0])
+                + (PointValues[0].Count > 1 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(PointValues[0][1]) : "");
             for (int i = 1; i < PointValues.Count; i++)
-                values = values + ResourceStrings.LookupString(3962) + UtilityIFC.Options.hgi(PointValues[i][0])
-                    + (PointValues[i].Count > 1 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(PointValues[i][1]) : "");
+                values = values + ResourceStrings.LookupString(3962) + UtilityIFC.Options.FormatReal(PointValues[i][0])
+                    + (PointValues[i].Count > 1 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(PointValues[i][1]) : "");
             values += ResourceStrings.LookupString(246);
         }
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hfu(PointIds) + values;
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefs(PointIds) + values;
     }
 
     internal List<PointEntity> GetPoints()

@@ -32,7 +32,7 @@ internal class IndexPair2 : StpEntityBase
     {
       IndexPair2 me = new IndexPair2();
       int pos = 0;
-      IndexPair2.ParseIndexPair(me, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos);
+      IndexPair2.ParseIndexPair(me, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos);
       return me;
     }
 
@@ -43,17 +43,17 @@ internal class IndexPair2 : StpEntityBase
     {
       // The order of base fields, first index, second index must stay in step with STPData.
       StpEntityBase.ParseFields(me, lineList, ref pos);
-      me.FirstIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
-      me.SecondIndex = DALSALIO.IFC.UtilityIFC.Options.hfs(lineList[pos++]);
+      me.FirstIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
+      me.SecondIndex = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(lineList[pos++]);
     }
 
     internal override string STPData()
     {
       string returnString = base.STPData()
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.FirstIndex)
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.FirstIndex)
           + UtilityIFC.SplitChar
-          + DALSALIO.IFC.UtilityIFC.Options.hft(this.SecondIndex);
+          + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(this.SecondIndex);
       return returnString;
     }
 

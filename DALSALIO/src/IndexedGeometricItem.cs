@@ -31,22 +31,22 @@ internal class IndexedGeometricItem : IfcGeometricRepresentationItem
     {
         // The reference follows the base fields in the same order STPData writes them, so parse
         // and write stay symmetric.
-        IfcGeometricRepresentationItem.parseFields(ifc, lnef, ref d); ifc.GeometryIndex = UtilityIFC.Options.hfs(lnef[d++]);
+        IfcGeometricRepresentationItem.parseFields(ifc, lnef, ref d); ifc.GeometryIndex = UtilityIFC.Options.ParseRefValue(lnef[d++]);
     }
 
     internal static IndexedGeometricItem Parse(string strDef)
     {
         IndexedGeometricItem ifc = new IndexedGeometricItem();
         int num = 0;
-        IndexedGeometricItem.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+        IndexedGeometricItem.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
         return ifc;
     }
 
     internal override string STPData()
     {
-        // The index is written through hft in the same form hfs reads it back.
-        return base.STPData() + "," + UtilityIFC.Options.hft(this.GeometryIndex);
+        // The index is written through FormatRefValue in the same form ParseRefValue reads it back.
+        return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(this.GeometryIndex);
     }
     #endregion
 

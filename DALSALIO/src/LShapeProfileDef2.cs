@@ -57,13 +57,13 @@ internal class LShapeProfileDef2 : IfcParameterizedProfileDef
     {
         LShapeProfileDef2 a = new LShapeProfileDef2();
         int c = 0;
-        ParseAttributes(a, UtilityIFC.Options.hfp(strDef), ref c);
+        ParseAttributes(a, UtilityIFC.Options.Split(strDef), ref c);
         return a;
     }
 
     /// <summary>
     /// Reads six values after the base fields. Depth through FlangeThickness must be plain numbers,
-    /// while the two radii go through hgf.
+    /// while the two radii go through ParseReal.
     /// </summary>
     internal static void ParseAttributes(LShapeProfileDef2 a, List<string> b, ref int c)
     {
@@ -72,8 +72,8 @@ internal class LShapeProfileDef2 : IfcParameterizedProfileDef
         a.Width = double.Parse(b[c++], ggBasic.NumberInfo);
         a.WebThickness = double.Parse(b[c++], ggBasic.NumberInfo);
         a.FlangeThickness = double.Parse(b[c++], ggBasic.NumberInfo);
-        a.FilletRadius = UtilityIFC.Options.hgf(b[c++]);
-        a.EdgeRadius = UtilityIFC.Options.hgf(b[c++]);
+        a.FilletRadius = UtilityIFC.Options.ParseReal(b[c++]);
+        a.EdgeRadius = UtilityIFC.Options.ParseReal(b[c++]);
     }
 
     public override string KeyWord

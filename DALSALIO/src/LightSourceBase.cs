@@ -31,11 +31,11 @@ internal abstract class LightSourceBase : DALSALIO.IFC.IfcGeometricRepresentatio
         // The order must be name, sequence, magnitude, offset, matching STPData; subclasses then
         // carry on from the advanced index.
         entity.Name = fields[index++];
-        entity.Sequence = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-        // Real-valued fields go through hgf while integers go through hfs; swapping the two would
+        entity.Sequence = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+        // Real-valued fields go through ParseReal while integers go through ParseRefValue; swapping the two would
         // misparse the values.
-        entity.Magnitude = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Offset = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
+        entity.Magnitude = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Offset = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
     }
     /// <summary>
     /// Gets the list of attributes that have been explicitly declared by this class i.e. 
@@ -50,11 +50,11 @@ internal abstract class LightSourceBase : DALSALIO.IFC.IfcGeometricRepresentatio
                                     ResourceStrings.LookupString(5752),
                                     Name,
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Sequence),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Sequence),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgg(Magnitude),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatDouble(Magnitude),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgg(Offset)};
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatDouble(Offset)};
         return String.Concat(temp_array);
     }
 }

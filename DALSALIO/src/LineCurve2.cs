@@ -34,7 +34,7 @@ internal class LineCurve2 : MeasureCurveBase
         var parsTemp = new LineCurve2();
 
         int read = 0;
-        ReadLineCurveFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadLineCurveFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }

@@ -17,15 +17,15 @@ internal class LineEntity : DALSALIO.IFC.IfcCurve
     internal LineEntity(LineEntity a) : base(a) { PointId = a.PointId; DirectionId = a.DirectionId; }
     internal LineEntity(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcCartesianPoint pts, DALSALIO.IFC.IfcCartesianPoint dir, List<int> ids)
         : base(model, ids) { PointId = pts.ann; DirectionId = new DirectionVector(model, dir, pts, ids).ann; }
-    internal static LineEntity Parse(string strDef) { LineEntity res = new LineEntity(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+    internal static LineEntity Parse(string strDef) { LineEntity res = new LineEntity(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos); return res; }
     internal static void ParseFields(LineEntity a, List<string> fields, ref int pos)
     {
         DALSALIO.IFC.IfcCurve.parseFields(a, fields, ref pos);
-        a.PointId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[pos++]);
-        a.DirectionId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[pos++]);
+        a.PointId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[pos++]);
+        a.DirectionId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[pos++]);
     }
 
-    internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.hft(PointId) + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.hft(DirectionId); }
+    internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(PointId) + ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(DirectionId); }
 
     /// <summary>
     /// The domain values are multiples of the scaled direction; a domain of 0 to 2 gives a segment

@@ -63,7 +63,7 @@ internal class IfcStructuralPointAction : StructuralLoadItem
 	{
 		IfcStructuralPointAction ent = new IfcStructuralPointAction();
 		int ipos = 0;
-		ParseLoadFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseLoadFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 

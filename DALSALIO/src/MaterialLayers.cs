@@ -45,7 +45,7 @@ internal class MaterialLayers : MaterialReferenceBase
             int icurr = 0;
 
 
-            ParseAttributes(ret, UtilityIFC.Options.hfp(strDef), ref icurr);
+            ParseAttributes(ret, UtilityIFC.Options.Split(strDef), ref icurr);
 
 
             return ret;
@@ -62,7 +62,7 @@ internal class MaterialLayers : MaterialReferenceBase
 
             MaterialReferenceBase.ParseFields(a, b, ref c);
 
-            a.layerIds = UtilityIFC.Options.hfh(b[c++]);
+            a.layerIds = UtilityIFC.Options.ParseRefs(b[c++]);
             a.layerSetName = b[c++];
 
             a.description = b[c++];
@@ -77,7 +77,7 @@ internal class MaterialLayers : MaterialReferenceBase
 
             // layerIds must hold at least one id. An empty list throws ArgumentOutOfRangeException
             // at index 0.
-            string retStr = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(layerIds[0]);
+            string retStr = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(layerIds[0]);
 
 
             // Ids after the first are each preceded by a separator. For example, ids 4, 6, 8 give
@@ -86,7 +86,7 @@ internal class MaterialLayers : MaterialReferenceBase
 
             {
 
-                retStr += ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(layerIds[i]);
+                retStr += ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(layerIds[i]);
 
             }
 

@@ -48,7 +48,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
         protected static void ParseFields(MaterialReferenceBase a, System.Collections.Generic.List<string> b, ref int c)
         {
 
-            a.materialId = UtilityIFC.Options.hfs(b[c++]);
+            a.materialId = UtilityIFC.Options.ParseRefValue(b[c++]);
         }
 
 
@@ -56,7 +56,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
 
         internal override string STPData()
         {
-            return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(materialId);
+            return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(materialId);
         }
 
 

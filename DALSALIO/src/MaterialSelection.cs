@@ -16,14 +16,14 @@ internal class MaterialSelection : STPEntity, IfcMaterialSelect, IfcInterface
     /// Only the ids are copied; the associations list of the copy starts empty.
     /// </summary>
     internal MaterialSelection(MaterialSelection m) { this.MaterialIds = new List<int>(m.MaterialIds.ToArray()); }
-    internal static MaterialSelection Parse(string strDef) { MaterialSelection m = new MaterialSelection(); int iPos = 0; ParseMaterialIds(m, UtilityIFC.Options.hfp(strDef), ref iPos); return m; }
-    internal static void ParseMaterialIds(MaterialSelection m, List<string> arrFields, ref int ipos) { m.MaterialIds = UtilityIFC.Options.hfh(arrFields[ipos++]); }
+    internal static MaterialSelection Parse(string strDef) { MaterialSelection m = new MaterialSelection(); int iPos = 0; ParseMaterialIds(m, UtilityIFC.Options.Split(strDef), ref iPos); return m; }
+    internal static void ParseMaterialIds(MaterialSelection m, List<string> arrFields, ref int ipos) { m.MaterialIds = UtilityIFC.Options.ParseRefs(arrFields[ipos++]); }
     internal override string STPData()
     {
         // Writing needs at least one id, because an empty MaterialIds list makes the index [0]
         // throw.
-        var data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(this.MaterialIds[0]);
-        for (int i = 1; i < this.MaterialIds.Count; ++i) data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(this.MaterialIds[i]);
+        var data = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(this.MaterialIds[0]);
+        for (int i = 1; i < this.MaterialIds.Count; ++i) data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(this.MaterialIds[i]);
         return data + ResourceStrings.LookupString(5920);
     }
     /// <summary>

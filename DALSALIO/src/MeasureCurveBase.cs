@@ -37,10 +37,10 @@ internal abstract class MeasureCurveBase : NamedEntityBase
     protected static void ReadMeasureFields(MeasureCurveBase a, List<string> b, ref int c)
     {
         NamedEntityBase.ReadLogicalFields(a, b, ref c);
-        a.FirstValue = UtilityIFC.Options.hgf(b[c++]);
-        a.SecondValue = UtilityIFC.Options.hgf(b[c++]);
-        a.ThirdValue = UtilityIFC.Options.hgf(b[c++]);
-        a.FourthValue = UtilityIFC.Options.hgf(b[c++]);
+        a.FirstValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SecondValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ThirdValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.FourthValue = UtilityIFC.Options.ParseReal(b[c++]);
     }
 
     internal override string STPData()
@@ -48,9 +48,9 @@ internal abstract class MeasureCurveBase : NamedEntityBase
         // Values are written in the same order they are read; changing either order breaks round
         // trips.
         return base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(FirstValue)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(SecondValue)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(ThirdValue)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(FourthValue);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(FirstValue)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(SecondValue)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(ThirdValue)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(FourthValue);
     }
 }

@@ -33,7 +33,7 @@ class MeasureSet : MaterialReferenceBase
         MeasureSet rv = new MeasureSet();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }
@@ -44,22 +44,22 @@ class MeasureSet : MaterialReferenceBase
     internal static void ReadFields(MeasureSet a, List<string> b, ref int c)
     {
         ParseFields(a, b, ref c);
-        a.FirstMeasure = UtilityIFC.Options.hgf(b[c++]);
-        a.SecondMeasure = UtilityIFC.Options.hgf(b[c++]);
-        a.ThirdMeasure = UtilityIFC.Options.hgf(b[c++]);
-        a.FourthMeasure = UtilityIFC.Options.hgf(b[c++]);
-        a.FifthMeasure = UtilityIFC.Options.hgf(b[c++]);
+        a.FirstMeasure = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SecondMeasure = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ThirdMeasure = UtilityIFC.Options.ParseReal(b[c++]);
+        a.FourthMeasure = UtilityIFC.Options.ParseReal(b[c++]);
+        a.FifthMeasure = UtilityIFC.Options.ParseReal(b[c++]);
     }
     /// <summary>
     /// Each measure is preceded by the same separator string, matching the read order.
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FirstMeasure) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(SecondMeasure) + 
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(ThirdMeasure) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FourthMeasure) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FifthMeasure);
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FirstMeasure) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(SecondMeasure) + 
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(ThirdMeasure) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FourthMeasure) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FifthMeasure);
     }
     internal static string MeasureSetKeyWord = ResourceStrings.LookupString(31349);
 }

@@ -102,23 +102,23 @@ internal class MemberConnection
 	{
 		MemberConnection theSE = new MemberConnection();
 		int ipos = 0;
-		ParseFields(theSE, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(theSE, UtilityIFC.Options.Split(strDef), ref ipos);
 		return theSE;
 	}
 
 	/// <summary>
-	/// Six fields in a fixed order after the base fields; eccentricity is read with hgf and the
-	/// rest with hfs, matching STPData.
+	/// Six fields in a fixed order after the base fields; eccentricity is read with ParseReal and the
+	/// rest with ParseRefValue, matching STPData.
 	/// </summary>
 	internal static void ParseFields(MemberConnection ptr, List<string> lststr, ref int ipos)
 	{
 		IfcRelConnects.parseFields(ptr, lststr, ref ipos);
-		ptr.MemberId = UtilityIFC.Options.hfs(lststr[ipos++]);
-		ptr.ConnectionId = UtilityIFC.Options.hfs(lststr[ipos++]);
-		ptr.BoundaryConditionId = UtilityIFC.Options.hfs(lststr[ipos++]);
-		ptr.LoadId = UtilityIFC.Options.hfs(lststr[ipos++]);
-		ptr.eccentricity = UtilityIFC.Options.hgf(lststr[ipos++]);
-		ptr.AxisPlacementId = UtilityIFC.Options.hfs(lststr[ipos++]);
+		ptr.MemberId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
+		ptr.ConnectionId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
+		ptr.BoundaryConditionId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
+		ptr.LoadId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
+		ptr.eccentricity = UtilityIFC.Options.ParseReal(lststr[ipos++]);
+		ptr.AxisPlacementId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
 	}
 
 	internal override string STPData()
@@ -126,12 +126,12 @@ internal class MemberConnection
 		// Field order must stay identical to ParseFields, because subclasses append their own
 		// fields after the last one.
 		return base.STPData() +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(MemberId) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ConnectionId) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(BoundaryConditionId) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(LoadId) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(eccentricity) +
-			ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(AxisPlacementId);
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(MemberId) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ConnectionId) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(BoundaryConditionId) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(LoadId) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(eccentricity) +
+			ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(AxisPlacementId);
 	}
 
 	internal static string MemberKeyword = ResourceStrings.LookupString(19325);

@@ -51,7 +51,7 @@ internal class MirroredProfileDef : IfcDerivedProfileDef
   {
     int ipos = 0;
     MirroredProfileDef profile = new MirroredProfileDef();
-    ReadMirrorFields(profile, UtilityIFC.Options.hfp(strDef), ref ipos);
+    ReadMirrorFields(profile, UtilityIFC.Options.Split(strDef), ref ipos);
     return profile;
   }
 }

@@ -47,7 +47,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
     {
         MotorConnection ifc = new MotorConnection();
         int num = 0;
-        MotorConnection.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+        MotorConnection.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
         return ifc;
     }

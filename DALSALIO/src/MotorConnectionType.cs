@@ -47,7 +47,7 @@ internal class MotorConnectionType : EnergyConversionDeviceType
     {
         MotorConnectionType ifc = new MotorConnectionType();
         int num = 0;
-        MotorConnectionType.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+        MotorConnectionType.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
         return ifc;
     }

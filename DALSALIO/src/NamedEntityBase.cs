@@ -14,17 +14,17 @@ internal abstract class NamedEntityBase : STPEntity
     {
         // The unset marker reads as an empty string; otherwise the stored text is decoded for
         // display.
-        get => nameText == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(nameText);
+        get => nameText == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(nameText);
         // Null or empty sets the unset marker; any quote delimiters are removed before encoding,
         // so the value cannot break the field.
-        set => nameText = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+        set => nameText = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
     }
 
     private string descriptionText = ResourceStrings.LookupString(6139);
     public string Description
     {
-        get => descriptionText == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(descriptionText);
-        set => descriptionText = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+        get => descriptionText == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(descriptionText);
+        set => descriptionText = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
     }
 
     protected NamedEntityBase() { }
@@ -48,7 +48,7 @@ internal abstract class NamedEntityBase : STPEntity
 
     protected static void ReadLogicalFields(NamedEntityBase a, List<string> b, ref int c)
     {
-        a.LogicalValue = UtilityIFC.Options.hgl(b[c++]);
+        a.LogicalValue = UtilityIFC.Options.ParseLogicalEnum(b[c++]);
         // Strips quote delimiters but keeps the text encoded, the same form the Name setter
         // stores.
         a.nameText = b[c++].Replace(ResourceStrings.LookupString(6137), "");

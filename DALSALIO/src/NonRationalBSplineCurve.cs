@@ -46,7 +46,7 @@ class NonRationalBSplineCurve : IfcBSplineCurve
   {
     NonRationalBSplineCurve result = new NonRationalBSplineCurve();
     int pos = 0;
-    ParseFields(result, UtilityIFC.Options.hfp(strDef), ref pos);
+    ParseFields(result, UtilityIFC.Options.Split(strDef), ref pos);
     return result;
   }
   

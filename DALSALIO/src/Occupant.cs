@@ -36,7 +36,7 @@ internal class Occupant : ActorSelection
     {
         Occupant ifc = new Occupant();
         int num = 0;
-        Occupant.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+        Occupant.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
         return ifc;
     }
@@ -45,7 +45,7 @@ internal class Occupant : ActorSelection
     {
         IfcObject.parseFields(a, b, ref c);
         // The actor reference is read, then the occupant type; "$" leaves OccupantType NOTDEFINED.
-        a.SelectIndex = UtilityIFC.Options.hfs(b[c++]);
+        a.SelectIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
         IfcOccupantTypeEnum t;
         if (System.Enum.TryParse<IfcOccupantTypeEnum>(b[c++].Replace(".", "").Trim(), true, out t))
             a.OccupantType = t;

@@ -32,25 +32,25 @@ internal class PairedIndexItem : IfcGeometricRepresentationItem
   {
     IfcGeometricRepresentationItem.parseFields(item, fields, ref index);
 
-    item.FirstIndex = UtilityIFC.Options.hfs(fields[index++]);
+    item.FirstIndex = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
-    item.SecondIndex = UtilityIFC.Options.hfs(fields[index++]);
+    item.SecondIndex = UtilityIFC.Options.ParseRefValue(fields[index++]);
   }
 
   internal static PairedIndexItem Parse(string strDef)
   {
     PairedIndexItem ia = new PairedIndexItem();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 
   /// <summary>
-  /// Both values go through hft, the same conversion used for entity indices elsewhere.
+  /// Both values go through FormatRefValue, the same conversion used for entity indices elsewhere.
   /// </summary>
   internal override string STPData()
   {
-    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(FirstIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SecondIndex);
+    return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(FirstIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(SecondIndex);
   }
 
   internal static string PairedIndexKeyword = ResourceStrings.LookupString(3138);

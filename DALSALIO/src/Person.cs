@@ -30,16 +30,16 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
   /// Setters strip single quotes before encoding and store "$" for null or empty; getters turn "$"
   /// back into an empty string.
   /// </summary>
-  public string Identification { get { return identification == "$" ? "" : UtilityIFC.Options.hfr(identification); } set { identification = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("'", "")); } }
-  public string FamilyName { get { return familyName == "$" ? "" : UtilityIFC.Options.hfr(familyName); } set { familyName = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("'", "")); } }
-  public string GivenName { get { return givenName == "$" ? "" : UtilityIFC.Options.hfr(givenName); } set { givenName = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("'", "")); } }
+  public string Identification { get { return identification == "$" ? "" : UtilityIFC.Options.Decode(identification); } set { identification = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("'", "")); } }
+  public string FamilyName { get { return familyName == "$" ? "" : UtilityIFC.Options.Decode(familyName); } set { familyName = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("'", "")); } }
+  public string GivenName { get { return givenName == "$" ? "" : UtilityIFC.Options.Decode(givenName); } set { givenName = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("'", "")); } }
   /// <summary>
   /// A null list is replaced by an empty one, so the list fields are never null and an empty list
   /// is written as "$".
   /// </summary>
-  internal List<string> MiddleNames { get { return middleNames.ConvertAll(a => UtilityIFC.Options.hfr(a)); } set { middleNames = value != null ? value.ConvertAll(a => UtilityIFC.Options.hfq(a.Replace("'", ""))) : new List<string>(); } }
-  internal List<string> PrefixTitles { get { return prefixTitles.ConvertAll(a => UtilityIFC.Options.hfr(a)); } set { prefixTitles = value != null ? value.ConvertAll(a => UtilityIFC.Options.hfq(a.Replace("'", ""))) : new List<string>(); } }
-  internal List<string> SuffixTitles { get { return suffixTitles.ConvertAll(a => UtilityIFC.Options.hfr(a)); } set { suffixTitles = value != null ? value.ConvertAll(a => UtilityIFC.Options.hfq(a.Replace("'", ""))) : new List<string>(); } }
+  internal List<string> MiddleNames { get { return middleNames.ConvertAll(a => UtilityIFC.Options.Decode(a)); } set { middleNames = value != null ? value.ConvertAll(a => UtilityIFC.Options.Encode(a.Replace("'", ""))) : new List<string>(); } }
+  internal List<string> PrefixTitles { get { return prefixTitles.ConvertAll(a => UtilityIFC.Options.Decode(a)); } set { prefixTitles = value != null ? value.ConvertAll(a => UtilityIFC.Options.Encode(a.Replace("'", ""))) : new List<string>(); } }
+  internal List<string> SuffixTitles { get { return suffixTitles.ConvertAll(a => UtilityIFC.Options.Decode(a)); } set { suffixTitles = value != null ? value.ConvertAll(a => UtilityIFC.Options.Encode(a.Replace("'", ""))) : new List<string>(); } }
   /// <summary>
   /// Roles and addresses are kept as record numbers and resolved through the model on read; setting
   /// them needs entities that already carry a number.
@@ -100,11 +100,11 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
     s.identification = arrFields[ipos++].Replace("'", "");
     s.familyName = arrFields[ipos++].Replace("'", "");
     s.givenName = arrFields[ipos++].Replace("'", "");
-    s.middleNames = UtilityIFC.Options.hfl(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
-    s.prefixTitles = UtilityIFC.Options.hfl(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
-    s.suffixTitles = UtilityIFC.Options.hfl(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
-    s.roles = UtilityIFC.Options.hfh(arrFields[ipos++]);
-    s.addresses = UtilityIFC.Options.hfh(arrFields[ipos++]);
+    s.middleNames = UtilityIFC.Options.ParseStringList(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
+    s.prefixTitles = UtilityIFC.Options.ParseStringList(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
+    s.suffixTitles = UtilityIFC.Options.ParseStringList(arrFields[ipos++]).ConvertAll(a => a.Replace("'", ""));
+    s.roles = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
+    s.addresses = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
   }
   internal override string STPData()
   {
@@ -146,17 +146,17 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
     if (roles.Count == 0) ss += ",$";
     else
     {
-      ss += ",(" + UtilityIFC.Options.hft(roles[0]);
+      ss += ",(" + UtilityIFC.Options.FormatRefValue(roles[0]);
       for (int i = 1; i < roles.Count; i++)
-        ss += "," + UtilityIFC.Options.hft(roles[i]);
+        ss += "," + UtilityIFC.Options.FormatRefValue(roles[i]);
       ss += ")";
     }
     if (addresses.Count == 0) ss += ",$";
     else
     {
-      ss += ",(" + UtilityIFC.Options.hft(addresses[0]);
+      ss += ",(" + UtilityIFC.Options.FormatRefValue(addresses[0]);
       for (int i = 1; i < addresses.Count; i++)
-        ss += "," + UtilityIFC.Options.hft(addresses[i]);
+        ss += "," + UtilityIFC.Options.FormatRefValue(addresses[i]);
       ss += ")";
     }
     return ss;
@@ -168,7 +168,7 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
   {
     IfcPerson r = new IfcPerson();
     int pos = 0;
-    var arr = UtilityIFC.Options.hfp(strDef);
+    var arr = UtilityIFC.Options.Split(strDef);
     ParseActorFields(r, arr, ref pos);
     return r;
   }

@@ -42,21 +42,21 @@ internal class PersonAndOrganization : STPEntity, IfcActorSelect, IfcResourceObj
   /// </summary>
   internal static void ParsePersonAndOrganizationFields(PersonAndOrganization s, List<string> arrFields, ref int ipos)
   {
-    s.thePersonId = UtilityIFC.Options.hfs(arrFields[ipos++]);
-    s.theOrganizationId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+    s.thePersonId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+    s.theOrganizationId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
     s.description = arrFields[ipos++];
   }
   internal static PersonAndOrganization Parse(string strDef)
   {
     PersonAndOrganization r = new PersonAndOrganization();
     int pos = 0;
-    var arr = UtilityIFC.Options.hfp(strDef);
+    var arr = UtilityIFC.Options.Split(strDef);
     ParsePersonAndOrganizationFields(r, arr, ref pos);
     return r;
   }
   internal override string STPData()
   {
     // The description is written as stored, so it must already be quoted or "$".
-    return base.STPData() + "," + UtilityIFC.Options.hft(thePersonId) + "," + UtilityIFC.Options.hft(theOrganizationId) + "," + description;
+    return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(thePersonId) + "," + UtilityIFC.Options.FormatRefValue(theOrganizationId) + "," + description;
   }
 }

@@ -48,7 +48,7 @@ internal class IfcPipeFitting : PortedFlowElement
         IfcPipeFitting fitting = new IfcPipeFitting();
         int iField = 0;
         
-        ParseFittingFields(fitting, UtilityIFC.Helper.hfp(strDef), ref iField);
+        ParseFittingFields(fitting, UtilityIFC.Helper.Split(strDef), ref iField);
 
         return fitting;
     }

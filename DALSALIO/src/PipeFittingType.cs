@@ -49,7 +49,7 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
         IfcPipeFittingType fittingType = new IfcPipeFittingType();
         int iField = 0;
 
-        ParseFittingTypeFields(fittingType, UtilityIFC.Helper.hfp(strDef), ref iField);
+        ParseFittingTypeFields(fittingType, UtilityIFC.Helper.Split(strDef), ref iField);
 
         return fittingType;
     }

@@ -51,7 +51,7 @@ internal class IfcPipeSegment : IfcFlowSegment
         IfcPipeSegment segment = new IfcPipeSegment();
         int iField = 0;
 
-        ParseSegmentFields(segment, UtilityIFC.Helper.hfp(strDef), ref iField);
+        ParseSegmentFields(segment, UtilityIFC.Helper.Split(strDef), ref iField);
 
         return segment;
     }

@@ -35,7 +35,7 @@ internal class IfcPipeSegmentType : pw
         IfcPipeSegmentType segmentType = new IfcPipeSegmentType();
         int iField = 0;
 
-        ParseSegmentTypeFields(segmentType, UtilityIFC.Helper.hfp(strDef), ref iField);
+        ParseSegmentTypeFields(segmentType, UtilityIFC.Helper.Split(strDef), ref iField);
 
         return segmentType;
     }

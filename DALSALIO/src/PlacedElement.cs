@@ -74,14 +74,14 @@ internal abstract class PlacedElement : IfcProduct
     protected static void ReadValues(PlacedElement element, List<string> values, ref int index)
     {
         IfcProduct.parseFields(element, values, ref index);
-        element.sourceItemIndex = UtilityIFC.Options.hfs(values[index++]);
+        element.sourceItemIndex = UtilityIFC.Options.ParseRefValue(values[index++]);
         // Strips the enum delimiters before parsing. Text that is not an enum member throws.
         element.globalOrLocal = (IfcGlobalOrLocalEnum)Enum.Parse(typeof(IfcGlobalOrLocalEnum), values[index++].Replace(ResourceStrings.LookupString(8080), ""));
     }
 
     internal override string STPData()
     {
-        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.hft(this.sourceItemIndex), ResourceStrings.LookupString(5656), this.globalOrLocal.ToString(), ResourceStrings.LookupString(8080) };
+        string[] fields = new string[] { base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatRefValue(this.sourceItemIndex), ResourceStrings.LookupString(5656), this.globalOrLocal.ToString(), ResourceStrings.LookupString(8080) };
         return string.Concat(fields);
     }
 

@@ -29,7 +29,7 @@ internal class PlainStyledItem : StyledItemBase
   {
     PlainStyledItem ia = new PlainStyledItem();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 

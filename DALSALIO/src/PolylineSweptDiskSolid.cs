@@ -27,7 +27,7 @@ internal class PolylineSweptDiskSolid : IfcSweptDiskSolid
 
     internal override string STPData()
     {
-        return base.STPData() + "," + UtilityIFC.Options.hgi(Thickness);
+        return base.STPData() + "," + UtilityIFC.Options.FormatReal(Thickness);
     }
 
     internal static void ReadPolylineFields(PolylineSweptDiskSolid a, List<string> arrFields, ref int iStart)
@@ -35,14 +35,14 @@ internal class PolylineSweptDiskSolid : IfcSweptDiskSolid
         IfcSweptDiskSolid.ReadDiskAttributes(a,arrFields,ref iStart);
         // Thickness is read as the field right after the base attributes. The writer above puts it
         // at the same position.
-        a.Thickness = UtilityIFC.Options.hgf(arrFields[iStart++]);
+        a.Thickness = UtilityIFC.Options.ParseReal(arrFields[iStart++]);
     }
 
     internal static PolylineSweptDiskSolid Parse(string strDef)
     {
         PolylineSweptDiskSolid reSweep = new PolylineSweptDiskSolid();
         int iStart = 0;
-        ReadPolylineFields(reSweep, UtilityIFC.Options.hfp(strDef), ref iStart);
+        ReadPolylineFields(reSweep, UtilityIFC.Options.Split(strDef), ref iStart);
         return reSweep;
     }
 

@@ -51,21 +51,21 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	{
 		IfcRelConnectsPorts portConnectionRecord = new IfcRelConnectsPorts();
 		int ipos = 0;
-		ParseFields(portConnectionRecord, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(portConnectionRecord, UtilityIFC.Options.Split(strDef), ref ipos);
 		return portConnectionRecord;
 	}
 
 	internal static void ParseFields(IfcRelConnectsPorts i, List<string> arrFields, ref int ipos)
 	{
 		parseFields(i, arrFields, ref ipos);
-		i.RelatingPortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		i.RelatedPortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		i.RealizingElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.RelatingPortIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		i.RelatedPortIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		i.RealizingElementIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 	}
 
 	internal override string STPData()
 	{
-		return base.STPData() + "," + UtilityIFC.Options.hft(RelatingPortIndex) + "," + UtilityIFC.Options.hft(RelatedPortIndex) + "," + UtilityIFC.Options.hft(RealizingElementIndex);
+		return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(RelatingPortIndex) + "," + UtilityIFC.Options.FormatRefValue(RelatedPortIndex) + "," + UtilityIFC.Options.FormatRefValue(RealizingElementIndex);
 	}
 
 	/// <summary>

@@ -42,20 +42,20 @@ internal class PortLinkRecord : IfcRelConnects
 	{
 		PortLinkRecord portLinkRecord = new PortLinkRecord();
 		int ipos = 0;
-		ParseFields(portLinkRecord, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(portLinkRecord, UtilityIFC.Options.Split(strDef), ref ipos);
 		return portLinkRecord;
 	}
 
 	internal static void ParseFields(PortLinkRecord i, List<string> arrFields, ref int ipos)
 	{
 		parseFields(i, arrFields, ref ipos);
-		i.PortIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		i.ElementIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.PortIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		i.ElementIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 	}
 
 	internal override string STPData()
 	{
-		return base.STPData() + "," + UtilityIFC.Options.hft(PortIndex) + "," + UtilityIFC.Options.hft(ElementIndex);
+		return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(PortIndex) + "," + UtilityIFC.Options.FormatRefValue(ElementIndex);
 	}
 
 	/// <summary>

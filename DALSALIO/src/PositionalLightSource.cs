@@ -44,7 +44,7 @@ internal class PositionalLightSource : LightSourceBase
     {
         PositionalLightSource ent = new PositionalLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(PositionalLightSource entity, System.Collections.Generic.List<string> fields, ref int index)
@@ -52,13 +52,13 @@ internal class PositionalLightSource : LightSourceBase
         LightSourceBase.ReadFields(entity, fields, ref index);
         // Six more fields follow the base four in a fixed order: two integers, two reals, an
         // enumeration and an integer.
-        entity.Primary = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-        entity.Secondary = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-        entity.Luminance = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Flux = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
+        entity.Primary = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+        entity.Secondary = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+        entity.Luminance = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Flux = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
         // The enumeration suffix is stripped before parsing, and an unknown name throws.
         entity.EmissionSource = (DALSALIO.IFC.IfcLightEmissionSourceEnum)Enum.Parse(typeof(DALSALIO.IFC.IfcLightEmissionSourceEnum), fields[index++].Replace(ResourceStrings.LookupString(8080), ""));
-        entity.Distribution = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+        entity.Distribution = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
     }
     /// <summary>
     /// Gets the list of attributes that have been explicitly declared by this class i.e. 
@@ -66,22 +66,22 @@ internal class PositionalLightSource : LightSourceBase
     /// </summary>
     internal override string STPData()
     {
-        // Reals are written with hgi here, while the base uses hgg. The enumeration is wrapped by
+        // Reals are written with FormatReal here, while the base uses FormatDouble. The enumeration is wrapped by
         // lookups 5656 and 2932, which stand in for the usual separator on both sides.
         string[] temp_array = new string[13] {
                                     base.STPData(),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Primary),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Primary),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Secondary),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Secondary),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Luminance),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Luminance),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Flux),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Flux),
                                     ResourceStrings.LookupString(5656),
                                     EmissionSource.ToString(),
                                     ResourceStrings.LookupString(2932),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Distribution)};
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Distribution)};
         return String.Concat(temp_array);
     }
     /// <summary>

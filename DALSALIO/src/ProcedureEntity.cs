@@ -29,7 +29,7 @@ internal class ProcedureEntity : IfcProcess
         ProcedureEntity res = new ProcedureEntity();
         int index = 0;
         {
-            ReadAttributes(res, UtilityIFC.Helper.hfp(strDef), ref index);
+            ReadAttributes(res, UtilityIFC.Helper.Split(strDef), ref index);
             return res;
         }
     }

@@ -45,7 +45,7 @@ internal class ProcedureType : IfcTypeProcess
         ProcedureType res = new ProcedureType();
         int index = 0;
         {
-            ReadAttributes(res, UtilityIFC.Helper.hfp(strDef), ref index);
+            ReadAttributes(res, UtilityIFC.Helper.Split(strDef), ref index);
             return res;
         }
     }

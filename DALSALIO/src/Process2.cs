@@ -11,12 +11,12 @@ internal abstract class IfcProcess : IfcObject
 
         /// <summary>
         /// The getter turns the default sentinel into "". The setter stores the sentinel for null
-        /// or empty input and strips quote characters before hfq.
+        /// or empty input and strips quote characters before Encode.
         /// </summary>
-        public string Identification { get { return identification == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(identification); } set { identification = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        public string Identification { get { return identification == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(identification); } set { identification = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
-        public string LongDescription { get { return longDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(longDescription); } set { longDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        public string LongDescription { get { return longDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(longDescription); } set { longDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
 

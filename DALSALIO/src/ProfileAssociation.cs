@@ -51,15 +51,15 @@ internal class ProfileAssociation : IfcRelAssociates
 	{
 		ProfileAssociation profileAssociation = new ProfileAssociation();
 		int ipos = 0;
-		ParseFields(profileAssociation, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(profileAssociation, UtilityIFC.Options.Split(strDef), ref ipos);
 		return profileAssociation;
 	}
 
 	internal static void ParseFields(ProfileAssociation profileAssociation, List<string> arrFields, ref int ipos)
 	{
 		parseFields(profileAssociation, arrFields, ref ipos);
-		profileAssociation.profilePropertiesIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
-		profileAssociation.AuxiliaryIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		profileAssociation.profilePropertiesIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+		profileAssociation.AuxiliaryIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 		// The last field is either a prefixed measure value or a plain reference. hasMeasureValue
 		// records which one was read, so STPData writes the same form back.
 		if (arrFields[ipos].StartsWith("IFCDRAUGHTINGORHARCHITECTUREDMATERIAL", true, CultureInfo.CurrentCulture))
@@ -71,7 +71,7 @@ internal class ProfileAssociation : IfcRelAssociates
 		{
 			profileAssociation.hasMeasureValue = false;
 			// In this branch Magnitude holds a reference number, which STPData casts back to int.
-			profileAssociation.Magnitude = UtilityIFC.Options.hfs(arrFields[ipos++]);
+			profileAssociation.Magnitude = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 		}
 	}
 
@@ -82,16 +82,16 @@ internal class ProfileAssociation : IfcRelAssociates
 		{
 			return "";
 		}
-		string text = base.STPData() + "," + UtilityIFC.Options.hft(profilePropertiesIndex) + "," + UtilityIFC.Options.hft(AuxiliaryIndex) + ",";
+		string text = base.STPData() + "," + UtilityIFC.Options.FormatRefValue(profilePropertiesIndex) + "," + UtilityIFC.Options.FormatRefValue(AuxiliaryIndex) + ",";
 		if (hasMeasureValue)
 		{
 			if (Magnitude == 0.0)
 			{
 				return text + "$";
 			}
-			return text + "IFCDRAUGHTINGORHARCHITECTUREDMATERIAL(" + UtilityIFC.Options.hgi(Magnitude) + ")";
+			return text + "IFCDRAUGHTINGORHARCHITECTUREDMATERIAL(" + UtilityIFC.Options.FormatReal(Magnitude) + ")";
 		}
-		return text + UtilityIFC.Options.hft((int)Magnitude);
+		return text + UtilityIFC.Options.FormatRefValue((int)Magnitude);
 	}
 
 	public override void RequestRootNode(TreeNodeBase node, bool expand)

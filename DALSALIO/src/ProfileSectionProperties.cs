@@ -80,22 +80,22 @@ internal class ProfileSectionProperties : DALSALIO.IFC.IfcGeneralProfileProperti
 	{
 		// Inherited profile fields come first and advance ipos to the first section value.
 		DALSALIO.IFC.IfcGeneralProfileProperties.parseFields(ent, arrFields, ref ipos);
-		ent.Area = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearAreaY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearAreaZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MomentOfInertiaY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MomentOfInertiaZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ProductOfInertiaYZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.WarpingConstant = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearCenterY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearCenterZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearDeformationAreaY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.ShearDeformationAreaZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MaximumSectionModulusY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MaximumSectionModulusZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MinimumSectionModulusY = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.MinimumSectionModulusZ = UtilityIFC.Options.hgf(arrFields[ipos++]);
-		ent.TorsionalConstant = UtilityIFC.Options.hgf(arrFields[ipos++]);
+		ent.Area = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearAreaY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearAreaZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MomentOfInertiaY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MomentOfInertiaZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ProductOfInertiaYZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.WarpingConstant = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearCenterY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearCenterZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearDeformationAreaY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.ShearDeformationAreaZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MaximumSectionModulusY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MaximumSectionModulusZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MinimumSectionModulusY = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.MinimumSectionModulusZ = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+		ent.TorsionalConstant = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 	}
 
 	/// <summary>
@@ -105,7 +105,7 @@ internal class ProfileSectionProperties : DALSALIO.IFC.IfcGeneralProfileProperti
 	{
 		ProfileSectionProperties ent = new ProfileSectionProperties();
 		int ipos = 0;
-		ParseProfileFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseProfileFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 	#endregion
@@ -122,22 +122,22 @@ internal class ProfileSectionProperties : DALSALIO.IFC.IfcGeneralProfileProperti
 		var dataFields = new string[]
 		{
 			base.STPData(), separator,
-			UtilityIFC.Options.hgg(this.Area), separator,
-			UtilityIFC.Options.hgg(this.ShearAreaY), separator,
-			UtilityIFC.Options.hgg(this.ShearAreaZ), separator,
-			UtilityIFC.Options.hgg(this.MomentOfInertiaY), separator,
-			UtilityIFC.Options.hgg(this.MomentOfInertiaZ), separator,
-			UtilityIFC.Options.hgg(this.ProductOfInertiaYZ), separator,
-			UtilityIFC.Options.hgg(this.WarpingConstant), separator,
-			UtilityIFC.Options.hgg(this.ShearCenterY), separator,
-			UtilityIFC.Options.hgg(this.ShearCenterZ), separator,
-			UtilityIFC.Options.hgg(this.ShearDeformationAreaY), separator,
-			UtilityIFC.Options.hgg(this.ShearDeformationAreaZ), separator,
-			UtilityIFC.Options.hgg(this.MaximumSectionModulusY), separator,
-			UtilityIFC.Options.hgg(this.MaximumSectionModulusZ), separator,
-			UtilityIFC.Options.hgg(this.MinimumSectionModulusY), separator,
-			UtilityIFC.Options.hgg(this.MinimumSectionModulusZ), separator,
-			UtilityIFC.Options.hgg(this.TorsionalConstant)
+			UtilityIFC.Options.FormatDouble(this.Area), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearAreaY), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearAreaZ), separator,
+			UtilityIFC.Options.FormatDouble(this.MomentOfInertiaY), separator,
+			UtilityIFC.Options.FormatDouble(this.MomentOfInertiaZ), separator,
+			UtilityIFC.Options.FormatDouble(this.ProductOfInertiaYZ), separator,
+			UtilityIFC.Options.FormatDouble(this.WarpingConstant), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearCenterY), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearCenterZ), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearDeformationAreaY), separator,
+			UtilityIFC.Options.FormatDouble(this.ShearDeformationAreaZ), separator,
+			UtilityIFC.Options.FormatDouble(this.MaximumSectionModulusY), separator,
+			UtilityIFC.Options.FormatDouble(this.MaximumSectionModulusZ), separator,
+			UtilityIFC.Options.FormatDouble(this.MinimumSectionModulusY), separator,
+			UtilityIFC.Options.FormatDouble(this.MinimumSectionModulusZ), separator,
+			UtilityIFC.Options.FormatDouble(this.TorsionalConstant)
 		};
 		return string.Concat(dataFields);
 	}

@@ -21,17 +21,17 @@ internal class ReferenceIndexList : STPEntity
 
     internal static void ReadIndexFields(ReferenceIndexList a, List<string> b, ref int c)
     {
-        a.Indices = UtilityIFC.Options.hfh(b[c++]);
+        a.Indices = UtilityIFC.Options.ParseRefs(b[c++]);
     }
 
     internal override string STPData()
     {
         // Indices[0] is read unchecked, so writing an empty list throws.
         string a = base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(Indices[0]);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Indices[0]);
 
         for (int i = 1; i < Indices.Count; i++)
-            a += ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(Indices[i]);
+            a += ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Indices[i]);
 
         // The closing token after the last index ends the list.
         return a + ResourceStrings.LookupString(5920);
@@ -42,7 +42,7 @@ internal class ReferenceIndexList : STPEntity
         var parsTemp = new ReferenceIndexList();
 
         int read = 0;
-        ReadIndexFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadIndexFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }

@@ -39,8 +39,8 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
         if (itemIds.Count == 0) { return ""; }
         // The list is written as the first id, then each later id with a separator before it, then
         // a closing token; three ids give first, sep, second, sep, third, close.
-        string result = base.STPData() + ResourceStrings.LookupString(2240) + DALSALIO.IFC.UtilityIFC.Options.hft(itemIds[0]);
-        for (int i = 1; i < itemIds.Count; ++i) { result += ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.hft(itemIds[i]); }
+        string result = base.STPData() + ResourceStrings.LookupString(2240) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(itemIds[0]);
+        for (int i = 1; i < itemIds.Count; ++i) { result += ResourceStrings.LookupString(5752) + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(itemIds[i]); }
         return result + ResourceStrings.LookupString(5920);
     }
 
@@ -49,9 +49,9 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
         DALSALIO.IFC.IfcGeometricRepresentationItem.parseFields(a, fields, ref pos);
         // The item list is the field right after the base fields, and pos moves past it so later
         // parsing stays aligned.
-        a.itemIds = DALSALIO.IFC.UtilityIFC.Options.hfh(fields[pos++]);
+        a.itemIds = DALSALIO.IFC.UtilityIFC.Options.ParseRefs(fields[pos++]);
     }
-    internal static IfcGeometricSet Parse(string strDef) { IfcGeometricSet res = new IfcGeometricSet(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+    internal static IfcGeometricSet Parse(string strDef) { IfcGeometricSet res = new IfcGeometricSet(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos); return res; }
 
     /// <summary>
     /// The flag is passed unchanged to every item, in itemIds order.

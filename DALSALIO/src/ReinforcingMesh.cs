@@ -83,7 +83,7 @@ internal class ReinforcingMesh : IfcReinforcingElement
 
         // The base fields are consumed first, so pos is already past them when the mesh fields are
         // read.
-        ParseOwnFields(result, UtilityIFC.Options.hfp(strDef), ref pos);
+        ParseOwnFields(result, UtilityIFC.Options.Split(strDef), ref pos);
         
         return result;
     }
@@ -101,14 +101,14 @@ internal class ReinforcingMesh : IfcReinforcingElement
         IfcReinforcingElement.parseFields(me, args, ref pos);
         // The eight reads advance pos one by one and must keep the order that STPData writes, or
         // every later field shifts by one place.
-        me.MeshLength = UtilityIFC.Options.hgf(args[pos++]);    //           double   MeshLength
-        me.MeshWidth = UtilityIFC.Options.hgf(args[pos++]);    // Real   double   MeshWidth
-        me.LongitudinalBarDiameter = UtilityIFC.Options.hgf(args[pos++]);    // Positive_Length   double   LongitudinalBarNominalDiameter
-        me.TransverseBarDiameter = UtilityIFC.Options.hgf(args[pos++]);    // Positive_Length   double   TransverseBarNominalDiameter
-        me.LongitudinalBarArea = UtilityIFC.Options.hgf(args[pos++]);    // Area   double   LongitudinalBarCrossSectionArea
-        me.TransverseBarArea = UtilityIFC.Options.hgf(args[pos++]);    // Area   double   TransverseBarCrossSectionArea
-        me.LongitudinalBarSpacing = UtilityIFC.Options.hgf(args[pos++]);    // Positive_Length   double   LongitudinalBarSpacing
-        me.TransverseBarSpacing = UtilityIFC.Options.hgf(args[pos++]);    // Positive_Length   double   TransverseBarSpacing
+        me.MeshLength = UtilityIFC.Options.ParseReal(args[pos++]);    //           double   MeshLength
+        me.MeshWidth = UtilityIFC.Options.ParseReal(args[pos++]);    // Real   double   MeshWidth
+        me.LongitudinalBarDiameter = UtilityIFC.Options.ParseReal(args[pos++]);    // Positive_Length   double   LongitudinalBarNominalDiameter
+        me.TransverseBarDiameter = UtilityIFC.Options.ParseReal(args[pos++]);    // Positive_Length   double   TransverseBarNominalDiameter
+        me.LongitudinalBarArea = UtilityIFC.Options.ParseReal(args[pos++]);    // Area   double   LongitudinalBarCrossSectionArea
+        me.TransverseBarArea = UtilityIFC.Options.ParseReal(args[pos++]);    // Area   double   TransverseBarCrossSectionArea
+        me.LongitudinalBarSpacing = UtilityIFC.Options.ParseReal(args[pos++]);    // Positive_Length   double   LongitudinalBarSpacing
+        me.TransverseBarSpacing = UtilityIFC.Options.ParseReal(args[pos++]);    // Positive_Length   double   TransverseBarSpacing
 
         // The shape of the reinforcing mesh.
         if (UtilityIFC.ModelData.ExportFlag != 0)
@@ -138,21 +138,21 @@ internal class ReinforcingMesh : IfcReinforcingElement
         return string.Concat(
             base.STPData(),
             ",",
-            UtilityIFC.Options.hgg(MeshLength),    // double   MeshLength
+            UtilityIFC.Options.FormatDouble(MeshLength),    // double   MeshLength
             ",",
-            UtilityIFC.Options.hgg(MeshWidth),    // Real   double   MeshWidth
+            UtilityIFC.Options.FormatDouble(MeshWidth),    // Real   double   MeshWidth
             ",",
-            UtilityIFC.Options.hgi(LongitudinalBarDiameter),    // Positive_Length   double   LongitudinalBarNominalDiameter
+            UtilityIFC.Options.FormatReal(LongitudinalBarDiameter),    // Positive_Length   double   LongitudinalBarNominalDiameter
             ",",
-            UtilityIFC.Options.hgi(TransverseBarDiameter),    // Positive_Length   double   TransverseBarNominalDiameter
+            UtilityIFC.Options.FormatReal(TransverseBarDiameter),    // Positive_Length   double   TransverseBarNominalDiameter
             ",",
-            UtilityIFC.Options.hgi(LongitudinalBarArea),    // Area   double   LongitudinalBarCrossSectionArea
+            UtilityIFC.Options.FormatReal(LongitudinalBarArea),    // Area   double   LongitudinalBarCrossSectionArea
             ",",
-            UtilityIFC.Options.hgi(TransverseBarArea),    // Area   double   TransverseBarCrossSectionArea
+            UtilityIFC.Options.FormatReal(TransverseBarArea),    // Area   double   TransverseBarCrossSectionArea
             ",",
-            UtilityIFC.Options.hgi(LongitudinalBarSpacing),    // Positive_Length   double   LongitudinalBarSpacing
+            UtilityIFC.Options.FormatReal(LongitudinalBarSpacing),    // Positive_Length   double   LongitudinalBarSpacing
             ",",
-            UtilityIFC.Options.hgi(TransverseBarSpacing),    // Positive_Length   double   TransverseBarSpacing
+            UtilityIFC.Options.FormatReal(TransverseBarSpacing),    // Positive_Length   double   TransverseBarSpacing
 
             // The shape of the reinforcing mesh.
             anr.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcReinforcingMeshTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080)    // OPTIONAL   IfcReinforcingMeshTypeEnum   PredefinedType

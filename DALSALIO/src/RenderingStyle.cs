@@ -27,20 +27,20 @@ internal class RenderingStyle : ProfileSectionProperties
         // The base profile fields come first, so the four rendering factors begin at whatever
         // position that parse leaves in ipos.
         ProfileSectionProperties.ParseProfileFields(r, arrFields, ref ipos);
-        r.Ambient = UtilityIFC.Options.hgf(arrFields[ipos++]);
-        r.Diffuse = UtilityIFC.Options.hgf(arrFields[ipos++]);
-        r.Specular = UtilityIFC.Options.hgf(arrFields[ipos++]);
-        r.Transparency = UtilityIFC.Options.hgf(arrFields[ipos++]);
+        r.Ambient = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+        r.Diffuse = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+        r.Specular = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+        r.Transparency = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
     }
     internal static RenderingStyle Parse(string strDef)
     {
         RenderingStyle r = new RenderingStyle();
         int ipos = 0;
-        ReadFields(r, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(r, UtilityIFC.Options.Split(strDef), ref ipos);
         return r;
     }
     internal override string STPData()
     {
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Ambient) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Diffuse) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Specular) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Transparency);
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Ambient) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Diffuse) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Specular) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Transparency);
     }
 }

@@ -78,7 +78,7 @@ internal class ResourceObject : STPEntity, IfcResourceObjectSelect, IfcInterface
   {
     item.Name = fields[index++];
 
-    item.TypeIndex = UtilityIFC.Options.hfs(fields[index++]);
+    item.TypeIndex = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
     item.Identification = fields[index++];
 
@@ -93,14 +93,14 @@ internal class ResourceObject : STPEntity, IfcResourceObjectSelect, IfcInterface
 
   internal override string STPData()
   {
-    return base.STPData() + ResourceStrings.LookupString(5752) + Name + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(TypeIndex) + ResourceStrings.LookupString(5752) + Identification + ResourceStrings.LookupString(5752) + Location + ResourceStrings.LookupString(5752) + Label + ResourceStrings.LookupString(5752) + Category + ResourceStrings.LookupString(5752) + Status;
+    return base.STPData() + ResourceStrings.LookupString(5752) + Name + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(TypeIndex) + ResourceStrings.LookupString(5752) + Identification + ResourceStrings.LookupString(5752) + Location + ResourceStrings.LookupString(5752) + Label + ResourceStrings.LookupString(5752) + Category + ResourceStrings.LookupString(5752) + Status;
   }
 
   internal static ResourceObject Parse(string strDef)
   {
     ResourceObject ia = new ResourceObject();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 

@@ -47,9 +47,9 @@ public abstract partial class IfcBoundaryCondition
             }
             if (str.StartsWith(ResourceStrings.LookupString(8080)))
             {
-                return new IfcRotationalStiffOrF(UtilityIFC.Options.hgj(str));
+                return new IfcRotationalStiffOrF(UtilityIFC.Options.ParseFlag(str));
             }
-            double num = UtilityIFC.Options.hgf(str);
+            double num = UtilityIFC.Options.ParseReal(str);
             double tolerance = UtilityIFC.ModelData.Tolerance;
             // Under the older schema -1 and 0 (within tolerance) stand for restrained and free. The
             // number is kept as Value as well, so it is written back unchanged.
@@ -83,7 +83,7 @@ public abstract partial class IfcBoundaryCondition
             {
                 return this.Value.ToString();
             }
-            return string.Concat(ResourceStrings.LookupString(5922), UtilityIFC.Options.hgk(this.IsRestrained), ResourceStrings.LookupString(5920));
+            return string.Concat(ResourceStrings.LookupString(5922), UtilityIFC.Options.FormatBool(this.IsRestrained), ResourceStrings.LookupString(5920));
         }
     }
 }

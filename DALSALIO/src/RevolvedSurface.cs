@@ -39,20 +39,20 @@ internal class IfcSurfaceOfRevolution : SweptSurface
 	internal static void ReadRevolutionAttributes(IfcSurfaceOfRevolution entity, List<string> fields, ref int index)
 	{
 		SweptSurface.ReadSurfaceAttributes(entity, fields, ref index);
-		entity.AxisId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.AxisId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
 	}
 
 	internal static IfcSurfaceOfRevolution Parse(string strDef)
 	{
 		IfcSurfaceOfRevolution surface = new IfcSurfaceOfRevolution();
 		int startIndex = 0;
-		ReadRevolutionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
+		ReadRevolutionAttributes(surface, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref startIndex);
 		return surface;
 	}
 
 	internal override string STPData()
 	{
-		return base.STPData() + "," + DALSALIO.IFC.UtilityIFC.Options.hft(AxisId);
+		return base.STPData() + "," + DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(AxisId);
 	}
 
 	internal IfcAxis1Placement GetAxis()

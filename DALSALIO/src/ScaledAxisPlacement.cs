@@ -49,7 +49,7 @@ internal class ScaledAxisPlacement : IfcStructuralLoadSingleForce
 	{
 		ScaledAxisPlacement ent = new ScaledAxisPlacement();
 		int ipos = 0;
-		ParseScaledFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseScaledFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 
@@ -57,7 +57,7 @@ internal class ScaledAxisPlacement : IfcStructuralLoadSingleForce
 	{
 		// Base fields must be consumed first so that ipos points at the Scale field.
 		IfcStructuralLoadSingleForce.ParseAxisFields(ent, arrFields, ref ipos);
-		ent.Scale = UtilityIFC.Options.hgf(arrFields[ipos++]);
+		ent.Scale = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 	}
 	#endregion
 
@@ -67,7 +67,7 @@ internal class ScaledAxisPlacement : IfcStructuralLoadSingleForce
 	{
 
 		// Scale is appended last to match the parse order.
-		return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(this.Scale);
+		return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(this.Scale);
 	}
 	#endregion
 

@@ -40,7 +40,7 @@ internal class SequencePosition : STPEntity
     {
         SequencePosition o = new SequencePosition();
         int startIndex = 0;
-        ParseSequenceFields(o, UtilityIFC.Options.hfp(strDef), ref startIndex);
+        ParseSequenceFields(o, UtilityIFC.Options.Split(strDef), ref startIndex);
         return o;
     }
 

@@ -30,7 +30,7 @@ internal class SimpleStyledItem : StyledItemBase
   {
     SimpleStyledItem ia = new SimpleStyledItem();
     int index = 0;
-    ReadFields(ia, UtilityIFC.Options.hfp(strDef), ref index);
+    ReadFields(ia, UtilityIFC.Options.Split(strDef), ref index);
     return ia;
   }
 

@@ -60,7 +60,7 @@ internal class IfcSphere : IfcCsgPrimitive3D
       List<string> arrFields, ref int ipos)
     {
         IfcCsgPrimitive3D.parseFields(sph, arrFields, ref ipos);
-        sph.Radius = UtilityIFC.Options.hgf(arrFields[ipos++]);
+        sph.Radius = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ internal class IfcSphere : IfcCsgPrimitive3D
     {
         IfcSphere sph = new IfcSphere();
         int ipos = 0;
-        IfcSphere.ReadFields(sph, UtilityIFC.Options.hfp(strDef), ref ipos);
+        IfcSphere.ReadFields(sph, UtilityIFC.Options.Split(strDef), ref ipos);
         return sph;
     }
 
@@ -83,7 +83,7 @@ internal class IfcSphere : IfcCsgPrimitive3D
     internal override string STPData()
     {
         return base.STPData() + ',' +
-          UtilityIFC.Options.hgi(Radius);
+          UtilityIFC.Options.FormatReal(Radius);
     }
 
     /// <summary>

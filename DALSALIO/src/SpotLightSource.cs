@@ -44,18 +44,18 @@ internal class SpotLightSource : LightSourceBase
     {
         SpotLightSource ent = new SpotLightSource();
         int i = 0;
-        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref i);
+        ReadFields(ent, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref i);
         return ent;
     }
     internal static void ReadFields(SpotLightSource entity, System.Collections.Generic.List<string> fields, ref int index)
     {
         LightSourceBase.ReadFields(entity, fields, ref index);
         // Five fields follow the base four, in the same order STPData writes them.
-        entity.Index4 = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-        entity.Intensity = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Cutoff = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Exponent = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
-        entity.Attenuation = DALSALIO.IFC.UtilityIFC.Options.hgf(fields[index++]);
+        entity.Index4 = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+        entity.Intensity = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Cutoff = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Exponent = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
+        entity.Attenuation = DALSALIO.IFC.UtilityIFC.Options.ParseReal(fields[index++]);
     }
     /// <summary>
     /// Gets the list of attributes that have been explicitly declared by this class i.e. 
@@ -63,20 +63,20 @@ internal class SpotLightSource : LightSourceBase
     /// </summary>
     internal override string STPData()
     {
-        // Each own field is written with hgi after the 5752 separator; changing the order breaks
+        // Each own field is written with FormatReal after the 5752 separator; changing the order breaks
         // round-tripping with ReadFields.
         string[] temp_array = new string[11] {
                                     base.STPData(),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hft(Index4),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(Index4),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Intensity),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Intensity),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Cutoff),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Cutoff),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Exponent),
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Exponent),
                                     ResourceStrings.LookupString(5752),
-                                    DALSALIO.IFC.UtilityIFC.Options.hgi(Attenuation)};
+                                    DALSALIO.IFC.UtilityIFC.Options.FormatReal(Attenuation)};
         return String.Concat(temp_array);
     }
 }

@@ -45,22 +45,22 @@ internal class StructuralAssignment : IfcRelConnects
 	{
 		StructuralAssignment structuralAssignment = new StructuralAssignment();
 		int ipos = 0;
-		ParseFields(structuralAssignment, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(structuralAssignment, UtilityIFC.Options.Split(strDef), ref ipos);
 		return structuralAssignment;
 	}
 
 	internal static void ParseFields(StructuralAssignment i, List<string> arrFields, ref int ipos)
 	{
 		parseFields(i, arrFields, ref ipos);
-		i.relatingItemIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.relatingItemIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 		// Two fields follow the base ones: the relating item, then the related element, in the
 		// same order STPData writes them.
-		i.relatedIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+		i.relatedIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 	}
 
 	internal override string STPData()
 	{
-		return base.STPData() + "," + UtilityIFC.Options.hft(relatingItemIndex) + "," + UtilityIFC.Options.hft(relatedIndex);
+		return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(relatingItemIndex) + "," + UtilityIFC.Options.FormatRefValue(relatedIndex);
 	}
 
 	/// <summary>

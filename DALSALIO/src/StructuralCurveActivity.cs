@@ -33,7 +33,7 @@ internal class StructuralCurveActivity : StructuralActivityBase
     {
         StructuralCurveActivity curveAction = new StructuralCurveActivity();
         int index = 0;
-        ParseActivityFields(curveAction, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseActivityFields(curveAction, UtilityIFC.Options.Split(strDef), ref index);
         return curveAction;
     }
     internal static void ParseActivityFields(StructuralCurveActivity curveAction, List<string> p, ref int index)

@@ -27,7 +27,7 @@ internal class StructuralCurveMemberEntity : IfcStructuralCurveMember
     {
         StructuralCurveMemberEntity member = new StructuralCurveMemberEntity();
         int index = 0;
-        ParseTypedFields(member, UtilityIFC.Options.hfp(strDef), ref index);
+        ParseTypedFields(member, UtilityIFC.Options.Split(strDef), ref index);
         return member;
     }
 

@@ -61,12 +61,12 @@ internal abstract class StructuralLoadItem : PlacedElement
         index++;
         if (item.StartsWith(ResourceStrings.LookupString(8080)))
         {
-            loadItem.Enabled = UtilityIFC.Options.hgj(item);
+            loadItem.Enabled = UtilityIFC.Options.ParseFlag(item);
             loadItem.HasExplicitValue = true;
         }
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
         {
-            loadItem.Ordinal = UtilityIFC.Options.hfs(values[index++]);
+            loadItem.Ordinal = UtilityIFC.Options.ParseRefValue(values[index++]);
         }
     }
 
@@ -77,9 +77,9 @@ internal abstract class StructuralLoadItem : PlacedElement
         // The newer schema writes the separator with no value when the flag is implicit; the older
         // schema always writes both the flag and the ordinal.
         fields[1] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : ResourceStrings.LookupString(6051));
-        fields[2] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.hgk(this.Enabled) : "");
+        fields[2] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatBool(this.Enabled) : "");
         fields[3] = (anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : "");
-        fields[4] = (anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.hft(this.Ordinal) : "");
+        fields[4] = (anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatRefValue(this.Ordinal) : "");
         return string.Concat(fields);
     }
 }

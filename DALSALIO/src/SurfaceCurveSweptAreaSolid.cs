@@ -77,19 +77,19 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	internal static void ReadSurfaceCurveAttributes(IfcSurfaceCurveSweptAreaSolid entity, List<string> fields, ref int index)
 	{
 		DALSALIO.IFC.IfcSweptAreaSolid.parseFields(entity, fields, ref index);
-		entity.CurveId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.CurveId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
 		// Bounds are parsed with the shared number format so the decimal separator does not follow
 		// the machine culture.
 		entity.StartParam = double.Parse(fields[index++], DALSALIO.ggBasic.NumberInfo);
 		entity.EndParam = double.Parse(fields[index++], DALSALIO.ggBasic.NumberInfo);
-		entity.SurfaceId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.SurfaceId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
 	}
 
 	internal static IfcSurfaceCurveSweptAreaSolid Parse(string strDef)
 	{
 		IfcSurfaceCurveSweptAreaSolid solid = new IfcSurfaceCurveSweptAreaSolid();
 		int startIndex = 0;
-		ReadSurfaceCurveAttributes(solid, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref startIndex);
+		ReadSurfaceCurveAttributes(solid, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref startIndex);
 		return solid;
 	}
 
@@ -100,13 +100,13 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		string[] array = new string[9];
 		array[0] = base.STPData();
 		array[1] = ",";
-		array[2] = DALSALIO.IFC.UtilityIFC.Options.hft(CurveId);
+		array[2] = DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(CurveId);
 		array[3] = ",";
-		array[4] = DALSALIO.IFC.UtilityIFC.Options.hgi(StartParam);
+		array[4] = DALSALIO.IFC.UtilityIFC.Options.FormatReal(StartParam);
 		array[5] = ",";
-		array[6] = DALSALIO.IFC.UtilityIFC.Options.hgi(EndParam);
+		array[6] = DALSALIO.IFC.UtilityIFC.Options.FormatReal(EndParam);
 		array[7] = ",";
-		array[8] = DALSALIO.IFC.UtilityIFC.Options.hft(SurfaceId);
+		array[8] = DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(SurfaceId);
 		return string.Concat(array);
 	}
 

@@ -24,5 +24,5 @@ internal class IfcGeometricCurveSet : DALSALIO.IFC.IfcGeometricSet
     {
         DALSALIO.IFC.IfcGeometricSet.ParseFields(a, fields, ref pos);
     }
-    internal static IfcGeometricCurveSet Parse(string strDef) { IfcGeometricCurveSet res = new IfcGeometricCurveSet(); int pos = 0; ParseSurfaceFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+    internal static IfcGeometricCurveSet Parse(string strDef) { IfcGeometricCurveSet res = new IfcGeometricCurveSet(); int pos = 0; ParseSurfaceFields(res, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos); return res; }
 }

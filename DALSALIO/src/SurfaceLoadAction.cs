@@ -67,7 +67,7 @@ internal class SurfaceLoadAction : StructuralLoadItem
 	{
 		SurfaceLoadAction ent = new SurfaceLoadAction();
 		int ipos = 0;
-		ParseActionFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseActionFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 		return ent;
 	}
 

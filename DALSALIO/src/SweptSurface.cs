@@ -35,8 +35,8 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 	protected static void ReadSurfaceAttributes(SweptSurface entity, List<string> fields, ref int index)
 	{
 		DALSALIO.IFC.IfcSurface.parseFields(entity, fields, ref index);
-		entity.ProfileId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
-		entity.PlacementId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[index++]);
+		entity.ProfileId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
+		entity.PlacementId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[index++]);
 	}
 
 	internal override string STPData()
@@ -44,9 +44,9 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 		string[] array = new string[5];
 		array[0] = base.STPData();
 		array[1] = ",";
-		array[2] = DALSALIO.IFC.UtilityIFC.Options.hft(ProfileId);
+		array[2] = DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(ProfileId);
 		array[3] = ",";
-		array[4] = DALSALIO.IFC.UtilityIFC.Options.hft(PlacementId);
+		array[4] = DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(PlacementId);
 		return string.Concat(array);
 	}
 

@@ -36,7 +36,7 @@ internal class TargetedMemberConnection
 	{
 		TargetedMemberConnection theSE = new TargetedMemberConnection();
 		int ipos = 0;
-		ParseFields(theSE, UtilityIFC.Options.hfp(strDef), ref ipos);
+		ParseFields(theSE, UtilityIFC.Options.Split(strDef), ref ipos);
 		return theSE;
 	}
 
@@ -46,13 +46,13 @@ internal class TargetedMemberConnection
 	internal static void ParseFields(TargetedMemberConnection ptr, List<string> lststr, ref int ipos)
 	{
 		MemberConnection.ParseFields(ptr, lststr, ref ipos);
-		ptr.TargetId = UtilityIFC.Options.hfs(lststr[ipos++]);
+		ptr.TargetId = UtilityIFC.Options.ParseRefValue(lststr[ipos++]);
 	}
 
 	internal override string STPData()
 	{
 		return base.STPData() +
-				ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(TargetId);
+				ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(TargetId);
 	}
 
 	internal static string ConnectionKeyword = ResourceStrings.LookupString(19226);

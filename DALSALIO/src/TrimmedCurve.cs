@@ -34,8 +34,8 @@ internal class TrimmedCurve : MeasureCurveBase
     {
         // The extra value and flag come only after all the shared fields.
         MeasureCurveBase.ReadMeasureFields(a, b, ref c);
-        a.additionalValue = UtilityIFC.Options.hgf(b[c++]);
-        a.additionalFlag = UtilityIFC.Options.hgj(b[c++]);
+        a.additionalValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.additionalFlag = UtilityIFC.Options.ParseFlag(b[c++]);
     }
 
     internal static TrimmedCurve Parse(string strDef)
@@ -43,7 +43,7 @@ internal class TrimmedCurve : MeasureCurveBase
         var parsTemp = new TrimmedCurve();
 
         int read = 0;
-        ReadTrimmedCurveFields(parsTemp, UtilityIFC.Options.hfp(strDef), ref read);
+        ReadTrimmedCurveFields(parsTemp, UtilityIFC.Options.Split(strDef), ref read);
 
         return parsTemp;
     }
@@ -52,8 +52,8 @@ internal class TrimmedCurve : MeasureCurveBase
     {
         // Written after the base fields, in the same order as read.
         return base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(additionalValue)
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(additionalFlag);
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(additionalValue)
+            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(additionalFlag);
     }
 
     internal Curve ToCurve()

@@ -60,7 +60,7 @@ class IfcWasteTerminal : IfcFlowTerminal
         IfcWasteTerminal rv = new IfcWasteTerminal();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }

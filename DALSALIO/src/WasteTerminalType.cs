@@ -42,7 +42,7 @@ class WasteTerminalType : IfcFlowTerminalType
         WasteTerminalType rv = new WasteTerminalType();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }

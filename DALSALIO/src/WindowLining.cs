@@ -70,28 +70,28 @@ class IfcWindowLiningProperties : PropertyDefinitionBase
         IfcWindowLiningProperties rv = new IfcWindowLiningProperties();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }
     internal static void ReadFields(IfcWindowLiningProperties a, List<string> b, ref int c)
     {
         IfcPropertySetDefinition.ReadFields(a, b, ref c);
-        a.FirstValue = UtilityIFC.Options.hgf(b[c++]);
-        a.SecondValue = UtilityIFC.Options.hgf(b[c++]);
-        a.ThirdValue = UtilityIFC.Options.hgf(b[c++]);
-        a.FourthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.FifthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.SixthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.SeventhValue = UtilityIFC.Options.hgf(b[c++]);
-        a.EighthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.ShapeAspectStyleId = UtilityIFC.Options.hfs(b[c++]);
+        a.FirstValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SecondValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ThirdValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.FourthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.FifthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SixthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SeventhValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.EighthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ShapeAspectStyleId = UtilityIFC.Options.ParseRefValue(b[c++]);
         // IFC2x3 data ends after the style id. Reading on would run past the list, and the last
         // three values stay 0.
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3) return;
-        a.NinthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.TenthValue = UtilityIFC.Options.hgf(b[c++]);
-        a.EleventhValue = UtilityIFC.Options.hgf(b[c++]);
+        a.NinthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.TenthValue = UtilityIFC.Options.ParseReal(b[c++]);
+        a.EleventhValue = UtilityIFC.Options.ParseReal(b[c++]);
     }
     /// <summary>
     /// The schema test must match ReadFields, or a written file will not read back with the same
@@ -99,19 +99,19 @@ class IfcWindowLiningProperties : PropertyDefinitionBase
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FirstValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(SecondValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(ThirdValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FourthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(FifthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(SixthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(SeventhValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(EighthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ShapeAspectStyleId) +
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FirstValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(SecondValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(ThirdValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FourthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(FifthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(SixthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(SeventhValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(EighthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ShapeAspectStyleId) +
             (ModelContext.ExportFlag == Schema.IFC2x3 ? "" : (
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(NinthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(TenthValue) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(EleventhValue)
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(NinthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(TenthValue) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(EleventhValue)
             ));
     }
     internal static string WindowLiningKeyWord = ResourceStrings.LookupString(31248);

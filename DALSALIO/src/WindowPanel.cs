@@ -45,7 +45,7 @@ class IfcWindowPanelProperties : PropertyDefinitionBase
         IfcWindowPanelProperties rv = new IfcWindowPanelProperties();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }
@@ -60,17 +60,17 @@ class IfcWindowPanelProperties : PropertyDefinitionBase
             (b[c++].Replace(ResourceStrings.LookupString(8080), "")));
         a.PositionType = (IfcWindowPanelPositionEnum)System.Enum.Parse(typeof(IfcWindowPanelPositionEnum),
             (b[c++].Replace(ResourceStrings.LookupString(8080), "")));
-        a.FirstSize = UtilityIFC.Options.hgf(b[c++]);
-        a.SecondSize = UtilityIFC.Options.hgf(b[c++]);
-        a.ShapeAspectStyleId = UtilityIFC.Options.hfs(b[c++]);
+        a.FirstSize = UtilityIFC.Options.ParseReal(b[c++]);
+        a.SecondSize = UtilityIFC.Options.ParseReal(b[c++]);
+        a.ShapeAspectStyleId = UtilityIFC.Options.ParseRefValue(b[c++]);
     }
     internal override string STPData()
     {
         return base.STPData() + ResourceStrings.LookupString(5656) + OperationType.ToString() +
             ResourceStrings.LookupString(10662) + PositionType.ToString() +
-            ResourceStrings.LookupString(2932) + UtilityIFC.Options.hgg(FirstSize) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(SecondSize) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ShapeAspectStyleId);
+            ResourceStrings.LookupString(2932) + UtilityIFC.Options.FormatDouble(FirstSize) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(SecondSize) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ShapeAspectStyleId);
     }
     internal static string WindowPanelKeyWord = ResourceStrings.LookupString(31242);
 }

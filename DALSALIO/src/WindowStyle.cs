@@ -28,7 +28,7 @@ class WindowStyle : IfcTypeProduct
         WindowStyle rv = new WindowStyle();
 
         for (i = 0; i < 1; i++)
-            ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
 
         return rv;
     }
@@ -43,8 +43,8 @@ class WindowStyle : IfcTypeProduct
             a.ConstructionType = (IfcWindowStyleConstructionEnum)System.Enum.Parse(typeof(IfcWindowStyleConstructionEnum), (d.Replace(ResourceStrings.LookupString(8080), "")));
         if ((d = b[c++]) != ResourceStrings.LookupString(6139))
             a.OperationType = (IfcWindowStyleOperationEnum)System.Enum.Parse(typeof(IfcWindowStyleOperationEnum), (d.Replace(ResourceStrings.LookupString(8080), "")));
-        a.FirstFlag = UtilityIFC.Options.hgj(b[c++]);
-        a.SecondFlag = UtilityIFC.Options.hgj(b[c++]);
+        a.FirstFlag = UtilityIFC.Options.ParseFlag(b[c++]);
+        a.SecondFlag = UtilityIFC.Options.ParseFlag(b[c++]);
     }
     /// <summary>
     /// Both enums are always written, so an unset value read back comes out as the default enum
@@ -54,8 +54,8 @@ class WindowStyle : IfcTypeProduct
     {
         return base.STPData() + ResourceStrings.LookupString(5656) + ConstructionType.ToString() +
             ResourceStrings.LookupString(10662) + OperationType.ToString() +
-            ResourceStrings.LookupString(2932) + UtilityIFC.Options.hgk(FirstFlag) +
-            ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(SecondFlag);
+            ResourceStrings.LookupString(2932) + UtilityIFC.Options.FormatBool(FirstFlag) +
+            ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(SecondFlag);
     }
     internal static string WindowStyleKeyWord = ResourceStrings.LookupString(31451);
 }

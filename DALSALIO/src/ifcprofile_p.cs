@@ -59,7 +59,7 @@ internal class SimpleStyle : PresentationStyleBase
     SimpleStyle style = new SimpleStyle();
     int ist_scope = 0;
 
-    ParseSimpleStyle(style, UtilityIFC.Options.hfp(strDef), ref ist_scope);
+    ParseSimpleStyle(style, UtilityIFC.Options.Split(strDef), ref ist_scope);
 
     return style;
   }
@@ -117,7 +117,7 @@ internal class ColourRgbStyle : ColourRgbBase
     ColourRgbStyle colour = new ColourRgbStyle();
     int ist_scope = 0;
 
-    ParseColourRgbStyle(colour, UtilityIFC.Options.hfp(strDef), ref ist_scope);
+    ParseColourRgbStyle(colour, UtilityIFC.Options.Split(strDef), ref ist_scope);
 
     return colour;
   }
@@ -177,7 +177,7 @@ internal class FillStyle : FillStyleBase
     FillStyle fill = new FillStyle();
     int ist_scope = 0;
 
-    ParseFillStyle(fill, UtilityIFC.Options.hfp(strDef), ref ist_scope);
+    ParseFillStyle(fill, UtilityIFC.Options.Split(strDef), ref ist_scope);
 
     return fill;
   }

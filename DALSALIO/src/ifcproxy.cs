@@ -57,7 +57,7 @@ internal class IfcDuctFitting : PortedFlowElement
     IfcDuctFitting ifcductfitting = new IfcDuctFitting();
     int ist_scope = 0;
 
-    ParseFittingFields(ifcductfitting, UtilityIFC.Options.hfp(strDef), ref ist_scope);
+    ParseFittingFields(ifcductfitting, UtilityIFC.Options.Split(strDef), ref ist_scope);
 
     return ifcductfitting;
   }
@@ -120,7 +120,7 @@ internal class IfcDuctFittingType : CableCarrierFittingTypeBase
   {
     IfcDuctFittingType fittingType = new IfcDuctFittingType();
     int pos = 0;
-    IfcDuctFittingType.ParseFittingTypeFields(fittingType, UtilityIFC.Options.hfp(strDef), ref pos);
+    IfcDuctFittingType.ParseFittingTypeFields(fittingType, UtilityIFC.Options.Split(strDef), ref pos);
     return fittingType;
   }
 

@@ -46,7 +46,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
     {
         IfcFacetedBrepWithVoids brep = new IfcFacetedBrepWithVoids();
         int pos = 0;
-        ParseShellIds(brep, UtilityIFC.Options.hfp(strDef), ref pos);
+        ParseShellIds(brep, UtilityIFC.Options.Split(strDef), ref pos);
         return brep;
     }
 
@@ -55,7 +55,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
         IfcManifoldSolidBrep.ReadBrepFields(brep, fields, ref pos);
         // The void shell ids come in the field that follows the ordinary brep fields, so this read
         // has to come after ReadBrepFields.
-        brep.ShellIds = UtilityIFC.Options.hfh(fields[pos++]);
+        brep.ShellIds = UtilityIFC.Options.ParseRefs(fields[pos++]);
     }
 
     internal override string STPData()
@@ -65,10 +65,10 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
         string text = base.STPData() + ",(";
         if (this.ShellIds.Count > 0)
         {
-            text += UtilityIFC.Options.hft(this.ShellIds[0]);
+            text += UtilityIFC.Options.FormatRefValue(this.ShellIds[0]);
             for (int i = 1; i < this.ShellIds.Count; i++)
             {
-                text += "," + UtilityIFC.Options.hft(this.ShellIds[i]);
+                text += "," + UtilityIFC.Options.FormatRefValue(this.ShellIds[i]);
             }
         }
         return text + ")";
@@ -181,18 +181,18 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     internal static void ParseFields(IfcFixedReferenceSweptAreaSolid solid, List<string> fields, ref int pos)
     {
         IfcSweptAreaSolid.parseFields(solid, fields, ref pos);
-        solid.CurveId = UtilityIFC.Options.hfs(fields[pos++]);
+        solid.CurveId = UtilityIFC.Options.ParseRefValue(fields[pos++]);
         // Numbers are parsed with ggBasic.NumberInfo so the decimal separator does not depend on
         // the machine culture.
         solid.StartParam = double.Parse(fields[pos++], ggBasic.NumberInfo);
         solid.EndParam = double.Parse(fields[pos++], ggBasic.NumberInfo);
-        solid.DirectionId = UtilityIFC.Options.hfs(fields[pos++]);
+        solid.DirectionId = UtilityIFC.Options.ParseRefValue(fields[pos++]);
     }
     internal static IfcFixedReferenceSweptAreaSolid Parse(string strDef)
     {
         IfcFixedReferenceSweptAreaSolid solid = new IfcFixedReferenceSweptAreaSolid();
         int pos = 0;
-        ParseFields(solid, UtilityIFC.Options.hfp(strDef), ref pos);
+        ParseFields(solid, UtilityIFC.Options.Split(strDef), ref pos);
         return solid;
     }
 
@@ -201,13 +201,13 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
         string[] array = new string[9];
         array[0] = base.STPData();
         array[1] = ",";
-        array[2] = UtilityIFC.Options.hft(this.CurveId);
+        array[2] = UtilityIFC.Options.FormatRefValue(this.CurveId);
         array[3] = ",";
-        array[4] = UtilityIFC.Options.hgi(this.StartParam);
+        array[4] = UtilityIFC.Options.FormatReal(this.StartParam);
         array[5] = ",";
-        array[6] = UtilityIFC.Options.hgi(this.EndParam);
+        array[6] = UtilityIFC.Options.FormatReal(this.EndParam);
         array[7] = ",";
-        array[8] = UtilityIFC.Options.hft(this.DirectionId);
+        array[8] = UtilityIFC.Options.FormatRefValue(this.DirectionId);
         return string.Concat(array);
     }
 

@@ -37,10 +37,10 @@ public abstract partial class IfcBoundaryCondition
             else if (str.StartsWith(ResourceStrings.LookupString(17438)))
                 return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.anw(str));
             else if (str.StartsWith(ResourceStrings.LookupString(8080)))
-                return new IfcLinearStiffOrF(UtilityIFC.Options.hgj(str));
+                return new IfcLinearStiffOrF(UtilityIFC.Options.ParseFlag(str));
             else
             {
-                double d = UtilityIFC.Options.hgf(str);
+                double d = UtilityIFC.Options.ParseReal(str);
                 double tol = UtilityIFC.ModelData.Tolerance;
                 // Under schema 0, values within tolerance of -1 or 0 also set a boolean, while still
                 // keeping the number in Value.
@@ -61,7 +61,7 @@ public abstract partial class IfcBoundaryCondition
             if (Value != null)
                 return Value.ToString();
             else
-                return ResourceStrings.LookupString(5922) + UtilityIFC.Options.hgk(BoolValue) + ResourceStrings.LookupString(5920);
+                return ResourceStrings.LookupString(5922) + UtilityIFC.Options.FormatBool(BoolValue) + ResourceStrings.LookupString(5920);
         }
     }
 }
@@ -87,16 +87,16 @@ internal class SimpleValue
         // Only strings starting with the logical token are read as booleans; anything else must
         // parse as a number.
         if (str.StartsWith(ResourceStrings.LookupString(8080)))
-            return new SimpleValue(UtilityIFC.Options.hgj(str));
+            return new SimpleValue(UtilityIFC.Options.ParseFlag(str));
         else
-            return new SimpleValue(UtilityIFC.Options.hgf(str));
+            return new SimpleValue(UtilityIFC.Options.ParseReal(str));
     }
     public override string ToString()
     {
         // A false logical can't be told apart from the number 0, so it is written as 0.
         if (!IsLogical)
-            return UtilityIFC.Options.hgi(NumberValue);
+            return UtilityIFC.Options.FormatReal(NumberValue);
         else
-            return UtilityIFC.Options.hgk(IsLogical);
+            return UtilityIFC.Options.FormatBool(IsLogical);
     }
 }

@@ -37,9 +37,9 @@ internal abstract class Conic : IfcCurve {
 	protected static void ParseFields(Conic p, List<string> args, ref int pos)
 	{
 	    IfcCurve.parseFields(p, args, ref pos);
-	    p.placementIndex = UtilityIFC.Options.hfs(args[pos++]);
+	    p.placementIndex = UtilityIFC.Options.ParseRefValue(args[pos++]);
     }
-	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(placementIndex); }
+	internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(placementIndex); }
     #endregion iN&Out
 
 	#region EXTENT Function
@@ -97,17 +97,17 @@ internal class Circle2 : Conic {
 	internal static Circle2 Parse(string strDef) {
 		Circle2 p = new Circle2();
 		int pos = 0;
-		Circle2.ParseFields(p, UtilityIFC.Options.hfp(strDef), ref pos);
+		Circle2.ParseFields(p, UtilityIFC.Options.Split(strDef), ref pos);
 		return p;
 	}
 
 	internal static void ParseFields(Circle2 p, List<string> args, ref int pos) {
 		Conic.ParseFields(p, args, ref pos);
-		p.radius = UtilityIFC.Options.hgf(args[pos++]);
+		p.radius = UtilityIFC.Options.ParseReal(args[pos++]);
 	}
 
 	internal override string STPData() {
-		return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(radius);
+		return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(radius);
 	}
 
 

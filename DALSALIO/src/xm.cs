@@ -57,7 +57,7 @@ internal class Valve : FlowElementSubType
     {
         Valve ms = new Valve();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -113,7 +113,7 @@ internal class ValveType : DistributionFlowElementType
     {
         ValveType ms = new ValveType();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -152,7 +152,7 @@ internal class PortConnection : STPEntity
     {
         PortConnection ms = new PortConnection();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -162,8 +162,8 @@ internal class PortConnection : STPEntity
     /// </summary>
     internal static void ReadAttributes(PortConnection ms, List<string> arrFields, ref int ipos)
     {
-        ms.FirstPortIds = UtilityIFC.Options.hfh(arrFields[ipos++]);
-        ms.SecondPortIds = UtilityIFC.Options.hfh(arrFields[ipos++]);
+        ms.FirstPortIds = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
+        ms.SecondPortIds = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
     }
 
     /// <summary>
@@ -172,12 +172,12 @@ internal class PortConnection : STPEntity
     /// </summary>
     internal override string STPData()
     {
-        string str = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(FirstPortIds[0]);
+        string str = base.STPData() + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(FirstPortIds[0]);
         for (int i = 1; i < FirstPortIds.Count; i++)
-            str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(FirstPortIds[i]);
-        str = str + ResourceStrings.LookupString(1290) + UtilityIFC.Options.hft(SecondPortIds[0]);
+            str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(FirstPortIds[i]);
+        str = str + ResourceStrings.LookupString(1290) + UtilityIFC.Options.FormatRefValue(SecondPortIds[0]);
         for (int i = 1; i < SecondPortIds.Count; i++)
-            str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SecondPortIds[i]);
+            str = str + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(SecondPortIds[i]);
         return str;
     }
 };
@@ -211,7 +211,7 @@ internal class VibrationIsolator : IfcElementComponent
     {
         int ipos = 0;
         DiscreteAccessory ms = new DiscreteAccessory();
-        IfcElementComponent.parseFields(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        IfcElementComponent.parseFields(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -280,7 +280,7 @@ internal class VibrationIsolatorType : IfcElementComponentType
     {
         VibrationIsolatorType ms = new VibrationIsolatorType();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -305,7 +305,7 @@ internal class GenericElement2 : IfcElement
     {
         GenericElement2 ms = new GenericElement2();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
 
@@ -342,7 +342,7 @@ internal class IfcVoidingFeature : IfcFeatureElementSubtraction
     {
         IfcVoidingFeature ms = new IfcVoidingFeature();
         int ipos = 0;
-        ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
         return ms;
     }
     /// <summary>

@@ -25,9 +25,9 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void FieldsAreSplitOnlyAtTopLevelCommas()
 		{
-			List<string> f = UtilityIFC.Options.hfp("'a,b',(#1,(2,3)),$, .T. ,'it''s'");
+			List<string> f = UtilityIFC.Options.Split("'a,b',(#1,(2,3)),$, .T. ,'it''s'");
 			Assert.Equal(new[] { "'a,b'", "(#1,(2,3))", "$", ".T.", "'it''s'" }, f);
-			Assert.Empty(UtilityIFC.Options.hfp(""));
+			Assert.Empty(UtilityIFC.Options.Split(""));
 		}
 
 		[Fact]
@@ -35,10 +35,10 @@ namespace DALSALIO.Tests
 		{
 			IfcValueConverter c = UtilityIFC.Options;
 			Assert.Equal("1.", c.FormatDouble(1.0));
-			Assert.Equal("-0.25", c.hgi(-0.25));
+			Assert.Equal("-0.25", c.FormatReal(-0.25));
 			Assert.Equal("1.E-05", c.FormatDouble(1e-5));
 			foreach (double v in new[] { 0.0, 3.0, -2.5, 1e-5, 123456.789, 1.0 / 3.0 })
-				Assert.Equal(v, c.hgf(c.FormatDouble(v)));
+				Assert.Equal(v, c.ParseReal(c.FormatDouble(v)));
 			Assert.Equal(2.5, c.ParseDouble("IFCLENGTHMEASURE(2.5)"));
 			Assert.Equal("$", c.doubleOptional_str(c.doubleOptional("$")));
 		}
@@ -47,13 +47,13 @@ namespace DALSALIO.Tests
 		public void IdsAndIdListsRoundTrip()
 		{
 			IfcValueConverter c = UtilityIFC.Options;
-			Assert.Equal("#12", c.hft(12));
-			Assert.Equal(12, c.hfs("#12"));
-			Assert.Equal("$", c.hft(0));
-			Assert.Equal(0, c.hfs("$"));
-			Assert.Equal(new List<int> { 1, 22, 333 }, c.hfh("(#1, #22,#333)"));
-			Assert.Equal("(#1,#22,#333)", c.hfu(new List<int> { 1, 22, 333 }));
-			Assert.Empty(c.hfh("$"));
+			Assert.Equal("#12", c.FormatRefValue(12));
+			Assert.Equal(12, c.ParseRefValue("#12"));
+			Assert.Equal("$", c.FormatRefValue(0));
+			Assert.Equal(0, c.ParseRefValue("$"));
+			Assert.Equal(new List<int> { 1, 22, 333 }, c.ParseRefs("(#1, #22,#333)"));
+			Assert.Equal("(#1,#22,#333)", c.FormatRefs(new List<int> { 1, 22, 333 }));
+			Assert.Empty(c.ParseRefs("$"));
 		}
 
 		[Fact]
@@ -61,13 +61,13 @@ namespace DALSALIO.Tests
 		{
 			IfcValueConverter c = UtilityIFC.Options;
 			string text = "it's 5\u00B0 \\ \u00FCber";
-			string enc = c.hfq(text);
+			string enc = c.Encode(text);
 			Assert.Equal("it''s 5\\X2\\00B0\\X0\\ \\\\ \\X2\\00FC\\X0\\ber", enc);
-			Assert.Equal(text, c.hfr(enc));
-			Assert.Equal(text, c.hfr("'" + enc + "'"));
-			Assert.True(c.hgj(".T."));
-			Assert.False(c.hgj(".F."));
-			Assert.Equal(".F.", c.hgk(false));
+			Assert.Equal(text, c.Decode(enc));
+			Assert.Equal(text, c.Decode("'" + enc + "'"));
+			Assert.True(c.ParseFlag(".T."));
+			Assert.False(c.ParseFlag(".F."));
+			Assert.Equal(".F.", c.FormatBool(false));
 			Assert.Equal(IfcLogicalEnum.UNKNOWN, c.ParseLogicalEnum(".U."));
 		}
 

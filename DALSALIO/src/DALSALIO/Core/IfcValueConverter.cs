@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal partial class IfcValueConverter
     {
-        internal string hfm = "$";
+        internal string Unset = "$";
 
         /// <summary>
         /// Splits at the commas outside brackets and quotes; each field is trimmed. An outer
@@ -161,7 +161,6 @@ namespace DALSALIO.IFC
         internal string getReference(int id) { return FormatRefValue(id); }
         internal string DumpInts(int id) { return FormatRefValue(id); }
         internal List<int> ParseInts(string s) { return ParseRefs(s); }
-        internal List<int> hgb(string s, ref int pos) { return ParseList(s, ref pos); }
         internal int ParseGuid(string s) { return ParseRefValue(s); }
         internal int ParseRef(string s, ref int pos) { return ParseRefValue(GetNextParameter(s, ref pos)); }
         internal string Logical(bool b) { return b ? ".T." : ".F."; }
@@ -191,8 +190,8 @@ namespace DALSALIO.IFC
                 res.Add(Split(m.Groups[1].Value).ConvertAll(ParseReal).ToArray());
             return res;
         }
-        internal Tuple<int, int, int>[] hfn(string s) { return Tuples(s).ConvertAll(t => Tuple.Create((int)t[0], (int)t[1], (int)t[2])).ToArray(); }
-        internal Tuple<double, double, double>[] hfo(string s) { return Tuples(s).ConvertAll(t => Tuple.Create(t[0], t[1], t[2])).ToArray(); }
+        internal Tuple<int, int, int>[] ParseIntTriples(string s) { return Tuples(s).ConvertAll(t => Tuple.Create((int)t[0], (int)t[1], (int)t[2])).ToArray(); }
+        internal Tuple<double, double, double>[] ParseRealTriples(string s) { return Tuples(s).ConvertAll(t => Tuple.Create(t[0], t[1], t[2])).ToArray(); }
         internal Point3d[] parseCoordList3d(string s) { return Tuples(Split(s)[0]).ConvertAll(t => new Point3d(t[0], t[1], t[2])).ToArray(); }
         internal Point2d[] parseCoordList2d(string s) { return Tuples(Split(s)[0]).ConvertAll(t => new Point2d(t[0], t[1])).ToArray(); }
         internal List<Vector3d> ParseDirectionList(string s) { return Tuples(s).ConvertAll(t => new Vector3d(t[0], t[1], t.Length > 2 ? t[2] : 0)); }
@@ -231,14 +230,12 @@ namespace DALSALIO.IFC
         internal List<int> ParseListRef(string s, ref int pos) { return ParseList(s, ref pos); }
         internal List<int> ParseIdListAt(string s, ref int pos) { return ParseList(s, ref pos); }
         internal List<int> matchTwoLevelLineNums(string s, ref int pos) { return ParseList(s, ref pos); }
-        internal int hga(string s, ref int pos) { return ParseRefValue(GetNextParameter(s, ref pos)); }
-        internal int GetIntegerSingleArg(string s, ref int pos) { return hga(s, ref pos); }
+        internal int GetIntegerSingleArg(string s, ref int pos) { return ParseRef(s, ref pos); }
         internal string ParseAsString(string s, ref int pos) { return GetNextParameter(s, ref pos); }
         internal IfcLogicalEnum ParseAsLogical(string s, ref int pos) { return ParseLogicalEnum(GetNextParameter(s, ref pos)); }
         internal bool GetOrientationSingleArg(string s, ref int pos) { return ParseFlag(GetNextParameter(s, ref pos)); }
 
         // split
-        internal List<string> hfp(string s) { return Split(s); }
         internal List<string> parseFields(string s) { return Split(s); }
         internal List<string> SplitLineFields(string s) { return Split(s); }
         internal List<string> SplitFields(string s) { return Split(s); }
@@ -276,9 +273,8 @@ namespace DALSALIO.IFC
         internal List<string> deSTPLine(string s) { return Split(s); }
         internal List<string> strListParse(string s) { return Split(s); }
         // A list of strings: "('a','b')" gives its two items; "$" gives none.
-        internal List<string> hfl(string s) { s = (s ?? "").Trim(); return s.StartsWith("(") && s.EndsWith(")") ? Split(s.Substring(1, s.Length - 2)) : new List<string>(); }
+        internal List<string> ParseStringList(string s) { s = (s ?? "").Trim(); return s.StartsWith("(") && s.EndsWith(")") ? Split(s.Substring(1, s.Length - 2)) : new List<string>(); }
         // pref
-        internal int hfs(string s) { return ParseRefValue(s); }
         internal int ParseIndex(string s) { return ParseRefValue(s); }
         internal int ParseRef(string s) { return ParseRefValue(s); }
         internal int Int(string s) { return ParseRefValue(s); }
@@ -307,7 +303,6 @@ namespace DALSALIO.IFC
         internal int ToEntityID(string s) { return ParseRefValue(s); }
         internal int IndexOfHandle(string s) { return ParseRefValue(s); }
         internal int INumberValue(string s) { return ParseRefValue(s); }
-        internal int hgc(string s) { return ParseRefValue(s); }
         internal int argumentInt(string s) { return ParseRefValue(s); }
         internal int IntValue(string s) { return ParseRefValue(s); }
         internal int ParseAsInt(string s) { return ParseRefValue(s); }
@@ -317,7 +312,6 @@ namespace DALSALIO.IFC
         internal int parseIntDef(string s) { return ParseRefValue(s); }
         internal int parseInteger(string s) { return ParseRefValue(s); }
         // fref
-        internal string hft(int id) { return FormatRefValue(id); }
         internal string WriteIndex(int id) { return FormatRefValue(id); }
         internal string wrapRef(int id) { return FormatRefValue(id); }
         internal string WriteEntity(int id) { return FormatRefValue(id); }
@@ -392,12 +386,9 @@ namespace DALSALIO.IFC
         internal string formatNumber(double d) { return FormatReal(d); }
         internal string formatLength(double d) { return FormatReal(d); }
         internal string getFieldValue(double d) { return FormatReal(d); }
-        internal string hgi(double d) { return FormatReal(d); }
-        internal string hgg(double d) { return FormatReal(d); }
         internal string stfOptional(double d) { return FormatReal(d); }
         internal string doubleOptional_str(double d) { return FormatReal(d); }
         // pdbl
-        internal double hgf(string s) { return ParseReal(s); }
         internal double ParseDouble(string s) { return ParseReal(s); }
         internal double parseDouble(string s) { return ParseReal(s); }
         internal double DNumberValue(string s) { return ParseReal(s); }
@@ -416,9 +407,7 @@ namespace DALSALIO.IFC
         internal double parseReal(string s) { return ParseReal(s); }
         internal double DoubleAttribute(string s) { return ParseReal(s); }
         // pbool
-        internal bool hgj(string s) { return ParseFlag(s); }
         internal bool ParseBool(string s) { return ParseFlag(s); }
-        internal IfcLogicalEnum hgl(string s) { return ParseLogicalEnum(s); }
         internal bool parseBool(string s) { return ParseFlag(s); }
         internal bool argumentBool(string s) { return ParseFlag(s); }
         internal bool Logical(string s) { return ParseFlag(s); }
@@ -428,9 +417,7 @@ namespace DALSALIO.IFC
         internal bool ParseBoolean(string s) { return ParseFlag(s); }
         internal bool IfcIsTrue(string s) { return ParseFlag(s); }
         // fbool
-        internal string hgk(bool b) { return b ? ".T." : ".F."; }
         internal string FormatBool(bool b) { return b ? ".T." : ".F."; }
-        internal string hgm(bool b) { return b ? ".T." : ".F."; }
         internal string toLower(bool b) { return b ? ".T." : ".F."; }
         internal string MSPFLE(bool b) { return b ? ".T." : ".F."; }
         internal string FormatBoolean(bool b) { return b ? ".T." : ".F."; }
@@ -443,9 +430,7 @@ namespace DALSALIO.IFC
         internal string stTFlag(bool b) { return b ? ".T." : ".F."; }
         internal string ConvertToSTPAttributeEnumeration(bool b) { return b ? ".T." : ".F."; }
         internal string Logical(IfcLogicalEnum l) { return StrEnum(l); }
-        internal string hgk(IfcLogicalEnum l) { return StrEnum(l); }
         internal string FormatBool(IfcLogicalEnum l) { return StrEnum(l); }
-        internal string hgm(IfcLogicalEnum l) { return StrEnum(l); }
         internal string toLower(IfcLogicalEnum l) { return StrEnum(l); }
         internal string FormatBoolean(IfcLogicalEnum l) { return StrEnum(l); }
         internal string writeBool(IfcLogicalEnum l) { return StrEnum(l); }
@@ -456,7 +441,6 @@ namespace DALSALIO.IFC
         internal string stTFlag(IfcLogicalEnum l) { return StrEnum(l); }
         internal string ConvertToSTPAttributeEnumeration(IfcLogicalEnum l) { return StrEnum(l); }
         // prefs
-        internal List<int> hfh(string s) { return ParseRefs(s); }
         internal List<int> ParseIndices(string s) { return ParseRefs(s); }
         internal List<int> ParseIntList(string s) { return ParseRefs(s); }
         internal List<int> parseIntList(string s) { return ParseRefs(s); }
@@ -479,14 +463,11 @@ namespace DALSALIO.IFC
         internal List<int> ParseAggregateIndex(string s) { return ParseRefs(s); }
         internal List<int> ConvertToIntegerArray(string s) { return ParseRefs(s); }
         internal List<int> SplitListClosedFields(string s) { return ParseRefs(s); }
-        internal List<int> hfk(string s) { return ParseRefs(s); }
         internal List<int> parseLink(string s) { return ParseRefs(s); }
         // frefs
-        internal string hfu(List<int> ids) { return FormatRefs(ids); }
         internal string FormatIndices(List<int> ids) { return FormatRefs(ids); }
         internal string WriteIndexList(List<int> ids) { return FormatRefs(ids); }
         // enc
-        internal string hfq(string s) { return Encode(s); }
         internal string EncodeString(string s) { return Encode(s); }
         internal string encodeString(string s) { return Encode(s); }
         internal string streamString(string s) { return Encode(s); }
@@ -494,7 +475,6 @@ namespace DALSALIO.IFC
         internal string STPTrim(string s) { return Encode(s); }
         internal string FormatString(string s) { return Encode(s); }
         // dec
-        internal string hfr(string s) { return Decode(s); }
         internal string DecodeString(string s) { return Decode(s); }
         internal string decodeString(string s) { return Decode(s); }
         internal string parseString(string s) { return Decode(s); }

@@ -13,8 +13,8 @@ internal abstract partial class StepEntity : STPEntity
 
     public override string Name
     {
-        get { return NameValue == "$" ? "" : UtilityIFC.Options.hfr(NameValue); }
-        set { NameValue = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value); }
+        get { return NameValue == "$" ? "" : UtilityIFC.Options.Decode(NameValue); }
+        set { NameValue = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value); }
     }
 
     protected StepEntity() { }
@@ -28,7 +28,7 @@ internal abstract partial class StepEntity : STPEntity
     {
         Name = name;
         DataOrigin = origin;
-        if (!string.IsNullOrEmpty(userDefinedOrigin)) UserDefinedDataOrigin = UtilityIFC.Options.hfq(userDefinedOrigin);
+        if (!string.IsNullOrEmpty(userDefinedOrigin)) UserDefinedDataOrigin = UtilityIFC.Options.Encode(userDefinedOrigin);
     }
 
     /// <summary>

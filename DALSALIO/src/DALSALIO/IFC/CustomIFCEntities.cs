@@ -29,7 +29,7 @@ class FurnitureElement : IfcFurnishingElement
       c.FurnitureTypeValue = (IfcFurnitureTypeEnum)Enum.Parse(typeof(IfcFurnitureTypeEnum), str.Replace(ResourceStrings.LookupString(8080), ""));
     return;
   }
-  internal static FurnitureElement Parse(string strDef) { FurnitureElement modelRep = new FurnitureElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static FurnitureElement Parse(string strDef) { FurnitureElement modelRep = new FurnitureElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseFurnitureFields(modelRep, fieldData, ref pos); return modelRep; }
   internal override string STPData() { return base.STPData() + (anr.ExportFlag == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
 }
 
@@ -39,7 +39,7 @@ class GenericEntity : IfcControl
   internal GenericEntity(GenericEntity p) : base((IfcControl)p) { }
   internal static string GenericKeyWord = ResourceStrings.LookupString(8638);
   public override string KeyWord { get { return GenericKeyWord; } }
-  internal static GenericEntity Parse(string strDef) { GenericEntity modelRep = new GenericEntity(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGenericFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static GenericEntity Parse(string strDef) { GenericEntity modelRep = new GenericEntity(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGenericFields(modelRep, fieldData, ref pos); return modelRep; }
   internal static void ParseGenericFields(GenericEntity e, List<string> strUsage, ref int pos) { IfcControl.ParseTagFields(e, strUsage, ref pos); }
 }
 
@@ -73,7 +73,7 @@ class IfcFurnitureType : IfcFurnishingElementType
       t.FurnitureKind = (IfcFurnitureTypeEnum)Enum.Parse(typeof(IfcFurnitureTypeEnum), str.Replace(ResourceStrings.LookupString(8080), ""));
     return;
   }
-  internal static IfcFurnitureType Parse(string strDef) { IfcFurnitureType modelRep = new IfcFurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static IfcFurnitureType Parse(string strDef) { IfcFurnitureType modelRep = new IfcFurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
   /// When anr.ExportFlag is 0, the assembly place closes the record; otherwise the furniture kind follows
   /// it.
@@ -99,7 +99,7 @@ class IfcGasTerminalType : IfcFlowTerminalType
   /// Enum.Parse throws if the field, once the marker is removed, is not a gas terminal type name.
   /// </summary>
   internal static void ParseGasTerminalFields(IfcGasTerminalType t, List<string> strUsage, ref int pos) { IfcDistributionFlowElementType.parseFields(t, strUsage, ref pos); t.GasTerminalValue = (IfcGasTerminalTypeEnum)Enum.Parse(typeof(IfcGasTerminalTypeEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); }
-  internal static IfcGasTerminalType Parse(string strDef) { IfcGasTerminalType modelRep = new IfcGasTerminalType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGasTerminalFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static IfcGasTerminalType Parse(string strDef) { IfcGasTerminalType modelRep = new IfcGasTerminalType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGasTerminalFields(modelRep, fieldData, ref pos); return modelRep; }
   internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (GasTerminalValue) + ResourceStrings.LookupString(8080); }
   /// <summary>
   /// The new terminal is built with a null fourth argument and is mapped from the first
@@ -116,13 +116,13 @@ class MaterialColour : MaterialReferenceBase
   internal static string ColourKeyWord = ResourceStrings.LookupString(8313);
   public override string KeyWord { get { return ColourKeyWord; } }
   internal double Red, Green, Blue;
-  internal static MaterialColour Parse(string strDef) { MaterialColour modelRep = new MaterialColour(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseColourFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static MaterialColour Parse(string strDef) { MaterialColour modelRep = new MaterialColour(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseColourFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
   /// The three numbers follow the base reference fields in Red, Green, Blue order, matching
   /// STPData.
   /// </summary>
-  internal static void ParseColourFields(MaterialColour mlc, List<string> strUsage, ref int pos) { MaterialReferenceBase.ParseFields(mlc, strUsage, ref pos); mlc.Red = UtilityIFC.Options.hgf(strUsage[pos++]); mlc.Green = UtilityIFC.Options.hgf(strUsage[pos++]); mlc.Blue = UtilityIFC.Options.hgf(strUsage[pos++]); }
-  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Red) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Green) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(Blue); }
+  internal static void ParseColourFields(MaterialColour mlc, List<string> strUsage, ref int pos) { MaterialReferenceBase.ParseFields(mlc, strUsage, ref pos); mlc.Red = UtilityIFC.Options.ParseReal(strUsage[pos++]); mlc.Green = UtilityIFC.Options.ParseReal(strUsage[pos++]); mlc.Blue = UtilityIFC.Options.ParseReal(strUsage[pos++]); }
+  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Red) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Green) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(Blue); }
 }
 
 namespace DALSALIO.IFC
@@ -141,7 +141,7 @@ namespace DALSALIO.IFC
     internal static string GeographicElementKeyWord = ResourceStrings.LookupString(8212);
     public override string KeyWord { get { return GeographicElementKeyWord; } }
     internal IfcGeographicElementTypeEnum GeographicKind = IfcGeographicElementTypeEnum.NOTDEFINED;
-    internal static IfcGeographicElement Parse(string strDef) { IfcGeographicElement modelRep = new IfcGeographicElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeographicFields(modelRep, fieldData, ref pos); return modelRep; }
+    internal static IfcGeographicElement Parse(string strDef) { IfcGeographicElement modelRep = new IfcGeographicElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeographicFields(modelRep, fieldData, ref pos); return modelRep; }
     internal static void ParseGeographicFields(IfcGeographicElement mlc, List<string> strUsage, ref int pos)
     {
       IfcElement.parseFields(mlc, strUsage, ref pos);
@@ -169,7 +169,7 @@ class IfcGeographicElementType : IfcElementType
   internal static string GeographicElementTypeKeyWord = ResourceStrings.LookupString(8203);
   public override string KeyWord { get { return GeographicElementTypeKeyWord; } }
   internal IfcGeographicElementTypeEnum GeographicElementKind = IfcGeographicElementTypeEnum.NOTDEFINED;
-  internal static IfcGeographicElementType Parse(string strDef) { IfcGeographicElementType modelRep = new IfcGeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static IfcGeographicElementType Parse(string strDef) { IfcGeographicElementType modelRep = new IfcGeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   internal static void ParseGeographicTypeFields(IfcGeographicElementType t, List<string> strUsage, ref int pos) { IfcElementType.parseFields(t, strUsage, ref pos); string str = strUsage[pos++]; if (str.StartsWith(ResourceStrings.LookupString(8080))) t.GeographicElementKind = (IfcGeographicElementTypeEnum)Enum.Parse(typeof(IfcGeographicElementTypeEnum), str.Replace(ResourceStrings.LookupString(8080), "")); return; }
   /// <summary>
   /// Writes nothing when anr.ExportFlag is 0, mirroring the constructor check.
@@ -265,14 +265,14 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     DALSALIO.IFC.IfcRepresentationContext.ParseContextFields(t, strUsage, ref pos);
     // Fields are read in the order STPData writes them, and each read advances pos. Reordering
     // either side shifts every later field.
-    t.CoordinateDimension = UtilityIFC.Options.hgc(strUsage[pos++]);
-    t.Precision = UtilityIFC.Options.hgf(strUsage[pos++]);
+    t.CoordinateDimension = UtilityIFC.Options.ParseRefValue(strUsage[pos++]);
+    t.Precision = UtilityIFC.Options.ParseReal(strUsage[pos++]);
     // The third field is the world coordinate system id. It is pushed into
     // UtilityIFC.ModelData.WorldCoordinateSystemId only when positive, so a missing or zero reference leaves the
     // model's value unchanged.
-    int id = UtilityIFC.Options.hfs(strUsage[pos++]);
+    int id = UtilityIFC.Options.ParseRefValue(strUsage[pos++]);
     if (id > 0) UtilityIFC.ModelData.WorldCoordinateSystemId = id;
-    t.ReferenceDirectionId = UtilityIFC.Options.hfs(strUsage[pos++]);
+    t.ReferenceDirectionId = UtilityIFC.Options.ParseRefValue(strUsage[pos++]);
   }
   internal override string STPData()
   {
@@ -283,10 +283,10 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     // The world coordinate system is written from anr.WorldCoordinateSystem.ann, not from a stored field. A zero
     // dimension, zero precision or zero ReferenceDirectionId is written as the omitted-value
     // token.
-    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hgi(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(anr.WorldCoordinateSystem.ann) + ResourceStrings.LookupString(5752) +
-      (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.hft(ReferenceDirectionId));
+    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatReal(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(anr.WorldCoordinateSystem.ann) + ResourceStrings.LookupString(5752) +
+      (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatRefValue(ReferenceDirectionId));
   }
-  internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
   internal List<IfcGeometricRepresentationSubContext> SubContexts { get { return mSubContexts; } }
   public DualReferenceEntity ParentContext { get { return mParent; } set { mParent = value; } }
   private DualReferenceEntity mParent = null;
@@ -346,8 +346,8 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   /// Parsing reads the full context fields first, then the parent id, scale, projection and label,
   /// in the order STPData writes them.
   /// </summary>
-  internal static void ParseSubContextFields(IfcGeometricRepresentationSubContext v, List<string> strUsage, ref int pos) { IfcGeometricRepresentationContext.ParseGeometricContextFields(v, strUsage, ref pos); v.ParentId = UtilityIFC.Options.hfs(strUsage[pos++]); v.ScaleFactor = UtilityIFC.Options.hgf(strUsage[pos++]); v.mProjection = (IfcGeometricProjectionEnum)Enum.Parse(typeof(IfcGeometricProjectionEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); v.ProjectionLabel = strUsage[pos++]; }
-  internal static IfcGeometricRepresentationSubContext Parse(string strDef) { IfcGeometricRepresentationSubContext modelRep = new IfcGeometricRepresentationSubContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.hfp(strDef); ParseSubContextFields(modelRep, fieldData, ref pos); return modelRep; }
+  internal static void ParseSubContextFields(IfcGeometricRepresentationSubContext v, List<string> strUsage, ref int pos) { IfcGeometricRepresentationContext.ParseGeometricContextFields(v, strUsage, ref pos); v.ParentId = UtilityIFC.Options.ParseRefValue(strUsage[pos++]); v.ScaleFactor = UtilityIFC.Options.ParseReal(strUsage[pos++]); v.mProjection = (IfcGeometricProjectionEnum)Enum.Parse(typeof(IfcGeometricProjectionEnum), strUsage[pos++].Replace(ResourceStrings.LookupString(8080), "")); v.ProjectionLabel = strUsage[pos++]; }
+  internal static IfcGeometricRepresentationSubContext Parse(string strDef) { IfcGeometricRepresentationSubContext modelRep = new IfcGeometricRepresentationSubContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseSubContextFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
   /// Registration silently does nothing if ParentId does not name a IfcGeometricRepresentationContext. Otherwise the
   /// active flag is copied from the parent, and calling this twice adds the sub-context twice.
@@ -357,5 +357,5 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   /// Base output already ends with the sub-context token; the parent id, scale, projection and
   /// label follow in that order.
   /// </summary>
-  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ParentId) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(ScaleFactor) + ResourceStrings.LookupString(5656) + mProjection + ResourceStrings.LookupString(2932) + ProjectionLabel; }
+  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ParentId) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(ScaleFactor) + ResourceStrings.LookupString(5656) + mProjection + ResourceStrings.LookupString(2932) + ProjectionLabel; }
 }

@@ -95,9 +95,9 @@ namespace DALSALIO.IFC
         {
             // The first index is written outside the loop, so an empty index list throws. With
             // indices 5 and 9 the tail is ",(#5,#9)".
-            string strSBSM = base.STPData() + "," + '(' + UtilityIFC.Options.hft(this.ShellIndices[0]);
+            string strSBSM = base.STPData() + "," + '(' + UtilityIFC.Options.FormatRefValue(this.ShellIndices[0]);
             for (int i = 1; i < this.ShellIndices.Count; ++i)
-                strSBSM += ',' + UtilityIFC.Options.hft(this.ShellIndices[i]);
+                strSBSM += ',' + UtilityIFC.Options.FormatRefValue(this.ShellIndices[i]);
             return strSBSM + ')';
         }
 
@@ -111,7 +111,7 @@ namespace DALSALIO.IFC
         {
             IfcGeometricRepresentationItem.parseFields(ifcsbsm, arrFields, ref ipos);
             // The shell list is one token, split into the index list.
-            ifcsbsm.ShellIndices = UtilityIFC.Options.hfh(arrFields[ipos++]);
+            ifcsbsm.ShellIndices = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace DALSALIO.IFC
         {
             IfcShellBasedSurfaceModel ifcsbsm = new IfcShellBasedSurfaceModel();
             int ipos = 0;
-            IfcShellBasedSurfaceModel.ReadFields(ifcsbsm, UtilityIFC.Options.hfp(strDef), ref ipos);
+            IfcShellBasedSurfaceModel.ReadFields(ifcsbsm, UtilityIFC.Options.Split(strDef), ref ipos);
             return ifcsbsm;
         }
 

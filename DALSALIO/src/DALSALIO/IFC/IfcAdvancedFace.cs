@@ -170,7 +170,7 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// Reads a single record; hfp splits it into fields, and the face fields are filled by
+        /// Reads a single record; Split splits it into fields, and the face fields are filled by
         /// IfcFaceSurface.bgm.
         /// </summary>
         internal static IfcAdvancedFace Parse(string strDef)
@@ -178,7 +178,7 @@ namespace DALSALIO.IFC
             IfcAdvancedFace myPlacement = new IfcAdvancedFace();
 
             int ipos = 0;
-            parseFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
+            parseFields(myPlacement, UtilityIFC.Options.Split(strDef), ref ipos);
 
             return myPlacement;
         }

@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadAirTerminalTypeFields(ifcAirTerminalType, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadAirTerminalTypeFields(ifcAirTerminalType, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcAirTerminalType;

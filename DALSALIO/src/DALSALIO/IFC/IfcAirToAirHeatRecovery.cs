@@ -51,7 +51,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadRecoveryFields(ifcAirToAirHeatRecovery, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadRecoveryFields(ifcAirToAirHeatRecovery, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcAirToAirHeatRecovery;

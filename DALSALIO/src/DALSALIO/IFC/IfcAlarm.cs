@@ -49,7 +49,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadAlarmFields(ifcAlarm, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadAlarmFields(ifcAlarm, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcAlarm;

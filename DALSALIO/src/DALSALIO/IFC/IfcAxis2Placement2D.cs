@@ -62,7 +62,7 @@ namespace DALSALIO.IFC
                 return "";
 
             string str = base.STPData();
-            str += "," + UtilityIFC.Options.hft(refDirectionId);
+            str += "," + UtilityIFC.Options.FormatRefValue(refDirectionId);
             return str;
         }
 
@@ -71,7 +71,7 @@ namespace DALSALIO.IFC
             IfcAxis2Placement2D myPlacement = new IfcAxis2Placement2D();
 
             int ipos = 0;
-            ReadFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
+            ReadFields(myPlacement, UtilityIFC.Options.Split(strDef), ref ipos);
 
             return myPlacement;
         }
@@ -79,7 +79,7 @@ namespace DALSALIO.IFC
         internal static void ReadFields(IfcAxis2Placement2D a, List<string> b, ref int ipos)
         {
             parseFields(a, b, ref ipos);
-            a.refDirectionId = UtilityIFC.Options.hfs(b[ipos++]);
+            a.refDirectionId = UtilityIFC.Options.ParseRefValue(b[ipos++]);
         }
 
         public override Plane Plane

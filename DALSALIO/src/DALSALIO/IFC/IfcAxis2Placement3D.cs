@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
             IfcAxis2Placement3D myPlacement = new IfcAxis2Placement3D();
 
             int ipos = 0;
-            ReadFields(myPlacement, UtilityIFC.Options.hfp(strDef), ref ipos);
+            ReadFields(myPlacement, UtilityIFC.Options.Split(strDef), ref ipos);
 
             return myPlacement;
         }
@@ -73,8 +73,8 @@ namespace DALSALIO.IFC
         internal static void ReadFields(IfcAxis2Placement3D a, List<string> b, ref int ipos)
         {
             IfcPlacement.parseFields(a, b, ref ipos);
-            a.axisId = UtilityIFC.Options.hfs(b[ipos++]);
-            a.refDirectionId = UtilityIFC.Options.hfs(b[ipos++]);
+            a.axisId = UtilityIFC.Options.ParseRefValue(b[ipos++]);
+            a.refDirectionId = UtilityIFC.Options.ParseRefValue(b[ipos++]);
         }
 
         internal override string STPData()
@@ -84,8 +84,8 @@ namespace DALSALIO.IFC
 
             string str = base.STPData();
             // An unset direction is written as "$".
-            str += "," + (axisId > 0 ? UtilityIFC.Options.hft(axisId) : "$");
-            str += "," + (refDirectionId > 0 ? UtilityIFC.Options.hft(refDirectionId) : "$");
+            str += "," + (axisId > 0 ? UtilityIFC.Options.FormatRefValue(axisId) : "$");
+            str += "," + (refDirectionId > 0 ? UtilityIFC.Options.FormatRefValue(refDirectionId) : "$");
 
             return str;
         }

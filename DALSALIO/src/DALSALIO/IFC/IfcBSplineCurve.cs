@@ -146,10 +146,10 @@ namespace DALSALIO.IFC
 		{
 			IfcBoundedCurve.parseFields(c, arrFields, ref ipos);
 			c.mDegree = int.Parse(arrFields[ipos++]);
-			c.mControlPointsList = UtilityIFC.Options.hfh(arrFields[ipos++]);
+			c.mControlPointsList = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
 			c.mCurveForm = (IfcBSplineCurveForm)Enum.Parse(typeof(IfcBSplineCurveForm), arrFields[ipos++].Replace(AppSettings.STR_DOT, ""));
-			c.mClosedCurve = UtilityIFC.Options.hgl(arrFields[ipos++]);
-			c.mSelfIntersect = UtilityIFC.Options.hgl(arrFields[ipos++]);
+			c.mClosedCurve = UtilityIFC.Options.ParseLogicalEnum(arrFields[ipos++]);
+			c.mSelfIntersect = UtilityIFC.Options.ParseLogicalEnum(arrFields[ipos++]);
 		}
 
 
@@ -158,12 +158,12 @@ namespace DALSALIO.IFC
 			// Writes degree, the bracketed control point id list, the form between dots, then
 			// closed and self-intersect flags; the list must not be empty or index 0 throws.
 			string str = base.STPData() + AppSettings.COMMA + mDegree + AppSettings.COMMA_OBRAKET;
-			str += UtilityIFC.Options.hft(mControlPointsList[0]);
+			str += UtilityIFC.Options.FormatRefValue(mControlPointsList[0]);
 			for (int i = 1; i < mControlPointsList.Count; i++)
-				str += (AppSettings.COMMA + UtilityIFC.Options.hft(mControlPointsList[i]));
+				str += (AppSettings.COMMA + UtilityIFC.Options.FormatRefValue(mControlPointsList[i]));
 			str += (AppSettings.CBRAKET + AppSettings.COMMA_DOT + mCurveForm.ToString() + AppSettings.STR_DOT + AppSettings.COMMA) +
-			UtilityIFC.Options.hgm(mClosedCurve) + AppSettings.COMMA +
-			UtilityIFC.Options.hgm(mSelfIntersect);
+			UtilityIFC.Options.FormatBoolean(mClosedCurve) + AppSettings.COMMA +
+			UtilityIFC.Options.FormatBoolean(mSelfIntersect);
 			return str;
 		}
 

@@ -118,7 +118,7 @@ namespace DALSALIO.IFC
         {
             IfcBoundaryNodeCondition ifcBoundaryNodeCondition = new IfcBoundaryNodeCondition();
             int num = 0;
-            IfcBoundaryNodeCondition.ReadValues(ifcBoundaryNodeCondition, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcBoundaryNodeCondition.ReadValues(ifcBoundaryNodeCondition, UtilityIFC.Options.Split(strDef), ref num);
             return ifcBoundaryNodeCondition;
         }
 
@@ -165,17 +165,17 @@ namespace DALSALIO.IFC
             string[] legacyFields = new string[13];
             legacyFields[0] = base.STPData();
             legacyFields[1] = ResourceStrings.LookupString(5752);
-            legacyFields[2] = (this.TranslationalRestraintX != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[2] = (this.TranslationalRestraintX != null ? UtilityIFC.Options.FormatReal(this.TranslationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[3] = ResourceStrings.LookupString(5752);
-            legacyFields[4] = (this.TranslationalRestraintY != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintY.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[4] = (this.TranslationalRestraintY != null ? UtilityIFC.Options.FormatReal(this.TranslationalRestraintY.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[5] = ResourceStrings.LookupString(5752);
-            legacyFields[6] = (this.TranslationalRestraintZ != null ? UtilityIFC.Options.hgi(this.TranslationalRestraintZ.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[6] = (this.TranslationalRestraintZ != null ? UtilityIFC.Options.FormatReal(this.TranslationalRestraintZ.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[7] = ResourceStrings.LookupString(5752);
-            legacyFields[8] = (this.RotationalRestraintX != null ? UtilityIFC.Options.hgi(this.RotationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[8] = (this.RotationalRestraintX != null ? UtilityIFC.Options.FormatReal(this.RotationalRestraintX.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[9] = ResourceStrings.LookupString(5752);
-            legacyFields[10] = (this.RotationalRestraintY != null ? UtilityIFC.Options.hgi(this.RotationalRestraintY.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[10] = (this.RotationalRestraintY != null ? UtilityIFC.Options.FormatReal(this.RotationalRestraintY.Value.Magnitude) : ResourceStrings.LookupString(6139));
             legacyFields[11] = ResourceStrings.LookupString(5752);
-            legacyFields[12] = (this.RotationalRestraintZ != null ? UtilityIFC.Options.hgi(this.RotationalRestraintZ.Value.Magnitude) : ResourceStrings.LookupString(6139));
+            legacyFields[12] = (this.RotationalRestraintZ != null ? UtilityIFC.Options.FormatReal(this.RotationalRestraintZ.Value.Magnitude) : ResourceStrings.LookupString(6139));
             return string.Concat(legacyFields);
         }
 

@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
     {
       IfcCircleHollowProfileDef p = new IfcCircleHollowProfileDef();
       int ipos = 0;
-      List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+      List<string> arrFields = UtilityIFC.Options.Split(strDef);
       parseFields(p, arrFields, ref ipos);
       return p;
     }
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       // Omitting the thickness here keeps the fields matching the solid circle keyword.
-      return base.STPData() + (mWallThickness > ModelContext.Tolerance ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(mWallThickness) : "");
+      return base.STPData() + (mWallThickness > ModelContext.Tolerance ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(mWallThickness) : "");
     }
 
     internal override List<Curve> getProfileCurves(bool precise)

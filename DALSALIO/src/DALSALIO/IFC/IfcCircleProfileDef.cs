@@ -51,14 +51,14 @@ namespace DALSALIO.IFC
 
     internal override string STPData()
     {
-      return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(mRadius);
+      return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(mRadius);
     }
 
     internal static IfcCircleProfileDef Parse(string strDef)
     {
       IfcCircleProfileDef p = new IfcCircleProfileDef();
       int ipos = 0;
-      List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+      List<string> arrFields = UtilityIFC.Options.Split(strDef);
       parseFields(p, arrFields, ref ipos);
       return p;
     }

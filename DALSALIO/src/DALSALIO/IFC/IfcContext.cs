@@ -18,25 +18,25 @@ namespace DALSALIO.IFC
         public string ObjectType
         {
             // "$" is the stored marker for an unset value, so it reads back as an empty string.
-            get { return objectType == "$" ? "" : UtilityIFC.Options.hfr(objectType); }
+            get { return objectType == "$" ? "" : UtilityIFC.Options.Decode(objectType); }
             // Null or empty is stored as "$" so STPData writes it unquoted as an unset attribute.
-            set { objectType = String.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value); }
+            set { objectType = String.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value); }
         }
 
         public string LongName
         {
-            get { return longName == "$" ? "" : UtilityIFC.Options.hfr(longName); }
+            get { return longName == "$" ? "" : UtilityIFC.Options.Decode(longName); }
             // Single quotes are removed because STPData wraps the stored value in quotes; empty is
             // stored as "" rather than "$", so it is written as ''.
-            set { longName = String.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.hfq(value.Replace("'", "")); }
+            set { longName = String.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.Encode(value.Replace("'", "")); }
         }
 
         internal string Phase
         {
-            get { return description == "$" ? "" : UtilityIFC.Options.hfr(description); }
+            get { return description == "$" ? "" : UtilityIFC.Options.Decode(description); }
             // Quotes are stripped for the same reason as LongName; empty becomes "$" and is
             // written unquoted.
-            set { description = String.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("'", "")); }
+            set { description = String.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("'", "")); }
         }
 
         public List<IfcRepresentationContext> RepresentationContexts
@@ -135,8 +135,8 @@ namespace DALSALIO.IFC
             o.description = p[q++].Replace("'", "");
             string temp = p[q++];
             // "$" keeps the existing empty list instead of replacing it.
-            if (temp != "$") o.representationContextIds = UtilityIFC.Options.hfh(temp);
-            o.unitAssignmentId = UtilityIFC.Options.hfs(p[q++]);
+            if (temp != "$") o.representationContextIds = UtilityIFC.Options.ParseRefs(temp);
+            o.unitAssignmentId = UtilityIFC.Options.ParseRefValue(p[q++]);
         }
 
         internal override string STPData()
@@ -149,13 +149,13 @@ namespace DALSALIO.IFC
             // Example: ids 5 and 9 with units 12 give ",(#5,#9),#12".
             if (representationContextIds.Count > 0)
             {
-                str += ",(" + UtilityIFC.Options.hft(representationContextIds[0]);
+                str += ",(" + UtilityIFC.Options.FormatRefValue(representationContextIds[0]);
                 for (int i = 1; i < representationContextIds.Count; i++)
-                    str += "," + UtilityIFC.Options.hft(representationContextIds[i]);
+                    str += "," + UtilityIFC.Options.FormatRefValue(representationContextIds[i]);
                 // A unit id of 0 means no assignment.
-                return str + ")," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
+                return str + ")," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.FormatRefValue(unitAssignmentId));
             }
-            return str + ",$," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.hft(unitAssignmentId));
+            return str + ",$," + (unitAssignmentId == 0 ? "$" : UtilityIFC.Options.FormatRefValue(unitAssignmentId));
         }
 
         public override bool Destruct(bool children)

@@ -58,7 +58,7 @@ namespace DALSALIO.IFC
         {
             IfcController ifcController = new IfcController();
             int startIndex = 0;
-            ParseControllerFields(ifcController, UtilityIFC.Options.hfp(strDef), ref startIndex);
+            ParseControllerFields(ifcController, UtilityIFC.Options.Split(strDef), ref startIndex);
             return ifcController;
         }
 

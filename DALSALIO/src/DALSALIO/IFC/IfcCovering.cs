@@ -51,7 +51,7 @@ namespace DALSALIO.IFC
         internal static IfcCovering Parse(string strDef)
         {
             IfcCovering covering = new IfcCovering(); int pos = 0;
-            List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+            List<string> arrFields = UtilityIFC.Options.Split(strDef);
             ReadFields(covering, arrFields, ref pos);
             return covering;
         }
@@ -152,7 +152,7 @@ namespace DALSALIO.IFC
         internal static IfcCoveringType Parse(string strDef)
         {
             IfcCoveringType coveringType = new IfcCoveringType(); int pos = 0;
-            List<string> arrFields = UtilityIFC.Options.hfp(strDef);
+            List<string> arrFields = UtilityIFC.Options.Split(strDef);
             ReadTypeFields(coveringType, arrFields, ref pos);
             return coveringType;
         }

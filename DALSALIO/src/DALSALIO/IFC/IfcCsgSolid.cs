@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
         {
             IfcCsgSolid me = new IfcCsgSolid();
             int pos = 0;
-            IfcCsgSolid.ParseCsgFields(me, UtilityIFC.Options.hfp(strDef), ref pos);
+            IfcCsgSolid.ParseCsgFields(me, UtilityIFC.Options.Split(strDef), ref pos);
             return me;
         }
 
@@ -63,14 +63,14 @@ namespace DALSALIO.IFC
         {
             // Solid-model fields are read first; the root index is the last field of the record.
             IfcSolidModel.ReadSolidFields(me, lineList, ref pos);
-            me.mTreeRootExpression = UtilityIFC.Options.hfs(lineList[pos++]);
+            me.mTreeRootExpression = UtilityIFC.Options.ParseRefValue(lineList[pos++]);
         }
 
         internal override string STPData()
         {
             string returnString = base.STPData()
                 + UtilityIFC.SplitChar
-                + UtilityIFC.Options.hft(this.mTreeRootExpression);
+                + UtilityIFC.Options.FormatRefValue(this.mTreeRootExpression);
 
 
             return returnString;

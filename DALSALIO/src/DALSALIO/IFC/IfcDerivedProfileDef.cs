@@ -70,8 +70,8 @@ namespace DALSALIO.IFC
     {
       IfcProfileDef.parseFields(profile, arrFields, ref ipos);
       // The parent id is read before the operator id, matching the written order.
-      profile.mParentProfile = UtilityIFC.Options.hfs(arrFields[ipos++]);
-      profile.mOperator = UtilityIFC.Options.hfs(arrFields[ipos++]);
+      profile.mParentProfile = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+      profile.mOperator = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
       profile.Label = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), "");
     }
 
@@ -79,7 +79,7 @@ namespace DALSALIO.IFC
     {
       int ipos = 0;
       IfcDerivedProfileDef derivedProfileDef = new IfcDerivedProfileDef();
-      ReadDerivedFields(derivedProfileDef, UtilityIFC.Options.hfp(strDef), ref ipos);
+      ReadDerivedFields(derivedProfileDef, UtilityIFC.Options.Split(strDef), ref ipos);
       return derivedProfileDef;
     }
 
@@ -92,7 +92,7 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       // An unchanged default label is written as omitted.
-      return string.Concat(base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.hft(mParentProfile), ResourceStrings.LookupString(5752), UtilityIFC.Options.hft(mOperator), Label == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(6027) + Label + ResourceStrings.LookupString(6137));
+      return string.Concat(base.STPData(), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatRefValue(mParentProfile), ResourceStrings.LookupString(5752), UtilityIFC.Options.FormatRefValue(mOperator), Label == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(6027) + Label + ResourceStrings.LookupString(6137));
     }
 
     protected override void fillProfileCurves(bool precise)

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadFields(ifcDistributionFlowElement, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadFields(ifcDistributionFlowElement, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcDistributionFlowElement;

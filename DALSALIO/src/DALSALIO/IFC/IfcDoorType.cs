@@ -175,7 +175,7 @@ namespace DALSALIO.IFC
       IfcDoorType doorType = new IfcDoorType();
       int ist_scope = 0;
 
-      ParseFields(doorType, UtilityIFC.Options.hfp(strDef), ref ist_scope);
+      ParseFields(doorType, UtilityIFC.Options.Split(strDef), ref ist_scope);
 
       return doorType;
     }
@@ -205,7 +205,7 @@ namespace DALSALIO.IFC
 
       // Fields are read strictly in order: operation type, then the defined flag, then the custom
       // name.
-      doorType.IsOperationDefined = UtilityIFC.Options.hgj(strFields[ist_scope++]);
+      doorType.IsOperationDefined = UtilityIFC.Options.ParseFlag(strFields[ist_scope++]);
       doorType.CustomTypeName = strFields[ist_scope++].Replace("'", "");
     }
 
@@ -220,8 +220,8 @@ namespace DALSALIO.IFC
           ModelContext.ExportFlag != Schema.IFC2X3 ? ",." + this.PredefinedType.ToString() + "." : "",
           ",." + this.DoorOperationType.ToString() + ".",
           ",",
-          UtilityIFC.Options.hgk(this.IsOperationDefined),
-          ModelContext.ExportFlag == Schema.IFC2X3 ? "," + UtilityIFC.Options.hgk(false) :
+          UtilityIFC.Options.FormatBool(this.IsOperationDefined),
+          ModelContext.ExportFlag == Schema.IFC2X3 ? "," + UtilityIFC.Options.FormatBool(false) :
           this.CustomTypeName == "$" ? ",$" : ",'" + CustomTypeName + "'"
         );
     }

@@ -64,13 +64,13 @@ namespace DALSALIO.IFC
     {
       IfcDuctSilencer silencer = new IfcDuctSilencer();
       int pos = 0;
-      IfcDuctSilencer.ParseSilencerFields(silencer, UtilityIFC.Options.hfp(strDef), ref pos);
+      IfcDuctSilencer.ParseSilencerFields(silencer, UtilityIFC.Options.Split(strDef), ref pos);
       return silencer;
     }
 
     internal override string STPData()
     {
-      // IFC2X3 omits the field. Otherwise NOTDEFINED is written using hfm instead of a delimited
+      // IFC2X3 omits the field. Otherwise NOTDEFINED is written using Unset instead of a delimited
       // name.
       return
         base.STPData() +

@@ -85,7 +85,7 @@ namespace DALSALIO.IFC
         {
             IfcElementQuantity quantity = new IfcElementQuantity();
             int pos = 0;
-            ParseFields(quantity, UtilityIFC.Options.hfp(strDef), ref pos);
+            ParseFields(quantity, UtilityIFC.Options.Split(strDef), ref pos);
             return quantity;
         }
 
@@ -94,7 +94,7 @@ namespace DALSALIO.IFC
             IfcPropertySetDefinition.ReadFields(quantity, fields, ref pos);
             // A "$" field passes through unchanged and keeps the unset marker.
             quantity.MethodOfMeasurementText = fields[pos++].Replace("'", "");
-            quantity.QuantityIndices = UtilityIFC.Options.hfh(fields[pos++]);
+            quantity.QuantityIndices = UtilityIFC.Options.ParseRefs(fields[pos++]);
         }
 
         internal override string STPData()

@@ -31,7 +31,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadEnergyDeviceFields(ifcEnergyConversionDevice, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadEnergyDeviceFields(ifcEnergyConversionDevice, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcEnergyConversionDevice;

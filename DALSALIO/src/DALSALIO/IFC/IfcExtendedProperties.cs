@@ -11,10 +11,10 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 
 
 
-        public override string Name { get { return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mName); } set { mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        public override string Name { get { return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mName); } set { mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
-        public string  Description { get { return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mDescription); } set { mDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        public string  Description { get { return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mDescription); } set { mDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
 
@@ -83,7 +83,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
                 a.mName = b[c++].Replace(ResourceStrings.LookupString(6137), "");
                 a.mDescription = b[c++].Replace(ResourceStrings.LookupString(6137), "");
 
-                a.propertyIds = UtilityIFC.Options.hfh(b[c++]);
+                a.propertyIds = UtilityIFC.Options.ParseRefs(b[c++]);
 
             }
 
@@ -112,14 +112,14 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 
             // The first id is appended without a separator. The loop below prefixes each later id
             // with one, so ids 5, 7, 9 give three ids with two separators.
-            string retStr = base.STPData() + (mName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + mName + ResourceStrings.LookupString(6068)) + (mDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(16136) : ResourceStrings.LookupString(6137) + mDescription + ResourceStrings.LookupString(16132)) + UtilityIFC.Options.hft(propertyIds[0]);
+            string retStr = base.STPData() + (mName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + mName + ResourceStrings.LookupString(6068)) + (mDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(16136) : ResourceStrings.LookupString(6137) + mDescription + ResourceStrings.LookupString(16132)) + UtilityIFC.Options.FormatRefValue(propertyIds[0]);
 
 
             for (int i = 1; i < propertyIds.Count; i++)
 
             {
 
-                retStr += ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(propertyIds[i]);
+                retStr += ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(propertyIds[i]);
 
             }
 

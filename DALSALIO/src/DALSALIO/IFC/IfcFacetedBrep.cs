@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
         {
             IfcFacetedBrep ifcFacetedBrep = new IfcFacetedBrep();
             int pos = 0;
-            ParseFields(ifcFacetedBrep, UtilityIFC.Options.hfp(strDef), ref pos);
+            ParseFields(ifcFacetedBrep, UtilityIFC.Options.Split(strDef), ref pos);
             return ifcFacetedBrep;
         }
 

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
             int ipos = 0;
             do
             {
-                ReadTerminalFields(ifcFlowTerminal, UtilityIFC.Helper.hfp(strDef), ref ipos);
+                ReadTerminalFields(ifcFlowTerminal, UtilityIFC.Helper.Split(strDef), ref ipos);
             }
             while (false);
             return ifcFlowTerminal;

@@ -49,7 +49,7 @@ namespace DALSALIO.IFC
     {
       IfcFlowTreatmentDevice device = new IfcFlowTreatmentDevice();
       int pos = 0;
-      IfcFlowTreatmentDevice.ParseTreatmentFields(device, UtilityIFC.Options.hfp(strDef), ref pos);
+      IfcFlowTreatmentDevice.ParseTreatmentFields(device, UtilityIFC.Options.Split(strDef), ref pos);
       return device;
     }
 

@@ -164,19 +164,19 @@ namespace DALSALIO.IFC
         internal static void ParseIndexedFields(IfcIndexedPolyCurve a, List<string> fields, ref int pos)
         {
             IfcBoundedCurve.parseFields(a, fields, ref pos);
-            a.pointListId = DALSALIO.IFC.UtilityIFC.Options.hfs(fields[pos++]);
+            a.pointListId = DALSALIO.IFC.UtilityIFC.Options.ParseRefValue(fields[pos++]);
             string s;
             if ((s = fields[pos++]) != ResourceStrings.LookupString(6139)) // $
             {
-                List<string> arcs = DALSALIO.IFC.UtilityIFC.Options.hfp(s.Substring(1, s.Length - 2)); // we have a set of elements in the Segments list
+                List<string> arcs = DALSALIO.IFC.UtilityIFC.Options.Split(s.Substring(1, s.Length - 2)); // we have a set of elements in the Segments list
                 foreach (string seg in arcs)
                 {
                     // The fixed Substring offsets depend on the exact keyword length and the
                     // brackets around each segment; any other spacing breaks the parsing.
-                    if (seg.ToUpper().StartsWith(ResourceStrings.LookupString(14929))) { a.Segments.Add(new IfcLineIndex(DALSALIO.IFC.UtilityIFC.Options.hfk(seg.Substring(13, seg.Length - 14)).ToArray())); }
+                    if (seg.ToUpper().StartsWith(ResourceStrings.LookupString(14929))) { a.Segments.Add(new IfcLineIndex(DALSALIO.IFC.UtilityIFC.Options.ParseRefs(seg.Substring(13, seg.Length - 14)).ToArray())); }
                     else // an arc
                     {
-                        List<int> ints = DALSALIO.IFC.UtilityIFC.Options.hfk(seg.Substring(12, seg.Length - 13));
+                        List<int> ints = DALSALIO.IFC.UtilityIFC.Options.ParseRefs(seg.Substring(12, seg.Length - 13));
                         // Each arc must supply three indices: first, middle and last.
                         a.Segments.Add(new IfcArcIndex(ints[0], ints[1], ints[2]));
                     } 
@@ -185,7 +185,7 @@ namespace DALSALIO.IFC
             // a selfIntersect always given, either absent, either false, either true
             if ((s = fields[pos++])[0] == '.') { a.SelfIntersection = s[1] == 'T' ? IfcLogicalEnum.TRUE : IfcLogicalEnum.FALSE; }
         }
-        internal static IfcIndexedPolyCurve Parse(string strDef) { IfcIndexedPolyCurve res = new IfcIndexedPolyCurve(); int pos = 0; ParseIndexedFields(res, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref pos); return res; }
+        internal static IfcIndexedPolyCurve Parse(string strDef) { IfcIndexedPolyCurve res = new IfcIndexedPolyCurve(); int pos = 0; ParseIndexedFields(res, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos); return res; }
 
         /// <summary>
         /// An empty Segments list is written as a fixed token, and an UNKNOWN self-intersection is

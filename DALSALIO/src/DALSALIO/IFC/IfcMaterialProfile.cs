@@ -18,11 +18,11 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Name of the material according to a supplier specification.
         /// </summary>
-        public override string Name { get { return StoredName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(StoredName); } set { StoredName = (string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""))); } }
+        public override string Name { get { return StoredName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(StoredName); } set { StoredName = (string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""))); } }
         /// <summary>
         /// Textual description of the material profile.
         /// </summary>
-        public string Description { get { return StoredDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(StoredDescription); } set { StoredDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        public string Description { get { return StoredDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(StoredDescription); } set { StoredDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
         /// <summary>
         /// Reference to the IfcProfileDef that holds the profile information, this is typically a
         /// parameterized profile definition.
@@ -64,8 +64,8 @@ namespace DALSALIO.IFC
         /// Field order is fixed: base fields, then name, description, material id, profile id,
         /// priority, category. The delimiter text is stripped from each string field.
         /// </summary>
-        protected static void parseFields(IfcMaterialProfile l, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(l, arrFields, ref ipos); l.StoredName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); l.StoredDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); l.MaterialIndex = UtilityIFC.Options.hfs(arrFields[ipos++]); l.ProfileIndex = UtilityIFC.Options.hfs(arrFields[ipos++]); l.Priority = UtilityIFC.Options.hgf(arrFields[ipos++]); l.Category = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); }
-        internal static IfcMaterialProfile Parse(string strDef) { IfcMaterialProfile l = new IfcMaterialProfile(); int ipos = 0; parseFields(l, UtilityIFC.Options.hfp(strDef), ref ipos); return l; }
+        protected static void parseFields(IfcMaterialProfile l, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(l, arrFields, ref ipos); l.StoredName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); l.StoredDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); l.MaterialIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]); l.ProfileIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]); l.Priority = UtilityIFC.Options.ParseReal(arrFields[ipos++]); l.Category = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); }
+        internal static IfcMaterialProfile Parse(string strDef) { IfcMaterialProfile l = new IfcMaterialProfile(); int ipos = 0; parseFields(l, UtilityIFC.Options.Split(strDef), ref ipos); return l; }
         internal override string STPData()
         {
             // This record is never written for the IFC2x3 schema, which gets an empty line
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
             if (m.ExportFlag == Schema.IFC2x3) return "";
             // Each stored default string is written as the format's empty-value token, so a name,
             // description or category that was never set round-trips as unset.
-            return base.STPData() + (this.StoredName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.StoredName + ResourceStrings.LookupString(6068))) + (this.StoredDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : (ResourceStrings.LookupString(6137) + this.StoredDescription + ResourceStrings.LookupString(6068))) + UtilityIFC.Options.hft(MaterialIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(ProfileIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Priority) + (this.Category == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : (ResourceStrings.LookupString(6027) + this.Category + ResourceStrings.LookupString(6137)));
+            return base.STPData() + (this.StoredName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.StoredName + ResourceStrings.LookupString(6068))) + (this.StoredDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(2937) : (ResourceStrings.LookupString(6137) + this.StoredDescription + ResourceStrings.LookupString(6068))) + UtilityIFC.Options.FormatRefValue(MaterialIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(ProfileIndex) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Priority) + (this.Category == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6051) : (ResourceStrings.LookupString(6027) + this.Category + ResourceStrings.LookupString(6137)));
         }
         /// <summary>
         /// One derived profile per cardinal point is cached, so repeated requests for the same

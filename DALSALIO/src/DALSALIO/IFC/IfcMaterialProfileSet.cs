@@ -34,18 +34,18 @@ namespace DALSALIO.IFC
         /// is made only when at least one shape exists. An empty list throws at profiles[0].
         /// </summary>
         internal IfcMaterialProfileSet(string name, List<IfcMaterialProfile> profiles, List<int> genData) : this(profiles[0].m, name, genData) { var geoData = new List<IfcProfileDef>(profiles.Count); for (var i = 0; i < profiles.Count; ++i) { var p1 = profiles[i]; mMaterialProfiles.Add(p1.mid); if (p1.ProfileIndex > 0) geoData.Add(m.Entities[p1.ProfileIndex] as IfcProfileDef); }if (geoData.Count > 0) mCompositeProfile = new IfcCompositeProfileDef(profiles[0].m, name, geoData, "", genData).mid; }
-        internal static IfcMaterialProfileSet Parse(string strDef) { IfcMaterialProfileSet m = new IfcMaterialProfileSet(); int iPos = 0; parseFields(m, UtilityIFC.Options.hfp(strDef), ref iPos); return m; }
-        internal static void parseFields(IfcMaterialProfileSet m, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(m, arrFields, ref ipos); m.mName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mMaterialProfiles = UtilityIFC.Options.hfh(arrFields[ipos++]); m.mCompositeProfile = UtilityIFC.Options.hfs(arrFields[ipos++]); }
+        internal static IfcMaterialProfileSet Parse(string strDef) { IfcMaterialProfileSet m = new IfcMaterialProfileSet(); int iPos = 0; parseFields(m, UtilityIFC.Options.Split(strDef), ref iPos); return m; }
+        internal static void parseFields(IfcMaterialProfileSet m, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(m, arrFields, ref ipos); m.mName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mMaterialProfiles = UtilityIFC.Options.ParseRefs(arrFields[ipos++]); m.mCompositeProfile = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]); }
         internal override string STPData()
         {
             if (m.ExportFlag == Schema.IFC2x3) return "";
             // A set with no profiles is not written at all, which keeps the [0] access below from
             // throwing.
             if (mMaterialProfiles.Count == 0) return "";
-            var data = base.STPData() + (this.mName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.mName + ResourceStrings.LookupString(6068))) + (this.mDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(16136) : (ResourceStrings.LookupString(6137) + mDescription + ResourceStrings.LookupString(16132))) + UtilityIFC.Options.hft(mMaterialProfiles[0]);
-            for (int i = 1; i < mMaterialProfiles.Count; ++i) data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(mMaterialProfiles[i]);
+            var data = base.STPData() + (this.mName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.mName + ResourceStrings.LookupString(6068))) + (this.mDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(16136) : (ResourceStrings.LookupString(6137) + mDescription + ResourceStrings.LookupString(16132))) + UtilityIFC.Options.FormatRefValue(mMaterialProfiles[0]);
+            for (int i = 1; i < mMaterialProfiles.Count; ++i) data = data + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(mMaterialProfiles[i]);
             // The composite id is written even when it is 0.
-            return data + ResourceStrings.LookupString(3962) + UtilityIFC.Options.hft(mCompositeProfile);
+            return data + ResourceStrings.LookupString(3962) + UtilityIFC.Options.FormatRefValue(mCompositeProfile);
         }
         public override bool Destruct(bool children)
         {
@@ -119,11 +119,11 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mName);
+                return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mName);
             }
             set
             {
-                mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+                mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
             }
         }
         /// <summary>
@@ -133,11 +133,11 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mDescription);
+                return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mDescription);
             }
             set
             {
-                mDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+                mDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
             }
         }
         public override void RequestRootNode(Forms.TreeNodeBase node, bool expand)

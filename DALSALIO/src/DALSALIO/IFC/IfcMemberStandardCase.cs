@@ -59,7 +59,7 @@ namespace DALSALIO.IFC
             IfcMemberStandardCase ifc = new IfcMemberStandardCase();
 
             int num = 0;
-            IfcMemberStandardCase.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcMemberStandardCase.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }

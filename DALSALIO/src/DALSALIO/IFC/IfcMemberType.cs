@@ -76,7 +76,7 @@ namespace DALSALIO.IFC
         {
             IfcMemberType ifc = new IfcMemberType();
             int num = 0;
-            IfcMemberType.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcMemberType.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }

@@ -81,7 +81,7 @@ namespace DALSALIO.IFC
         {
             IfcMetric ifc = new IfcMetric();
             int num = 0;
-            ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }
@@ -92,8 +92,8 @@ namespace DALSALIO.IFC
             // The value field is first tried as an inline value. Only if that yields null is it
             // read as an entity reference.
             string strDef = b[c++]; a.MetricValue = STPEntity.anz(strDef);
-            if (a.MetricValue == null) { a.valueIndex = UtilityIFC.Options.hfs(strDef); }
-            a.referenceIndex = UtilityIFC.Options.hfs(b[c++]);
+            if (a.MetricValue == null) { a.valueIndex = UtilityIFC.Options.ParseRefValue(strDef); }
+            a.referenceIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
         }
 
         internal override string STPData()
@@ -112,13 +112,13 @@ namespace DALSALIO.IFC
             string str4 = ValueSource == "$" ? ",$" : ",'" + ValueSource + "'";
             strArray[index3] = str4;
             int index4 = 4;
-            string str5 = "," + (MetricValue == null ? UtilityIFC.Options.hft(valueIndex) : MetricValue.ToString());
+            string str5 = "," + (MetricValue == null ? UtilityIFC.Options.FormatRefValue(valueIndex) : MetricValue.ToString());
             strArray[index4] = str5;
             int index5 = 5;
             string str6 = ",";
             strArray[index5] = str6;
             int index6 = 6;
-            string str7 = UtilityIFC.Options.hft(referenceIndex);
+            string str7 = UtilityIFC.Options.FormatRefValue(referenceIndex);
             strArray[index6] = str7;
             return string.Concat(strArray);
         }

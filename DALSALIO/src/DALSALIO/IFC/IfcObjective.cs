@@ -65,14 +65,14 @@ namespace DALSALIO.IFC
             IfcObjective ifc = new IfcObjective();
 
             int num = 0;
-            IfcObjective.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcObjective.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }
 
         internal static void ParseFields(IfcObjective a, List<string> b, ref int c)
         {
-            IfcConstraint.cob(a, b, ref c); a.BenchmarkIndices = UtilityIFC.Options.hfh(b[c++]); string strA = b[c++];
+            IfcConstraint.cob(a, b, ref c); a.BenchmarkIndices = UtilityIFC.Options.ParseRefs(b[c++]); string strA = b[c++];
             // A logical operator is present only in dotted form, for example ".LOGICALAND.". Any
             // other token leaves hasLogicalOperator false.
             if (strA[0] == '.')
@@ -90,11 +90,11 @@ namespace DALSALIO.IFC
             if(BenchmarkIndices.Count > 0)
             {
                 // Benchmarks are written as a list of references, for example indices 5 and 9 give
-                // ",(#5,#9)" if hft renders "#n".
-                d = d + ",(" + UtilityIFC.Options.hft(this.BenchmarkIndices[0]);
+                // ",(#5,#9)" if FormatRefValue renders "#n".
+                d = d + ",(" + UtilityIFC.Options.FormatRefValue(this.BenchmarkIndices[0]);
                 for(int a=1; a< this.BenchmarkIndices.Count; a++)
                 {
-                    d = d + "," + UtilityIFC.Options.hft(this.BenchmarkIndices[a]);
+                    d = d + "," + UtilityIFC.Options.FormatRefValue(this.BenchmarkIndices[a]);
                 }
                 d = d + ")";
             }

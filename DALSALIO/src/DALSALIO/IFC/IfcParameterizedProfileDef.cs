@@ -57,12 +57,12 @@ namespace DALSALIO.IFC
       ref int ipos)
     {
       IfcProfileDef.parseFields(p, arrFields, ref ipos);
-      p.mPosition = UtilityIFC.Options.hfs(arrFields[ipos++]);
+      p.mPosition = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
     }
 
     internal override string STPData()
     {
-      return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(mPosition);
+      return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(mPosition);
     }
 
     internal override bool isParameterized()

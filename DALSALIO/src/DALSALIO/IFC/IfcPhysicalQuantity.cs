@@ -12,13 +12,13 @@ namespace DALSALIO.IFC
   {
     internal string quantityName = "UNKNOWN";
     public override string Name 
-    { get { return UtilityIFC.Options.hfr(quantityName); } 
+    { get { return UtilityIFC.Options.Decode(quantityName); } 
       // The stored name is unquoted, and STPData adds the quotes around it.
-      set { quantityName = string.IsNullOrEmpty(value) ? "UNKNOWN" : UtilityIFC.Options.hfq(value.Replace("'", "")); } }
+      set { quantityName = string.IsNullOrEmpty(value) ? "UNKNOWN" : UtilityIFC.Options.Encode(value.Replace("'", "")); } }
     internal string quantityDescription = "$";
     public string Description
-    { get { return quantityDescription == "$" ? "" : UtilityIFC.Options.hfr(quantityDescription); } 
-      set { quantityDescription = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("'", "")); } }
+    { get { return quantityDescription == "$" ? "" : UtilityIFC.Options.Decode(quantityDescription); } 
+      set { quantityDescription = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("'", "")); } }
     // inversed attributes
     internal List<IfcExternalReferenceRelationship> externalReferences = new List<IfcExternalReferenceRelationship>(); // IfcExternalReferenceRelationship
     internal List<IfcResourceConstraintRelationship> constraintRelationships = new List<IfcResourceConstraintRelationship>(); // IfcResourceConstraintRelationship
@@ -72,11 +72,11 @@ namespace DALSALIO.IFC
     protected static void parseFields(IfcPhysicalSimpleQuantity q, List<string> arrFields, ref int ipos)
     {
       IfcPhysicalQuantity.parseFields(q, arrFields, ref ipos);
-      q.unitId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+      q.unitId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
     }
     internal override string STPData()
     {
-      return base.STPData() + "," + UtilityIFC.Options.hft(unitId);
+      return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(unitId);
     }
   }
 }

@@ -35,7 +35,7 @@ namespace DALSALIO.IFC
     {
       IfcPile r = new IfcPile();
       int pos = 0;
-      var arr = UtilityIFC.Options.hfp(strDef);
+      var arr = UtilityIFC.Options.Split(strDef);
       ParsePileFields(r, arr, ref pos);
       return r;
     }

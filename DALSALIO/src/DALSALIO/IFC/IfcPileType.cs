@@ -45,7 +45,7 @@ namespace DALSALIO.IFC
     {
       IfcPileType r = new IfcPileType();
       int pos = 0;
-      var arr = UtilityIFC.Options.hfp(strDef);
+      var arr = UtilityIFC.Options.Split(strDef);
       ParsePileTypeFields(r, arr, ref pos);
       return r;
     }

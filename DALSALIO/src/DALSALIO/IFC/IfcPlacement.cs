@@ -48,7 +48,7 @@ namespace DALSALIO.IFC
         protected static void parseFields(IfcPlacement p, List<string> arrFields, ref int ipos)
         {
             IfcGeometricRepresentationItem.parseFields(p, arrFields, ref ipos);
-            p.locationId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+            p.locationId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         }
 
         public Transform Transform
@@ -59,7 +59,7 @@ namespace DALSALIO.IFC
 
         internal override string STPData()
         {
-            return base.STPData() + "," + UtilityIFC.Options.hft(locationId);
+            return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(locationId);
         }
 
         public override void RequestRootNode(TreeNodeBase node, bool expand)

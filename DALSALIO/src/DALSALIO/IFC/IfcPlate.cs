@@ -193,7 +193,7 @@ namespace DALSALIO.IFC
             IfcPlate plate = new IfcPlate();
             int iField = 0;
 
-            ParsePlateFields(plate, UtilityIFC.Helper.hfp(strDef), ref iField);
+            ParsePlateFields(plate, UtilityIFC.Helper.Split(strDef), ref iField);
 
             return plate;
         }

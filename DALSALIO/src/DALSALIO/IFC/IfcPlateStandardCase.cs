@@ -63,7 +63,7 @@ namespace DALSALIO.IFC
             IfcPlateStandardCase standardCase = new IfcPlateStandardCase();
             int iField = 0;
 
-            ParseStandardCaseFields(standardCase, UtilityIFC.Helper.hfp(strDef), ref iField);
+            ParseStandardCaseFields(standardCase, UtilityIFC.Helper.Split(strDef), ref iField);
 
             return standardCase;
         }

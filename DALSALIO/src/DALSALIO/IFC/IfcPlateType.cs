@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
             IfcPlateType plateType = new IfcPlateType();
             int iField = 0;
 
-            ParseTypeFields(plateType, UtilityIFC.Helper.hfp(strDef), ref iField);
+            ParseTypeFields(plateType, UtilityIFC.Helper.Split(strDef), ref iField);
 
             return plateType;
         }

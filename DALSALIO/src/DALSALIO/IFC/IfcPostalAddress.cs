@@ -88,12 +88,12 @@ namespace DALSALIO.IFC
             {
                 address.PostalBox = ResourceStrings.LookupString(6139);
             }
-            // The address lines arrive as one nested list field, split again with hfp; an unset
+            // The address lines arrive as one nested list field, split again with Split; an unset
             // field adds no lines.
             string lines = fields[index++];
             if ((lines != ResourceStrings.LookupString(6139)))
             {
-                List<string> entries = UtilityIFC.Helper.hfp(lines);
+                List<string> entries = UtilityIFC.Helper.Split(lines);
                 for (int i = 0; (i < entries.Count); i++)
                 {
                     address.AddressLines.Add(entries[i].Replace(ResourceStrings.LookupString(6137), ""));
@@ -177,7 +177,7 @@ namespace DALSALIO.IFC
             IfcPostalAddress res = new IfcPostalAddress();
             int index = 0;
             {
-                ReadAttributes(res, UtilityIFC.Helper.hfp(strDef), ref index);
+                ReadAttributes(res, UtilityIFC.Helper.Split(strDef), ref index);
                 return res;
             }
         }

@@ -46,13 +46,13 @@ namespace DALSALIO.IFC
         {
             // The whole colour list comes from a single field, so ipos advances by one no matter
             // how many colours it holds.
-            c.Colours = UtilityIFC.Options.hfo(arrFields[ipos++]);
+            c.Colours = UtilityIFC.Options.ParseRealTriples(arrFields[ipos++]);
         }
         internal static IfcColourRgbList Parse(string strDef)
         {
             IfcColourRgbList c = new IfcColourRgbList();
             int ipos = 0;
-            ReadFields(c, UtilityIFC.Options.hfp(strDef), ref ipos);
+            ReadFields(c, UtilityIFC.Options.Split(strDef), ref ipos);
             return c;
         }
         internal override string STPData()
@@ -60,14 +60,14 @@ namespace DALSALIO.IFC
             // Colours[0] is read before the loop with no length check, so an empty list throws
             // here instead of writing an empty record.
             Tuple<double, double, double> colour = Colours[0];
-            string ifcIFN = base.STPData() + ResourceStrings.LookupString(1321) + UtilityIFC.Options.hgi(colour.Item1) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(colour.Item2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(colour.Item3);
+            string ifcIFN = base.STPData() + ResourceStrings.LookupString(1321) + UtilityIFC.Options.FormatReal(colour.Item1) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(colour.Item2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(colour.Item3);
 
             // The first triple was written with the opening separator; the rest start at index 1
             // and use a different separator between triples.
             for (int i = 1; i < Colours.Length; ++i)
             {
                 colour = Colours[i];
-                ifcIFN += ResourceStrings.LookupString(1290) + UtilityIFC.Options.hgi(colour.Item1) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(colour.Item2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(colour.Item3);
+                ifcIFN += ResourceStrings.LookupString(1290) + UtilityIFC.Options.FormatReal(colour.Item1) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(colour.Item2) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(colour.Item3);
             }
 
             return ifcIFN + ResourceStrings.LookupString(246);
@@ -92,14 +92,14 @@ namespace DALSALIO.IFC
             {
                 // The unset marker reads back as an empty string, so callers never see the marker
                 // itself.
-                return this.styleName == ResourceStrings.LookupString(6139) ? string.Empty : UtilityIFC.Options.hfr(styleName);
+                return this.styleName == ResourceStrings.LookupString(6139) ? string.Empty : UtilityIFC.Options.Decode(styleName);
             }
 
             set
             {
                 // Null or empty resets to the unset marker; any other value has the quote string
                 // removed before encoding so it cannot end the quoted field early.
-                this.styleName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+                this.styleName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
             }
         }
         private string styleName = ResourceStrings.LookupString(6139);
@@ -161,7 +161,7 @@ internal abstract class PresentationItemBase : IfcPresentationItem, IColorful, I
     {
         get
         {
-            return this.itemName == ResourceStrings.LookupString(6139) ? string.Empty : UtilityIFC.Options.hfr(itemName);
+            return this.itemName == ResourceStrings.LookupString(6139) ? string.Empty : UtilityIFC.Options.Decode(itemName);
         }
 
         set
@@ -169,7 +169,7 @@ internal abstract class PresentationItemBase : IfcPresentationItem, IColorful, I
             // Unlike the style Name setter, null or empty leaves the current name as it is instead
             // of resetting it.
             if (!string.IsNullOrEmpty(value))
-                this.itemName = UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), ""));
+                this.itemName = UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), ""));
         }
     }
     private string itemName = ResourceStrings.LookupString(6139);
@@ -247,7 +247,7 @@ internal class ColourRgbItem : PresentationItemBase, ColourSpecification
     {
         ColourRgbItem c = new ColourRgbItem();
         int ipos = 0;
-        ReadFields(c, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(c, UtilityIFC.Options.Split(strDef), ref ipos);
         return c;
     }
     internal static void ReadFields(ColourRgbItem c, List<string> arrFields, ref int ipos)
@@ -255,9 +255,9 @@ internal class ColourRgbItem : PresentationItemBase, ColourSpecification
         // The name field comes first, then three colour components, in the same order STPData
         // writes them.
         ReadName(c, arrFields, ref ipos);
-        c.Red = UtilityIFC.Options.hgf(arrFields[ipos++]);
-        c.Green = UtilityIFC.Options.hgf(arrFields[ipos++]);
-        c.Blue = UtilityIFC.Options.hgf(arrFields[ipos++]);
+        c.Red = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+        c.Green = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+        c.Blue = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
     }
     internal override string STPData()
     {
@@ -265,7 +265,7 @@ internal class ColourRgbItem : PresentationItemBase, ColourSpecification
         // no components.
         if (ModelContext.SuppressOutput)
             return "";
-        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Red) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Green) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(Blue);
+        return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Red) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Green) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(Blue);
     }
 }
 
@@ -313,19 +313,19 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
     internal static void ReadFields(IfcCurveStyle s, List<string> arrFields, ref int ipos)
     {
         IfcPresentationStyle.parseFields(s, arrFields, ref ipos);
-        s.SourceIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+        s.SourceIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         s.StyleText = arrFields[ipos++];
-        s.RegistryIndex = UtilityIFC.Options.hfs(arrFields[ipos++]);
+        s.RegistryIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         // The enabled field is only present when this model setting is non-zero, so reading and
         // writing must agree on the setting or the fields shift.
         if ((int)UtilityIFC.ModelData.ExportFlag != 0)
-            s.IsEnabled = UtilityIFC.Options.hgj(arrFields[ipos++]);
+            s.IsEnabled = UtilityIFC.Options.ParseFlag(arrFields[ipos++]);
     }
     internal static IfcCurveStyle Parse(string strDef)
     {
         IfcCurveStyle s = new IfcCurveStyle();
         int ipos = 0;
-        ReadFields(s, UtilityIFC.Options.hfp(strDef), ref ipos);
+        ReadFields(s, UtilityIFC.Options.Split(strDef), ref ipos);
         return s;
     }
     internal override string STPData()
@@ -334,10 +334,10 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
         if (ModelContext.SuppressOutput)
             data = "";
         else
-            data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(SourceIndex) + ResourceStrings.LookupString(5752) + StyleText + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(RegistryIndex);
+            data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(SourceIndex) + ResourceStrings.LookupString(5752) + StyleText + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(RegistryIndex);
         // The enabled suffix is added even when the body is blanked, so a blanked record can still
         // carry that field.
-        return data + ((int)ModelContext.ExportFlag != 0 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(IsEnabled) : "");
+        return data + ((int)ModelContext.ExportFlag != 0 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(IsEnabled) : "");
     }
     public override IfcStyleAssignmentSelect Duplicate()
     {

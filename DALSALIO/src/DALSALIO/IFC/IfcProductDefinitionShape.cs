@@ -107,7 +107,7 @@ namespace DALSALIO.IFC
 			IfcProductDefinitionShape res = new IfcProductDefinitionShape();
 			int index = 0;
 			{
-				ReadAttributes(res, UtilityIFC.Helper.hfp(strDef), ref index);
+				ReadAttributes(res, UtilityIFC.Helper.Split(strDef), ref index);
 				return res;
 			}
 		}

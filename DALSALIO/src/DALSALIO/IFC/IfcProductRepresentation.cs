@@ -25,13 +25,13 @@ namespace DALSALIO.IFC
         {
             // The unset marker is stored internally and reported as an empty string; an empty or
             // null value written here is stored back as the marker.
-            get { return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mName); }
-            set { mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); }
+            get { return mName == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mName); }
+            set { mName = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); }
         }
 
         internal string Description
         {
-            get { return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mDescription); }
+            get { return mDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mDescription); }
         }
 
         public List<IfcRepresentation> Representations
@@ -139,7 +139,7 @@ namespace DALSALIO.IFC
             var e = new IfcProductRepresentation();
 
             int strInd = 0;
-            ParseAttributes(e, UtilityIFC.Options.hfp(strDef), ref strInd);
+            ParseAttributes(e, UtilityIFC.Options.Split(strDef), ref strInd);
             return e;
         }
 
@@ -149,7 +149,7 @@ namespace DALSALIO.IFC
             // advanced past each so a subclass can keep reading after them.
             p.mName = str[ind++].Replace(ResourceStrings.LookupString(6137), "");
             p.mDescription = str[ind++].Replace(ResourceStrings.LookupString(6137), "");
-            p.RepresentationIds = UtilityIFC.Options.hfh(str[ind++]);
+            p.RepresentationIds = UtilityIFC.Options.ParseRefs(str[ind++]);
         }
 
         internal override string STPData()
@@ -163,10 +163,10 @@ namespace DALSALIO.IFC
                 (mName == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + mName + ResourceStrings.LookupString(6068)) +
                 (mDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(16136) : ResourceStrings.LookupString(6137) + mDescription + ResourceStrings.LookupString(16132)) +
                 (RepresentationIds.Count == 0 ? "" :
-                UtilityIFC.Options.hft(RepresentationIds[0]) +
+                UtilityIFC.Options.FormatRefValue(RepresentationIds[0]) +
 
                 (RepresentationIds.Count == 1 ? "" : RepresentationIds.GetRange(1, RepresentationIds.Count - 1).ConvertAll(i =>
-                ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(i)).Aggregate((s0, s1) => s0 + s1))) +
+                ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(i)).Aggregate((s0, s1) => s0 + s1))) +
                 ResourceStrings.LookupString(5920);
 
         }
@@ -488,7 +488,7 @@ namespace DALSALIO.IFC
             var e = new IfcMaterialDefinitionRepresentation();
 
             int strInd = 0;
-            ParseMaterialAttributes(e, UtilityIFC.Options.hfp(strDef), ref strInd);
+            ParseMaterialAttributes(e, UtilityIFC.Options.Split(strDef), ref strInd);
             return e;
         }
 
@@ -497,7 +497,7 @@ namespace DALSALIO.IFC
             // Base attributes are read first because the material label follows the three product
             // attributes in the record.
             IfcProductRepresentation.ParseAttributes(e, str, ref ind);
-            e.MaterialId = UtilityIFC.Options.hfs(str[ind++]);
+            e.MaterialId = UtilityIFC.Options.ParseRefValue(str[ind++]);
         }
 
         internal override string STPData()
@@ -505,7 +505,7 @@ namespace DALSALIO.IFC
             return
                 base.STPData() +
                 ResourceStrings.LookupString(5752) +
-                UtilityIFC.Options.hft(MaterialId);
+                UtilityIFC.Options.FormatRefValue(MaterialId);
         }
 
         internal override void RegisterWithRepresentations()

@@ -68,7 +68,7 @@ namespace DALSALIO.IFC
             IfcProject res = new IfcProject();
             int index = 0;
             {
-                ReadAttributes(res, UtilityIFC.Helper.hfp(strDef), ref index);
+                ReadAttributes(res, UtilityIFC.Helper.Split(strDef), ref index);
                 return res;
             }
         }

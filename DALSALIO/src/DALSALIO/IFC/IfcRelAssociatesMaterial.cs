@@ -52,9 +52,9 @@ namespace DALSALIO.IFC
 			IfcRelAssociatesMaterial ifcRelAssociatesMaterial = new IfcRelAssociatesMaterial();
 			int ipos = 0;
 			parseString(ifcRelAssociatesMaterial, strDef, ref ipos);
-			// The base fields are read first. hga continues from the same ipos, so the material
+			// The base fields are read first. ParseRef continues from the same ipos, so the material
 			// reference must be the field right after them.
-			ifcRelAssociatesMaterial.materialIndex = UtilityIFC.Options.hga(strDef, ref ipos);
+			ifcRelAssociatesMaterial.materialIndex = UtilityIFC.Options.ParseRef(strDef, ref ipos);
 			return ifcRelAssociatesMaterial;
 		}
 

@@ -171,8 +171,8 @@ namespace DALSALIO.IFC
             IfcRelContainedInSpatialStructure rel = new IfcRelContainedInSpatialStructure();
             IfcRoot.parseString(rel, strDef, ref pos);
             // The list is read before the single index, matching the order written by STPData.
-            rel.RelatedIndices = DALSALIO.IFC.UtilityIFC.Helper.hgb(strDef, ref  pos);
-            rel.relatingIndex = DALSALIO.IFC.UtilityIFC.Helper.hga(strDef, ref  pos);
+            rel.RelatedIndices = DALSALIO.IFC.UtilityIFC.Helper.ParseList(strDef, ref  pos);
+            rel.relatingIndex = DALSALIO.IFC.UtilityIFC.Helper.ParseRef(strDef, ref  pos);
             return rel;
         }
         /// <summary>

@@ -202,16 +202,16 @@ namespace DALSALIO.IFC
 		{
 			IfcRepresentation i = new IfcRepresentation();
 			int ipos = 0;
-			parseFields(i, UtilityIFC.Options.hfp(strDef), ref ipos);
+			parseFields(i, UtilityIFC.Options.Split(strDef), ref ipos);
 
 			return i;
 		}
 		protected static void parseFields(IfcRepresentation r, List<string> arrFields, ref int ipos)
 		{
-			r.contextId = UtilityIFC.Options.hfs(arrFields[ipos++]);
+			r.contextId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 			r.IdentifierValue = arrFields[ipos++].Replace("'", "");
 			r.RepTypeValue = arrFields[ipos++].Replace("'", "");
-			r.ItemIds = UtilityIFC.Options.hfh(arrFields[ipos++]);
+			r.ItemIds = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
 		}
 		internal override string STPData()
 		{
@@ -219,14 +219,14 @@ namespace DALSALIO.IFC
 			// context 12, identifier "Body", an unset type and items 5 and 7, this gives
 			// #12,'Body',$,(#5,#7).
 			string ars = (base.STPData() + "," +
-				UtilityIFC.Options.hft(contextId) + "," +
+				UtilityIFC.Options.FormatRefValue(contextId) + "," +
 				((IdentifierValue == ".UNDEFINED.") ? "$" : ("\'" + IdentifierValue + "\'")) + "," +
 				((RepTypeValue == ".UNDEFINED.") ? "$" : "\'" + RepTypeValue + "\'") + ",(");
 			if (ItemIds.Count > 0)
 			{
-				ars += UtilityIFC.Options.hft(ItemIds[0]);
+				ars += UtilityIFC.Options.FormatRefValue(ItemIds[0]);
 				for (int i = 1; i < ItemIds.Count; i++)
-					ars = (ars + "," + UtilityIFC.Options.hft(ItemIds[i]));
+					ars = (ars + "," + UtilityIFC.Options.FormatRefValue(ItemIds[i]));
 			}
 			return (ars + ")");
 		}

@@ -215,7 +215,7 @@ namespace DALSALIO.IFC
             IfcRepresentationMap result = new IfcRepresentationMap();
             int pos = 0;
 
-            ParseFields(result, aab.Options.hfp(strDef), ref pos);
+            ParseFields(result, aab.Options.Split(strDef), ref pos);
 
             return result;
         }
@@ -227,8 +227,8 @@ namespace DALSALIO.IFC
         {
             //  MappingOrigin
             //  MappedRepresentation
-            me.PlacementIndex = aab.Options.hfs(args[pos++]);
-            me.RepresentationIndex = aab.Options.hfs(args[pos++]);
+            me.PlacementIndex = aab.Options.ParseRefValue(args[pos++]);
+            me.RepresentationIndex = aab.Options.ParseRefValue(args[pos++]);
         }
         #endregion
 
@@ -239,8 +239,8 @@ namespace DALSALIO.IFC
             // IfcRepresentation
 
             return string.Concat(base.STPData(), ",", 
-                aab.Options.hft(PlacementIndex), ",", 
-                aab.Options.hft(RepresentationIndex));
+                aab.Options.FormatRefValue(PlacementIndex), ",", 
+                aab.Options.FormatRefValue(RepresentationIndex));
         }
         #endregion
 

@@ -103,8 +103,8 @@ namespace DALSALIO.IFC
             //  ( $, $, #9632::IfcConstraint, (#17662::IfcResourceObjectSelect,
             //                                #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect) )
             IfcResourceLevelRelationship.bav(me, args, ref pos);    //  $,    #9632::IfcConstraint,      (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
-            me.ConstraintIndex = aab.Options.hfs(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
-            me.RelatedIndices = aab.Options.hfh(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
+            me.ConstraintIndex = aab.Options.ParseRefValue(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
+            me.RelatedIndices = aab.Options.ParseRefs(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
         }
         /// <summary>
         /// Parse IfcResourceConstraintRelationship entity instance
@@ -116,7 +116,7 @@ namespace DALSALIO.IFC
             IfcResourceConstraintRelationship result = new IfcResourceConstraintRelationship();
             int pos = 0;
 
-            ParseFields(result, aab.Options.hfp(strDef), ref pos);
+            ParseFields(result, aab.Options.Split(strDef), ref pos);
 
             return result;
         }
@@ -138,7 +138,7 @@ namespace DALSALIO.IFC
 
             //  $,    #9632::IfcConstraint,      (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
             result += ",";
-            result += aab.Options.hft(ConstraintIndex);
+            result += aab.Options.FormatRefValue(ConstraintIndex);
             // The first index is written without a separator, then each further index is preceded
             // by a comma. For example, 17662 and 17682 give 17662,17682 between the looked-up
             // opening and closing strings.

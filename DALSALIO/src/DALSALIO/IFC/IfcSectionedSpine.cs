@@ -48,16 +48,16 @@ namespace DALSALIO.IFC
         internal static void ParseFields(IfcSectionedSpine entity, List<string> fields, ref int index)
         {
             IfcGeometricRepresentationItem.parseFields(entity, fields, ref index);
-            entity.CurveRef = UtilityIFC.Options.hfs(fields[index++]);
-            entity.ProfileIds = UtilityIFC.Options.hfh(fields[index++]);
-            entity.PlacementIds = UtilityIFC.Options.hfh(fields[index++]);
+            entity.CurveRef = UtilityIFC.Options.ParseRefValue(fields[index++]);
+            entity.ProfileIds = UtilityIFC.Options.ParseRefs(fields[index++]);
+            entity.PlacementIds = UtilityIFC.Options.ParseRefs(fields[index++]);
         }
 
         internal static IfcSectionedSpine Parse(string strDef)
         {
             IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine();
             int index = 0;
-            IfcSectionedSpine.ParseFields(ifcSectionedSpine, UtilityIFC.Options.hfp(strDef), ref index);
+            IfcSectionedSpine.ParseFields(ifcSectionedSpine, UtilityIFC.Options.Split(strDef), ref index);
             return ifcSectionedSpine;
         }
         #endregion
@@ -82,14 +82,14 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            string strTemp = base.STPData() + "," + UtilityIFC.Options.hft(CurveRef) + "," +
-                "(" + UtilityIFC.Options.hft(ProfileIds[0]);
+            string strTemp = base.STPData() + "," + UtilityIFC.Options.FormatRefValue(CurveRef) + "," +
+                "(" + UtilityIFC.Options.FormatRefValue(ProfileIds[0]);
             for (int index = 1; index < ProfileIds.Count; ++index)
-                strTemp = strTemp + "," + UtilityIFC.Options.hft(ProfileIds[index]);
-            string str = strTemp + ")" + "," + "(" + UtilityIFC.Options.hft(PlacementIds[0]);
+                strTemp = strTemp + "," + UtilityIFC.Options.FormatRefValue(ProfileIds[index]);
+            string str = strTemp + ")" + "," + "(" + UtilityIFC.Options.FormatRefValue(PlacementIds[0]);
             int index1;
             for (index1 = 1; index1 < PlacementIds.Count; ++index1)
-                str = str + "," + UtilityIFC.Options.hft(PlacementIds[index1]);
+                str = str + "," + UtilityIFC.Options.FormatRefValue(PlacementIds[index1]);
             return str + ")";
         }
         #endregion

@@ -44,7 +44,7 @@ namespace DALSALIO.IFC
 
             int fieldCount = 0;
 
-            List<string> fields = UtilityIFC.Options.hfp(strDef);
+            List<string> fields = UtilityIFC.Options.Split(strDef);
 
             ParseSensorFields(ss, fields, ref fieldCount);
 

@@ -41,7 +41,7 @@ namespace DALSALIO.IFC
 
             int fieldCount = 0;
 
-            List<string> fields = UtilityIFC.Options.hfp(strDef);
+            List<string> fields = UtilityIFC.Options.Split(strDef);
 
             ParseShadingFields(ss, fields, ref fieldCount);
 
@@ -134,7 +134,7 @@ internal class IfcShadingDeviceType : DALSALIO.IFC.IfcBuildingElementType
 
         int fieldCount = 0;
 
-        System.Collections.Generic.List<string> fields = DALSALIO.IFC.UtilityIFC.Options.hfp(strDef);
+        System.Collections.Generic.List<string> fields = DALSALIO.IFC.UtilityIFC.Options.Split(strDef);
 
         ParseShadingTypeFields(ss, fields, ref fieldCount);
 

@@ -29,13 +29,13 @@ namespace DALSALIO.IFC
                 if (AspectName == "$")
                     return "";
                 else
-                    return UtilityIFC.Options.hfr(AspectName);
+                    return UtilityIFC.Options.Decode(AspectName);
             }
             set
             {
                 // An empty name is stored as "" and not "$", so STPData writes it as quoted ''
                 // rather than unset. Description is stored as "$" instead.
-                AspectName = string.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.hfq(value.Replace("\u005c\u0027", ""));
+                AspectName = string.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.Encode(value.Replace("\u005c\u0027", ""));
             }
         }
 
@@ -46,11 +46,11 @@ namespace DALSALIO.IFC
                 if (AspectDescription == "$")
                     return "";
                 else
-                    return UtilityIFC.Options.hfr(AspectDescription);
+                    return UtilityIFC.Options.Decode(AspectDescription);
             }
             set
             {
-                AspectDescription = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.hfq(value.Replace("\u005c\u0027", ""));
+                AspectDescription = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.Encode(value.Replace("\u005c\u0027", ""));
             }
         }
 
@@ -124,13 +124,13 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcShapeAspect entity, List<string> fields, ref int index)
         {
-            entity.RepresentationIds = UtilityIFC.Options.hfh(fields[index++]);
+            entity.RepresentationIds = UtilityIFC.Options.ParseRefs(fields[index++]);
             // The raw token keeps its surrounding quotes apart from the removed backslash-quote
             // pairs. Only the "$" check in Name treats it as unset.
             entity.AspectName = fields[index++].Replace("\u005c\u0027", "");
             entity.AspectDescription = fields[index++].Replace("\u005c\u0027", "");
-            entity.productDefinitional = UtilityIFC.Options.hgl(fields[index++]);
-            entity.ProductRepresentationId = UtilityIFC.Options.hfs(fields[index++]);
+            entity.productDefinitional = UtilityIFC.Options.ParseLogicalEnum(fields[index++]);
+            entity.ProductRepresentationId = UtilityIFC.Options.ParseRefValue(fields[index++]);
         }
 
         internal static IfcShapeAspect Parse(string strDef)
@@ -138,7 +138,7 @@ namespace DALSALIO.IFC
             IfcShapeAspect ifcShape = new IfcShapeAspect();
 
             int index = 0;
-            IfcShapeAspect.ParseFields(ifcShape, UtilityIFC.Options.hfp(strDef), ref index);
+            IfcShapeAspect.ParseFields(ifcShape, UtilityIFC.Options.Split(strDef), ref index);
 
             return ifcShape;
         }
@@ -150,16 +150,16 @@ namespace DALSALIO.IFC
         {
             // Element 0 is written before the loop, so an aspect with no representations throws
             // here.
-            string strTemp = base.STPData() + "," + "(" + UtilityIFC.Options.hft(RepresentationIds[0]);
+            string strTemp = base.STPData() + "," + "(" + UtilityIFC.Options.FormatRefValue(RepresentationIds[0]);
 
             for (int i = 1; i < RepresentationIds.Count; i++)
-                strTemp += "," + UtilityIFC.Options.hft(RepresentationIds[i]);
+                strTemp += "," + UtilityIFC.Options.FormatRefValue(RepresentationIds[i]);
 
             return strTemp + ")" + ","
                 + ((AspectName == "$") ? "$" : "\u0027" + AspectName + "\u0027") + ","
                 + ((AspectDescription == "$") ? "$" : "\u0027" + AspectDescription + "\u0027") + ","
-                + UtilityIFC.Options.hgm(productDefinitional)  + ","
-                + UtilityIFC.Options.hft(ProductRepresentationId);
+                + UtilityIFC.Options.FormatBoolean(productDefinitional)  + ","
+                + UtilityIFC.Options.FormatRefValue(ProductRepresentationId);
         }
         #endregion
 

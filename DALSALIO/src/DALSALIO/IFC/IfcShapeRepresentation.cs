@@ -352,7 +352,7 @@ namespace DALSALIO.IFC
             IfcShapeRepresentation ifcshpr = new IfcShapeRepresentation();
             int ipos = 0;
             // Parsing always starts at token zero of the split definition.
-            IfcShapeRepresentation.ReadFields(ifcshpr, UtilityIFC.Options.hfp(strDef), ref ipos);
+            IfcShapeRepresentation.ReadFields(ifcshpr, UtilityIFC.Options.Split(strDef), ref ipos);
             return ifcshpr;
         }
 

@@ -65,9 +65,9 @@ namespace DALSALIO.IFC
             // address.
             ss.RefLatitudeText = fields[pos++];
             ss.RefLongitudeText = fields[pos++];
-            ss.RefElevationValue = UtilityIFC.Options.hgf(fields[pos++]);
+            ss.RefElevationValue = UtilityIFC.Options.ParseReal(fields[pos++]);
             ss.LandTitleNumber = fields[pos++];
-            ss.PostalAddressIndex = UtilityIFC.Options.hfs(fields[pos++]);
+            ss.PostalAddressIndex = UtilityIFC.Options.ParseRefValue(fields[pos++]);
 
         }
 
@@ -79,9 +79,9 @@ namespace DALSALIO.IFC
             strs[1] = ",";
             strs[2] = RefLatitudeText; strs[3] = ",";
             strs[4] = RefLongitudeText; strs[5] = ",";
-            strs[6] = UtilityIFC.Options.hgi(RefElevationValue); strs[7] = ",";
+            strs[6] = UtilityIFC.Options.FormatReal(RefElevationValue); strs[7] = ",";
             strs[8] = LandTitleNumber; strs[9] = ",";
-            strs[10] = UtilityIFC.Options.hft(PostalAddressIndex);
+            strs[10] = UtilityIFC.Options.FormatRefValue(PostalAddressIndex);
             return strs[0] + strs[1] + strs[2] + strs[3] + strs[4] + strs[5] + strs[6] + strs[7] + strs[8] + strs[9] + strs[10];
         }
 
@@ -89,7 +89,7 @@ namespace DALSALIO.IFC
 		{
 			IfcSite a = new IfcSite();
 			int fieldCount = 0;
-			List<string> fields = UtilityIFC.Options.hfp(strDef);
+			List<string> fields = UtilityIFC.Options.Split(strDef);
 			ParseSiteFields(a, fields, ref fieldCount);
 			return a;
 

@@ -149,7 +149,7 @@ namespace DALSALIO.IFC
 
         internal override string STPData()
         {
-            return base.STPData() + UtilityIFC.cComma + UtilityIFC.Options.ToStringSTP(elevationOfRefHeight) + UtilityIFC.cComma + UtilityIFC.Options.ToStringSTP(elevationOfTerrain) + UtilityIFC.cComma + UtilityIFC.Options.hft(postalAddressRef);
+            return base.STPData() + UtilityIFC.cComma + UtilityIFC.Options.ToStringSTP(elevationOfRefHeight) + UtilityIFC.cComma + UtilityIFC.Options.ToStringSTP(elevationOfTerrain) + UtilityIFC.cComma + UtilityIFC.Options.FormatRefValue(postalAddressRef);
         }
         
         /// <summary>

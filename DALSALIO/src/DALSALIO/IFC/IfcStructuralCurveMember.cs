@@ -157,7 +157,7 @@ namespace DALSALIO.IFC
         {
             IfcStructuralCurveMember member = new IfcStructuralCurveMember();
             int index = 0;
-            ParseCurveFields(member, UtilityIFC.Options.hfp(strDef), ref index); // #1265= IFCSTRUCTURALCURVEMEMBER($,#238,.RIGID_JOINED_MEMBER.)
+            ParseCurveFields(member, UtilityIFC.Options.Split(strDef), ref index); // #1265= IFCSTRUCTURALCURVEMEMBER($,#238,.RIGID_JOINED_MEMBER.)
 
             return member;
         }
@@ -173,7 +173,7 @@ namespace DALSALIO.IFC
             // SAM records carry no direction field, so index is only moved past one for other
             // schemas; this must match STPData.
             if (UtilityIFC.ModelData.ExportFlag != Schema.SAM)
-                member.DirectionIndex = UtilityIFC.Options.hfs(p[index++]);
+                member.DirectionIndex = UtilityIFC.Options.ParseRefValue(p[index++]);
             return;
         }
         internal override string STPData()
@@ -183,7 +183,7 @@ namespace DALSALIO.IFC
             data += ",." + CurveType + ".";
             // SAM output writes "$" in the direction slot, the reverse of what parsing skips.
             data += ModelContext.ExportFlag == Schema.SAM ? ",$" :
-                "," + UtilityIFC.Options.hft(DirectionIndex);
+                "," + UtilityIFC.Options.FormatRefValue(DirectionIndex);
             return data;
         }
         /// <summary>

@@ -50,7 +50,7 @@ namespace DALSALIO.IFC
         {
             IfcStructuralMember member = new IfcStructuralMember();
             int index = 0;
-            ParseFieldsInto(member, UtilityIFC.Options.hfp(strDef), ref index);
+            ParseFieldsInto(member, UtilityIFC.Options.Split(strDef), ref index);
             return member;
         }
 

@@ -84,7 +84,7 @@ namespace DALSALIO.IFC
 		{
 			IfcStructuralPointConnection ent = new IfcStructuralPointConnection();
 			int ipos = 0;
-			ParseConnectionFields(ent, UtilityIFC.Options.hfp(strDef), ref ipos);
+			ParseConnectionFields(ent, UtilityIFC.Options.Split(strDef), ref ipos);
 			return ent;
 		}
 
@@ -94,7 +94,7 @@ namespace DALSALIO.IFC
 			// Files that end after the inherited fields leave condCoord at 0, so the trailing
 			// attribute is optional on read.
 			if (ipos >= arrFields.Count) return;
-			ent.condCoord = UtilityIFC.Options.hfs(arrFields[ipos++]);
+			ent.condCoord = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 		}
 		#endregion
 
@@ -103,7 +103,7 @@ namespace DALSALIO.IFC
 		{
 			// The condition coordinate is only written when the export schema is not IFC2x3; in
 			// that case a 0 id becomes "$", otherwise "#id", after a comma.
-			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IFC2x3 ? "" : "," + UtilityIFC.Options.hft(condCoord));
+			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IFC2x3 ? "" : "," + UtilityIFC.Options.FormatRefValue(condCoord));
 		}
 		#endregion
 

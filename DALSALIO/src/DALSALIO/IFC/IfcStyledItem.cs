@@ -61,10 +61,10 @@ namespace DALSALIO.IFC
     }
 
     /// <summary>
-    /// The setter removes every LookupString(6137) before applying hfq, because STPData writes that
-    /// string straight after the name. The getter undoes the encoding with hfr.
+    /// The setter removes every LookupString(6137) before applying Encode, because STPData writes that
+    /// string straight after the name. The getter undoes the encoding with Decode.
     /// </summary>
-    public override string Name { get { return name == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(name); } set { name = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+    public override string Name { get { return name == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(name); } set { name = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
     internal IfcStyledItem()
     {
@@ -164,7 +164,7 @@ namespace DALSALIO.IFC
     {
       IfcStyledItem ia = new IfcStyledItem();
       int index = 0;
-      ReadAttributes(ia, UtilityIFC.Options.hfp(strDef), ref index);
+      ReadAttributes(ia, UtilityIFC.Options.Split(strDef), ref index);
       return ia;
     }
 
@@ -176,9 +176,9 @@ namespace DALSALIO.IFC
     {
       IfcRepresentationItem.parseFields(styledItem, fields, ref index);
 
-      styledItem.item = UtilityIFC.Options.hfs(fields[index++]);
+      styledItem.item = UtilityIFC.Options.ParseRefValue(fields[index++]);
 
-      styledItem.styles = UtilityIFC.Options.hfh(fields[index++]);
+      styledItem.styles = UtilityIFC.Options.ParseRefs(fields[index++]);
 
       styledItem.name = fields[index++].Replace(ResourceStrings.LookupString(6137), "");
     }
@@ -218,13 +218,13 @@ namespace DALSALIO.IFC
       if (anr.SuppressOutput)
         return "";
 
-      string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(item);
+      string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(item);
       if (styles.Count > 0)
       {
-        result = result + ResourceStrings.LookupString(2240) + UtilityIFC.Options.hft(styles[0]);
+        result = result + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(styles[0]);
         for (int i = 1; i < styles.Count; i++)
         {
-          result = result + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(styles[i]);
+          result = result + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(styles[i]);
         }
       }
       else

@@ -57,7 +57,7 @@ namespace DALSALIO.IFC
 		{
 			IfcSubedge ifcSubedge = new IfcSubedge();
 			int startIndex = 0;
-			ReadSubedgeAttributes(ifcSubedge, UtilityIFC.Options.hfp(strDef), ref startIndex);
+			ReadSubedgeAttributes(ifcSubedge, UtilityIFC.Options.Split(strDef), ref startIndex);
 			return ifcSubedge;
 		}
 
@@ -68,12 +68,12 @@ namespace DALSALIO.IFC
 		internal static void ReadSubedgeAttributes(IfcSubedge entity, List<string> fields, ref int index)
 		{
 			IfcEdge.ReadFields(entity, fields, ref index);
-			entity.ParentEdgeId = UtilityIFC.Options.hfs(fields[index++]);
+			entity.ParentEdgeId = UtilityIFC.Options.ParseRefValue(fields[index++]);
 		}
 
 		internal override string STPData()
 		{
-			return base.STPData() + "," + UtilityIFC.Options.hft(ParentEdgeId);
+			return base.STPData() + "," + UtilityIFC.Options.FormatRefValue(ParentEdgeId);
 		}
 
 		public override void RequestRootNode(TreeNodeBase node, bool expand)

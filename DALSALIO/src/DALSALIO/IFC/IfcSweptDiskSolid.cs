@@ -81,15 +81,15 @@ namespace DALSALIO.IFC
 			string[] array = new string[9];
 			array[0] = base.STPData();
 			array[1] = ",";
-			array[2] = UtilityIFC.Options.hft(DirectrixId);
+			array[2] = UtilityIFC.Options.FormatRefValue(DirectrixId);
 			array[3] = ",";
-			array[4] = UtilityIFC.Options.hgi(Radius);
+			array[4] = UtilityIFC.Options.FormatReal(Radius);
 			array[5] = ",";
-			array[6] = UtilityIFC.Options.hgg(InnerRadius);
+			array[6] = UtilityIFC.Options.FormatDouble(InnerRadius);
 			array[7] = ",";
 			// Schema 0 writes bounds with one formatter and other schemas with another, the same
 			// one used for the inner radius, so each schema's field rules are kept.
-			array[8] = ((anr.ExportFlag != 0) ? (UtilityIFC.Options.hgg(StartParam) + "," + UtilityIFC.Options.hgg(EndParam)) : (UtilityIFC.Options.hgi(StartParam) + "," + UtilityIFC.Options.hgi(EndParam)));
+			array[8] = ((anr.ExportFlag != 0) ? (UtilityIFC.Options.FormatDouble(StartParam) + "," + UtilityIFC.Options.FormatDouble(EndParam)) : (UtilityIFC.Options.FormatReal(StartParam) + "," + UtilityIFC.Options.FormatReal(EndParam)));
 			return string.Concat(array);
 		}
 
@@ -100,18 +100,18 @@ namespace DALSALIO.IFC
 		internal static void ReadDiskAttributes(IfcSweptDiskSolid entity, List<string> fields, ref int index)
 		{
 			IfcSolidModel.ReadSolidFields(entity, fields, ref index);
-			entity.DirectrixId = UtilityIFC.Options.hfs(fields[index++]);
-			entity.Radius = UtilityIFC.Options.hgf(fields[index++]);
-			entity.InnerRadius = UtilityIFC.Options.hgf(fields[index++]);
-			entity.StartParam = UtilityIFC.Options.hgf(fields[index++]);
-			entity.EndParam = UtilityIFC.Options.hgf(fields[index++]);
+			entity.DirectrixId = UtilityIFC.Options.ParseRefValue(fields[index++]);
+			entity.Radius = UtilityIFC.Options.ParseReal(fields[index++]);
+			entity.InnerRadius = UtilityIFC.Options.ParseReal(fields[index++]);
+			entity.StartParam = UtilityIFC.Options.ParseReal(fields[index++]);
+			entity.EndParam = UtilityIFC.Options.ParseReal(fields[index++]);
 		}
 
 		internal static IfcSweptDiskSolid Parse(string strDef)
 		{
 			IfcSweptDiskSolid ifcSweptDiskSolid = new IfcSweptDiskSolid();
 			int startIndex = 0;
-			ReadDiskAttributes(ifcSweptDiskSolid, UtilityIFC.Options.hfp(strDef), ref startIndex);
+			ReadDiskAttributes(ifcSweptDiskSolid, UtilityIFC.Options.Split(strDef), ref startIndex);
 			return ifcSweptDiskSolid;
 		}
 

@@ -9,15 +9,15 @@ public abstract class IfcTypeProcess : IfcTypeObject
 
         /// <summary>
         /// The default sentinel reads back as "". Null or empty input stores the sentinel, and
-        /// quote characters are stripped before hfq.
+        /// quote characters are stripped before Encode.
         /// </summary>
-        internal string Identifier { get { return mIdentification == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mIdentification); } set { mIdentification = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        internal string Identifier { get { return mIdentification == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mIdentification); } set { mIdentification = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
-        internal string LongDescription { get { return mLongDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mLongDescription); } set { mLongDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        internal string LongDescription { get { return mLongDescription == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mLongDescription); } set { mLongDescription = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
-        internal string ProcessType { get { return mProcessType == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.hfr(mProcessType); } set { mProcessType = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")); } }
+        internal string ProcessType { get { return mProcessType == ResourceStrings.LookupString(6139) ? "" : UtilityIFC.Options.Decode(mProcessType); } set { mProcessType = string.IsNullOrEmpty(value) ? ResourceStrings.LookupString(6139) : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")); } }
 
 
 

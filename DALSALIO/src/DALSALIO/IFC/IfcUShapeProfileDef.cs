@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Reads the seven channel values in stored order starting at index c, leaving c just past
         /// them. The first four must be plain numbers or double.Parse throws; the three radii and
-        /// slope go through hgf instead.
+        /// slope go through ParseReal instead.
         /// </summary>
         internal static void ParseAttributes(IfcUShapeProfileDef a, List<string> b, ref int c)
         {
@@ -63,9 +63,9 @@ namespace DALSALIO.IFC
             a.FlangeWidth = double.Parse(b[c++], ggBasic.NumberInfo);
             a.WebThickness = double.Parse(b[c++], ggBasic.NumberInfo);
             a.FlangeThickness = double.Parse(b[c++], ggBasic.NumberInfo);
-            a.FilletRadius = UtilityIFC.Options.hgf(b[c++]);
-            a.EdgeRadius = UtilityIFC.Options.hgf(b[c++]);
-            a.FlangeSlope = UtilityIFC.Options.hgf(b[c++]);
+            a.FilletRadius = UtilityIFC.Options.ParseReal(b[c++]);
+            a.EdgeRadius = UtilityIFC.Options.ParseReal(b[c++]);
+            a.FlangeSlope = UtilityIFC.Options.ParseReal(b[c++]);
             // With ExportFlag at 0 one more stored field follows the slope, so c is advanced past
             // it to keep the caller's index aligned.
             if (UtilityIFC.ModelData.ExportFlag == 0)
@@ -90,7 +90,7 @@ namespace DALSALIO.IFC
         {
             IfcUShapeProfileDef a = new IfcUShapeProfileDef();
             int num = 0;
-            ParseAttributes(a, UtilityIFC.Options.hfp(strDef), ref num);
+            ParseAttributes(a, UtilityIFC.Options.Split(strDef), ref num);
             return a;
         }
 
@@ -101,7 +101,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.Depth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.FlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.WebThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgi(this.FlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.FilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.EdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.hgg(this.FlangeSlope), (ModelContext.ExportFlag == 0) ? ResourceStrings.LookupString(0x17A3) : "" };
+            string[] strArray = new string[] { base.STPData(), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.Depth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.FlangeWidth), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.WebThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatReal(this.FlangeThickness), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.FilletRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.EdgeRadius), ResourceStrings.LookupString(0x1678), UtilityIFC.Options.FormatDouble(this.FlangeSlope), (ModelContext.ExportFlag == 0) ? ResourceStrings.LookupString(0x17A3) : "" };
             return string.Concat(strArray);
         }
 

@@ -215,7 +215,7 @@ namespace DALSALIO.IFC
         {
             // Replaces the whole index list with the references parsed from the single aggregate
             // field.
-            entity.unitIndices = UtilityIFC.Options.hfh(fields[index++]);
+            entity.unitIndices = UtilityIFC.Options.ParseRefs(fields[index++]);
         }
 
         internal override string STPData()
@@ -225,10 +225,10 @@ namespace DALSALIO.IFC
             // list gives just the opening and closing strings.
             if (unitIndices.Count > 0)
             {
-                text += UtilityIFC.Options.hft(unitIndices[0]);
+                text += UtilityIFC.Options.FormatRefValue(unitIndices[0]);
                 for (int i = 1; i < unitIndices.Count; i++)
                 {
-                    text = text + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hft(unitIndices[i]);
+                    text = text + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(unitIndices[i]);
                 }
             }
             return text + ResourceStrings.LookupString(5920);
@@ -238,7 +238,7 @@ namespace DALSALIO.IFC
         {
             IfcUnitAssignment ifcUnitAssignment = new IfcUnitAssignment();
             int index = 0;
-            ParseFieldsInto(ifcUnitAssignment, UtilityIFC.Options.hfp(strDef), ref index);
+            ParseFieldsInto(ifcUnitAssignment, UtilityIFC.Options.Split(strDef), ref index);
             return ifcUnitAssignment;
         }
 

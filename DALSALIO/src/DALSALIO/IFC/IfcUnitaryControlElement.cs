@@ -64,7 +64,7 @@ namespace DALSALIO.IFC
         {
             IfcUnitaryControlElement entity = new IfcUnitaryControlElement();
             int index = 0;
-            ParseFieldsInto(entity, UtilityIFC.Options.hfp(strDef), ref index);
+            ParseFieldsInto(entity, UtilityIFC.Options.Split(strDef), ref index);
             return entity;
         }
 

@@ -93,7 +93,7 @@ namespace DALSALIO.IFC
             int i;
             IfcWallType rv = new IfcWallType();
             for (i = 0; i < 1; i++)
-                ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref i);
+                ReadFields(rv, UtilityIFC.Options.Split(strDef), ref i);
             return rv;
         }
 

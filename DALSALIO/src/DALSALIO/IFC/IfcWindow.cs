@@ -78,7 +78,7 @@ namespace DALSALIO.IFC
             IfcWindow rv = new IfcWindow();
 
             for (pos = 0; pos < 1; pos++)
-                ReadFields(rv, UtilityIFC.Options.hfp(strDef), ref pos);
+                ReadFields(rv, UtilityIFC.Options.Split(strDef), ref pos);
 
             return rv;
         }
@@ -91,8 +91,8 @@ namespace DALSALIO.IFC
         {
         string d;
             IfcBuildingElement.parseFields(a, b, ref c);
-            a.OverallWidth = UtilityIFC.Options.hgf(b[c++]);
-            a.OverallHeight = UtilityIFC.Options.hgf(b[c++]);
+            a.OverallWidth = UtilityIFC.Options.ParseReal(b[c++]);
+            a.OverallHeight = UtilityIFC.Options.ParseReal(b[c++]);
             if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3) return;
             // A field without the enum prefix keeps the default NOTDEFINED. c still advances, so
             // the following fields stay aligned.
@@ -112,8 +112,8 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(OverallWidth) +
-                ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgg(OverallHeight) + (ModelContext.ExportFlag == Schema.IFC2x3 ? "" :
+            return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(OverallWidth) +
+                ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatDouble(OverallHeight) + (ModelContext.ExportFlag == Schema.IFC2x3 ? "" :
                 (ResourceStrings.LookupString(5656) + PredefinedTypeValue  + ResourceStrings.LookupString(10662) + PartitioningType + (CustomTypeName != ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(5661) + CustomTypeName + ResourceStrings.LookupString(6137) : ResourceStrings.LookupString(11119))
                 ));
         }

@@ -55,7 +55,7 @@ internal class DatedEntity : StepEntity
     {
         DatedEntity entity = new DatedEntity();
         int num = 0;
-        DatedEntity.ReadFields(entity, UtilityIFC.Options.hfp(strDef), ref num);
+        DatedEntity.ReadFields(entity, UtilityIFC.Options.Split(strDef), ref num);
         return entity;
     }
 
@@ -67,7 +67,7 @@ internal class DatedEntity : StepEntity
     internal static void ReadFields(DatedEntity a, List<string> b, ref int c)
     {
         StepEntity.drs(a, b, ref c);
-        a.ReferenceId = UtilityIFC.Options.hfs(b[c++]);
+        a.ReferenceId = UtilityIFC.Options.ParseRefValue(b[c++]);
         // The surrounding delimiter token is stripped from each date field. An absent value in the
         // file is stored as whatever text remains, not as the unset marker.
         a.StartDate = b[c++].Replace(ResourceStrings.LookupString(6137), "");
@@ -90,7 +90,7 @@ internal class DatedEntity : StepEntity
 		{
 			base.STPData(),
 			ResourceStrings.LookupString(5752),
-			UtilityIFC.Options.hft(this.ReferenceId),
+			UtilityIFC.Options.FormatRefValue(this.ReferenceId),
 			(this.StartDate == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.StartDate + ResourceStrings.LookupString(6068)),
 			(this.EndDate == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6139) : (ResourceStrings.LookupString(6137) + this.EndDate + ResourceStrings.LookupString(6137))
 		});
@@ -148,7 +148,7 @@ internal class SpaceGroup : IfcSystem
     {
         SpaceGroup group = new SpaceGroup();
         int num = 0;
-        SpaceGroup.ReadFields(group, UtilityIFC.Options.hfp(strDef), ref num);
+        SpaceGroup.ReadFields(group, UtilityIFC.Options.Split(strDef), ref num);
         return group;
     }
 
@@ -207,7 +207,7 @@ internal class DerivedMeasure01 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -248,7 +248,7 @@ internal class DerivedMeasure02 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -289,7 +289,7 @@ internal class IfcLinearStiffnessMeasure : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -330,7 +330,7 @@ internal class DerivedMeasure04 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -371,7 +371,7 @@ internal class DerivedMeasure05 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -412,7 +412,7 @@ internal struct DerivedMeasure06 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -453,7 +453,7 @@ internal class DerivedMeasure07 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -494,7 +494,7 @@ internal struct DerivedMeasure08 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -535,7 +535,7 @@ internal struct DerivedMeasure09 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -576,7 +576,7 @@ internal struct DerivedMeasure10 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -619,7 +619,7 @@ namespace DALSALIO.IFC
 
         public override string ToString()
         {
-            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
         }
 
         public string getKW
@@ -661,7 +661,7 @@ internal class IfcRotationalStiffnessMeasure : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -702,7 +702,7 @@ internal struct DerivedMeasure12 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -743,7 +743,7 @@ internal class DerivedMeasure13 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -784,7 +784,7 @@ internal struct DerivedMeasure14 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -827,7 +827,7 @@ namespace DALSALIO.IFC
 
         public override string ToString()
         {
-            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
         }
 
         public string getKW
@@ -869,7 +869,7 @@ internal struct DerivedMeasure15 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -910,7 +910,7 @@ internal class DerivedMeasure16 : IfcDerivedMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -951,7 +951,7 @@ internal class IfcAreaMeasure : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1000,7 +1000,7 @@ internal class IfcCostValue : StepComplexEntity
     {
         IfcCostValue expression = new IfcCostValue();
         int num = 0;
-        IfcCostValue.ReadFields(expression, UtilityIFC.Options.hfp(strDef), ref num);
+        IfcCostValue.ReadFields(expression, UtilityIFC.Options.Split(strDef), ref num);
         return expression;
     }
 
@@ -1057,7 +1057,7 @@ internal class IfcCountMeasure : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        // The integer is concatenated with default ToString formatting, not with the hgi
+        // The integer is concatenated with default ToString formatting, not with the FormatReal
         // formatting that the real-valued measures use.
         return string.Concat(new object[]
 		{
@@ -1148,7 +1148,7 @@ internal class IfcLengthMeasure : IfcMeasureValue, IfcValue, IMeasureSelect, Ifc
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1189,7 +1189,7 @@ internal class MeasureValue04 : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1243,7 +1243,7 @@ internal class MeasureValue05 : IfcMeasureValue, IfcValue, ColourSpecification
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1284,7 +1284,7 @@ internal struct IfcPlaneAngleMeasure : IfcMeasureValue, IfcValue, IfcBendingPara
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1351,7 +1351,7 @@ namespace DALSALIO.IFC
 
         public override string ToString()
         {
-            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
         }
 
         public string getKW
@@ -1416,7 +1416,7 @@ internal class MeasureValue07 : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1457,7 +1457,7 @@ internal struct MeasureValue08 : IfcMeasureValue, IfcValue, ITextual
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string String
@@ -1507,7 +1507,7 @@ internal class IfcThermodynamicTemperatureMeasure : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1548,7 +1548,7 @@ internal class IfcTimeMeasure : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1589,7 +1589,7 @@ internal class IfcVolumeMeasure : IfcMeasureValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Magnitude) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Magnitude) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1625,7 +1625,7 @@ namespace DALSALIO.IFC
 
         public override string ToString()
         {
-            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgk(this.Flag) + ResourceStrings.LookupString(5920);
+            return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatBool(this.Flag) + ResourceStrings.LookupString(5920);
         }
 
         public string getKW
@@ -1712,15 +1712,15 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return UtilityIFC.Options.hfr(this.Text);
+                return UtilityIFC.Options.Decode(this.Text);
             }
         }
 
         public IfcLabel(string value)
         {
-            // Null or empty input becomes "". Otherwise the delimiter token is removed before hfq
-            // runs, and Value passes the stored text back through hfr.
-            this.Text = (string.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.hfq(value.Replace(ResourceStrings.LookupString(6137), "")));
+            // Null or empty input becomes "". Otherwise the delimiter token is removed before Encode
+            // runs, and Value passes the stored text back through Decode.
+            this.Text = (string.IsNullOrEmpty(value) ? "" : UtilityIFC.Options.Encode(value.Replace(ResourceStrings.LookupString(6137), "")));
         }
 
         public override string ToString()
@@ -1746,7 +1746,7 @@ internal struct LogicalValue : IfcSimpleValue, IfcValue
     {
         get
         {
-            // Value gives the enum name as text, while ToString writes the hgm encoding.
+            // Value gives the enum name as text, while ToString writes the FormatBoolean encoding.
             return this.Logical.ToString();
         }
     }
@@ -1758,7 +1758,7 @@ internal struct LogicalValue : IfcSimpleValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgm(this.Logical) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatBoolean(this.Logical) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1789,7 +1789,7 @@ internal class IfcReal : IfcSimpleValue, IfcValue
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Real) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Real) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1820,7 +1820,7 @@ internal class IfcSpecularExponent : IfcSimpleValue, IfcValue, IfcSpecularHighli
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Real) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Real) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1853,7 +1853,7 @@ internal class IfcSpecularRoughness : IfcSimpleValue, IfcValue, IfcSpecularHighl
 
     public override string ToString()
     {
-        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.hgi(this.Ratio) + ResourceStrings.LookupString(5920);
+        return this.getKW + ResourceStrings.LookupString(5949) + UtilityIFC.Options.FormatReal(this.Ratio) + ResourceStrings.LookupString(5920);
     }
 
     public string getKW
@@ -1873,15 +1873,15 @@ internal class IfcText : IfcSimpleValue, IfcValue
     {
         get
         {
-            return UtilityIFC.Options.hfr(this.Text);
+            return UtilityIFC.Options.Decode(this.Text);
         }
     }
 
     internal IfcText(string a)
     {
         // This follows the same rules as IfcLabel: null or empty input becomes "", the delimiter
-        // token is removed, and then hfq is applied.
-        this.Text = (string.IsNullOrEmpty(a) ? "" : UtilityIFC.Options.hfq(a.Replace(ResourceStrings.LookupString(6137), "")));
+        // token is removed, and then Encode is applied.
+        this.Text = (string.IsNullOrEmpty(a) ? "" : UtilityIFC.Options.Encode(a.Replace(ResourceStrings.LookupString(6137), "")));
     }
 
     public override string ToString()

@@ -98,22 +98,22 @@ namespace DALSALIO.IFC
       IfcBoundedCurve.parseFields(c, arrFields, ref ipos);
       // Field order matters: the base fields are consumed first, then segments, then the
       // self-intersect flag, each advancing ipos by one.
-      c.mSegments = UtilityIFC.Options.hfh(arrFields[ipos++]);
-      c.mSelfIntersect = UtilityIFC.Options.hgl(arrFields[ipos++]);
+      c.mSegments = UtilityIFC.Options.ParseRefs(arrFields[ipos++]);
+      c.mSelfIntersect = UtilityIFC.Options.ParseLogicalEnum(arrFields[ipos++]);
     }
     internal static IfcCompositeCurve Parse(string strDef)
     {
       IfcCompositeCurve r = new IfcCompositeCurve();
       int ipos = 0;
-      parseFields(r, UtilityIFC.Options.hfp(strDef), ref ipos);
+      parseFields(r, UtilityIFC.Options.Split(strDef), ref ipos);
       return r; 
     }
     internal override string STPData()
     {
       string strSeg = base.STPData() + "(";
-      if (mSegments.Count > 0) strSeg += UtilityIFC.Options.hft(mSegments[0]);
-      for (int i = 1; i < mSegments.Count; i++) strSeg += "," + UtilityIFC.Options.hft(mSegments[i]);
-      strSeg += ResourceStrings.LookupString(3962) + UtilityIFC.Options.hgm(mSelfIntersect);
+      if (mSegments.Count > 0) strSeg += UtilityIFC.Options.FormatRefValue(mSegments[0]);
+      for (int i = 1; i < mSegments.Count; i++) strSeg += "," + UtilityIFC.Options.FormatRefValue(mSegments[i]);
+      strSeg += ResourceStrings.LookupString(3962) + UtilityIFC.Options.FormatBoolean(mSelfIntersect);
       return strSeg;
 
     }
@@ -382,7 +382,7 @@ internal class IfcCompositeCurveTypeA : DALSALIO.IFC.IfcCompositeCurve
   {
     IfcCompositeCurveTypeA r = new IfcCompositeCurveTypeA();
     int ipos = 0;
-    FillFields(r, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref ipos);
+    FillFields(r, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref ipos);
     return r; 
   }
 
@@ -419,7 +419,7 @@ internal class IfcCompositeCurveTypeB : IfcCompositeCurveTypeA
   {
     IfcCompositeCurveTypeB r = new IfcCompositeCurveTypeB();
     int ipos = 0;
-    FillFieldsViaBase(r, DALSALIO.IFC.UtilityIFC.Options.hfp(strDef), ref ipos);
+    FillFieldsViaBase(r, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref ipos);
     return r; ;
   }
 

@@ -43,7 +43,7 @@ namespace DALSALIO.IFC
         {
             IfcOpeningElement ifc = new IfcOpeningElement();
             int num = 0;
-            IfcOpeningElement.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcOpeningElement.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }
@@ -127,7 +127,7 @@ namespace DALSALIO.IFC
         {
             IfcOpeningStandardCase ifc = new IfcOpeningStandardCase();
             int num = 0;
-            IfcOpeningStandardCase.ParseFields(ifc, UtilityIFC.Options.hfp(strDef), ref num);
+            IfcOpeningStandardCase.ParseFields(ifc, UtilityIFC.Options.Split(strDef), ref num);
 
             return ifc;
         }

@@ -46,17 +46,17 @@ namespace DALSALIO.IFC{
 		internal static void ParseFields(IfcCurveSegment2D p, List<string> args, ref int pos)
 		{
 		    IfcBoundedCurve.parseFields(p, args, ref pos);
-		    p.startPointIndex = UtilityIFC.Options.hfs(args[pos++]);
-		    p.startDirection = UtilityIFC.Options.hgf(args[pos++]);
-		    p.segmentLength = UtilityIFC.Options.hgf(args[pos++]);
+		    p.startPointIndex = UtilityIFC.Options.ParseRefValue(args[pos++]);
+		    p.startDirection = UtilityIFC.Options.ParseReal(args[pos++]);
+		    p.segmentLength = UtilityIFC.Options.ParseReal(args[pos++]);
         }
 		/// <summary>
 		/// The start point index is written as a raw integer after its own separator resource,
 		/// unlike the other index fields.
 		/// </summary>
 		internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(1242) + startPointIndex +
-						ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(startDirection) +
-						ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(segmentLength); }
+						ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(startDirection) +
+						ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(segmentLength); }
         #endregion
 
         #region EXTENT Func
@@ -104,17 +104,17 @@ namespace DALSALIO.IFC{
 		internal static void ParseFields(IfcCircularArcSegment2D p, List<string> args, ref int pos)
 		{
 		    IfcCurveSegment2D.ParseFields(p, args, ref pos);
-		    p.radius = UtilityIFC.Options.hgf(args[pos++]);
-		    p.bRotateClockwise = UtilityIFC.Options.hgj(args[pos++]);
+		    p.radius = UtilityIFC.Options.ParseReal(args[pos++]);
+		    p.bRotateClockwise = UtilityIFC.Options.ParseFlag(args[pos++]);
         }
 		internal static IfcCircularArcSegment2D Parse(string strDef)
 		{
 			IfcCircularArcSegment2D p = new IfcCircularArcSegment2D();
 			int pos = 0;
-			ParseFields(p, UtilityIFC.Options.hfp(strDef), ref pos);
+			ParseFields(p, UtilityIFC.Options.Split(strDef), ref pos);
 			return p;
 		}
-		internal override string STPData(){ return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgi(radius) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.hgk(bRotateClockwise); }
+		internal override string STPData(){ return base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(radius) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(bRotateClockwise); }
         #endregion
 
         #region EXTENT Func

@@ -49,16 +49,16 @@ namespace DALSALIO.IFC
         protected static void parseFields(IfcTessellatedFaceSet l, List<string> arrFields, ref int ipos)
         {
             IfcTessellatedItem.ReadItemFields(l, arrFields, ref ipos);
-            l.CoordinatesId = UtilityIFC.Options.hfs(arrFields[ipos++]);
-            l.NormalsId = UtilityIFC.Options.hfs(arrFields[ipos++]);
-            l.IsClosed = UtilityIFC.Options.hgj(arrFields[ipos++]);
+            l.CoordinatesId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+            l.NormalsId = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
+            l.IsClosed = UtilityIFC.Options.ParseFlag(arrFields[ipos++]);
         }
         internal override string STPData()
         {
             return base.STPData() +
-            "," + UtilityIFC.Options.hft(CoordinatesId) +
-            "," + UtilityIFC.Options.hft(NormalsId) +
-            "," + UtilityIFC.Options.hgk(IsClosed);
+            "," + UtilityIFC.Options.FormatRefValue(CoordinatesId) +
+            "," + UtilityIFC.Options.FormatRefValue(NormalsId) +
+            "," + UtilityIFC.Options.FormatBool(IsClosed);
         }
         protected void setVertices(Mesh m)
         {
@@ -97,7 +97,7 @@ namespace DALSALIO.IFC
         {
             IfcTopologyRepresentation ifcrep = new IfcTopologyRepresentation();
             int i = 0;
-            ReadTopologyFields(ifcrep, UtilityIFC.Options.hfp(strDef), ref i);
+            ReadTopologyFields(ifcrep, UtilityIFC.Options.Split(strDef), ref i);
             return ifcrep;
         }
 
@@ -188,16 +188,16 @@ namespace DALSALIO.IFC
                         // Counts everything from the second ",(" to the end, less one character.
                         // The coordinate substring below leaves this span out.
                         normEnd = strDef.Length - faceStart - 1;
-                        ifctri.Normals = UtilityIFC.Options.hfn(strDef.Substring(faceStart, normEnd));
+                        ifctri.Normals = UtilityIFC.Options.ParseIntTriples(strDef.Substring(faceStart, normEnd));
                     }
                 }
                 // Fields come before the first ",(". The ipos - 1 drops the character just in
                 // front of it.
                 string fields = strDef.Substring(0, ipos - 1);
                 int i = 0;
-                parseFields(ifctri, UtilityIFC.Options.hfp(fields), ref i);
+                parseFields(ifctri, UtilityIFC.Options.Split(fields), ref i);
                 // Coordinate triples run from the first ",(" up to where the normals begin.
-                ifctri.Coordinates = UtilityIFC.Options.hfn(strDef.Substring(ipos, strDef.Length - ipos - normEnd - 1));
+                ifctri.Coordinates = UtilityIFC.Options.ParseIntTriples(strDef.Substring(ipos, strDef.Length - ipos - normEnd - 1));
             }
             return ifctri;
         }

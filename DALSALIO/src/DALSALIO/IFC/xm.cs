@@ -253,7 +253,7 @@ namespace DALSALIO.IFC
         {
             IfcWall s = new IfcWall();
             int i = 0;
-            ReadAttributes(s, UtilityIFC.Options.hfp(str), ref i);
+            ReadAttributes(s, UtilityIFC.Options.Split(str), ref i);
             return s;
         }
 
@@ -356,7 +356,7 @@ namespace DALSALIO.IFC
         {
             IfcWallStandardCase ms = new IfcWallStandardCase();
             int ipos = 0;
-            ReadAttributes(ms, UtilityIFC.Options.hfp(strDef), ref ipos);
+            ReadAttributes(ms, UtilityIFC.Options.Split(strDef), ref ipos);
             return ms;
         }
 

@@ -10,6 +10,6 @@ namespace DALSALIO.IFC
     public double Measure { get { return Magnitude; } }
     public IfcDecimalMeasure(double value) { Magnitude = value; }
     public string getKW { get { return "IFCDECIMALMEASURE"; } }
-    public override string ToString() { return getKW + "(" + UtilityIFC.Options.hgi(Magnitude) + ")"; }
+    public override string ToString() { return getKW + "(" + UtilityIFC.Options.FormatReal(Magnitude) + ")"; }
   }
 }

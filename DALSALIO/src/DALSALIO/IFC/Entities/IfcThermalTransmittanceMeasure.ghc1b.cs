@@ -10,6 +10,6 @@ namespace DALSALIO.IFC
     public double Measure { get { return Magnitude; } }
     public IfcThermalTransmittanceMeasure(double value) { Magnitude = value; }
     public string getKW { get { return "IFCTHERMALTRANSMITTANCEMEASURE"; } }
-    public override string ToString() { return getKW + "(" + UtilityIFC.Options.hgi(Magnitude) + ")"; }
+    public override string ToString() { return getKW + "(" + UtilityIFC.Options.FormatReal(Magnitude) + ")"; }
   }
 }

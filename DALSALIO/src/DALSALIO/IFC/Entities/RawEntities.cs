@@ -222,7 +222,7 @@ internal partial class IfcSystemFurnitureElementType : IfcFurnishingElementType
     // The PredefinedType attribute exists from IFC4 on.
     internal static IfcSystemFurnitureElementType Parse(string strDef)
     {
-        IfcSystemFurnitureElementType t = new IfcSystemFurnitureElementType(); int pos = 0; List<string> fields = UtilityIFC.Options.hfp(strDef);
+        IfcSystemFurnitureElementType t = new IfcSystemFurnitureElementType(); int pos = 0; List<string> fields = UtilityIFC.Options.Split(strDef);
         ReadElementTypeFields(t, fields, ref pos);
         if (pos < fields.Count) Enum.TryParse(fields[pos++].Trim('.'), out t.SystemFurnitureKind);
         return t;
