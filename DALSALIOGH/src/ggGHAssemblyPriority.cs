@@ -296,9 +296,9 @@ internal class GHDocumentReceptor
 /// <summary>
 /// The entry of the current document's IFC model, as GHDocumentReceptor keeps it.
 /// </summary>
-internal static class gr_functions
+internal static class DocumentModelEntries
 {
-    internal static ModelDataEntry gr
+    internal static ModelDataEntry CurrentIfc
     {
         get
         {

@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         protected override void SolveInstance(Grasshopper.Kernel.IGH_DataAccess DA)
         {
-            DALSALIO.IFC.Schema iFCSchema = gr_functions.gr.ModelData.MainSchema;
+            DALSALIO.IFC.Schema iFCSchema = DocumentModelEntries.CurrentIfc.ModelData.MainSchema;
             // The calendar is refused for IFC2X3 models before any input is read, so nothing is
             // created and the output stays empty.
             if (iFCSchema == DALSALIO.IFC.Schema.IFC2X3)
@@ -101,7 +101,7 @@ namespace DALSALIO.GH.IFC
             // an IfcWorkTime makes this cast throw.
             DALSALIO.IFC.IfcWorkCalendar outputInstance =
                     new DALSALIO.IFC.IfcWorkCalendar(
-                        gr_functions.gr.ModelData,
+                        DocumentModelEntries.CurrentIfc.ModelData,
                         inputIfcWorkingTimes.ConvertAll(i => (DALSALIO.IFC.IfcWorkTime)i.Value),
                         inputIfcExceptionTimes.ConvertAll(i => (DALSALIO.IFC.IfcWorkTime)i.Value),
                         workCalendarType,
@@ -227,7 +227,7 @@ namespace DALSALIO.GH.IFC
 
             DALSALIO.IFC.IfcWorkPlan outputInstance =
                     new DALSALIO.IFC.IfcWorkPlan(
-                        gr_functions.gr.ModelData,
+                        DocumentModelEntries.CurrentIfc.ModelData,
                         inputElements.ConvertAll(i => (DALSALIO.IFC.IfcPerson)i.Value),
                         inputApplicableDate,
                         inputTotalFloat == null ? null : inputTotalFloat.Value,
@@ -356,7 +356,7 @@ namespace DALSALIO.GH.IFC
             if (parentProject != null)
             {
                 outputInstance = new DALSALIO.IFC.IfcWorkSchedule(
-                        gr_functions.gr.ModelData,
+                        DocumentModelEntries.CurrentIfc.ModelData,
                         inputElements.ConvertAll(i => (DALSALIO.IFC.IfcPerson)i.Value),
                         inputApplicableDate,
                         inputTotalFloat == null ? null : inputTotalFloat.Value,
@@ -370,7 +370,7 @@ namespace DALSALIO.GH.IFC
             else if (parentSchedule != null)
             {
                 outputInstance = new DALSALIO.IFC.IfcWorkSchedule(
-                        gr_functions.gr.ModelData,
+                        DocumentModelEntries.CurrentIfc.ModelData,
                         inputElements.ConvertAll(i => (DALSALIO.IFC.IfcPerson)i.Value),
                         inputApplicableDate,
                         inputTotalFloat == null ? null : inputTotalFloat.Value,
@@ -384,7 +384,7 @@ namespace DALSALIO.GH.IFC
             else if (parentPlan != null)
             {
                 outputInstance = new DALSALIO.IFC.IfcWorkSchedule(
-                        gr_functions.gr.ModelData,
+                        DocumentModelEntries.CurrentIfc.ModelData,
                         inputElements.ConvertAll(i => (DALSALIO.IFC.IfcPerson)i.Value),
                         inputApplicableDate,
                         inputTotalFloat == null ? null : inputTotalFloat.Value,
@@ -465,7 +465,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         protected override void SolveInstance(Grasshopper.Kernel.IGH_DataAccess DA)
         {
-            DALSALIO.IFC.Schema iFCSchema = gr_functions.gr.ModelData.MainSchema;
+            DALSALIO.IFC.Schema iFCSchema = DocumentModelEntries.CurrentIfc.ModelData.MainSchema;
             if (iFCSchema == DALSALIO.IFC.Schema.IFC2X3)
             {
                 AddRuntimeMessage(Grasshopper.Kernel.GH_RuntimeMessageLevel.Error, "Currently not implemented in IFC2X3");
@@ -506,7 +506,7 @@ namespace DALSALIO.GH.IFC
             // passed as read, and an empty list stays empty.
             DALSALIO.IFC.IfcRecurrencePattern io = 
                 new DALSALIO.IFC.IfcRecurrencePattern(
-                    gr_functions.gr.ModelData, 
+                    DocumentModelEntries.CurrentIfc.ModelData, 
                     (DALSALIO.IFC.IfcRecurrenceTypeEnum)inputRecurrenceType, 
                     inputInterval, 
                     inputOccurrences, 
