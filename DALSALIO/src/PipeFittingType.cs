@@ -30,7 +30,7 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
     {
         IfcPropertySet bendProps = CreateBendProperties(m, radius, angle);
         if (bendProps != null)
-            aso.Add(bendProps.ann);
+            hasPropertySets.Add(bendProps.ann);
         predefinedType = IfcPipeFittingTypeEnum.BEND;
     }
     internal IfcPipeFittingType(STPModelData m, String name, IfcPipeFittingTypeEnum type, List<int> prevDef)

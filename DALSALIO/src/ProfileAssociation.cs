@@ -77,8 +77,8 @@ internal class ProfileAssociation : IfcRelAssociates
 
 	internal override string STPData()
 	{
-		// When fgs has no entries, nothing is written.
-		if (fgs.Count == 0)
+		// When RelatedObjectIndices has no entries, nothing is written.
+		if (RelatedObjectIndices.Count == 0)
 		{
 			return "";
 		}

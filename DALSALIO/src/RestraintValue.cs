@@ -39,7 +39,7 @@ public abstract partial class IfcBoundaryCondition
         {
             if (str.StartsWith(ResourceStrings.LookupString(16595)))
             {
-                return new IfcRotationalStiffOrF(((IfcBoolean)STPEntity.any(str)).hai);
+                return new IfcRotationalStiffOrF(((IfcBoolean)STPEntity.any(str)).Flag);
             }
             if (str.StartsWith(ResourceStrings.LookupString(16603)))
             {

@@ -33,7 +33,7 @@ public abstract partial class IfcBoundaryCondition
             if (str == ResourceStrings.LookupString(6139))
                 return null;
             else if (str.StartsWith(ResourceStrings.LookupString(16595)))
-                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.any(str)).hai);
+                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.any(str)).Flag);
             else if (str.StartsWith(ResourceStrings.LookupString(17438)))
                 return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.anw(str));
             else if (str.StartsWith(ResourceStrings.LookupString(8080)))

@@ -203,7 +203,7 @@ namespace DALSALIO.GH.IFC
 
 
                 // Threaded=false gives predefined type USERDEFINED, and the element type becomes
-                // "Non-Standard" through pqw.
+                // "Non-Standard" through ElementTypeName.
                 IfcMechanicalFastenerType ifcBolt = new IfcMechanicalFastenerType(
                       GHConstants.ifcModel,//Name
                        "",//Description
@@ -216,7 +216,7 @@ namespace DALSALIO.GH.IFC
 
                     Guid = getGuid(""),//Guid
 
-                    pqw = ghThreaded.Value ? "" : "Non-Standard",//ElementType 
+                    ElementTypeName = ghThreaded.Value ? "" : "Non-Standard",//ElementType 
 
 
 

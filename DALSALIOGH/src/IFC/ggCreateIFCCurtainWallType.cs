@@ -64,7 +64,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(5, ref Const);
                 List<int> lineage = new List<int>();
                 // A non-empty Constructive text marks the type USERDEFINED and carries the text in
-                // pqw; empty or missing text gives NOTDEFINED.
+                // ElementTypeName; empty or missing text gives NOTDEFINED.
                 IfcCurtainWallTypeEnum type = string.IsNullOrEmpty(Const) ? IfcCurtainWallTypeEnum.NOTDEFINED : IfcCurtainWallTypeEnum.USERDEFINED;
                 IfcCurtainWallType wt;
                 IGH_Goo goo = null;
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
                             Guid = this.getGuid(sRef),
                             Description = Description,
                             Tag = Tag,
-                            pqw = Const,
+                            ElementTypeName = Const,
                             RepresentationMaps = new List<IfcRepresentationMap> { (IfcRepresentationMap)(goo as GH_IFCRepresentationMap).Value }
                         };
                     }
@@ -92,7 +92,7 @@ namespace DALSALIO.GH.IFC
                             Guid = this.getGuid(sRef),
                             Description = Description,
                             Tag = Tag,
-                            pqw = Const,
+                            ElementTypeName = Const,
                             MaterialSelect = (IfcMaterialSelect)(goo as GH_IFCMaterialLayerSet).Value
                         };
                     }
@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
                             Guid = this.getGuid(sRef),
                             Description = Description,
                             Tag = Tag,
-                            pqw = Const,
+                            ElementTypeName = Const,
                             MaterialSelect = Mat
                         };
                     }
@@ -126,7 +126,7 @@ namespace DALSALIO.GH.IFC
                         Guid = this.getGuid(sRef),
                         Description = Description,
                         Tag = Tag,
-                        pqw = Const,
+                        ElementTypeName = Const,
                     };
                 }
 

@@ -158,7 +158,7 @@ namespace DALSALIO.GH.IFC
                         Description = sDesciption,
 
                         Tag = sTag,
-                        pqw = sPQW,
+                        ElementTypeName = sPQW,
 
                         RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap> { (DALSALIO.IFC.IfcRepresentationMap)ghRM.Value },
                     };

@@ -86,7 +86,7 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(data3),
 					Description = data5,
 					Tag = data6,
-					pqw = data7,
+					ElementTypeName = data7,
 					MaterialSelect = ifcMaterialSelect,
 					RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap>
 					{

@@ -198,7 +198,7 @@ namespace DALSALIO.GH.IFC
                         Description = sDesciption,
 
                         Tag = sTag,
-                        pqw = sPQW,
+                        ElementTypeName = sPQW,
 
                         MaterialSelect = mat,
 

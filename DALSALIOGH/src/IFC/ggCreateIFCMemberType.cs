@@ -81,14 +81,14 @@ namespace DALSALIO.GH.IFC
 				{
 					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 				}
-				// All three branches set the same identifier, description, tag and pqw; a change
+				// All three branches set the same identifier, description, tag and ElementTypeName; a change
 				// to one branch should be applied to the others.
 				DALSALIO.IFC.IfcMemberType value2 = new DALSALIO.IFC.IfcMemberType(text2, ifcMaterialProfile, value.Value, list)
 				{
 					Guid = getGuid(data3),
 					Description = text3,
 					Tag = text4,
-					pqw = text
+					ElementTypeName = text
 				};
 				setData(list);
 				DA.SetData(0, (object)new GH_IFCMemberType(value2));
@@ -103,7 +103,7 @@ namespace DALSALIO.GH.IFC
 						Guid = getGuid(data3),
 						Description = text3,
 						Tag = text4,
-						pqw = text
+						ElementTypeName = text
 					};
 					setData(list);
 					DA.SetData(0, (object)new GH_IFCMemberType(value3));
@@ -120,7 +120,7 @@ namespace DALSALIO.GH.IFC
 							Guid = getGuid(data3),
 							Description = text3,
 							Tag = text4,
-							pqw = text,
+							ElementTypeName = text,
 							RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap>
 							{
 								ifcRepresentationMap

@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(data3),
 					Description = text3,
 					Tag = text4,
-					pqw = text
+					ElementTypeName = text
 				};
 				GH_IFCPileType data4 = new GH_IFCPileType(value2);
 				// The shared list is registered only after both the profile set and the pile type

@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
 						Guid = getGuid(text3),
 						Description = text2,
 						Tag = text4,
-						pqw = text,
+						ElementTypeName = text,
 						MaterialSelect = ifcMaterialSelect
 					};
 					GH_IFCPlateType data4 = new GH_IFCPlateType(value2);

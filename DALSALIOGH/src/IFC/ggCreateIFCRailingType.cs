@@ -90,7 +90,7 @@ namespace DALSALIO.GH.IFC
                             Guid = this.getGuid(Guid),
                             Description = Description,
                             Tag = Tag,
-                            pqw = Const,
+                            ElementTypeName = Const,
                             MaterialSelect = Mat
                         }));
                         setData(lineage);
@@ -111,7 +111,7 @@ namespace DALSALIO.GH.IFC
                             Guid = this.getGuid(Guid),
                             Description = Description,
                             Tag = Tag,
-                            pqw = Const,
+                            ElementTypeName = Const,
                             RepresentationMaps = new List<IfcRepresentationMap>() {
                                 (IfcRepresentationMap)(goo2 as GH_IFCRepresentationMap).Value
                             }
@@ -130,7 +130,7 @@ namespace DALSALIO.GH.IFC
                         Guid = this.getGuid(Guid),
                         Description = Description,
                         Tag = Tag,
-                        pqw = Const,
+                        ElementTypeName = Const,
                         MaterialSelect = Mat
                     }));
                     setData(lineage);

@@ -152,7 +152,7 @@ namespace DALSALIO.GH.IFC
                             {  Guid = getGuid(guid),      
                                 Description = description,   
                                 Tag = tag,    
-                                pqw = pqw
+                                ElementTypeName = pqw
                             };
 
                     // With no property sets connected, HasPropertySets is left unassigned.

@@ -99,7 +99,7 @@ namespace DALSALIO.GH.IFC
 					Guid = getGuid(text2),
 					Description = text3,
 					Tag = text4,
-					pqw = text
+					ElementTypeName = text
 				};
 				GH_IFCWallType data4 = new GH_IFCWallType(value3);
 				// setData runs after all IFC objects have been constructed, so the list it

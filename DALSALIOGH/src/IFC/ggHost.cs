@@ -650,7 +650,7 @@ namespace DALSALIO.GH.IFC
                 var el = Value as IfcProduct;
                 // Order of preference. With Quality, a Brep is tried first. Next comes a mesh at
                 // the given quality, then a Brep with full quality only when Quality was asked
-                // for. Last come the raw geometry items from ale. The first step that gives a
+                // for. Last come the raw geometry items from GetGeometries. The first step that gives a
                 // non-null result ends the search.
                 if (meshSettings == MeshGenerator.MeshQuality.Quality)
                 {
@@ -666,7 +666,7 @@ namespace DALSALIO.GH.IFC
                 mBrep = el.getBrep(true, meshSettings == MeshGenerator.MeshQuality.Quality);
                 if (mBrep != null) return;
 
-                var geom = el.ale(true);
+                var geom = el.GetGeometries(true);
                 if (geom == null) return;
 
                 // Each kind keeps only the last item of that kind. A later Extrusion or Brep

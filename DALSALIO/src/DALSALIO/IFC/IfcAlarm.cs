@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
             {
                 if ((int)anr.ExportFlag != 0)
                     return AlarmKeyWord;
-                return IfcDistributionControlElement.ase;
+                return IfcDistributionControlElement.ControlElementKeyWord;
             }
         }
         internal IfcAlarmTypeEnum PredefinedTypeValue = IfcAlarmTypeEnum.NOTDEFINED;

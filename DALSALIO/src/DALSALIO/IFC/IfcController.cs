@@ -36,11 +36,11 @@ namespace DALSALIO.IFC
         {
             get
             {
-                // RhinoAssembly output writes the record under ase and leaves out the predefined
+                // RhinoAssembly output writes the record under ControlElementKeyWord and leaves out the predefined
                 // type in STPData.
                 if (anr.ExportFlag != STPWriteOptions.RhinoAssembly)
                     return ControllerKeyWord;
-                return ase;
+                return ControlElementKeyWord;
             }
         }
 

@@ -94,10 +94,10 @@ namespace DALSALIO.IFC
       // The record links are optional; with both null or empty the association list keeps only
       // what the base constructor adds.
       if (record != null)
-        aso.Add(record.ann);
+        hasPropertySets.Add(record.ann);
       if (records != null && records.Count > 0)
       {
-        aso.AddRange(records.ConvertAll<int>(x => x.ann));
+        hasPropertySets.AddRange(records.ConvertAll<int>(x => x.ann));
       }
       PredefinedType = type;
       DoorOperationType = operation;

@@ -479,7 +479,6 @@ namespace DALSALIO.IFC
 
         // Other names of the bounds, loops and meshing used by callers.
         internal List<IfcFaceBound> GetBounds() { return Bounds; }
-        internal List<IfcFaceBound> bga() { return Bounds; }
         internal IfcLoop getPolyloop() { return Bounds[0].Bound; }
         internal List<Curve> getCurves() { return getLoops(); }
         internal bool addToMesh(Mesh m, NodeOctTree ocTree) { return calcMesh(m, ocTree); }

@@ -140,7 +140,7 @@ namespace DALSALIO.IFC
 
             foreach (var ifcFace in cfsFaces)
             {
-                List<IfcFaceBound> bounds = ifcFace.bga();
+                List<IfcFaceBound> bounds = ifcFace.Bounds;
 
                 empty.Union(bounds[0].GetBoundingBox(accurate));
             }
@@ -159,7 +159,7 @@ namespace DALSALIO.IFC
             List<IfcCartesianPoint> points = new List<IfcCartesianPoint>();
             foreach (var ifcFace in cfsFaces)
             {
-                List<IfcFaceBound> bounds = ifcFace.bga();
+                List<IfcFaceBound> bounds = ifcFace.Bounds;
 
                 for (int i = 0; i < bounds.Count; i++)
                 {

@@ -263,7 +263,6 @@ namespace DALSALIO.IFC
         // Other names of the element type text.
         internal string ElementType { get { return ElementTypeName; } set { ElementTypeName = value; } }
         internal string PredefinedType { get { return ElementTypeName; } set { ElementTypeName = value; } }
-        internal string pqw { get { return ElementTypeName; } set { ElementTypeName = value; } }
         private string mPredefinedType = "$";
 
         protected IfcElementType() { }

@@ -25,7 +25,7 @@ namespace DALSALIO.IFC
                 }
                 // With anr.ExportFlag zero the record is written under the parent keyword, and STPData
                 // adds no extra field to match.
-                return IfcDistributionControlElement.ase;
+                return IfcDistributionControlElement.ControlElementKeyWord;
             }
         }
 

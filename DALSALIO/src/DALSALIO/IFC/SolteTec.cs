@@ -140,7 +140,7 @@ internal class SpaceGroup : IfcSystem
             // The ids of the given spaces are appended to the member id list of the first entry of
             // bbb. This relies on the base constructor having created that entry. A null list adds
             // nothing.
-            this.bbb[0].ffh.AddRange(d.ConvertAll<int>((IfcSpace space) => space.ann));
+            this.bbb[0].RelatedObjectIds.AddRange(d.ConvertAll<int>((IfcSpace space) => space.ann));
         }
     }
 
@@ -1608,7 +1608,6 @@ namespace DALSALIO.IFC
     public class IfcBoolean : IfcSimpleValue, IfcValue
     {
         internal bool Flag;
-        internal bool hai { get { return Flag; } }
 
         public object Value
         {

@@ -140,8 +140,8 @@ namespace DALSALIO.IFC
     internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, IfcWindowTypePartitioningEnum partitioning, string userDefinedPartitioning,
       IfcWindowLiningProperties lining, List<IfcWindowPanelProperties> panels, List<int> genData) : this(m, name, type, partitioning, genData)
     {
-      if (lining != null) aso.Add(lining.ann);
-      if (panels != null) aso.AddRange(panels.ConvertAll(p => p.ann));
+      if (lining != null) hasPropertySets.Add(lining.ann);
+      if (panels != null) hasPropertySets.AddRange(panels.ConvertAll(p => p.ann));
       if (!string.IsNullOrEmpty(userDefinedPartitioning)) UserDefinedPartitioningType = userDefinedPartitioning.Replace("'", "");
     }
 

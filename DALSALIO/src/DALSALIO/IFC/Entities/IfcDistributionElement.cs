@@ -58,13 +58,12 @@ namespace DALSALIO.IFC {
 
   /// <summary>
   /// ENTITY IfcDistributionControlElement: under IFC2x3 it has ControlElementId, written as $.
-  /// ase and ControlElementKeyword are other names of its keyword, asi and the Read/Parse
+  /// ControlElementKeyword is another name of its keyword, asi and the Read/Parse
   /// names of its field reader.
   /// </summary>
   public partial class IfcDistributionControlElement : IfcDistributionElement {
     internal static string ControlElementKeyWord = "IFCDISTRIBUTIONCONTROLELEMENT";
     internal static string ControlElementKeyword { get { return ControlElementKeyWord; } }
-    internal static string ase { get { return ControlElementKeyWord; } }
     public override string KeyWord { get { return ControlElementKeyWord; } }
 
     internal IfcDistributionControlElement() : base() { }

@@ -63,7 +63,6 @@ namespace DALSALIO.IFC {
     internal IfcGroup RelatingGroup { get { return anr.Entities[RelatingGroupIndex] as IfcGroup; } }
     internal void ffi(IfcObjectDefinition o) { AddRelatedObject(o); }
     public override IfcDistributionSystem getDistributionSystem() { return RelatingGroup as IfcDistributionSystem; }
-    internal List<int> ffh { get { return RelatedObjectIds; } }
 
     internal IfcRelAssignsToGroup() : base() { }
     internal IfcRelAssignsToGroup(IfcRelAssignsToGroup r) : base(r) { RelatingGroupIndex = r.RelatingGroupIndex; }

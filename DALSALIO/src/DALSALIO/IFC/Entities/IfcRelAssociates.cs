@@ -10,7 +10,6 @@ namespace DALSALIO.IFC {
     internal List<int> RelatedObjectIndices = new List<int>();
     internal List<int> relatedObjects { get { return RelatedObjectIndices; } }
     internal List<int> RelatedIds { get { return RelatedObjectIndices; } }
-    internal List<int> fgs { get { return RelatedObjectIndices; } }
 
     protected IfcRelAssociates() : base() { }
     protected IfcRelAssociates(IfcRelAssociates r) : base(r) { RelatedObjectIndices = new List<int>(r.RelatedObjectIndices); }

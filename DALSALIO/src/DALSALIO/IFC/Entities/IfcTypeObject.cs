@@ -14,7 +14,6 @@ namespace DALSALIO.IFC {
     internal string ApplicableOccurrenceValue = "$";
     internal string ApplicableOccurrence { get { return ApplicableOccurrenceValue == "$" ? "" : ApplicableOccurrenceValue; } set { ApplicableOccurrenceValue = string.IsNullOrEmpty(value) ? "$" : value.Replace("'", ""); } }
     internal List<int> hasPropertySets = new List<int>();
-    internal List<int> aso { get { return hasPropertySets; } }
     // Setting the sets links each one to this type, as AddTypeObject does.
     internal List<IfcPropertySetDefinition> HasPropertySets
     {
