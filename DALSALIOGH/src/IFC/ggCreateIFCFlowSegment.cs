@@ -56,78 +56,78 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData<GH_IFCObject>(0, ref def)) return;
 
             IfcObject ro = def.Value as IfcObject;
-            IfcProduct ab = ro as IfcProduct;
-            IfcDistributionSystem cg = ro as IfcDistributionSystem;
+            IfcProduct host = ro as IfcProduct;
+            IfcDistributionSystem distributionSystem = ro as IfcDistributionSystem;
             // When the host is a distribution system, its product is used as the host and the
             // system is also passed on separately.
-            if (cg != null) ab = cg.GetSpatialElement();
+            if (distributionSystem != null) host = distributionSystem.GetSpatialElement();
 
-            GH_IFCElemParams GUID = new GH_IFCElemParams();
+            GH_IFCElemParams elemParams = new GH_IFCElemParams();
             // The default GH_IFCElemParams supplies the Name, Description, ObjectType and Tag used
             // below; only its Guid is filled in here.
-            if (!DA.GetData<GH_IFCElemParams>(1, ref GUID)) GUID.Value.Guid = getGuid(string.Empty);
-            GH_IFCFlowSegmentType gs = null;
-            if (!DA.GetData<GH_IFCFlowSegmentType>(2, ref gs)) return;
-            IfcFlowSegmentType ht = gs.Value as IfcFlowSegmentType;
+            if (!DA.GetData<GH_IFCElemParams>(1, ref elemParams)) elemParams.Value.Guid = getGuid(string.Empty);
+            GH_IFCFlowSegmentType typeGoo = null;
+            if (!DA.GetData<GH_IFCFlowSegmentType>(2, ref typeGoo)) return;
+            IfcFlowSegmentType segmentType = typeGoo.Value as IfcFlowSegmentType;
 
-            Grasshopper.Kernel.Types.GH_Curve bac = null;
-            if (!DA.GetData<Grasshopper.Kernel.Types.GH_Curve>(3, ref bac)) return;
-            GH_IFCCardinalPointReference bhd = new GH_IFCCardinalPointReference();
+            Grasshopper.Kernel.Types.GH_Curve curveGoo = null;
+            if (!DA.GetData<Grasshopper.Kernel.Types.GH_Curve>(3, ref curveGoo)) return;
+            GH_IFCCardinalPointReference cardinalPoint = new GH_IFCCardinalPointReference();
             // If nothing is read, the default cardinal point reference is kept.
-            DA.GetData<GH_IFCCardinalPointReference>(4, ref bhd);
-            List<int> nfo = new List<int>();
+            DA.GetData<GH_IFCCardinalPointReference>(4, ref cardinalPoint);
+            List<int> entityIds = new List<int>();
 
             // Tests are ordered from most specific to least specific, because a straight curve
             // would also match the arc and polyline tests.
-            if (bac.Value.IsLinear(RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
+            if (curveGoo.Value.IsLinear(RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
             {
                 // Only the end points are kept, which is enough for a curve that is linear within
                 // the model tolerance.
-                Line fdm = new Line(bac.Value.PointAtStart, bac.Value.PointAtEnd);
-                IfcFlowSegment fa = ht.CreateSegment(ab, cg, fdm, bhd.Value, nfo);
+                Line line = new Line(curveGoo.Value.PointAtStart, curveGoo.Value.PointAtEnd);
+                IfcFlowSegment segment = segmentType.CreateSegment(host, distributionSystem, line, cardinalPoint.Value, entityIds);
                 // A null result gives no output and records no entity labels.
-                if (fa == null) return;
-                fa.Guid = GUID.Value.Guid; fa.Name = GUID.Value.Name; fa.Description = GUID.Value.Description;
-                fa.ObjectType = GUID.Value.ObjectType; fa.Tag = GUID.Value.Tag;
-                GH_IFCFlowSegment del = GH_IFCFlowSegment.Create(fa);
-                setData(nfo);
-                DA.SetData(0, del);
+                if (segment == null) return;
+                segment.Guid = elemParams.Value.Guid; segment.Name = elemParams.Value.Name; segment.Description = elemParams.Value.Description;
+                segment.ObjectType = elemParams.Value.ObjectType; segment.Tag = elemParams.Value.Tag;
+                GH_IFCFlowSegment segmentGoo = GH_IFCFlowSegment.Create(segment);
+                setData(entityIds);
+                DA.SetData(0, segmentGoo);
             }
             else
             {
-                Arc tr = Arc.Unset;
-                if (bac.Value.TryGetArc(out tr, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
+                Arc arc = Arc.Unset;
+                if (curveGoo.Value.TryGetArc(out arc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
                     // The arc, polyline and general curve branches cast the type to
                     // IfcPipeSegmentType, so they only accept pipe segment types; the line branch
                     // accepts any flow segment type.
-                    IfcPipeSegment pipe = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, tr, bhd.Value, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
-                    GH_IFCPipeSegment doom = new GH_IFCPipeSegment(pipe);
-                    setData(nfo);
-                    DA.SetData(0, doom);
+                    IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, arc, cardinalPoint.Value, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
+                    GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                    setData(entityIds);
+                    DA.SetData(0, pipeGoo);
                 }
                 else
                 {
 
-                    Polyline ft = new Polyline();
-                    if (bac.Value.TryGetPolyline(out ft))
+                    Polyline polyline = new Polyline();
+                    if (curveGoo.Value.TryGetPolyline(out polyline))
                     {
                         // Unlike the arc and curve branches, the polyline constructor takes no
                         // cardinal point reference.
-                        IfcPipeSegment pipe = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, ft, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
-                        GH_IFCPipeSegment doom = new GH_IFCPipeSegment(pipe);
-                        setData(nfo);
-                        DA.SetData(0, doom);
+                        IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, polyline, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
+                        GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                        setData(entityIds);
+                        DA.SetData(0, pipeGoo);
                     }
                     else
                     {
-                        Curve crv = bac.Value;
+                        Curve crv = curveGoo.Value;
                         // Fallback for curves that are neither linear, an arc nor a polyline.
-                        IfcPipeSegment context = new IfcPipeSegment(ab, (IfcPipeSegmentType)gs.Value, cg, crv, bhd.Value, nfo) { Guid = GUID.Value.Guid, Name = GUID.Value.Name, Description = GUID.Value.Description, ObjectType = GUID.Value.ObjectType, Tag = GUID.Value.Tag, };
+                        IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, crv, cardinalPoint.Value, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
 
-                        GH_IFCPipeSegment tow = new GH_IFCPipeSegment(context);
-                        setData(nfo);
-                        DA.SetData(0, tow);
+                        GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                        setData(entityIds);
+                        DA.SetData(0, pipeGoo);
                     }
                 }
             }
