@@ -76,20 +76,20 @@ namespace DALSALIO.GH.IFC
                     // When input 3 is empty the type stays default-constructed.
                     GH_IFCAirTerminalType PT = new GH_IFCAirTerminalType();
                     DA.GetData(3, ref PT);
-                    List<int> ucnt = new List<int>();
-                    // The constructor takes the placement, null, the representation and the ucnt
+                    List<int> entityIds = new List<int>();
+                    // The constructor takes the placement, null, the representation and the entityIds
                     // list, which is handed on to setData afterwards.
-                    DALSALIO.IFC.IfcAirTerminal IAT = new DALSALIO.IFC.IfcAirTerminal((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value, null, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, ucnt);
+                    DALSALIO.IFC.IfcAirTerminal IAT = new DALSALIO.IFC.IfcAirTerminal((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value, null, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, entityIds);
                     // An empty string is passed to getGuid here, because this component has no
                     // Guid input.
                     IAT.Guid = base.getGuid("");
                     IAT.Name = Name.Value;
                     IAT.PredefinedType = PT.Value;
-                    GH_IFCElement LEG = new GH_IFCElement((IfcElement)IAT);
-                    // ucnt is passed on only after the element is built, once the constructor has
+                    GH_IFCElement element = new GH_IFCElement(IAT);
+                    // entityIds is passed on only after the element is built, once the constructor has
                     // had the chance to fill it.
-                    base.setData(ucnt);
-                    DA.SetData(0, LEG);
+                    base.setData(entityIds);
+                    DA.SetData(0, element);
                 }
             }
         }
