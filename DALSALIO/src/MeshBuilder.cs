@@ -894,14 +894,14 @@ class MeshBuilder
                     // Mirror of the c3 case: skipped points of c are fanned to c4, again inserted
                     // at the front and closed with the lone corner 0.
                     int mincnt = Math.Max(ox1 - 2, 0);                      
-                    int otxtx = oxa;                    
+                    int c4Index = oxa;                    
 
                     //lines from the skipped points of c to c4
-                    while (mincnt >= 0 && otxtx <= oxn)
+                    while (mincnt >= 0 && c4Index <= oxn)
                     {
                         flist = new List<int>();
                         flist.Add(pts1idx[mincnt]);
-                        Curve lc5 = new LineCurve(pts1[mincnt], pts4[otxtx]);
+                        Curve lc5 = new LineCurve(pts1[mincnt], pts4[c4Index]);
                         cnt = (int)(lc5.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -916,10 +916,10 @@ class MeshBuilder
                         }
 
 
-                        flist.Add(pts4idx[otxtx]);
+                        flist.Add(pts4idx[c4Index]);
                         matrix.Insert(0, flist);
                         mincnt--;
-                        otxtx++;
+                        c4Index++;
                     }
 
                     while (mincnt >= 0)
@@ -946,11 +946,11 @@ class MeshBuilder
                         mincnt--;
                     }
 
-                    while (otxtx <= oxn)
+                    while (c4Index <= oxn)
                     {
                         flist = new List<int>();
                         flist.Add(pts1idx[0]);
-                        Curve lc7 = new LineCurve(pts1[0], pts4[otxtx]);
+                        Curve lc7 = new LineCurve(pts1[0], pts4[c4Index]);
                         cnt = (int)(lc7.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -965,9 +965,9 @@ class MeshBuilder
                         }
 
 
-                        flist.Add(pts4idx[otxtx]);
+                        flist.Add(pts4idx[c4Index]);
                         matrix.Insert(0, flist);
-                        otxtx++;
+                        c4Index++;
                     }
 
                     flist = new List<int>();
@@ -979,11 +979,11 @@ class MeshBuilder
                 flist = new List<int>();
                 // Row from the last skipped point of c to p4, so the fan meets the regular rows.
                 flist.Add(pts1idx[ox1 - 1]);
-                Curve c82 = new LineCurve(pts1[ox1 - 1], p4);
-                cnt = (int)(c82.GetLength() / ee);
+                Curve lc8 = new LineCurve(pts1[ox1 - 1], p4);
+                cnt = (int)(lc8.GetLength() / ee);
                 if (cnt > 1)
                 {
-                    c82.DivideByCount(cnt, false, out ptsw);
+                    lc8.DivideByCount(cnt, false, out ptsw);
                     num4 = ptsw.GetUpperBound(0);
                     for (int j = 0; j <= num4; j++)
                     {
@@ -1133,14 +1133,14 @@ class MeshBuilder
                 else
                 {
                     int min2 = Math.Min(oy2 + 2, num1);
-                    int otx2tx = oyn;
+                    int c2Index = oyn;
 
-                    while (min2 <= num1 && otx2tx >= 0)
+                    while (min2 <= num1 && c2Index >= 0)
                     {
                         flist = new List<int>();
                         flist.Add(pts1idx[min2]);
 
-                        Curve lc13 = new LineCurve(pts1[min2], pts2[otx2tx]);
+                        Curve lc13 = new LineCurve(pts1[min2], pts2[c2Index]);
                         cnt = (int)(lc13.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -1155,12 +1155,12 @@ class MeshBuilder
                         }
 
 
-                        flist.Add(pts2idx[otx2tx]);
+                        flist.Add(pts2idx[c2Index]);
 
                         matrix.Add(flist);
 
                         min2++;
-                        otx2tx--;
+                        c2Index--;
                     }
 
 
@@ -1191,12 +1191,12 @@ class MeshBuilder
                         min2++;
                     }
 
-                    while (otx2tx >= 0)
+                    while (c2Index >= 0)
                     {
                         flist = new List<int>();
                         flist.Add(pts1idx[num1]);
 
-                        Curve lc15 = new LineCurve(pts1[num1], pts2[otx2tx]);
+                        Curve lc15 = new LineCurve(pts1[num1], pts2[c2Index]);
                         cnt = (int)(lc15.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -1211,10 +1211,10 @@ class MeshBuilder
                         }
 
 
-                        flist.Add(pts2idx[otx2tx]);
+                        flist.Add(pts2idx[c2Index]);
 
                         matrix.Add(flist);
-                        otx2tx--;
+                        c2Index--;
                     }
 
                     flist = new List<int>();
@@ -1257,14 +1257,14 @@ class MeshBuilder
                 }
                 else
                 {
-                    int otxtx3 = oya;
+                    int c2Index3 = oya;
                     int mincnt3 = Math.Max(oy1 - 2, 0);
 
-                    while (otxtx3 <= num3 && mincnt3 >= 0)
+                    while (c2Index3 <= num3 && mincnt3 >= 0)
                     {
                         flist = new List<int>();
-                        flist.Add(pts2idx[otxtx3]);
-                        Curve lc17 = new LineCurve(pts2[otxtx3], pts3[mincnt3]);
+                        flist.Add(pts2idx[c2Index3]);
+                        Curve lc17 = new LineCurve(pts2[c2Index3], pts3[mincnt3]);
                         cnt = (int)(lc17.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -1283,16 +1283,16 @@ class MeshBuilder
 
                         matrix.Add(flist);
 
-                        otxtx3++;
+                        c2Index3++;
                         mincnt3--;
                     }
 
-                    while (otxtx3 <= num3)
+                    while (c2Index3 <= num3)
                     {
                         flist = new List<int>();
-                        flist.Add(pts2idx[otxtx3]);
+                        flist.Add(pts2idx[c2Index3]);
 
-                        Curve lc18 = new LineCurve(pts2[otxtx3], pts3[0]);
+                        Curve lc18 = new LineCurve(pts2[c2Index3], pts3[0]);
                         cnt = (int)(lc18.GetLength() / ee);
                         if (cnt > 1)
                         {
@@ -1310,7 +1310,7 @@ class MeshBuilder
                         flist.Add(pts3idx[0]);
 
                         matrix.Add(flist);
-                        otxtx3++;
+                        c2Index3++;
                     }
 
                     while (mincnt3 >= 0)
@@ -1351,68 +1351,68 @@ class MeshBuilder
             // Rows differ in length, so each pair is stitched with quads while both have points
             // and triangles for the surplus. When a row is two or more longer, one triangle is
             // placed first so the extra points are shared between both ends.
-            int dirst = 1;
+            int rowIndex = 1;
 
 
             ////meshing between pairs of adjacent rows of the matrix above.
-            while (dirst < matrix.Count)
+            while (rowIndex < matrix.Count)
             {
-                List<int> c82a = matrix[dirst - 1];
-                List<int> list4 = matrix[dirst];
+                List<int> prevRow = matrix[rowIndex - 1];
+                List<int> list4 = matrix[rowIndex];
                 int ii = 1;
                 int jj = 1;
-                if(c82a.Count - list4.Count >= 2)
+                if(prevRow.Count - list4.Count >= 2)
                 {
-                    mesh.Faces.AddFace(c82a[ii - 1], c82a[ii], list4[jj - 1]);
+                    mesh.Faces.AddFace(prevRow[ii - 1], prevRow[ii], list4[jj - 1]);
                     ii++;
                 }
-                else if(list4.Count - c82a.Count >= 2)
+                else if(list4.Count - prevRow.Count >= 2)
                 {
-                    mesh.Faces.AddFace(c82a[ii - 1], list4[jj - 1], list4[jj]);
+                    mesh.Faces.AddFace(prevRow[ii - 1], list4[jj - 1], list4[jj]);
                     jj++;
-                }else if(c82a[0] == list4[0])
+                }else if(prevRow[0] == list4[0])
                 {
-                    mesh.Faces.AddFace(c82a[0], c82a[ii++], list4[jj++]);
-                    if (c82a.Count == 2 && list4.Count == 2)
+                    mesh.Faces.AddFace(prevRow[0], prevRow[ii++], list4[jj++]);
+                    if (prevRow.Count == 2 && list4.Count == 2)
                     {
-                        dirst++;
+                        rowIndex++;
                         continue;
                     }
                 }
 
-                for(int a = c82a.Count - 1, b = list4.Count - 1; ii < a && jj < b;  jj++, ii++)
+                for(int a = prevRow.Count - 1, b = list4.Count - 1; ii < a && jj < b;  jj++, ii++)
                 {
-                    mesh.Faces.AddFace(c82a[ii - 1], c82a[ii], list4[jj], list4[jj - 1]);
+                    mesh.Faces.AddFace(prevRow[ii - 1], prevRow[ii], list4[jj], list4[jj - 1]);
                 }
 
-                if (ii < c82a.Count && jj < list4.Count )
+                if (ii < prevRow.Count && jj < list4.Count )
                 {
                     // If the rows end on the same vertex, a triangle is used instead of a quad
                     // with two equal corners.
-                    if (c82a[ii] == list4[jj])
+                    if (prevRow[ii] == list4[jj])
                     {
-                        mesh.Faces.AddFace(c82a[ii - 1], c82a[ii++], list4[jj - 1]);
+                        mesh.Faces.AddFace(prevRow[ii - 1], prevRow[ii++], list4[jj - 1]);
                         jj++;
                     }
                     else
                     {
-                        mesh.Faces.AddFace(c82a[ii - 1], c82a[ii++], list4[jj], list4[jj - 1]);
+                        mesh.Faces.AddFace(prevRow[ii - 1], prevRow[ii++], list4[jj], list4[jj - 1]);
                         jj++;
                     }
                 }
                 
-                while (ii < c82a.Count)
+                while (ii < prevRow.Count)
                 {
-                    mesh.Faces.AddFace(c82a[ii - 1], c82a[ii], list4[jj - 1]);
+                    mesh.Faces.AddFace(prevRow[ii - 1], prevRow[ii], list4[jj - 1]);
                     ii++;
                 }
                 while (jj < list4.Count)
                 {
-                    mesh.Faces.AddFace(c82a[ii - 1], list4[jj], list4[jj - 1]);
+                    mesh.Faces.AddFace(prevRow[ii - 1], list4[jj], list4[jj - 1]);
                     jj++;
                 }
 
-                dirst++;
+                rowIndex++;
             }
 
 
