@@ -36,7 +36,7 @@ internal class HeatExchangerType : EnergyConversionDeviceType
     PredefinedTypeValue = e.PredefinedTypeValue;
   }
 
-  internal HeatExchangerType(STPModelData stpmd, string a, IfcHeatExchangerTypeEnum e, List<int> f) : base(stpmd, a, f)
+  internal HeatExchangerType(STPModelData m, string a, IfcHeatExchangerTypeEnum e, List<int> f) : base(m, a, f)
   {
     PredefinedTypeValue = e;
   }

@@ -36,7 +36,7 @@ internal class HumidifierType : EnergyConversionDeviceType
     PredefinedTypeValue = b.PredefinedTypeValue;
   }
 
-  internal HumidifierType(STPModelData stpmd, string a, IfcHumidifierTypeEnum b, List<int> c) : base(stpmd, a, c)
+  internal HumidifierType(STPModelData m, string a, IfcHumidifierTypeEnum b, List<int> c) : base(m, a, c)
   {
     PredefinedTypeValue = b;
   }

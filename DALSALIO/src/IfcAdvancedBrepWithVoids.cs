@@ -28,8 +28,8 @@ class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
         mlsClosedShell = new List<int>(el.mlsClosedShell.ToArray());
     }
 
-    internal IfcAdvancedBrepWithVoids(STPModelData scope, Brep b, List<IfcClosedShell> a, List<int> du)
-            : base(scope, b, du)
+    internal IfcAdvancedBrepWithVoids(STPModelData m, Brep b, List<IfcClosedShell> a, List<int> genData)
+            : base(m, b, genData)
     {
         // Stores line numbers, not objects, so the shells must already be registered in the model
         // to have one.
@@ -38,13 +38,13 @@ class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
 
     internal static IfcAdvancedBrepWithVoids Parse(string strDef)
     {
-        IfcAdvancedBrepWithVoids cuso = new IfcAdvancedBrepWithVoids();
+        IfcAdvancedBrepWithVoids solid = new IfcAdvancedBrepWithVoids();
         int pos = 0;
         List<string> args = UtilityIFC.Options.matchTwoLevelSplitArgsRegExMax(strDef);
 
-        ParseVoidIds(cuso, args, ref pos);
+        ParseVoidIds(solid, args, ref pos);
 
-        return cuso;
+        return solid;
     }
 
     internal static void ParseVoidIds(IfcAdvancedBrepWithVoids o, List<string> arrFields, ref int ipos)
@@ -84,21 +84,21 @@ class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
                 IfcAdvancedBrepWithVoids ret = this;
                 ret.mBrepPrecise = base.GetBrep(true);
 
-                List<Brep> Cstop = new List<Brep>(mlsClosedShell.Count);
+                List<Brep> voids = new List<Brep>(mlsClosedShell.Count);
                 for (int i = 0; i < mlsClosedShell.Count; i++)
                 {
                     IfcClosedShell current = (IfcClosedShell)ModelContext.mSTPObjects[mlsClosedShell[i]];
                     Brep cc = current.getBrep(0);
                     // Shells that yield no brep are skipped rather than failing the whole solid.
                     if (cc != null)
-                        Cstop.Add(cc);
+                        voids.Add(cc);
                 }
-                if (Cstop.Count > 0)
+                if (voids.Count > 0)
                 {
                     // Each void shell is subtracted from the solid in one boolean call; only the
                     // first result piece is kept, and a null result leaves the unvoided solid in
                     // place.
-                    Brep[] bd = Brep.CreateBooleanDifference(new Brep[] { mBrepPrecise }, Cstop, ModelContext.Tolerance);
+                    Brep[] bd = Brep.CreateBooleanDifference(new Brep[] { mBrepPrecise }, voids, ModelContext.Tolerance);
                     if (bd != null)
                         mBrepPrecise = bd[0];
                 }

@@ -27,11 +27,11 @@ internal class IndexedGeometricItem : IfcGeometricRepresentationItem
     #endregion
     #region "STEP Functions"
 
-    internal static void ParseFields(IndexedGeometricItem ifc, List<string> lnef, ref int d)
+    internal static void ParseFields(IndexedGeometricItem ifc, List<string> fields, ref int d)
     {
         // The reference follows the base fields in the same order STPData writes them, so parse
         // and write stay symmetric.
-        IfcGeometricRepresentationItem.parseFields(ifc, lnef, ref d); ifc.GeometryIndex = UtilityIFC.Options.ParseRefValue(lnef[d++]);
+        IfcGeometricRepresentationItem.parseFields(ifc, fields, ref d); ifc.GeometryIndex = UtilityIFC.Options.ParseRefValue(fields[d++]);
     }
 
     internal static IndexedGeometricItem Parse(string strDef)

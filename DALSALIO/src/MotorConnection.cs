@@ -34,10 +34,10 @@ internal class MotorConnection : IfcEnergyConversionDevice
     #endregion
     #region "STEP Functions"
 
-    internal static void ParseFields(MotorConnection ifc, List<string> lnef, ref int d)
+    internal static void ParseFields(MotorConnection ifc, List<string> fields, ref int d)
     {
-        IfcEnergyConversionDevice.ReadEnergyDeviceFields(ifc, lnef, ref d);
-        string str = lnef[d++];
+        IfcEnergyConversionDevice.ReadEnergyDeviceFields(ifc, fields, ref d);
+        string str = fields[d++];
         // Only a dotted enumeration is parsed. "$" leaves ConnectionKind at NOTDEFINED. The
         // Substring call drops the leading and trailing dots, so ".DIRECT." becomes "DIRECT".
         if (str[0] == '.')

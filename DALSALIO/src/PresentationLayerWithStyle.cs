@@ -43,9 +43,9 @@ internal class IfcPresentationLayerWithStyle : IfcPresentationLayerAssignment {
                   string comments,
 		  bool layerOn, bool layerFrozen, bool layerBlocked,
                   List<IfcPresentationStyle > styles,
-                  List<int> holster)
+                  List<int> genData)
 
-        : base(m, name, description, assigneditems, comments, holster) {
+        : base(m, name, description, assigneditems, comments, genData) {
 	this.LayerOn = ( layerOn ? IfcLogicalEnum.TRUE : IfcLogicalEnum.FALSE );
 	this.LayerFrozen = ( layerFrozen ? IfcLogicalEnum.TRUE : IfcLogicalEnum.FALSE );
 	this.LayerBlocked = ( layerBlocked ? IfcLogicalEnum.TRUE : IfcLogicalEnum.FALSE );

@@ -24,8 +24,8 @@ internal class PresentationNamedItem : IfcPresentationItem, IColoured, IfcInterf
         Reference = from.Reference;
     }
     internal PresentationNamedItem(STPModelData m,
-                  List<int> holster)
-        : base(m, holster)
+                  List<int> genData)
+        : base(m, genData)
     {
     }
 
