@@ -1587,19 +1587,19 @@ internal static class CurveUtilities
         var crspt = crv.PointAtStart;
         var r = crv.Domain.Min;
 
-        var kjj = 0;
+        var crossIndex = 0;
         // A break at the very start of the domain would give an empty first piece, so it is
         // skipped.
-        if (crossPoints.Count>0 && crossPoints[0] == r) { kjj = 1; }
+        if (crossPoints.Count>0 && crossPoints[0] == r) { crossIndex = 1; }
 
         int cR2 = crossPoints.Count;
 
         var doc = RhinoDoc.ActiveDoc;
         double ModelAbsoluteTolerance = doc.ModelAbsoluteTolerance;
 
-        while (kjj < cR2)
+        while (crossIndex < cR2)
         {
-            k = crossPoints[kjj];
+            k = crossPoints[crossIndex];
             var cp = crv.PointAt(k);
 
             var c = cp.DistanceTo(crspt);
@@ -1618,7 +1618,7 @@ internal static class CurveUtilities
                 crspt = cp;
                 r = k;
             }
-            kjj+=1;
+            crossIndex+=1;
         }
 
         var curveCenter = crv.PointAtEnd;

@@ -338,19 +338,19 @@ internal class IfcLocalPlacement : DALSALIO.IFC.IfcObjectPlacement
 				{
 					for (int i = 0; i < Dependents.Count; i++)
 					{
-						var iie = Dependents[i];
-						iie.PlacementRel_to_local = PlacementRel_to_local;
-						PlacementRel_to.Dependents.Add(iie);
+						var dependent = Dependents[i];
+						dependent.PlacementRel_to_local = PlacementRel_to_local;
+						PlacementRel_to.Dependents.Add(dependent);
 					}
 				}
 				else
 				{
 					for (int i = 0; i < Dependents.Count; i++)
 					{
-						var iie = Dependents[i];
+						var dependent = Dependents[i];
 
-						iie.PlacementRel_to_local = PlacementRel_to_local;
-						relPlacement = Parent.ItemsIfc[iie.RelativePlacement_local] as IfcAxis2Placement;
+						dependent.PlacementRel_to_local = PlacementRel_to_local;
+						relPlacement = Parent.ItemsIfc[dependent.RelativePlacement_local] as IfcAxis2Placement;
 
 						// Otherwise each dependent's axis is folded into this one so its world
 						// position stays the same after it is moved up a level.
@@ -366,7 +366,7 @@ internal class IfcLocalPlacement : DALSALIO.IFC.IfcObjectPlacement
 						// The dependent's old axis placement is destroyed before a combined one
 						// replaces it.
 						Parent.ItemsIfc[relPlacement.Index].Destruct(true);
-						iie.RelativePlacement_local = new IfcAxis2Placement3D(this.Parent, new Plane(apOrigin, xDir - apOrigin, yDir - apOrigin), refs).Index;
+						dependent.RelativePlacement_local = new IfcAxis2Placement3D(this.Parent, new Plane(apOrigin, xDir - apOrigin, yDir - apOrigin), refs).Index;
 						PlacementRel_to.Dependents.Add(Dependents[i]);
 					}
 				}

@@ -86,9 +86,9 @@ internal static class MeshUtilities
             var indexs = mesh.TopologyEdges.GetConnectedFaces(i);
             if (indexs != null && indexs.Length == 1)
             {
-                IndexPair ooi = mesh.TopologyEdges.GetTopologyVertices(i);
-                Point3f st = mesh.TopologyVertices[ooi.I];
-                Point3f ed = mesh.TopologyVertices[ooi.J];
+                IndexPair vertices = mesh.TopologyEdges.GetTopologyVertices(i);
+                Point3f st = mesh.TopologyVertices[vertices.I];
+                Point3f ed = mesh.TopologyVertices[vertices.J];
                 var lc = new LineCurve(new Point3d(st.X, st.Y, st.Z), new Point3d(ed.X, ed.Y, ed.Z));
                 eLines.Add(lc);
             }

@@ -345,10 +345,10 @@ static class PointCloudTools
 
             DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(117180) + an + ResourceStrings.LookupString(117157));
             DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(116850));
-            DALSALIO.ggBasic.printMessage(Tokii(ResourceStrings.LookupString(116792), d[0]) + ResourceStrings.LookupString(24285));
-            DALSALIO.ggBasic.printMessage(Tokii(ResourceStrings.LookupString(116798), d[1]) + ResourceStrings.LookupString(24285));
-            DALSALIO.ggBasic.printMessage(Tokii(ResourceStrings.LookupString(116775), d[2]) + ResourceStrings.LookupString(24285));
-            DALSALIO.ggBasic.printMessage(Tokii(ResourceStrings.LookupString(116781), d[3]) + ResourceStrings.LookupString(24285));
+            DALSALIO.ggBasic.printMessage(JoinNames(ResourceStrings.LookupString(116792), d[0]) + ResourceStrings.LookupString(24285));
+            DALSALIO.ggBasic.printMessage(JoinNames(ResourceStrings.LookupString(116798), d[1]) + ResourceStrings.LookupString(24285));
+            DALSALIO.ggBasic.printMessage(JoinNames(ResourceStrings.LookupString(116775), d[2]) + ResourceStrings.LookupString(24285));
+            DALSALIO.ggBasic.printMessage(JoinNames(ResourceStrings.LookupString(116781), d[3]) + ResourceStrings.LookupString(24285));
 
             //推移
             MoveQF(x, d[0]);
@@ -362,7 +362,7 @@ static class PointCloudTools
     /// <summary>
     /// オブジェクトの名前を連結して配列の中に入れる
     /// </summary>
-    static string Tokii(string h, List<PointObject> i)
+    static string JoinNames(string h, List<PointObject> i)
     {
         // Each entry is the count, the label h, then the names; unnamed objects get a placeholder
         // string instead of being left out.

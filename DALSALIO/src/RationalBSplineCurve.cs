@@ -84,13 +84,13 @@ internal class RationalBSplineCurve : NonRationalBSplineCurve
 	internal override Curve getCurve()
 	{
 		NurbsCurve dmViewNurbsCurveGivenDegree;
-		List<IfcCartesianPoint> pkc = this.ControlPoints;
+		List<IfcCartesianPoint> controlPoints = this.ControlPoints;
 		// Weights is indexed by control point, so it must be at least as long as ControlPoints.
-		dmViewNurbsCurveGivenDegree = new NurbsCurve(4, true, this.Degree + 1, pkc.Count);
-		for (int i = 0; i < pkc.Count; i++)
+		dmViewNurbsCurveGivenDegree = new NurbsCurve(4, true, this.Degree + 1, controlPoints.Count);
+		for (int i = 0; i < controlPoints.Count; i++)
 		{
-			Point3d plf = pkc[i].Position3d;
-			dmViewNurbsCurveGivenDegree.Points.SetPoint(i, plf.X, plf.Y, plf.Z, this.Weights[i]);
+			Point3d point = controlPoints[i].Position3d;
+			dmViewNurbsCurveGivenDegree.Points.SetPoint(i, point.X, point.Y, point.Z, this.Weights[i]);
 		}
 		// Knots are made uniform here instead of being read from the file, since this type stores
 		// no knot vector.

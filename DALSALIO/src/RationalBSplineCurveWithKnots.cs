@@ -47,14 +47,14 @@ internal class RationalBSplineCurveWithKnots : IfcBSplineCurveWithKnots
 
 	internal override NurbsCurve ToNurbsCurve()
 	{
-		List<IfcCartesianPoint> pkc = this.ControlPoints;
+		List<IfcCartesianPoint> controlPoints = this.ControlPoints;
 		// Unlike RationalBSplineCurve, the knots come from the stored knot data through
 		// FillKnotVector, not a uniform vector.
-		NurbsCurve nurbsCurve = new NurbsCurve(4, true, this.Degree + 1, pkc.Count);
-		for (int i = 0; i < pkc.Count; i++)
+		NurbsCurve nurbsCurve = new NurbsCurve(4, true, this.Degree + 1, controlPoints.Count);
+		for (int i = 0; i < controlPoints.Count; i++)
 		{
-			Point3d plf = pkc[i].Position3d;
-			nurbsCurve.Points.SetPoint(i, plf.X, plf.Y, plf.Z, this.Weights[i]);
+			Point3d point = controlPoints[i].Position3d;
+			nurbsCurve.Points.SetPoint(i, point.X, point.Y, point.Z, this.Weights[i]);
 		}
 		base.FillKnotVector(nurbsCurve);
 		return nurbsCurve;

@@ -61,34 +61,34 @@ internal class StepValueConverter
     /// </summary>
     internal Rhino.Geometry.Vector3d pvt_create3DVector(System.String val)
     {
-        System.String[] valsv = val.Split(ResourceStrings.LookupString(5752).ToCharArray());
+        System.String[] parts = val.Split(ResourceStrings.LookupString(5752).ToCharArray());
         // Exactly three parts are needed; any other count, or a part that fails to parse, gives
         // Vector3d.Unset.
-        if (valsv.GetUpperBound(0) != 2)
+        if (parts.GetUpperBound(0) != 2)
         {
             return Rhino.Geometry.Vector3d.Unset;
         }
-        System.Double valv;
+        System.Double number;
         Rhino.Geometry.Vector3d ann = new Rhino.Geometry.Vector3d();
-        if (System.Double.TryParse(valsv[0], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out valv))
+        if (System.Double.TryParse(parts[0], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.X = valv;
+            ann.X = number;
         }
         else
         {
             return Rhino.Geometry.Vector3d.Unset;
         }
-        if (System.Double.TryParse(valsv[1], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out valv))
+        if (System.Double.TryParse(parts[1], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.Y = valv;
+            ann.Y = number;
         }
         else
         {
             return Rhino.Geometry.Vector3d.Unset;
         }
-        if (System.Double.TryParse(valsv[2], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out valv))
+        if (System.Double.TryParse(parts[2], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.Z = valv;
+            ann.Z = number;
         }
         else
         {
@@ -454,13 +454,13 @@ internal class StepValueConverter
 
     internal System.String slice(System.String str)
     {
-        System.Int32 strobl = str.IndexOf(ResourceStrings.LookupString(7548));
-        if (strobl < 0)
+        System.Int32 start = str.IndexOf(ResourceStrings.LookupString(7548));
+        if (start < 0)
         {
             return "";
         }
-        strobl += 1;
-        return str.Substring(strobl);
+        start += 1;
+        return str.Substring(start);
     }
 
     /// <summary>
@@ -1540,28 +1540,28 @@ internal class StepValueConverter
         return logi;
     }
 
-    internal System.Boolean frank_getLogical(System.String evoc, ref System.Int32 pos)
+    internal System.Boolean frank_getLogical(System.String etxt, ref System.Int32 pos)
     {
         System.Int32 idx = pos;
-        System.Int32 evoclen = evoc.Length;
+        System.Int32 etxtlen = etxt.Length;
 
         // skip whitespace
-        while (System.Char.IsWhiteSpace(evoc[idx]))
+        while (System.Char.IsWhiteSpace(etxt[idx]))
         {
-            if (++idx == evoclen)
+            if (++idx == etxtlen)
             {
                 break;
             }
         }
 
-        if ('$' == evoc[idx])
+        if ('$' == etxt[idx])
         {
             //pass until ','
-            if (++idx < evoclen)
+            if (++idx < etxtlen)
             {
-                while (',' != evoc[idx++])
+                while (',' != etxt[idx++])
                 {
-                    if (idx == evoclen)
+                    if (idx == etxtlen)
                     {
                         break;
                     }
@@ -1571,10 +1571,10 @@ internal class StepValueConverter
             return false;
         }
 
-        if ('.' != (evoc[idx++])) throw new System.Exception(ResourceStrings.LookupString(29067));
+        if ('.' != (etxt[idx++])) throw new System.Exception(ResourceStrings.LookupString(29067));
 
         // Any letter but T or t gives false, including an unknown value.
-        System.Boolean logi = (System.Char.ToUpper(evoc[idx++]) == 'T');
+        System.Boolean logi = (System.Char.ToUpper(etxt[idx++]) == 'T');
 
         pos = idx + 2;// 後ろ二つ分「.,」を飛ばす
         return logi;
