@@ -216,13 +216,13 @@ namespace DALSALIO.Geometry
         public SSITextConduit()
         { }
 
-        internal SSITextConduit(List<LabeledPoint> a, System.Drawing.Color b, int xOffset, int yOffset)
+        internal SSITextConduit(List<LabeledPoint> labels, System.Drawing.Color colour, int xOffset, int yOffset)
         {
             // Starts disabled; call Enable before labels are drawn. This constructor is the one
             // that sets Labels. After the parameterless one, Labels stays null until assigned.
             Enabled = false;
-            this.Labels = a;
-            this.LabelColour = b;
+            this.Labels = labels;
+            this.LabelColour = colour;
             this.LabelOffset = new Vector2d(xOffset, yOffset);
         }
         protected override void PostDrawObjects(Rhino.Display.DrawEventArgs e)
@@ -290,10 +290,10 @@ namespace DALSALIO.Geometry
         /// <summary>
         /// Starts disabled; the caller must set Enabled before any dots appear.
         /// </summary>
-        internal SSIContourSphereConduit(List<ValuedPoint> a, int _contourOffset)
+        internal SSIContourSphereConduit(List<ValuedPoint> dots, int _contourOffset)
         {
             this.Enabled = false;
-            this.Dots = a;
+            this.Dots = dots;
             SetDotScale(_contourOffset);
         }
 
@@ -322,21 +322,21 @@ namespace DALSALIO.Geometry
                     {
                         for (int j = 0; j < Dots.Count; j++)
                         {
-                            ValuedPoint wall = Dots[j];
-                            if (wall != null)
+                            ValuedPoint dot = Dots[j];
+                            if (dot != null)
                             {
                                 System.Drawing.Color col = Color.White;
                                 // A dot whose value equals -1 keeps the white colour. Every other
                                 // value is scaled by DotScale and coloured through
                                 // ggBasic.contourColour.
-                                if (wall.Value != contourTypeToDrawIn)
+                                if (dot.Value != contourTypeToDrawIn)
                                 {
-                                    double val = wall.Value / DotScale;
+                                    double val = dot.Value / DotScale;
                                     col = ggBasic.contourColour(val);
                                 }
-                                Rhino.Geometry.Point3d a = wall.Position;
+                                Rhino.Geometry.Point3d a = dot.Position;
                                 // The label shows the raw integer value, not the scaled one.
-                                e.Display.DrawDot(a, (wall.Value).ToString(), col, col);
+                                e.Display.DrawDot(a, (dot.Value).ToString(), col, col);
                             }
                         }
                     }
@@ -415,16 +415,16 @@ internal class PluginInfo
 internal class InfoBase
 {
     internal int BaseValue;
-    internal InfoBase(int _idA)
+    internal InfoBase(int number)
     {
-        this.BaseValue = _idA;
+        this.BaseValue = number;
     }
 }
 
 internal class DepthInfo : InfoBase
 {
     internal int Depth;
-    internal DepthInfo(int _idA) : base(_idA) { }
+    internal DepthInfo(int number) : base(number) { }
     public override string ToString()
     {
         // An entry is built from stored text pieces around the numeric fields, in a fixed order.
@@ -437,11 +437,11 @@ internal class SizedInfo : InfoBase
     internal int Offset;
     internal int Width;
     /// <summary>
-    /// Besides copying ok.BaseValue into Width, this writes this record's own number into ok.Depth.
+    /// Besides copying linked.BaseValue into Width, this writes this record's own number into linked.Depth.
     /// Building a SizedInfo therefore changes the DepthInfo passed in, so that record's ToString
     /// output depends on which SizedInfo was built from it last.
     /// </summary>
-    internal SizedInfo(int _idA, DepthInfo ok) : base(_idA) { Width = ok.BaseValue; ok.Depth = _idA; }
+    internal SizedInfo(int number, DepthInfo linked) : base(number) { Width = linked.BaseValue; linked.Depth = number; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(118130) + Offset + ResourceStrings.LookupString(118114) + Width + ResourceStrings.LookupString(118119);
@@ -452,10 +452,10 @@ internal class StepInfo : InfoBase
     internal int Ratio;
     internal int Steps;
     /// <summary>
-    /// Writes this record's number into ok.Offset, overwriting any earlier value. Steps takes the
+    /// Writes this record's number into linked.Offset, overwriting any earlier value. Steps takes the
     /// SizedInfo's number, so each record links to the other.
     /// </summary>
-    internal StepInfo(int _idA, SizedInfo ok) : base(_idA) { Steps = ok.BaseValue; ok.Offset = _idA; }
+    internal StepInfo(int number, SizedInfo linked) : base(number) { Steps = linked.BaseValue; linked.Offset = number; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(118120) + Ratio + ResourceStrings.LookupString(118047) + Steps + ResourceStrings.LookupString(118119);
@@ -470,7 +470,7 @@ internal class ContourInfo : InfoBase
     /// StepInfo fixes it. For example, with Ratio 0, building ContourInfo 12 sets Ratio to 12, and
     /// a later ContourInfo 15 leaves it at 12.
     /// </summary>
-    internal ContourInfo(int _idA, StepInfo ok) : base(_idA) { Reference = ok.BaseValue; if (ok.Ratio <= 0) { ok.Ratio = _idA; } }
+    internal ContourInfo(int number, StepInfo linked) : base(number) { Reference = linked.BaseValue; if (linked.Ratio <= 0) { linked.Ratio = number; } }
     public override string ToString()
     {
         // When Start is zero or negative, a fixed stored text is written in place of the number. A
@@ -485,7 +485,7 @@ internal class ContourInfo : InfoBase
 internal class ScaleInfo : InfoBase
 {
     internal int Limit, Spacing, Span;
-    internal ScaleInfo(int _idA, ContourInfo ok) : base(_idA) { Span = ok.BaseValue; }
+    internal ScaleInfo(int number, ContourInfo linked) : base(number) { Span = linked.BaseValue; }
     public override string ToString()
     {
         // Limit follows the same rule as ContourInfo.Start: zero or negative writes the fixed
@@ -499,7 +499,7 @@ internal class MarkerInfo : InfoBase
 {
     internal int Top, Bottom, Left, Right, Extent;
     internal bool IsFilled = true;
-    internal MarkerInfo(int _idA, ScaleInfo ok) : base(_idA) { Extent = ok.BaseValue; }
+    internal MarkerInfo(int number, ScaleInfo linked) : base(number) { Extent = linked.BaseValue; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(118214) +
@@ -514,15 +514,15 @@ internal class CurveInfo : InfoBase
     internal int Minimum, Maximum, Origin, Tolerance;
     internal bool IsReversed = true;
     /// <summary>
-    /// Sets ok.Right to this record's number. If several CurveInfo records share one MarkerInfo,
+    /// Sets linked.Right to this record's number. If several CurveInfo records share one MarkerInfo,
     /// the last one built wins.
     /// </summary>
-    internal CurveInfo(int _idA, MarkerInfo ok) : base(_idA) { Origin = ok.BaseValue; ok.Right = _idA; }
+    internal CurveInfo(int number, MarkerInfo linked) : base(number) { Origin = linked.BaseValue; linked.Right = number; }
     /// <summary>
     /// Does the same linking as the shorter constructor, then takes Minimum, Maximum and Tolerance
     /// from the numbers of the given records, not from their field values.
     /// </summary>
-    internal CurveInfo(int _idA, MarkerInfo ok, EndpointInfo idd, EndpointInfo idz, SixDoubleInfo p, bool v) : base(_idA) { Origin = ok.BaseValue; ok.Right = _idA; Minimum = idd.BaseValue; Maximum = idz.BaseValue; Tolerance = p.BaseValue; IsReversed = v; }
+    internal CurveInfo(int number, MarkerInfo linked, EndpointInfo minimum, EndpointInfo maximum, SixDoubleInfo tolerance, bool reversed) : base(number) { Origin = linked.BaseValue; linked.Right = number; Minimum = minimum.BaseValue; Maximum = maximum.BaseValue; Tolerance = tolerance.BaseValue; IsReversed = reversed; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(118162) +
@@ -538,11 +538,11 @@ internal class EndpointInfo : InfoBase
     /// <summary>
     /// Only Second is linked here; First stays 0 until set.
     /// </summary>
-    internal EndpointInfo(int _idA, DoubleVectorInfo ok) : base(_idA) { Second = ok.BaseValue; }
+    internal EndpointInfo(int number, DoubleVectorInfo linked) : base(number) { Second = linked.BaseValue; }
     /// <summary>
     /// First and Second take the numbers of the given records, not their contents.
     /// </summary>
-    internal EndpointInfo(int _idA, CurveInfo ok, DoubleVectorInfo p) : base(_idA) { First = ok.BaseValue; Second = p.BaseValue; }
+    internal EndpointInfo(int number, CurveInfo first, DoubleVectorInfo second) : base(number) { First = first.BaseValue; Second = second.BaseValue; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(118199) + First + ResourceStrings.LookupString(118114) + Second + ResourceStrings.LookupString(118119);
@@ -551,7 +551,7 @@ internal class EndpointInfo : InfoBase
 internal class DoubleVectorInfo : InfoBase
 {
     internal double X, Y, Z;
-    internal DoubleVectorInfo(int _idA, double _x, double _y, double _z) : base(_idA) { X = _x; Y = _y; Z = _z; }
+    internal DoubleVectorInfo(int number, double _x, double _y, double _z) : base(number) { X = _x; Y = _y; Z = _z; }
     public override string ToString()
     {
         // Each coordinate is formatted with ggBasic.niDOT as its format provider, so the output
@@ -570,7 +570,7 @@ internal class SixDoubleInfo : InfoBase
     /// <summary>
     /// Parameters map in order to Alpha through Zeta; the first argument is the record number.
     /// </summary>
-    internal SixDoubleInfo(int a, double b, double c, double d, double g, double _ny, double i) : base(a) { Alpha = b; Beta = c; Gamma = d; Delta = g; Epsilon = _ny; Zeta = i; }
+    internal SixDoubleInfo(int number, double alpha, double beta, double gamma, double delta, double epsilon, double zeta) : base(number) { Alpha = alpha; Beta = beta; Gamma = gamma; Delta = delta; Epsilon = epsilon; Zeta = zeta; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(117841) +
@@ -591,7 +591,7 @@ internal class NineDoubleInfo : InfoBase
     /// <summary>
     /// The nine values map in order to Component1 through Component9, after the record number.
     /// </summary>
-    internal NineDoubleInfo(int alpha, double b, double c, double d, double g, double _ny, double i, double m, double n, double o) : base(alpha) { Component1 = b; Component2 = c; Component3 = d; Component4 = g; Component5 = _ny; Component6 = i; Component7 = m; Component8 = n; Component9 = o; }
+    internal NineDoubleInfo(int number, double component1, double component2, double component3, double component4, double component5, double component6, double component7, double component8, double component9) : base(number) { Component1 = component1; Component2 = component2; Component3 = component3; Component4 = component4; Component5 = component5; Component6 = component6; Component7 = component7; Component8 = component8; Component9 = component9; }
     public override string ToString()
     {
         return ResourceStrings.LookupString(7542) + BaseValue + ResourceStrings.LookupString(117837) +
