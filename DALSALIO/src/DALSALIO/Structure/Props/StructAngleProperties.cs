@@ -124,9 +124,9 @@ namespace DALSALIO.Structure.Props
             // Depth 100 to 200 at scale 0.25 gives 125. Thicknesses stay those of this section.
             // Radii are not passed, so the result has none. sect2 must be an angle or the cast
             // throws.
-            double lhnf = h + (sc2.h - h) * scale;
-            double lhng = b + (sc2.b - b) * scale;
-            return new StructAngleProperties("", lhnf, lhng, WebThickness, FlangeThickness);
+            double depth = h + (sc2.h - h) * scale;
+            double width = b + (sc2.b - b) * scale;
+            return new StructAngleProperties("", depth, width, WebThickness, FlangeThickness);
         }
 
         /// <summary>
@@ -374,9 +374,9 @@ namespace DALSALIO.Structure.Props
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             StructAngleDoubleProperties sc2 = (StructAngleDoubleProperties)sect2;
-            double lhnf = h + (sc2.h - h) * scale;
-            double lhng = b + (sc2.b - b) * scale;
-            return new StructAngleDoubleProperties("", lhnf, lhng, WebThickness, FlangeThickness, Spacing);
+            double depth = h + (sc2.h - h) * scale;
+            double width = b + (sc2.b - b) * scale;
+            return new StructAngleDoubleProperties("", depth, width, WebThickness, FlangeThickness, Spacing);
         }
 
         /// <summary>
