@@ -34,12 +34,12 @@ namespace DALSALIO.GH.IFC
             // the user can pick by name.
             string[] op = Enum.GetNames(typeof(IfcWindowPanelOperationEnum));
             // Defaults to NOTDEFINED, so an unwired input maps to that enum member.
-            pManager.AddIntegerParameter(acf.pmp(170814) /* "Operation" */, acf.pmp(111809) /* "IfcThermalTransmittanceMeasure" */, acf.pmp(170814) /* "Operation" */ + ggGHBasic.hut(op), GH_ParamAccess.item, (int)IfcWindowPanelOperationEnum.NOTDEFINED);
-            ((Param_Integer)pManager[3]).huu(op);
+            pManager.AddIntegerParameter(acf.pmp(170814) /* "Operation" */, acf.pmp(111809) /* "IfcThermalTransmittanceMeasure" */, acf.pmp(170814) /* "Operation" */ + ggGHBasic.EnumNamesDescription(op), GH_ParamAccess.item, (int)IfcWindowPanelOperationEnum.NOTDEFINED);
+            ((Param_Integer)pManager[3]).AddNamedValues(op);
 
             string[] pos = Enum.GetNames(typeof(IfcWindowPanelPositionEnum));
-            pManager.AddIntegerParameter(acf.pmp(105243) /* "Position" */, acf.pmp(112340) /* "Output data" */, acf.pmp(170720) /* "Position" */ + ggGHBasic.hut(pos), GH_ParamAccess.item, (int)IfcWindowPanelPositionEnum.NOTDEFINED);
-            ((Param_Integer)pManager[4]).huu(pos);
+            pManager.AddIntegerParameter(acf.pmp(105243) /* "Position" */, acf.pmp(112340) /* "Output data" */, acf.pmp(170720) /* "Position" */ + ggGHBasic.EnumNamesDescription(pos), GH_ParamAccess.item, (int)IfcWindowPanelPositionEnum.NOTDEFINED);
+            ((Param_Integer)pManager[4]).AddNamedValues(pos);
             pManager.AddNumberParameter(acf.pmp(227132) /* "FrameDepth" */, acf.pmp(9244) /* "IfcText" */, acf.pmp(227132) /* "FrameDepth" */, GH_ParamAccess.item, 0);
             pManager.AddNumberParameter(acf.pmp(227016) /* "FrameThickness" */, acf.pmp(29784) /* "IfcLabel" */, acf.pmp(227016) /* "FrameThickness" */, GH_ParamAccess.item, 0);
 

@@ -29,12 +29,12 @@ namespace DALSALIO.GH.IFC
             // Each enum input lists its names in the description and picks by index; the type
             // defaults to 0.
             string[] names = Enum.GetNames(typeof(IfcWindowTypeEnum));
-            pManager.AddIntegerParameter(acf.pmp(29105) /* "Type" */, acf.pmp(29784) /* "IfcLabel" */, acf.pmp(192369) /* "PredefinedType" */ + ggGHBasic.hut(names), GH_ParamAccess.item, 0);
-            ((Param_Integer)pManager[0]).huu(names);
+            pManager.AddIntegerParameter(acf.pmp(29105) /* "Type" */, acf.pmp(29784) /* "IfcLabel" */, acf.pmp(192369) /* "PredefinedType" */ + ggGHBasic.EnumNamesDescription(names), GH_ParamAccess.item, 0);
+            ((Param_Integer)pManager[0]).AddNamedValues(names);
 
             string[] tps = Enum.GetNames(typeof(IfcWindowTypePartitioningEnum));
-            pManager.AddIntegerParameter(acf.pmp(226886) /* "PartitioningType = USERDEFINED" */, acf.pmp(112340) /* "Output data" */, acf.pmp(226897) /* "PartitioningType" */ + ggGHBasic.hut(tps), GH_ParamAccess.item, (int)IfcWindowTypePartitioningEnum.NOTDEFINED);
-            ((Param_Integer)pManager[1]).huu(tps);
+            pManager.AddIntegerParameter(acf.pmp(226886) /* "PartitioningType = USERDEFINED" */, acf.pmp(112340) /* "Output data" */, acf.pmp(226897) /* "PartitioningType" */ + ggGHBasic.EnumNamesDescription(tps), GH_ParamAccess.item, (int)IfcWindowTypePartitioningEnum.NOTDEFINED);
+            ((Param_Integer)pManager[1]).AddNamedValues(tps);
             pManager.AddGenericParameter(acf.pmp(151538) /* "WindowLining" */, acf.pmp(24079) /* "IfcPositiveLengthMeasure" */, acf.pmp(170519) /* "WindowLining (IfcMaterialLayerSet, IfcMaterial)" */, GH_ParamAccess.item);
             pManager.AddGenericParameter(acf.pmp(226943) /* "WindowPanelProperties" */, acf.pmp(43973) /* "IfcMaterial" */, acf.pmp(226943) /* "WindowPanelProperties" */, GH_ParamAccess.item);
             pManager.AddGenericParameter(acf.pmp(226831) /* "WindowMaterial" */, acf.pmp(112340) /* "Output data" */, acf.pmp(226831) /* "WindowMaterial" */, GH_ParamAccess.list);

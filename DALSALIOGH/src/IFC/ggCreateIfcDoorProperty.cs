@@ -423,17 +423,17 @@ namespace DALSALIO.GH.IFC
             string[] hux = Enum.GetNames(typeof(IfcDoorPanelOperationEnum));
             // The enum names are appended to the description, and the default index 7 is the
             // integer value cast to the operation enum when this input is left unset.
-            int m4 = pManager.AddIntegerParameter(acf.pmp(170814), acf.pmp(111809), acf.pmp(170814) + ggGHBasic.hut(hux), GH_ParamAccess.item, 7);
+            int m4 = pManager.AddIntegerParameter(acf.pmp(170814), acf.pmp(111809), acf.pmp(170814) + ggGHBasic.EnumNamesDescription(hux), GH_ParamAccess.item, 7);
             // Attaches the enum names to the integer input so it can be chosen from a list instead
             // of typed as a raw number.
-            ggGHBasic.huu(pManager[m4] as Param_Integer, hux);
+            ggGHBasic.AddNamedValues(pManager[m4] as Param_Integer, hux);
             int m5 = pManager.AddNumberParameter(acf.pmp(170804), acf.pmp(363), acf.pmp(170689), GH_ParamAccess.item, 0);
             // The same array is reused for the position enum's names; the operation names have
             // already been consumed above.
             hux = Enum.GetNames(typeof(IfcDoorPanelPositionEnum));
             // The default index 3 is cast to the position enum when nothing is connected.
-            int m6 = pManager.AddIntegerParameter(acf.pmp(105243), acf.pmp(112340), acf.pmp(170720) + ggGHBasic.hut(hux), GH_ParamAccess.item, 3);
-            ggGHBasic.huu(pManager[m6] as Param_Integer, hux);
+            int m6 = pManager.AddIntegerParameter(acf.pmp(105243), acf.pmp(112340), acf.pmp(170720) + ggGHBasic.EnumNamesDescription(hux), GH_ParamAccess.item, 3);
+            ggGHBasic.AddNamedValues(pManager[m6] as Param_Integer, hux);
             
             
 

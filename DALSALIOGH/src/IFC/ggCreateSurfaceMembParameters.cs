@@ -48,8 +48,8 @@ namespace DALSALIO.GH.IFC
 
 			// The integer default of 2 is read as an index into the surface type enum, and the
 			// enum names are appended to the description.
-			pManager.AddIntegerParameter(Txt.pmp( 208881), Txt.pmp( 029784), Txt.pmp( 208881) + ggGHp.hut(names), GH_ParamAccess.item, 2);
-			ggGHp.huu(pManager[0] as Param_Integer, names);
+			pManager.AddIntegerParameter(Txt.pmp( 208881), Txt.pmp( 029784), Txt.pmp( 208881) + ggGHp.EnumNamesDescription(names), GH_ParamAccess.item, 2);
+			ggGHp.AddNamedValues(pManager[0] as Param_Integer, names);
 			pManager.AddGenericParameter(Txt.pmp( 208796), Txt.pmp( 111775), Txt.pmp( 208796), GH_ParamAccess.list);
 			pManager.AddBooleanParameter(Txt.pmp( 208818), Txt.pmp( 9246), Txt.pmp( 208719), GH_ParamAccess.item, true);
 			pManager.AddIntegerParameter(Txt.pmp( 205519), Txt.pmp( 24079), Txt.pmp( 205529), GH_ParamAccess.item, 1);

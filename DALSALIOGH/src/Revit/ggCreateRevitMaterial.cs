@@ -42,8 +42,8 @@ namespace DALSALIO.GH.Revit
                 string[] names = Enum.GetNames(typeof(RevitMaterialClass));
                 // Default 0xf selects that enum value, and the description lists the enum names so
                 // users can match integers to classes.
-                pManager.AddIntegerParameter(acf.pmp(158165), acf.pmp(9246), acf.pmp(158191) + ggGHBasic.hut(names), GH_ParamAccess.item, 0xf);
-                ggGHBasic.huu(pManager[2] as Param_Integer, names);
+                pManager.AddIntegerParameter(acf.pmp(158165), acf.pmp(9246), acf.pmp(158191) + ggGHBasic.EnumNamesDescription(names), GH_ParamAccess.item, 0xf);
+                ggGHBasic.AddNamedValues(pManager[2] as Param_Integer, names);
                 int iPars = pManager.AddGenericParameter(acf.pmp(158207), acf.pmp(9242), acf.pmp(158196), GH_ParamAccess.list);
 
                 // Only the name is required; category, class and parameters may be left

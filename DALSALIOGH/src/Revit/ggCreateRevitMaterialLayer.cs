@@ -39,8 +39,8 @@ namespace DALSALIO.GH.Revit
                 int iThickness = pManager.AddNumberParameter(acf.pmp(157979), acf.pmp(29784), acf.pmp(157969), GH_ParamAccess.item);
 
                 string[] names = Enum.GetNames(typeof(RevitMaterialLayerFunction));
-                pManager.AddIntegerParameter(acf.pmp(158007), acf.pmp(112873), acf.pmp(157902) + ggGHBasic.hut(names), GH_ParamAccess.item, 0);
-                ggGHBasic.huu(pManager[2] as Param_Integer, names);
+                pManager.AddIntegerParameter(acf.pmp(158007), acf.pmp(112873), acf.pmp(157902) + ggGHBasic.EnumNamesDescription(names), GH_ParamAccess.item, 0);
+                ggGHBasic.AddNamedValues(pManager[2] as Param_Integer, names);
 
                 pManager.AddBooleanParameter(acf.pmp(157918), acf.pmp(363), acf.pmp(157918), GH_ParamAccess.item, true);
                 pManager.AddBooleanParameter(acf.pmp(157904), acf.pmp(62609), acf.pmp(157904), GH_ParamAccess.item, true);
