@@ -32,15 +32,9 @@ internal class ActorSelection : IfcObject {
 	}
 	internal static void ParseActorFields(ActorSelection a, List<string> b, ref int c) {
 		IfcObject.parseFields(a, b, ref c);
-		ActorSelection e = a;
-		IfcValueConverter f = UtilityIFC.Options;
-		List<string> g = b;
-		int d;
 		// Reads the select index as the field right after the object fields and moves the position
 		// on by one.
-		c = (d = c) + 1;
-		int h = f.ParseInteger(g[d]);
-		e.SelectIndex = h;
+		a.SelectIndex = UtilityIFC.Options.ParseInteger(b[c++]);
 	}
 	static internal string ActorKeyword = ResourceStrings.LookupString(5754);
 	internal override string STPData() {

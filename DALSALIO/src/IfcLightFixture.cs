@@ -25,10 +25,8 @@ internal class IfcLightFixture : DALSALIO.IFC.IfcFlowTerminal
     }
     internal static void ReadFields(IfcLightFixture entity, System.Collections.Generic.List<string> fields, ref int index)
     {
-        IfcLightFixture fixture = entity;
-        System.Collections.Generic.List<string> values = fields;
         // Inherited terminal fields are read first so the index lands on the kind field.
-        DALSALIO.IFC.IfcFlowTerminal.ReadTerminalFields(fixture, values, ref index);
+        DALSALIO.IFC.IfcFlowTerminal.ReadTerminalFields(entity, fields, ref index);
         string value = fields[index++];
         // Only an enumeration token beginning with '.' is parsed; the first and last characters
         // are cut off, so ".X." gives "X". Any other token, such as an unset marker, leaves the

@@ -41,12 +41,10 @@ internal class SolarDevice : IfcEnergyConversionDevice
   {
   }
 
-  internal static void ReadSolarFields(SolarDevice a, List<string> strProductDef, ref int nAt)
+  internal static void ReadSolarFields(SolarDevice a, List<string> strProductDef, ref int ipos)
   {
-    SolarDevice sw = a;
-    List<string> loc = strProductDef;
-    IfcEnergyConversionDevice.parseFields(sw, loc, ref nAt);
-    string s = strProductDef[nAt++];
+    IfcEnergyConversionDevice.parseFields(a, strProductDef, ref ipos);
+    string s = strProductDef[ipos++];
     // Only a dotted literal sets the type; "$" or any other token leaves NOTDEFINED. An empty
     // string would throw on s[0].
     if (s[0] == '.')
@@ -107,11 +105,11 @@ internal class SolarDeviceType : EnergyConversionDeviceType
     PredefinedTypeValue = c;
   }
 
-  internal static void ReadSolarTypeFields(SolarDeviceType a, List<string> strProductDef, ref int nAt)
+  internal static void ReadSolarTypeFields(SolarDeviceType a, List<string> strProductDef, ref int ipos)
   {
-    EnergyConversionDeviceType.ReadEnergyTypeFields(a, strProductDef, ref nAt);
+    EnergyConversionDeviceType.ReadEnergyTypeFields(a, strProductDef, ref ipos);
     // "$" in this field would make Enum.Parse throw.
-    a.PredefinedTypeValue = (IfcSolarDeviceTypeEnum)Enum.Parse(typeof(IfcSolarDeviceTypeEnum), strProductDef[nAt++].Replace(".", ""));
+    a.PredefinedTypeValue = (IfcSolarDeviceTypeEnum)Enum.Parse(typeof(IfcSolarDeviceTypeEnum), strProductDef[ipos++].Replace(".", ""));
   }
 
   /// <summary>

@@ -25,9 +25,7 @@ internal abstract class LightSourceBase : DALSALIO.IFC.IfcGeometricRepresentatio
     }
     protected static void ReadFields(LightSourceBase entity, System.Collections.Generic.List<string> fields, ref int index)
     {
-        LightSourceBase source = entity;
-        System.Collections.Generic.List<string> values = fields;
-        DALSALIO.IFC.IfcGeometricRepresentationItem.parseFields(source, values, ref index);
+        DALSALIO.IFC.IfcGeometricRepresentationItem.parseFields(entity, fields, ref index);
         // The order must be name, sequence, magnitude, offset, matching STPData; subclasses then
         // carry on from the advanced index.
         entity.Name = fields[index++];
