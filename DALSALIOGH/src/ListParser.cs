@@ -1,16 +1,16 @@
 /// <summary>
-/// Base of the list parsers: gza separates the entries and gzd holds the characters trimmed from
+/// Base of the list parsers: separator separates the entries and trimmedChars holds the characters trimmed from
 /// them.
 /// </summary>
-internal partial class zv
+internal partial class ListParser
 {
-    internal char gza;
-    internal char[] gzd;
+    internal char separator;
+    internal char[] trimmedChars;
 
     /// <summary>
     /// The key of an entry; the base key is the whole entry.
     /// </summary>
-    internal virtual string __n7097acaff887f30a1ada2cdc(string text)
+    internal virtual string EntryKey(string text)
     {
         return text;
     }
@@ -18,7 +18,7 @@ internal partial class zv
     /// <summary>
     /// Whether an entry is accepted; the base accepts every non-empty entry.
     /// </summary>
-    internal virtual bool __nb50c70715eb4c08cb9cacfe3(string text)
+    internal virtual bool IsAccepted(string text)
     {
         return !string.IsNullOrEmpty(text);
     }
