@@ -30,7 +30,7 @@ internal class IfcAxis1Placement : IfcPlacement
 
     internal IfcAxis1Placement() : base() { }
     internal IfcAxis1Placement(IfcAxis1Placement a) : base((IfcPlacement)a) { directionId = a.directionId; }
-    internal IfcAxis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.XAxis.ann; }
+    internal IfcAxis1Placement(STPModelData a, List<int> b) : base(a, b) { directionId = a.XAxis.StepId; }
     internal IfcAxis1Placement(STPModelData a, Point3d b, List<int> c) : base(a, b, c) { }
     internal IfcAxis1Placement(STPModelData a, Point3d b, Vector3d c, List<int> d) : base(a, b, d) 
     {
@@ -39,7 +39,7 @@ internal class IfcAxis1Placement : IfcPlacement
         if (c.IsParallelTo(Vector3d.ZAxis) != 0)
             return;
 
-        directionId = new IfcDirection(a, c, d).ann;
+        directionId = new IfcDirection(a, c, d).StepId;
     }
 
     internal override string STPData()

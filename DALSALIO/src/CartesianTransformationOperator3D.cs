@@ -49,7 +49,7 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 			         IfcDirection.FindOrCreate(model, direction.YAxis, genData),
 			         new IfcCartesianPoint(model, direction.Origin, genData),
 			   1.0, genData) 
-    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, direction.ZAxis, genData).ann; }
+    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, direction.ZAxis, genData).StepId; }
 
 	/// <summary>
 	/// Each direction takes a matrix column, e.g. M00,M10,M20 for the first axis, as toTransform
@@ -61,7 +61,7 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 			         IfcDirection.FindOrCreate(model, new Vector3d(transform.M01, transform.M11, transform.M21), genData),
 			         new IfcCartesianPoint(model, new Point3d(transform.M03, transform.M13, transform.M23), genData),
 			   1.0, genData)
-    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, new Vector3d(transform.M02, transform.M12, transform.M22), genData).ann; }
+    { fixedReferenceIndex = IfcDirection.FindOrCreate(model, new Vector3d(transform.M02, transform.M12, transform.M22), genData).StepId; }
 
 	/// <summary>
 	/// Directions are found or created through IfcDirection.FindOrCreate; the origin point is
@@ -74,7 +74,7 @@ internal class IfcCartesianTransformationOperator3D : IfcCartesianTransformation
 			         IfcDirection.FindOrCreate(model, yAxis, genData),
 			         new IfcCartesianPoint(model, ori, genData),
 			         plScale, genData) 
-	{ fixedReferenceIndex = IfcDirection.FindOrCreate(model, zAxis, genData).ann; }
+	{ fixedReferenceIndex = IfcDirection.FindOrCreate(model, zAxis, genData).StepId; }
 
 	internal static IfcCartesianTransformationOperator3D FromMirror(STPModelData model, Plane place, List<int> genData) { return toTransform(model, Transform.Mirror(place), genData); }
 	/// <summary>

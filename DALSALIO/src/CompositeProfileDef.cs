@@ -52,14 +52,14 @@ internal class IfcCompositeProfileDef : IfcProfileDef
     : this(model, name, label, genData)
   {
     // Only ids are kept, so a member later replaced in the model is seen through the new entity.
-    mProfileIds = profiles.ConvertAll(profile => profile.ann);
+    mProfileIds = profiles.ConvertAll(profile => profile.StepId);
   }
 
   internal IfcCompositeProfileDef(STPModelData model, string name, IfcProfileDef first, IfcProfileDef second, string label, List<int> genData)
     : this(model, name, label, genData)
   {
-    mProfileIds.Add(first.ann);
-    mProfileIds.Add(second.ann);
+    mProfileIds.Add(first.StepId);
+    mProfileIds.Add(second.StepId);
   }
 
   internal static IfcCompositeProfileDef Parse(string strDef)

@@ -28,10 +28,10 @@ internal class IfcCurveBoundedPlane : DALSALIO.IFC.IfcBoundedSurface
     internal IfcCurveBoundedPlane(DALSALIO.IFC.STPModelData m, DALSALIO.IFC.IfcPlane plane, DALSALIO.IFC.IfcCurve outer, List<DALSALIO.IFC.IfcCurve> inner, List<int> props)
         : base(m, props)
     {
-        this.PlaneIndex = plane.ann;
-        this.OuterBoundIndex = outer.ann;
+        this.PlaneIndex = plane.StepId;
+        this.OuterBoundIndex = outer.StepId;
         // Stored as indices, keeping the order of the inner curves.
-        this.InnerBoundIndices = inner.ConvertAll<int>(delegate(DALSALIO.IFC.IfcCurve item) { return item.ann; });
+        this.InnerBoundIndices = inner.ConvertAll<int>(delegate(DALSALIO.IFC.IfcCurve item) { return item.StepId; });
     }
     #endregion
 
@@ -260,8 +260,8 @@ internal class FaceSurface : DALSALIO.IFC.IfcBoundedSurface
     internal FaceSurface(DALSALIO.IFC.STPModelData m, DALSALIO.IFC.IfcSurface surface, List<IfcCompositeCurveTypeB> edges, List<int> props)
         : base(m, props)
     {
-        this.mSurfaceIndex = surface.ann;
-        this.mBoundIndices = edges.ConvertAll<int>(delegate(IfcCompositeCurveTypeB a) { return a.ann; });
+        this.mSurfaceIndex = surface.StepId;
+        this.mBoundIndices = edges.ConvertAll<int>(delegate(IfcCompositeCurveTypeB a) { return a.StepId; });
         // Faces built here always start with SameSense false.
         this.mSameSense = false;
     }

@@ -27,7 +27,7 @@ internal class CurveSegmentReference : NamedEntityBase
     {
         // Takes the model and the index from the segment passed in, so the segment must already
         // belong to a model.
-        CurveIndex = a.ann;
+        CurveIndex = a.StepId;
     }
 
     internal static void ReadCurveSegmentFields(CurveSegmentReference a, List<string> b, ref int c)

@@ -27,9 +27,9 @@ internal abstract class DualReferenceEntity : STPEntity
 
     protected DualReferenceEntity(STPModelData f, IReferenceHolder curve, IfcEntityBase pointOnCurve, List<int> secondSetOfModelEntities) : base(f, secondSetOfModelEntities)
     {
-        // The primary id comes from Index and the secondary from ann.
+        // The primary id comes from Index and the secondary from StepId.
         primaryId = curve.Index;
-        secondaryId = pointOnCurve.ann;
+        secondaryId = pointOnCurve.StepId;
     }
 
     // methods

@@ -29,7 +29,7 @@ internal class EdgeEndpoints : StpEntityBase
     {
         // Only the start index is set here, so the end index stays zero until the record is
         // parsed.
-        this.mStartIndex = origin.ann;//link to the base vertex
+        this.mStartIndex = origin.StepId;//link to the base vertex
     }
 
     #endregion

@@ -27,8 +27,8 @@ internal class ElementContainment
 	/// </summary>
 	internal ElementContainment(StpEntityBase owner, IfcElement first, IfcElement second, IfcElement element, string label, List<int> ids) : base(first, second, ids)
 	{
-		ConnectionSpecIndex = owner.ann;
-		RelatedIds.Add(element.ann);
+		ConnectionSpecIndex = owner.StepId;
+		RelatedIds.Add(element.StepId);
 		if (!string.IsNullOrEmpty(label))
 			Label = label.Replace(ResourceStrings.LookupString(6137), "");
 	}

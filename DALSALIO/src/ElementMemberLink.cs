@@ -36,8 +36,8 @@ internal class ElementMemberLink
 	{
 		if (element.anr.ExportFlag != 0)
 			throw new Exception(ElementKeyword + ResourceStrings.LookupString(18604));
-		ElementId = element.ann;
-		MemberId = member.ann;
+		ElementId = element.StepId;
+		MemberId = member.StepId;
 	}
 
 	internal static ElementMemberLink Parse(string strDef)

@@ -22,7 +22,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 		set
 		{
 			// A null value is stored as 0.
-			ConnectionSpecIndex = ((value == null) ? 0 : value.ann);
+			ConnectionSpecIndex = ((value == null) ? 0 : value.StepId);
 		}
 	}
 	internal IfcElement RelatingElement => anr.Entities[RelatingElementIndex] as IfcElement;
@@ -48,16 +48,16 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	internal IfcRelConnectsElements(IfcElement i, IfcElement j, List<int> b)
 		: base(i.anr, b)
 	{
-		RelatingElementIndex = i.ann;
+		RelatingElementIndex = i.StepId;
 		i.connectedTo.Add(this);
-		RelatedElementIndex = j.ann;
+		RelatedElementIndex = j.StepId;
 		j.connectedFrom.Add(this);
 	}
 
 	internal IfcRelConnectsElements(StpEntityBase k, IfcElement i, IfcElement j, List<int> b)
 		: this(i, j, b)
 	{
-		ConnectionSpecIndex = k.ann;
+		ConnectionSpecIndex = k.StepId;
 	}
 
 	internal static IfcRelConnectsElements Parse(string strDef)
@@ -110,6 +110,6 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		// Any element other than the relating one gives the relating element, even an element that
 		// is in neither slot.
-		return anr.Entities[((RelatingElementIndex == i.ann) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
+		return anr.Entities[((RelatingElementIndex == i.StepId) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
 	}
 }

@@ -46,7 +46,7 @@ internal class IfcSurfaceOfLinearExtrusion : SweptSurface
 		// so scaling in GetSurface relies on that direction being unit length. E.g. (0,0,3) gives
 		// Depth 3 and a direction written from that vector.
 		Depth = extrusion.Length;
-		DirectionId = new DALSALIO.IFC.IfcDirection(model, extrusion, ids).ann;
+		DirectionId = new DALSALIO.IFC.IfcDirection(model, extrusion, ids).StepId;
 	}
 
 	internal static void ReadExtrusionAttributes(IfcSurfaceOfLinearExtrusion entity, List<string> fields, ref int index)

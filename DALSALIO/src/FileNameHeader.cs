@@ -60,7 +60,7 @@ internal class FileNameHeader : STPEntity
   {
     ResourceDefinition definition = new ResourceDefinition(Owner, ResourceStrings.LookupString(3280));
 
-    ModelId = definition.ann;
+    ModelId = definition.StepId;
 
     // If the version cannot be read, OriginatingSystem stays null and STPData writes an empty
     // field.

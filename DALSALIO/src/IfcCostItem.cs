@@ -41,11 +41,11 @@ class IfcCostItem : IfcControl
     {
         if (costValues != null)
         {
-            if (costValues.Count > 0) CostValues = costValues.ConvertAll(cv => cv.ann);
+            if (costValues.Count > 0) CostValues = costValues.ConvertAll(cv => cv.StepId);
         }
         if (quantityValues != null)
         {
-            if (quantityValues.Count > 0) CostQuantities = quantityValues.ConvertAll(cv => cv.ann);
+            if (quantityValues.Count > 0) CostQuantities = quantityValues.ConvertAll(cv => cv.StepId);
         }
     }
 

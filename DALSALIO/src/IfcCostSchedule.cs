@@ -60,7 +60,7 @@ class IfcCostSchedule : IfcControl
         if (submitDate != DateTime.MinValue)
             SubmittedOn = m.ExportFlag == Schema.IFC2X3 ? "#" + 
                                                      new StepDateReference(m, new CalendarDate(m, submitDate.Day, submitDate.Month, submitDate.Year, genData), 
-                                                     new ScalarPropertyEntity(m, submitDate.Hour, submitDate.Minute, submitDate.Second, null, 0, genData), genData).ann : IfcDateTime.cuh(submitDate);
+                                                     new ScalarPropertyEntity(m, submitDate.Hour, submitDate.Minute, submitDate.Second, null, 0, genData), genData).StepId : IfcDateTime.cuh(submitDate);
         SubmittedBy = IfcDate.cua(DateTime.Now);
         if (project != null)
         project.AddDeclared(this);

@@ -46,7 +46,7 @@ internal class IfcLibraryReference : DALSALIO.IFC.IfcExternalReference, DALSALIO
         {
             // Only the id of the information entity is stored; without an entity, ReferenceId
             // stays zero.
-            ReferenceId = information.ann;
+            ReferenceId = information.StepId;
         }
         return;
     }

@@ -33,7 +33,7 @@ internal class IfcRelConnectsWithRealizingElements : IfcRelConnectsElements
 		: base(relating, related, genData)
 	{
 		ConnectionSpec = geometry;
-		RealizingElements.Add(realizing.ann);
+		RealizingElements.Add(realizing.StepId);
 		ConnectionType = connectionType;
 	}
 

@@ -25,7 +25,7 @@ internal class TextLiteral : IfcGeometricRepresentationItem
     {
         Text = s;
         // A new 3D placement is created for the plane, and only its id is kept.
-        PlacementId = new IfcAxis2Placement3D(m, pl, grp).ann;
+        PlacementId = new IfcAxis2Placement3D(m, pl, grp).StepId;
         Path = e;
     }
 
@@ -70,7 +70,7 @@ internal class TextLiteralWithExtent : TextLiteral
     internal TextLiteralWithExtent() { }
     internal TextLiteralWithExtent(TextLiteralWithExtent i) : base(i) { this.ExtentId = i.ExtentId; this.BoxAlignment = i.BoxAlignment; }
     internal TextLiteralWithExtent(STPModelData m, string s, Plane pl, IfcTextPath e, EllipseCurve ex, string a, List<int> grp)
-            : base(m, s, pl, e, grp) { this.ExtentId = ex.ann; BoxAlignment = a; }
+            : base(m, s, pl, e, grp) { this.ExtentId = ex.StepId; BoxAlignment = a; }
 
     internal static TextLiteralWithExtent Parse(string strDef)
     {

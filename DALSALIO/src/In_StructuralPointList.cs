@@ -68,7 +68,7 @@ internal class StructuralPointList : NamedStpEntity
     internal StructuralPointList(STPModelData model, string label, PointEntity point, double value, List<int> owner)
         : base(model, label, owner)
     {
-        PointIds.Add(point.ann);
+        PointIds.Add(point.StepId);
         List<double> values = new List<double>(1);
         values.Add(value);
         PointValues.Add(values);
@@ -78,7 +78,7 @@ internal class StructuralPointList : NamedStpEntity
         : base(model, label, owner)
     {
         // When values is null the list stays empty, so point and value counts can differ.
-        PointIds = points.ConvertAll(point => point.ann);
+        PointIds = points.ConvertAll(point => point.StepId);
         if (values != null)
             PointValues = values;
     }

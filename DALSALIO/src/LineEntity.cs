@@ -16,7 +16,7 @@ internal class LineEntity : DALSALIO.IFC.IfcCurve
     internal LineEntity() : base() { }
     internal LineEntity(LineEntity a) : base(a) { PointId = a.PointId; DirectionId = a.DirectionId; }
     internal LineEntity(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcCartesianPoint pts, DALSALIO.IFC.IfcCartesianPoint dir, List<int> ids)
-        : base(model, ids) { PointId = pts.ann; DirectionId = new DirectionVector(model, dir, pts, ids).ann; }
+        : base(model, ids) { PointId = pts.StepId; DirectionId = new DirectionVector(model, dir, pts, ids).StepId; }
     internal static LineEntity Parse(string strDef) { LineEntity res = new LineEntity(); int pos = 0; ParseFields(res, DALSALIO.IFC.UtilityIFC.Options.Split(strDef), ref pos); return res; }
     internal static void ParseFields(LineEntity a, List<string> fields, ref int pos)
     {

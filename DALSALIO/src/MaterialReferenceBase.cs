@@ -34,7 +34,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
             if (a.anr.ExportFlag == DALSALIO.IFC.Schema.Ifc2x3Final)
             {
 
-                materialId = a.ann;
+                materialId = a.StepId;
                 return;
 
             }

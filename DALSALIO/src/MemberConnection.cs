@@ -28,12 +28,12 @@ internal class MemberConnection
 	{
 		get { return anr.Entities[BoundaryConditionId] as IfcBoundaryCondition; }
 		// Assigning null stores id 0, which RequestNodes treats as absent.
-		set { BoundaryConditionId = value == null ? 0 : value.ann; }
+		set { BoundaryConditionId = value == null ? 0 : value.StepId; }
 	}
 	internal StepStringEntity Load
 	{
 		get { return anr.Entities[LoadId] as StepStringEntity; }
-		set { LoadId = value == null ? 0 : value.ann; }
+		set { LoadId = value == null ? 0 : value.StepId; }
 	}
 	internal double Eccentricity
 	{
@@ -43,7 +43,7 @@ internal class MemberConnection
 	internal IfcAxis2Placement3D AxisPlacement
 	{
 		get { return anr.Entities[AxisPlacementId] as IfcAxis2Placement3D; }
-		set { AxisPlacementId = value == null ? 0 : value.ann; }
+		set { AxisPlacementId = value == null ? 0 : value.StepId; }
 	}
 
 	/// <summary>
@@ -92,9 +92,9 @@ internal class MemberConnection
 	/// </summary>
 	internal MemberConnection(IfcStructuralMember member, IfcStructuralConnection connection, List<int> ids) : base(member.anr, ids)
 	{
-		MemberId = member.ann;
+		MemberId = member.StepId;
 		member.Subordinates.Add(this);
-		ConnectionId = connection.ann;
+		ConnectionId = connection.StepId;
 		connection.ConnectedMembers.Add(this);
 	}
 

@@ -33,8 +33,8 @@ internal class PersonAndOrganization : STPEntity, IfcActorSelect, IfcResourceObj
   /// </summary>
   internal PersonAndOrganization(STPModelData m) : base(m)
   {
-    thePersonId = new IfcPerson(m).ann;
-    theOrganizationId = new ResourceDefinition(m).ann;
+    thePersonId = new IfcPerson(m).StepId;
+    theOrganizationId = new ResourceDefinition(m).StepId;
   }
   /// <summary>
   /// Reads three fields in order from ipos; the description is kept exactly as written, with its

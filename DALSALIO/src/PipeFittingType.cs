@@ -30,7 +30,7 @@ internal class IfcPipeFittingType : CableCarrierFittingTypeBase
     {
         IfcPropertySet bendProps = CreateBendProperties(m, radius, angle);
         if (bendProps != null)
-            hasPropertySets.Add(bendProps.ann);
+            hasPropertySets.Add(bendProps.StepId);
         predefinedType = IfcPipeFittingTypeEnum.BEND;
     }
     internal IfcPipeFittingType(STPModelData m, String name, IfcPipeFittingTypeEnum type, List<int> prevDef)

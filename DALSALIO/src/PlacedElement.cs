@@ -66,7 +66,7 @@ internal abstract class PlacedElement : IfcProduct
     protected PlacedElement(STPModelData model, IStepObject assignedItem, NamedStpEntity item, bool global, IfcRelAssignsToGroup group, List<int> ids) : base(model, ids)
     {
         this.localPlacement = new StructuralAssignment(assignedItem, this, ids);
-        this.sourceItemIndex = item.ann;
+        this.sourceItemIndex = item.StepId;
         this.globalOrLocal = (global ? IfcGlobalOrLocalEnum.GLOBAL_COORDS : IfcGlobalOrLocalEnum.LOCAL_COORDS);
         group.ffi(this);
     }

@@ -39,11 +39,11 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	internal IfcRelConnectsPorts(IfcPort a, IfcPort b, IfcElement c, List<int> d)
 		: base(a.anr, d)
 	{
-		RelatingPortIndex = a.ann;
-		RelatedPortIndex = b.ann;
+		RelatingPortIndex = a.StepId;
+		RelatedPortIndex = b.StepId;
 		if (c != null)
 		{
-			RealizingElementIndex = c.ann;
+			RealizingElementIndex = c.StepId;
 		}
 	}
 
@@ -84,6 +84,6 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	{
 		// Passing the related port returns the relating one. Any other port, even one in neither
 		// slot, returns the related port.
-		return anr.Entities[(RelatedPortIndex != a.ann) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
+		return anr.Entities[(RelatedPortIndex != a.StepId) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
 	}
 }

@@ -30,11 +30,11 @@ internal class PortLinkRecord : IfcRelConnects
 	internal PortLinkRecord(IfcPort a, IfcElement b, List<int> c)
 		: base(a.anr, c)
 	{
-		PortIndex = a.ann;
+		PortIndex = a.StepId;
 		// A port holds one such record, and a newer one replaces it. The element's hasPorts list gains
 		// an entry on every link.
 		a.PortLinkRecord = this;
-		ElementIndex = b.ann;
+		ElementIndex = b.StepId;
 		b.hasPorts.Add(this);
 	}
 

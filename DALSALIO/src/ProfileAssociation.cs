@@ -44,7 +44,7 @@ internal class ProfileAssociation : IfcRelAssociates
 		{
 			throw new Exception(TypeKeyword + "；");
 		}
-		profilePropertiesIndex = a.ann;
+		profilePropertiesIndex = a.StepId;
 	}
 
 	internal static ProfileAssociation Parse(string strDef)

@@ -33,7 +33,7 @@ internal class IfcSurfaceOfRevolution : SweptSurface
 		: base(model, profile, position, ids)
 	{
 		// The axis is referenced, not copied, so it must already be registered in the model.
-		AxisId = axis.ann;
+		AxisId = axis.StepId;
 	}
 
 	internal static void ReadRevolutionAttributes(IfcSurfaceOfRevolution entity, List<string> fields, ref int index)

@@ -69,10 +69,10 @@ internal class StepValueConverter
             return Rhino.Geometry.Vector3d.Unset;
         }
         System.Double number;
-        Rhino.Geometry.Vector3d ann = new Rhino.Geometry.Vector3d();
+        Rhino.Geometry.Vector3d StepId = new Rhino.Geometry.Vector3d();
         if (System.Double.TryParse(parts[0], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.X = number;
+            StepId.X = number;
         }
         else
         {
@@ -80,7 +80,7 @@ internal class StepValueConverter
         }
         if (System.Double.TryParse(parts[1], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.Y = number;
+            StepId.Y = number;
         }
         else
         {
@@ -88,14 +88,14 @@ internal class StepValueConverter
         }
         if (System.Double.TryParse(parts[2], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            ann.Z = number;
+            StepId.Z = number;
         }
         else
         {
             return Rhino.Geometry.Vector3d.Unset;
         }
 
-        return ann;
+        return StepId;
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ internal class StructuralAssignment : IfcRelConnects
 		: base(b.anr, c)
 	{
 		relatingItemIndex = a.Index;
-		relatedIndex = b.ann;
+		relatedIndex = b.StepId;
 	}
 
 	internal static StructuralAssignment Parse(String strDef)

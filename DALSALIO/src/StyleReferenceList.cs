@@ -50,7 +50,7 @@ internal class StyleReferenceList : IfcPresentationStyle {
 	StyleReferenceList r = new StyleReferenceList( this );
 	// Clearing the entity number marks the duplicate as not yet placed in the model, so it can
 	// receive its own number.
-	r.ann = 0;
+	r.StepId = 0;
 	return r;
     }
 

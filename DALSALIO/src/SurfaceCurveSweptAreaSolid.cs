@@ -59,7 +59,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	internal IfcSurfaceCurveSweptAreaSolid(DALSALIO.IFC.IfcProfileDef profile, Plane position, DALSALIO.IFC.IfcCurve directrix, DALSALIO.IFC.IfcSurface referenceSurface, List<int> ids)
 		: base(profile, position, ids)
 	{
-		CurveId = directrix.ann;
+		CurveId = directrix.StepId;
 		// The parameter bounds are filled only under this schema; otherwise they stay 0 and are
 		// still written as 0.
 		if (profile.anr.ExportFlag == DALSALIO.IFC.Schema.IFC2x3)
@@ -71,7 +71,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 				EndParam = interval.T1;
 			}
 		}
-		SurfaceId = referenceSurface.ann;
+		SurfaceId = referenceSurface.StepId;
 	}
 
 	internal static void ReadSurfaceCurveAttributes(IfcSurfaceCurveSweptAreaSolid entity, List<string> fields, ref int index)

@@ -64,7 +64,7 @@ internal class SurfaceShadingStyle : IfcPresentationStyle, IStepSerializable2, I
 
 
     /// <summary>
-    /// The copy gets ann 0, so it carries no entity number of its own yet.
+    /// The copy gets StepId 0, so it carries no entity number of its own yet.
     /// </summary>
-    public override IfcStyleAssignmentSelect Duplicate() { return new SurfaceShadingStyle(this) { ann = 0 }; }
+    public override IfcStyleAssignmentSelect Duplicate() { return new SurfaceShadingStyle(this) { StepId = 0 }; }
 }

@@ -26,10 +26,10 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 	protected SweptSurface(DALSALIO.IFC.STPModelData model, DALSALIO.IFC.IfcProfileDef profile, Plane position, List<int> ids)
 		: base(model, ids)
 	{
-		ProfileId = profile.ann;
+		ProfileId = profile.StepId;
 		// Building this creates a new placement entity from position rather than reusing an
 		// existing one.
-		PlacementId = new DALSALIO.IFC.IfcAxis2Placement3D(model, position, ids).ann;
+		PlacementId = new DALSALIO.IFC.IfcAxis2Placement3D(model, position, ids).StepId;
 	}
 
 	protected static void ReadSurfaceAttributes(SweptSurface entity, List<string> fields, ref int index)

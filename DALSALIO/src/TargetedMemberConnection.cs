@@ -17,7 +17,7 @@ internal class TargetedMemberConnection
 	{
 		get { return anr.Entities[TargetId] as StpEntityBase; }
 		// Unlike the inherited setters, null is not mapped to 0 here, so a target must be given.
-		set { TargetId = value.ann; }
+		set { TargetId = value.StepId; }
 	}
 
 	internal TargetedMemberConnection() : base() { }
@@ -29,7 +29,7 @@ internal class TargetedMemberConnection
 
 	internal TargetedMemberConnection(IfcStructuralMember member, IfcStructuralConnection connection, StpEntityBase target, List<int> ids) : base(member, connection, ids)
 	{
-		TargetId = target.ann;
+		TargetId = target.StepId;
 	}
 
 	internal static TargetedMemberConnection Parse(string strDef)

@@ -30,12 +30,12 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
     /// Copies the id list, so changing the shells of the copy does not change the original.
     /// </summary>
     internal IfcFacetedBrepWithVoids(IfcFacetedBrepWithVoids other) : base(other) { this.ShellIds = new List<int>(other.ShellIds.ToArray()); }
-    internal IfcFacetedBrepWithVoids(IfcClosedShell outer, List<IfcClosedShell> voids, List<int> genData) : base(outer, genData) { this.ShellIds = voids.ConvertAll<int>(shell => shell.ann); }
+    internal IfcFacetedBrepWithVoids(IfcClosedShell outer, List<IfcClosedShell> voids, List<int> genData) : base(outer, genData) { this.ShellIds = voids.ConvertAll<int>(shell => shell.StepId); }
     internal IfcFacetedBrepWithVoids(STPModelData model, Rhino.Geometry.Mesh mesh, List<IfcClosedShell> voids, List<int> genData) : base(model, mesh, genData)
     {
         for (int i = 0; i < voids.Count; i++)
         {
-            this.ShellIds.Add(voids[i].ann);
+            this.ShellIds.Add(voids[i].StepId);
         }
     }
     #endregion
@@ -171,8 +171,8 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcBoundedCurve directrix, Vector3d fixedReference, List<int> genData) : this(profile, directrix, IfcDirection.FindOrCreate(profile.anr, fixedReference, genData), genData) { }
     internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcCurve directrix, IfcDirection fixedReference, List<int> genData) : base(profile, Rhino.Geometry.Plane.WorldXY, genData)
     {
-        this.CurveId = directrix.ann;
-        this.DirectionId = fixedReference.ann;
+        this.CurveId = directrix.StepId;
+        this.DirectionId = fixedReference.StepId;
     }
 
     #endregion

@@ -99,7 +99,7 @@ namespace DALSALIO.GH
                                         // carries the DELETED change action, so the written file
                                         // marks that element as deleted.
                                         foreach (var id in IDs)
-                                            new IfcBuildingElementProxy(rootElement, DeleteType, StreamedObjectIDs) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).ann;
+                                            new IfcBuildingElementProxy(rootElement, DeleteType, StreamedObjectIDs) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).StepId;
                                     }
 
                                 }
@@ -117,7 +117,7 @@ namespace DALSALIO.GH
                                     {
                                         var IDs = IFCComp.GetExportIds();
                                         foreach (var id in IDs)
-                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).ann;
+                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).StepId;
                                     }
 
                                 }

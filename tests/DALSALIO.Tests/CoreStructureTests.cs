@@ -31,7 +31,7 @@ namespace DALSALIO.Tests
 			Assert.EndsWith(",.CONVECTOR.);", line);
 			STPModelData read = new STPModelData();
 			read.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;", line });
-			Assert.Equal(line, read.Entities[heater.ann].ToString());
+			Assert.Equal(line, read.Entities[heater.StepId].ToString());
 		}
 
 		[Fact]

@@ -376,7 +376,7 @@ namespace DALSALIO.Tests
 			Assert.True(m.WriteFile(file));
 			STPModelData read = new STPModelData();
 			read.LoadEntity(file);
-			Assert.Equal(brep.ToString(), read.Entities[brep.ann].ToString());
+			Assert.Equal(brep.ToString(), read.Entities[brep.StepId].ToString());
 		}
 	}
 }

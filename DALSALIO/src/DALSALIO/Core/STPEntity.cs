@@ -5,7 +5,7 @@ using DALSALIO.Forms;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Base of every STEP entity: its id in the model's table (ann), the model (anr) and the
+    /// Base of every STEP entity: its id in the model's table (StepId), the model (anr) and the
     /// written line "#id=KEYWORD(fields);". The other names are aliases of these two.
     /// </summary>
     public abstract partial class STPEntity : IfcInterface
@@ -14,41 +14,40 @@ namespace DALSALIO.IFC
         internal const string DOLLAR = "$";
         internal static string anq = "«anq»";
 
-        internal int ann;
+        internal int StepId;
         internal STPModelData anr;
         // The field text the entity was read from.
         internal string args = "";
 
         // Aliases of the id.
-        public int Index { get { return ann; } set { ann = value; } }
-        internal int iPos { get { return ann; } set { ann = value; } }
-        internal int id { get { return ann; } set { ann = value; } }
-        internal int StepId { get { return ann; } set { ann = value; } }
-        internal int EntityLabel { get { return ann; } set { ann = value; } }
-        internal int STPfileInstanceName { get { return ann; } set { ann = value; } }
-        internal int n { get { return ann; } }
-        internal int Id { get { return ann; } }
-        internal int ID { get { return ann; } }
-        internal int index { get { return ann; } }
-        internal int lid { get { return ann; } }
-        internal int self { get { return ann; } }
-        internal int STEPGuid { get { return ann; } }
-        internal int STPnr { get { return ann; } }
-        internal int recordIndex { get { return ann; } }
-        internal int lineNumber { get { return ann; } }
-        internal int m_EntityLabel { get { return ann; } }
-        internal int mEntLabel { get { return ann; } }
-        internal int iInstance { get { return ann; } }
-        internal int mInstanceIndex { get { return ann; } }
-        internal int mStpID { get { return ann; } }
-        internal int mnSTPLineNumber { get { return ann; } }
-        internal int EntityIndex { get { return ann; } }
-        internal int mid { get { return ann; } }
-        internal int mID { get { return ann; } }
-        internal int mIndex { get { return ann; } }
-        internal int iInstanceID { get { return ann; } }
-        internal int _ID { get { return ann; } }
-        internal int __ID { get { return ann; } }
+        public int Index { get { return StepId; } set { StepId = value; } }
+        internal int iPos { get { return StepId; } set { StepId = value; } }
+        internal int id { get { return StepId; } set { StepId = value; } }
+        internal int EntityLabel { get { return StepId; } set { StepId = value; } }
+        internal int STPfileInstanceName { get { return StepId; } set { StepId = value; } }
+        internal int n { get { return StepId; } }
+        internal int Id { get { return StepId; } }
+        internal int ID { get { return StepId; } }
+        internal int index { get { return StepId; } }
+        internal int lid { get { return StepId; } }
+        internal int self { get { return StepId; } }
+        internal int STEPGuid { get { return StepId; } }
+        internal int STPnr { get { return StepId; } }
+        internal int recordIndex { get { return StepId; } }
+        internal int lineNumber { get { return StepId; } }
+        internal int m_EntityLabel { get { return StepId; } }
+        internal int mEntLabel { get { return StepId; } }
+        internal int iInstance { get { return StepId; } }
+        internal int mInstanceIndex { get { return StepId; } }
+        internal int mStpID { get { return StepId; } }
+        internal int mnSTPLineNumber { get { return StepId; } }
+        internal int EntityIndex { get { return StepId; } }
+        internal int mid { get { return StepId; } }
+        internal int mID { get { return StepId; } }
+        internal int mIndex { get { return StepId; } }
+        internal int iInstanceID { get { return StepId; } }
+        internal int _ID { get { return StepId; } }
+        internal int __ID { get { return StepId; } }
 
         // Aliases of the model.
         public STPModelData Model { get { return anr; } }
@@ -84,7 +83,7 @@ namespace DALSALIO.IFC
         protected STPEntity(STPModelData m, List<int> genData)
         {
             if (m != null) m.AddEntity(this);
-            if (m != null && genData != null) genData.Add(ann);
+            if (m != null && genData != null) genData.Add(StepId);
         }
 
         public virtual string KeyWord { get { return GetType().Name.ToUpperInvariant(); } }
@@ -106,7 +105,7 @@ namespace DALSALIO.IFC
             string data = STPData();
             if (string.IsNullOrEmpty(data)) return "";
             if (data.StartsWith(",")) data = data.Substring(1);
-            return "#" + ann + "=" + KeyWord + "(" + data + ");";
+            return "#" + StepId + "=" + KeyWord + "(" + data + ");";
         }
 
         public virtual void RequestRootNode(TreeNodeBase node, bool expand)
@@ -141,8 +140,8 @@ namespace DALSALIO.IFC
         /// </summary>
         public virtual bool Destruct(bool children)
         {
-            if (anr == null || ann <= 0 || ann >= anr.Entities.Count || anr.Entities[ann] != this) return false;
-            anr.Entities[ann] = null;
+            if (anr == null || StepId <= 0 || StepId >= anr.Entities.Count || anr.Entities[StepId] != this) return false;
+            anr.Entities[StepId] = null;
             return true;
         }
 

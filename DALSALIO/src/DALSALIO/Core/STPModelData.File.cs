@@ -140,9 +140,9 @@ namespace DALSALIO.IFC
                     if (upper == "ENDSEC;") break;
                     if (upper.StartsWith("ISO-10303-21") || upper.StartsWith("END-ISO-10303-21") || upper == "DATA;") continue;
                     STPEntity e = UtilityIFC.ParseEntity(record);
-                    if (e == null || e.ann <= 0) continue;
-                    while (entities.Count <= e.ann) entities.Add(null);
-                    entities[e.ann] = e;
+                    if (e == null || e.StepId <= 0) continue;
+                    while (entities.Count <= e.StepId) entities.Add(null);
+                    entities[e.StepId] = e;
                     e.anr = this;
                     read.Add(e);
                 }
@@ -152,7 +152,7 @@ namespace DALSALIO.IFC
                 foreach (STPEntity e in read)
                 {
                     try { e.RegisterReferences(); }
-                    catch (Exception ex) when (ex is NullReferenceException || ex is ArgumentOutOfRangeException) { ggBasic.printMessage("#" + e.ann + ": link to an entity not read, skipped"); }
+                    catch (Exception ex) when (ex is NullReferenceException || ex is ArgumentOutOfRangeException) { ggBasic.printMessage("#" + e.StepId + ": link to an entity not read, skipped"); }
                 }
                 foreach (STPEntity e in read)
                 {

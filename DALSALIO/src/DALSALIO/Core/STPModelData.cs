@@ -148,9 +148,9 @@ namespace DALSALIO.IFC
         internal int AddEntity(STPEntity e)
         {
             e.anr = this;
-            e.ann = entities.Count;
+            e.StepId = entities.Count;
             entities.Add(e);
-            return e.ann;
+            return e.StepId;
         }
 
         /// <summary>

@@ -252,7 +252,7 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     DALSALIO.IFC.IfcAxis2Placement3D worldPlacement = anr.WorldCoordinateSystem;
     // A zero-length true north falls back to (0,1), so a direction entity is always created and
     // ReferenceDirectionId is never 0 after this constructor.
-    ReferenceDirectionId = new DALSALIO.IFC.IfcDirection(model, (trueNorth.Length > 0 ? trueNorth : new Vector2d(0, 1)), genData).ann;
+    ReferenceDirectionId = new DALSALIO.IFC.IfcDirection(model, (trueNorth.Length > 0 ? trueNorth : new Vector2d(0, 1)), genData).StepId;
   }
 
   internal static string GeometricContextKeyWord = ResourceStrings.LookupString(8384);
@@ -280,10 +280,10 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     // system and true-north fields, then appends its own fields in its own STPData.
     if (this is IfcGeometricRepresentationSubContext)
       return base.STPData() + ResourceStrings.LookupString(8403);
-    // The world coordinate system is written from anr.WorldCoordinateSystem.ann, not from a stored field. A zero
+    // The world coordinate system is written from anr.WorldCoordinateSystem.StepId, not from a stored field. A zero
     // dimension, zero precision or zero ReferenceDirectionId is written as the omitted-value
     // token.
-    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatReal(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(anr.WorldCoordinateSystem.ann) + ResourceStrings.LookupString(5752) +
+    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatReal(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(anr.WorldCoordinateSystem.StepId) + ResourceStrings.LookupString(5752) +
       (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatRefValue(ReferenceDirectionId));
   }
   internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
@@ -304,7 +304,7 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     base.RequestNodes(treeView, node);
     // Node lookups index anr.Entities by entity number, so the world placement, true north and parent
     // entries must exist there. Zero or null references are skipped.
-    anr.Entities[anr.WorldCoordinateSystem.ann].RequestRootNode(node, false);
+    anr.Entities[anr.WorldCoordinateSystem.StepId].RequestRootNode(node, false);
     if (ReferenceDirectionId > 0)
       anr.Entities[ReferenceDirectionId].RequestRootNode(node, false);
     if (mParent != null)
@@ -329,7 +329,7 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   internal IfcGeometricRepresentationSubContext(string name, IfcGeometricRepresentationContext context, double scaleFac, IfcGeometricProjectionEnum representationType, string bimType, List<int> genData) : base(context.anr, name, genData)
   {
     // The parent is held by its entity number rather than by reference.
-    ParentId = context.ann;
+    ParentId = context.StepId;
     ContextType = context.ContextType; ScaleFactor = scaleFac; mProjection = representationType;
     // An empty bimType keeps the default label. Otherwise any delimiters are stripped and the
     // label is rewrapped once, e.g. a"b becomes "ab" if the delimiter is ".

@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
         /// Uses the model's shared direction XAxis, and creates a (1,0,0) direction only when that is
         /// null.
         /// </summary>
-        internal IfcAxis2Placement2D(STPModelData a, List<int> b) : base(a, b) { refDirectionId = (a.XAxis ?? new IfcDirection(a, new Vector3d(1, 0, 0), b)).ann; }
+        internal IfcAxis2Placement2D(STPModelData a, List<int> b) : base(a, b) { refDirectionId = (a.XAxis ?? new IfcDirection(a, new Vector3d(1, 0, 0), b)).StepId; }
 
         internal IfcAxis2Placement2D(STPModelData a, Point2d b, List<int> c) : base(a, b, c) { }
         internal IfcAxis2Placement2D(STPModelData a, Point2d b, Vector2d c, List<int> d) : base(a, b, d)
@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
             if (new Vector3d(c.X, c.Y, 0).IsParallelTo(Vector3d.XAxis, Math.PI / 1800) == 1)
                 return;
 
-            refDirectionId = new IfcDirection(a, c, d).ann;
+            refDirectionId = new IfcDirection(a, c, d).StepId;
         }
 
         internal override string STPData()

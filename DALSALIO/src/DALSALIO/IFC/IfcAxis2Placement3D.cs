@@ -18,10 +18,10 @@ namespace DALSALIO.IFC
         public override string KeyWord { get { return TypeKeyword; } }
 
         private int axisId;
-        internal IfcDirection Axis { get { return model.get(axisId) as IfcDirection; } set { axisId = value == null ? 0 : value.ann; } }
+        internal IfcDirection Axis { get { return model.get(axisId) as IfcDirection; } set { axisId = value == null ? 0 : value.StepId; } }
 
         private int refDirectionId;
-        internal IfcDirection RefDirection { get { return model.get(refDirectionId) as IfcDirection; } set { refDirectionId = value == null ? 0 : value.ann; } }
+        internal IfcDirection RefDirection { get { return model.get(refDirectionId) as IfcDirection; } set { refDirectionId = value == null ? 0 : value.StepId; } }
 
         internal IfcAxis2Placement3D() : base() { }
         internal IfcAxis2Placement3D(IfcAxis2Placement3D a) : base((IfcPlacement)a)
@@ -32,8 +32,8 @@ namespace DALSALIO.IFC
         public IfcAxis2Placement3D(STPModelData m, Plane plane) : this(m, plane, new List<int>()) { }
         public IfcAxis2Placement3D(IfcCartesianPoint p, IfcDirection axis, IfcDirection refDirection) : base(p, new List<int>())
         {
-            this.axisId = axis == null ? 0 : axis.ann;
-            this.refDirectionId = refDirection == null ? 0 : refDirection.ann;
+            this.axisId = axis == null ? 0 : axis.StepId;
+            this.refDirectionId = refDirection == null ? 0 : refDirection.StepId;
         }
 
         internal IfcAxis2Placement3D(STPModelData a, List<int> b) : base(a, b) { }
@@ -48,13 +48,13 @@ namespace DALSALIO.IFC
             // be at a right angle to it.
             if (axis.IsParallelTo(Vector3d.ZAxis, tol) != 1)
             {
-                axisId = IfcDirection.FindOrCreate(a, b.ZAxis, c).ann;
-                refDirectionId = IfcDirection.FindOrCreate(a, b.XAxis, c).ann;
+                axisId = IfcDirection.FindOrCreate(a, b.ZAxis, c).StepId;
+                refDirectionId = IfcDirection.FindOrCreate(a, b.XAxis, c).StepId;
             }
             else if (b.XAxis.IsParallelTo(Vector3d.XAxis, tol) != 1)
             {
-                refDirectionId = IfcDirection.FindOrCreate(a, b.XAxis, c).ann;
-                axisId = a.ZAxis == null ? new IfcDirection(a, new Vector3d(0, 0, 1), c).ann : a.ZAxis.ann;
+                refDirectionId = IfcDirection.FindOrCreate(a, b.XAxis, c).StepId;
+                axisId = a.ZAxis == null ? new IfcDirection(a, new Vector3d(0, 0, 1), c).StepId : a.ZAxis.StepId;
             }
         }
 
@@ -93,7 +93,7 @@ namespace DALSALIO.IFC
         public override bool Destruct(bool children)
         {
             // The placement model.WorldCoordinateSystem is never destroyed; Destruct reports false for it.
-            if (ann == model.WorldCoordinateSystem.ann)
+            if (StepId == model.WorldCoordinateSystem.StepId)
                 return false;
 
             return base.Destruct(children);
@@ -105,11 +105,11 @@ namespace DALSALIO.IFC
             {
                 // The placements WorldCoordinateSystem and ahm always give world XY, whatever their stored fields
                 // hold.
-                if (ann == model.WorldCoordinateSystem.ann)
+                if (StepId == model.WorldCoordinateSystem.StepId)
                     return Plane.WorldXY;
 
                 IfcAxis2Placement3D xyPlacement = model.ahm;
-                if (xyPlacement != null && ann == xyPlacement.ann)
+                if (xyPlacement != null && StepId == xyPlacement.StepId)
                     return Plane.WorldXY;
 
                 Point3d loc = Origin;

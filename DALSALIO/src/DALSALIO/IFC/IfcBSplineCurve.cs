@@ -81,7 +81,7 @@ namespace DALSALIO.IFC
 		{
 			int controlPointCount = controlPoints.Count - mDegree;
 			for (int i = 0; i < controlPointCount; i++)
-				mControlPointsList.Add((new IfcCartesianPoint(m, controlPoints[i], new List<int>())).ann);
+				mControlPointsList.Add((new IfcCartesianPoint(m, controlPoints[i], new List<int>())).StepId);
 
 			double tol = m.Tolerance;
 			int ip = 0;
@@ -90,14 +90,14 @@ namespace DALSALIO.IFC
 				if (controlPoints[i].DistanceTo(controlPoints[ip]) < tol)
 					mControlPointsList.Add(mControlPointsList[ip]);
 				else
-					mControlPointsList.Add((new IfcCartesianPoint(m, controlPoints[i], new List<int>())).ann);
+					mControlPointsList.Add((new IfcCartesianPoint(m, controlPoints[i], new List<int>())).StepId);
 				ip++;
 			}
 		}
 
 		protected IfcBSplineCurve(STPModelData m, int degree, List<IfcCartesianPoint> controlPoints, IfcBSplineCurveForm form, IfcLogicalEnum closed, IfcLogicalEnum selfIntersect, List<int> genData) : this(m, degree, form, closed, selfIntersect, genData)
 		{
-			mControlPointsList = controlPoints.ConvertAll(delegate(IfcCartesianPoint point) { return point.ann; });
+			mControlPointsList = controlPoints.ConvertAll(delegate(IfcCartesianPoint point) { return point.StepId; });
 		}
 
 		protected IfcBSplineCurve(STPModelData m, NurbsCurve nonRationalCurve, bool twoD, List<int> genData) : this(m, nonRationalCurve.Degree, IfcBSplineCurveForm.UNSPECIFIED, nonRationalCurve.IsClosed ? IfcLogicalEnum.TRUE : IfcLogicalEnum.FALSE, IfcLogicalEnum.UNKNOWN, genData)
@@ -112,7 +112,7 @@ namespace DALSALIO.IFC
 				{
 					var cP = nonRationalCurve.Points[i];
 					Point3d p = cP.Location;
-					mControlPointsList.Add((new IfcCartesianPoint(m, new Point2d(p.X, p.Y), genData)).ann);
+					mControlPointsList.Add((new IfcCartesianPoint(m, new Point2d(p.X, p.Y), genData)).StepId);
 				}
 				if (nonRationalCurve.IsPeriodic)
 				{
@@ -123,7 +123,7 @@ namespace DALSALIO.IFC
 			else
 			{
 				for (int i = 0; i < controlPointCount; i++)
-					mControlPointsList.Add((new IfcCartesianPoint(m, nonRationalCurve.Points[i].Location, genData)).ann);
+					mControlPointsList.Add((new IfcCartesianPoint(m, nonRationalCurve.Points[i].Location, genData)).StepId);
 
 				if (nonRationalCurve.IsPeriodic)
 				{

@@ -45,18 +45,18 @@ namespace DALSALIO.IFC
 
     internal IfcConnectedFaceSet(List<IfcFace> faces, List<int> genData) : base(faces[0].ifcStep, genData)
     {
-      mCfsFaces = faces.ConvertAll<int>(x => x.ann);
+      mCfsFaces = faces.ConvertAll<int>(x => x.StepId);
     }
 
     internal IfcConnectedFaceSet(STPModelData m, Mesh mesh, List<int> genData) : base(m, genData)
     {
-      mCfsFaces = ConvertMesh(m, mesh, genData).ConvertAll<int>(x => x.ann);
+      mCfsFaces = ConvertMesh(m, mesh, genData).ConvertAll<int>(x => x.StepId);
       mMesh = mesh.DuplicateMesh();
     }
 
     internal IfcConnectedFaceSet(STPModelData m, Brep brep, List<int> genData) : base(m, genData)
     {
-      mCfsFaces = AdoptBrep(m, brep, genData).ConvertAll<int>(x=> x.ann);
+      mCfsFaces = AdoptBrep(m, brep, genData).ConvertAll<int>(x=> x.StepId);
     }
 
     internal static List<IfcFace> AdoptBrep(STPModelData m, Brep brep, List<int> genData)
@@ -78,7 +78,7 @@ namespace DALSALIO.IFC
         Point3d p = new Point3d(v.point.x, v.point.y, v.point.z);
         IfcVertexPoint vp = new IfcVertexPoint(m, p, genData);
         vertexPoints.Add(vp);
-        ocTree.addNode(vp.ann, p);
+        ocTree.addNode(vp.StepId, p);
       }
 
       // handle edges
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
           if (node == null)
           { vp1 = new IfcVertexPoint(m, pc.PointAtStart, genData);
             vertexPoints.Add(vp1);
-            node = ocTree.addNode(vp1.ann, pc.PointAtStart);
+            node = ocTree.addNode(vp1.StepId, pc.PointAtStart);
           }
           // Re-read from the model so an existing vertex within tolerance is reused instead of the
           // one just searched for.
@@ -108,7 +108,7 @@ namespace DALSALIO.IFC
             if (node == null)
             { vp2 = new IfcVertexPoint(m, sc.PointAtEnd, genData);
               vertexPoints.Add(vp2);
-              node = ocTree.addNode(vp2.ann, sc.PointAtEnd);
+              node = ocTree.addNode(vp2.StepId, sc.PointAtEnd);
             }
             vp2 = m.allEntities[node.Id] as IfcVertexPoint;
             edges.Add(new IfcEdgeCurve(IfcBoundedCurve.CreateWithTolerance(m, sc, tol, genData), vp1, vp2, genData));
@@ -121,7 +121,7 @@ namespace DALSALIO.IFC
           if (node == null)
           { vp1 = new IfcVertexPoint(m, c.PointAtStart, genData);
             vertexPoints.Add(vp1);
-            node = ocTree.addNode(vp1.ann, c.PointAtStart);
+            node = ocTree.addNode(vp1.StepId, c.PointAtStart);
           }
           else
           { vp1 = m.allEntities[node.Id] as IfcVertexPoint;
@@ -130,7 +130,7 @@ namespace DALSALIO.IFC
           if (node == null)
           { vp2 = new IfcVertexPoint(m, c.PointAtEnd, genData);
             vertexPoints.Add(vp2);
-            node = ocTree.addNode(vp2.ann, c.PointAtEnd);
+            node = ocTree.addNode(vp2.StepId, c.PointAtEnd);
           }
           else
           { vp2 = m.allEntities[node.Id] as IfcVertexPoint;
@@ -150,11 +150,11 @@ namespace DALSALIO.IFC
           // shared corner get the same vertex entity.
           if (node == null)
           { IfcVertexPoint vp = new IfcVertexPoint(m, c.PointAtStart, genData);
-            node = ocTree.addNode(vp.ann, c.PointAtStart);
+            node = ocTree.addNode(vp.StepId, c.PointAtStart);
           }
           if (node2 == null)
           { IfcVertexPoint vp = new IfcVertexPoint(m, c.PointAtEnd, genData);
-            node2 = ocTree.addNode(vp.ann, c.PointAtEnd);
+            node2 = ocTree.addNode(vp.StepId, c.PointAtEnd);
           }
           IfcVertexPoint vp1 = m.allEntities[node.Id] as IfcVertexPoint;
           IfcVertexPoint vp2 = m.allEntities[node2.Id] as IfcVertexPoint;
@@ -420,7 +420,7 @@ namespace DALSALIO.IFC
       // Face sets above the configured limit are added as a mesh when one can be built, and
       // otherwise skipped with a message; a limit of zero or less disables the check.
       if (GeometryLimits.Options.maxFaces > 0 && mCfsFaces.Count > GeometryLimits.Options.maxFaces)
-      { ggBasic.printMessage("Too many faces: " + mCfsFaces.Count + " in " + ann);
+      { ggBasic.printMessage("Too many faces: " + mCfsFaces.Count + " in " + StepId);
         if (!ifcStep.usingMeshes)
         { var mesh = getMesh();
           if (mesh != null)
@@ -609,7 +609,7 @@ namespace DALSALIO.IFC
         for (int i=0;i<faces.Count;i++)
           faces[i].Destruct(true);
 
-        mCfsFaces = mFcs.ConvertAll<int>(x => x.ann);
+        mCfsFaces = mFcs.ConvertAll<int>(x => x.StepId);
         return true;
       }
       return result;
@@ -669,7 +669,7 @@ namespace DALSALIO.IFC
       // The face limit is checked only after the advanced-face route, so advanced face sets are
       // built regardless of size.
       if (maxFaces > 0 && mCfsFaces.Count > maxFaces)
-      { ggBasic.printMessage("Too many faces: " + mCfsFaces.Count + " (>" + maxFaces + ") in " + ann);
+      { ggBasic.printMessage("Too many faces: " + mCfsFaces.Count + " (>" + maxFaces + ") in " + StepId);
         return null;
       }
       if (mCfsFaces.Count > 500)

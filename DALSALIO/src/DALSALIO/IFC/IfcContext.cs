@@ -107,10 +107,10 @@ namespace DALSALIO.IFC
             Name = name;
             // The representation context is linked only when the model already has one.
             if (f.RepresentationContext != null)
-                representationContextIds.Add(f.RepresentationContext.ann);
+                representationContextIds.Add(f.RepresentationContext.StepId);
             IfcUnitAssignment unit = new IfcUnitAssignment(f, secondSetOfEntities);
             unit.AddLengthUnit(units, secondSetOfEntities);
-            unitAssignmentId = unit.ann;
+            unitAssignmentId = unit.StepId;
             // A new context starts with no aggregated children.
             Aggregates.Clear();
         }
@@ -119,8 +119,8 @@ namespace DALSALIO.IFC
         {
             Name = name;
             if (f.RepresentationContext != null)
-                representationContextIds.Add(f.RepresentationContext.ann);
-            unitAssignmentId = unitAssignment.ann;
+                representationContextIds.Add(f.RepresentationContext.StepId);
+            unitAssignmentId = unitAssignment.StepId;
             Aggregates.Clear();
         }
 
@@ -217,7 +217,7 @@ namespace DALSALIO.IFC
 
         internal void AddRepresentationContext(IfcRepresentationContext representationContext)
         {
-            representationContextIds.Add(representationContext.ann);
+            representationContextIds.Add(representationContext.StepId);
         }
 
         /// <summary>

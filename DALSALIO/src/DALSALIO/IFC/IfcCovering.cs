@@ -82,7 +82,7 @@ namespace DALSALIO.IFC
         public override bool Destruct(bool children)
         {
             if (CoversSpaces != null)
-                CoversSpaces.CoveringIds.Remove(ann);
+                CoversSpaces.CoveringIds.Remove(StepId);
             if (CoversBuildingElements != null)
                 CoversBuildingElements.RemoveCovering(this);
             return base.Destruct(children);
@@ -100,7 +100,7 @@ namespace DALSALIO.IFC
                 if (element != null && element.containedIn != null)
                 {
                     containedIn = element.containedIn;
-                    element.containedIn.RelatedIndices.Add(ann);
+                    element.containedIn.RelatedIndices.Add(StepId);
                 }
             }
             base.repair();

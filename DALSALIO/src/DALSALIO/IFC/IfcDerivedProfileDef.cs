@@ -58,8 +58,8 @@ namespace DALSALIO.IFC
       if (ModelContext.CurrentModelView == ModelView.Ifc4NotAssigned)
         throw new Exception(ResourceStrings.LookupString(20948) + model.IFCModelView);
       // Both parent and operator are required; a null argument throws.
-      mParentProfile = parentProfile.ann;
-      mOperator = transformOperator.ann;
+      mParentProfile = parentProfile.StepId;
+      mOperator = transformOperator.StepId;
       if (string.IsNullOrEmpty(label))
         return;
       // Quote characters are stripped so the label is not quoted twice on writing.

@@ -94,10 +94,10 @@ namespace DALSALIO.IFC
       // The record links are optional; with both null or empty the association list keeps only
       // what the base constructor adds.
       if (record != null)
-        hasPropertySets.Add(record.ann);
+        hasPropertySets.Add(record.StepId);
       if (records != null && records.Count > 0)
       {
-        hasPropertySets.AddRange(records.ConvertAll<int>(x => x.ann));
+        hasPropertySets.AddRange(records.ConvertAll<int>(x => x.StepId));
       }
       PredefinedType = type;
       DoorOperationType = operation;

@@ -5,7 +5,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
     {
 
         /// <summary>
-        /// Converter cached on first use. It maps each property to its ann value.
+        /// Converter cached on first use. It maps each property to its StepId value.
         /// </summary>
         private static System.Converter<IfcProperty, int> mUsage;
 
@@ -59,7 +59,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
             // A null or empty list leaves propertyIds empty.
             if (c != null && 0 < c.Count)
 
-                propertyIds = c.ConvertAll<int>(mUsage ?? (mUsage = (p => p.ann)));
+                propertyIds = c.ConvertAll<int>(mUsage ?? (mUsage = (p => p.StepId)));
 
         }
 

@@ -172,11 +172,11 @@ namespace DALSALIO.IFC
 
                     foreach (var ifcCartesianPoint in loopPoints)
                     {
-                        // Points are told apart by ann and not by reference, so two objects with
-                        // the same ann are transformed only once.
-                        if (!ids.Contains(ifcCartesianPoint.ann))
+                        // Points are told apart by StepId and not by reference, so two objects with
+                        // the same StepId are transformed only once.
+                        if (!ids.Contains(ifcCartesianPoint.StepId))
                         {
-                            ids.Add(ifcCartesianPoint.ann);
+                            ids.Add(ifcCartesianPoint.StepId);
                             points.Add(ifcCartesianPoint);
                         }
                     }

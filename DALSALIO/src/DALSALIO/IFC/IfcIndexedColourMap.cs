@@ -39,8 +39,8 @@ namespace DALSALIO.IFC {
                 : base(m, holster) {
             // Stores the entity numbers of the face set and colour list, not references to them,
             // so both must already be numbered.
-            TessellatedFaceSetIndex = fs.ann;
-            ColourRgbListIndex = colours.ann;
+            TessellatedFaceSetIndex = fs.StepId;
+            ColourRgbListIndex = colours.StepId;
             this.ColourIndices.AddRange( colourindex );
         }
         #endregion

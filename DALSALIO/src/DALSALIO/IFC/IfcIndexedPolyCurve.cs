@@ -30,7 +30,7 @@ namespace DALSALIO.IFC
         internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, List<IfcSegmentIndexSelect> segments, IfcLogicalEnum selfIntersect) : this(pointList, segments, selfIntersect, new List<int>()) { }
         internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, List<IfcSegmentIndexSelect> segments, IfcLogicalEnum selfIntersect, List<int> ids) : base(pointList.anr, ids)
         {
-            pointListId = pointList.ann;
+            pointListId = pointList.StepId;
             if (segments != null) { Segments.AddRange(segments); }
             SelfIntersection = selfIntersect;
         }

@@ -72,7 +72,7 @@ namespace DALSALIO.IFC
             if ((string.IsNullOrEmpty(h) ? 0 : 1) != 0) ValueSource = h;
             // A null reference leaves referenceIndex at 0, which the tree code treats as no
             // reference.
-            if (i != null) referenceIndex = i.ann;
+            if (i != null) referenceIndex = i.StepId;
         }
         #endregion
         #region "STEP Functions"

@@ -47,7 +47,7 @@ namespace DALSALIO.IFC
         {
             // Only the entity indices of the benchmarks are stored. A null or empty list leaves
             // BenchmarkIndices empty, which is written as "$".
-            if (benchmarks != null && benchmarks.Count > 0) BenchmarkIndices = benchmarks.ConvertAll<int>((Converter<IfcConstraint, int>)(ifc => ifc.ann));
+            if (benchmarks != null && benchmarks.Count > 0) BenchmarkIndices = benchmarks.ConvertAll<int>((Converter<IfcConstraint, int>)(ifc => ifc.StepId));
             Objective = qualifier;
             // A null or empty qualifier keeps the "$" default. Otherwise quotes are stripped, so
             // they are not doubled on output.

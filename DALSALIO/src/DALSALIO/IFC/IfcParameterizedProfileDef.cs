@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
       {
         // Clearing the position for the older schema points it at the shared default placement,
         // since it cannot be omitted there.
-        mPosition = value == null ? ModelContext.ExportFlag == Schema.Ifc2x3 ? ModelContext.DefaultPlacement2D.ann : 0 : value.ann;
+        mPosition = value == null ? ModelContext.ExportFlag == Schema.Ifc2x3 ? ModelContext.DefaultPlacement2D.StepId : 0 : value.StepId;
       }
     }
 
@@ -101,7 +101,7 @@ namespace DALSALIO.IFC
     {
       IfcAxis2Placement2D defaultPlacement = ModelContext.DefaultPlacement2D;
       // The shared default placement is left alone so other profiles keep it.
-      if (defaultPlacement == null || mPosition != ModelContext.DefaultPlacement2D.ann)
+      if (defaultPlacement == null || mPosition != ModelContext.DefaultPlacement2D.StepId)
       {
         IfcAxis2Placement2D position = Position;
         if (position != null)
@@ -120,7 +120,7 @@ namespace DALSALIO.IFC
           return;
         if (ModelContext.DefaultPlacement2D == null)
           ModelContext.DefaultPlacement2D = new IfcAxis2Placement2D(ModelContext, new List<int>());
-        mPosition = ModelContext.DefaultPlacement2D.ann;
+        mPosition = ModelContext.DefaultPlacement2D.StepId;
       }
       else if (position != null && Point3d.Origin.DistanceTo(position.Origin) < ModelContext.Tolerance)
       {

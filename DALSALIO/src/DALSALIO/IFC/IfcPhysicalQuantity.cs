@@ -63,7 +63,7 @@ namespace DALSALIO.IFC
     { unitId = q.unitId; }
     protected IfcPhysicalSimpleQuantity(STPModelData m, string name, string desc, IfcNamedUnit unit, List<int> genData) : base(m, name, desc, genData)
     {
-      if (unit != null) unitId = unit.ann;
+      if (unit != null) unitId = unit.StepId;
     }
     /// <summary>
     /// Reads the base name and description first, then the unit, matching the order in which

@@ -22,24 +22,24 @@ namespace DALSALIO.IFC
             // it is unset.
             get { return (IfcCartesianPoint)model.get(locationId); }
             // A null value throws here; no check is made.
-            set { locationId = value.ann; }
+            set { locationId = value.StepId; }
         }
 
         internal Point3d Origin { get { return Location.Position3d; } }
 
         protected IfcPlacement(IfcPlacement o) : base(o) { locationId = o.locationId; }
         protected IfcPlacement() { }
-        protected IfcPlacement(STPModelData m, List<int> genData) : base(m, genData) { locationId = m.InstanceZero.ann; }
-        protected IfcPlacement(IfcCartesianPoint p, List<int> genData) : base(p.model, genData) { locationId = p.ann; }
+        protected IfcPlacement(STPModelData m, List<int> genData) : base(m, genData) { locationId = m.InstanceZero.StepId; }
+        protected IfcPlacement(IfcCartesianPoint p, List<int> genData) : base(p.model, genData) { locationId = p.StepId; }
         protected IfcPlacement(STPModelData m, Point2d position, List<int> genData) : base(m, genData)
         {
             // In 2D a new point is always made, while the 3D overload reuses an existing point
             // through GetOrCreate3d.
-            locationId = new IfcCartesianPoint(m, position, genData).ann;
+            locationId = new IfcCartesianPoint(m, position, genData).StepId;
         }
         protected IfcPlacement(STPModelData m, Point3d pt, List<int> genData) : base(m, genData)
         {
-            locationId = IfcCartesianPoint.GetOrCreate3d(m, pt, genData).ann;
+            locationId = IfcCartesianPoint.GetOrCreate3d(m, pt, genData).StepId;
         }
 
         /// <summary>

@@ -28,13 +28,13 @@ namespace DALSALIO.IFC
         public IfcPolyloop(List<IfcCartesianPoint> polygon)
             : base(polygon[0].anr, new List<int>())
         {
-            PointIds = polygon.ConvertAll(a => a.ann);
+            PointIds = polygon.ConvertAll(a => a.StepId);
         }
 
         public IfcPolyloop(IfcCartesianPoint cp1, IfcCartesianPoint cp2, IfcCartesianPoint cp3)
             : base(cp1.anr, new List<int>())
         {
-            PointIds = new List<int> { cp1.ann, cp2.ann, cp3.ann };
+            PointIds = new List<int> { cp1.StepId, cp2.StepId, cp3.StepId };
         }
 
         internal IfcPolyloop(STPModelData stpModel, Polyline l, List<int> anDuplicate)
@@ -47,13 +47,13 @@ namespace DALSALIO.IFC
             for (int i = 0; i < cnt; ++i)
             {
                 IfcCartesianPoint p = IfcCartesianPoint.GetOrCreate3d(stpModel, l[i], anDuplicate);
-                PointIds.Add(p.ann);
+                PointIds.Add(p.StepId);
             }
             // last point
             if (l[cnt].DistanceTo(l[0]) > anr.Tolerance)
             {
                 IfcCartesianPoint p = new IfcCartesianPoint(stpModel, l[cnt], anDuplicate);
-                PointIds.Add(p.ann);
+                PointIds.Add(p.StepId);
             }
         }
 
@@ -72,8 +72,8 @@ namespace DALSALIO.IFC
                 else
                 {
                     IfcCartesianPoint p = IfcCartesianPoint.GetOrCreate3d(stpModel, pt, anDuplicate);
-                    ocTree.addNode(p.ann, pt);
-                    PointIds.Add(p.ann);
+                    ocTree.addNode(p.StepId, pt);
+                    PointIds.Add(p.StepId);
                 }
             }
             // last point
@@ -89,8 +89,8 @@ namespace DALSALIO.IFC
                     return;
                 }
                 IfcCartesianPoint p = IfcCartesianPoint.GetOrCreate3d(stpModel, pt, anDuplicate);
-                ocTree.addNode(p.ann, pt);
-                PointIds.Add(p.ann);
+                ocTree.addNode(p.StepId, pt);
+                PointIds.Add(p.StepId);
             }
         }
 
@@ -102,21 +102,21 @@ namespace DALSALIO.IFC
             {
                 // This overload always creates new points rather than reusing existing ones.
                 IfcCartesianPoint p = new IfcCartesianPoint(stpModel, l[i], anDuplicate);
-                PointIds.Add(p.ann);
+                PointIds.Add(p.StepId);
             }
 
             // last point
             if (l[cnt].DistanceTo(l[0]) > anr.Tolerance)
             {
                 IfcCartesianPoint p = new IfcCartesianPoint(stpModel, l[cnt], anDuplicate);
-                PointIds.Add(p.ann);
+                PointIds.Add(p.StepId);
             }
         }
 
         internal IfcPolyloop(List<IfcCartesianPoint> Pnts, List<int> anDuplicate)
             : base(Pnts[0].anr, anDuplicate)
         {
-            PointIds = Pnts.ConvertAll(a => a.ann);
+            PointIds = Pnts.ConvertAll(a => a.StepId);
         }
 
         internal static new IfcPolyloop Parse(string strDef)

@@ -229,7 +229,7 @@ namespace DALSALIO.IFC {
         #region from others
         internal void AddRepresentation(IfcRepresentation rep) {
             // Stores only the entity number, so the representation must already be numbered.
-            ItemIndices.Add(rep.ann);
+            ItemIndices.Add(rep.StepId);
         }
 
         /// <summary>

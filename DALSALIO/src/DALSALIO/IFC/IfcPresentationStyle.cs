@@ -341,7 +341,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
     }
     public override IfcStyleAssignmentSelect Duplicate()
     {
-        // The copy has ann set to 0 while keeping every other field.
-        return new IfcCurveStyle(this) { ann = 0 };
+        // The copy has StepId set to 0 while keeping every other field.
+        return new IfcCurveStyle(this) { StepId = 0 };
     }
 }

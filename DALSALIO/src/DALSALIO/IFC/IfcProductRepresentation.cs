@@ -470,7 +470,7 @@ namespace DALSALIO.IFC
         }
 
         public IfcMaterialDefinitionRepresentation(string name, string desc, List<IfcStyledRepresentation> representations, IfcMaterial mat)
-            : this(name, desc, representations[0], mat, new List<int>()) { for (int i = 1; i < representations.Count; i++) RepresentationIds.Add(representations[i].ann); }
+            : this(name, desc, representations[0], mat, new List<int>()) { for (int i = 1; i < representations.Count; i++) RepresentationIds.Add(representations[i].StepId); }
 
         internal IfcMaterialDefinitionRepresentation(string name, string desc, IfcStyledRepresentation r, IfcMaterial mat, List<int> next) : base(name, desc, (IfcRepresentation)r, next)
         {

@@ -82,7 +82,7 @@ namespace DALSALIO.IFC
             else if (a is IfcSite) { name = ResourceStrings.LookupString(23207); }
             else if (a is IfcSpace) { name = ResourceStrings.LookupString(3694); }
             Name = name; Description = name + ResourceStrings.LookupString(19444);
-            relatingIndex = a.ann; a.containsRelations.Add(this);
+            relatingIndex = a.StepId; a.containsRelations.Add(this);
         }
 
         #endregion Constructors
@@ -219,7 +219,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal void RemoveElement(IfcElement element)
         {
-            element.containedIn = null; RelatedIndices.Remove(element.ann);
+            element.containedIn = null; RelatedIndices.Remove(element.StepId);
         }
         internal IfcStructuralAnalysisModel FindAnalysisModel()
         {

@@ -89,25 +89,25 @@ namespace DALSALIO.IFC
 			// "HYDROGRAM" (case-insensitive) takes m.HydrogramContext if that is set. Otherwise m.PlanContext, when
 			// present, overrides the default.
 			if (m.RepresentationContext != null)
-				contextId = m.RepresentationContext.ann;
+				contextId = m.RepresentationContext.StepId;
 			if (string.Compare(identifier, "HYDROGRAM", true) == 0)
 			{
 				if (m.HydrogramContext != null)
 				{
-					contextId = m.HydrogramContext.ann;
+					contextId = m.HydrogramContext.StepId;
 					return;
 				}
 			}
 			if (m.PlanContext != null)
 			{
-				contextId = m.PlanContext.ann;
+				contextId = m.PlanContext.StepId;
 				return;
 			}
 		}
 		protected IfcRepresentation(IfcRepresentationItem ri, string identifier, string repType, List<int> genData) : this(ri.anr, identifier, repType, genData)
 		{
 			if (ri != null)
-				ItemIds.Add(ri.ann);
+				ItemIds.Add(ri.StepId);
 		}
 		protected IfcRepresentation(List<IfcRepresentationItem> reps, string identifier, string repType, List<int> genData) : this(reps[0].anr, identifier, repType, genData)
 		{
@@ -189,12 +189,12 @@ namespace DALSALIO.IFC
 				}
 			for (int i = 0; i < LayerAssignmentItems.Count; i++)
 			{
-				LayerAssignmentItems[i].ItemIndices.Remove(ann);
+				LayerAssignmentItems[i].ItemIndices.Remove(StepId);
 			}
 			if (productRepresentationList != null)
 				for (int i = 0; i < productRepresentationList.Count; i++)
 				{
-					productRepresentationList[i].RepresentationIds.Remove(ann);
+					productRepresentationList[i].RepresentationIds.Remove(StepId);
 				}
 			return base.Destruct(children);
 		}
@@ -293,7 +293,7 @@ namespace DALSALIO.IFC
 		{
 			// A context id of 0 means none was set, so the model default is filled in.
 			if (contextId == 0)
-				contextId = anr.RepresentationContext.ann;
+				contextId = anr.RepresentationContext.StepId;
 		}
 		/// <summary>
 		/// Register a Representation with the Representation Context
@@ -384,9 +384,9 @@ namespace DALSALIO.IFC
 					// The new solid takes over the replaced item's id, so every reference to that
 					// item now resolves to the extrusion. The slot where the solid was first
 					// created is cleared.
-					anr.Entities[ira.ann] = null;
-					ira.ann = ItemIds[i];
-					anr.Entities[ira.ann] = ira;
+					anr.Entities[ira.StepId] = null;
+					ira.StepId = ItemIds[i];
+					anr.Entities[ira.StepId] = ira;
 					// The type no longer describes the new geometry, so it is reset to unset.
 					RepTypeValue = ".UNDEFINED.";
 					ret_val = true;
@@ -741,7 +741,7 @@ namespace DALSALIO.IFC
 			return lu;
 		}
 		private IfcRepresentationItem converterEntity(int argument) { return anr.Entities[argument] as IfcRepresentationItem; }
-		private static int converterEntityInt(IfcRepresentationItem argument) { return argument.ann; }
+		private static int converterEntityInt(IfcRepresentationItem argument) { return argument.StepId; }
 		#region IfcRepresentation_Constants
 
 		internal static string KeyWordValue = ".IFCREPRESENTATION.";

@@ -89,8 +89,8 @@ namespace DALSALIO.IFC
             // own new shape representation.
             IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.anr, new List<int>());
             IfcShapeRepresentation rep = new IfcShapeRepresentation(new List<IfcRepresentationItem> { item }, new List<int>());
-            PlacementIndex = pfcs.ann;
-            RepresentationIndex = rep.ann;
+            PlacementIndex = pfcs.StepId;
+            RepresentationIndex = rep.StepId;
         }
         /// <summary>
         /// Precondition: representation will be reparented to this
@@ -100,15 +100,15 @@ namespace DALSALIO.IFC
         public IfcRepresentationMap(IfcAxis2Placement placement, IfcRepresentation representation) : base(representation.anr, new List<int>())
         {
             // The placement is stored by its Index, while new entities elsewhere are stored by
-            // ann.
+            // StepId.
             PlacementIndex = placement.Index;
-            RepresentationIndex = representation.ann;
+            RepresentationIndex = representation.StepId;
         }
         internal IfcRepresentationMap(IfcRepresentation rep, List<int> auxInfo) : base(rep.anr, auxInfo)
         {
             IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(anr, auxInfo);
-            PlacementIndex = pfcs.ann;
-            RepresentationIndex = rep.ann;
+            PlacementIndex = pfcs.StepId;
+            RepresentationIndex = rep.StepId;
         }
         /// <summary>
         /// Precondition 1: item has no parent
@@ -121,8 +121,8 @@ namespace DALSALIO.IFC
         {
             IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.anr, auxInfo);
             IfcShapeRepresentation rep = new IfcShapeRepresentation(new List<IfcRepresentationItem> { item }, auxInfo);
-            PlacementIndex = pfcs.ann;
-            RepresentationIndex = rep.ann;
+            PlacementIndex = pfcs.StepId;
+            RepresentationIndex = rep.StepId;
         }
         #endregion
 
@@ -325,7 +325,7 @@ namespace DALSALIO.IFC
         }
         /// <summary>
         /// Does nothing once a definition index is set. The name falls back to a looked-up prefix
-        /// plus ann.
+        /// plus StepId.
         /// </summary>
         internal void DefineInstance(RD.Layer layer, string name_, string insertName, double scaleFactor)
         {
@@ -334,7 +334,7 @@ namespace DALSALIO.IFC
                 string name;
                 if (string.IsNullOrEmpty(name_))
                 {
-                    name = ResourceStrings.LookupString(22401) + ann;
+                    name = ResourceStrings.LookupString(22401) + StepId;
                 } else
                 {
                     name = name_;

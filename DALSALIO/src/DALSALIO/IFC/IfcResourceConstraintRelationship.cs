@@ -87,7 +87,7 @@ namespace DALSALIO.IFC
         {
             //  ( $, $, #9632::IfcConstraint, (#17662::IfcResourceObjectSelect,
             //                                #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect) )
-            ConstraintIndex = constraint.ann;   // Constraint
+            ConstraintIndex = constraint.StepId;   // Constraint
             // Stores the indices of the related objects, not the objects, so the order of the
             // given list is kept.
             RelatedIndices = related.ConvertAll(p => p.Index);   // List 1 <= n <= ?   RelatedResourceObjects

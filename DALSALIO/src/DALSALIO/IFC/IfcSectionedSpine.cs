@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
 
         internal IfcSectionedSpine(IfcCompositeCurve spine, List<IfcProfileDef> profiles, List<IfcAxis2Placement3D> placements, List<int> indices) : base(spine.anr, indices)
         {
-            CurveRef = spine.ann;
+            CurveRef = spine.StepId;
 
             ProfileIds = profiles.ConvertAll<int>(ProfileId);
             PlacementIds = placements.ConvertAll<int>(PlacementId);
@@ -127,7 +127,7 @@ namespace DALSALIO.IFC
             double tolerance = anr.Tolerance;
 
             for (int i = 0; i < profiles.Count; ++i)
-                this.ProfileIds.Add(profiles[i].ann);
+                this.ProfileIds.Add(profiles[i].StepId);
 
             var crv = new Rhino.Collections.RhinoList<Rhino.Geometry.Point3d>();
             for (int i = 0; i < planes.Count; ++i)
@@ -135,7 +135,7 @@ namespace DALSALIO.IFC
                 var p = planes[i];
                 crv.Add(p.Origin);
                 var place = new IfcAxis2Placement3D(this.anr, p, indices);
-                this.PlacementIds.Add(place.ann);
+                this.PlacementIds.Add(place.StepId);
             }
 
             Rhino.Geometry.Curve curve_b = null;
@@ -148,7 +148,7 @@ namespace DALSALIO.IFC
                 pline.Add(crv[1]);
                 Rhino.Geometry.PolyCurve segment = new Rhino.Geometry.PolyCurve();
                 segment.Append(new Rhino.Geometry.Line(pline[0], pline[1]));
-                this.CurveRef = new IfcCompositeCurve(profiles[0].anr, segment, false, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, indices).ann;
+                this.CurveRef = new IfcCompositeCurve(profiles[0].anr, segment, false, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, indices).StepId;
                 return;
             }
 
@@ -203,7 +203,7 @@ namespace DALSALIO.IFC
             tolerance = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
 
             var spineCurve = new IfcCompositeCurve(profiles[0].anr, curves, false, tolerance, indices);
-            this.CurveRef = spineCurve.ann;
+            this.CurveRef = spineCurve.StepId;
         }
 
         /// <summary>
@@ -423,12 +423,12 @@ namespace DALSALIO.IFC
 
         private static int ProfileId(IfcProfileDef profile)
         {
-            return profile.ann;
+            return profile.StepId;
         }
 
         private static int PlacementId(IfcAxis2Placement3D placement)
         {
-            return placement.ann;
+            return placement.StepId;
         }
     }
 }

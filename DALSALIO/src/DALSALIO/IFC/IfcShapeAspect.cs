@@ -188,7 +188,7 @@ namespace DALSALIO.IFC
 
         internal IfcShapeAspect(IfcShapeModel model, string name, string desc,IfcProductRepresentationSelect pr, List<int> indices) : this(model.anr, name, desc, pr, indices)
         {
-            RepresentationIds.Add(model.ann);
+            RepresentationIds.Add(model.StepId);
         }
 
         private IfcShapeAspect(STPModelData data, string name, string desc, IfcProductRepresentationSelect pr, List<int> indices) : base(data, indices)
@@ -229,7 +229,7 @@ namespace DALSALIO.IFC
 
         private static int ShapeModelId(IfcShapeModel model)
         {
-            return model.ann;
+            return model.StepId;
         }
     }
 }

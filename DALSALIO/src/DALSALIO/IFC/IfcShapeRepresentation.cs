@@ -512,14 +512,14 @@ namespace DALSALIO.IFC
                 // The new item gives up its own slot and takes the old item's index. References to
                 // the old index then reach the new item, and the slot the new item held is
                 // cleared.
-                ModelContext.Entities[gri.ann] = null;
-                gri.ann = ri.ann;
-                ModelContext.Entities[ri.ann] = gri;
+                ModelContext.Entities[gri.StepId] = null;
+                gri.StepId = ri.StepId;
+                ModelContext.Entities[ri.StepId] = gri;
                 return true;
             }
             // With no items present the new item is appended under its own index, so this method
             // always returns true.
-            ItemIds.Add(gri.ann);
+            ItemIds.Add(gri.StepId);
             return true;
         }
 

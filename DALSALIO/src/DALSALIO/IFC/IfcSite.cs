@@ -27,7 +27,7 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Index 0 means no address. The getter looks the address up in anr.Entities on every read.
 		/// </summary>
-		internal IfcPostalAddress PostalAddress { get { return anr.Entities[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.ann); } }
+		internal IfcPostalAddress PostalAddress { get { return anr.Entities[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.StepId); } }
 
         internal IfcSite()
         { }

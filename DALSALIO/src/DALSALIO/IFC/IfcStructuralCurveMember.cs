@@ -146,7 +146,7 @@ namespace DALSALIO.IFC
             // DirectionIndex stays zero when no valid direction is given, and zero is read as no
             // direction elsewhere.
             if (dir.IsValid)
-                DirectionIndex = IfcDirection.FindOrCreate(ModelContext, dir, owner).ann;
+                DirectionIndex = IfcDirection.FindOrCreate(ModelContext, dir, owner).StepId;
         }
         /// <summary>
         /// Parse

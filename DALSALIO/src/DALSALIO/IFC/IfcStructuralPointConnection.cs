@@ -37,7 +37,7 @@ namespace DALSALIO.IFC
 			get { return anr.Entities[condCoord] as IfcAxis2Placement3D; }
 			// Assigning null clears the reference by storing the 0 sentinel rather than keeping
 			// the old id.
-			set { condCoord = value == null ? 0 : value.ann; }
+			set { condCoord = value == null ? 0 : value.StepId; }
 		}
 
 		/// <summary>
@@ -70,8 +70,8 @@ namespace DALSALIO.IFC
 			// Registers the connection with the model and adds a tree node before the coordinate
 			// id is stored, so the node exists for Destruct to remove.
 			sm.PointConnections.Add(this);
-			treeNode = sm.NodeTree.__n41ada064598cacdc267014e0(ann, pt);
-			if (conditionCoord != null) condCoord = conditionCoord.ann;
+			treeNode = sm.NodeTree.__n41ada064598cacdc267014e0(StepId, pt);
+			if (conditionCoord != null) condCoord = conditionCoord.StepId;
 		}
 
 

@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
       }
       set
       {
-        item = (value == null ? 0 : value.ann);
+        item = (value == null ? 0 : value.StepId);
       }
     }
 
@@ -93,7 +93,7 @@ namespace DALSALIO.IFC
     {
       if (representationItem != null)
       {
-        item = representationItem.ann;
+        item = representationItem.StepId;
         representationItem.Style = this;
       }
       Name = styleName.Replace(ResourceStrings.LookupString(6137), "");
@@ -151,7 +151,7 @@ namespace DALSALIO.IFC
           }
         }
         if (presentationStyles.Count > 0)
-          styles.Add(new PresentationStyleAssignment(anr, presentationStyles, ids).ann);
+          styles.Add(new PresentationStyleAssignment(anr, presentationStyles, ids).StepId);
       }
       else
       {

@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
         /// </summary>
         public IfcStyledRepresentation(List<IfcStyledItem> items):this(items[0],new List<int>())
         {
-            for (int i = 1; i < items.Count; i++) ItemIds.Add(items[i].ann);
+            for (int i = 1; i < items.Count; i++) ItemIds.Add(items[i].StepId);
         }
 
         /// <summary>

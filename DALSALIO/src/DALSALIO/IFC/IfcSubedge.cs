@@ -40,7 +40,7 @@ namespace DALSALIO.IFC
 		internal IfcSubedge(IfcVertex start, IfcVertex end, IfcEdge parentEdge, List<int> ids)
 			: base(start, end, ids)
 		{
-			ParentEdgeId = parentEdge.ann;
+			ParentEdgeId = parentEdge.StepId;
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace DALSALIO.IFC
 		internal IfcSubedge(IfcVertexPoint start, IfcVertexPoint end, List<int> ids)
 			: base((IfcVertex)start, (IfcVertex)end, ids)
 		{
-			ParentEdgeId = new IfcEdge((IfcVertex)start, (IfcVertex)end, ids).ann;
+			ParentEdgeId = new IfcEdge((IfcVertex)start, (IfcVertex)end, ids).StepId;
 		}
 
 		internal static IfcSubedge Parse(string strDef)

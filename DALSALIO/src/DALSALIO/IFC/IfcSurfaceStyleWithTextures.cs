@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
         { TextureIds = new List<int>(i.TextureIds.ToArray()); }
 
         internal IfcSurfaceStyleWithTextures(STPModelData m, List<EntityRecord> texs, List<int> guids) : base(m, guids)
-        { TextureIds = texs.ConvertAll(a => a.ann); }
+        { TextureIds = texs.ConvertAll(a => a.StepId); }
 
 		static internal void ParseFields(IfcSurfaceStyleWithTextures entity, List<string> fields, ref int ptr)
 		{

@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
 		public IfcSweptDiskSolid(IfcCurve directrix, double radius, double innerRadius)
 			: base(directrix.anr, new List<int>())
 		{
-			DirectrixId = directrix.ann;
+			DirectrixId = directrix.StepId;
 			Radius = radius;
 			InnerRadius = innerRadius;
 		}
@@ -64,7 +64,7 @@ namespace DALSALIO.IFC
 			: base(model, ids)
 		{
 			IfcCurve ifcCurve = IfcBoundedCurve.CreateWithTolerance(model, directrix, model.Tolerance, ids);
-			DirectrixId = ifcCurve.ann;
+			DirectrixId = ifcCurve.StepId;
 			Radius = radius;
 			InnerRadius = innerRadius;
 			// Bounds are filled only for schema 0; for others they stay 0.

@@ -41,9 +41,9 @@ namespace DALSALIO.IFC
 			// Null or empty row and column lists leave the id lists empty, which are written as
 			// "$".
 			if (rows != null && rows.Count > 0)
-				RowIds = rows.ConvertAll(ind => ind.ann);
+				RowIds = rows.ConvertAll(ind => ind.StepId);
 			if (cols != null && cols.Count > 0)
-				ColumnIds = cols.ConvertAll(ind => ind.ann);
+				ColumnIds = cols.ConvertAll(ind => ind.StepId);
 		}
 
 		// IFC Constructors/Writers/Parsers
@@ -101,8 +101,8 @@ namespace DALSALIO.IFC
 			} return null;
 		}
 
-		internal void AddColumn(IfcTableColumn col) { ColumnIds.Add(col.ann); }
-		internal void AddRow(IfcTableRow row) { RowIds.Add(row.ann); }
+		internal void AddColumn(IfcTableColumn col) { ColumnIds.Add(col.StepId); }
+		internal void AddRow(IfcTableRow row) { RowIds.Add(row.StepId); }
 
 		/// <summary>
 		/// Tables always open expanded, whatever the caller asks.

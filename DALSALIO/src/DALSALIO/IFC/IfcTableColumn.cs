@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
         {
             get { return Model.get_ent_from_name(referenceId) as IfcReference; }
             // Setting null stores 0, the id that means no reference.
-            set { referenceId = value == null ? 0 : value.ann; }
+            set { referenceId = value == null ? 0 : value.StepId; }
         }
 
 		internal IfcTableColumn() {}
@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
 			if (unit != null)
 				UnitIndex = unit.Index;
 			if (reference != null)
-				referenceId = reference.ann;
+				referenceId = reference.StepId;
 		}
 
 		// IFC Constructors/Writers/Parsers

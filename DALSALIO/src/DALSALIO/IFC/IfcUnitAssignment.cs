@@ -55,30 +55,30 @@ namespace DALSALIO.IFC
         {
             if (length == ModelUnits.Length.mm)
             {
-                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).ann);
+                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).StepId);
                 // Millimetre units give ScaleSI 0.001, so 2500 model units are 2.5 m.
                 anr.ScaleSI = 0.001;
             }
             else if (length == ModelUnits.Length.cm)
             {
-                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).ann);
+                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).StepId);
                 anr.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.inch)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.LengthUnit, references), references).ann);
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.LengthUnit, references), references).StepId);
                 // Inch units define 1 inch as 0.0254 m against the length unit anr.LengthUnit.
                 anr.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.ft)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.LengthUnit, references), references).ann);
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.LengthUnit, references), references).StepId);
                 anr.ScaleSI = 0.01;
             }
             else
             {
                 // Any other length uses the model's existing length unit anr.LengthUnit.
-                unitIndices.Add(anr.LengthUnit.ann);
+                unitIndices.Add(anr.LengthUnit.StepId);
             }
             // Adds area, volume, angle and time only where none is present yet, so no unit type is
             // listed twice.
@@ -90,18 +90,18 @@ namespace DALSALIO.IFC
             // Area and volume are added only when the model already holds such units.
             if (FindNamedUnit(IfcUnitEnum.AREAUNIT) == null && anr.mArea != null)
             {
-                unitIndices.Add(anr.mArea.ann);
+                unitIndices.Add(anr.mArea.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.VOLUMEUNIT) == null && anr.mVolume != null)
             {
-                unitIndices.Add(anr.mVolume.ann);
+                unitIndices.Add(anr.mVolume.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT) == null)
             {
                 IfcSIUnit radian = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
                 // If anr.PlaneAngleFactor is not 1.0, angles are given in degrees: 1 degree =
                 // 0.017453292519943295 rad, i.e. pi/180.
-                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).ann : radian.ann);
+                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).StepId : radian.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
@@ -111,11 +111,11 @@ namespace DALSALIO.IFC
                 if (anr.TimeInDays)
                 {
                     global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new IfcTimeMeasure(86400.0), second, references);
-                    unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).ann);
+                    unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).StepId);
                 }
                 else
                 {
-                    unitIndices.Add(second.ann);
+                    unitIndices.Add(second.StepId);
                 }
             }
         }
@@ -137,25 +137,25 @@ namespace DALSALIO.IFC
             if (forceUnit == null)
             {
                 forceUnit = new IfcSIUnit(model, IfcUnitEnum.FORCEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.NEWTON, references);
-                unitIndices.Add(forceUnit.ann);
+                unitIndices.Add(forceUnit.StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.TORQUEUNIT) == null)
             {
                 // Torque is force x length (N·m in SI).
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), IfcDerivedUnitEnum.TORQUEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), IfcDerivedUnitEnum.TORQUEUNIT, references).StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.LINEARFORCEUNIT) == null)
             {
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARFORCEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARFORCEUNIT, references).StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.PLANARFORCEUNIT) == null)
             {
                 // Planar force and modulus of elasticity share the same form, force x length^-2.
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.PLANARFORCEUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.PLANARFORCEUNIT, references).StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT) == null)
             {
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -2, references), IfcDerivedUnitEnum.MODULUSOFELASTICITYUNIT, references).StepId);
             }
             IfcNamedUnit timeUnit = FindNamedUnit(IfcUnitEnum.TIMEUNIT);
             // An existing time unit with factor 1 is replaced in the derivation by a fresh second;
@@ -166,35 +166,35 @@ namespace DALSALIO.IFC
             }
             // Acceleration is length x time^-2, e.g. m/s². These units are added even if already
             // present.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(timeUnit, -2, references), IfcDerivedUnitEnum.ACCELERATIONUNIT, references).ann);
-            unitIndices.Add(new IfcSIUnit(model, IfcUnitEnum.PRESSUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.PASCAL, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(timeUnit, -2, references), IfcDerivedUnitEnum.ACCELERATIONUNIT, references).StepId);
+            unitIndices.Add(new IfcSIUnit(model, IfcUnitEnum.PRESSUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.PASCAL, references).StepId);
             // Section modulus is length cubed, moment of inertia length to the fourth power.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 3, references), IfcDerivedUnitEnum.SECTIONMODULUSUNIT, references).ann);
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 4, references), IfcDerivedUnitEnum.MOMENTOFINERTIAUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 3, references), IfcDerivedUnitEnum.SECTIONMODULUSUNIT, references).StepId);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(model.LengthUnit, 4, references), IfcDerivedUnitEnum.MOMENTOFINERTIAUNIT, references).StepId);
             // A non-SI mass unit counts as missing, so kilogram is added alongside it.
             IfcNamedUnit massUnit = FindNamedUnit(IfcUnitEnum.MASSUNIT) as IfcSIUnit;
             if (massUnit == null)
             {
                 massUnit = new IfcSIUnit(model, IfcUnitEnum.MASSUNIT, IfcSIPrefix.KILO, IfcSIUnitName.GRAM, references);
-                unitIndices.Add(massUnit.ann);
+                unitIndices.Add(massUnit.StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MASSDENSITYUNIT) == null)
             {
                 // Density is mass x volume^-1 and uses anr.mVolume as the volume unit.
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.mVolume, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.mVolume, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).StepId);
             }
             IfcNamedUnit temperatureUnit = FindNamedUnit(IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT) as IfcSIUnit;
             if (temperatureUnit == null)
             {
                 temperatureUnit = new IfcSIUnit(model, IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT, IfcSIPrefix.NONE, IfcSIUnitName.KELVIN, references);
-                unitIndices.Add(temperatureUnit.ann);
+                unitIndices.Add(temperatureUnit.StepId);
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.THERMALEXPANSIONCOEFFICIENTUNIT) == null)
             {
                 // Thermal expansion coefficient is temperature^-1, e.g. 1/K.
-                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(temperatureUnit, -1, references), IfcDerivedUnitEnum.THERMALEXPANSIONCOEFFICIENTUNIT, references).ann);
+                unitIndices.Add(new DerivedUnit(new DerivedUnitElement(temperatureUnit, -1, references), IfcDerivedUnitEnum.THERMALEXPANSIONCOEFFICIENTUNIT, references).StepId);
             }
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARSTIFFNESSUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, -1, references), IfcDerivedUnitEnum.LINEARSTIFFNESSUNIT, references).StepId);
             IfcNamedUnit angleUnit = FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT);
             // As for time: a found angle unit with factor 1 is replaced by a fresh radian for the
             // derivation.
@@ -203,7 +203,7 @@ namespace DALSALIO.IFC
                 angleUnit = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
             }
             // Rotational stiffness is force x length x angle^-1, e.g. N·m/rad.
-            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).ann);
+            unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).StepId);
         }
 
         internal void AddUnit(IfcUnit unit)
@@ -280,7 +280,7 @@ namespace DALSALIO.IFC
                 IfcNamedUnit ifcNamedUnit = anr.Entities[unitIndices[i]] as IfcNamedUnit;
                 if (ifcNamedUnit != null && ifcNamedUnit.UnitEnum == ((IfcNamedUnit)unit).UnitEnum)
                 {
-                    unitIndices[i] = unit.ann;
+                    unitIndices[i] = unit.StepId;
                     break;
                 }
             }

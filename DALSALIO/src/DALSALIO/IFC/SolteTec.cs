@@ -37,7 +37,7 @@ internal class DatedEntity : StepEntity
         // A null reference leaves ReferenceId at 0.
         if (e != null)
         {
-            this.ReferenceId = e.ann;
+            this.ReferenceId = e.StepId;
         }
         // DateTime.MinValue means "not given", so the date fields keep the unset marker string,
         // and STPData can then write them as absent.
@@ -140,7 +140,7 @@ internal class SpaceGroup : IfcSystem
             // The ids of the given spaces are appended to the member id list of the first entry of
             // bbb. This relies on the base constructor having created that entry. A null list adds
             // nothing.
-            this.bbb[0].RelatedObjectIds.AddRange(d.ConvertAll<int>((IfcSpace space) => space.ann));
+            this.bbb[0].RelatedObjectIds.AddRange(d.ConvertAll<int>((IfcSpace space) => space.StepId));
         }
     }
 

@@ -69,7 +69,7 @@ namespace DALSALIO.IFC
     {
       mSegments = segs.ConvertAll<int>(delegate(IfcCompositeCurveSegment x)
       {
-        return x.ann;
+        return x.StepId;
       });
     }
 
@@ -91,7 +91,7 @@ namespace DALSALIO.IFC
       IfcCartesianPoint cp = null;
       // The end point of each segment is passed in as the start point of the next, so consecutive
       // segments share one cartesian point; the first segment starts from null.
-      for (int i = 0; i < plc.SegmentCount; i++) mSegments.Add(new IfcCompositeCurveSegment(m, plc.SegmentCurve(i), true, IfcTransitionCode.CONTINUOUS, twoD, cp, tol, cpOcTree, genData, out cp).ann);
+      for (int i = 0; i < plc.SegmentCount; i++) mSegments.Add(new IfcCompositeCurveSegment(m, plc.SegmentCurve(i), true, IfcTransitionCode.CONTINUOUS, twoD, cp, tol, cpOcTree, genData, out cp).StepId);
     }
 
     internal static void parseFields(IfcCompositeCurve c, System.Collections.Generic.List<string> arrFields, ref int ipos) {
@@ -162,10 +162,10 @@ namespace DALSALIO.IFC
       {
         // The new curve takes over this entity's index so existing references to it now resolve to
         // the replacement; its own freshly allocated slot is cleared first.
-        anr.Entities[pc.ann] = null;
-        pc.ann = ann;
+        anr.Entities[pc.StepId] = null;
+        pc.StepId = StepId;
         Destruct(true);
-        anr.Entities[ann] = pc;
+        anr.Entities[StepId] = pc;
       }
     }
     internal override Curve getCurve()

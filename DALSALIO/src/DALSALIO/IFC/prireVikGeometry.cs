@@ -38,11 +38,11 @@ namespace DALSALIO.IFC
         protected IfcTessellatedFaceSet(STPModelData m, IfcCartesianPointList3D pl, IfcDirectionList dl, bool closed, List<int> genData)
         : base(m, genData)
         {
-            CoordinatesId = pl.ann;
+            CoordinatesId = pl.StepId;
             // Without a direction list, NormalsId keeps its default of 0.
             if (dl != null)
             {
-                this.NormalsId = dl.ann;
+                this.NormalsId = dl.StepId;
             }
             this.IsClosed = closed;
         }
@@ -124,15 +124,15 @@ namespace DALSALIO.IFC
         internal Boolean BindTopologyItem(IfcTopologicalRepresentationItem item, Boolean bDestruct)
         {
             // With no items yet, the given item's id is just recorded.
-            if (this.Items.Count == 0) this.ItemIds.Add(item.ann);
+            if (this.Items.Count == 0) this.ItemIds.Add(item.StepId);
             else
             {
                 // Otherwise the item takes over the existing first item's id and slot in the model
                 // table. The old item is destructed first, and bDestruct is passed on to it.
                 IfcRepresentationItem newItem = ModelContext.Entities[ItemIds[0]] as IfcRepresentationItem;
                 newItem.Destruct(bDestruct);
-                item.ann = newItem.ann;
-                ModelContext.Entities[item.ann] = item;
+                item.StepId = newItem.StepId;
+                ModelContext.Entities[item.StepId] = item;
             }
             return true;
         }

@@ -140,8 +140,8 @@ namespace DALSALIO.IFC
     internal IfcWindowType(STPModelData m, string name, IfcWindowTypeEnum type, IfcWindowTypePartitioningEnum partitioning, string userDefinedPartitioning,
       IfcWindowLiningProperties lining, List<IfcWindowPanelProperties> panels, List<int> genData) : this(m, name, type, partitioning, genData)
     {
-      if (lining != null) hasPropertySets.Add(lining.ann);
-      if (panels != null) hasPropertySets.AddRange(panels.ConvertAll(p => p.ann));
+      if (lining != null) hasPropertySets.Add(lining.StepId);
+      if (panels != null) hasPropertySets.AddRange(panels.ConvertAll(p => p.StepId));
       if (!string.IsNullOrEmpty(userDefinedPartitioning)) UserDefinedPartitioningType = userDefinedPartitioning.Replace("'", "");
     }
 

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC {
       get { return MaterialSelect2; }
       set { AssignMaterial(value); }
     }
-    internal string Runtimelabel { get { return KeyWord + " #" + ann + (string.IsNullOrEmpty(Name) ? "" : " " + Name); } }
+    internal string Runtimelabel { get { return KeyWord + " #" + StepId + (string.IsNullOrEmpty(Name) ? "" : " " + Name); } }
 
     protected IfcElement() : base() { }
     protected IfcElement(IfcElement e) : base(e) { TagValue = e.TagValue; }

@@ -9,7 +9,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcStyledRepresentation(List<IfcStyledItem> items, List<int> genData) : this(items[0], genData)
         {
-            for (int i = 1; i < items.Count; i++) ItemIds.Add(items[i].ann);
+            for (int i = 1; i < items.Count; i++) ItemIds.Add(items[i].StepId);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace DALSALIO.IFC
       Fields.Add(upper == null ? "$" : upper.ToString());
       Fields.Add(lower == null ? "$" : lower.ToString());
       STPEntity u = unit as STPEntity;
-      Fields.Add(u == null ? "$" : UtilityIFC.Options.FormatRefValue(u.ann));
+      Fields.Add(u == null ? "$" : UtilityIFC.Options.FormatRefValue(u.StepId));
       if (m.ExportFlag != Schema.IFC2x3) Fields.Add(setPoint == null ? "$" : setPoint.ToString());
     }
     internal static IfcPropertyBoundedValue Parse(string strDef)
@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
       bool ifc2x3 = m.ExportFlag == Schema.IFC2x3;
       Fields.Add(IfcSchedulingTime.Text(source));
       Fields.Add(IfcSchedulingTime.Text(edition));
-      Fields.Add(editionDate == DateTime.MinValue ? "$" : ifc2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, editionDate, genData).ann) : IfcDate.cua(editionDate));
+      Fields.Add(editionDate == DateTime.MinValue ? "$" : ifc2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, editionDate, genData).StepId) : IfcDate.cua(editionDate));
       Fields.Add("'" + UtilityIFC.Options.Encode(name) + "'");
       if (ifc2x3) return;
       Fields.Add(IfcSchedulingTime.Text(description));
@@ -77,7 +77,7 @@ namespace DALSALIO.IFC
         Fields.Add(l == null || l.Count == 0 ? "$" : "(" + string.Join(",", l.ConvertAll(i => i.ToString()).ToArray()) + ")");
       foreach (int i in new int[] { position, interval, occurrences })
         Fields.Add(i == 0 ? "$" : i.ToString());
-      List<int> ids = timePeriods == null ? new List<int>() : timePeriods.FindAll(t => t != null).ConvertAll(t => t.ann);
+      List<int> ids = timePeriods == null ? new List<int>() : timePeriods.FindAll(t => t != null).ConvertAll(t => t.StepId);
       Fields.Add(ids.Count == 0 ? "$" : UtilityIFC.Options.FormatRefs(ids));
     }
   }

@@ -69,7 +69,7 @@ namespace DALSALIO.IFC
     internal IfcWorkTime(STPModelData m, string name, IfcDataOriginEnum origin, string userDefinedOrigin, STPEntity recurrence, DateTime start, DateTime finish, List<int> genData)
       : base(m, name, origin, userDefinedOrigin, genData)
     {
-      Fields.Add(recurrence == null ? "$" : UtilityIFC.Options.FormatRefValue(recurrence.ann));
+      Fields.Add(recurrence == null ? "$" : UtilityIFC.Options.FormatRefValue(recurrence.StepId));
       Fields.Add(Date(start));
       Fields.Add(Date(finish));
     }

@@ -17,7 +17,7 @@ internal abstract partial class IfcWorkControl
         DateTime created;
         if (!DateTime.TryParse(creationDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out created))
             created = DateTime.Now;
-        List<int> ids = creators == null ? new List<int>() : creators.FindAll(p => p != null).ConvertAll(p => p.ann);
+        List<int> ids = creators == null ? new List<int>() : creators.FindAll(p => p != null).ConvertAll(p => p.StepId);
         if (!ifc2x3) ControlFields.Add("$");
         ControlFields.Add(Time(m, created, genData));
         ControlFields.Add(ids.Count == 0 ? (ifc2x3 ? "()" : "$") : UtilityIFC.Options.FormatRefs(ids));
@@ -31,7 +31,7 @@ internal abstract partial class IfcWorkControl
     internal static string Time(STPModelData m, DateTime d, List<int> genData)
     {
         if (d == DateTime.MinValue) return "$";
-        return m.ExportFlag == Schema.IFC2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, d, genData).ann) : IfcDateTime.cuh(d);
+        return m.ExportFlag == Schema.IFC2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, d, genData).StepId) : IfcDateTime.cuh(d);
     }
     internal static string Duration(STPModelData m, IfcDuration d)
     {
@@ -112,7 +112,7 @@ namespace DALSALIO.IFC
         }
         static string Refs(List<IfcWorkTime> times)
         {
-            return UtilityIFC.Options.FormatRefs(times == null ? new List<int>() : times.FindAll(t => t != null).ConvertAll(t => t.ann));
+            return UtilityIFC.Options.FormatRefs(times == null ? new List<int>() : times.FindAll(t => t != null).ConvertAll(t => t.StepId));
         }
         internal static IfcWorkCalendar Parse(string strDef)
         {
@@ -153,7 +153,7 @@ internal partial class IfcTask
         else
         {
             TaskFields.AddRange(new string[] { "$", method, UtilityIFC.Options.toString(isMilestone), priority.ToString() });
-            TaskFields.Add(time == null ? "$" : UtilityIFC.Options.FormatRefValue(time.ann));
+            TaskFields.Add(time == null ? "$" : UtilityIFC.Options.FormatRefValue(time.StepId));
             TaskFields.Add("." + (type == null ? IfcTaskTypeEnum.NOTDEFINED : type.PredefinedType) + ".");
         }
         IfcControl cal = calendar as IfcControl;
@@ -179,9 +179,9 @@ internal partial class IfcRelSequence
     internal IfcRelSequence(STPEntity relating, IfcProcess related, STPEntity lag, IfcSequenceEnum type, string userDefinedType, List<int> genData)
         : base(related.anr, genData)
     {
-        RelatingProcessIndex = relating.ann;
-        RelatedProcessIndex = related.ann;
-        TimeLag = lag == null ? (anr.ExportFlag == Schema.IFC2x3 ? "0." : "$") : UtilityIFC.Options.FormatRefValue(lag.ann);
+        RelatingProcessIndex = relating.StepId;
+        RelatedProcessIndex = related.StepId;
+        TimeLag = lag == null ? (anr.ExportFlag == Schema.IFC2x3 ? "0." : "$") : UtilityIFC.Options.FormatRefValue(lag.StepId);
         fpi = type;
         if (!string.IsNullOrEmpty(userDefinedType)) UserDefinedSequenceType = userDefinedType.Replace("'", "");
         LinkToElements();

@@ -497,7 +497,7 @@ namespace DALSALIO.Structure.Props
             var angle = base.getIFC(md, "Angle0", genData) as IFC.IfcParameterizedProfileDef;
             // The base single-angle profile is placed at -(Spacing + b)/2 along x, pointing in
             // -x. Mirroring then gives the partner angle on the other side of the axis.
-            angle.mPosition = new IFC.IfcAxis2Placement2D(md, new Point2d(-(Spacing + b) / 2, 0), new Vector2d(-1, 0), genData).ann;
+            angle.mPosition = new IFC.IfcAxis2Placement2D(md, new Point2d(-(Spacing + b) / 2, 0), new Vector2d(-1, 0), genData).StepId;
             var angle2 = new MirroredProfileDef(md, "Angle1", angle, "", genData);
             // The two angles are exported together as one composite profile under the requested
             // name.
