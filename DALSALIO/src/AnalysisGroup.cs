@@ -66,7 +66,7 @@ internal class AnalysisGroup : DALSALIO.IFC.IfcGroup
 
 	internal static void ParseGroupFields(AnalysisGroup ent, List<string> arrFields, ref int ipos)
 	{
-		DALSALIO.IFC.IfcGroup.bbc(ent, arrFields, ref ipos);
+		DALSALIO.IFC.IfcGroup.parseFields(ent, arrFields, ref ipos);
 		// The dots are stripped before parsing, so ".FIRST_ORDER_THEORY." becomes
 		// "FIRST_ORDER_THEORY"; a "$" value also throws.
 		ent.AnalysisTheory = (IfcAnalysisTheoryTypeEnum)Enum.Parse(typeof(IfcAnalysisTheoryTypeEnum),

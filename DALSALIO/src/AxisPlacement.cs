@@ -73,7 +73,7 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 	/// </summary>
 	internal static void ParseAxisFields(IfcStructuralLoadSingleForce ent, List<string> arrFields, ref int ipos)
 	{
-		StepEntity2.gdh(ent, arrFields, ref ipos);
+		StepEntity2.ParseLabel(ent, arrFields, ref ipos);
 		double x = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		double y = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		double z = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);

@@ -62,7 +62,7 @@ internal class TankType : DistributionSegment
     // IFC Constructors/Writers/Parsers
     static internal void parseFields(TankType entity, List<string> fields, ref int ptr)
     {
-        DistributionSegment.ddk(entity, fields, ref ptr);
+        DistributionSegment.ReadTypeFields(entity, fields, ref ptr);
         // No "$" check, so the field must hold an enum such as ".STORAGE."; otherwise Enum.Parse
         // throws.
         entity.Preset = (IfcTankTypeEnum)Enum.Parse(typeof(IfcTankTypeEnum), fields[ptr++].Replace(".", ""));

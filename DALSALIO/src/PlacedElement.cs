@@ -68,7 +68,7 @@ internal abstract class PlacedElement : IfcProduct
         this.localPlacement = new StructuralAssignment(assignedItem, this, ids);
         this.sourceItemIndex = item.StepId;
         this.globalOrLocal = (global ? IfcGlobalOrLocalEnum.GLOBAL_COORDS : IfcGlobalOrLocalEnum.LOCAL_COORDS);
-        group.ffi(this);
+        group.AddRelatedObject(this);
     }
 
     protected static void ReadValues(PlacedElement element, List<string> values, ref int index)

@@ -108,7 +108,7 @@ namespace DALSALIO.GH.IFC
                             {
                                 // The scale factor mScaleToCAD is passed together with the parsed
                                 // section properties.
-                                ifcProfile = IfcProfileDef.emf
+                                ifcProfile = IfcProfileDef.Create
                                   (GHConstants.ifcModel, name, sSB, exIds,
                                   DALSALIO.DALSALIORhino.GGRhino.mScaleToCAD);
                             }
@@ -183,7 +183,7 @@ namespace DALSALIO.GH.IFC
                                             this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve Polygon需要在世界坐标XY平面上");
                                             return;
                                         }
-                                        ifcProfile = IfcProfileDef.ema(GHConstants.ifcModel,
+                                        ifcProfile = IfcProfileDef.FromCurve(GHConstants.ifcModel,
                                           name, curve, tolerance, exIds);
                                     }
                                     else

@@ -88,7 +88,7 @@ namespace DALSALIO.GH.Revit
                         if (DA.GetDataList(3, rvt_param))
                         {
                             var ps = new IfcPropertySet("Parameters", rvt_param.ConvertAll(a => a.Value as IfcProperty), glist);
-                            ps.DefinesByProperties.fie(element);
+                            ps.DefinesByProperties.AddRelatedObject(element);
                         }
 
                         // Registers the ids collected in glist while the element and property set
@@ -119,7 +119,7 @@ namespace DALSALIO.GH.Revit
                         if (DA.GetDataList(3, rvt_param))
                         {
                             var ps = new IfcPropertySet("Parameters", rvt_param.ConvertAll(a => a.Value as IfcProperty), glist);
-                            ps.DefinesByProperties.fie(element);
+                            ps.DefinesByProperties.AddRelatedObject(element);
                         }
                     }
 

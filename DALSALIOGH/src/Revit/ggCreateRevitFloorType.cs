@@ -124,10 +124,10 @@ namespace DALSALIO.GH.Revit
                             GH_RvtSlabType GH_Floor = new GH_RvtSlabType(GH_FloorType);
 
                             // Type parameters are grouped into one property set and linked to the
-                            // slab type through ctw.
+                            // slab type through AddTypeObject.
                             List<GH_RvtParameter> GH_Props = new List<GH_RvtParameter>(); if (DA.GetDataList(6, GH_Props))
                             {
-                                IfcPropertySet aIfcPropSet_Type = new IfcPropertySet(acf.pmp(158522), GH_Props.ConvertAll(param => param.Value as IfcProperty), aiMapping_Floor); aIfcPropSet_Type.ctw(GH_FloorType);
+                                IfcPropertySet aIfcPropSet_Type = new IfcPropertySet(acf.pmp(158522), GH_Props.ConvertAll(param => param.Value as IfcProperty), aiMapping_Floor); aIfcPropSet_Type.AddTypeObject(GH_FloorType);
                             }
 
                             setData(GHConstants.rvtModel, aiMapping_Floor);

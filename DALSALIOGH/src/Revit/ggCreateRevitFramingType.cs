@@ -116,7 +116,7 @@ namespace DALSALIO.GH.Revit
                 if(DA.GetDataList(5, pars))
                 {
                     var ifcPropSet = new IfcPropertySet( acf.pmp(158522), pars.ConvertAll(new Converter<GH_RvtParameter, IfcProperty>(delegate(GH_RvtParameter a) { return a.Value as IfcProperty; })), ids );
-                    ifcPropSet.ctw( rvtFramingType );
+                    ifcPropSet.AddTypeObject(rvtFramingType );
                 }
                 // Unlike the other components, this call passes the schema object along with the
                 // ids.

@@ -120,7 +120,7 @@ namespace DALSALIO.GH.Revit
                             // Optional parameters become one property set linked to the roof type.
                             List<GH_RvtParameter> GH_Props = new List<GH_RvtParameter>(); if (DA.GetDataList(6, GH_Props))
                             {
-                                IfcPropertySet aIfcPropSet_Type = new IfcPropertySet(acf.pmp(158522), GH_Props.ConvertAll(param => param.Value as IfcProperty), aiMapping_Floor); aIfcPropSet_Type.ctw(GH_FloorType);
+                                IfcPropertySet aIfcPropSet_Type = new IfcPropertySet(acf.pmp(158522), GH_Props.ConvertAll(param => param.Value as IfcProperty), aiMapping_Floor); aIfcPropSet_Type.AddTypeObject(GH_FloorType);
                             }
 
                             setData(GHConstants.rvtModel, aiMapping_Floor);

@@ -129,7 +129,7 @@ namespace DALSALIO.GH.Revit
                 if (DA.GetDataList(6, rvt_param))
                 {
                     var ps = new IfcPropertySet("Parameters", rvt_param.ConvertAll(a => a.Value as IfcProperty), gid_list);
-                    ps.ctw(ret);
+                    ps.AddTypeObject(ret);
                 }
 
                 setData(aDALSALIO, gid_list);

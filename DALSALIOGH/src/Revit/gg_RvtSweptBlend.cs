@@ -145,8 +145,8 @@ namespace DALSALIO.GH.Revit
             // Profiles and placements are paired by index, so both lists must keep the same order.
             List<IfcProfileDef> profiles = new List<IfcProfileDef>
                                              {
-                                                 IfcProfileDef.ema( GHConstants.rvtModel, "", profile1, tol, ids ),
-                                                 IfcProfileDef.ema( GHConstants.rvtModel, "", profile2, tol, ids )
+                                                 IfcProfileDef.FromCurve( GHConstants.rvtModel, "", profile1, tol, ids ),
+                                                 IfcProfileDef.FromCurve( GHConstants.rvtModel, "", profile2, tol, ids )
                                              };
 
             var placements = new List<IfcAxis2Placement3D>

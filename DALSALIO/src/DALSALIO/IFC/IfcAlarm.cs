@@ -33,7 +33,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal static void ReadAlarmFields(IfcAlarm a, List<string> b, ref int c)
         {
-            do { IfcDistributionControlElement.asi(a, b, ref c); } while (false);
+            do { IfcDistributionControlElement.parseFields(a, b, ref c); } while (false);
             string d = b[c++];
             if (d.StartsWith(ResourceStrings.LookupString(8080)))
             {

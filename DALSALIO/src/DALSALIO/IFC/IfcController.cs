@@ -47,7 +47,7 @@ namespace DALSALIO.IFC
         // methods
         internal static void ParseControllerFields(IfcController i, List<string> strList, ref int p)
         {
-            asi(i, strList, ref p);
+            IfcDistributionControlElement.parseFields(i, strList, ref p);
             string str = strList[p++];
             // A non-enum token such as "$" leaves NOTDEFINED in place.
             if (str.StartsWith("."))

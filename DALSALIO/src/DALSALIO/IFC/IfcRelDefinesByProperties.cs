@@ -122,7 +122,6 @@ namespace DALSALIO.IFC
         }
         internal void Assign(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
         internal void AssignObject(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
-        internal void fie(IfcObjectDefinitionSelect o) { AddRelatedObject(o); }
         internal void AddRelatedObjects(List<IfcObjectDefinitionSelect> related)
         {
             for (int i = 0; i < related.Count; i++)

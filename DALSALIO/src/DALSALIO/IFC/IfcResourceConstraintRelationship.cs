@@ -102,7 +102,7 @@ namespace DALSALIO.IFC
         {
             //  ( $, $, #9632::IfcConstraint, (#17662::IfcResourceObjectSelect,
             //                                #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect) )
-            IfcResourceLevelRelationship.bav(me, args, ref pos);    //  $,    #9632::IfcConstraint,      (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
+            IfcResourceLevelRelationship.parseFields(me, args, ref pos);    //  $,    #9632::IfcConstraint,      (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
             me.ConstraintIndex = aab.Options.ParseRefValue(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
             me.RelatedIndices = aab.Options.ParseRefs(args[pos++]);      //  $,    #9632::IfcConstraint,     (#17662::IfcResourceObjectSelect, #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect)
         }

@@ -47,7 +47,7 @@ namespace DALSALIO.IFC
 
         internal static void ParseFieldsInto(IfcUnitaryControlElement entity, List<string> fields, ref int index)
         {
-            IfcDistributionControlElement.asi(entity, fields, ref index);
+            IfcDistributionControlElement.parseFields(entity, fields, ref index);
             string text = fields[index++];
             // Only a field beginning with the enumeration delimiter is parsed; any other value
             // keeps NOTDEFINED.

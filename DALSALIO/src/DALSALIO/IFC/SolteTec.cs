@@ -158,7 +158,7 @@ internal class SpaceGroup : IfcSystem
     /// </summary>
     internal static void ReadFields(SpaceGroup a, List<string> b, ref int c)
     {
-        IfcGroup.bbc(a, b, ref c);
+        IfcGroup.parseFields(a, b, ref c);
         if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2x3)
         {
             a.Name = b[c++].Replace(ResourceStrings.LookupString(6137), "");

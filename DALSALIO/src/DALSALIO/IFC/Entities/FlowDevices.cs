@@ -68,9 +68,4 @@ internal abstract partial class DistributionSegment : DistributionFlowElementTyp
     protected DistributionSegment() { }
     protected DistributionSegment(DistributionSegment a) : base(a) { }
     protected DistributionSegment(STPModelData a, string b, List<int> c) : base(a, b, c) { }
-
-    protected static void ddk(DistributionSegment a, List<string> b, ref int c)
-    {
-        ReadTypeFields(a, b, ref c);
-    }
 }

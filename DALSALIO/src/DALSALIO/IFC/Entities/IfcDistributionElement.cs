@@ -58,7 +58,7 @@ namespace DALSALIO.IFC {
 
   /// <summary>
   /// ENTITY IfcDistributionControlElement: under IFC2x3 it has ControlElementId, written as $.
-  /// ControlElementKeyword is another name of its keyword, asi and the Read/Parse
+  /// ControlElementKeyword is another name of its keyword, and the Read/Parse names are other
   /// names of its field reader.
   /// </summary>
   public partial class IfcDistributionControlElement : IfcDistributionElement {
@@ -82,7 +82,6 @@ namespace DALSALIO.IFC {
       if (UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
         ipos++;
     }
-    internal static void asi(IfcDistributionControlElement e, List<string> arrFields, ref int ipos) { parseFields(e, arrFields, ref ipos); }
     internal static void ReadControlElementFields(IfcDistributionControlElement e, List<string> arrFields, ref int ipos) { parseFields(e, arrFields, ref ipos); }
     internal static void ParseControlElementFields(IfcDistributionControlElement e, List<string> arrFields, ref int ipos) { parseFields(e, arrFields, ref ipos); }
     internal override string STPData() {

@@ -32,7 +32,6 @@ namespace DALSALIO.IFC {
     protected static void parseFields(IfcGroup g, List<string> arrFields, ref int ipos) {
       IfcObject.parseFields(g, arrFields, ref ipos);
     }
-    protected static void bbc(IfcGroup g, List<string> arrFields, ref int ipos) { parseFields(g, arrFields, ref ipos); }
 
     /// <summary>
     /// The group's assignment relations go with it; the members stay.
@@ -61,7 +60,6 @@ namespace DALSALIO.IFC {
 
     internal int RelatingGroupIndex;
     internal IfcGroup RelatingGroup { get { return anr.Entities[RelatingGroupIndex] as IfcGroup; } }
-    internal void ffi(IfcObjectDefinition o) { AddRelatedObject(o); }
     public override IfcDistributionSystem getDistributionSystem() { return RelatingGroup as IfcDistributionSystem; }
 
     internal IfcRelAssignsToGroup() : base() { }

@@ -71,7 +71,6 @@ namespace DALSALIO.IFC {
     internal static IfcProfileDef CreateFromPlanarCurve(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
     internal static IfcProfileDef ByCurve(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
     internal static IfcProfileDef init(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
-    internal static IfcProfileDef ema(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
 
     /// <summary>
     /// The profile of a catalogue section; a scale other than 1 wraps it in a derived profile
@@ -84,7 +83,6 @@ namespace DALSALIO.IFC {
       return new IfcDerivedProfileDef(m, name, p, new CartesianTransform2D(m, null, null, Point2d.Origin, scale, genData), "", genData);
     }
     internal static IfcProfileDef CreateFromSProperties(STPModelData m, string name, Structure.Props.StructBaseProperties sp, List<int> genData, double scale) { return Create(m, name, sp, genData, scale); }
-    internal static IfcProfileDef emf(STPModelData m, string name, Structure.Props.StructBaseProperties sp, List<int> genData, double scale) { return Create(m, name, sp, genData, scale); }
 
     internal virtual bool isParameterized() { return false; }
     internal virtual Transform Transform { get { return Transform.Identity; } }

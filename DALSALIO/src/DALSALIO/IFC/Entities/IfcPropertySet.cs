@@ -18,7 +18,6 @@ namespace DALSALIO.IFC
     // Other names of the set's defines-by-properties relation and of linking a type to the set.
     internal IfcRelDefinesByProperties DefinesOccurrence { get { return DefinesByProperties; } }
     internal IfcRelDefinesByProperties IfcProperties { get { return DefinesByProperties; } }
-    internal void ctw(IfcTypeObject t) { AddTypeObject(t); }
     internal void IfcDefines(IfcTypeObject t) { AddTypeObject(t); }
 
     internal IfcPropertySet() { }

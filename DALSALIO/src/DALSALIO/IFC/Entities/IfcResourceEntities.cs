@@ -87,7 +87,6 @@ namespace DALSALIO.IFC
       r.NameValue = arrFields[ipos++].Replace("'", "");
       r.DescriptionValue = arrFields[ipos++].Replace("'", "");
     }
-    protected static void bav(IfcResourceLevelRelationship r, List<string> arrFields, ref int ipos) { parseFields(r, arrFields, ref ipos); }
     internal override string STPData()
     {
       return (NameValue == "$" ? "$" : "'" + NameValue + "'") + (DescriptionValue == "$" ? ",$" : ",'" + DescriptionValue + "'");

@@ -354,14 +354,13 @@ internal partial class AppliedValueEntity : StepComplexEntity
 }
 
 /// <summary>
-/// The structural load base under its other name: a NamedStpEntity (Name), gdh reading it.
+/// The structural load base under its other name: a NamedStpEntity (Name), ParseLabel reading it.
 /// </summary>
 internal abstract partial class StepEntity2 : NamedStpEntity
 {
     protected StepEntity2() { }
     protected StepEntity2(StepEntity2 e) : base(e) { }
     protected StepEntity2(STPModelData m, string name, List<int> genData) : base(m, name, genData) { }
-    protected static void gdh(StepEntity2 e, List<string> f, ref int ipos) { ParseLabel(e, f, ref ipos); }
 }
 
 /// <summary>
@@ -377,7 +376,7 @@ internal abstract partial class PointEntity : StepEntity2
 
     protected static void ReadComponents(PointEntity e, List<string> f, ref int ipos)
     {
-        gdh(e, f, ref ipos);
+        ParseLabel(e, f, ref ipos);
         for (int i = 0; i < e.Components.Length; i++)
         {
             string s = f[ipos++];
