@@ -60,9 +60,9 @@ namespace DALSALIO.GH.IFC
             GH_IFCRepresentationMap rp = null;
             if (!DA.GetData<GH_IFCRepresentationMap>(1, ref rp)) return;
             GH_IFCMaterial m = null;
-            IfcMaterial fb = null;
-            // A missing material leaves fb null, so the type is created with no material select.
-            if (DA.GetData<GH_IFCMaterial>(2, ref m)) fb = (IfcMaterial)m.Value;
+            IfcMaterial material = null;
+            // A missing material leaves material null, so the type is created with no material select.
+            if (DA.GetData<GH_IFCMaterial>(2, ref m)) material = (IfcMaterial)m.Value;
             string guid = string.Empty;
             string name = string.Empty;
             string description = string.Empty;
@@ -78,10 +78,10 @@ namespace DALSALIO.GH.IFC
             IfcSensorType ct;
             // entityLabels is filled by the constructor and must be passed to setData afterwards,
             // so that the labels of this solve are recorded.
-            ct = new IfcSensorType(IFCSettings.Database, name, t.Value, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ElementType = objectType, MaterialSelect = fb, RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)rp.Value } };
-            GH_IFCTypeProduct tomed = new GH_IFCTypeProduct(ct);
+            ct = new IfcSensorType(IFCSettings.Database, name, t.Value, entityLabels) { Guid = getGuid(guid), Description = description, Tag = tag, ElementType = objectType, MaterialSelect = material, RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)rp.Value } };
+            GH_IFCTypeProduct typeGoo = new GH_IFCTypeProduct(ct);
             setData(entityLabels);
-            DA.SetData(0, tomed);
+            DA.SetData(0, typeGoo);
         }
         public override Guid ComponentGuid => new Guid("36B36440-79FC-401D-8D27-7040FA85EA01");
         protected override System.Drawing.Bitmap Icon => Properties.Resources.qfp;
