@@ -38,14 +38,14 @@ namespace DALSALIO.GH.IFC
             _isRepGeom = true;
             try
             {
-                IfcRepresentationItem hmm = (IfcRepresentationItem)Value;
+                IfcRepresentationItem item = (IfcRepresentationItem)Value;
 
                 // With ExportMedium a unified Brep is tried first, and a non-null result ends the
                 // method.
                 if (meshSettings == MeshGenerator.MeshQuality.ExportMedium)
                 {
                     _isUnifiedGeom = true;
-                    _rb = hmm.GetBrep(true);
+                    _rb = item.GetBrep(true);
                     if (_rb != null)
                         return;
                 }
@@ -54,7 +54,7 @@ namespace DALSALIO.GH.IFC
                 // below can still run.
                 try
                 {
-                    _mesh = hmm.getUnifiedRepresentation();
+                    _mesh = item.getUnifiedRepresentation();
                 }
                 catch (Exception ex)
                 {
@@ -65,33 +65,33 @@ namespace DALSALIO.GH.IFC
                 if (meshSettings == MeshGenerator.MeshQuality.ExportMedium || _mesh == null)
                 {
 
-                    var ass = hmm.getGeom(meshSettings == MeshGenerator.MeshQuality.ExportMedium);
-                    if (ass != null)
+                    var geometry = item.getGeom(meshSettings == MeshGenerator.MeshQuality.ExportMedium);
+                    if (geometry != null)
                     {
                         // The geometry is duplicated so that assigning it here never aliases the
                         // entity's own object.
-                        ass = ass.Duplicate();
+                        geometry = geometry.Duplicate();
 
 
-                        if (ass is Brep)
+                        if (geometry is Brep)
                         {
-                            _rb = (Brep)ass;
+                            _rb = (Brep)geometry;
                         }
-                        else if (ass is Surface)
+                        else if (geometry is Surface)
                         {
-                            _rb = ((Surface)ass).ToBrep();
+                            _rb = ((Surface)geometry).ToBrep();
                         }
-                        else if (ass is Mesh)
+                        else if (geometry is Mesh)
                         {
-                            _mesh = (Mesh)ass;
+                            _mesh = (Mesh)geometry;
                         }
-                        else if (ass is Curve)
+                        else if (geometry is Curve)
                         {
-                            _crv = (Curve)ass;
+                            _crv = (Curve)geometry;
                         }
-                        else if (ass is Rhino.Geometry.Point)
+                        else if (geometry is Rhino.Geometry.Point)
                         {
-                            _centre = ((Rhino.Geometry.Point)ass).Location;
+                            _centre = ((Rhino.Geometry.Point)geometry).Location;
                         }
                     }
                 }
