@@ -55,24 +55,24 @@ namespace DALSALIO.GH.IFC
 						items.Add(geom.Value as IfcRepresentationItem);
 						continue;
 					}
-					Guid gu = Guid.Empty;
+					Guid objectId = Guid.Empty;
 					bool foundName = false;
 					// Referenced geometry is converted from the Rhino document object, so that
 					// object's attributes travel with it and its id is recorded as the origin.
 					if (goo.IsReferencedGeometry)
 					{
-						gu = goo.ReferenceID;
-						var rhObj = Rhino.RhinoDoc.ActiveDoc.Objects.Find(gu);
+						objectId = goo.ReferenceID;
+						var rhObj = Rhino.RhinoDoc.ActiveDoc.Objects.Find(objectId);
 						if (rhObj != null)
 						{
 							var rosObj = rhObj.Geometry.Duplicate();
 							// Under IFC2X3 the tolerance is scaled by 1000, for example 0.001
 							// becomes 1; under other schemas zero is passed.
-							IfcRepresentationItem ga = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
-							if (ga != null)
+							IfcRepresentationItem item = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
+							if (item != null)
 							{
-								items.Add(ga);
-								ga.RhinoObjectId = gu;
+								items.Add(item);
+								item.RhinoObjectId = objectId;
 								foundName = true;
 							}
 						}
@@ -81,32 +81,32 @@ namespace DALSALIO.GH.IFC
 					// or a failed conversion falls through to it.
 					if (foundName)
 						continue;
-					Brep ght = null;
-					goo.CastTo<Brep>(out ght);
+					Brep brep = null;
+					goo.CastTo<Brep>(out brep);
 					// One geometry that cannot be cast to a Brep aborts the whole solve, and no
 					// map is output.
-					if (ght == null)
+					if (brep == null)
 					{
 						AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Invalid geometry");
 						return;
 					}
 					// Conversion works on a duplicate, so the Brep in the input stays untouched.
-					ght = ght.DuplicateBrep();
+					brep = brep.DuplicateBrep();
 					// Closed Breps become solid models; open ones become tessellated face sets.
-					if (ght.IsSolid)
+					if (brep.IsSolid)
 					{
-						IfcRepresentationItem vht = IfcGeometricRepresentationItem.FromBrep(ModelFactory.Instance, ght, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
-						items.Add(vht);
-						vht.RhinoObjectId = gu;
+						IfcRepresentationItem item = IfcGeometricRepresentationItem.FromBrep(ModelFactory.Instance, brep, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
+						items.Add(item);
+						item.RhinoObjectId = objectId;
 						continue;
 					}
 					else
 					{
 						// Unlike the solid path, this always uses the 1000-times tolerance,
 						// whatever the schema.
-						var mac = IfcTriangulatedFaceSet.FromMesh(ModelFactory.Instance, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(ght, 1000 * ModelFactory.Instance.Tolerance), warnings);
-						items.Add(mac);
-						mac.RhinoObjectId = gu;
+						var faceSet = IfcTriangulatedFaceSet.FromMesh(ModelFactory.Instance, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(brep, 1000 * ModelFactory.Instance.Tolerance), warnings);
+						items.Add(faceSet);
+						faceSet.RhinoObjectId = objectId;
 						continue;
 					}
 				}
