@@ -58,12 +58,12 @@ namespace DALSALIO.GH.IFC
       GH_String ObjectPlacement = new GH_String();
 
       DA.GetData(3, ref ObjectPlacement);
-      GH_IFCBuildingStorey gch = null;
+      GH_IFCBuildingStorey storey = null;
       IfcBuildingStorey parent = null;
       // If the storey is absent, or the value is not an IfcBuildingStorey, the parent stays null
       // and the grid is built without one.
-      if (DA.GetData(4, ref gch))
-        parent = gch.Value as IfcBuildingStorey;//継承データ
+      if (DA.GetData(4, ref storey))
+        parent = storey.Value as IfcBuildingStorey;//継承データ
       List<int> allentities = new List<int>();
 
       List<IfcGridAxis> IfcUAxes = new List<IfcGridAxis>(UAxes.Count);

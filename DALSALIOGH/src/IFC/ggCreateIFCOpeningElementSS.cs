@@ -43,7 +43,7 @@ namespace DALSALIO.GH.IFC
             pManager.AddGeometryParameter("Geometry", "Element", "Geometry", GH_ParamAccess.item);
         }
 
-        private List<GH_IFCElement> olde = new List<GH_IFCElement>();
+        private List<GH_IFCElement> hosts = new List<GH_IFCElement>();
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData<GH_IFCElement>(1, ref host)) return;
             // Every host seen is recorded so ClearData can reset it; the list grows with each
             // solve until cleared.
-            olde.Add(host);
+            hosts.Add(host);
             host.preventCreation = true;
             // Without a name input, both the opening and the relationship get an empty name.
             GH_String name = new GH_String("");
@@ -92,15 +92,15 @@ namespace DALSALIO.GH.IFC
         public override void ClearData()
         {
             base.ClearData();
-            if (olde != null)
+            if (hosts != null)
             {
-                for (int i = 0; i < olde.Count; i++)
+                for (int i = 0; i < hosts.Count; i++)
                 {
-                    GH_IFCElement h = olde[i];
+                    GH_IFCElement h = hosts[i];
                     h.preventCreation = false;
                 }
             }
-            olde.Clear();
+            hosts.Clear();
         }
 
         public override Guid ComponentGuid
