@@ -216,7 +216,7 @@ namespace DALSALIO.GH.IFC
             base.SolveInstance(DA);
 
             // 1) Declare placeholder variables.
-            Curve cruv = null;
+            Curve curve = null;
             // Unlike the slab and plate components, the wall requires a host; a missing host ends
             // the solve before any other input is read.
             GH_IFCProduct ifcHost = null;
@@ -240,11 +240,11 @@ namespace DALSALIO.GH.IFC
             DA.GetData(4, ref gh_IsExt);
 
             // 3) Lightweight GH cast-down wrapper..
-            if (!DA.GetData(5, ref cruv))
+            if (!DA.GetData(5, ref curve))
                 return;
 
             // I) Script the component..
-            if (!cruv.TryGetPlane(out Plane wPlane, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
+            if (!curve.TryGetPlane(out Plane wPlane, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
             {
                 string s = "Provided Crv is not planar";
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, s);
@@ -255,7 +255,7 @@ namespace DALSALIO.GH.IFC
 
             // The copy is what gets passed to every wall constructor; the original curve is used
             // only for the plane and closed checks.
-            Curve cuu = cruv.DuplicateCurve();
+            Curve wallCurve = curve.DuplicateCurve();
             IfcWallType it = ifcWT.Value as IfcWallType;
             IfcProduct product = ifcHost.Value as IfcProduct;
             double tol = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
@@ -263,7 +263,7 @@ namespace DALSALIO.GH.IFC
             // profile, becomes a profile wall. It uses thickness and tolerance but no height and
             // no adjacency planes, and it returns before the Height input is checked. A closed
             // horizontal curve falls through to the height-based path below.
-            if (cruv.IsClosed)
+            if (curve.IsClosed)
             {
                 // IsParallelTo returns 0 when not parallel; both parallel (1) and antiparallel
                 // (-1) normals skip this branch.
@@ -271,7 +271,7 @@ namespace DALSALIO.GH.IFC
                 {
                     // Identity fields are assigned through the initializer after the constructor
                     // runs, so the constructor itself cannot depend on them.
-                    IfcWall wl = new IfcWall(product, it, cuu, h0,
+                    IfcWall wl = new IfcWall(product, it, wallCurve, h0,
                         gh_IsExt.Value, tol, runtimeMsgCodes)
                     {
                         GlobalId = ip.Value.GlobalId,
@@ -315,19 +315,19 @@ namespace DALSALIO.GH.IFC
 
             // A curve that is linear within tolerance is replaced by a Line through its end
             // points, so interior control points are dropped.
-            if (cuu.IsLinear(tol))
+            if (wallCurve.IsLinear(tol))
                 wal = new IfcWallStandardCase(product, it,
-                    new Line(cuu.PointAtStart, cuu.PointAtEnd),
+                    new Line(wallCurve.PointAtStart, wallCurve.PointAtEnd),
                     gh_Height, h0, gh_IsExt.Value,  // required
                     adjPlnsUnref, runtimeMsgCodes);   // optional
 
-            else if (!cuu.IsClosed && cuu.IsArc(tol))
+            else if (!wallCurve.IsClosed && wallCurve.IsArc(tol))
                 wal = new IfcWallStandardCase(product, it,
-                    new Arc(cuu.PointAtStart, cuu.PointAt(cuu.Domain.Mid), cuu.PointAtEnd),
+                    new Arc(wallCurve.PointAtStart, wallCurve.PointAt(wallCurve.Domain.Mid), wallCurve.PointAtEnd),
                     gh_Height, h0, gh_IsExt.Value,  // required
                     adjPlnsUnref, runtimeMsgCodes);   // optional
             else
-                wal = new IfcWall(product, it, cuu,
+                wal = new IfcWall(product, it, wallCurve,
                     gh_Height, h0, gh_IsExt.Value,  // required
                     adjPlnsUnref, runtimeMsgCodes);   // optional
 
