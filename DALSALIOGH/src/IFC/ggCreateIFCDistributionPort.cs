@@ -126,15 +126,15 @@ namespace DALSALIO.GH.IFC
 
 				// One variable serves all three enum reads. A cast never throws, so an
 				// out-of-range value is kept as it is instead of falling back to NOTDEFINED.
-				int eums = 0;
-				if (DA.GetData(1, ref eums))
-					try { flowDirection = (DALSALIO.IFC.IfcFlowDirectionEnum)eums;
+				int enumIndex = 0;
+				if (DA.GetData(1, ref enumIndex))
+					try { flowDirection = (DALSALIO.IFC.IfcFlowDirectionEnum)enumIndex;
 					} catch (Exception) { }
-				if (DA.GetData(2, ref eums))
-					try { portType = (DALSALIO.IFC.IfcDistributionPortTypeEnum)eums;
+				if (DA.GetData(2, ref enumIndex))
+					try { portType = (DALSALIO.IFC.IfcDistributionPortTypeEnum)enumIndex;
 					} catch (Exception) { }
-				if (DA.GetData(3, ref eums))
-					try { systemType = (DALSALIO.IFC.IfcDistributionSystemEnum)eums;
+				if (DA.GetData(3, ref enumIndex))
+					try { systemType = (DALSALIO.IFC.IfcDistributionSystemEnum)enumIndex;
 					} catch (Exception) { }
 
 				// Without a location there is no port; the point becomes a plane aligned with

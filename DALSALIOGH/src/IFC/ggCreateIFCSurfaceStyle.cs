@@ -59,13 +59,13 @@ namespace DALSALIO.GH.IFC
 				}
 				catch (Exception) { }
 			}
-            GH_IFCSurfaceStyleShading clx = null;
+            GH_IFCSurfaceStyleShading shading = null;
 			// A shading is required; without it, only a warning is raised and nothing is output.
-			if (DA.GetData(3, ref clx))
+			if (DA.GetData(3, ref shading))
 			{
                 List<int> warnings = new List<int>();
                 // Only shading is passed; the other four style slots are always null.
-                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle(name, surfaceSide, clx.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
+                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle(name, surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
                 setData(warnings);
                 return;
             }

@@ -54,12 +54,12 @@ namespace DALSALIO.GH.IFC
 			}
 
 
-			GH_IFCSurfaceStyleShading clx = null;
-            if (DA.GetData(1, ref clx))
+			GH_IFCSurfaceStyleShading shading = null;
+            if (DA.GetData(1, ref shading))
             {
                 List<int> warnings = new List<int>();
                 // The style is always created with an empty name and with only the shading set.
-                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle("", surfaceSide, clx.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
+                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle("", surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
                 setData(warnings);
 				return;
 			}
