@@ -109,10 +109,10 @@ namespace DALSALIO.GH.IFC
                     // The curve is duplicated so the profile builder never works on the input
                     // geometry.
                     Curve crv = cv.DuplicateCurve();
-                    var aipr = IfcProfileDef.CreateFromPlanarCurve(Methods.CURRENT_STP_DATA, name.Value, crv, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, key);
-                    if (aipr != null)
+                    var profile = IfcProfileDef.CreateFromPlanarCurve(Methods.CURRENT_STP_DATA, name.Value, crv, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, key);
+                    if (profile != null)
                     {
-                        DA.SetData(0, new GH_IFCProfileDef(aipr));
+                        DA.SetData(0, new GH_IFCProfileDef(profile));
                         setData(key);
                         // Returning here means a curve profile never reaches the
                         // section-properties branch.

@@ -44,12 +44,12 @@ namespace DALSALIO.GH.IFC
         {
             base.SolveInstance(DA);
             List<GH_Curve> crvs = new List<GH_Curve>();
-            GH_Boolean bl = new GH_Boolean(true);
-            GH_Boolean sld = new GH_Boolean(true);
+            GH_Boolean closed = new GH_Boolean(true);
+            GH_Boolean generateSolid = new GH_Boolean(true);
             
             // Lists that fail to load or come in empty skip the solve; input 2 is optional and
             // read later.
-            if (DA.GetDataList(0, crvs) && DA.GetData(1, ref bl))
+            if (DA.GetDataList(0, crvs) && DA.GetData(1, ref closed))
             {
                 List<Curve> curves = new List<Curve>(crvs.Count);
                 List<Curve> sections = new List<Curve>();
@@ -60,11 +60,11 @@ namespace DALSALIO.GH.IFC
                     Curve newcrv = crvs[tmp].Value.DuplicateCurve();
                     curves.Add(newcrv);
                 }
-                // The return value is ignored; when no value comes in, sld keeps its default of
+                // The return value is ignored; when no value comes in, generateSolid keeps its default of
                 // true.
-                DA.GetData(2, ref sld);
+                DA.GetData(2, ref generateSolid);
                 double tol = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
-                if (sld.Value)
+                if (generateSolid.Value)
                 {
                     // The loft is given the duplicated curves, and the sections it puts out
                     // replace the raw inputs.
@@ -76,8 +76,8 @@ namespace DALSALIO.GH.IFC
                     sections = curves;
                 }
                 List<int> bits = new List<int>();
-                // bl comes from the "closed" input and is handed to the constructor as given.
-                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(StepFileBits.OID(), sections, bl.Value, bits);
+                // closed comes from the "closed" input and is handed to the constructor as given.
+                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(StepFileBits.OID(), sections, closed.Value, bits);
                 GH_IFCSectionedSpine ghSectionedSpine = new GH_IFCSectionedSpine(ifcSectionedSpine);
                 setData(bits);
                 DA.SetData(0, ghSectionedSpine);
