@@ -150,8 +150,8 @@ namespace DALSALIO.GH.IFC
 
 			// The constructor order (4, 5, 3) differs from the input order, so changing either one
 			// needs the other changed too.
-			GH_IFCCurveMembParams hgp = new GH_IFCCurveMembParams ( new StructuralCurveMemberParams ( curveType.Value, mp1, mp2, input4.Value, input5.Value, input3.Value, tolerance.Value, joints, memberCurves ) );
-			DA.SetData(0, hgp);
+			GH_IFCCurveMembParams memberParams = new GH_IFCCurveMembParams ( new StructuralCurveMemberParams ( curveType.Value, mp1, mp2, input4.Value, input5.Value, input3.Value, tolerance.Value, joints, memberCurves ) );
+			DA.SetData(0, memberParams);
 		}
 
 		public override Guid ComponentGuid

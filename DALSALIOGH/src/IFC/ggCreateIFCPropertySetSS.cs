@@ -93,8 +93,8 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(2, ref SHArea))
                     {
                         pSHArea += SHArea.Value;
-                        IfcAreaMeasure hv = new IfcAreaMeasure(SHArea.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel,acf.pmp(11838),acf.pmp(32195),hv, GHConstants.ifcModel.AreaUnit,l);
+                        IfcAreaMeasure measure = new IfcAreaMeasure(SHArea.Value);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel,acf.pmp(11838),acf.pmp(32195),measure, GHConstants.ifcModel.AreaUnit,l);
                         a.Add(p);
                     }
                     DA.SetData(1, new GH_Number(pSHArea));
@@ -102,10 +102,10 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(3, ref SHLength))
                     {
                         pSHLength += SHLength.Value;
-                        IfcLengthMeasure hv = new IfcLengthMeasure(SHLength.Value);
+                        IfcLengthMeasure measure = new IfcLengthMeasure(SHLength.Value);
                         // Length and perimeter both use the length unit. The property name is what
                         // tells them apart.
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(14064), acf.pmp(32195), hv, GHConstants.ifcModel.LengthUnit, l);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(14064), acf.pmp(32195), measure, GHConstants.ifcModel.LengthUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(2, new GH_Number(pSHLength));
@@ -113,8 +113,8 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(4, ref SHPerimeter))
                     {
                         pSHPerimeter += SHPerimeter.Value;
-                        IfcLengthMeasure hv = new IfcLengthMeasure(SHPerimeter.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(103772), acf.pmp(32195), hv, GHConstants.ifcModel.LengthUnit, l);
+                        IfcLengthMeasure measure = new IfcLengthMeasure(SHPerimeter.Value);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(103772), acf.pmp(32195), measure, GHConstants.ifcModel.LengthUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(3, new GH_Number(pSHPerimeter));
@@ -122,8 +122,8 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(5, ref SHVolume))
                     {
                         pSHVolume += SHVolume.Value;
-                        IfcVolumeMeasure hv = new IfcVolumeMeasure(SHVolume.Value);
-                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(109913), acf.pmp(32195), hv, GHConstants.ifcModel.VolumeUnit, l);
+                        IfcVolumeMeasure measure = new IfcVolumeMeasure(SHVolume.Value);
+                        IfcProperty p = new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(109913), acf.pmp(32195), measure, GHConstants.ifcModel.VolumeUnit, l);
                         a.Add(p);
                     }
                     DA.SetData(4, new GH_Number(pSHVolume));
