@@ -20,7 +20,7 @@ namespace DALSALIO.Structure
         internal static string g_strPlugin = "«g_strPlugin»";
         private static SectCat.StructCatalogueCollection catalogue = null;
 
-        internal double AngleCosineTolerance = Math.Cos(Math.PI / 180.0);
+        internal double AngleCosineTolerance = Math.Cos(ggBasic.DEGREES_TO_RADIANS);
         internal double Tolerance = 0.001;
         internal double AlignmentAngle = 5.0 * Math.PI / 180.0;
         internal bool UseCatalogue = true;

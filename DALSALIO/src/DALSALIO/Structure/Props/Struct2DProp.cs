@@ -65,8 +65,7 @@ namespace DALSALIO.Structure.Props
         /// </summary>
         internal static Struct2DProp parseFields(string[] arrText)
         {
-            Struct2DProp prop = null;
-            return prop;
+            return null;
         }
 
         public override string ToString()

@@ -98,7 +98,7 @@ namespace DALSALIO.Structure.Props
             // The number is padded with leading zeros, and the padding shrinks as the digit count
             // of mID grows. For example, prefixLength 3 with mID 7 gives "0007_name", and mID 120
             // gives "0120_name". mID values below 1 are treated as 1 when counting digits.
-            for (int i = 0; i < ((double)prefixLength - Math.Floor(Math.Log10(Math.Max(mID, 1)))); i++)
+            for (int i = 0; i < (prefixLength - Math.Floor(Math.Log10(Math.Max(mID, 1)))); i++)
                 s += "0";
             // The underscore separates the number from the name. Names built through the named
             // constructors have their own underscores removed.

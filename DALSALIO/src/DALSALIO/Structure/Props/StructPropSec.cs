@@ -945,8 +945,7 @@ namespace DALSALIO.Structure.Props
 
         public int get3DLayer()
         {
-            var num = mInd3DLayer;
-            return num;
+            return mInd3DLayer;
         }
 
         #endregion
