@@ -141,9 +141,9 @@ namespace DALSALIO.Structure.Props
 
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
-            StructIProperties canny = (StructIProperties)sect2;
-            double scaleHeight = h + (canny.h - h) * scale;
-            double scaleWidth = b + (canny.b - b) * scale;
+            StructIProperties sc2 = (StructIProperties)sect2;
+            double scaleHeight = h + (sc2.h - h) * scale;
+            double scaleWidth = b + (sc2.b - b) * scale;
             return new StructIProperties("", scaleHeight, scaleWidth, tw, tf, RootRadius);
         }
 
