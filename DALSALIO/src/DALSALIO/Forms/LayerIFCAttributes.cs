@@ -82,14 +82,14 @@ namespace DALSALIO.Forms
         internal void OnLayerMenuItemClick(object sender, EventArgs e)
         {
             // Only items that have a drop-down part are handled. Any other sender is ignored.
-            var ssd = sender as ToolStripDropDownItem;
-            if (ssd == null)
+            var menuItem = sender as ToolStripDropDownItem;
+            if (menuItem == null)
                 return;
             if (layerTree.SelectedNode == null)
                 return;
             LayerTreeNode node = layerTree.SelectedNode as LayerTreeNode;
             Layer layer = RhinoDoc.ActiveDoc.Layers[node.LayerIndex];
-            string text = ssd.Text;
+            string text = menuItem.Text;
             // set the IFCAttributes
             if (string.Compare(text, "<None>", true) == 0)
             {
@@ -104,7 +104,7 @@ namespace DALSALIO.Forms
             {
                 // Sub-type items are stored as "Parent\Child", using the text of the owning menu
                 // item. Ts2_Click later splits on the backslash and uses only the first part.
-                text = ssd.OwnerItem.Text + @"\" + text;
+                text = menuItem.OwnerItem.Text + @"\" + text;
             }
             layer.SetUserString("IFCType", text);
 
@@ -215,11 +215,11 @@ namespace DALSALIO.Forms
                         var tsmi2 = new ToolStripMenuItem("Elevation");
                         tsmi1.DropDownItems.Add(tsmi2);
                         // find the existed elevation
-                        var idc = RhinoDoc.ActiveDoc.NamedConstructionPlanes.Find(layer.Name);
+                        var cpindex = RhinoDoc.ActiveDoc.NamedConstructionPlanes.Find(layer.Name);
                         string txtDefault = "";
-                        if (idc >= 0)
+                        if (cpindex >= 0)
                         {
-                            txtDefault = RhinoDoc.ActiveDoc.NamedConstructionPlanes[idc].Plane.OriginZ.ToString();
+                            txtDefault = RhinoDoc.ActiveDoc.NamedConstructionPlanes[cpindex].Plane.OriginZ.ToString();
                         }
                         var tscw = new ToolStripTextBox(txtDefault);
                         tsmi2.DropDownItems.Add(tscw);
@@ -256,9 +256,9 @@ namespace DALSALIO.Forms
                 return;
             // Only the part before the first backslash is used, so a stored "Parent\Child" opens
             // the parent's page. The URL is built from the lower-cased name plus a trailing slash.
-            string[] arlr = ifcstr.Split(@"\".ToCharArray());
-            if (arlr != null && arlr.Length > 0)
-                ifcstr = arlr[0];
+            string[] parts = ifcstr.Split(@"\".ToCharArray());
+            if (parts != null && parts.Length > 0)
+                ifcstr = parts[0];
             System.Diagnostics.Process.Start(Common.GGStringConstants.IFCOBJECT_URL + ifcstr.ToLower() + @"/");
         }
 
@@ -273,8 +273,8 @@ namespace DALSALIO.Forms
             // plane.
             if (string.IsNullOrEmpty(tb.Text))
                 return;
-            double dfa = 0;
-            if (!double.TryParse(tb.Text, out dfa))
+            double elevation = 0;
+            if (!double.TryParse(tb.Text, out elevation))
             {
                 System.Windows.Forms.MessageBox.Show("Please input double type!");
                 return;
@@ -288,7 +288,7 @@ namespace DALSALIO.Forms
             }
             // This handler fires on every keystroke. Partial input that fails to parse, such as
             // "-", shows a message box each time.
-            RhinoDoc.ActiveDoc.NamedConstructionPlanes.Add(Common.GGStringConstants.IFC_BuildingStorey, new Rhino.Geometry.Plane(new Rhino.Geometry.Point3d(0, 0, -dfa), Rhino.Geometry.Vector3d.XAxis, Rhino.Geometry.Vector3d.YAxis));
+            RhinoDoc.ActiveDoc.NamedConstructionPlanes.Add(Common.GGStringConstants.IFC_BuildingStorey, new Rhino.Geometry.Plane(new Rhino.Geometry.Point3d(0, 0, -elevation), Rhino.Geometry.Vector3d.XAxis, Rhino.Geometry.Vector3d.YAxis));
         }
 
         private void Tscw_TextChanged1(object sender, EventArgs e)
@@ -305,8 +305,8 @@ namespace DALSALIO.Forms
                 return;
             if (string.IsNullOrEmpty(tb.Text))
                 return;
-            double dfa = 0;
-            if (!double.TryParse(tb.Text, out dfa))
+            double elevation = 0;
+            if (!double.TryParse(tb.Text, out elevation))
             {
                 System.Windows.Forms.MessageBox.Show("Please input double type!");
                 return;
@@ -320,7 +320,7 @@ namespace DALSALIO.Forms
             }
 
             // Unlike the building plane, the storey plane is placed at +value.
-            RhinoDoc.ActiveDoc.NamedConstructionPlanes.Add(layer.Name, new Rhino.Geometry.Plane(new Rhino.Geometry.Point3d(0, 0, dfa), Rhino.Geometry.Vector3d.XAxis, Rhino.Geometry.Vector3d.YAxis));
+            RhinoDoc.ActiveDoc.NamedConstructionPlanes.Add(layer.Name, new Rhino.Geometry.Plane(new Rhino.Geometry.Point3d(0, 0, elevation), Rhino.Geometry.Vector3d.XAxis, Rhino.Geometry.Vector3d.YAxis));
         }
 
         private void Tsmio1_Click(object sender, EventArgs e)
