@@ -33,7 +33,7 @@ class IfcCrewResource : ResourceBase
     /// </summary>
     internal static void ReadFields(IfcCrewResource cr, List<string> fields, ref int i)
     {
-        ResourceBase.coi(cr, fields, ref i);
+        ResourceBase.ReadResourceFields(cr, fields, ref i);
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2X3)
             return;
         string tmp = fields[i++];

@@ -227,7 +227,7 @@ internal abstract class IfcProcess : IfcObject
 
                 {
 
-                    System.DateTime tAux = objTask.gxd();
+                    System.DateTime tAux = objTask.GetStartTime();
 
                     if (tAux != System.DateTime.MinValue)
                     {
@@ -273,7 +273,7 @@ internal abstract class IfcProcess : IfcObject
 
                 IfcRelSequence objTaskRel = Predecessors[iPrecedes];
 
-                IfcProcess objSuccessor = objTaskRel.fpl();
+                IfcProcess objSuccessor = objTaskRel.GetRelatingProcess();
 
 
 
@@ -287,22 +287,22 @@ internal abstract class IfcProcess : IfcObject
                 }
 
 
-                // FINISH_START adds fpn() to that process's finish. START_START adds fpn() to its
+                // FINISH_START adds GetTimeLag() to that process's finish. START_START adds GetTimeLag() to its
                 // start. Any other sequence type uses the finish unchanged.
-                switch (objTaskRel.fpi)
+                switch (objTaskRel.SequenceType)
 
                 {
 
                     case IfcSequenceEnum.FINISH_START:
 
-                        t2 = t2.Add(objTaskRel.fpn());
+                        t2 = t2.Add(objTaskRel.GetTimeLag());
 
 
                         break;
 
                     case IfcSequenceEnum.START_START:
 
-                        t2 = objSuccessor.GetEarliestStart().Add(objTaskRel.fpn());
+                        t2 = objSuccessor.GetEarliestStart().Add(objTaskRel.GetTimeLag());
 
 
                         break;

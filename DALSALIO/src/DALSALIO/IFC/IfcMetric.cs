@@ -88,7 +88,7 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcMetric a, List<string> b, ref int c)
         {
-            IfcConstraint.cob(a, b, ref c); a.Benchmark = (IfcBenchmarkEnum)Enum.Parse(typeof(IfcBenchmarkEnum), b[c++].Replace(".", "")); a.ValueSource = b[c++].Replace("'", "");
+            IfcConstraint.ReadConstraintFields(a, b, ref c); a.Benchmark = (IfcBenchmarkEnum)Enum.Parse(typeof(IfcBenchmarkEnum), b[c++].Replace(".", "")); a.ValueSource = b[c++].Replace("'", "");
             // The value field is first tried as an inline value. Only if that yields null is it
             // read as an entity reference.
             string strDef = b[c++]; a.MetricValue = STPEntity.anz(strDef);

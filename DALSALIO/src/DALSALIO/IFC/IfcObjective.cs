@@ -72,7 +72,7 @@ namespace DALSALIO.IFC
 
         internal static void ParseFields(IfcObjective a, List<string> b, ref int c)
         {
-            IfcConstraint.cob(a, b, ref c); a.BenchmarkIndices = UtilityIFC.Options.ParseRefs(b[c++]); string strA = b[c++];
+            IfcConstraint.ReadConstraintFields(a, b, ref c); a.BenchmarkIndices = UtilityIFC.Options.ParseRefs(b[c++]); string strA = b[c++];
             // A logical operator is present only in dotted form, for example ".LOGICALAND.". Any
             // other token leaves hasLogicalOperator false.
             if (strA[0] == '.')

@@ -173,7 +173,7 @@ namespace DALSALIO.IFC
         internal void RegisterRelationships()
         {
             IfcConstraint relating = Constraint;
-            relating.cnz.Add(this);
+            relating.ConstraintRelationships.Add(this);
             List<IfcResourceObjectSelect> relateds = RelatedObjects;
             for (int j = 0; j < relateds.Count; j++)
             {

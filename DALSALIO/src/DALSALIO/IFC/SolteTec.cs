@@ -138,9 +138,9 @@ internal class SpaceGroup : IfcSystem
         if (d != null)
         {
             // The ids of the given spaces are appended to the member id list of the first entry of
-            // bbb. This relies on the base constructor having created that entry. A null list adds
+            // groupedBy. This relies on the base constructor having created that entry. A null list adds
             // nothing.
-            this.bbb[0].RelatedObjectIds.AddRange(d.ConvertAll<int>((IfcSpace space) => space.StepId));
+            this.groupedBy[0].RelatedObjectIds.AddRange(d.ConvertAll<int>((IfcSpace space) => space.StepId));
         }
     }
 
@@ -1006,14 +1006,14 @@ internal class IfcCostValue : StepComplexEntity
 
     internal static void ReadFields(IfcCostValue a, List<string> b, ref int c)
     {
-        StepComplexEntity.dfq(a, b, ref c);
+        StepComplexEntity.ReadAppliedValueFields(a, b, ref c);
         // The two trailing fields exist only in the IFC2x3 layout. For other schemas they are not
         // read, and c stays just after the base fields. This check uses
         // UtilityIFC.ModelData.ExportFlag, while STPData uses ModelContext.ExportFlag.
         if (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3)
         {
-            a.dfj = b[c++].Replace(ResourceStrings.LookupString(6137), "");
-            a.dfk = b[c++].Replace(ResourceStrings.LookupString(6137), "");
+            a.CostType = b[c++].Replace(ResourceStrings.LookupString(6137), "");
+            a.CostCondition = b[c++].Replace(ResourceStrings.LookupString(6137), "");
         }
     }
 
@@ -1022,7 +1022,7 @@ internal class IfcCostValue : StepComplexEntity
         // The two trailing fields are written only for IFC2x3, with the same placeholder rules as
         // DatedEntity: an unset first field writes one token, and an unset second field writes the
         // unset marker string.
-        return base.STPData() + ((ModelContext.ExportFlag == Schema.IFC2x3) ? (((this.dfj == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.dfj + ResourceStrings.LookupString(6068))) + ((this.dfk == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6139) : (ResourceStrings.LookupString(6137) + this.dfk + ResourceStrings.LookupString(6137)))) : "");
+        return base.STPData() + ((ModelContext.ExportFlag == Schema.IFC2x3) ? (((this.CostType == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6073) : (ResourceStrings.LookupString(6027) + this.CostType + ResourceStrings.LookupString(6068))) + ((this.CostCondition == ResourceStrings.LookupString(6139)) ? ResourceStrings.LookupString(6139) : (ResourceStrings.LookupString(6137) + this.CostCondition + ResourceStrings.LookupString(6137)))) : "");
     }
 
     internal static string KeywordText = ResourceStrings.LookupString(31919);

@@ -5,15 +5,15 @@ using DALSALIO.Forms;
 namespace DALSALIO.IFC {
   /// <summary>
   /// ENTITY IfcGroup: no attributes of its own. A group made in code gets its assignment
-  /// relation at once (bbb, also named IsGroupedBy, and first in Assignments), to which members
+  /// relation at once (groupedBy, also named IsGroupedBy, and first in Assignments), to which members
   /// are added.
   /// </summary>
   public partial class IfcGroup : IfcObject {
     internal static string GroupKeyWord = "IFCGROUP";
     public override string KeyWord { get { return GroupKeyWord; } }
 
-    internal List<IfcRelAssignsToGroup> bbb = new List<IfcRelAssignsToGroup>();
-    public List<IfcRelAssignsToGroup> IsGroupedBy { get { return bbb; } }
+    internal List<IfcRelAssignsToGroup> groupedBy = new List<IfcRelAssignsToGroup>();
+    public List<IfcRelAssignsToGroup> IsGroupedBy { get { return groupedBy; } }
 
     internal IfcGroup() : base() { }
     internal IfcGroup(IfcGroup g) : base(g) { }
@@ -37,17 +37,17 @@ namespace DALSALIO.IFC {
     /// The group's assignment relations go with it; the members stay.
     /// </summary>
     public override bool Destruct(bool children) {
-      for (int i = bbb.Count - 1; i >= 0; i--)
-        bbb[i].Destruct(false);
+      for (int i = groupedBy.Count - 1; i >= 0; i--)
+        groupedBy[i].Destruct(false);
       return base.Destruct(children);
     }
     public override void RequestRootNode(TreeNodeBase node, bool expand) {
-      base.RequestRootNode(node, expand || bbb.Count > 0);
+      base.RequestRootNode(node, expand || groupedBy.Count > 0);
     }
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) {
       base.RequestNodes(treeView, node);
-      for (int i = 0; i < bbb.Count; i++)
-        bbb[i].RequestRootNode(node, false);
+      for (int i = 0; i < groupedBy.Count; i++)
+        groupedBy[i].RequestRootNode(node, false);
     }
   }
 
@@ -66,7 +66,7 @@ namespace DALSALIO.IFC {
     internal IfcRelAssignsToGroup(IfcRelAssignsToGroup r) : base(r) { RelatingGroupIndex = r.RelatingGroupIndex; }
     internal IfcRelAssignsToGroup(IfcGroup group, List<int> genData) : base(group.Model, genData) {
       RelatingGroupIndex = group.Index;
-      group.bbb.Add(this);
+      group.groupedBy.Add(this);
     }
 
     internal static IfcRelAssignsToGroup Parse(string strDef) {
@@ -86,14 +86,14 @@ namespace DALSALIO.IFC {
     }
     internal override void RegisterReferences() {
       IfcGroup g = RelatingGroup;
-      if (g != null && !g.bbb.Contains(this))
-        g.bbb.Add(this);
+      if (g != null && !g.groupedBy.Contains(this))
+        g.groupedBy.Add(this);
       base.RegisterReferences();
     }
     public override bool Destruct(bool children) {
       IfcGroup g = RelatingGroup;
       if (g != null)
-        g.bbb.Remove(this);
+        g.groupedBy.Remove(this);
       return base.Destruct(children);
     }
   }

@@ -95,7 +95,7 @@ namespace DALSALIO.IFC
 
   /// <summary>
   /// ENTITY IfcConstraint: Name, Description, ConstraintGrade, ConstraintSource, CreatingActor,
-  /// CreationTime, UserDefinedGrade. cnz lists the relationships that apply it.
+  /// CreationTime, UserDefinedGrade. ConstraintRelationships lists the relationships that apply it.
   /// </summary>
   public abstract partial class IfcConstraint : STPEntity, IfcInterface
   {
@@ -106,7 +106,7 @@ namespace DALSALIO.IFC
     internal int CreatingActorIndex;
     internal string CreationTime = "$";
     internal string UserDefinedGrade = "$";
-    internal List<IfcResourceConstraintRelationship> cnz = new List<IfcResourceConstraintRelationship>();
+    internal List<IfcResourceConstraintRelationship> ConstraintRelationships = new List<IfcResourceConstraintRelationship>();
     public override string Name
     {
       get { return NameValue == "$" ? "" : UtilityIFC.Options.DecodeString(NameValue); }
@@ -140,7 +140,7 @@ namespace DALSALIO.IFC
       if (!string.IsNullOrEmpty(userGrade)) UserDefinedGrade = userGrade.Replace("'", "");
     }
 
-    protected static void cob(IfcConstraint c, List<string> arrFields, ref int ipos)
+    protected static void ReadConstraintFields(IfcConstraint c, List<string> arrFields, ref int ipos)
     {
       c.NameValue = arrFields[ipos++].Replace("'", "");
       c.DescriptionValue = arrFields[ipos++].Replace("'", "");

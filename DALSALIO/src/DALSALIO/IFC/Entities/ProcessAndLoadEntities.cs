@@ -46,7 +46,7 @@ internal partial class IfcActorRole : STPEntity
 }
 
 /// <summary>
-/// IfcWorkControl: the control fields after the tag are kept as read; gxd gives the start time.
+/// IfcWorkControl: the control fields after the tag are kept as read; GetStartTime gives the start time.
 /// </summary>
 internal abstract partial class IfcWorkControl : IfcControl
 {
@@ -70,7 +70,7 @@ internal abstract partial class IfcWorkControl : IfcControl
     /// The start time: the sixth control field under IFC2x3 (after the identifier), the seventh
     /// otherwise; MinValue when it is not a date written out.
     /// </summary>
-    internal DateTime gxd()
+    internal DateTime GetStartTime()
     {
         int i = anr.ExportFlag == Schema.IFC2x3 ? 5 : 6;
         DateTime t;
@@ -145,7 +145,7 @@ internal partial class IfcTask : IfcProcess
 
 /// <summary>
 /// IfcRelSequence: RelatingProcess, RelatedProcess, TimeLag, SequenceType,
-/// UserDefinedSequenceType. fpl gives the relating process, fpi the type and fpn the lag.
+/// UserDefinedSequenceType. GetRelatingProcess gives the relating process and GetTimeLag the lag.
 /// </summary>
 internal partial class IfcRelSequence : IfcRelConnects
 {
@@ -154,7 +154,7 @@ internal partial class IfcRelSequence : IfcRelConnects
     internal int RelatingProcessIndex;
     internal int RelatedProcessIndex;
     internal string TimeLag = "$";
-    internal IfcSequenceEnum fpi = IfcSequenceEnum.NOTDEFINED;
+    internal IfcSequenceEnum SequenceType = IfcSequenceEnum.NOTDEFINED;
     internal string UserDefinedSequenceType = "$";
 
     internal IfcRelSequence() { }
@@ -163,15 +163,15 @@ internal partial class IfcRelSequence : IfcRelConnects
         RelatingProcessIndex = r.RelatingProcessIndex;
         RelatedProcessIndex = r.RelatedProcessIndex;
         TimeLag = r.TimeLag;
-        fpi = r.fpi;
+        SequenceType = r.SequenceType;
         UserDefinedSequenceType = r.UserDefinedSequenceType;
     }
 
-    internal IfcProcess fpl() { return anr.Entities[RelatingProcessIndex] as IfcProcess; }
+    internal IfcProcess GetRelatingProcess() { return anr.Entities[RelatingProcessIndex] as IfcProcess; }
     /// <summary>
     /// A lag written as a number of seconds (IFC2x3); a lag entity or none gives zero.
     /// </summary>
-    internal TimeSpan fpn()
+    internal TimeSpan GetTimeLag()
     {
         double s;
         return double.TryParse(TimeLag, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s) ? TimeSpan.FromSeconds(s) : TimeSpan.Zero;
@@ -187,18 +187,18 @@ internal partial class IfcRelSequence : IfcRelConnects
         r.RelatedProcessIndex = UtilityIFC.Options.ParseId(f[ipos++]);
         r.TimeLag = f[ipos++];
         string s = f[ipos++];
-        if (s[0] == '.') r.fpi = (IfcSequenceEnum)Enum.Parse(typeof(IfcSequenceEnum), s.Replace(".", ""));
+        if (s[0] == '.') r.SequenceType = (IfcSequenceEnum)Enum.Parse(typeof(IfcSequenceEnum), s.Replace(".", ""));
         if (ipos < f.Count) r.UserDefinedSequenceType = f[ipos++].Replace("'", "");
         return r;
     }
     internal override string STPData()
     {
         return base.STPData() + "," + UtilityIFC.Options.FormatId(RelatingProcessIndex) + "," + UtilityIFC.Options.FormatId(RelatedProcessIndex)
-            + "," + TimeLag + ",." + fpi.ToString() + "." + (anr.ExportFlag == Schema.IFC2x3 ? "" : UserDefinedSequenceType == "$" ? ",$" : ",'" + UserDefinedSequenceType + "'");
+            + "," + TimeLag + ",." + SequenceType.ToString() + "." + (anr.ExportFlag == Schema.IFC2x3 ? "" : UserDefinedSequenceType == "$" ? ",$" : ",'" + UserDefinedSequenceType + "'");
     }
     internal override void LinkToElements()
     {
-        IfcProcess a = fpl();
+        IfcProcess a = GetRelatingProcess();
         IfcProcess b = anr.Entities[RelatedProcessIndex] as IfcProcess;
         if (a != null && !a.Successors.Contains(this)) a.Successors.Add(this);
         if (b != null && !b.Predecessors.Contains(this)) b.Predecessors.Add(this);
@@ -278,7 +278,7 @@ internal partial class ExternalItem : IfcRelAssociates
 /// <summary>
 /// IfcAppliedValue: Name, Description, AppliedValue, UnitBasis, ApplicableDate, FixedUntilDate,
 /// and under IFC4 Category, Condition, ArithmeticOperator, Components. The value, dates and
-/// operator are kept as written; dfj and dfk are the two fields a cost value adds under IFC2x3.
+/// operator are kept as written; CostType and CostCondition are the two fields a cost value adds under IFC2x3.
 /// </summary>
 internal partial class StepComplexEntity : STPEntity
 {
@@ -287,14 +287,14 @@ internal partial class StepComplexEntity : STPEntity
     internal string NameValue = "$", DescriptionValue = "$", AppliedValue = "$", ApplicableDate = "$", FixedUntilDate = "$", Category = "$", Condition = "$", ArithmeticOperator = "$";
     internal int UnitBasisIndex;
     internal List<int> ComponentIndices = new List<int>();
-    internal string dfj = ResourceStrings.LookupString(6139), dfk = ResourceStrings.LookupString(6139);
+    internal string CostType = ResourceStrings.LookupString(6139), CostCondition = ResourceStrings.LookupString(6139);
 
     internal StepComplexEntity() { }
     internal StepComplexEntity(StepComplexEntity e) : base(e)
     {
         NameValue = e.NameValue; DescriptionValue = e.DescriptionValue; AppliedValue = e.AppliedValue; UnitBasisIndex = e.UnitBasisIndex;
         ApplicableDate = e.ApplicableDate; FixedUntilDate = e.FixedUntilDate; Category = e.Category; Condition = e.Condition;
-        ArithmeticOperator = e.ArithmeticOperator; ComponentIndices = new List<int>(e.ComponentIndices); dfj = e.dfj; dfk = e.dfk;
+        ArithmeticOperator = e.ArithmeticOperator; ComponentIndices = new List<int>(e.ComponentIndices); CostType = e.CostType; CostCondition = e.CostCondition;
     }
     internal StepComplexEntity(STPModelData m, string name, string description, IStepSerializable value, IfcMeasureWithUnit unitBasis, DateTime applicable, DateTime fixedUntil,
         string category, string condition, IfcArithmeticOperatorEnum op, List<StepComplexEntity> components, List<int> genData) : base(m, genData)
@@ -307,8 +307,8 @@ internal partial class StepComplexEntity : STPEntity
         if (unitBasis != null) UnitBasisIndex = unitBasis.Index;
         if (applicable != DateTime.MinValue) ApplicableDate = "'" + applicable.ToString("yyyy-MM-dd") + "'";
         if (fixedUntil != DateTime.MinValue) FixedUntilDate = "'" + fixedUntil.ToString("yyyy-MM-dd") + "'";
-        if (!string.IsNullOrEmpty(category)) Category = "'" + (dfj = category.Replace("'", "")) + "'";
-        if (!string.IsNullOrEmpty(condition)) Condition = "'" + (dfk = condition.Replace("'", "")) + "'";
+        if (!string.IsNullOrEmpty(category)) Category = "'" + (CostType = category.Replace("'", "")) + "'";
+        if (!string.IsNullOrEmpty(condition)) Condition = "'" + (CostCondition = condition.Replace("'", "")) + "'";
         ArithmeticOperator = "." + op.ToString() + ".";
         if (components != null) ComponentIndices = components.ConvertAll(c => c.Index);
     }
@@ -317,10 +317,10 @@ internal partial class StepComplexEntity : STPEntity
     {
         StepComplexEntity e = new StepComplexEntity();
         int ipos = 0;
-        dfq(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+        ReadAppliedValueFields(e, UtilityIFC.Options.SplitFields(strDef), ref ipos);
         return e;
     }
-    internal static void dfq(StepComplexEntity e, List<string> f, ref int ipos)
+    internal static void ReadAppliedValueFields(StepComplexEntity e, List<string> f, ref int ipos)
     {
         e.NameValue = f[ipos++];
         e.DescriptionValue = f[ipos++];

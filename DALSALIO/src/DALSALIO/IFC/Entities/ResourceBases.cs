@@ -21,7 +21,7 @@ internal abstract partial class ResourceBase : IfcObject
         ResourceFields.Add(UtilityIFC.Options.FormatId(reference == null ? 0 : reference.Index));
     }
 
-    protected static void coi(ResourceBase r, List<string> arrFields, ref int ipos)
+    protected static void ReadResourceFields(ResourceBase r, List<string> arrFields, ref int ipos)
     {
         IfcObject.parseFields(r, arrFields, ref ipos);
         int n = UtilityIFC.ModelData != null && UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3 ? 4 : 5;

@@ -182,7 +182,7 @@ internal partial class IfcRelSequence
         RelatingProcessIndex = relating.StepId;
         RelatedProcessIndex = related.StepId;
         TimeLag = lag == null ? (anr.ExportFlag == Schema.IFC2x3 ? "0." : "$") : UtilityIFC.Options.FormatRefValue(lag.StepId);
-        fpi = type;
+        SequenceType = type;
         if (!string.IsNullOrEmpty(userDefinedType)) UserDefinedSequenceType = userDefinedType.Replace("'", "");
         LinkToElements();
     }
