@@ -272,7 +272,7 @@ internal static class CurveUtilities
             }
             dirc = pl.ZAxis;
 
-            Brep[] bleps = null;
+            Brep[] planarBreps = null;
 
             // When div and blend0 are both zero, no offset or fillet is made: the flattened
             // segments are just joined and returned if closed. An empty join result returns
@@ -377,13 +377,13 @@ internal static class CurveUtilities
 
             // This polygon face is used only for its area and centroid. The result curve is built
             // separately by OffsetAndFilletCurves.
-            bleps = Brep.CreatePlanarBreps(new CurveList(new Curve[] { new PolylineCurve(pline) }));
+            planarBreps = Brep.CreatePlanarBreps(new CurveList(new Curve[] { new PolylineCurve(pline) }));
 
-            if (bleps == null) return null;
+            if (planarBreps == null) return null;
 
-            if (bleps.GetUpperBound(0) < 0) return null;
+            if (planarBreps.GetUpperBound(0) < 0) return null;
 
-            var mp0 = AreaMassProperties.Compute(bleps[0]);
+            var mp0 = AreaMassProperties.Compute(planarBreps[0]);
             basePoint = mp0.Centroid;
             var area0 = Math.Abs(mp0.Area);
             // The threshold area is a circle of radius blend. For example, blend = 0.5 gives about
@@ -492,7 +492,7 @@ internal static class CurveUtilities
             return brep;
         }
 
-        private static Curve OffsetAndFilletCurves(List<Curve> crvs, List<Point3d> pts, double divk, double blend, Point3d innerpt, Vector3d dir, double tol, Plane pl, double crossPlnMinDist)
+        private static Curve OffsetAndFilletCurves(List<Curve> crvs, List<Point3d> pts, double offsetDist, double blend, Point3d innerpt, Vector3d dir, double tol, Plane pl, double crossPlnMinDist)
         {
             int count = crvs.Count;
 
@@ -501,7 +501,7 @@ internal static class CurveUtilities
 
             var crvs2 = new List<Curve>();
 
-            if (divk <= 0)
+            if (offsetDist <= 0)
             {
                 crvs2.AddRange(crvs);
             }
@@ -509,9 +509,9 @@ internal static class CurveUtilities
             {
                 for (int i = 0; i < count; i++)
                 {
-                    // Each segment is offset by divk toward innerpt. A segment whose offset fails
+                    // Each segment is offset by offsetDist toward innerpt. A segment whose offset fails
                     // is dropped, so crvs2 can have fewer items than pts.
-                    var ofcrvs = crvs[i].Offset(innerpt, dir, divk, tol, CurveOffsetCornerStyle.None);
+                    var ofcrvs = crvs[i].Offset(innerpt, dir, offsetDist, tol, CurveOffsetCornerStyle.None);
 
                     cc1 = ofcrvs == null ? -1 : ofcrvs.GetUpperBound(0);
 
@@ -573,19 +573,19 @@ internal static class CurveUtilities
             cc1 = 0;
             count = crvs2.Count;
             // Finds the first pair of segments that can be trimmed or filleted together, and
-            // crvftr becomes the growing outline. Each candidate is extended by divk so that
+            // crvftr becomes the growing outline. Each candidate is extended by offsetDist so that
             // offset segments that no longer touch still meet.
             for (cc1 = 0; cc1 < count - 1; cc1++)
             {
                 crvftr = crvs2[cc1];
-                crvftr = crvftr.Extend(CurveEnd.End, divk, CurveExtensionStyle.Smooth);
+                crvftr = crvftr.Extend(CurveEnd.End, offsetDist, CurveExtensionStyle.Smooth);
                 if (crvftr.IsLinear()) crvftr = new LineCurve(crvftr.PointAtStart, crvftr.PointAtEnd);
 
                 cc2 = cc1 + 1;
                 for (; cc2 < count - 1; cc2++)
                 {
                     var crv2 = crvs2[cc2];
-                    crv2 = crv2.Extend(CurveEnd.Both, divk, CurveExtensionStyle.Smooth);
+                    crv2 = crv2.Extend(CurveEnd.Both, offsetDist, CurveExtensionStyle.Smooth);
                     if (crv2.IsLinear()) crv2 = new LineCurve(crv2.PointAtStart, crv2.PointAtEnd);
 
                     if (FilletCurvePair(ref crvftr, crv2, blend, pts[cc2], tol))
@@ -601,7 +601,7 @@ internal static class CurveUtilities
             for (cc1 = cc2 + 1; cc1 < count; cc1++)
             {
                 var crv2 = crvs2[cc1];
-                crv2 = crv2.Extend(CurveEnd.Both, divk, CurveExtensionStyle.Smooth);
+                crv2 = crv2.Extend(CurveEnd.Both, offsetDist, CurveExtensionStyle.Smooth);
                 if (crv2.IsLinear()) crv2 = new LineCurve(crv2.PointAtStart, crv2.PointAtEnd);
 
                 FilletCurvePair(ref crvftr, crv2, blend, pts[cc1], tol);
@@ -611,11 +611,11 @@ internal static class CurveUtilities
                 if (crossCrvSelf.Count > 0) break;
             }
 
-            if (divk > 0.0)
+            if (offsetDist > 0.0)
             {
                 // Extends the open end by a straight piece so it crosses the start of the outline.
                 // FilletSelfIntersection then closes the loop at that crossing.
-                var extended = crvftr.Extend(CurveEnd.End, divk, CurveExtensionStyle.Line);
+                var extended = crvftr.Extend(CurveEnd.End, offsetDist, CurveExtensionStyle.Line);
                 if (extended != null)
                     crvftr = extended;
             }
@@ -1403,7 +1403,7 @@ internal static class CurveUtilities
             // is sorted by length.
             for (; ii < l2.Count; ii++) l3.Add(l2[ii]);
         }
-        double a45 = 0.1 * Math.PI / 180.0;
+        double angleTol = 0.1 * Math.PI / 180.0;
         var l6 = new List<Line>();
 
         while (l3.Count > 0)
@@ -1461,11 +1461,11 @@ internal static class CurveUtilities
                     u0.Unitize();
                     u1.Unitize();
 
-                    if (u0.IsParallelTo(u1, a45) != 0)
+                    if (u0.IsParallelTo(u1, angleTol) != 0)
                     {
                         // Antiparallel lines are flipped first so the overlap tests compare
                         // matching ends.
-                        if (u0.IsParallelTo(u1, a45) == -1) l4.Flip();
+                        if (u0.IsParallelTo(u1, angleTol) == -1) l4.Flip();
                         var p0 = ln0.ClosestPoint(l4.From, true);
                         var p1 = ln0.ClosestPoint(l4.To, true);
 
