@@ -53,16 +53,16 @@ namespace DALSALIO.GH.IFC
 			if (goo.Value == null) return;
 			IfcSpace space = (IfcSpace)goo.Value;
 
-			DA.SetData(0, (string)space.GlobalId);
-			DA.SetData(1, (string)space.Name);
-			DA.SetData(2, (string)space.Description);
+			DA.SetData(0, space.GlobalId);
+			DA.SetData(1, space.Name);
+			DA.SetData(2, space.Description);
 			// Products go through GH_IFCProduct.newGoo rather than a constructor, so the factory
 			// picks the wrapper for each product.
 			DA.SetDataList(3, space.CollectContainedProducts().ConvertAll(i => GH_IFCProduct.newGoo(i)));
-			DA.SetData(4, (string)space.LongName);
+			DA.SetData(4, space.LongName);
 			// The enum name is output as text; a user-defined type gives the enum name here,
 			// unlike the grid component, which substitutes ObjectType.
-			DA.SetData(5, (string)space.PredefinedType.ToString());
+			DA.SetData(5, space.PredefinedType.ToString());
 			// The storey is passed as is, into a text output registered as Building.
 			DA.SetData(6, space.Decomposes == null ? null : space.Decomposes.RelatingObject);
 		}
