@@ -333,8 +333,7 @@ namespace DALSALIO.GH.IFC
         {
             get
             {
-                var bb = CalculateBoundingBox();
-                return bb;
+                return CalculateBoundingBox();
             }
         }
 
@@ -423,9 +422,7 @@ namespace DALSALIO.GH.IFC
             // so for other types this call does nothing.
             if (!mReCalcGeometry)
             {
-                GH_IFCGEntity em = this;
-                MeshGenerator.MeshQuality meshSettings = MeshSettings;
-                em.setGeom(meshSettings);
+                setGeom(MeshSettings);
             }
             
             // This returns only after setGeom has run, so the geometry is built even when shading
@@ -449,9 +446,7 @@ namespace DALSALIO.GH.IFC
         {
             if (!mReCalcGeometry)
             {
-                GH_IFCGEntity em = this;
-                MeshGenerator.MeshQuality meshSettings = MeshSettings;
-                em.setGeom(meshSettings);
+                setGeom(MeshSettings);
             }
             
             // Wire drawing prefers the Brep over the mesh, which is the reverse of shaded drawing.
