@@ -60,8 +60,8 @@ class IfcCostSchedule : IfcControl
         if (submitDate != DateTime.MinValue)
             SubmittedOn = m.ExportFlag == Schema.IFC2X3 ? "#" + 
                                                      new StepDateReference(m, new CalendarDate(m, submitDate.Day, submitDate.Month, submitDate.Year, genData), 
-                                                     new ScalarPropertyEntity(m, submitDate.Hour, submitDate.Minute, submitDate.Second, null, 0, genData), genData).StepId : IfcDateTime.cuh(submitDate);
-        SubmittedBy = IfcDate.cua(DateTime.Now);
+                                                     new ScalarPropertyEntity(m, submitDate.Hour, submitDate.Minute, submitDate.Second, null, 0, genData), genData).StepId : IfcDateTime.FormatDateTime(submitDate);
+        SubmittedBy = IfcDate.FormatDate(DateTime.Now);
         if (project != null)
         project.AddDeclared(this);
     }

@@ -58,11 +58,11 @@ internal class IfcMeasureWithUnit : STPEntity, IStepSerializable, IfcInterface
     {
         string text = fields[pos++];
 
-        IfcValue ifcDefinedValue = STPEntity.anz(text);
+        IfcValue ifcDefinedValue = STPEntity.ParseInlineValue(text);
 
         measure.ValueComponent = ifcDefinedValue;
 
-        // Text that anz cannot parse is kept raw so STPData can write it back unchanged.
+        // Text that ParseInlineValue cannot parse is kept raw so STPData can write it back unchanged.
         if (measure.ValueComponent == null)
         {
             measure.ValueText = text;

@@ -61,9 +61,9 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
             List<string> list = UtilityIFC.Options.Split(text);
             for (int i = 0; i < list.Count; i++)
             {
-                // Items that anz cannot turn into a value are dropped, so on rewrite the list can
+                // Items that ParseInlineValue cannot turn into a value are dropped, so on rewrite the list can
                 // be shorter than it was in the input.
-                IfcValue ifcDefinedValue = STPEntity.anz(list[i]);
+                IfcValue ifcDefinedValue = STPEntity.ParseInlineValue(list[i]);
                 if (ifcDefinedValue != null)
                 {
                     property.DefiningValues.Add(ifcDefinedValue);
@@ -78,7 +78,7 @@ internal class IfcPropertyTableValue : IfcSimpleProperty
             List<string> list2 = UtilityIFC.Options.Split(text);
             for (int j = 0; j < list2.Count; j++)
             {
-                IfcValue ifcDefinedValue2 = STPEntity.anz(list2[j]);
+                IfcValue ifcDefinedValue2 = STPEntity.ParseInlineValue(list2[j]);
                 if (ifcDefinedValue2 != null)
                 {
                     property.DefinedValues.Add(ifcDefinedValue2);

@@ -39,11 +39,11 @@ public abstract partial class IfcBoundaryCondition
         {
             if (str.StartsWith(ResourceStrings.LookupString(16595)))
             {
-                return new IfcRotationalStiffOrF(((IfcBoolean)STPEntity.any(str)).Flag);
+                return new IfcRotationalStiffOrF(((IfcBoolean)STPEntity.ParseInlineBoolean(str)).Flag);
             }
             if (str.StartsWith(ResourceStrings.LookupString(16603)))
             {
-                return new IfcRotationalStiffOrF((IfcRotationalStiffnessMeasure)STPEntity.anw(str));
+                return new IfcRotationalStiffOrF((IfcRotationalStiffnessMeasure)STPEntity.ParseStiffnessValue(str));
             }
             if (str.StartsWith(ResourceStrings.LookupString(8080)))
             {

@@ -33,9 +33,9 @@ public abstract partial class IfcBoundaryCondition
             if (str == ResourceStrings.LookupString(6139))
                 return null;
             else if (str.StartsWith(ResourceStrings.LookupString(16595)))
-                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.any(str)).Flag);
+                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.ParseInlineBoolean(str)).Flag);
             else if (str.StartsWith(ResourceStrings.LookupString(17438)))
-                return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.anw(str));
+                return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.ParseStiffnessValue(str));
             else if (str.StartsWith(ResourceStrings.LookupString(8080)))
                 return new IfcLinearStiffOrF(UtilityIFC.Options.ParseFlag(str));
             else

@@ -13,9 +13,9 @@ namespace DALSALIO.IFC
 
         internal IfcDateTime(DateTime value) { Value = value; }
 
-        public override string ToString() { return cuh(Value); }
+        public override string ToString() { return FormatDateTime(Value); }
 
-        internal static string cuh(DateTime d) { return "'" + d.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "'"; }
+        internal static string FormatDateTime(DateTime d) { return "'" + d.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "'"; }
 
         /// <summary>
         /// The date as an entity of the model (a calendar date), for fields that hold an id.
@@ -32,8 +32,8 @@ namespace DALSALIO.IFC
 
         internal IfcDate(DateTime value) { Value = value; }
 
-        public override string ToString() { return cua(Value); }
+        public override string ToString() { return FormatDate(Value); }
 
-        internal static string cua(DateTime d) { return "'" + d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'"; }
+        internal static string FormatDate(DateTime d) { return "'" + d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'"; }
     }
 }

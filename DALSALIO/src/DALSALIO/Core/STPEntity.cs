@@ -118,11 +118,11 @@ namespace DALSALIO.IFC
         /// <summary>
         /// An inline typed value (IFCREAL(2.5), IFCLABEL('x')); anything else gives null.
         /// </summary>
-        internal static IfcValue anz(string s) { return s != null && s.Trim().StartsWith("IFC", StringComparison.OrdinalIgnoreCase) ? UtilityIFC.parse_ifc(s) : null; }
+        internal static IfcValue ParseInlineValue(string s) { return s != null && s.Trim().StartsWith("IFC", StringComparison.OrdinalIgnoreCase) ? UtilityIFC.parse_ifc(s) : null; }
         // Inline values of a given type: a boolean, a derived measure, a colour (a ratio or the id
         // of an RGB colour).
-        internal static IfcBoolean any(string s) { return new IfcBoolean(UtilityIFC.Options.ParseFlag(Inner(s))); }
-        internal static IfcValue anw(string s)
+        internal static IfcBoolean ParseInlineBoolean(string s) { return new IfcBoolean(UtilityIFC.Options.ParseFlag(Inner(s))); }
+        internal static IfcValue ParseStiffnessValue(string s)
         {
             double v = UtilityIFC.Options.ParseReal(s);
             return s.TrimStart().StartsWith(IfcLinearStiffnessMeasure.KeywordText) ? (IfcValue)new IfcLinearStiffnessMeasure(v) : new IfcRotationalStiffnessMeasure(v);

@@ -35,7 +35,7 @@ internal abstract partial class StepEntity : STPEntity
     /// Reads the three fields in the order STPData writes them; the text fields keep their
     /// encoding, without quotes.
     /// </summary>
-    internal static void drs(StepEntity e, List<string> f, ref int i)
+    internal static void ReadNameAndOrigin(StepEntity e, List<string> f, ref int i)
     {
         e.NameValue = f[i++].Trim('\'');
         string origin = f[i++].Trim('.');

@@ -91,7 +91,7 @@ namespace DALSALIO.IFC
             IfcConstraint.ReadConstraintFields(a, b, ref c); a.Benchmark = (IfcBenchmarkEnum)Enum.Parse(typeof(IfcBenchmarkEnum), b[c++].Replace(".", "")); a.ValueSource = b[c++].Replace("'", "");
             // The value field is first tried as an inline value. Only if that yields null is it
             // read as an entity reference.
-            string strDef = b[c++]; a.MetricValue = STPEntity.anz(strDef);
+            string strDef = b[c++]; a.MetricValue = STPEntity.ParseInlineValue(strDef);
             if (a.MetricValue == null) { a.valueIndex = UtilityIFC.Options.ParseRefValue(strDef); }
             a.referenceIndex = UtilityIFC.Options.ParseRefValue(b[c++]);
         }

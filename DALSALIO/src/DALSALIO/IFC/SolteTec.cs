@@ -43,11 +43,11 @@ internal class DatedEntity : StepEntity
         // and STPData can then write them as absent.
         if (f != DateTime.MinValue)
         {
-            this.StartDate = IfcDate.cua(f);
+            this.StartDate = IfcDate.FormatDate(f);
         }
         if (g != DateTime.MinValue)
         {
-            this.EndDate = IfcDate.cua(g);
+            this.EndDate = IfcDate.FormatDate(g);
         }
     }
 
@@ -66,7 +66,7 @@ internal class DatedEntity : StepEntity
     /// </summary>
     internal static void ReadFields(DatedEntity a, List<string> b, ref int c)
     {
-        StepEntity.drs(a, b, ref c);
+        StepEntity.ReadNameAndOrigin(a, b, ref c);
         a.ReferenceId = UtilityIFC.Options.ParseRefValue(b[c++]);
         // The surrounding delimiter token is stripped from each date field. An absent value in the
         // file is stored as whatever text remains, not as the unset marker.

@@ -113,7 +113,7 @@ namespace DALSALIO.IFC
     {
       IfcSimpleProperty.parseFields(p, arrFields, ref ipos);
       string s = arrFields[ipos++];
-      p.NominalValue = s == "$" ? null : STPEntity.anz(s);
+      p.NominalValue = s == "$" ? null : STPEntity.ParseInlineValue(s);
       p.UnitIndex = UtilityIFC.Options.ParseId(arrFields[ipos++]);
     }
     internal override string STPData()

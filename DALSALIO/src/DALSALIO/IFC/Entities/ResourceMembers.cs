@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
       bool ifc2x3 = m.ExportFlag == Schema.IFC2x3;
       Fields.Add(IfcSchedulingTime.Text(source));
       Fields.Add(IfcSchedulingTime.Text(edition));
-      Fields.Add(editionDate == DateTime.MinValue ? "$" : ifc2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, editionDate, genData).StepId) : IfcDate.cua(editionDate));
+      Fields.Add(editionDate == DateTime.MinValue ? "$" : ifc2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, editionDate, genData).StepId) : IfcDate.FormatDate(editionDate));
       Fields.Add("'" + UtilityIFC.Options.Encode(name) + "'");
       if (ifc2x3) return;
       Fields.Add(IfcSchedulingTime.Text(description));

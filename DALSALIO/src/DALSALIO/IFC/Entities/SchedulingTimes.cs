@@ -21,8 +21,8 @@ namespace DALSALIO.IFC
 
     internal static string Text(string s) { return string.IsNullOrEmpty(s) ? "$" : "'" + UtilityIFC.Options.Encode(s) + "'"; }
     // A date-time as IfcDateTime text; MinValue is unset.
-    internal static string Time(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDateTime.cuh(d); }
-    internal static string Date(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDate.cua(d); }
+    internal static string Time(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDateTime.FormatDateTime(d); }
+    internal static string Date(DateTime d) { return d == DateTime.MinValue ? "$" : IfcDate.FormatDate(d); }
     internal static string Duration(IfcDuration d) { return d == null ? "$" : "'" + d + "'"; }
   }
 

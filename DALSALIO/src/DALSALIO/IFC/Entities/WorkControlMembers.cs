@@ -31,7 +31,7 @@ internal abstract partial class IfcWorkControl
     internal static string Time(STPModelData m, DateTime d, List<int> genData)
     {
         if (d == DateTime.MinValue) return "$";
-        return m.ExportFlag == Schema.IFC2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, d, genData).StepId) : IfcDateTime.cuh(d);
+        return m.ExportFlag == Schema.IFC2x3 ? UtilityIFC.Options.FormatRefValue(IfcDateTime.FromDateTime(m, d, genData).StepId) : IfcDateTime.FormatDateTime(d);
     }
     internal static string Duration(STPModelData m, IfcDuration d)
     {
