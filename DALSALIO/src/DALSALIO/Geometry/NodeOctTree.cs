@@ -184,10 +184,6 @@ namespace DALSALIO.Geometry
 		{
 			return Add(id, pt);
 		}
-		internal TreeNode __n41ada064598cacdc267014e0(int id, Point3d pt)
-		{
-			return Add(id, pt);
-		}
 		/// <summary>
 		/// Replaces whatever list the caller passed in leafTreeNodeIDs.
 		/// </summary>

@@ -83,7 +83,7 @@ namespace DALSALIO.IFC
 						endPoint = new IfcCartesianPoint(m, new Point2d(c.PointAtEnd.X, c.PointAtEnd.Y), genData);
 					else
 						endPoint = new IfcCartesianPoint(m, c.PointAtEnd, genData);
-					nodeTree.__n41ada064598cacdc267014e0(endPoint.StepId, c.PointAtEnd);
+					nodeTree.AddNode(endPoint.StepId, c.PointAtEnd);
 				}
 				else
 					endPoint = m.Entities[node.Id] as IfcCartesianPoint;
@@ -98,7 +98,7 @@ namespace DALSALIO.IFC
 							startPoint = new IfcCartesianPoint(m, new Point2d(c.PointAtStart.X, c.PointAtStart.Y), genData);
 						else
 							startPoint = new IfcCartesianPoint(m, c.PointAtStart, genData);
-						nodeTree.__n41ada064598cacdc267014e0(startPoint.StepId, c.PointAtStart);
+						nodeTree.AddNode(startPoint.StepId, c.PointAtStart);
 					}
 					else
 						startPoint = m.Entities[node.Id] as IfcCartesianPoint;

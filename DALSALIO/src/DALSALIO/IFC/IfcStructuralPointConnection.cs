@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
 			// Registers the connection with the model and adds a tree node before the coordinate
 			// id is stored, so the node exists for Destruct to remove.
 			sm.PointConnections.Add(this);
-			treeNode = sm.NodeTree.__n41ada064598cacdc267014e0(StepId, pt);
+			treeNode = sm.NodeTree.AddNode(StepId, pt);
 			if (conditionCoord != null) condCoord = conditionCoord.StepId;
 		}
 
