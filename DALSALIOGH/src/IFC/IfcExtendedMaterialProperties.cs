@@ -17,9 +17,9 @@ namespace DALSALIO.GH.IFC
         {
             List<IfcProperty> properties = new List<IfcProperty>
             {
-                new IfcPropertySingleValue(material.ModelContext, acf.pmp(186881), "", new yb(thermalConductivity), null, genData),
-                new IfcPropertySingleValue(material.ModelContext, acf.pmp(181708), "", new yr(massDensity), null, genData),
-                new IfcPropertySingleValue(material.ModelContext, acf.pmp(17016), "", new xy(yieldStrength), null, genData)
+                new IfcPropertySingleValue(material.ModelContext, acf.pmp(186881), "", new IfcReal(thermalConductivity), null, genData),
+                new IfcPropertySingleValue(material.ModelContext, acf.pmp(181708), "", new IfcReal(massDensity), null, genData),
+                new IfcPropertySingleValue(material.ModelContext, acf.pmp(17016), "", new IfcPressureMeasure(yieldStrength), null, genData)
             };
             Fields = new List<string> { UtilityIFC.Options.FormatRefValue(material.Index), UtilityIFC.Options.FormatRefs(properties.ConvertAll(p => p.Index)), "$", UtilityIFC.Options.WrapBString("") };
         }

@@ -82,13 +82,13 @@ namespace DALSALIO.GH.IFC
 
                             List<IfcProperty> lIfcProperty_CommPset = new List<IfcProperty>();
                             if (gH_Number_MatThermCond_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(186881), "", new yb(gH_Number_MatThermCond_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(186881), "", new IfcReal(gH_Number_MatThermCond_Value.Value), null, intLog_Compps));
 
                             if (gH_Number_MatThermMassDens_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181708), "", new yr(gH_Number_MatThermMassDens_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181708), "", new IfcReal(gH_Number_MatThermMassDens_Value.Value), null, intLog_Compps));
 
                             if (gH_Number_MatMatYieldStr_Value != null)
-                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(17016), "", new xy(gH_Number_MatMatYieldStr_Value.Value), null, intLog_Compps));
+                                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(17016), "", new IfcPressureMeasure(gH_Number_MatMatYieldStr_Value.Value), null, intLog_Compps));
 
                             // When no optional value is supplied, no entity is created and the
                             // output is left unset.

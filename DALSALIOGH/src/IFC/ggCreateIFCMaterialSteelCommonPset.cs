@@ -86,19 +86,19 @@ namespace DALSALIO.GH.IFC
                 lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19828), "", new nIFC.IfcPressureMeasure(gH_Number_UTS.Value * UnitConv), null, intLog_Compps));
 
             if (gH_Number_YM != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19717), "", new yt(gH_Number_YM.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19717), "", new IfcReal(gH_Number_YM.Value), null, intLog_Compps));
 
             if (gH_Number_SM != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19734), "", new ya(gH_Number_SM.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19734), "", new IfcPressureMeasure(gH_Number_SM.Value), null, intLog_Compps));
 
             if (gH_Number_PR != null)
                 lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19750), "", new nIFC.IfcPressureMeasure(gH_Number_PR.Value * UnitConv), null, intLog_Compps));
 
             if (gH_Number_TE != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19659), "", new yt(gH_Number_TE.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(19659), "", new IfcReal(gH_Number_TE.Value), null, intLog_Compps));
 
             if (gH_Number_TC != null)
-                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181174), "", new yr(gH_Number_TC.Value), null, intLog_Compps));
+                lIfcProperty_CommPset.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(181174), "", new IfcReal(gH_Number_TC.Value), null, intLog_Compps));
 
             // An empty set is never emitted; with no values supplied the output stays unset and
             // nothing is logged.

@@ -133,7 +133,7 @@ namespace DALSALIO.GH.IFC
             List<IfcProperty> list2 = new List<IfcProperty>();
             if (referencePointMark != null)
             {
-                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(10157), "", new yz((referencePointMark).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(10157), "", new IfcIdentifier((referencePointMark).Value), null, list));
             }
             // NOTKNOWN is treated as no status, so that value is never written as a property.
             if (status.Value != IfcStatusEnum.NOTKNOWN)
@@ -170,11 +170,11 @@ namespace DALSALIO.GH.IFC
             }
             if (commonWidth != null)
             {
-                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(173990), "", new yh((commonWidth).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(173990), "", new IfcPositiveLengthMeasure((commonWidth).Value), null, list));
             }
             if (commonHeight != null)
             {
-                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171041), "", new yt((commonHeight).Value), null, list));
+                list2.Add(new IfcPropertySingleValue(GHConstants.ifcModel, acf.pmp(171041), "", new IfcReal((commonHeight).Value), null, list));
             }
             if (airproof != null)
             {
