@@ -10,7 +10,7 @@ using Rhino.DocObjects;
 /// <summary>
 /// Pipe segment type. The predefined type is always its last field, whatever the schema.
 /// </summary>
-internal class IfcPipeSegmentType : pw
+internal class IfcPipeSegmentType : IfcFlowSegmentType
 {
     public override string KeyWord { get { return typeKeyWord; } }
     internal IfcPipeSegmentTypeEnum PredefinedType { get { return predefinedType; } set { predefinedType = value; } }

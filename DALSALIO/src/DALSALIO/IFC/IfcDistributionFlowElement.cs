@@ -110,7 +110,7 @@ namespace DALSALIO.IFC
                 if (t is IfcCableSegmentType) portType = IfcDistributionPortTypeEnum.CABLE;
                 else if (t is IfcCableCarrierSegmentType) portType = IfcDistributionPortTypeEnum.CABLECARRIER;
                 else if (t is IfcDuctSegmentType) portType = IfcDistributionPortTypeEnum.DUCT;
-                else if (t is pw) portType = IfcDistributionPortTypeEnum.PIPE;
+                else if (t is IfcPipeSegmentType) portType = IfcDistributionPortTypeEnum.PIPE;
                 else portType = IfcDistributionPortTypeEnum.NOTDEFINED;
                 // Without a system the ports get NOTDEFINED as their system type.
                 IfcDistributionSystem distributionSystem = getDistributionSystem();

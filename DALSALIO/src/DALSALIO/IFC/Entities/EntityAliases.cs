@@ -34,16 +34,6 @@ internal partial class TendonAnchor : TendonAnchorType
     internal static string TendonAnchorKeyWord { get { return AnchorTypeKeyword; } }
 }
 
-/// <summary>
-/// The pipe segment type under the name the flow element code tests for; IfcPipeSegmentType is it.
-/// </summary>
-internal abstract partial class pw : IfcFlowSegmentType
-{
-    protected pw() { }
-    protected pw(pw p) : base(p) { }
-    protected pw(STPModelData m, string name, List<int> genData) : base(m, name, genData) { }
-}
-
 // The flow and control element names the spatial containment sorts by.
 internal partial class FlowElement : IfcDistributionFlowElement { }
 internal partial class ControlElement : IfcDistributionControlElement { }
