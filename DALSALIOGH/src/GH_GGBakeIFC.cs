@@ -86,36 +86,36 @@ namespace DALSALIO.GH
         /// </summary>
         public override void AppendAdditionalMenuItems(ToolStripDropDown menu)
         {
-            ToolStripSeparator toolStripSeparator = Menu_AppendSeparator((ToolStrip)menu);
-            ToolStripMenuItem toolStripMenuItem = Menu_AppendItem((ToolStrip)menu, aab.hns, (EventHandler)this.SetSchema, true, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
-            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem((ToolStrip)menu, aab.hnw, (EventHandler)this.SetAccuratePreview, true, GHConstants.ifcModel.IFCRhino_Accurate);
-            ToolStripMenuItem toolStripMenuItem2 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfn);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.NONE);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.SAT);
-            Menu_AppendItem((ToolStrip)toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.DWG);
-            ToolStripMenuItem toolStripMenuItem3 = Menu_AppendItem((ToolStrip)menu, GGUsers.hfq);
+            ToolStripSeparator toolStripSeparator = Menu_AppendSeparator(menu);
+            ToolStripMenuItem toolStripMenuItem = Menu_AppendItem(menu, aab.hns, this.SetSchema, true, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
+            ToolStripMenuItem toolStripMenuItem1 = Menu_AppendItem(menu, aab.hnw, this.SetAccuratePreview, true, GHConstants.ifcModel.IFCRhino_Accurate);
+            ToolStripMenuItem toolStripMenuItem2 = Menu_AppendItem(menu, GGUsers.hfn);
+            Menu_AppendItem(toolStripMenuItem2.DropDown, GGUsers.hfu, new EventHandler(this.SetCADNone), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.NONE);
+            Menu_AppendItem(toolStripMenuItem2.DropDown, GGUsers.hft, new EventHandler(this.SetCADSAT), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.SAT);
+            Menu_AppendItem(toolStripMenuItem2.DropDown, GGUsers.hfs, new EventHandler(this.SetCADDWG), true, GHConstants.ifcModel.IFCRhino_Rep == IFCRepMapExport.DWG);
+            ToolStripMenuItem toolStripMenuItem3 = Menu_AppendItem(menu, GGUsers.hfq);
             // Item texts are the enum names, so SetTarget can parse the clicked text straight back
             // into an ExportTarget.
             String[] strArray = System.Enum.GetNames(typeof(ExportTarget));
             EventHandler eventHandler = new EventHandler(this.SetTarget);
             int modelview = (int)GHConstants.ifcModel.Target;
             int num1 = 0;
-            for (; num1 < (int)strArray.Length; ++num1)
+            for (; num1 < strArray.Length; ++num1)
             {
                 // The check compares the enum's underlying value with its position in the names
                 // list. It only marks the right item while ExportTarget values run 0, 1, 2… in
                 // declaration order.
-                Menu_AppendItem((ToolStrip)toolStripMenuItem3.DropDown, strArray[num1], eventHandler, true, modelview == num1);
+                Menu_AppendItem(toolStripMenuItem3.DropDown, strArray[num1], eventHandler, true, modelview == num1);
             }
-            Menu_AppendSeparator((ToolStrip)menu);
-            Menu_AppendItem((ToolStrip)menu, aab.hoc, new EventHandler(this.Menu_Clicked), true);
-            ToolStripMenuItem utilitar = Menu_AppendItem((ToolStrip)menu, PRIREVIKInfo.hwp + aab.hes);
-            Menu_AppendItem((ToolStrip)menu, aab.hnm, new EventHandler(this.MinimizeUniqueIDs));
-            Menu_AppendItem((ToolStrip)utilitar.DropDown, aab.hmq + PRIREVIKInfo.hwp + aab.hes, new EventHandler(SelectSSI));
-            Menu_AppendItem((ToolStrip)utilitar.DropDown, aab.hmu + PRIREVIKInfo.hwp + aab.hes, new EventHandler(EnableSSI));
-            Menu_AppendItem((ToolStrip)utilitar.DropDown, aab.hnh + PRIREVIKInfo.hwp + aab.hes, new EventHandler(DisableSSI));
-            Menu_AppendItem((ToolStrip)utilitar.DropDown, aab.hmw + PRIREVIKInfo.hwp + aab.hes, new EventHandler(EnablePreviewSSI));
-            Menu_AppendItem((ToolStrip)utilitar.DropDown, aab.hmn + PRIREVIKInfo.hwp + aab.hes, new EventHandler(DisablePreviewSSI));
+            Menu_AppendSeparator(menu);
+            Menu_AppendItem(menu, aab.hoc, new EventHandler(this.Menu_Clicked), true);
+            ToolStripMenuItem utilitar = Menu_AppendItem(menu, PRIREVIKInfo.hwp + aab.hes);
+            Menu_AppendItem(menu, aab.hnm, new EventHandler(this.MinimizeUniqueIDs));
+            Menu_AppendItem(utilitar.DropDown, aab.hmq + PRIREVIKInfo.hwp + aab.hes, new EventHandler(SelectSSI));
+            Menu_AppendItem(utilitar.DropDown, aab.hmu + PRIREVIKInfo.hwp + aab.hes, new EventHandler(EnableSSI));
+            Menu_AppendItem(utilitar.DropDown, aab.hnh + PRIREVIKInfo.hwp + aab.hes, new EventHandler(DisableSSI));
+            Menu_AppendItem(utilitar.DropDown, aab.hmw + PRIREVIKInfo.hwp + aab.hes, new EventHandler(EnablePreviewSSI));
+            Menu_AppendItem(utilitar.DropDown, aab.hmn + PRIREVIKInfo.hwp + aab.hes, new EventHandler(DisablePreviewSSI));
         }
 
         protected void SetTarget(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace DALSALIO.GH
         {
             GH_GGBakeIFC.useRadians = !GH_GGBakeIFC.useRadians;
             // Angle factor. 1 keeps radians; π/180 converts degrees, so 180 × 0.0174532… = π.
-            GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
+            GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : 0.017453292519943295;
             Instances.ActiveCanvas.Document.ExpireSolution();
             Instances.ActiveCanvas.Document.ScheduleSolution(1);
         }
@@ -209,7 +209,7 @@ namespace DALSALIO.GH
             // statics.
             if (GHConstants.ifcModel != null)
             {
-                GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? (double)1 : 0.017453292519943295;
+                GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : 0.017453292519943295;
                 GHConstants.ifcModel.ExportFlag = flag ? Schema.IFC4 : Schema.IFC2x3;
                 GHConstants.ifcModel.IFCRhino_Accurate = AccuratePreview;
                 GHConstants.ifcModel.IFCRhino_Rep = GH_GGBakeIFC.cadExport;
@@ -221,7 +221,7 @@ namespace DALSALIO.GH
         {
             // Stored as radians when the factor is within tolerance of 1, matching the factor that
             // SetRadians sets.
-            writer.SetBoolean(GGUsers.hfk, Math.Abs(GHConstants.ifcModel.PlaneAngleFactor - (double)1) < GHConstants.ifcModel.Tolerance);
+            writer.SetBoolean(GGUsers.hfk, Math.Abs(GHConstants.ifcModel.PlaneAngleFactor - 1.0) < GHConstants.ifcModel.Tolerance);
             writer.SetBoolean(aab.hns, GHConstants.ifcModel.ExportFlag != Schema.IFC2x3);
             writer.SetBoolean(GGUsers.hfb, GHConstants.ifcModel.IFCRhino_Accurate);
             writer.SetString(aab.hmb, GHConstants.ifcModel.IFCRhino_Rep.ToString());
