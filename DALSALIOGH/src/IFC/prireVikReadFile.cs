@@ -293,7 +293,7 @@ namespace DALSALIO.GH.IFC {
                 DA.SetDataList(1, MatList);
                 // The types come from whichever model did the parsing, so in UTF-8 mode they
                 // include every type declared in the shared model, not only those from this text.
-                DA.SetDataList(2, stp.DeclaredTypes.GetDeclaredTypes().ConvertAll((type) => { return GH_IFCTypeProduct._create(type); }));
+                DA.SetDataList(2, stp.GetDeclaredTypes().ConvertAll((type) => { return GH_IFCTypeProduct._create(type); }));
             }
         }
 

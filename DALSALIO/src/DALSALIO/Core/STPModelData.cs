@@ -40,7 +40,6 @@ namespace DALSALIO.IFC
         internal List<STPEntity> entitiez { get { return entities; } }
         internal List<STPEntity> AllEntities { get { return entities; } }
         internal List<STPEntity> allEntities { get { return entities; } }
-        internal List<STPEntity> hashtable { get { return entities; } }
         internal List<STPEntity> BaseDefs { get { return entities; } }
         internal List<STPEntity> m_ParseData { get { return entities; } }
         internal List<STPEntity> IFCObjects { get { return entities; } }
@@ -64,7 +63,6 @@ namespace DALSALIO.IFC
         internal Schema SPFFSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema mFormatSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema mSchema { get { return ExportFlag; } set { ExportFlag = value; } }
-        internal Schema State { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema schema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema aSchema { get { return ExportFlag; } set { ExportFlag = value; } }
         internal Schema Release { get { return ExportFlag; } set { ExportFlag = value; } }
@@ -95,7 +93,6 @@ namespace DALSALIO.IFC
         internal IfcDirection m_zAxisIsGlobalZ { get { return mZ ?? (mZ = new IfcDirection(this, Vector3d.ZAxis, new List<int>())); } }
         internal IfcDirection XAxis { get { return m_xAxisIsGlobalX; } }
         internal IfcDirection ZAxis { get { return m_zAxisIsGlobalZ; } }
-        internal IfcDirection mPositionAdded { get { return m_zAxisIsGlobalZ; } }
         // The shared default 2D placement of profiles.
         private IfcAxis2Placement2D mPlacement2D;
         internal IfcAxis2Placement2D DefaultPlacement2D { get { return mPlacement2D ?? (mPlacement2D = new IfcAxis2Placement2D(this, new List<int>())); } set { mPlacement2D = value; } }
@@ -116,9 +113,7 @@ namespace DALSALIO.IFC
         internal ModelTolerance ModelTolerances { get { return new ModelTolerance { Absolute = Tolerance, dnh = Tolerance }; } }
         internal IfcProject Project;
         // The declared types: the project's, or every type in the model when it has no project.
-        internal STPModelData DeclaredTypes { get { return this; } }
         internal List<IfcTypeProduct> GetDeclaredTypes() { return Project != null ? Project.GetDeclaredTypes() : entities.FindAll(e => e is IfcTypeProduct).ConvertAll(e => (IfcTypeProduct)e); }
-        internal IfcProject AllowInverseAdd { get { return Project; } }
         // Id of the world coordinate system read from the file.
         internal int WorldCoordinateSystemId;
 
@@ -135,7 +130,6 @@ namespace DALSALIO.IFC
         internal bool ForIFC, exportingprops = true, SkipPlacementOutput, usingMeshes, disableSTP, m_Cloning, isMonoTrans, ignoreIfcSpace;
         // Counts the structural items made.
         internal Counter Tracker = new Counter();
-        internal STPModelData mFileHeader { get { return this; } }
         internal Schema FileSchema { get { return ExportFlag; } }
         // Ids of entities that are left out when written.
         internal HashSet<int> mSkipped = new HashSet<int>();

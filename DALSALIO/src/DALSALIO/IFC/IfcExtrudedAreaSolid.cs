@@ -69,7 +69,7 @@ namespace DALSALIO.IFC
         internal IfcExtrudedAreaSolid(IfcProfileDef a, Plane b, IfcDirection c, double d, List<int> e) : base(a, b, e) { mExtDirIndex = c.mInstanceIndex; mExtDirDepth = d; }
 
         // Constructor from Axis Placement and Depth- This goes straight to sweptareasolid constructor (which assumes it is at an axis) and then fills in the rest.
-        internal IfcExtrudedAreaSolid(IfcProfileDef a, IfcAxis2Placement3D b, double c, List<int> d) : base(a, b, d) { mExtDirIndex = (a.mModel.mPositionAdded == null ? new IfcDirection(a.mModel, new Vector3d(0, 0, 1), d) : a.mModel.mPositionAdded).mInstanceIndex; mExtDirDepth = c; }
+        internal IfcExtrudedAreaSolid(IfcProfileDef a, IfcAxis2Placement3D b, double c, List<int> d) : base(a, b, d) { mExtDirIndex = (a.mModel.ZAxis == null ? new IfcDirection(a.mModel, new Vector3d(0, 0, 1), d) : a.mModel.ZAxis).mInstanceIndex; mExtDirDepth = c; }
 
         // Constructor from Axis Placement and Depth- This goes straight to sweptareasolid constructor (which assumes it is at an axis) and then fills in the rest.
         internal IfcExtrudedAreaSolid(IfcProfileDef a, IfcAxis2Placement3D b, IfcDirection c, double d, List<int> e) : base(a, b, e) { mExtDirIndex = c.mInstanceIndex; mExtDirDepth = d; }

@@ -27,7 +27,7 @@ namespace DALSALIO.IFC
         /// Looked up on every access, so it follows whatever entity now sits at that index; it is
         /// null when that entry is not an IfcReference.
         /// </summary>
-        internal IfcReference Target { get { return (ModelContext.hashtable[iReferenceIndex] as IfcReference); } }
+        internal IfcReference Target { get { return (ModelContext.Entities[iReferenceIndex] as IfcReference); } }
 
         internal IfcReference() { }
 
@@ -148,10 +148,10 @@ namespace DALSALIO.IFC
             // Each position is used as a key into the model table. Every entry must therefore be a
             // valid index, or the lookup fails.
             foreach (int position in Positions)
-                ModelContext.hashtable[position].RequestRootNode(node, false);
+                ModelContext.Entities[position].RequestRootNode(node, false);
             // Index 0 means there is no inner reference, so nothing is added.
             if (iReferenceIndex > 0)
-                ModelContext.hashtable[iReferenceIndex].RequestRootNode(node, false);
+                ModelContext.Entities[iReferenceIndex].RequestRootNode(node, false);
         }
 
         /// <summary>

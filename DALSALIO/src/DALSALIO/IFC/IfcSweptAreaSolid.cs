@@ -49,7 +49,7 @@ namespace DALSALIO.IFC {
 
 			// A placement equal to world XY is not written as its own entity. In IFC2X3 it points
 			// to the shared global placement; in other schemas position stays empty.
-			if (model.State == Schema.IFC2X3) {
+			if (model.ExportFlag == Schema.IFC2X3) {
 				Point3d org = placement.Origin;
 				if (org.DistanceTo(Point3d.Origin) < model.Tolerance) {
 					Vector3d vx = placement.XAxis;

@@ -42,8 +42,8 @@ namespace DALSALIO.IFC
         {
             // Registers the new type for inverse links only when the document has inverse tracking
             // switched on.
-            if (mDoc.AllowInverseAdd != null)
-                mDoc.AllowInverseAdd.AddDeclared(this);
+            if (mDoc.Project != null)
+                mDoc.Project.AddDeclared(this);
         }
 
         #region Methods
@@ -278,7 +278,7 @@ namespace DALSALIO.IFC
         /// Every other type writes ",$" when unset or the quoted value, so the field count depends
         /// on both schema and class.
         /// </summary>
-        internal override string STPData() { return base.STPData() + (mDoc.mFileHeader.FileSchema == FileSchema.IFC2X3TC1 && (this is IfcDoorType || this is IfcWindowType) ? "" :(mPredefinedType == "$" ? ",$" : ",'" + mPredefinedType + "'")); }
+        internal override string STPData() { return base.STPData() + (mDoc.FileSchema == FileSchema.IFC2X3TC1 && (this is IfcDoorType || this is IfcWindowType) ? "" :(mPredefinedType == "$" ? ",$" : ",'" + mPredefinedType + "'")); }
         internal virtual string ElementTypeDescription { get { return mPredefinedType == "$" ? "" : mPredefinedType; } }
         public IfcMaterialSelect MaterialSelect { get { return GetMaterialSelect(); } set { AssignMaterial(value); } }
         public IfcMaterial Material
