@@ -288,11 +288,11 @@ namespace DALSALIO.DALSALIORhino
 
                 if ((existingLayers != null) && (existingLayers.Length > 0))
                 {  
-                    foreach (Layer _aa in existingLayers)
+                    foreach (Layer child in existingLayers)
                     {
-                        if (String.Compare(name, _aa.Name, true) == 0)
+                        if (String.Compare(name, child.Name, true) == 0)
                         {
-                            _layer = _aa;
+                            _layer = child;
                             break;
                         }
                     }

@@ -86,10 +86,9 @@ namespace DALSALIO.Structure {
         /// <param name="name"></param>
         /// <returns></returns>
         public T establishByName(string name) {
-            object obj = priCache as object;
             // This is an exact, case-sensitive match, while getByName ignores case. A name cached
             // by one method can therefore be missed by the other.
-            if (obj != null && String.Compare(name, priCache.Name) == 0) {
+            if (priCache != null && String.Compare(name, priCache.Name) == 0) {
                 return priCache;
             }
             int num = this.Count;
@@ -111,8 +110,7 @@ namespace DALSALIO.Structure {
         }
 
         public T getByName(string name) {
-            object obj = priCache as object;
-            if (obj != null && String.Compare(name, priCache.Name, true) == 0) {
+            if (priCache != null && String.Compare(name, priCache.Name, true) == 0) {
                 return priCache;
             }
             int num = this.Count;

@@ -93,9 +93,9 @@ namespace DALSALIO.Structure.Props
         protected string mName = "";
 
         //--------------------------------------------------------------
-        internal StructBaseProperties(string tit)
+        internal StructBaseProperties(string name)
         {
-            mName = tit;
+            mName = name;
         }
         //--------------------------------------------------------------
         protected StructBaseProperties(StructBaseProperties bp) : this(bp.mName)
@@ -137,7 +137,7 @@ namespace DALSALIO.Structure.Props
         }
 
         //--------------------------------------------------------------
-        internal StructBaseProperties(string pn, double area, double I22, double I33, double J, double As2, double As3) : this(pn)
+        internal StructBaseProperties(string name, double area, double I22, double I33, double J, double As2, double As3) : this(name)
         {
             A = area;
             Iyy = I22;
