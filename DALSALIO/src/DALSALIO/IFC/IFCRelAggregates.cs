@@ -200,8 +200,8 @@ namespace DALSALIO.IFC {
 			List<IfcObjectDefinition> arrDecomposed = RelatedObjects;
 			foreach(IfcObjectDefinition ifd in arrDecomposed){
 				if(ifd != null){
-					IfcBuildingElement ype = ifd as IfcBuildingElement;
-					if(ype != null){ al.Add(ype); }
+					IfcBuildingElement element = ifd as IfcBuildingElement;
+					if(element != null){ al.Add(element); }
 					// A building element is added itself and then its own nested building
 					// elements, so the result is depth first.
 					al.AddRange(ifd.GetBuildingElements());

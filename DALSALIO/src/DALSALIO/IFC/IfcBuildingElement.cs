@@ -176,10 +176,10 @@ namespace DALSALIO.IFC
         dir.Unitize();
         pln = new Plane(pln.Origin + offset * dir, pln.XAxis, pln.YAxis);
       }
-      IfcAxis2Placement3D fap = new IfcAxis2Placement3D(m, pln, genData);
+      IfcAxis2Placement3D placement = new IfcAxis2Placement3D(m, pln, genData);
       // A local placement is registered for this element, and the fitted, offset plane is then set
       // as its axis placement.
-      new IfcLocalPlacement(m, null, this, genData).AxisPlacement = fap;
+      new IfcLocalPlacement(m, null, this, genData).AxisPlacement = placement;
       // The returned profile is built from the local-frame copy, not the caller's polyline.
       return
         new IfcArbitraryClosedProfileDef(m, name, test, genData);

@@ -11,14 +11,14 @@ namespace DALSALIO.IFC
 		internal IfcCivilElement(IfcCivilElement a)
 		: base(a) {
 		}
-        internal IfcCivilElement(IfcProduct ry, IfcRepresentationItem ep, List<int> dind) : base(ry, ep, dind) {
+        internal IfcCivilElement(IfcProduct container, IfcRepresentationItem rep, List<int> genData) : base(container, rep, genData) {
         }
         /// <summary>
         /// A typed civil element cannot be built in an IFC2X3 model. The check runs after the base
         /// constructor, so it happens after the base constructor has already run.
         /// </summary>
-        internal IfcCivilElement(IfcProduct ry, CivilElementType typ, IfcRepresentationItem ep, List<int> dind)
-            : base(ry, typ, ep, dind) {
+        internal IfcCivilElement(IfcProduct container, CivilElementType typ, IfcRepresentationItem rep, List<int> genData)
+            : base(container, typ, rep, genData) {
             if (Model.Schema == Schema.IFC2X3)
                 throw new Exception(CivilElementKeyWord + ResourceStrings.LookupString(12901));
 		}

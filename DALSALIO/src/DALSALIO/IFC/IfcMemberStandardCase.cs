@@ -68,9 +68,9 @@ namespace DALSALIO.IFC
         /// Only the base attributes are consumed, so the index ends right after the inherited
         /// fields.
         /// </summary>
-        internal static void ParseFields(IfcMemberStandardCase a, List<string> lnef, ref int d)
+        internal static void ParseFields(IfcMemberStandardCase a, List<string> fields, ref int d)
         {
-            IfcMember.ParseAttributes(a, lnef, ref d);
+            IfcMember.ParseAttributes(a, fields, ref d);
         }
         #endregion
 

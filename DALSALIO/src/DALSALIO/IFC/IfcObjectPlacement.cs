@@ -81,10 +81,10 @@ namespace DALSALIO.IFC
     /// Unlike the constructor, this adds without checking for duplicates, so attaching the same
     /// product twice lists it twice.
     /// </summary>
-    internal void AttachProduct(IfcProduct uase)
+    internal void AttachProduct(IfcProduct product)
     {
-      Products.Add(uase);
-      uase.Placement = this;
+      Products.Add(product);
+      product.Placement = this;
     }
   }
 }// eons

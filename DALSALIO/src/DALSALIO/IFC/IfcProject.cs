@@ -168,17 +168,17 @@ namespace DALSALIO.IFC
 
         /// <summary>
         /// Scans the whole model table, so its cost grows with the model size; null entries and
-        /// non-yd entries are skipped.
+        /// non-IfcObjectDefinition entries are skipped.
         /// </summary>
-        internal List<yd> AllDefinitions
+        internal List<IfcObjectDefinition> AllDefinitions
         {
             get
             {
-                List<yd> res = new List<yd>();
+                List<IfcObjectDefinition> res = new List<IfcObjectDefinition>();
                 int count = this.anr.Entities.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    yd definition = this.anr.Entities[i] as yd;
+                    IfcObjectDefinition definition = this.anr.Entities[i] as IfcObjectDefinition;
                     if ((definition != null)) { res.Add(definition); }
                 }
                 return res;

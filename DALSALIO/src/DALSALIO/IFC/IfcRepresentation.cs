@@ -541,10 +541,10 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Collect the meshes of all representation items.
 		/// </summary>
-		/// <param name="ffb"></param>
-		/// <param name="yfb"></param>
+		/// <param name="docScale"></param>
+		/// <param name="tr"></param>
 		/// <returns></returns>
-		internal List<Mesh> GetMeshes(double ffb, Transform yfb)
+		internal List<Mesh> GetMeshes(double docScale, Transform tr)
 		{
 			double tol = anr.Tolerance;
 			List<Mesh> lb = new List<Mesh>();
@@ -553,24 +553,24 @@ namespace DALSALIO.IFC
 				STPEntity ascs = anr.Entities[ItemIds[i]];
 				IfcGeometricRepresentationItem igsi;
 				IfcTopologicalRepresentationItem itri;
-				IfcMappedItem ogg;
+				IfcMappedItem mapped;
 				// Mapped items are tested first and can add several meshes. Items of any other
 				// type are skipped silently.
-				if ((ogg = (ascs as IfcMappedItem)) != null)
+				if ((mapped = (ascs as IfcMappedItem)) != null)
 				{
-					List<Mesh> lba = ogg.BuildMeshes(ffb, yfb);
-					if (lba != null)
-						lb.AddRange(lba);
+					List<Mesh> mappedMeshes = mapped.BuildMeshes(docScale, tr);
+					if (mappedMeshes != null)
+						lb.AddRange(mappedMeshes);
 				}
 				else if ((igsi = (ascs as IfcGeometricRepresentationItem)) != null)
 				{
-					Mesh gm = igsi.getMesh(ffb, yfb);
+					Mesh gm = igsi.getMesh(docScale, tr);
 					if (gm != null)
 						lb.Add(gm);
 				}
 				else if ((itri = (ascs as IfcTopologicalRepresentationItem)) != null)
 				{
-					Mesh gm = itri.getMesh(ffb, yfb);
+					Mesh gm = itri.getMesh(docScale, tr);
 					if (gm != null)
 						lb.Add(gm);
 				}
@@ -581,15 +581,15 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Apply the styled items' attributes.
 		/// </summary>
-		/// <param name="rodo"></param>
-		internal void ApplyAttributes(ObjectAttributes rodo)
+		/// <param name="atts"></param>
+		internal void ApplyAttributes(ObjectAttributes atts)
 		{
 			List<IfcRepresentationItem> reps = Items;
 			foreach (IfcRepresentationItem ari in reps)
 			{
 				IfcStyledItem isi = ari as IfcStyledItem;
 				if (isi != null)
-					isi.SetAtts(rodo);
+					isi.SetAtts(atts);
 			}
 		}
 		public override void RequestRootNode(TreeNodeBase node, bool expand)
@@ -666,18 +666,18 @@ namespace DALSALIO.IFC
 			if (lu.Count > 1)
 				if (a.Name != "")
 				{
-					string nrm = a.Name;
-					int ibj = RhinoDoc.ActiveDoc.Groups.Find(nrm, false);
-					if (ibj >= 0)
+					string groupName = a.Name;
+					int groupIndex = RhinoDoc.ActiveDoc.Groups.Find(groupName, false);
+					if (groupIndex >= 0)
 					{
 						// Avoids name clashes by adding a suffix. If "Wall" and "Wall#1" exist,
 						// the group becomes "Wall#2".
-						int kxm = 1;
-						while ((ibj = RhinoDoc.ActiveDoc.Groups.Find(nrm + "#" + kxm, false)) >= 0)
-							kxm = kxm + 1;
-						nrm = nrm + "#" + kxm;
+						int suffix = 1;
+						while ((groupIndex = RhinoDoc.ActiveDoc.Groups.Find(groupName + "#" + suffix, false)) >= 0)
+							suffix = suffix + 1;
+						groupName = groupName + "#" + suffix;
 					}
-					RhinoDoc.ActiveDoc.Groups.Add(nrm, lu);
+					RhinoDoc.ActiveDoc.Groups.Add(groupName, lu);
 				}
 
 			return lu;

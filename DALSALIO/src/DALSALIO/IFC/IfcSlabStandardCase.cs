@@ -35,23 +35,23 @@ namespace DALSALIO.IFC
     /// Builds the profile from a polyline in the XY plane. getAreaProfile also sets plane, which
     /// then positions the extrusion.
     /// </summary>
-    internal IfcSlabStandardCase(IfcProduct a, IfcSlabType b, Rhino.Geometry.Polyline polyline, double olen, bool positive, List<Rhino.Geometry.Plane> clippings, List<int> attributeContributor)
+    internal IfcSlabStandardCase(IfcProduct a, IfcSlabType b, Rhino.Geometry.Polyline polyline, double offset, bool positive, List<Rhino.Geometry.Plane> clippings, List<int> attributeContributor)
       : base(a, b, attributeContributor)
     {
       Rhino.Geometry.Plane plane = Rhino.Geometry.Plane.WorldXY;
-      IfcProfileDef prof = getAreaProfile(ModelData, "Slab", polyline, olen, true, Rhino.Geometry.Vector3d.ZAxis, attributeContributor, ref plane);
-      setStandardCase(prof, b, olen, positive, plane, clippings, attributeContributor);
+      IfcProfileDef prof = getAreaProfile(ModelData, "Slab", polyline, offset, true, Rhino.Geometry.Vector3d.ZAxis, attributeContributor, ref plane);
+      setStandardCase(prof, b, offset, positive, plane, clippings, attributeContributor);
     }
 
     /// <summary>
-    /// Derives the profile from a Brep within the given tolerance, extruded along Z by olen.
+    /// Derives the profile from a Brep within the given tolerance, extruded along Z by offset.
     /// </summary>
-    internal IfcSlabStandardCase(IfcProduct a, IfcSlabType b, Rhino.Geometry.Brep brep, double olen, bool positive, List<Rhino.Geometry.Plane> clippings, double tolerance, List<int> attributeContributor)
+    internal IfcSlabStandardCase(IfcProduct a, IfcSlabType b, Rhino.Geometry.Brep brep, double offset, bool positive, List<Rhino.Geometry.Plane> clippings, double tolerance, List<int> attributeContributor)
       : base(a, b, null, attributeContributor)
     {
       Rhino.Geometry.Plane plane = Rhino.Geometry.Plane.WorldXY;
-      IfcProfileDef prof = getAreaProfile(ModelData, "Slab", brep, olen, "Slab", tolerance, Rhino.Geometry.Vector3d.ZAxis, attributeContributor, ref plane);
-      setStandardCase(prof, (IfcBuildingElementType)b, olen, positive, plane, clippings, attributeContributor);
+      IfcProfileDef prof = getAreaProfile(ModelData, "Slab", brep, offset, "Slab", tolerance, Rhino.Geometry.Vector3d.ZAxis, attributeContributor, ref plane);
+      setStandardCase(prof, b, offset, positive, plane, clippings, attributeContributor);
     }
     
     /// <summary>

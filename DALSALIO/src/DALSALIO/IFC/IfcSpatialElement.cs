@@ -407,16 +407,16 @@ namespace DALSALIO.IFC
             List<IfcBuilding> l = new List<IfcBuilding>();
             for (int i = 0; i < Aggregates.Count; i++)
             {
-                IfcBuilding iib = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcBuilding;
-                if (iib != null)
+                IfcBuilding relatedBuilding = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcBuilding;
+                if (relatedBuilding != null)
                 {
-                    l.Add(iib);
+                    l.Add(relatedBuilding);
                     for (int j = 1; j < Aggregates[i].RelatedObjectIds.Count; j++)
                     {
-                        iib = pModel.ObjDic[Aggregates[i].RelatedObjectIds[j]] as IfcBuilding;
-                        if (iib != null)
+                        relatedBuilding = pModel.ObjDic[Aggregates[i].RelatedObjectIds[j]] as IfcBuilding;
+                        if (relatedBuilding != null)
                         {
-                            l.Add(iib);
+                            l.Add(relatedBuilding);
                         }
                     }
                 }
