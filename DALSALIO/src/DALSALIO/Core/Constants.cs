@@ -38,8 +38,6 @@ internal static partial class CChar
 {
     internal const string point = ".";
     internal const string dollar = "$";
-    // The closing point of an enumeration.
-    internal const string empty = ".";
 }
 
 /// <summary>

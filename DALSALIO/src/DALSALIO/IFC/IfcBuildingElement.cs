@@ -813,7 +813,7 @@ internal abstract class EntityRecord : IfcPresentationItem
     record.IsBackSide = UtilityIFC.Options.argumentBool(arrFields[ipos++]);
     record.ComponentName = (UtilityIFC.ModelData.ExportFlag == Schema.IFC2x3) ?
     arrFields[ipos++].Replace(CChar.point, "") :
-    arrFields[ipos++].Replace(CChar.empty, "");
+    arrFields[ipos++].Replace(CChar.point, "");
     record.ShadingMode = UtilityIFC.Options.argumentInt(arrFields[ipos++]);
   }
 
@@ -830,7 +830,7 @@ internal abstract class EntityRecord : IfcPresentationItem
       ",",
       (ModelContext.ExportFlag == Schema.IFC2x3) ?
         (CChar.point +
-        ComponentName.ToString() + CChar.empty)
+        ComponentName.ToString() + CChar.point)
       :
       (ComponentName == CStringModels.noname) ?
       CChar.dollar :
