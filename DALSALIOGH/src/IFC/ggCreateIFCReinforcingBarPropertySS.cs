@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
             double d = (diameter.Value * GGRhino.mScaleFromCAD);
             // Default area is that of a full circle, pi times d squared over four; for example a
             // scaled diameter of 0.02 gives about 0.000314.
-            double crossSectionArea = ((3.1415926535897931 * d) * d / 4.0);
+            double crossSectionArea = ((Math.PI * d) * d / 4.0);
             GH_Number area = null;
             // A supplied area replaces the circular one only when a unit value is also obtained;
             // with no unit data the computed circle area is kept.
