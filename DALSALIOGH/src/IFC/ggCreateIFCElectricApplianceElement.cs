@@ -76,20 +76,20 @@ namespace DALSALIO.GH.IFC
                     // When input 3 is empty the type stays default-constructed.
                     GH_IFCElectricApplianceType PT = new GH_IFCElectricApplianceType();
                     DA.GetData(3, ref PT);
-                    List<int> ucnt = new List<int>();
+                    List<int> entityIds = new List<int>();
                     // The argument order differs from the air terminal constructor: here the
                     // representation comes second and null third.
-                    DALSALIO.IFC.IfcElectricAppliance IAT = new DALSALIO.IFC.IfcElectricAppliance((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, null, ucnt);
+                    DALSALIO.IFC.IfcElectricAppliance appliance = new DALSALIO.IFC.IfcElectricAppliance((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, null, entityIds);
                     // An empty string is passed to getGuid, because this component has no Guid
                     // input.
-                    IAT.Guid = base.getGuid("");
-                    IAT.Name = Name;
-                    IAT.PredefinedType = PT.Value;
-                    GH_IFCElement LEG = new GH_IFCElement((IfcElement)IAT);
-                    // ucnt is forwarded only after construction, once the element constructor may
+                    appliance.Guid = base.getGuid("");
+                    appliance.Name = Name;
+                    appliance.PredefinedType = PT.Value;
+                    GH_IFCElement element = new GH_IFCElement(appliance);
+                    // entityIds is forwarded only after construction, once the element constructor may
                     // have filled it.
-                    base.setData(ucnt);
-                    DA.SetData(0, LEG);
+                    base.setData(entityIds);
+                    DA.SetData(0, element);
                 }
             }
         }
