@@ -67,10 +67,8 @@ namespace DALSALIO.GH.IFC
             // Without a representation there is no output.
             if (DA.GetData(0, ref Representation))
             {
-                // The variable is named Guid but holds the Name input, and it is used only as the
-                // element name.
-                GH_String Guid = new GH_String("");
-                DA.GetData(1, ref Guid);
+                GH_String name = new GH_String("");
+                DA.GetData(1, ref name);
                 GH_IFCSpatialStructureElement Placement = null;
                 // Without a placement no element is built.
                 if (DA.GetData(2, ref Placement))
@@ -78,21 +76,21 @@ namespace DALSALIO.GH.IFC
                     // When input 3 is empty the type stays default-constructed.
                     GH_IFCFireSuppressionTerminalType PT = new GH_IFCFireSuppressionTerminalType();
                     DA.GetData(3, ref PT);
-                    List<int> StoreIfcruleVar = new List<int>();
+                    List<int> entityIds = new List<int>();
                     // The placement is cast to IfcSpatialStructureElement and then to IfcProduct
                     // before being passed in; null takes the second slot and the representation
                     // the third.
-                    DALSALIO.IFC.IfcFireSuppressionTerminal yFCAirTerminal = new DALSALIO.IFC.IfcFireSuppressionTerminal((DALSALIO.IFC.IfcProduct)((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value),null, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, StoreIfcruleVar);
+                    DALSALIO.IFC.IfcFireSuppressionTerminal terminal = new DALSALIO.IFC.IfcFireSuppressionTerminal((DALSALIO.IFC.IfcProduct)((DALSALIO.IFC.IfcSpatialStructureElement)Placement.Value),null, (DALSALIO.IFC.IfcRepresentationItem)Representation.Value, entityIds);
                     // The element's Guid always comes from getGuid with an empty string, not from
                     // any input.
-                    yFCAirTerminal.Guid = getGuid("");
-                    yFCAirTerminal.Name = Guid.Value;
-                    yFCAirTerminal.PredefinedType = PT.Value;
-                    GH_IFCElement LEG = new GH_IFCElement((IfcElement)yFCAirTerminal);
+                    terminal.Guid = getGuid("");
+                    terminal.Name = name.Value;
+                    terminal.PredefinedType = PT.Value;
+                    GH_IFCElement element = new GH_IFCElement(terminal);
                     // The rule list is passed on after construction, so anything the constructor
                     // added is included.
-                    setData(StoreIfcruleVar);
-                    DA.SetData(0, LEG);
+                    setData(entityIds);
+                    DA.SetData(0, element);
                 }
             }
         }
