@@ -78,10 +78,10 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(1, ref RepresentationMaps))
                 {
                     GH_IFCMaterial gHMaterial = null;
-                    DALSALIO.IFC.IfcMaterial Nonemat = null;
+                    DALSALIO.IFC.IfcMaterial material = null;
                     // The material stays null when input 2 is empty.
                     if (DA.GetData(2, ref gHMaterial))
-                        Nonemat = (IfcMaterial)gHMaterial.Value;
+                        material = (IfcMaterial)gHMaterial.Value;
                     string Guid = "";
                     string Name = "";
                     string Description = "";
@@ -96,19 +96,19 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(5, ref Description);
                         DA.GetData(6, ref Tag);
                         DA.GetData(7, ref Type);
-                        List<int> StoreIfcruleVar = new List<int>();
-                        DALSALIO.IFC.IfcFireSuppressionTerminalType yFCAirTerminalType = new DALSALIO.IFC.IfcFireSuppressionTerminalType(GHConstants.ifcModel, Name, PredefinedType.Value, StoreIfcruleVar);
-                        yFCAirTerminalType.Guid = getGuid(Guid);
-                        yFCAirTerminalType.Description = Description;
-                        yFCAirTerminalType.Tag = Tag;
-                        yFCAirTerminalType.ElementType = Type;
-                        yFCAirTerminalType.MaterialSelect = Nonemat;
+                        List<int> entityIds = new List<int>();
+                        DALSALIO.IFC.IfcFireSuppressionTerminalType terminalType = new DALSALIO.IFC.IfcFireSuppressionTerminalType(GHConstants.ifcModel, Name, PredefinedType.Value, entityIds);
+                        terminalType.Guid = getGuid(Guid);
+                        terminalType.Description = Description;
+                        terminalType.Tag = Tag;
+                        terminalType.ElementType = Type;
+                        terminalType.MaterialSelect = material;
                         // The type carries exactly one representation map, the one from input 1.
-                        yFCAirTerminalType.RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)RepresentationMaps.Value };
-                        GH_IFCTypeProduct IFCFireSuppressionTerminalTypeGoal = new GH_IFCTypeProduct((IfcTypeProduct)yFCAirTerminalType);
+                        terminalType.RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)RepresentationMaps.Value };
+                        GH_IFCTypeProduct IFCFireSuppressionTerminalTypeGoal = new GH_IFCTypeProduct(terminalType);
                         // The rule list is handed on only after the constructor has had the chance
                         // to fill it.
-                        setData(StoreIfcruleVar);
+                        setData(entityIds);
                         DA.SetData(0, IFCFireSuppressionTerminalTypeGoal);
                     }
                 }
