@@ -238,7 +238,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	/// Builds the profile frame at the directrix start: normal as X, tangent × normal as Y,
 	/// matching GetBrep. With no plane reference it falls back to a plane normal to the tangent.
 	/// </summary>
-	internal override Plane __nc52c5cb159fd21bc7eede5ba(Transform xform)
+	internal override Plane GetStartProfilePlane(Transform xform)
 	{
 		DALSALIO.IFC.IfcCurve ifcCurve = anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		Curve curve = ifcCurve.getCurve();

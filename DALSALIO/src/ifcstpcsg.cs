@@ -343,7 +343,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
         return null;
     }
 
-    internal override Rhino.Geometry.Plane __nc52c5cb159fd21bc7eede5ba(Rhino.Geometry.Transform xform)
+    internal override Rhino.Geometry.Plane GetStartProfilePlane(Rhino.Geometry.Transform xform)
     {
         IfcCurve ifcCurve = this.Directrix as IfcCurve;
         Rhino.Geometry.Curve curve = ifcCurve.getCurve();

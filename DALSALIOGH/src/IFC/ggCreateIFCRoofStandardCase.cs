@@ -65,13 +65,13 @@ namespace DALSALIO.GH.IFC
         {
             base.SolveInstance(DA); // element generic
             GH_IFCRoofType ghIFCRoofType = null;
-            // The roof type is read first because CheckTryToDo runs on it before any other input
+            // The roof type is read first because RequireMaterialLayerSet runs on it before any other input
             // is checked.
             if (!DA.GetData(2, ref ghIFCRoofType)) return;
             // The as-cast yields null if the value is not an IfcRoofType, and the next line would
             // then throw.
             var ifcRoofType = (ghIFCRoofType.Value as IfcRoofType);
-            ifcRoofType.CheckTryToDo();
+            ifcRoofType.RequireMaterialLayerSet();
             double slope = 0;
             double tolerance = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
             DA.GetData(3, ref slope);

@@ -387,9 +387,9 @@ namespace DALSALIO.GH.IFC
         {
             get
             {
-                // FullMesh on the entity's _DS picks Quality. Anything else gives Jagged, which in
+                // FullMesh on MeshDisplaySettings.Global picks Quality. Anything else gives Jagged, which in
                 // GH_IFCProduct.setGeom skips the first Brep attempt.
-                if (Value._DS.FullMesh) return MeshGenerator.MeshQuality.Quality;
+                if (MeshDisplaySettings.Global.FullMesh) return MeshGenerator.MeshQuality.Quality;
                 return MeshGenerator.MeshQuality.Jagged;
             }
         }

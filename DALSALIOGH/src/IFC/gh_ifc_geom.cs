@@ -442,7 +442,7 @@ namespace DALSALIO.GH.IFC
 			{
 				// Tiny mesh settings are used unless tessellation is limited to the default size,
 				// in which case Small is used.
-				if (!Value.fDE_Global.TessOnlyDefaultSize)
+				if (!DALSALIO.IFC.MeshDisplaySettings.Global.TessOnlyDefaultSize)
 				{
 					return MeshGenerator.MeshQuality.Tiny;
 				}

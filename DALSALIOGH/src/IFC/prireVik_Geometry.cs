@@ -217,7 +217,7 @@ namespace DALSALIO.GH.IFC
                 curve.Transform(Transform.ChangeBasis(Plane.WorldXY, p));
 
                 List<int> entityIds = new List<int>();
-                var profile = IfcProfileDef.init(Study, "unnamed", curve, tol, entityIds);
+                var profile = IfcProfileDef.FromCurve(Study, "unnamed", curve, tol, entityIds);
                 if (profile == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile could not be created from the curve");
@@ -373,7 +373,7 @@ namespace DALSALIO.GH.IFC
                     v = P1 - Point3d.Origin;
                 }
 
-                var prof = IfcProfileDef.init(Study, "unnamed", curve, tol, entityIds);
+                var prof = IfcProfileDef.FromCurve(Study, "unnamed", curve, tol, entityIds);
                 // When the profile cannot be built no output is set, but ids already collected are
                 // still stored by setData below.
                 if (prof != null)

@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
 
         internal override Brep getBrep()
         {
-            IfcSurface fs = model.get(mnSTPLineNumber_B) as IfcSurface;
+            IfcSurface fs = model.get(mSurfaceId) as IfcSurface;
 
             if (fs == null)
                 return null;

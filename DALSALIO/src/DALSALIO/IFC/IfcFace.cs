@@ -22,69 +22,69 @@ namespace DALSALIO.IFC
 
         internal List<IfcFaceBound> Bounds
         {
-            get { return mIls_A.ConvertAll(x => ModelContext.mSTPObjects[x] as IfcFaceBound); }
+            get { return mBoundIds.ConvertAll(x => ModelContext.mSTPObjects[x] as IfcFaceBound); }
 
         }
 
-        internal List<int> mIls_A = new List<int>();
+        internal List<int> mBoundIds = new List<int>();
 
         internal IfcFace() : base() { }  //default
 
         internal IfcFace(IfcFace el)  //copy
           : base(el)
         {
-            mIls_A = new List<int>(el.mIls_A.ToArray());
+            mBoundIds = new List<int>(el.mBoundIds.ToArray());
         }
 
         public IfcFace(IfcFaceOuterBound outer)
           : base(outer.ModelContext, new List<int>())
         {
-            mIls_A.Add(outer.mnSTPLineNumber);
+            mBoundIds.Add(outer.mnSTPLineNumber);
         }
 
         public IfcFace(IfcFaceOuterBound outer, IfcFaceBound inner)
           : this(outer)
         {
-            mIls_A.Add(inner.mnSTPLineNumber);
+            mBoundIds.Add(inner.mnSTPLineNumber);
         }
 
         internal IfcFace(IfcFaceOuterBound bound, List<int> genList)          // constructor with data
           : base(bound.ModelContext, genList)
         {
-            mIls_A.Add(bound.mnSTPLineNumber);
+            mBoundIds.Add(bound.mnSTPLineNumber);
         }
 
         internal IfcFace(List<IfcFaceBound> bound, List<int> genList)
           : base(bound[0].ModelContext, genList)
         {
-            mIls_A = bound.ConvertAll(x => x.mnSTPLineNumber);
+            mBoundIds = bound.ConvertAll(x => x.mnSTPLineNumber);
         }
 
         internal IfcFace(IfcFaceOuterBound bounds, IfcFaceBound bounds2, List<int> genList)          // constructor with data
                 : this(bounds, genList)
         {
-            mIls_A.Add(bounds2.mnSTPLineNumber);
+            mBoundIds.Add(bounds2.mnSTPLineNumber);
         }
 
         internal IfcFace(List<IfcCartesianPoint> Points, List<int> genList) // constructor used for single outer items (e.g. cubes)	
           : base(Points[0].ModelContext, genList)
         {
-            mIls_A.Add(new IfcFaceOuterBound(new IfcPolyloop(Points, genList), true, genList).mnSTPLineNumber);
+            mBoundIds.Add(new IfcFaceOuterBound(new IfcPolyloop(Points, genList), true, genList).mnSTPLineNumber);
         }
 
         internal IfcFace(List<IfcVertexPoint> vertexes, List<int> genList) // constructor used for single outer items (e.g. cubes)	
           : base(vertexes[0].ModelContext, genList)
         {
-            mIls_A.Add(new IfcFaceOuterBound(vertexes, genList).mnSTPLineNumber);
+            mBoundIds.Add(new IfcFaceOuterBound(vertexes, genList).mnSTPLineNumber);
         }
 
         public override bool Destruct(bool children)
         {
             if (children)
             {
-                for (int i = 0; i < mIls_A.Count; i++)
+                for (int i = 0; i < mBoundIds.Count; i++)
                 {
-                    IfcFaceBound bl = ModelContext.mSTPObjects[mIls_A[i]] as IfcFaceBound;
+                    IfcFaceBound bl = ModelContext.mSTPObjects[mBoundIds[i]] as IfcFaceBound;
                     IfcFaceBound blc;
                     if ((blc = bl) != null)
                         bl.Destruct(children);
@@ -97,7 +97,7 @@ namespace DALSALIO.IFC
         {
             IfcFace face = new IfcFace();
             int pos = 0;
-            face.mIls_A = UtilityIFC.Options.matchTwoLevelLineNums(str, ref pos);
+            face.mBoundIds = UtilityIFC.Options.matchTwoLevelLineNums(str, ref pos);
 
             return face;
         }
@@ -105,7 +105,7 @@ namespace DALSALIO.IFC
         internal static void parseFields(IfcFace o, List<string> arrFields, ref int ipos)
         {
             IfcTopologicalRepresentationItem.parseFields(o, arrFields, ref ipos);
-            o.mIls_A = UtilityIFC.Options.matchTwoLevelLineNum(arrFields[ipos++]);
+            o.mBoundIds = UtilityIFC.Options.matchTwoLevelLineNum(arrFields[ipos++]);
         }
 
         // #i= IFCFACE( (#i) [, #i];
@@ -115,14 +115,14 @@ namespace DALSALIO.IFC
             // their fields to an empty string.
             if (ModelContext.mSuppressFaces) return "";
             string strRes = base.STPData() + "(";
-            int n = mIls_A.Count;
+            int n = mBoundIds.Count;
 
             if (n > 0)
             {
-                strRes += UtilityIFC.Options.iLinenum(mIls_A[0]);
+                strRes += UtilityIFC.Options.FormatRefValue(mBoundIds[0]);
 
-                for (int i = 1; i < mIls_A.Count; i++)
-                    strRes = strRes + ',' + UtilityIFC.Options.iLinenum(mIls_A[i]);
+                for (int i = 1; i < mBoundIds.Count; i++)
+                    strRes = strRes + ',' + UtilityIFC.Options.FormatRefValue(mBoundIds[i]);
             }
             strRes = strRes + ")";
             return strRes;
@@ -135,7 +135,7 @@ namespace DALSALIO.IFC
                 return false;
             // Faces compare equal only when the bounds match one for one in the same order, then
             // the base fields.
-            if (mIls_A.Count != l.mIls_A.Count)
+            if (mBoundIds.Count != l.mBoundIds.Count)
                 return false;
             List<IfcFaceBound> a1 = Bounds;
             List<IfcFaceBound> a2 = l.Bounds;
@@ -153,7 +153,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal List<IfcFaceBound> getSortedBounds()
         {
-            List<IfcFaceBound> lsbounds = mIls_A.ConvertAll(x => (IfcFaceBound)ModelContext.mSTPObjects[x]);
+            List<IfcFaceBound> lsbounds = mBoundIds.ConvertAll(x => (IfcFaceBound)ModelContext.mSTPObjects[x]);
             if (lsbounds.Count > 1)
             {
                 //move user-defined outerbound to front of collection
@@ -205,9 +205,9 @@ namespace DALSALIO.IFC
         internal bool Optimize(NodeOctTree ocTree)
         {
             bool retv = false;
-            for (int i = 0; i < mIls_A.Count; i++)
+            for (int i = 0; i < mBoundIds.Count; i++)
             {
-                IfcFaceBound b = ModelContext.mSTPObjects[mIls_A[i]] as IfcFaceBound;
+                IfcFaceBound b = ModelContext.mSTPObjects[mBoundIds[i]] as IfcFaceBound;
                 if (b != null)
                     retv = b.Optimize(ocTree) || retv;
 
@@ -268,9 +268,9 @@ namespace DALSALIO.IFC
             Curve outer = null;
             List<Curve> inner = new List<Curve>();
             // LOOP TO DISCERN OUTER LOOP FROM INNER LOOPS      
-            for (int i = 0; i < mIls_A.Count; i++)
+            for (int i = 0; i < mBoundIds.Count; i++)
             {
-                IfcFaceBound Loop = (IfcFaceBound)ModelContext.mSTPObjects[mIls_A[i]];
+                IfcFaceBound Loop = (IfcFaceBound)ModelContext.mSTPObjects[mBoundIds[i]];
                 Curve rhino_Curve = Loop.getCurve();  // convert to rhino geometry
                 IfcFaceOuterBound outerLoop = Loop as IfcFaceOuterBound;
                 if (outerLoop != null)
@@ -398,7 +398,7 @@ namespace DALSALIO.IFC
         internal virtual OnBrepFace setBrepFace(ref OnBrep b, NodeOctTree ocTree, List<List<ETopo>> edges, double tol)
         {
             // A face needs at least one bound; with none, no brep face is made.
-            if (mIls_A.Count == 0)
+            if (mBoundIds.Count == 0)
                 return null;  //there has to be atleast one bound
 
             // algorithm to ensure that outer loop is identified correctly
@@ -432,7 +432,7 @@ namespace DALSALIO.IFC
                         // run through all the other loops accepting those that don't intersect
                         for (int j = 0; j < innerLoops.Count; j++)
                             innerLoops[j].setBrepFaceInnerLoop(ref b, ref newFace, ocTree, edges, tol);
-                        for (i++; i < mIls_A.Count; i++) // check for all that did not fit between inner- and outer-loops
+                        for (i++; i < mBoundIds.Count; i++) // check for all that did not fit between inner- and outer-loops
                         {
                             Loop = usedBounds[i];
                             if (Loop != null)
@@ -471,7 +471,7 @@ namespace DALSALIO.IFC
         internal bool calcMesh(Mesh m, NodeOctTree ocTree)
         {
             // Only single-bound faces are meshed here; faces with holes return false.
-            if (mIls_A.Count > 1)
+            if (mBoundIds.Count > 1)
                 return false;
 
             return Bounds[0].calcMesh(m, ocTree);
@@ -485,22 +485,22 @@ namespace DALSALIO.IFC
 
         internal List<Curve> getLoops()
         {
-            List<Curve> res = new List<Curve>(mIls_A.Count);
-            for (int i = 0; i < mIls_A.Count; i++)
-                res.Add((ModelContext.mSTPObjects[mIls_A[i]] as IfcFaceBound).getCurve()); // required on all
+            List<Curve> res = new List<Curve>(mBoundIds.Count);
+            for (int i = 0; i < mBoundIds.Count; i++)
+                res.Add((ModelContext.mSTPObjects[mBoundIds[i]] as IfcFaceBound).getCurve()); // required on all
             return res;
         }
 
         public override void RequestRootNode(TreeNodeBase node, bool expand)
         {
-            base.RequestRootNode(node, expand || (mIls_A.Count > 0));
+            base.RequestRootNode(node, expand || (mBoundIds.Count > 0));
         }
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
         {
             base.RequestNodes(treeView, node);
 
-            for (int i = 0; i < mIls_A.Count; i++)
-                ModelContext.mSTPObjects[mIls_A[i]].RequestRootNode(node, false);
+            for (int i = 0; i < mBoundIds.Count; i++)
+                ModelContext.mSTPObjects[mBoundIds[i]].RequestRootNode(node, false);
 
         }
     }

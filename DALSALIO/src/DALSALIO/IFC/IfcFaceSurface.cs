@@ -18,11 +18,11 @@ namespace DALSALIO.IFC
         /// Line number of the underlying surface; it must point to an IfcSurface in the model or
         /// u_surface returns null.
         /// </summary>
-        internal int mnSTPLineNumber_B; // e.g. IfcPlane or IfcCurveBoundedPlane
+        internal int mSurfaceId; // e.g. IfcPlane or IfcCurveBoundedPlane
 
         internal IfcSurface u_surface // e.g. IfcPlane or IfcCurveBoundedPlane
         {
-            get { return ModelContext.mSTPObjects[mnSTPLineNumber_B] as IfcSurface; }
+            get { return ModelContext.mSTPObjects[mSurfaceId] as IfcSurface; }
         }
 
         internal bool Normal = true;   //bool
@@ -32,27 +32,27 @@ namespace DALSALIO.IFC
         internal IfcFaceSurface(IfcFaceSurface el)    // constructor
           : base(el)
         {
-            mnSTPLineNumber_B = el.mnSTPLineNumber_B;
+            mSurfaceId = el.mSurfaceId;
             Normal = el.Normal;
         }
         internal IfcFaceSurface(IfcFaceOuterBound bounds, IfcSurface Surface, bool normal, List<int> genList)
           : base(bounds, genList) /* constructor with data */
         {
-            mnSTPLineNumber_B = Surface.mnSTPLineNumber;
+            mSurfaceId = Surface.mnSTPLineNumber;
             Normal = normal;
         }
 
         internal IfcFaceSurface(IfcFaceOuterBound bounds, IfcFaceBound inner, IfcSurface Surface, bool normal, List<int> genList)
           : base(bounds, inner, genList) /* constructor with data */
         {
-            mnSTPLineNumber_B = Surface.mnSTPLineNumber;
+            mSurfaceId = Surface.mnSTPLineNumber;
             Normal = normal;
         }
 
         internal IfcFaceSurface(List<IfcFaceBound> bounds, IfcSurface Surface, bool normal, List<int> genList)
                   : base(bounds, genList)
         {
-            mnSTPLineNumber_B = Surface.mnSTPLineNumber;
+            mSurfaceId = Surface.mnSTPLineNumber;
             Normal = normal;
         }
 
@@ -67,7 +67,7 @@ namespace DALSALIO.IFC
         internal static void parseFields(IfcFaceSurface o, List<string> arrFields, ref int ipos)
         {
             IfcFace.parseFields(o, arrFields, ref ipos);
-            o.mnSTPLineNumber_B = UtilityIFC.Options.matchLineNumber(arrFields[ipos++]);
+            o.mSurfaceId = UtilityIFC.Options.matchLineNumber(arrFields[ipos++]);
             // Normal is the last field, so ipos is not advanced past it.
             o.Normal = UtilityIFC.Options.matchTFlag(arrFields[ipos]);
         }
@@ -78,7 +78,7 @@ namespace DALSALIO.IFC
             // Appends the surface reference and orientation flag after the inherited bound list,
             // which is the same order parseFields reads them.
             return base.STPData() + "," +
-                   UtilityIFC.Options.iLinenum(mnSTPLineNumber_B) + "," +
+                   UtilityIFC.Options.FormatRefValue(mSurfaceId) + "," +
                    UtilityIFC.Options.stTFlag(Normal);
         }
 
@@ -91,7 +91,7 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             // The surface is listed after the bound nodes.
-            ModelContext.mSTPObjects[mnSTPLineNumber_B].RequestRootNode(node, false);
+            ModelContext.mSTPObjects[mSurfaceId].RequestRootNode(node, false);
         }
     }
 }

@@ -84,7 +84,7 @@ namespace DALSALIO.IFC
 		/// or usage holding exactly one profile), then the same steps for layers. A set with zero
 		/// or several entries gives no material, and the attributes stay as they were.
 		/// </summary>
-		internal override void __nff8c0dca41cfb35f2bafe21d(ObjectAttributes a)
+		internal override void SetAssociatedAttributes(ObjectAttributes a)
 		{
 			IfcMaterialSelect ifcMaterialSelect = SelectedMaterial;
 			IfcMaterial ifcMaterial = ifcMaterialSelect as IfcMaterial;

@@ -227,7 +227,7 @@ namespace DALSALIO.IFC {
 		internal virtual Plane GetOrientationPlane(Transform transform) { return Plane.Unset; }
 		internal virtual Plane GetGlobalCoordinateSystem(Transform transform) { return GetOrientationPlane(transform); }
 		internal virtual Plane getExtrudedPath(Transform transform) { return GetOrientationPlane(transform); }
-		internal virtual Plane __nc52c5cb159fd21bc7eede5ba(Transform transform) { return GetOrientationPlane(transform); }
+		internal virtual Plane GetStartProfilePlane(Transform transform) { return GetOrientationPlane(transform); }
 		#endregion
 		public override void RequestRootNode(TreeNodeBase node, bool expand) {
 			base.RequestRootNode(node, true);

@@ -70,7 +70,6 @@ namespace DALSALIO.IFC {
     internal static IfcProfileDef createFromCurve(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
     internal static IfcProfileDef CreateFromPlanarCurve(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
     internal static IfcProfileDef ByCurve(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
-    internal static IfcProfileDef init(STPModelData m, string name, Curve c, double tol, List<int> genData) { return FromCurve(m, name, c, tol, genData); }
 
     /// <summary>
     /// The profile of a catalogue section; a scale other than 1 wraps it in a derived profile

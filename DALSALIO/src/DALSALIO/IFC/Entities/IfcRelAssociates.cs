@@ -60,7 +60,7 @@ namespace DALSALIO.IFC {
     }
 
     // The associations fill in the attributes under this name.
-    internal override void SetRhinoAttr(ObjectAttributes a) { __nff8c0dca41cfb35f2bafe21d(a); }
-    internal virtual void __nff8c0dca41cfb35f2bafe21d(ObjectAttributes a) { }
+    internal override void SetRhinoAttr(ObjectAttributes a) { SetAssociatedAttributes(a); }
+    internal virtual void SetAssociatedAttributes(ObjectAttributes a) { }
   }
 }

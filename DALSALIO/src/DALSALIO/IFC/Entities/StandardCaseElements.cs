@@ -58,7 +58,7 @@ namespace DALSALIO.IFC
       Plane pln = Plane.WorldXY;
       IfcProfileDef prof = getAreaProfile(ModelData, "Roof", brep, 0, "Roof", tol, Vector3d.ZAxis, genData, ref pln);
       Curve[] loops = Curve.JoinCurves(brep.DuplicateEdgeCurves(true), tol);
-      setStandardCase(prof, type, 0, true, pln, slopeClippings(loops.Length == 1 ? loops[0] : null, pln, type.CheckTryToDo().RecalculateThickness(), slope, outward, clippings, tol), genData);
+      setStandardCase(prof, type, 0, true, pln, slopeClippings(loops.Length == 1 ? loops[0] : null, pln, type.RequireMaterialLayerSet().RecalculateThickness(), slope, outward, clippings, tol), genData);
     }
 
     internal IfcRoof(STPEntity container, IfcRoofType type, Curve c, double slope, bool outward, List<Plane> clippings, double tol, List<int> genData)
@@ -66,7 +66,7 @@ namespace DALSALIO.IFC
     {
       Plane pln = Plane.WorldXY;
       IfcProfileDef prof = getAreaProfile(ModelData, "Roof", c, 0, "Roof", tol, genData, ref pln);
-      setStandardCase(prof, type, 0, true, pln, slopeClippings(c, pln, type.CheckTryToDo().RecalculateThickness(), slope, outward, clippings, tol), genData);
+      setStandardCase(prof, type, 0, true, pln, slopeClippings(c, pln, type.RequireMaterialLayerSet().RecalculateThickness(), slope, outward, clippings, tol), genData);
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
     /// <summary>
     /// The type's own layer set, which a standard-case roof is built from; throws when it has none.
     /// </summary>
-    internal IfcMaterialLayerSet CheckTryToDo()
+    internal IfcMaterialLayerSet RequireMaterialLayerSet()
     {
       IfcMaterialLayerSet ls = ((IfcTypeObject)this).GetMaterialLayerSet();
       if (ls == null) throw new Exception(CStringModels.expectedStandardCaseElement + ToString());

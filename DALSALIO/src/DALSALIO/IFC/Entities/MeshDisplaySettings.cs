@@ -8,10 +8,4 @@ namespace DALSALIO.IFC {
     internal bool FullMesh;
     internal bool TessOnlyDefaultSize;
   }
-
-  public abstract partial class STPEntity {
-    // Two names of the one set of switches.
-    internal MeshDisplaySettings _DS { get { return MeshDisplaySettings.Global; } }
-    internal MeshDisplaySettings fDE_Global { get { return MeshDisplaySettings.Global; } }
-  }
 }
