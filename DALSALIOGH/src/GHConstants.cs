@@ -76,52 +76,23 @@ internal class SpaceInfo
 /// Other names of the two shared models above: plain aliases of GHConstants.ifcModel (rvtModel for
 /// the Revit components), so each document keeps one model of each.
 /// </summary>
-internal partial class AppIdentifierIFC
-{
-    internal static PrireVikM InternalName { get { return GHConstants.ifcModel; } }
-}
-internal partial class AppIdentifierRevit
-{
-    internal static PrireVikM unknown { get { return GHConstants.rvtModel; } }
-}
 internal partial class ComponentDefaults
 {
     internal static PrireVikM ModelToBuildWith { get { return GHConstants.rvtModel; } }
     internal static PrireVikM ActiveModel { get { return GHConstants.ifcModel; } }
-    internal static PrireVikM LoadName { get { return GHConstants.ifcModel; } }
     internal static PrireVikM Model { get { return GHConstants.ifcModel; } }
 }
 internal partial class ComponentSettings
 {
     internal static PrireVikM ActiveModel { get { return GHConstants.ifcModel; } }
 }
-internal partial class Configuration
-{
-    internal static PrireVikM modelGUID { get { return GHConstants.ifcModel; } }
-}
-internal partial class Converter
-{
-    internal static PrireVikM UnitConvention { get { return GHConstants.ifcModel; } }
-}
-internal partial class DALSALIOConstructor
-{
-    internal static PrireVikM ClassificationCodeTable { get { return GHConstants.ifcModel; } }
-}
 internal partial class GGConst
 {
     internal static PrireVikM IfcModel { get { return GHConstants.ifcModel; } }
 }
-internal partial class ggConst
-{
-    internal static PrireVikM NAME_TITLE { get { return GHConstants.ifcModel; } }
-}
 internal partial class ggGH
 {
     internal static PrireVikM mDatabase { get { return GHConstants.ifcModel; } }
-}
-internal partial class ggGHConst
-{
-    internal static PrireVikM ggEMPTY { get { return GHConstants.ifcModel; } }
 }
 internal partial class ggGlobal
 {
@@ -137,35 +108,13 @@ internal partial class ggHouseInfo
 {
     internal static PrireVikM Model { get { return GHConstants.ifcModel; } }
 }
-internal partial class ggHypUtil
-{
-    internal static PrireVikM default_projectObjectName { get { return GHConstants.ifcModel; } }
-}
 internal partial class ggLibIFC
 {
     internal static PrireVikM Cons_RevitDoc { get { return GHConstants.rvtModel; } }
 }
-internal partial class ggNames
-{
-    internal static PrireVikM ggPropertyOwner { get { return GHConstants.ifcModel; } }
-    internal static PrireVikM ggOccupancyRequirements { get { return GHConstants.ifcModel; } }
-    internal static PrireVikM ggThermalRequirements { get { return GHConstants.ifcModel; } }
-}
-internal partial class GGPlaceHolder
-{
-    internal static PrireVikM ggOriginalSchemaKey { get { return GHConstants.ifcModel; } }
-}
 internal partial class ggRevit
 {
     internal static PrireVikM activeModel { get { return GHConstants.rvtModel; } }
-}
-internal partial class ggZenrovikCommand
-{
-    internal static PrireVikM IfcSchemaZenroVik { get { return GHConstants.ifcModel; } }
-}
-internal partial class IfcBIMSettings
-{
-    internal static PrireVikM c_SchemaIdentifier { get { return GHConstants.ifcModel; } }
 }
 internal partial class IfcCommon
 {
@@ -186,15 +135,6 @@ internal partial class IFCFile
 internal partial class IfcGHInfo
 {
     internal static PrireVikM Database { get { return GHConstants.ifcModel; } }
-}
-internal partial class IfcHelper
-{
-    internal static PrireVikM Pset_SlabCommon { get { return GHConstants.ifcModel; } }
-    internal static PrireVikM Pset_WallCommon { get { return GHConstants.ifcModel; } }
-}
-internal partial class IfcSchema
-{
-    internal static PrireVikM Ifc4Schema { get { return GHConstants.ifcModel; } }
 }
 internal partial class IFCSettings
 {
@@ -233,36 +173,12 @@ internal partial class prireVik
 {
     internal static PrireVikM activeModel { get { return GHConstants.ifcModel; } }
 }
-internal partial class prireVikCategory
-{
-    internal static PrireVikM newEntityId() { return GHConstants.ifcModel; }
-}
 internal partial class StepFileBits
 {
-    internal static PrireVikM OID() { return GHConstants.ifcModel; }
     internal static DALSALIO.IFC.Schema IfcSchemaVersion { get { return GHConstants.ifcModel.Schema; } }
 }
 internal partial class Tab
 {
     internal static PrireVikM Database { get { return GHConstants.ifcModel; } }
-}
-internal partial class YSys
-{
-    internal static PrireVikM aDatabase { get { return GHConstants.ifcModel; } }
-}
-namespace DALSALIO.GH
-{
-    internal partial class Constants
-    {
-        internal static PrireVikM IfcGuid { get { return GHConstants.ifcModel; } }
-    }
-}
-namespace DALSALIO
-{
-    internal partial class Global
-    {
-        internal static PrireVikM MyActiveSchema { get { return GHConstants.ifcModel; } }
-        internal static PrireVikM IfcInstanceId { get { return GHConstants.ifcModel; } }
-    }
 }
 #endregion

@@ -38,11 +38,6 @@ internal class PluginInfo
     internal static string Category = HiddenText.Of("Category");
     internal static string SubCategory = HiddenText.Of("SubCategory");
     internal static string SUBCATEGORY_1 = HiddenText.Of("SUBCATEGORY_1");
-
-    /// <summary>
-    /// The shared IFC model of the current document (GHConstants keeps it).
-    /// </summary>
-    internal static DALSALIO.IFC.STPModelData DefaultOwnerHistory { get { return GHConstants.ifcModel; } }
 }
 
 internal class OwnerHistorySettings

@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
             var vCACRs = new List<int>();
 
             // The constructor fills vCACRs, which must happen before setData receives the list.
-            var actorRole = new IfcActorRole(YSys.aDatabase, (IfcRoleEnum)nRole, gUserType.Value, gDescription.Value, vCACRs);
+            var actorRole = new IfcActorRole(GHConstants.ifcModel, (IfcRoleEnum)nRole, gUserType.Value, gDescription.Value, vCACRs);
             setData(vCACRs);
 
 

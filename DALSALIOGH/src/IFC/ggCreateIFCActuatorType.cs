@@ -102,7 +102,7 @@ namespace DALSALIO.GH.IFC
             // Filled by the IfcActuatorType constructor and handed to setData after construction,
             // so the order must stay: build, then setData, then output.
             List<int> indices = new List<int>();
-            var _IfcTypeProduct = new IfcActuatorType(IfcBIMSettings.c_SchemaIdentifier, gName, tIfcAlarmType.Value,indices)
+            var _IfcTypeProduct = new IfcActuatorType(GHConstants.ifcModel, gName, tIfcAlarmType.Value,indices)
             {
                 Guid = getGuid(aGuid),
                 Description = gDescr,

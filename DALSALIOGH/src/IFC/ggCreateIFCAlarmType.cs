@@ -101,7 +101,7 @@ namespace DALSALIO.GH.IFC
             // The IfcAlarmType constructor fills this list, which is passed to setData only
             // afterwards.
             List<int> indices = new List<int>();
-            var _IfcTypeProduct = new IfcAlarmType(IfcBIMSettings.c_SchemaIdentifier, gName, tIfcAlarmType.Value,indices)
+            var _IfcTypeProduct = new IfcAlarmType(GHConstants.ifcModel, gName, tIfcAlarmType.Value,indices)
             {
                 Guid = getGuid(aGuid),
                 Description = gDescr,

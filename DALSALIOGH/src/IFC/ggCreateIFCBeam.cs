@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
 						if (!(pBeamType.Value == IfcBeamTypeEnum.NOTDEFINED && mat == null)) // Type (to associate) & material is optional for beam
 						{
 							// Build relation
-							var sType = new IfcBeamType(Constants.IfcGuid, pPar.Value.Name, pBeamType.Value, tmpRel);
+							var sType = new IfcBeamType(GHConstants.ifcModel, pPar.Value.Name, pBeamType.Value, tmpRel);
 							if (mat != null) mat.Associates.Add(sType); // Has material
 							sType.ObjectTypeOf.Add(tmpElem);
 						}	

@@ -63,18 +63,18 @@ namespace DALSALIO.GH.IFC
 
             List<IfcProperty> ps = new List<IfcProperty>();
             // Properties are added in input order, and only for inputs that carry a value.
-            if (reference != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "Reference", "", new IfcText(reference.Value),null,batchId));
+            if (reference != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(reference.Value),null,batchId));
             // The value is wrapped as a positive length measure without any range check, so zero
             // or negative input is passed through as is.
-            if (span != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "Span", "", new IfcPositiveLengthMeasure(span.Value), null, batchId));
+            if (span != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Span", "", new IfcPositiveLengthMeasure(span.Value), null, batchId));
             // The slope is stored as a plane angle in whatever unit the input uses; no conversion
             // is made.
-            if (slope != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "Slope", "", new IfcPlaneAngleMeasure(slope.Value), null, batchId));
-            if (crossSectionalArea != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "CrossSectionalArea", "", new IfcAreaMeasure(crossSectionalArea.Value), null, batchId));
-            if (loadBearing != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "LoadBearing", "", new IfcBoolean(loadBearing.Value), null, batchId));
-            if (outsideSurfaceArea != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "OutsideSurfaceArea", "", new IfcAreaMeasure(outsideSurfaceArea.Value), null, batchId));
-            if (isExternal != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "IsExternal", "", new IfcBoolean(isExternal.Value), null, batchId));
-            if (text != null) ps.Add(new IfcPropertySingleValue(IfcSchema.Ifc4Schema, "Text", "", new IfcLabel(text.Value), null, batchId));
+            if (slope != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Slope", "", new IfcPlaneAngleMeasure(slope.Value), null, batchId));
+            if (crossSectionalArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "CrossSectionalArea", "", new IfcAreaMeasure(crossSectionalArea.Value), null, batchId));
+            if (loadBearing != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBearing.Value), null, batchId));
+            if (outsideSurfaceArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "OutsideSurfaceArea", "", new IfcAreaMeasure(outsideSurfaceArea.Value), null, batchId));
+            if (isExternal != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExternal.Value), null, batchId));
+            if (text != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Text", "", new IfcLabel(text.Value), null, batchId));
             // With no inputs set, nothing is output and setData is not called, so the output stays
             // empty.
             if (ps.Count > 0)

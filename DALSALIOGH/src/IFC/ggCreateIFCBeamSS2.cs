@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
 					if (!(pBeamType.Value == IfcBeamTypeEnum.NOTDEFINED && mat == null)) // Type (to associate) & material is optional for beam
 					{
 						// Build relation
-						var sTaype = new IfcBeamType(Constants.IfcGuid, name.Value, pBeamType.Value, relationships);
+						var sTaype = new IfcBeamType(GHConstants.ifcModel, name.Value, pBeamType.Value, relationships);
 						if (mat != null) mat.Associates.Add(sTaype); // Has material
 						sTaype.ObjectTypeOf.Add(nBeam);
 					}

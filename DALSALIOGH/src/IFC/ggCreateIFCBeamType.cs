@@ -86,7 +86,7 @@ namespace DALSALIO.GH.IFC
                     // A profile-bearing material profile is rebuilt before wrapping when the IFC4
                     // schema version is non-zero. The rebuilt one is passed through Profile rather
                     // than the profile field.
-                    if (ifcMatP.Profile != null && IfcSchema.Ifc4Schema.Version != 0)
+                    if (ifcMatP.Profile != null && GHConstants.ifcModel.Version != 0)
                         ifcMatP = new IfcMaterialProfile(ifcMatP.Model, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.Priority, ifcMatP.Category);
                     // A single material profile is wrapped in a new set that takes the element
                     // name and description.
@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
                         {
                             // A representation-map input skips the material path entirely and
                             // builds the type with an explicit schema and a one-item map list.
-                            DA.SetData(0, new GH_IFCBeamType(new IfcBeamType(IfcSchema.Ifc4Schema, name, gH_IFCBeamTypeEnum.Value, batchId)
+                            DA.SetData(0, new GH_IFCBeamType(new IfcBeamType(GHConstants.ifcModel, name, gH_IFCBeamTypeEnum.Value, batchId)
                             {
                                 Guid=getGuid(gid),
                                 Description=description,

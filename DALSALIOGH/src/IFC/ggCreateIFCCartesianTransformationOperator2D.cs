@@ -85,7 +85,7 @@ namespace DALSALIO.GH.IFC
                 {
                     List<int> export_keys1 = new List<int>();
                     Point3d p = pLocation.Value;
-                    var entity = new IfcCartesianTransformationOperator2D(Global.IfcInstanceId, Origin, Direction,
+                    var entity = new IfcCartesianTransformationOperator2D(GHConstants.ifcModel, Origin, Direction,
                                    new Point2d(p.X, p.Y), fac.Value, export_keys1);
                     setData(export_keys1);
 

@@ -56,9 +56,9 @@ namespace DALSALIO.GH.IFC
                 // Builds a new line from the input's endpoints, so the factory gets only the From
                 // and To points.
                 var l = new Line(Lo.From, Lo.To);
-                // Global.IfcInstanceId is passed to the factory along with the line, and the
+                // GHConstants.ifcModel is passed to the factory along with the line, and the
                 // factory fills in the key list.
-                IfcCartesianTransformationOperator2D entity = IfcCartesianTransformationOperator2D.FromLine(Global.IfcInstanceId, l, export_keys1);
+                IfcCartesianTransformationOperator2D entity = IfcCartesianTransformationOperator2D.FromLine(GHConstants.ifcModel, l, export_keys1);
                 setData(export_keys1);
                 DA.SetData(0, new GH_IFCCartesianTransformationOperator2D(entity));
             }

@@ -58,10 +58,10 @@ namespace DALSALIO.GH.IFC
             // passed on, only the normal.
             var m = new Plane(p, gh_Pln.Value.ZAxis);
 
-            // Global.IfcInstanceId is passed to the factory together with the rebuilt plane, and
+            // GHConstants.ifcModel is passed to the factory together with the rebuilt plane, and
             // the factory fills in the key list.
             var entity = IfcCartesianTransformationOperator3D.FromMirror
-                (Global.IfcInstanceId, m, export_keys1);
+                (GHConstants.ifcModel, m, export_keys1);
             setData(export_keys1);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));
 

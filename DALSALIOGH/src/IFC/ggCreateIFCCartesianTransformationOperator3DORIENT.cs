@@ -63,7 +63,7 @@ namespace DALSALIO.GH.IFC
             // The first plane goes in as m and the second as n; swapping the inputs swaps their
             // roles in the factory.
             var entity = IfcCartesianTransformationOperator3D.FromChangeBasis
-                (Global.IfcInstanceId, m, n, export_keys1);
+                (GHConstants.ifcModel, m, n, export_keys1);
 
             setData(export_keys1);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));

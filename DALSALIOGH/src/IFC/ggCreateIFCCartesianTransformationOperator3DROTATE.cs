@@ -62,7 +62,7 @@ namespace DALSALIO.GH.IFC
             var m = new Plane(p, gh_Pln.Value.ZAxis);
 
             // The angle is passed through unchanged, with no unit conversion.
-            var entity = IfcCartesianTransformationOperator3D.FromRotation(Global.IfcInstanceId, m, gh_Ag.Value, export_keys1);
+            var entity = IfcCartesianTransformationOperator3D.FromRotation(GHConstants.ifcModel, m, gh_Ag.Value, export_keys1);
 
             setData(export_keys1);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));

@@ -85,7 +85,7 @@ namespace DALSALIO.GH.IFC
                     // A profile-bearing material profile is rebuilt before wrapping when the IFC4
                     // schema version is non-zero. The rebuilt one is passed through Profile rather
                     // than the profile field.
-                    if (ifcMatP.Profile != null && IfcSchema.Ifc4Schema.Version != 0)
+                    if (ifcMatP.Profile != null && GHConstants.ifcModel.Version != 0)
                         ifcMatP = new IfcMaterialProfile(ifcMatP.Model, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.Priority, ifcMatP.Category);
                     // A single material profile is wrapped in a new set that takes the element
                     // name and description.

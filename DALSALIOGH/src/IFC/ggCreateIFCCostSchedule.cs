@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                 if (gIFCProject is GH_IFCProject)
                 {
                     var costOrSchedule = gIFCProject as GH_IFCProject;
-                    var schedule = new IfcCostSchedule(YSys.aDatabase, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, (IfcProject)costOrSchedule.Value, requiredClasses);
+                    var schedule = new IfcCostSchedule(GHConstants.ifcModel, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, (IfcProject)costOrSchedule.Value, requiredClasses);
 
                     // getGuid derives the Guid from keyid, so an unchanged id should keep the same
                     // Guid across solutions.

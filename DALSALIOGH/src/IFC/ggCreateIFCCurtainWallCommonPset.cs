@@ -60,34 +60,34 @@ namespace DALSALIO.GH.IFC
             List<IfcProperty> properties = new List<IfcProperty>();
             if (reference != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Reference", "", new IfcIdentifier(reference.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference.Value), null, lineage));
             }
             if (finishsurface != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Finish Surface", "", new IfcLabel(finishsurface.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface.Value), null, lineage));
             }
             if (fireRating != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Fire Rating", "", new IfcLabel(fireRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating.Value), null, lineage));
             }
             if (glare != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Glare Control", "", new IfcBoolean(glare.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Glare Control", "", new IfcBoolean(glare.Value), null, lineage));
             }
             if (acoustic != null)
             {
                 // Acoustic rating is stored as a label here, not as an identifier as in the plate
                 // set.
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Acoustic Rating", "", new IfcLabel(acoustic.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcLabel(acoustic.Value), null, lineage));
             }
             if (thermRating != null)
             {
                 // The number is stored as a positive ratio measure exactly as given.
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
             }
             if (extern1 != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "IsExternal", "", new IfcBoolean(extern1.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(extern1.Value), null, lineage));
             }
 
             // Nothing is output when no input was supplied, so an empty set is never emitted.

@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                     // no material is set.
                     if (goo is GH_IFCRepresentationMap)
                     {
-                        wt = new IfcCurtainWallType(ggZenrovikCommand.IfcSchemaZenroVik, NomItem, type, lineage)
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
                     }
                     else if (goo is GH_IFCMaterialLayerSet)
                     {
-                        wt = new IfcCurtainWallType(ggZenrovikCommand.IfcSchemaZenroVik, NomItem, type, lineage)
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -102,7 +102,7 @@ namespace DALSALIO.GH.IFC
                         // and description, because MaterialSelect is given a layer set.
                         GH_IFCMaterialLayer eMat = (GH_IFCMaterialLayer)goo;
                         IfcMaterialLayerSet Mat = new IfcMaterialLayerSet(eMat.Value as IfcMaterialLayer, NomItem, Description, lineage);
-                        wt = new IfcCurtainWallType(ggZenrovikCommand.IfcSchemaZenroVik, NomItem, type, lineage)
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -121,7 +121,7 @@ namespace DALSALIO.GH.IFC
                 }
                 else
                 {
-                    wt = new IfcCurtainWallType(ggZenrovikCommand.IfcSchemaZenroVik, NomItem, type, lineage)
+                    wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
                     {
                         Guid = this.getGuid(sRef),
                         Description = Description,

@@ -128,12 +128,12 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData(3, ref predType))
             {
                 var idxs = new List<int>();
-                IfcElementType et = IfcElementType.Create(AppIdentifierIFC.InternalName, name, predType, idxs);
+                IfcElementType et = IfcElementType.Create(GHConstants.ifcModel, name, predType, idxs);
                 // When Create finds no matching type, a proxy type with an undefined predefined
                 // type is used instead, and a warning is raised.
                 if (et == null)
                 {
-                    et = new IfcBuildingElementProxyType(AppIdentifierIFC.InternalName, predType,
+                    et = new IfcBuildingElementProxyType(GHConstants.ifcModel, predType,
                         IfcBuildingElementProxyTypeEnum.NOTDEFINED, idxs);
 
                     base.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, DALSALIOLocale.PredefinedTypeError + name);

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
           var curve = curveGoo.Value.DuplicateCurve();
           // The tolerance comes from the active Rhino document, so this needs an open document; a
           // null result is treated as a failed build.
-          var solid = IfcExtrudedAreaSolid.FromCurveAlongVector(GGPlaceHolder.ggOriginalSchemaKey, curve, vec, "", repsToCompile, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+          var solid = IfcExtrudedAreaSolid.FromCurveAlongVector(GHConstants.ifcModel, curve, vec, "", repsToCompile, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
           if (solid == null)
           {
             AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Failed to create solid. Is the solid closed?");

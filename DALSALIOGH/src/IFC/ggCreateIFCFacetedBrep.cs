@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
           if (brep.SolidOrientation == Rhino.Geometry.BrepSolidOrientation.Inward)
             brep.Flip();
 
-          var exShell = IfcClosedShell.FromBrep(GGPlaceHolder.ggOriginalSchemaKey, brep, epsilon, repsToCompile);
+          var exShell = IfcClosedShell.FromBrep(GHConstants.ifcModel, brep, epsilon, repsToCompile);
           var voids = new List<GH_IFCClosedShell>();
           // GetDataList returns false when the optional voids input is empty, which selects the
           // plain faceted brep branch.
@@ -122,13 +122,13 @@ namespace DALSALIO.GH.IFC
                 // IfcClosedShell throws here.
                 converted.Add((IfcClosedShell)voids[i].Value);
               }
-              var solid = new IfcFacetedBrepWithVoids(GGPlaceHolder.ggOriginalSchemaKey, meshc, converted, repsToCompile);
+              var solid = new IfcFacetedBrepWithVoids(GHConstants.ifcModel, meshc, converted, repsToCompile);
               var ghSolid = new GH_IFCSolidModel(solid);
               DA.SetData(0, ghSolid);
             }
             else
             {
-              var shell = new IfcFacetedBrep(GGPlaceHolder.ggOriginalSchemaKey, meshc, repsToCompile);
+              var shell = new IfcFacetedBrep(GHConstants.ifcModel, meshc, repsToCompile);
               var ghShell = new GH_IFCFacetedBrep(shell);
               DA.SetData(0, ghShell);
             }

@@ -62,7 +62,7 @@ namespace DALSALIO.GH.IFC
       Rhino.Geometry.Brep brep = brepGoo.Value.DuplicateBrep();
       // Tolerance is fixed at 0.025 times mScaleToCAD, matching the default of the configurable
       // component.
-      var exShell = IfcClosedShell.FromBrep(GGPlaceHolder.ggOriginalSchemaKey, brep,
+      var exShell = IfcClosedShell.FromBrep(GHConstants.ifcModel, brep,
         0.025 * GGRhino.mScaleToCAD, repsToCompile);
       var voids = new List<GH_IFCClosedShell>();
       // An empty or missing voids list falls through to a plain faceted brep.

@@ -99,52 +99,52 @@ namespace DALSALIO.GH.IFC
       var l = new List<IfcProperty>();
 
       if (_WeldThroatDepth != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"WeldThroatDepth", @"", new IfcLabel(_WeldThroatDepth.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"WeldThroatDepth", @"", new IfcLabel(_WeldThroatDepth.Value), null, historyIds));
 
       if (_FlankLength != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"FlankLength", @"", new IfcLabel(_FlankLength.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"FlankLength", @"", new IfcLabel(_FlankLength.Value), null, historyIds));
 
       if (_LegLength != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"LegLength", @"", new IfcLabel(_LegLength.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"LegLength", @"", new IfcLabel(_LegLength.Value), null, historyIds));
 
       if (_GrooveAngle != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"GrooveAngle", @"", new IfcLabel(_GrooveAngle.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"GrooveAngle", @"", new IfcLabel(_GrooveAngle.Value), null, historyIds));
 
       if (_ConnectionType != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ConnectionType", @"", new IfcIdentifier(_ConnectionType.Value.ToString()), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"ConnectionType", @"", new IfcIdentifier(_ConnectionType.Value.ToString()), null, historyIds));
 
       if (_BasicDesign != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"BasicDesign", @"", new IfcLabel(_BasicDesign.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"BasicDesign", @"", new IfcLabel(_BasicDesign.Value), null, historyIds));
 
       if (_FlangeThickness != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"FlangeThickness", @"", new IfcPositiveLengthMeasure(_FlangeThickness.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"FlangeThickness", @"", new IfcPositiveLengthMeasure(_FlangeThickness.Value), null, historyIds));
 
       if (_WebThickness != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"WebThickness", @"", new IfcPositiveLengthMeasure(_WebThickness.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"WebThickness", @"", new IfcPositiveLengthMeasure(_WebThickness.Value), null, historyIds));
 
       if (_FilletRadius != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"FilletRadius", @"", new IfcPositiveLengthMeasure(_FilletRadius.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"FilletRadius", @"", new IfcPositiveLengthMeasure(_FilletRadius.Value), null, historyIds));
 
       if (_UpperFlangeThickness != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"UpperFlangeThickness", @"", new IfcPositiveLengthMeasure(_UpperFlangeThickness.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"UpperFlangeThickness", @"", new IfcPositiveLengthMeasure(_UpperFlangeThickness.Value), null, historyIds));
 
       if (_LowerFlangeThickness != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"LowerFlangeThickness", @"", new IfcPositiveLengthMeasure(_LowerFlangeThickness.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"LowerFlangeThickness", @"", new IfcPositiveLengthMeasure(_LowerFlangeThickness.Value), null, historyIds));
 
       if (_WebHeight != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"WebHeight", @"", new IfcPositiveLengthMeasure(_WebHeight.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"WebHeight", @"", new IfcPositiveLengthMeasure(_WebHeight.Value), null, historyIds));
 
       if (_WebSpacing != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"WebSpacing", @"", new IfcPositiveLengthMeasure(_WebSpacing.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"WebSpacing", @"", new IfcPositiveLengthMeasure(_WebSpacing.Value), null, historyIds));
 
       if (_FlangeSpacing != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"FlangeSpacing", @"", new IfcPositiveLengthMeasure(_FlangeSpacing.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"FlangeSpacing", @"", new IfcPositiveLengthMeasure(_FlangeSpacing.Value), null, historyIds));
 
       if (_IsCapping != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"IsCapping", @"", new IfcBoolean(_IsCapping.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"IsCapping", @"", new IfcBoolean(_IsCapping.Value), null, historyIds));
 
       if (_SpaceFilledWeld != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"SpaceFilledWeld", @"", new IfcBoolean(_SpaceFilledWeld.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"SpaceFilledWeld", @"", new IfcBoolean(_SpaceFilledWeld.Value), null, historyIds));
 
       // If none of the sixteen inputs is wired, no set is built and output 0 stays empty.
       if (l.Count > 0)

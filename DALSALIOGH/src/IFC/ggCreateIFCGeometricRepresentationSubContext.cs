@@ -99,7 +99,7 @@ namespace DALSALIO.GH.IFC
 
                 IfcGeometricRepresentationSubContext entity = new
                     IfcGeometricRepresentationSubContext(
-                    Global.IfcInstanceId,
+                    GHConstants.ifcModel,
                     gh_String.Value, gh_Context.Value,
                     gh_int.Value, worldCoordinateSystem.Value, t,
                     RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, export_keys1);

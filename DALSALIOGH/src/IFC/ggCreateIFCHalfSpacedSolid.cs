@@ -54,7 +54,7 @@ namespace DALSALIO.GH.IFC
           DA.GetData<GH_Boolean>(1, ref agree);
           o = flatGoo.Value.Origin;
           List<int> repsToCompile = new List<int>();
-          var hSpaceSolid = new IfcHalfSpaceSolid(GGPlaceHolder.ggOriginalSchemaKey,
+          var hSpaceSolid = new IfcHalfSpaceSolid(GHConstants.ifcModel,
             new Plane(o, flatGoo.Value.ZAxis), agree == null || agree.Value, repsToCompile);
           GH_IFCHalfSpacedSolid ghHSpaceSolid = new GH_IFCHalfSpacedSolid(hSpaceSolid);
           DA.SetData(0, ghHSpaceSolid);

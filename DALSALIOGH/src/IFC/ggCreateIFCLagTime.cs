@@ -117,7 +117,7 @@ namespace DALSALIO.GH.IFC
    List<int> _Error = new List<int>();
    // The empty string goes to the user-defined origin argument; the lag value comes from the
    // required input 2.
-   var rValue = new IfcLagTime(IGY.GGSetup.Global.MyActiveSchema, xName.Value, xData, "", xDuration.Value, xTaskEnum, _Error);
+   var rValue = new IfcLagTime(GHConstants.ifcModel, xName.Value, xData, "", xDuration.Value, xTaskEnum, _Error);
    setData(_Error);
    DA.SetData(0, new GH_IFCLagTime(rValue));
   }

@@ -70,28 +70,28 @@ namespace DALSALIO.GH.IFC
       // Diameter and length are passed to IfcPositiveLengthMeasure exactly as given; no unit
       // conversion happens here.
       if (_NominalDiameter != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"NominalDiameter", @"", new IfcPositiveLengthMeasure(_NominalDiameter.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"NominalDiameter", @"", new IfcPositiveLengthMeasure(_NominalDiameter.Value), null, historyIds));
 
       if (_NominalLength != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"NominalLength", @"", new IfcPositiveLengthMeasure(_NominalLength.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"NominalLength", @"", new IfcPositiveLengthMeasure(_NominalLength.Value), null, historyIds));
 
       if (_ThreadDiameter != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ThreadDiameter", @"", new IfcInteger(_ThreadDiameter.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"ThreadDiameter", @"", new IfcInteger(_ThreadDiameter.Value), null, historyIds));
 
       if (_ThreadPitch != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ThreadPitch", @"", new IfcInteger(_ThreadPitch.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"ThreadPitch", @"", new IfcInteger(_ThreadPitch.Value), null, historyIds));
 
       if (_ThreadStandard != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"ThreadStandard", @"", new IfcLabel(_ThreadStandard.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"ThreadStandard", @"", new IfcLabel(_ThreadStandard.Value), null, historyIds));
 
       if (_HeadStandard != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"HeadStandard", @"", new IfcLabel(_HeadStandard.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"HeadStandard", @"", new IfcLabel(_HeadStandard.Value), null, historyIds));
 
       if (_DesignationNumber != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"DesignationNumber", @"", new IfcLabel(_DesignationNumber.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"DesignationNumber", @"", new IfcLabel(_DesignationNumber.Value), null, historyIds));
 
       if (_NominalDesignation != null)
-        l.Add(new IfcPropertySingleValue(prireVikCategory.newEntityId(), @"NominalDesignation", @"", new IfcLabel(_NominalDesignation.Value), null, historyIds));
+        l.Add(new IfcPropertySingleValue(GHConstants.ifcModel, @"NominalDesignation", @"", new IfcLabel(_NominalDesignation.Value), null, historyIds));
 
       // With no input wired, nothing is built and output 0 stays empty rather than carrying a
       // property set with no properties.

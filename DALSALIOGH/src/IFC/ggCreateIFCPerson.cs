@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
             var requiredClasses = new List<int>();
             // The constructor takes only id, family and given name; the list-valued fields are
             // assigned afterwards.
-            var person = new IfcPerson(YSys.aDatabase, keyCID, valFamilyName, valGivenName, requiredClasses);
+            var person = new IfcPerson(GHConstants.ifcModel, keyCID, valFamilyName, valGivenName, requiredClasses);
             person.PrefixTitles = listPrefix;
             person.MiddleNames = listMiddleNames;
             person.SuffixTitles = listSuffix;

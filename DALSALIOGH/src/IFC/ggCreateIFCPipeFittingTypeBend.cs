@@ -78,7 +78,7 @@ namespace DALSALIO.GH.IFC
             // The diameter/angle constructor overload selects the bend form; no predefined enum is
             // passed here.
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, ghdia.Value, ghang.Value, AdaptiveGuids)
+                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, ghdia.Value, ghang.Value, AdaptiveGuids)
                 {
                     Guid = getGuid(GUID),
                     Description = Description,

@@ -69,7 +69,7 @@ namespace DALSALIO.GH.IFC
             List<int> AdaptiveGuids = new List<int>();
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                  new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, IfcPipeFittingTypeEnum.CONNECTOR, AdaptiveGuids)
+                  new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, IfcPipeFittingTypeEnum.CONNECTOR, AdaptiveGuids)
                   {
                       Guid = getGuid(GUID),
                       Description = Description,

@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(7, ref ElementType);
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(PluginInfo.DefaultOwnerHistory, GH_Name, PredefinedType.Value, AdaptiveGuids)
+                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, PredefinedType.Value, AdaptiveGuids)
                 {
                     Guid = getGuid(GUID),
                     Description = Description,

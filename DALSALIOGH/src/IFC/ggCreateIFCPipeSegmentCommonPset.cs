@@ -75,10 +75,10 @@ namespace DALSALIO.GH.IFC
     var intList = new List<int>();
     var ifcPropertyList = new List<IfcProperty>();
     if (value1 != null)
-      ifcPropertyList.Add(new IfcPropertySingleValue(DALSALIOConstructor.ClassificationCodeTable, "Reference", "", (IfcValue) new IfcLabel(value1.Value), null, intList));
+      ifcPropertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", (IfcValue) new IfcLabel(value1.Value), null, intList));
     // NOTKNOWN is treated like an absent status, so it adds no property.
     if (status != null && status.Value != IfcStatusEnum.NOTKNOWN)
-      ifcPropertyList.Add(new IfcPropertySingleValue(DALSALIOConstructor.ClassificationCodeTable, "Status", "", (IfcValue) new IfcLabel(status.Value.ToString()), null, intList));
+      ifcPropertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Status", "", (IfcValue) new IfcLabel(status.Value.ToString()), null, intList));
     // The incoming bounded-value property is renamed in place. If the same object feeds several
     // inputs or components, the last name written applies to all of them.
     if (ghIfcPropertyBoundedValue1 != null)
@@ -102,11 +102,11 @@ namespace DALSALIO.GH.IFC
     // Length and both diameters are wrapped as positive length measures. Zero or negative numbers
     // are passed through unchecked.
     if (value2 != null)
-      ifcPropertyList.Add(new IfcPropertySingleValue(DALSALIOConstructor.ClassificationCodeTable, "Length", "", (IfcValue) new IfcPositiveLengthMeasure(value2.Value), null, intList));
+      ifcPropertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Length", "", (IfcValue) new IfcPositiveLengthMeasure(value2.Value), null, intList));
     if (value3 != null)
-      ifcPropertyList.Add(new IfcPropertySingleValue(DALSALIOConstructor.ClassificationCodeTable, "InnerDiameter", "", (IfcValue) new IfcPositiveLengthMeasure(value3.Value), null, intList));
+      ifcPropertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "InnerDiameter", "", (IfcValue) new IfcPositiveLengthMeasure(value3.Value), null, intList));
     if (value4 != null)
-      ifcPropertyList.Add(new IfcPropertySingleValue(DALSALIOConstructor.ClassificationCodeTable, "NominalDiameter", "", (IfcValue) new IfcPositiveLengthMeasure(value4.Value), null, intList));
+      ifcPropertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NominalDiameter", "", (IfcValue) new IfcPositiveLengthMeasure(value4.Value), null, intList));
     // With no properties at all, the solve ends with no property set and no output.
     if (ifcPropertyList.Count <= 0)
       return;

@@ -72,33 +72,33 @@ namespace DALSALIO.GH.IFC
             // sets the order of properties in the set.
             if (reference != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Reference", "", new IfcIdentifier(reference), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference), null, lineage));
             }
             if (acoustic != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Acoustic Rating", "", new IfcIdentifier(acoustic), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcIdentifier(acoustic), null, lineage));
             }
             if (isExt != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "IsExternal", "", new IfcBoolean(isExt.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExt.Value), null, lineage));
             }
             if (loadBear != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "LoadBearing", "", new IfcBoolean(loadBear.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBear.Value), null, lineage));
             }
             if (finishsurface != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Finish Surface", "", new IfcLabel(finishsurface), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface), null, lineage));
             }
             if (fireRating != null)
             {
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Fire Rating", "", new IfcLabel(fireRating), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating), null, lineage));
             }
             if (thermRating != null)
             {
                 // The thermal value is stored as a positive ratio measure, so the number is passed
                 // through unchanged with no unit conversion.
-                properties.Add(new IfcPropertySingleValue(ggZenrovikCommand.IfcSchemaZenroVik, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
             }
             // An empty property set is never built; zero properties means no output.
             if (properties.Count > 0)

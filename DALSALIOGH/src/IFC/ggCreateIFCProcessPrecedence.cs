@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
         {
 
 
-            var ifcSchema = YSys.aDatabase.aSchema;
+            var ifcSchema = GHConstants.ifcModel.aSchema;
             // Precedence is refused for this schema, and no output is set.
             if (ifcSchema == Schema.IFC2X4_RC3)
             {

@@ -65,7 +65,7 @@ namespace DALSALIO.GH.IFC
                 // Argument order is set-point, upper, null, lower. The unit input (parameter 5) is
                 // never read, and a null goes in a separate slot.
                 IfcPropertyBoundedValue bv =
-                    new IfcPropertyBoundedValue(ggConst.NAME_TITLE, nameG.Value, idG.Value,
+                    new IfcPropertyBoundedValue(GHConstants.ifcModel, nameG.Value, idG.Value,
                     setTingV==null?null:setTingV.IfcValue, highV == null ? null : highV.IfcValue,
                     null,
                     lowerV == null ? null : lowerV.IfcValue,

@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
                             // to the component's id output.
                             List<int> ints = new List<int>();
 
-                            DA.SetData(0, new GH_IFCSimpleProperty(new IfcPropertySingleValue(ggConst.NAME_TITLE, name.Value, id.Value, mv, iu, ints)));
+                            DA.SetData(0, new GH_IFCSimpleProperty(new IfcPropertySingleValue(GHConstants.ifcModel, name.Value, id.Value, mv, iu, ints)));
 
                             // This branch writes the output before setData; the simple-value
                             // branch does these in the opposite order.
@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
                         }
                         List<int> ints2 = new List<int>();
 
-                        IfcPropertySingleValue iSingleValue = new IfcPropertySingleValue(ggConst.NAME_TITLE, name.Value, id.Value, sv, iu2, ints2);
+                        IfcPropertySingleValue iSingleValue = new IfcPropertySingleValue(GHConstants.ifcModel, name.Value, id.Value, sv, iu2, ints2);
 
                         setData(ints2);
 

@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
                         var m1 = (goo2 as GH_IFCMaterialProfile).Value as IfcMaterialProfile;
                         // Outside IFC2x3, a profile that already belongs to a set is rebuilt from
                         // its parts so the new set does not reuse the placed instance.
-                        if (m1.ProfileSet != null && ggZenrovikCommand.IfcSchemaZenroVik.Release != Schema.IFC2x3)
+                        if (m1.ProfileSet != null && GHConstants.ifcModel.Release != Schema.IFC2x3)
                         {
                             m1 = new IfcMaterialProfile(m1.anr, m1.Name, m1.Material, m1.Profile, m1.Priority, m1.Category);
                         }
@@ -85,7 +85,7 @@ namespace DALSALIO.GH.IFC
                                                 lineage) { Description = Description };
                         // This branch outputs and returns at once, so the shared output step at
                         // the end is reached only for a profile set.
-                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(ggZenrovikCommand.IfcSchemaZenroVik, Name, stairType.Value, lineage)
+                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
                         {
                             Guid = this.getGuid(Guid),
                             Description = Description,
@@ -106,7 +106,7 @@ namespace DALSALIO.GH.IFC
                     {
                         // A representation map is attached as the only representation map and no
                         // material is set.
-                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(ggZenrovikCommand.IfcSchemaZenroVik, Name, stairType.Value, lineage)
+                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
                         {
                             Guid = this.getGuid(Guid),
                             Description = Description,
@@ -125,7 +125,7 @@ namespace DALSALIO.GH.IFC
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "MatSet goo is not a valid Input Value");
                         return;
                     }
-                    DA.SetData(0, new GH_IFCRailingType(new IfcRail(ggZenrovikCommand.IfcSchemaZenroVik, Name, stairType.Value, lineage)
+                    DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
                     {
                         Guid = this.getGuid(Guid),
                         Description = Description,

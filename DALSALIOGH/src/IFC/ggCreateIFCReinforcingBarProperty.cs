@@ -101,7 +101,7 @@ namespace DALSALIO.GH.IFC
           }
           var historyIds = new List<int>();
           // The as cast yields null when the wrapped value is not an IfcMaterial.
-          var result = new IFCReinforcingBarProperty(prireVikCategory.newEntityId(), d, material.Value as IfcMaterial, a, reinforcingBarType, reinforcingBarSurface, historyIds);
+          var result = new IFCReinforcingBarProperty(GHConstants.ifcModel, d, material.Value as IfcMaterial, a, reinforcingBarType, reinforcingBarSurface, historyIds);
 
           DA.SetData(0, new GH_IFCReinforcingBarProperty(result));
         }

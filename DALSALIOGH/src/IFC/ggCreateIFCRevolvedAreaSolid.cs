@@ -75,7 +75,7 @@ namespace DALSALIO.GH.IFC
             Curve newCPar = cpar.DuplicateCurve();
             Line newGaxis = new Line(gaxis.Value.From, gaxis.Value.To);
 
-            var solid = new IfcRevolvedAreaSolid(GGPlaceHolder.ggOriginalSchemaKey,
+            var solid = new IfcRevolvedAreaSolid(GHConstants.ifcModel,
               newCPar, newGaxis, angleGoo.Value, repsToCompile);
             var ghSolid = new GH_IFCSolidModel(solid);
             DA.SetData(0, ghSolid);

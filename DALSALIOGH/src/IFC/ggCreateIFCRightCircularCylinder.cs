@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
 
                 // Height and radius are passed as given, with no check for zero or negative
                 // values.
-                IfcCsgSelect ifcCsgSelect = new IfcRightCircularCylinder(StepFileBits.OID(), plane, height, radius, bits);
+                IfcCsgSelect ifcCsgSelect = new IfcRightCircularCylinder(GHConstants.ifcModel, plane, height, radius, bits);
 
                 IfcCsgSolid csgSolid = new IfcCsgSolid(ifcCsgSelect, bits);
                 GH_IFCSolidModel solid = new GH_IFCSolidModel(csgSolid);

@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
             // The IfcSIUnit constructor is given this list, and it is then handed to setData.
             List<int> IDs = new List<int>();
 
-            IfcSIUnit unit = new IfcSIUnit(ggGHConst.ggEMPTY, unitType, prefix, name, IDs);
+            IfcSIUnit unit = new IfcSIUnit(GHConstants.ifcModel, unitType, prefix, name, IDs);
 
             DA.SetData(0, new GH_IFCNamedUnit(unit));
             setData(IDs);

@@ -134,7 +134,7 @@ namespace DALSALIO.GH.IFC
         // two calls matters.
         List<int> crumb_Cookies = new List<int>();
 
-        IfcSanitaryTerminalType new_TypeProduct = new IfcSanitaryTerminalType(ggHypUtil.default_projectObjectName, typeName, typeEnum, crumb_Cookies);
+        IfcSanitaryTerminalType new_TypeProduct = new IfcSanitaryTerminalType(GHConstants.ifcModel, typeName, typeEnum, crumb_Cookies);
         new_TypeProduct.Guid = typeguid;
         new_TypeProduct.Description = description;
         new_TypeProduct.Tag = tag;

@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
                 }
                 List<int> bits = new List<int>();
                 // closed comes from the "closed" input and is handed to the constructor as given.
-                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(StepFileBits.OID(), sections, closed.Value, bits);
+                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(GHConstants.ifcModel, sections, closed.Value, bits);
                 GH_IFCSectionedSpine ghSectionedSpine = new GH_IFCSectionedSpine(ifcSectionedSpine);
                 setData(bits);
                 DA.SetData(0, ghSectionedSpine);

@@ -62,7 +62,7 @@ namespace DALSALIO.GH.IFC
                 // to true.
                 DALSALIORhino.SolviFen.LoftCurves(curves, LoftType.Normal, false, tol, out sections);
                 List<int> bits = new List<int>();
-                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(StepFileBits.OID(), sections, bl.Value, bits);
+                IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(GHConstants.ifcModel, sections, bl.Value, bits);
                 GH_IFCSectionedSpine ghSectionedSpine = new GH_IFCSectionedSpine(ifcSectionedSpine);
                 setData(bits);
                 DA.SetData(0, ghSectionedSpine);

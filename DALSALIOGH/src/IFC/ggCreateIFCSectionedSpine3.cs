@@ -128,7 +128,7 @@ namespace DALSALIO.GH.IFC
                 List<int> bits = new List<int>();
                 // The whole spine is written as a single continuous segment of one composite
                 // curve.
-                IfcCompositeCurve ifcSpine = new IfcCompositeCurve(new List<IfcCompositeCurveSegment>() { new IfcCompositeCurveSegment(IfcTransitionCode.CONTINUOUS, true, IfcBoundedCurve.Create(StepFileBits.OID(), spine, bits)) }, bits);
+                IfcCompositeCurve ifcSpine = new IfcCompositeCurve(new List<IfcCompositeCurveSegment>() { new IfcCompositeCurveSegment(IfcTransitionCode.CONTINUOUS, true, IfcBoundedCurve.Create(GHConstants.ifcModel, spine, bits)) }, bits);
 
 
                 // Move back the curves in case we have changed the planes
@@ -144,14 +144,14 @@ namespace DALSALIO.GH.IFC
                 // with last.
                 List<IfcProfileDef> ifcProfiles = new List<IfcProfileDef>()
                 {
-                    IfcProfileDef.ByCurve(StepFileBits.OID(),"", firstCurve, tol, bits),
-                    IfcProfileDef.ByCurve(StepFileBits.OID(), "", lastCurve, tol, bits)
+                    IfcProfileDef.ByCurve(GHConstants.ifcModel,"", firstCurve, tol, bits),
+                    IfcProfileDef.ByCurve(GHConstants.ifcModel, "", lastCurve, tol, bits)
                 };
 
                 List<IfcAxis2Placement3D> ifcPlacements = new List<IfcAxis2Placement3D>()
                  {
-                     new IfcAxis2Placement3D(StepFileBits.OID(), firstPlane, bits),
-                     new IfcAxis2Placement3D(StepFileBits.OID(), lastPlane, bits)
+                     new IfcAxis2Placement3D(GHConstants.ifcModel, firstPlane, bits),
+                     new IfcAxis2Placement3D(GHConstants.ifcModel, lastPlane, bits)
                  };
 
 

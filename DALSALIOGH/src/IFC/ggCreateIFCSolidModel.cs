@@ -67,7 +67,7 @@ namespace DALSALIO.GH.IFC
                             // IFC2X3 uses a tolerance of 1/500 of the bounding-box diagonal, so a
                             // 500-unit diagonal gives 1.0; other schemas get 0.
                             double tolerance = StepFileBits.IfcSchemaVersion == Schema.IFC2X3 ? brepBoundingBox.Min.DistanceTo(brepBoundingBox.Max) / 500.0 : 0;
-                            DA.SetData(0, GH_IFCGeometricRepresentationItem.CreateNew(DALSALIO.IFC.IfcSolidModel.Create(StepFileBits.OID(), brep, tolerance, true, "", bits)));
+                            DA.SetData(0, GH_IFCGeometricRepresentationItem.CreateNew(DALSALIO.IFC.IfcSolidModel.Create(GHConstants.ifcModel, brep, tolerance, true, "", bits)));
                             setData(bits);
                             return;
                         }
@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
                             Mesh mesh = m.DuplicateMesh();
 
                             
-                            DA.SetData(0, new GH_IFCFacetedBrep( new DALSALIO.IFC.IfcFacetedBrep(StepFileBits.OID(),mesh, bits)));
+                            DA.SetData(0, new GH_IFCFacetedBrep( new DALSALIO.IFC.IfcFacetedBrep(GHConstants.ifcModel,mesh, bits)));
 
                             setData(bits);
                             return;

@@ -105,33 +105,33 @@ namespace DALSALIO.GH.IFC
 
             if (in_category != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggspaceCategory, "", new IfcLabel(in_category.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggspaceCategory, "", new IfcLabel(in_category.Value), null, outGuids));
             }
             if (in_occupancyNumber != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.gguBuildingOccupancyNumber, "", new IfcInteger(in_occupancyNumber.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.gguBuildingOccupancyNumber, "", new IfcInteger(in_occupancyNumber.Value), null, outGuids));
             }
             if (in_occupancyNumberPeak != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.gguBuildingOccupancyNumberPeak, "", new IfcInteger(in_occupancyNumberPeak.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.gguBuildingOccupancyNumberPeak, "", new IfcInteger(in_occupancyNumberPeak.Value), null, outGuids));
             }
             if (in_occupancyType != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggoccupancyType, "", new IfcPositiveRatioMeasure(in_occupancyType.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggoccupancyType, "", new IfcPositiveRatioMeasure(in_occupancyType.Value), null, outGuids));
             }
             if (in_nominalLength != null)
             {
                 // Only the nominal length is multiplied by the area-unit factor. For example, 5.0
                 // entered with a factor f is stored as 5.0 * f.
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggnominalLength, "", new IfcPositiveLengthMeasure(in_nominalLength.Value * loc_factor), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggnominalLength, "", new IfcPositiveLengthMeasure(in_nominalLength.Value * loc_factor), null, outGuids));
             }
             if (in_floorCoveringThickness != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.gguFloorCoveringThickness, "", new IfcLengthMeasure(in_floorCoveringThickness.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.gguFloorCoveringThickness, "", new IfcLengthMeasure(in_floorCoveringThickness.Value), null, outGuids));
             }
             if (in_occupancyNumberSpecified != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggoccupancyNumberSpecified, "", new IfcBoolean(in_occupancyNumberSpecified.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggoccupancyNumberSpecified, "", new IfcBoolean(in_occupancyNumberSpecified.Value), null, outGuids));
             }
 
 
@@ -142,7 +142,7 @@ namespace DALSALIO.GH.IFC
 
             // Wraps all collected properties in one named set. The same id list also receives the
             // set's own id.
-            var newProp = new IfcPropertySet(nameof(ggNames.ggOccupancyRequirements), propertyList, outGuids);
+            var newProp = new IfcPropertySet(nameof(GHConstants.ifcModel), propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 
@@ -270,67 +270,67 @@ namespace DALSALIO.GH.IFC
 
             if (in_designMinimumTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMinimumTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMinimumTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumTemperature.Value), null, outGuids));
             }
             if (in_designMaximumTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMaximumTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMaximumTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumTemperature.Value), null, outGuids));
             }
             if (in_designMinimumHeatingSetpointTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMinimumHeatingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumHeatingSetpointTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMinimumHeatingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumHeatingSetpointTemperature.Value), null, outGuids));
             }
             if (in_designMaximumHeatingSetpointTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMaximumHeatingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumHeatingSetpointTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMaximumHeatingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumHeatingSetpointTemperature.Value), null, outGuids));
             }
             if (in_designMinimumCoolingSetpointTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMinimumCoolingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumCoolingSetpointTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMinimumCoolingSetpointTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumCoolingSetpointTemperature.Value), null, outGuids));
             }
             if (in_designMaximumRelativeHumidityLevel != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMaximumRelativeHumidityLevel, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumRelativeHumidityLevel.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMaximumRelativeHumidityLevel, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumRelativeHumidityLevel.Value), null, outGuids));
             }
             if (in_designMinimumIlluminance != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMinimumIlluminance, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumIlluminance.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMinimumIlluminance, "", new IfcThermodynamicTemperatureMeasure(in_designMinimumIlluminance.Value), null, outGuids));
             }
             if (in_designMaximumIlluminance != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignMaximumIlluminance, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumIlluminance.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignMaximumIlluminance, "", new IfcThermodynamicTemperatureMeasure(in_designMaximumIlluminance.Value), null, outGuids));
             }
             if (in_designTemperature != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designTemperature.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignTemperature, "", new IfcThermodynamicTemperatureMeasure(in_designTemperature.Value), null, outGuids));
             }
             if (in_designRelativeHumidityLevel != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignRelativeHumidityLevel, "", new IfcThermodynamicTemperatureMeasure(in_designRelativeHumidityLevel.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignRelativeHumidityLevel, "", new IfcThermodynamicTemperatureMeasure(in_designRelativeHumidityLevel.Value), null, outGuids));
             }
             if (in_designSmokeDetector != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignSmokeDetector, "", new IfcBoolean(in_designSmokeDetector.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignSmokeDetector, "", new IfcBoolean(in_designSmokeDetector.Value), null, outGuids));
             }
             if (in_designAutomaticSprinkler != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignAutomaticSprinkler, "", new IfcBoolean(in_designAutomaticSprinkler.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignAutomaticSprinkler, "", new IfcBoolean(in_designAutomaticSprinkler.Value), null, outGuids));
             }
             if (in_designEmergencyExit != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignEmergencyExit, "", new IfcInteger(in_designEmergencyExit.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignEmergencyExit, "", new IfcInteger(in_designEmergencyExit.Value), null, outGuids));
             }
             if (in_designNumberOfOccupants != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignNumberOfOccupants, "", new IfcInteger(in_designNumberOfOccupants.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignNumberOfOccupants, "", new IfcInteger(in_designNumberOfOccupants.Value), null, outGuids));
             }
             if (in_designArrangementType != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignArrangementType, "", new IfcBoolean(in_designArrangementType.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignArrangementType, "", new IfcBoolean(in_designArrangementType.Value), null, outGuids));
             }
             if (in_designFunctionalDivision != null)
             {
-                propertyList.Add(new IfcPropertySingleValue(ggNames.ggPropertyOwner, ggNames.ggdesignFunctionalDivision, "", new IfcBoolean(in_designFunctionalDivision.Value), null, outGuids));
+                propertyList.Add(new IfcPropertySingleValue(GHConstants.ifcModel, ggNames.ggdesignFunctionalDivision, "", new IfcBoolean(in_designFunctionalDivision.Value), null, outGuids));
             }
 
 
@@ -338,7 +338,7 @@ namespace DALSALIO.GH.IFC
             if (propertyList.Count == 0)
                 return;
 
-            var newProp = new IfcPropertySet(nameof(ggNames.ggThermalRequirements), propertyList, outGuids);
+            var newProp = new IfcPropertySet(nameof(GHConstants.ifcModel), propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 

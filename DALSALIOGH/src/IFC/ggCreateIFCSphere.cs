@@ -57,7 +57,7 @@ namespace DALSALIO.GH.IFC
 
                 // The centre is passed as a point only, so the sphere takes no orientation from
                 // the input.
-                IfcCsgSelect ifcCsgSelect = new IfcSphere(StepFileBits.OID(), center, radius, bits);
+                IfcCsgSelect ifcCsgSelect = new IfcSphere(GHConstants.ifcModel, center, radius, bits);
 
                 IfcCsgSolid csgSolid = new IfcCsgSolid(ifcCsgSelect, bits);
                 GH_IFCSolidModel solid = new GH_IFCSolidModel(csgSolid);

@@ -135,7 +135,7 @@ namespace DALSALIO.GH.IFC
    GH_IFCScheduleTimeControl scheduleTimeControl = null;
    // Under IFC2x3 the time input is read as a schedule time control; any other schema, or IFC2x3
    // when that read fails, reads it as a task time instead.
-   if (IGY.GGSetup.Global.MyActiveSchema.Schema == DALSALIO.IFC.Schema.IFC2x3 && DA.GetData(8, ref scheduleTimeControl))
+   if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3 && DA.GetData(8, ref scheduleTimeControl))
    {
     timeControl = scheduleTimeControl.Value as IfcScheduleTimeControl;
    }
@@ -160,26 +160,26 @@ namespace DALSALIO.GH.IFC
    GH_IFCTask _task = genricEntity as GH_IFCTask;
    if (_task != null)
    {
-    if (IGY.GGSetup.Global.MyActiveSchema.Schema == DALSALIO.IFC.Schema.IFC2x3)
+    if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3)
     {
      // IFC2x3 passes the schedule time control; the other schemas below pass the task time value
      // or null.
-     rs_value = new IfcTask(IGY.GGSetup.Global.MyActiveSchema, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
     }
     else
     {
-     rs_value = new IfcTask(IGY.GGSetup.Global.MyActiveSchema, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
     }
    }
    else if (genricEntity is GH_IFCWorkControl)
    {
-    if (IGY.GGSetup.Global.MyActiveSchema.Schema == DALSALIO.IFC.Schema.IFC2x3)
+    if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3)
     {
-     rs_value = new IfcTask(IGY.GGSetup.Global.MyActiveSchema, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
     }
     else
     {
-     rs_value = new IfcTask(IGY.GGSetup.Global.MyActiveSchema, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
     }
    }
    else

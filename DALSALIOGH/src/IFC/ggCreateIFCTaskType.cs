@@ -135,7 +135,7 @@ namespace DALSALIO.GH.IFC
 
    List<int> _Error = new List<int>();
    IGH_DataAccess _DA_Change; _DA_Change = DA;
-   var rValue = new IfcTaskType(IGY.GGSetup.Global.MyActiveSchema, name, _type, _Error);
+   var rValue = new IfcTaskType(GHConstants.ifcModel, name, _type, _Error);
    // The same Guid text feeds both the Guid and, below, the Identification.
    rValue.Guid = getGuid(goid);
    rValue.Description = Description;

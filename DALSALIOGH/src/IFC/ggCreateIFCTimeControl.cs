@@ -153,12 +153,12 @@ namespace DALSALIO.GH.IFC
             // The schema version is read from the shared model at solve time, not at
             // registration. Switching the version changes the output type on the next solve
             // without rewiring.
-            if (IGY.GGSetup.Global.MyActiveSchema.Schema == Schema.IFC2x3)
+            if (GHConstants.ifcModel.Schema == Schema.IFC2x3)
             {
                 // This branch has no parameter for DataOorigin or TaskDurationEnum. Those two
                 // inputs are read but have no effect under IFC2x3.
                 DALSALIO.IFC.IfcScheduleTimeControl timeControl = new DALSALIO.IFC.IfcScheduleTimeControl(
-                    IGY.GGSetup.Global.MyActiveSchema,
+                    GHConstants.ifcModel,
                     gh_name.Value,
                     gh_ScheduleDuration == null ? null : gh_ScheduleDuration.Value,
                     gh_ScheduleTimeControlStart.Value.Start, gh_ScheduleTimeControlStart.Value.Finish,
@@ -180,7 +180,7 @@ namespace DALSALIO.GH.IFC
                 // the positional order when editing: this constructor takes many same-typed
                 // DateTime and duration arguments in sequence.
                 DALSALIO.IFC.IfcTaskTime taskTime = new DALSALIO.IFC.IfcTaskTime(
-                    IGY.GGSetup.Global.MyActiveSchema,
+                    GHConstants.ifcModel,
                     gh_name.Value,
                     IfcDataOriginEnumValue,
                     "",
@@ -257,7 +257,7 @@ namespace DALSALIO.GH.IFC
         {
             // The check comes before base.SolveInstance, so under IFC2x3 nothing else runs and no
             // output is set.
-            if (IGY.GGSetup.Global.MyActiveSchema.Schema == Schema.IFC2x3)
+            if (GHConstants.ifcModel.Schema == Schema.IFC2x3)
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Schema must be IFC4x3。");
                 return;
@@ -293,7 +293,7 @@ namespace DALSALIO.GH.IFC
 
             List<int> subtitute_shpfile = new List<int>();
             DALSALIO.IFC.IfcTaskTime taskTime = new DALSALIO.IFC.IfcTaskTime(
-                IGY.GGSetup.Global.MyActiveSchema,
+                GHConstants.ifcModel,
                 gh_name.Value,
                 IfcDataOriginEnumValue,
                 "",

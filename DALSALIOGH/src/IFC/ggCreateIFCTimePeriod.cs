@@ -49,7 +49,7 @@ namespace DALSALIO.GH.IFC
   {
    // The check runs before the base solve, so under IFC2x3 only the error message is produced and
    // nothing is output.
-   if (IGY.GGSetup.Global.MyActiveSchema.Schema == DALSALIO.IFC.Schema.IFC2x3)
+   if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3)
    {
     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, DALSALIO.Global.Msg.entryTimePeriodIFC4);
     return;
@@ -65,7 +65,7 @@ namespace DALSALIO.GH.IFC
    List<int> _Error = new List<int>();
    // Both times are passed as given; any check on their order is left to the IfcTimePeriod
    // constructor and reported via the error list.
-   var rValue = new IfcTimePeriod(IGY.GGSetup.Global.MyActiveSchema, xStart.Value, xFinish.Value, _Error);
+   var rValue = new IfcTimePeriod(GHConstants.ifcModel, xStart.Value, xFinish.Value, _Error);
    setData(_Error);
    DA.SetData(0, new GH_IFCTimePeriod(rValue));
   }

@@ -177,7 +177,7 @@ namespace DALSALIO.GH.IFC
     // Exactly one representation map is attached, taken from the single item input.
     representationMaps.Add((IfcRepresentationMap)ghIfcRepresentationMap.Value);
 
-    var ifcTypeProduct = new IfcDuctFittingType(DALSALIOConstructor.ClassificationCodeTable, str2, (IfcDuctFittingTypeEnum)ghIfcDuctFittingType.Value, intList)
+    var ifcTypeProduct = new IfcDuctFittingType(GHConstants.ifcModel, str2, (IfcDuctFittingTypeEnum)ghIfcDuctFittingType.Value, intList)
     {
       Guid = getGuid(str1),
       Description = str3,

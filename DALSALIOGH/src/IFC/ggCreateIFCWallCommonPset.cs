@@ -116,34 +116,34 @@ namespace DALSALIO.GH.IFC
             List<int> data1 = new List<int>();
             List<IfcProperty> properties = new List<IfcProperty>();
             if (Reference != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "Reference", "", new IfcIdentifier(Reference.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(Reference.Value), null, data1));
             if (ProjectDescription != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "ProjectDescription", "", new IfcLabel(ProjectDescription.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "ProjectDescription", "", new IfcLabel(ProjectDescription.Value), null, data1));
             if (Status != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "Status", "", new IfcLabel(Status.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Status", "", new IfcLabel(Status.Value), null, data1));
             if (AcousticRating != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "AcousticRating", "", new IfcBoolean(AcousticRating.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "AcousticRating", "", new IfcBoolean(AcousticRating.Value), null, data1));
             if (FireRating != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "FireRating", "", new IfcLabel(FireRating.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "FireRating", "", new IfcLabel(FireRating.Value), null, data1));
             if (HeatTransferCoefficient != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "HeatTransferCoefficient", "", new IfcReal(HeatTransferCoefficient.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "HeatTransferCoefficient", "", new IfcReal(HeatTransferCoefficient.Value), null, data1));
             // The "Is Defining Type" input is written under the property name "IsDefinedBy".
             if (isDef != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "IsDefinedBy", "", new IfcBoolean(isDef.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsDefinedBy", "", new IfcBoolean(isDef.Value), null, data1));
             if (WallCommonPset_Flag != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "WallCommonPset_Flag", "", new IfcBoolean(WallCommonPset_Flag.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "WallCommonPset_Flag", "", new IfcBoolean(WallCommonPset_Flag.Value), null, data1));
             if (isExt != null)
-                properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "IsExternal", "", new IfcBoolean(isExt.Value), null, data1));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExt.Value), null, data1));
             // The "WallCommonPset_Link" input is written under the property name "LoadBearing".
             if (WallCommonPset_Link != null)
-                if (WallCommonPset_Link != null) properties.Add(new IfcPropertySingleValue(IfcHelper.Pset_WallCommon, "LoadBearing", "", new IfcBoolean(WallCommonPset_Link.Value), null, data1));
+                if (WallCommonPset_Link != null) properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(WallCommonPset_Link.Value), null, data1));
 
 
             // With no inputs supplied no set is built and the output stays empty; a set is never
             // created without at least one property.
             if (properties.Count > 0)
             {
-                IfcPropertySet pset = new IfcPropertySet(nameof(IfcHelper.Pset_WallCommon), properties, data1);
+                IfcPropertySet pset = new IfcPropertySet(nameof(GHConstants.ifcModel), properties, data1);
 
                 GH_IFCPropertySet goo = new GH_IFCPropertySet(pset);
                 // setData receives the list only after the set has been constructed with it.

@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
   protected override void SolveInstance(IGH_DataAccess DA)
   {
    // The schema check precedes the base solve, so IFC2x3 yields only the error message.
-   if (IGY.GGSetup.Global.MyActiveSchema.Schema == DALSALIO.IFC.Schema.IFC2x3)
+   if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3)
    {
     this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, DALSALIO.Global.Msg.entryTimePeriodIFC4);
     return;
@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
    // A missing recurrence pattern is passed as null, and the empty string fills the user-defined
    // origin.
    var rValue = new IfcWorkTime(
-    IGY.GGSetup.Global.MyActiveSchema, xName.Value,
+    GHConstants.ifcModel, xName.Value,
     xData, "", entryIFC4RecurrencePattern == null ? null : entryIFC4RecurrencePattern.Value,
     xStart.Value, xFinish.Value, _Error
     );

@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             }
             DA.GetDataList(6, documentUri);
             List<int> IDs = new List<int>();
-            IfcClassification cls = new IfcClassification(ggGHConst.ggEMPTY, valUri, name, valTime.Value, source, edition, nameUri, documentUri, IDs);
+            IfcClassification cls = new IfcClassification(GHConstants.ifcModel, valUri, name, valTime.Value, source, edition, nameUri, documentUri, IDs);
             this.setData(IDs);
             DA.SetData(0, new GH_IFCClassification(cls));
         }

@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
             }
             else if (((IGH_Goo)a).CastTo<Point3d>(out Point3d pt))
             {
-                ifcG = new IfcCartesianPoint(Configuration.modelGUID, pt, entityIDs);
+                ifcG = new IfcCartesianPoint(GHConstants.ifcModel, pt, entityIDs);
             }
             else
             {
@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
             }
             // entityIDs now holds the id of the vertex and, when a new point was made, the id of
             // that point too.
-            DA.SetData(0, new GH_IFCVertex(new IfcVertexPoint(Configuration.modelGUID, ifcG, entityIDs)));
+            DA.SetData(0, new GH_IFCVertex(new IfcVertexPoint(GHConstants.ifcModel, ifcG, entityIDs)));
             setData(entityIDs);
         }
 

@@ -175,9 +175,9 @@ namespace DALSALIO.GH.IFC
       else if (val is bool)DA.SetData(2, new GH_Boolean((bool)val));
       else DA.SetData(2, new GH_String(val.ToString()));
       IfcUnit unit = ifcProp.Unit;
-      // The unit is looked up through its Index in Converter.UnitConvention, so that index must be
+      // The unit is looked up through its Index in GHConstants.ifcModel, so that index must be
       // valid for that table; a property without a unit outputs null.
-      DA.SetData(3, unit != null ? new GH_IFCEntity(Converter.UnitConvention[unit.Index]) : null);
+      DA.SetData(3, unit != null ? new GH_IFCEntity(GHConstants.ifcModel[unit.Index]) : null);
     }
 
     public override Guid ComponentGuid

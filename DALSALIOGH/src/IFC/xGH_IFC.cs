@@ -108,7 +108,7 @@ namespace DALSALIO.GH.IFC
                             // gIDs starts empty and is passed both to the load constructor and to
                             // addPointLoad, which can fill it; setData then receives the same
                             // list, so it must stay one shared instance.
-                            List<IfcStructuralPointAction> prods = ob.addPointLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralPointConnection), new IfcStructuralLoadSingleForce(ComponentDefaults.LoadName, Name, Fi_, Fj_, gIDs), LocalAxis, gIDs);
+                            List<IfcStructuralPointAction> prods = ob.addPointLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralPointConnection), new IfcStructuralLoadSingleForce(GHConstants.ifcModel, Name, Fi_, Fj_, gIDs), LocalAxis, gIDs);
                             // An empty description leaves whatever description the created actions
                             // already hold; only a non-empty text overwrites it on every action.
                             if (!string.IsNullOrEmpty(Desc))
@@ -210,7 +210,7 @@ namespace DALSALIO.GH.IFC
                             IfcStructuralLoadCase ob = objR.Value as IfcStructuralLoadCase;
                             // The linear load carries no moment part, so the second vector is
                             // always zero.
-                            List<IfcStructuralCurveAction> prods = ob.addLinearLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralCurveMember), new IfcStructuralLoadLinearForce(ComponentDefaults.LoadName, Name, Vl_, Vector3d.Zero, gIDs), projL.Value, local.Value, gIDs);
+                            List<IfcStructuralCurveAction> prods = ob.addLinearLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralCurveMember), new IfcStructuralLoadLinearForce(GHConstants.ifcModel, Name, Vl_, Vector3d.Zero, gIDs), projL.Value, local.Value, gIDs);
                             if (!string.IsNullOrEmpty(Desc))
                                 prods.ForEach(p => p.Description = Desc);
                             DA.SetDataList(0, prods.ConvertAll(p => new GH_IFCProduct(p as IfcProduct)));
@@ -305,7 +305,7 @@ namespace DALSALIO.GH.IFC
                             IfcStructuralLoadCase ob = objR.Value as IfcStructuralLoadCase;
                             // projL and changeE are passed in that order and must match the
                             // parameter order of addAreaLoad.
-                            List<IfcStructuralPlanarAction> prods = ob.addAreaLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralSurfaceMember), new IfcStructuralLoadPlanarForce(ComponentDefaults.LoadName, Name, Vl_, gIDs), projL, changeE, gIDs);
+                            List<IfcStructuralPlanarAction> prods = ob.addAreaLoad(Name, nodes.ConvertAll(p => p.Value as IfcStructuralSurfaceMember), new IfcStructuralLoadPlanarForce(GHConstants.ifcModel, Name, Vl_, gIDs), projL, changeE, gIDs);
                             if (!string.IsNullOrEmpty(Desc))
                                 prods.ForEach(p => p.Description = Desc);
                             DA.SetDataList(0, prods.ConvertAll(p => new GH_IFCProduct(p as IfcProduct)));

@@ -125,11 +125,11 @@ namespace DALSALIO.GH.Revit
                     var idxs = new List<int>();
                     // The area is divided by the unit's factor. For example, 10.0 with a factor of
                     // 0.5 gives 20.0.
-                    var ep = new IfcPropertySingleValue(AppIdentifierRevit.unknown,
+                    var ep = new IfcPropertySingleValue(GHConstants.rvtModel,
                         key, "", new IfcAreaMeasure(val / Units.getAreaUnitFactor(unit)), null, idxs);
                     // The indices that the IfcPropertySingleValue constructor fills in are handed
                     // on to setData.
-                    setData(AppIdentifierRevit.unknown, idxs);
+                    setData(GHConstants.rvtModel, idxs);
                     DA.SetData(0, new GH_RvtParameter(ep));
                 }
             }

@@ -127,9 +127,9 @@ namespace DALSALIO.GH.Revit
                     var idxs = new List<int>();
                     // The volume is divided by the unit's factor. For example, 6.0 with a factor
                     // of 2.0 gives 3.0.
-                    var ep = new IfcPropertySingleValue(AppIdentifierRevit.unknown,
+                    var ep = new IfcPropertySingleValue(GHConstants.rvtModel,
                         key, "", new IfcVolumeMeasure(val / Units.getVolumeUnitFactor(unit)), null, idxs);
-                    setData(AppIdentifierRevit.unknown, idxs);
+                    setData(GHConstants.rvtModel, idxs);
                     DA.SetData(0, new GH_RvtParameter(ep));
                 }
             }
