@@ -53,10 +53,10 @@ internal class SolarDevice : IfcEnergyConversionDevice
 
   internal static SolarDevice Parse(string strDef)
   {
-    SolarDevice cvd = new SolarDevice();
+    SolarDevice device = new SolarDevice();
     int ipos = 0;
-    ReadSolarFields(cvd, UtilityIFC.Options.SplitFields(strDef), ref ipos);
-    return cvd;
+    ReadSolarFields(device, UtilityIFC.Options.SplitFields(strDef), ref ipos);
+    return device;
   }
 
   internal override string STPData()

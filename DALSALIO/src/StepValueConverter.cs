@@ -69,10 +69,10 @@ internal class StepValueConverter
             return Rhino.Geometry.Vector3d.Unset;
         }
         System.Double number;
-        Rhino.Geometry.Vector3d StepId = new Rhino.Geometry.Vector3d();
+        Rhino.Geometry.Vector3d vector = new Rhino.Geometry.Vector3d();
         if (System.Double.TryParse(parts[0], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            StepId.X = number;
+            vector.X = number;
         }
         else
         {
@@ -80,7 +80,7 @@ internal class StepValueConverter
         }
         if (System.Double.TryParse(parts[1], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            StepId.Y = number;
+            vector.Y = number;
         }
         else
         {
@@ -88,14 +88,14 @@ internal class StepValueConverter
         }
         if (System.Double.TryParse(parts[2], System.Globalization.NumberStyles.Any, DALSALIO.ggBasic.NumberInfo, out number))
         {
-            StepId.Z = number;
+            vector.Z = number;
         }
         else
         {
             return Rhino.Geometry.Vector3d.Unset;
         }
 
-        return StepId;
+        return vector;
     }
 
     /// <summary>
@@ -637,8 +637,7 @@ internal class StepValueConverter
                     Code = str_indices[pos];
                     if (',' == Code)
                     {
-                        System.Int32 ttt = System.Int32.Parse(nn);
-                        rr.Add(ttt);
+                        rr.Add(System.Int32.Parse(nn));
                         nn = "";
                         break;
                     }
@@ -647,8 +646,7 @@ internal class StepValueConverter
                 // Adds the last number, which has no comma after it.
                 if (nn != "")
                 {
-                    System.Int32 ttt = System.Int32.Parse(nn);
-                    rr.Add(ttt);
+                    rr.Add(System.Int32.Parse(nn));
                 }
             }
 
