@@ -280,221 +280,221 @@ namespace DALSALIO.IFC
         }
         /// <summary>
         /// Bakes every contained product into the document and returns all created ids in category
-        /// order. When sm is false, every product goes onto p_L. When sm is true, each category
-        /// that has products gets its own child layer of p_L, and categories without products
-        /// create no layer. The counter m_A is threaded by reference through every call.
+        /// order. When layerPerCategory is false, every product goes onto parentLayer. When layerPerCategory is true, each category
+        /// that has products gets its own child layer of parentLayer, and categories without products
+        /// create no layer. The counter is threaded by reference through every call.
         /// </summary>
-        internal List<Guid> CreateRhinoObjects(double sc, Rhino.DocObjects.Layer p_L, bool sm, ref int m_A)
+        internal List<Guid> CreateRhinoObjects(double scale, Rhino.DocObjects.Layer parentLayer, bool layerPerCategory, ref int counter)
         {
-            rcssLists lists = new rcssLists(this);
-            Rhino.DocObjects.Layer layer = p_L;
+            CategoryLists lists = new CategoryLists(this);
+            Rhino.DocObjects.Layer layer = parentLayer;
             List<Guid> guids = new List<Guid>();
             if (lists.Beams.Count > 0)
             {
-                if (sm)
+                if (layerPerCategory)
                 {
-                    layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19344), p_L, Color.Empty);
+                    layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19344), parentLayer, Color.Empty);
                     // Only the beam layer is tagged with this user string.
                     layer.SetUserString(ResourceStrings.LookupString(7407), ResourceStrings.LookupString(19350));
                 }
                 for (int j = 0; j < lists.Beams.Count; j++)
                 {
-                    guids.AddRange(lists.Beams[j].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Beams[j].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Columns.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19358), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19358), parentLayer, Color.Empty); }
                 for (int k = 0; k < lists.Columns.Count; k++)
                 {
-                    guids.AddRange(lists.Columns[k].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Columns[k].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Coverings.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19334), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19334), parentLayer, Color.Empty); }
                 for (int l = 0; l < lists.Coverings.Count; l++)
                 {
-                    guids.AddRange(lists.Coverings[l].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Coverings[l].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.CurtainWalls.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19376), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19376), parentLayer, Color.Empty); }
                 for (int m = 0; m < lists.CurtainWalls.Count; m++)
                 {
-                    guids.AddRange(lists.CurtainWalls[m].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.CurtainWalls[m].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Doors.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19390), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19390), parentLayer, Color.Empty); }
                 for (int n = 0; n < lists.Doors.Count; n++)
                 {
-                    guids.AddRange(lists.Doors[n].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Doors[n].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Footings.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19364), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19364), parentLayer, Color.Empty); }
                 for (int o = 0; o < lists.Footings.Count; o++)
                 {
-                    guids.AddRange(lists.Footings[o].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Footings[o].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Members.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19375), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19375), parentLayer, Color.Empty); }
                 for (int p = 0; p < lists.Members.Count; p++)
                 {
-                    guids.AddRange(lists.Members[p].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Members[p].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Piles.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19031), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19031), parentLayer, Color.Empty); }
                 for (int q = 0; q < lists.Piles.Count; q++)
                 {
-                    guids.AddRange(lists.Piles[q].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Piles[q].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Plates.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5979), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5979), parentLayer, Color.Empty); }
                 for (int r = 0; r < lists.Plates.Count; r++)
                 {
-                    guids.AddRange(lists.Plates[r].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Plates[r].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             // Railings are baked only when the anr.BakeRailings flag is set.
             if (lists.Railings.Count > 0 && anr.BakeRailings)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5595), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5595), parentLayer, Color.Empty); }
                 for (int s = 0; s < lists.Railings.Count; s++)
                 {
-                    guids.AddRange(lists.Railings[s].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Railings[s].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Ramps.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19037), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19037), parentLayer, Color.Empty); }
                 for (int t = 0; t < lists.Ramps.Count; t++)
                 {
-                    guids.AddRange(lists.Ramps[t].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Ramps[t].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.RampFlights.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19011), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19011), parentLayer, Color.Empty); }
                 for (int u = 0; u < lists.RampFlights.Count; u++)
                 {
-                    guids.AddRange(lists.RampFlights[u].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.RampFlights[u].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Roofs.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19022), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19022), parentLayer, Color.Empty); }
                 for (int v = 0; v < lists.Roofs.Count; v++)
                 {
-                    guids.AddRange(lists.Roofs[v].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Roofs[v].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Slabs.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19060), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19060), parentLayer, Color.Empty); }
                 for (int w = 0; w < lists.Slabs.Count; w++)
                 {
-                    guids.AddRange(lists.Slabs[w].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Slabs[w].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Stairs.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19066), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19066), parentLayer, Color.Empty); }
                 for (int x = 0; x < lists.Stairs.Count; x++)
                 {
-                    guids.AddRange(lists.Stairs[x].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Stairs[x].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.StairFlights.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19043), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19043), parentLayer, Color.Empty); }
                 for (int y = 0; y < lists.StairFlights.Count; y++)
                 {
-                    guids.AddRange(lists.StairFlights[y].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.StairFlights[y].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Walls.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(7366), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(7366), parentLayer, Color.Empty); }
                 for (int z = 0; z < lists.Walls.Count; z++)
                 {
-                    guids.AddRange(lists.Walls[z].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Walls[z].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Windows.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18961), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18961), parentLayer, Color.Empty); }
                 for (int aa = 0; aa < lists.Windows.Count; aa++)
                 {
-                    guids.AddRange(lists.Windows[aa].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Windows[aa].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
 
             if (lists.DistributionElements.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18969), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18969), parentLayer, Color.Empty); }
                 for (int ab = 0; ab < lists.DistributionElements.Count; ab++)
                 {
-                    guids.AddRange(lists.DistributionElements[ab].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.DistributionElements[ab].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.FlowElements.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18951), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18951), parentLayer, Color.Empty); }
                 for (int ac = 0; ac < lists.FlowElements.Count; ac++)
                 {
-                    guids.AddRange(lists.FlowElements[ac].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.FlowElements[ac].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.ControlElements.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19003), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19003), parentLayer, Color.Empty); }
                 for (int ad = 0; ad < lists.ControlElements.Count; ad++)
                 {
-                    guids.AddRange(lists.ControlElements[ad].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.ControlElements[ad].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.FeatureElements.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18981), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18981), parentLayer, Color.Empty); }
                 for (int ae = 0; ae < lists.FeatureElements.Count; ae++)
                 {
-                    guids.AddRange(lists.FeatureElements[ae].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.FeatureElements[ae].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             // Proxy elements are baked only when the anr.BakeProxyElements flag is set.
             if (lists.ProxyElements.Count > 0 && anr.BakeProxyElements)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18988), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18988), parentLayer, Color.Empty); }
                 for (int af = 0; af < lists.ProxyElements.Count; af++)
                 {
-                    guids.AddRange(lists.ProxyElements[af].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.ProxyElements[af].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.Assemblies.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19160), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19160), parentLayer, Color.Empty); }
                 for (int ag = 0; ag < lists.Assemblies.Count; ag++)
                 {
-                    guids.AddRange(lists.Assemblies[ag].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.Assemblies[ag].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             if (lists.UnclassifiedElements.Count > 0)
             {
-                if (sm) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19146), p_L, Color.Empty); }
+                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19146), parentLayer, Color.Empty); }
                 for (int ah = 0; ah < lists.UnclassifiedElements.Count; ah++)
                 {
-                    guids.AddRange(lists.UnclassifiedElements[ah].BakeIntoDocument(sc, layer, sm, ref m_A));
+                    guids.AddRange(lists.UnclassifiedElements[ah].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
             return guids;
@@ -514,7 +514,7 @@ namespace DALSALIO.IFC
         /// </summary>
         public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView, DALSALIO.Forms.TreeNodeBase node)
         {
-            rcssLists lists = new rcssLists(this);
+            CategoryLists lists = new CategoryLists(this);
             DALSALIO.Forms.TreeNodeBase node2 = node;
             node2.RemoveDummyNode();
             RootGroupNode nd;
@@ -671,7 +671,7 @@ namespace DALSALIO.IFC
         /// reordering them changes where subtypes land. Indices that are not IfcProduct are
         /// dropped.
         /// </summary>
-        internal class rcssLists
+        internal class CategoryLists
         {
             internal List<IfcProduct> Columns = new List<IfcProduct>();
             internal List<IfcProduct> Coverings = new List<IfcProduct>();
@@ -698,7 +698,7 @@ namespace DALSALIO.IFC
             internal List<IfcProduct> UnclassifiedElements = new List<IfcProduct>();
             internal List<IfcBeam> Beams = new List<IfcBeam>();
             internal List<IfcMember> Members = new List<IfcMember>();
-            internal rcssLists(IfcRelContainedInSpatialStructure a)
+            internal CategoryLists(IfcRelContainedInSpatialStructure a)
             {
                 for (int i = 0; i < a.RelatedIndices.Count; i++)
                 {
