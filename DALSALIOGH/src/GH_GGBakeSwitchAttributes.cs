@@ -105,8 +105,8 @@ namespace DALSALIO.GH
             SizeF sizeF = GH_FontServer.MeasureString(base.Owner.NickName, GH_FontServer.Standard);
             // Width is at least 20. For example, a 50-wide nickname gives 60, and the whole body
             // is 60 + 40 = 100 by 20.
-            float single = Math.Max(20f, sizeF.Width + 10f);
-            this.Bounds = new RectangleF(this.Pivot.X, this.Pivot.Y, single + 40f, 20f);
+            float nameWidth = Math.Max(20f, sizeF.Width + 10f);
+            this.Bounds = new RectangleF(this.Pivot.X, this.Pivot.Y, nameWidth + SwitchWidth, 20f);
         }
 
         public override GH_ObjectResponse RespondToMouseDoubleClick(GH_Canvas sender, GH_CanvasMouseEvent e)
@@ -119,7 +119,7 @@ namespace DALSALIO.GH
             // canvas redraws and re-solves.
             base.Owner.bake();
             this.ExpireLayout();
-            ((GH_ActiveObject)base.Owner).ExpireSolution(true);
+            base.Owner.ExpireSolution(true);
             return GH_ObjectResponse.Handled;
         }
 
@@ -129,7 +129,7 @@ namespace DALSALIO.GH
             if (this.mNameCapsule == null)
             {
                 RectangleF bounds = this.Bounds;
-                bounds.Width = bounds.Width - 40f;
+                bounds.Width = bounds.Width - SwitchWidth;
                 // At 26, the capsules are drawn taller than the 20-high layout bounds.
                 bounds.Height = 26f;
                 this.mNameCapsule = GH_Capsule.CreateTextCapsule(bounds, bounds, GH_Palette.Hidden, base.Owner.NickName);
@@ -137,8 +137,8 @@ namespace DALSALIO.GH
             if (this.mSwitchCapsule == null)
             {
                 RectangleF rectangleF = this.Bounds;
-                                    rectangleF.X = rectangleF.Right - 40f;
-                                    rectangleF.Width = 40f;
+                                    rectangleF.X = rectangleF.Right - SwitchWidth;
+                                    rectangleF.Width = SwitchWidth;
                                     rectangleF.Height = 26f;
                 this.mSwitchCapsule = GH_Capsule.CreateCapsule(rectangleF, GH_Palette.Normal);
                 // The output grip is attached to the switch capsule at the owner's grip height.
