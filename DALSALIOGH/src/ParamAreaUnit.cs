@@ -71,8 +71,8 @@ namespace DALSALIO.GH
             {
                 case Keys.Enter:
                     PersistentData.Clear();
-                    var sa = (sender.Control as AreaUnitUI).getUnit();
-                    PersistentData.Append(new DALSALIO.GH.Structure.GH_AreaUnit(sa));
+                    var unit = (sender.Control as AreaUnitUI).getUnit();
+                    PersistentData.Append(new DALSALIO.GH.Structure.GH_AreaUnit(unit));
                     ExpireSolution(true);
                     return;
                 case Keys.Cancel:

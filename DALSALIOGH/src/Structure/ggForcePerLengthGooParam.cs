@@ -70,8 +70,8 @@ namespace DALSALIO.GH.Structure
                     PersistentData.Clear();
                     // The cast assumes the custom control is the ForceUnitUI added in
                     // Menu_CustomSingleValueItem.
-                    var sa = (sender.Control as ForceUnitUI).getUnit();
-                    PersistentData.Append(new GH_ForceUnit(sa));
+                    var unit = (sender.Control as ForceUnitUI).getUnit();
+                    PersistentData.Append(new GH_ForceUnit(unit));
                     ExpireSolution(true);
                     return;
                 case Keys.Cancel:
@@ -141,8 +141,8 @@ namespace DALSALIO.GH.Structure
             {
                 case Keys.Enter:
                     PersistentData.Clear();
-                    var sa = (sender.Control as MomentUnitUI).getUnit();
-                    PersistentData.Append(new GH_MomentUnit(sa));
+                    var unit = (sender.Control as MomentUnitUI).getUnit();
+                    PersistentData.Append(new GH_MomentUnit(unit));
                     ExpireSolution(true);
                     return;
                 case Keys.Cancel:
@@ -212,8 +212,8 @@ namespace DALSALIO.GH.Structure
             {
                 case Keys.Enter:
                     PersistentData.Clear();
-                    var sa = (sender.Control as ForcePerLengthUnitUI).getUnit();
-                    PersistentData.Append(new GH_ForcePerLength(sa));
+                    var unit = (sender.Control as ForcePerLengthUnitUI).getUnit();
+                    PersistentData.Append(new GH_ForcePerLength(unit));
                     ExpireSolution(true);
                     return;
                 case Keys.Cancel:
@@ -283,8 +283,8 @@ namespace DALSALIO.GH.Structure
             {
                 case Keys.Enter:
                     PersistentData.Clear();
-                    var sa = (sender.Control as StressTypeUI).getUnit();
-                    PersistentData.Append(new GH_Stress(sa));
+                    var unit = (sender.Control as StressTypeUI).getUnit();
+                    PersistentData.Append(new GH_Stress(unit));
                     ExpireSolution(true);
                     return;
                 case Keys.Cancel:
