@@ -71,14 +71,14 @@ class AsymmetricIShapeProfile : IfcIShapeProfileDef
 
         parts[0] = base.STPData();
         parts[1] = ResourceStrings.LookupString(5752);
-        parts[2] = UtilityIFC.Options.stf(TopFlangeWidth);
+        parts[2] = UtilityIFC.Options.FormatReal(TopFlangeWidth);
         parts[3] = ResourceStrings.LookupString(5752);
-        parts[4] = UtilityIFC.Options.stfOptional(TopFlangeThickness);
+        parts[4] = UtilityIFC.Options.FormatReal(TopFlangeThickness);
         parts[5] = ResourceStrings.LookupString(5752);
-        parts[6] = UtilityIFC.Options.stfOptional(TopFlangeFilletRadius);
+        parts[6] = UtilityIFC.Options.FormatReal(TopFlangeFilletRadius);
 
         if (ModelContext.ExportFlag == 0)
-            parts[7] = ResourceStrings.LookupString(5752) + UtilityIFC.Options.stfOptional(TopFlangeEdgeRadius);
+            parts[7] = ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(TopFlangeEdgeRadius);
         else
             parts[7] = "";
         return string.Concat(parts);

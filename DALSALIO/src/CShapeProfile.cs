@@ -91,15 +91,15 @@ class CShapeProfile : IfcParameterizedProfileDef
 
         parts[0] = base.STPData();
         parts[1] = ResourceStrings.LookupString(5752);
-        parts[2] = UtilityIFC.Options.stf(Depth);
+        parts[2] = UtilityIFC.Options.FormatReal(Depth);
         parts[3] = ResourceStrings.LookupString(5752);
-        parts[4] = UtilityIFC.Options.stf(Width);
+        parts[4] = UtilityIFC.Options.FormatReal(Width);
         parts[5] = ResourceStrings.LookupString(5752);
-        parts[6] = UtilityIFC.Options.stf(WallThickness);
+        parts[6] = UtilityIFC.Options.FormatReal(WallThickness);
         parts[7] = ResourceStrings.LookupString(5752);
-        parts[8] = UtilityIFC.Options.stf(Girth);
+        parts[8] = UtilityIFC.Options.FormatReal(Girth);
         parts[9] = ResourceStrings.LookupString(5752);
-        parts[10] = UtilityIFC.Options.stfOptional(InternalFilletRadius);
+        parts[10] = UtilityIFC.Options.FormatReal(InternalFilletRadius);
 
         // Adds the extra trailing field only with ExportFlag 0, matching the slot that the parse
         // skips.

@@ -64,10 +64,10 @@ class IfcAdvancedBrepWithVoids : IfcAdvancedBrep
 
         if (n > 0)
         {
-            strRes = strRes + UtilityIFC.Options.iLinenum(mlsClosedShell[0]);
+            strRes = strRes + UtilityIFC.Options.FormatRefValue(mlsClosedShell[0]);
 
             for (int i = 1; i < mlsClosedShell.Count; i++)
-                strRes = strRes + ',' + UtilityIFC.Options.iLinenum(mlsClosedShell[i]);
+                strRes = strRes + ',' + UtilityIFC.Options.FormatRefValue(mlsClosedShell[i]);
         }
         strRes = strRes + ")";
         return strRes;

@@ -62,9 +62,9 @@ internal class NamedReferenceList : IfcPresentationItem, IFillable, IColoured, I
     internal override string STPData()
     {
 	// Expects at least one referenced index, because the first one is written before the loop.
-	string newdata = base.STPData() + ", " + ItemName + ", (" + UtilityIFC.Options.DID( ReferencedIndices[ 0 ] ) ;
+	string newdata = base.STPData() + ", " + ItemName + ", (" + UtilityIFC.Options.FormatRefValue( ReferencedIndices[ 0 ] ) ;
 	for( int j = 1; j < ReferencedIndices.Count; j ++ ) {
-		newdata += ", " + UtilityIFC.Options.DID( ReferencedIndices[ j ] );
+		newdata += ", " + UtilityIFC.Options.FormatRefValue( ReferencedIndices[ j ] );
 	}
 	return newdata + ")";
     }

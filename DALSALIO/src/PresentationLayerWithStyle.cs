@@ -76,12 +76,12 @@ internal class IfcPresentationLayerWithStyle : IfcPresentationLayerAssignment {
 
         // Extends the base text.
         string val = base.STPData()
-	      + ", " + UtilityIFC.Options.MSPFLE( LayerOn )
-              + ", " + UtilityIFC.Options.MSPFLE( LayerFrozen )
-              + ", " + UtilityIFC.Options.MSPFLE( LayerBlocked );
-	val += ", (" + UtilityIFC.Options.DID( PresentationStyleIndices[0] ) ;
+	      + ", " + UtilityIFC.Options.FormatBool( LayerOn )
+              + ", " + UtilityIFC.Options.FormatBool( LayerFrozen )
+              + ", " + UtilityIFC.Options.FormatBool( LayerBlocked );
+	val += ", (" + UtilityIFC.Options.FormatRefValue( PresentationStyleIndices[0] ) ;
         for( int i = 1; i < PresentationStyleIndices.Count; i ++ ) {
-  		val += ", " + UtilityIFC.Options.DID( PresentationStyleIndices[i] );
+  		val += ", " + UtilityIFC.Options.FormatRefValue( PresentationStyleIndices[i] );
 	  }
 
 	return val + ")";

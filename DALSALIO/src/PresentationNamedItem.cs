@@ -50,7 +50,7 @@ internal class PresentationNamedItem : IfcPresentationItem, IColoured, IfcInterf
 
     internal override string STPData()
     {
-	return "'" + Label + "', " + UtilityIFC.Options.DID( Ordinal ) + "," + Reference.ToString() ;
+	return "'" + Label + "', " + UtilityIFC.Options.FormatRefValue( Ordinal ) + "," + Reference.ToString() ;
     }
 
     internal static string KeyWordValue = ResourceStrings.LookupString(17605);

@@ -154,7 +154,7 @@ internal class ResourceDefinition : STPEntity, IfcActorSelect, IfcResourceObject
  /// Reads turn "$" into "", and writes turn null or empty back into "$", so callers never see the
  /// marker.
  /// </summary>
- public override string Name { get => (TheActor_Name == "$") ? "" : UtilityIFC.Options.trimString(TheActor_Name); set => TheActor_Name = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.FormatString(value.Replace(@"""", "")); }
+ public override string Name { get => (TheActor_Name == "$") ? "" : UtilityIFC.Options.Decode(TheActor_Name); set => TheActor_Name = string.IsNullOrEmpty(value) ? "$" : UtilityIFC.Options.FormatString(value.Replace(@"""", "")); }
  /// <summary>
  /// Ids with no entity of the expected kind map to null entries instead of throwing on a type
  /// mismatch.

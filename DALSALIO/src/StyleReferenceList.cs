@@ -38,9 +38,9 @@ internal class StyleReferenceList : IfcPresentationStyle {
     internal override string STPData(){
 	string newdata = base.STPData() ;
 	// Expects at least one style index, because the first is written outside the loop.
-	newdata += ", ("+UtilityIFC.Options.DID(StyleIndices[0]) ;
+	newdata += ", ("+UtilityIFC.Options.FormatRefValue(StyleIndices[0]) ;
 	for( int i = 1; i < StyleIndices.Count; i ++ ) {
-		newdata += ", "+UtilityIFC.Options.DID(StyleIndices[i]);
+		newdata += ", "+UtilityIFC.Options.FormatRefValue(StyleIndices[i]);
 	}
 	return newdata + ")";
     }

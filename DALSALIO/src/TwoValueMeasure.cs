@@ -45,8 +45,8 @@ internal class TwoValueMeasure : IfcPresentationItem
     internal override string STPData()
     {
 	// Appended after the base fields in the same order as they are parsed.
-	string newdata = base.STPData() + ", " + UtilityIFC.Options.MFD(FirstValue)
-		                   + ", " + UtilityIFC.Options.MFD(SecondValue);
+	string newdata = base.STPData() + ", " + UtilityIFC.Options.FormatReal(FirstValue)
+		                   + ", " + UtilityIFC.Options.FormatReal(SecondValue);
 	return newdata;
     }
 

@@ -152,16 +152,13 @@ namespace DALSALIO.IFC
             return sb.ToString();
         }
         internal string formatInt(int id) { return FormatRefValue(id); }
-        internal string toLower(int i) { return i.ToString(CultureInfo.InvariantCulture); }
         internal string toString(int id) { return FormatRefValue(id); }
         internal string toString(bool b) { return b ? ".T." : ".F."; }
         internal string STPWrite(double d) { return FormatReal(d); }
         internal string Attribute(double d) { return FormatReal(d); }
         internal List<int> ParseListRef(string s) { return ParseRefs(s); }
         internal string getReference(int id) { return FormatRefValue(id); }
-        internal string DumpInts(int id) { return FormatRefValue(id); }
         internal List<int> ParseInts(string s) { return ParseRefs(s); }
-        internal int ParseGuid(string s) { return ParseRefValue(s); }
         internal int ParseRef(string s, ref int pos) { return ParseRefValue(GetNextParameter(s, ref pos)); }
         internal string Logical(bool b) { return b ? ".T." : ".F."; }
         internal string formatTimeStamp(int t) { return t.ToString(CultureInfo.InvariantCulture); }
@@ -177,7 +174,6 @@ namespace DALSALIO.IFC
         }
         internal IfcLogicalEnum parseLogical(string s) { return ParseLogicalEnum(s); }
         internal string StrEnum(IfcLogicalEnum l) { return l == IfcLogicalEnum.TRUE ? ".T." : l == IfcLogicalEnum.FALSE ? ".F." : ".U."; }
-        internal string MSPFLE(IfcLogicalEnum l) { return StrEnum(l); }
         internal string formatLogical(IfcLogicalEnum l) { return StrEnum(l); }
 
         /// <summary>
@@ -316,7 +312,6 @@ namespace DALSALIO.IFC
         internal string wrapRef(int id) { return FormatRefValue(id); }
         internal string WriteEntity(int id) { return FormatRefValue(id); }
         internal string STEPString(int id) { return FormatRefValue(id); }
-        internal string DID(int id) { return FormatRefValue(id); }
         internal string FormatId(int id) { return FormatRefValue(id); }
         internal string argValue(int id) { return FormatRefValue(id); }
         internal string WriteEntityREF(int id) { return FormatRefValue(id); }
@@ -327,7 +322,6 @@ namespace DALSALIO.IFC
         internal string STPWrite(int id) { return FormatRefValue(id); }
         internal string FormatLink(int id) { return FormatRefValue(id); }
         internal string writeRef(int id) { return FormatRefValue(id); }
-        internal string iLinenum(int id) { return FormatRefValue(id); }
         internal string Attribute(int id) { return FormatRefValue(id); }
         internal string formatId(int id) { return FormatRefValue(id); }
         internal string ConvertToSTPAttribute(int id) { return FormatRefValue(id); }
@@ -337,7 +331,6 @@ namespace DALSALIO.IFC
         internal string FormatEntityId(int id) { return FormatRefValue(id); }
         internal string formatSTPRef(int id) { return FormatRefValue(id); }
         internal string WriteId(int id) { return FormatRefValue(id); }
-        internal string STP(int id) { return FormatRefValue(id); }
         internal string FormatStepReference(int id) { return FormatRefValue(id); }
         internal string FormatID(int id) { return FormatRefValue(id); }
         internal string ConstructTagFromInteger(int id) { return FormatRefValue(id); }
@@ -361,7 +354,6 @@ namespace DALSALIO.IFC
         internal string writeDouble(double d) { return FormatReal(d); }
         internal string DoubleToIFC(double d) { return FormatReal(d); }
         internal string STPReal(double d) { return FormatReal(d); }
-        internal string stf(double d) { return FormatReal(d); }
         internal string ConvertDoubleToPart21(double d) { return FormatReal(d); }
         internal string toString(double d) { return FormatReal(d); }
         internal string double_str(double d) { return FormatReal(d); }
@@ -375,7 +367,6 @@ namespace DALSALIO.IFC
         internal string PackageDoubleForIFC(double d) { return FormatReal(d); }
         internal string ToStringSTP(double d) { return FormatReal(d); }
         internal string Format_Double(double d) { return FormatReal(d); }
-        internal string MFD(double d) { return FormatReal(d); }
         internal string Double2IFC(double d) { return FormatReal(d); }
         internal string streamReal(double d) { return FormatReal(d); }
         internal string double2str(double d) { return FormatReal(d); }
@@ -386,7 +377,6 @@ namespace DALSALIO.IFC
         internal string formatNumber(double d) { return FormatReal(d); }
         internal string formatLength(double d) { return FormatReal(d); }
         internal string getFieldValue(double d) { return FormatReal(d); }
-        internal string stfOptional(double d) { return FormatReal(d); }
         internal string doubleOptional_str(double d) { return FormatReal(d); }
         // pdbl
         internal double ParseDouble(string s) { return ParseReal(s); }
@@ -403,7 +393,6 @@ namespace DALSALIO.IFC
         internal double ParseRealNumber(string s) { return ParseReal(s); }
         internal double IFC2Double(string s) { return ParseReal(s); }
         internal double str2double(string s) { return ParseReal(s); }
-        internal double strToField(string s) { return ParseReal(s); }
         internal double parseReal(string s) { return ParseReal(s); }
         internal double DoubleAttribute(string s) { return ParseReal(s); }
         // pbool
@@ -418,8 +407,6 @@ namespace DALSALIO.IFC
         internal bool IfcIsTrue(string s) { return ParseFlag(s); }
         // fbool
         internal string FormatBool(bool b) { return b ? ".T." : ".F."; }
-        internal string toLower(bool b) { return b ? ".T." : ".F."; }
-        internal string MSPFLE(bool b) { return b ? ".T." : ".F."; }
         internal string FormatBoolean(bool b) { return b ? ".T." : ".F."; }
         internal string writeBool(bool b) { return b ? ".T." : ".F."; }
         internal string formatLogical(bool b) { return b ? ".T." : ".F."; }
@@ -431,7 +418,6 @@ namespace DALSALIO.IFC
         internal string ConvertToSTPAttributeEnumeration(bool b) { return b ? ".T." : ".F."; }
         internal string Logical(IfcLogicalEnum l) { return StrEnum(l); }
         internal string FormatBool(IfcLogicalEnum l) { return StrEnum(l); }
-        internal string toLower(IfcLogicalEnum l) { return StrEnum(l); }
         internal string FormatBoolean(IfcLogicalEnum l) { return StrEnum(l); }
         internal string writeBool(IfcLogicalEnum l) { return StrEnum(l); }
         internal string formatBool(IfcLogicalEnum l) { return StrEnum(l); }
@@ -472,14 +458,12 @@ namespace DALSALIO.IFC
         internal string encodeString(string s) { return Encode(s); }
         internal string streamString(string s) { return Encode(s); }
         internal string WrapBString(string s) { return "'" + Encode(s) + "'"; }
-        internal string STPTrim(string s) { return Encode(s); }
         internal string FormatString(string s) { return Encode(s); }
         // dec
         internal string DecodeString(string s) { return Decode(s); }
         internal string decodeString(string s) { return Decode(s); }
         internal string parseString(string s) { return Decode(s); }
         internal string UnwrapBString(string s) { return Decode(s); }
-        internal string trimString(string s) { return Decode(s); }
         internal string STPUnTrim(string s) { return Decode(s); }
     }
 }

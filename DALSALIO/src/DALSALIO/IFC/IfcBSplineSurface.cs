@@ -135,7 +135,7 @@ namespace DALSALIO.IFC
 				List<string> strVIndices = UtilityIFC.Options.strListParse(strVIndexEntry.Substring(1, strVIndexEntry.Length - 2));
 				for(int vIndex = 0; vIndex < strVIndices.Count; vIndex++)
 				{
-					thisURow.Add(UtilityIFC.Options.ParseGuid(strVIndices[vIndex]));
+					thisURow.Add(UtilityIFC.Options.ParseRefValue(strVIndices[vIndex]));
 				}
 				bs._controlPointsList.Add(thisURow);
 			}

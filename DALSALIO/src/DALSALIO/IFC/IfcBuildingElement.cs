@@ -824,9 +824,9 @@ internal abstract class EntityRecord : IfcPresentationItem
     string[] arrData = new string[]
     {
       base.STPData(),  ",",
-      UtilityIFC.Options.toLower(IsFrontSide),
+      UtilityIFC.Options.FormatBool(IsFrontSide),
       ",",
-      UtilityIFC.Options.toLower(IsBackSide),
+      UtilityIFC.Options.FormatBool(IsBackSide),
       ",",
       (ModelContext.ExportFlag == Schema.IFC2x3) ?
         (CChar.point +
@@ -836,7 +836,7 @@ internal abstract class EntityRecord : IfcPresentationItem
       CChar.dollar :
       CChar.point + ComponentName + CChar.point,
       ",",
-      UtilityIFC.Options.toLower(ShadingMode)
+      UtilityIFC.Options.FormatInteger(ShadingMode)
     };
     return string.Concat(arrData);
   }

@@ -370,18 +370,18 @@ namespace DALSALIO.IFC
       int cfsFaceCount = mCfsFaces.Count;
       if (cfsFaceCount == 0)
         return "";
-      string result = base.STPData() + "(" + UtilityIFC.Helper.DumpInts(mCfsFaces[0]);
+      string result = base.STPData() + "(" + UtilityIFC.Helper.FormatRefValue(mCfsFaces[0]);
       // Above 100 faces a StringBuilder avoids the quadratic cost of repeated string
       // concatenation; both branches produce the same text.
       if (mCfsFaces.Count > 100)
       { System.Text.StringBuilder sb = new System.Text.StringBuilder();
         for (int index = 1; index < mCfsFaces.Count; index++)
-          sb.Append("," + UtilityIFC.Helper.DumpInts(mCfsFaces[index]));
+          sb.Append("," + UtilityIFC.Helper.FormatRefValue(mCfsFaces[index]));
         result += sb.ToString();
         return result + ")";
       }
       for (int index = 1; index < mCfsFaces.Count; index++)
-        result += "," + UtilityIFC.Helper.DumpInts(mCfsFaces[index]);
+        result += "," + UtilityIFC.Helper.FormatRefValue(mCfsFaces[index]);
       return result + ")";
     }
 

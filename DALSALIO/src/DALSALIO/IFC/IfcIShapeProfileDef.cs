@@ -122,22 +122,22 @@ namespace DALSALIO.IFC
 
             parts[0] = base.STPData();
             parts[1] = ResourceStrings.LookupString(5752);
-            parts[2] = UtilityIFC.Options.stf(mOverallWidth);
+            parts[2] = UtilityIFC.Options.FormatReal(mOverallWidth);
             parts[3] = ResourceStrings.LookupString(5752);
-            parts[4] = UtilityIFC.Options.stf(mOverallDepth);
+            parts[4] = UtilityIFC.Options.FormatReal(mOverallDepth);
             parts[5] = ResourceStrings.LookupString(5752);
-            parts[6] = UtilityIFC.Options.stf(mWebThickness);
+            parts[6] = UtilityIFC.Options.FormatReal(mWebThickness);
             parts[7] = ResourceStrings.LookupString(5752);
-            parts[8] = UtilityIFC.Options.stf(mFlangeThickness);
+            parts[8] = UtilityIFC.Options.FormatReal(mFlangeThickness);
             parts[9] = ResourceStrings.LookupString(5752);
-            parts[10] = UtilityIFC.Options.stf(mFilletRadius);
+            parts[10] = UtilityIFC.Options.FormatReal(mFilletRadius);
             
             // With ExportFlag 0 the two optional flange fields are left out entirely. Otherwise
-            // they are written through stfOptional.
+            // they are written through FormatReal.
             if (ModelContext.ExportFlag == 0)
                 parts[11] = "";
             else
-                parts[11] = ResourceStrings.LookupString(5752) + UtilityIFC.Options.stfOptional(mFlangeEdgeRadius) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.stfOptional(mFlangeSlope);
+                parts[11] = ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(mFlangeEdgeRadius) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatReal(mFlangeSlope);
             return string.Concat(parts);
         }
 

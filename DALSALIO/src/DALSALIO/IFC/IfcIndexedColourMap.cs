@@ -68,7 +68,7 @@ namespace DALSALIO.IFC {
             }
             // Colour indices are written as raw integers rather than entity references. At least
             // one index is expected.
-            string val = base.STPData() + ", " + UtilityIFC.Options.DID( TessellatedFaceSetIndex ) + ", $, " + UtilityIFC.Options.DID(ColourRgbListIndex) + ", ("+ColourIndices[ 0 ] ;
+            string val = base.STPData() + ", " + UtilityIFC.Options.FormatRefValue( TessellatedFaceSetIndex ) + ", $, " + UtilityIFC.Options.FormatRefValue(ColourRgbListIndex) + ", ("+ColourIndices[ 0 ] ;
 
             for( int i = 1; i < ColourIndices.Count; i ++ ) {
                 val += ", " + ColourIndices[ i ];

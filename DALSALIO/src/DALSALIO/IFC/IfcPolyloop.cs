@@ -630,10 +630,10 @@ namespace DALSALIO.IFC
             // '#10, #11, #12)'
             int cnt = PointIds.Count;
             if (cnt > 0)
-                strData += UtilityIFC.Options.STP(PointIds[0]);
+                strData += UtilityIFC.Options.FormatRefValue(PointIds[0]);
             for (int i = 1; i < cnt; ++i)
             {
-                strData += ", " + UtilityIFC.Options.STP(PointIds[i]);
+                strData += ", " + UtilityIFC.Options.FormatRefValue(PointIds[i]);
             }
             return strData + ")";
         }

@@ -202,7 +202,7 @@ namespace DALSALIO.IFC {
             }
             // The description is quoted here unless it is the "$" marker. The first item is
             // written before the loops.
-            string text = (((base.STPData() + ", " + m_Name) + (this.Description == "$" ? ", $" : ", '" + this.Description + "'")) + ", (" + UtilityIFC.Options.DID(this.ItemIndices[0]));
+            string text = (((base.STPData() + ", " + m_Name) + (this.Description == "$" ? ", $" : ", '" + this.Description + "'")) + ", (" + UtilityIFC.Options.FormatRefValue(this.ItemIndices[0]));
             // Lists longer than 100 items are joined with a StringBuilder to avoid repeated string
             // concatenation.
             if (this.ItemIndices.Count > 100)
@@ -210,7 +210,7 @@ namespace DALSALIO.IFC {
                 StringBuilder stringBuilder = new StringBuilder();
                 for (int i = 1; i < this.ItemIndices.Count; i++)
                 {
-                    stringBuilder.Append("," + UtilityIFC.Options.DID(this.ItemIndices[i]));
+                    stringBuilder.Append("," + UtilityIFC.Options.FormatRefValue(this.ItemIndices[i]));
                 }
                 text += stringBuilder.ToString();
             }
@@ -218,7 +218,7 @@ namespace DALSALIO.IFC {
             {
                 for (int j = 1; j < this.ItemIndices.Count; j++)
                 {
-                    text = text + ", " + UtilityIFC.Options.DID(this.ItemIndices[j]);
+                    text = text + ", " + UtilityIFC.Options.FormatRefValue(this.ItemIndices[j]);
                 }
             }
             // The item list is closed before the identifier. Subclasses append their own fields

@@ -19,7 +19,7 @@ namespace DALSALIO.IFC
             }
             set
             {
-                ElementTypeValue = string.IsNullOrEmpty(value) ? IFC.NOTDEF : UtilityIFC.Options.STPTrim(value.Replace("\'", ""));
+                ElementTypeValue = string.IsNullOrEmpty(value) ? IFC.NOTDEF : UtilityIFC.Options.Encode(value.Replace("\'", ""));
             }
         }
 
