@@ -33,8 +33,8 @@ internal class IfcFireSuppressionTerminalType : IfcFlowTerminalType
 	/// <summary>
 	/// Builds a named type in the given model with the kind set directly.
 	/// </summary>
-	internal IfcFireSuppressionTerminalType(STPModelData mdl, string name, IfcFireSuppressionTerminalTypeEnum type, List<int> genData)
-		: base(mdl, name, genData)
+	internal IfcFireSuppressionTerminalType(STPModelData m, string name, IfcFireSuppressionTerminalTypeEnum type, List<int> genData)
+		: base(m, name, genData)
 	{
 		FireSuppressionTypeKind = type;
 	}

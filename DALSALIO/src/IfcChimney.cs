@@ -22,8 +22,8 @@ internal class ChimneyElement : IfcBuildingElement
     internal ChimneyElement(IfcProduct s, ChimneyType ee, IfcRepresentationItem rep, List<int> genData)
     : base(s, ee, null, rep, genData) {
     }
-    internal ChimneyElement(IfcProduct ry, IfcRepresentationItem ep, List<int> dind)
-	: base(ry, ep, dind) {}
+    internal ChimneyElement(IfcProduct container, IfcRepresentationItem rep, List<int> genData)
+	: base(container, rep, genData) {}
 
 	internal static ChimneyElement Parse(string strDef) {
 		ChimneyElement ce =  new ChimneyElement();

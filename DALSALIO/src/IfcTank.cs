@@ -21,7 +21,7 @@ internal class Tank : DistributionElement
     /// <summary>
     /// Preset stays NOTDEFINED with this constructor.
     /// </summary>
-    internal Tank(IfcProduct dps, TankType dts, IfcRepresentationItem mp, IfcDistributionSystem ds, List<int> guids) : base(dps, dts, mp, ds, guids) { }
+    internal Tank(IfcProduct product, TankType type, IfcRepresentationItem rep, IfcDistributionSystem ds, List<int> guids) : base(product, type, rep, ds, guids) { }
 
     // IFC Constructors/Writers/Parsers
     static internal void parseFields(Tank entity, List<string> fields, ref int ptr)

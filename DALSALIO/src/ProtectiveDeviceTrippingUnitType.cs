@@ -22,10 +22,10 @@ internal class ProtectiveDeviceTrippingUnitType : IfcDistributionControlElementT
         TrippingUnitPredefinedType = p.TrippingUnitPredefinedType;
     }
 
-    internal ProtectiveDeviceTrippingUnitType(STPModelData m, string nm, IfcProtectiveDeviceTrippingUnitTypeEnum itpe, List<int> li)
-        : base(m, nm, li)
+    internal ProtectiveDeviceTrippingUnitType(STPModelData m, string name, IfcProtectiveDeviceTrippingUnitTypeEnum type, List<int> genData)
+        : base(m, name, genData)
     {
-        TrippingUnitPredefinedType = itpe;
+        TrippingUnitPredefinedType = type;
     }
 
     /// <summary>

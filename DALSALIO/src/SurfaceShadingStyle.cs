@@ -23,12 +23,12 @@ internal class SurfaceShadingStyle : IfcPresentationStyle, IStepSerializable2, I
 	internal SurfaceShadingStyle() { }
 
     //Copy constructor
-    internal SurfaceShadingStyle(SurfaceShadingStyle wss) : base(wss)
+    internal SurfaceShadingStyle(SurfaceShadingStyle other) : base(other)
     {
-        SurfaceColour = wss.SurfaceColour;
-        Transparency = wss.Transparency;
-        DiffuseColour = wss.DiffuseColour;
-        ReflectanceMethod = wss.ReflectanceMethod;
+        SurfaceColour = other.SurfaceColour;
+        Transparency = other.Transparency;
+        DiffuseColour = other.DiffuseColour;
+        ReflectanceMethod = other.ReflectanceMethod;
     }
 
 	static new internal void parseFields(SurfaceShadingStyle entity, List<string> fields, ref int ptr)

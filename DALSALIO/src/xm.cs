@@ -329,11 +329,11 @@ internal class IfcVoidingFeature : IfcFeatureElementSubtraction
     internal static readonly string KeyWordText = "IFCVOIDINGFEATURE";
     internal IfcVoidingFeature() { }
     internal IfcVoidingFeature(IfcVoidingFeature i) : base(i) { voidingFeatureTypeValue = i.voidingFeatureTypeValue; }
-    internal IfcVoidingFeature(IfcRepresentationItem rep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(rep, lsg)
+    internal IfcVoidingFeature(IfcRepresentationItem rep, IfcVoidingFeatureTypeEnum t, List<int> genData) : base(rep, genData)
     {
         voidingFeatureTypeValue = t;
     }
-    internal IfcVoidingFeature(IfcProduct container, IfcRepresentationItem optRep, IfcVoidingFeatureTypeEnum t, List<int> lsg) : base(container, optRep, lsg)
+    internal IfcVoidingFeature(IfcProduct container, IfcRepresentationItem optRep, IfcVoidingFeatureTypeEnum t, List<int> genData) : base(container, optRep, genData)
     {
         voidingFeatureTypeValue = t;
     }
