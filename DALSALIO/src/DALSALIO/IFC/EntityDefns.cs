@@ -93,7 +93,7 @@ using Rhino.Display;
         /// </summary>
         internal static void ReadStoreyFields(IfcBuildingStorey p, List<string> arrFields, ref int ipos) {
             IfcSpatialStructureElement.parseFields((IfcSpatialStructureElement)p, arrFields, ref ipos);
-            p.elevationValue = (double)UtilityIFC.Options.ParseReal(arrFields[ipos++]);
+            p.elevationValue = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
         }
         internal override string STPData() {
             // Elevation is written last, matching the order ReadStoreyFields expects.

@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if ((int)anr.ExportFlag != 0)
+                if (anr.ExportFlag != Schema.IFC2x3)
                     return AirToAirRecoveryKeyWord;
                 return IfcEnergyConversionDevice.EnergyConversionDeviceKeyWord;
             }

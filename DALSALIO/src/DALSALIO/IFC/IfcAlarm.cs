@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if ((int)anr.ExportFlag != 0)
+                if (anr.ExportFlag != Schema.IFC2x3)
                     return AlarmKeyWord;
                 return IfcDistributionControlElement.ControlElementKeyWord;
             }
@@ -61,7 +61,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            return base.STPData() + ((int)anr.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
+            return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
         }
 
         internal static string AlarmKeyWord = ResourceStrings.LookupString(2641);

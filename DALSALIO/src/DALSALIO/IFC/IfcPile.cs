@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       return base.STPData() +
-        ((int)anr.ExportFlag != 0 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
+        (anr.ExportFlag != Schema.IFC2x3 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
         (constructionType == IfcPileConstructionEnum.NOTDEFINED ? ",$" : ",." + constructionType.ToString() + ".");
     }
     // IFCPILE( 'network_158',#325,$,'0001B:394',#4643,#28959,$,$,$,.PILE.,.WRAPPED_DRIVEN.);

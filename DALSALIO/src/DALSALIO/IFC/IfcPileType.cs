@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal override string STPData()
     {
-      return (int)anr.ExportFlag == 0 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
+      return anr.ExportFlag == Schema.IFC2x3 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
     }
   }
 }

@@ -318,7 +318,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
         s.RegistryIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
         // The enabled field is only present when this model setting is non-zero, so reading and
         // writing must agree on the setting or the fields shift.
-        if ((int)UtilityIFC.ModelData.ExportFlag != 0)
+        if (UtilityIFC.ModelData.ExportFlag != Schema.IFC2x3)
             s.IsEnabled = UtilityIFC.Options.ParseFlag(arrFields[ipos++]);
     }
     internal static IfcCurveStyle Parse(string strDef)
@@ -337,7 +337,7 @@ internal class IfcCurveStyle : IfcPresentationStyle, IStepSerializable2, IfcInte
             data = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(SourceIndex) + ResourceStrings.LookupString(5752) + StyleText + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(RegistryIndex);
         // The enabled suffix is added even when the body is blanked, so a blanked record can still
         // carry that field.
-        return data + ((int)ModelContext.ExportFlag != 0 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(IsEnabled) : "");
+        return data + (ModelContext.ExportFlag != Schema.IFC2x3 ? ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatBool(IsEnabled) : "");
     }
     public override IfcStyleAssignmentSelect Duplicate()
     {
