@@ -141,15 +141,13 @@ namespace DALRONEX
                 if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_brep))
                 {
                     var ghBrep = new GH_Brep(mBrep.DuplicateBrep());
-                    T result = (T)(object)ghBrep;
-                    target = result;
+                    target = (T)(object)ghBrep;
                     return true;
                 }
 
                 if (typeof(T).IsAssignableFrom(GH_TypeLib.t_rc_brep))
                 {
-                    var rcBrep = (object)mBrep.DuplicateBrep();
-                    target = (T)rcBrep;
+                    target = (T)(object)mBrep.DuplicateBrep();
                     return true;
                 }
             }
@@ -159,15 +157,13 @@ namespace DALRONEX
                 if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_curve))
                 {
                     var ghCurve = new GH_Curve(mCurve.DuplicateCurve());
-                    T result = (T)(object)ghCurve;
-                    target = result;
+                    target = (T)(object)ghCurve;
                     return true;
                 }
 
                 if (typeof(T).IsAssignableFrom(GH_TypeLib.t_rc_curve))
                 {
-                    var rcCurve = (object)mCurve.DuplicateCurve();
-                    target = (T)rcCurve;
+                    target = (T)(object)mCurve.DuplicateCurve();
                     return true;
                 }
             }

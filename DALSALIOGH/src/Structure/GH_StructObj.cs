@@ -32,29 +32,25 @@ namespace DALSALIO.GH.Structure
             // the order decides which branch wins when several match.
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_int))
             {
-                // The ID is boxed first because a direct cast from GH_Integer to the generic T is
+                // The cast goes through object because a direct cast from GH_Integer to the generic T is
                 // not allowed.
-                object booki = new GH_Integer(this.Value.ID);
-                target = (T)booki;
+                target = (T)(object)new GH_Integer(this.Value.ID);
                 return true;
             }
             else if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int16))
             {
                 // The cast to short keeps only the low 16 bits, so IDs above 32767 wrap around.
-                object book = (short)Value.ID;
-                target = (T)book;
+                target = (T)(object)(short)Value.ID;
                 return true;
             }
             else if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int32))
             {
-                object book = Value.ID;
-                target = (T)book;
+                target = (T)(object)Value.ID;
                 return true;
             }
             else if (typeof(T).IsAssignableFrom(GH_TypeLib.t_int64))
             {
-                object book = (long)Value.ID;
-                target = (T)book;
+                target = (T)(object)(long)Value.ID;
                 return true;
             }
             else

@@ -69,8 +69,7 @@ namespace DALSALIO.GH.Structure
             // types are refused.
             if (typeof(T) == typeof(GH_StructPropSec))
             {
-                object b = this;
-                target = (T)b;
+                target = (T)(object)this;
                 return true;
             }
             else
