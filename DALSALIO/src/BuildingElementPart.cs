@@ -16,9 +16,9 @@ internal class BuildingElementPart : IfcElementComponent
     internal BuildingElementPart()
     {
     }
-    internal BuildingElementPart(BuildingElementPart be) : base(be)
+    internal BuildingElementPart(BuildingElementPart other) : base(other)
     {
-        predefinedTypeValue = be.predefinedTypeValue;
+        predefinedTypeValue = other.predefinedTypeValue;
     }
     internal BuildingElementPart(IfcProduct container, IfcBuildingElementPartType type, IfcObjectPlacement optPlc, IfcRepresentationItem optRep, List<int> genData) : base(container, type, optPlc, optRep, genData)
     {

@@ -20,9 +20,9 @@ internal class IfcBuildingElementPartType : IfcElementComponentType
     internal IfcBuildingElementPartType()
     {
     }
-    internal IfcBuildingElementPartType(IfcBuildingElementPartType el) : base(el)
+    internal IfcBuildingElementPartType(IfcBuildingElementPartType other) : base(other)
     {
-        this.predefinedTypeValue = el.predefinedTypeValue;
+        this.predefinedTypeValue = other.predefinedTypeValue;
     }
     /// <summary>
     /// Creating this type for an IFC2x3 model throws.

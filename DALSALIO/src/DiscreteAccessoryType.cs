@@ -45,7 +45,7 @@ internal class IfcDiscreteAccessoryType : IfcElementComponentType
     {
     }
 
-    internal IfcDiscreteAccessoryType(STPModelData repo, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(repo, name, genData)
+    internal IfcDiscreteAccessoryType(STPModelData m, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(m, name, genData)
     {
         this.PredefinedTypeValue = predefinedType;
     }

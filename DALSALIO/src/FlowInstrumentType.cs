@@ -27,8 +27,8 @@ internal class IfcFlowInstrumentType : IfcDistributionControlElementType
 	{
 		this.FlowInstrumentTypeKind = o.FlowInstrumentTypeKind;
 	}
-	internal IfcFlowInstrumentType(STPModelData mdl, string Name, IfcFlowInstrumentTypeEnum type, List<int> genData)
-		: base(mdl, Name, genData)
+	internal IfcFlowInstrumentType(STPModelData m, string Name, IfcFlowInstrumentTypeEnum type, List<int> genData)
+		: base(m, Name, genData)
 	{
 		FlowInstrumentTypeKind = type;
 	}

@@ -24,8 +24,8 @@ internal class IfcFurnishingElementType : IfcElementType
 	/// <summary>
 	/// Builds a named type inside the given model.
 	/// </summary>
-	internal IfcFurnishingElementType(STPModelData mdl, string Name, List<int> genData)
-		: base(mdl, Name, genData)
+	internal IfcFurnishingElementType(STPModelData m, string Name, List<int> genData)
+		: base(m, Name, genData)
 	{
 	}
 	internal static void ReadElementTypeFields(IfcFurnishingElementType f, List<String> strList, ref int lineIndx)

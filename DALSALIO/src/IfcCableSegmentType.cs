@@ -82,17 +82,17 @@ internal class IfcCableSegment : IfcFlowSegment
     }
     internal IfcCableSegmentTypeEnum PredefinedTypeValue = IfcCableSegmentTypeEnum.NOTDEFINED;
 
-    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Line sp, IfcCardinalPointReference cp,IfcDistributionSystem distributionSystem, List<int> genData)
-        : base(ry, st, distributionSystem, sp, cp, genData) {
+    internal IfcCableSegment(IfcProduct container, IfcCableSegmentType type, Line path, IfcCardinalPointReference cp,IfcDistributionSystem distributionSystem, List<int> genData)
+        : base(container, type, distributionSystem, path, cp, genData) {
     }
-    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Polyline sp, IfcDistributionSystem distributionSystem, List<int> genData)
-        : base(ry, st, distributionSystem, sp, genData) {
+    internal IfcCableSegment(IfcProduct container, IfcCableSegmentType type, Polyline path, IfcDistributionSystem distributionSystem, List<int> genData)
+        : base(container, type, distributionSystem, path, genData) {
     }
-    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Arc sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
-        : base(ry, st, distributionSystem, sp, cp, genData) {
+    internal IfcCableSegment(IfcProduct container, IfcCableSegmentType type, Arc path, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
+        : base(container, type, distributionSystem, path, cp, genData) {
     }
-    internal IfcCableSegment(IfcProduct ry, IfcCableSegmentType st, Curve sp, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
-        : base(ry, st, distributionSystem, sp, cp, genData) {
+    internal IfcCableSegment(IfcProduct container, IfcCableSegmentType type, Curve path, IfcCardinalPointReference cp, IfcDistributionSystem distributionSystem, List<int> genData)
+        : base(container, type, distributionSystem, path, cp, genData) {
     }
     /// <summary>
     /// The segment fields must be consumed before the enum field. The value is taken only when the

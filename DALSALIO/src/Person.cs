@@ -85,9 +85,9 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
       }
     }
   }
-  internal IfcPerson(STPModelData m, string su, string a, string b, List<int> genData) : base(m, genData)
+  internal IfcPerson(STPModelData m, string identification, string a, string b, List<int> genData) : base(m, genData)
   {
-    Identification = su;
+    Identification = identification;
     FamilyName = a;
     GivenName = b;
   }

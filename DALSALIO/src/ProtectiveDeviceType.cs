@@ -21,7 +21,7 @@ internal class ProtectiveDeviceType : DistributionFlowElementType
         DeviceKind = t.DeviceKind;
     }
 
-    internal ProtectiveDeviceType(STPModelData m, string nm, IfcProtectiveDeviceTypeEnum pdt, List<int> li) : base (m, nm, li)
+    internal ProtectiveDeviceType(STPModelData m, string name, IfcProtectiveDeviceTypeEnum pdt, List<int> genData) : base (m, name, genData)
     {
         DeviceKind = (IfcProtectiveDeviceTypeEnum)pdt;
     }

@@ -40,15 +40,15 @@ internal class SoundPropertySet : IfcPropertySetDefinition
     return sps;
   }
 
-  internal static void ReadSoundFields(SoundPropertySet a, List<string> strProperty, ref int nAt)
+  internal static void ReadSoundFields(SoundPropertySet a, List<string> strProperty, ref int ipos)
   {
-    IfcPropertySetDefinition.parseFields(a, strProperty, ref nAt);
-    a.IsAttenuating = UtilityIFC.Options.ParseBool(strProperty[nAt++]);
-    string s = strProperty[nAt++];
+    IfcPropertySetDefinition.parseFields(a, strProperty, ref ipos);
+    a.IsAttenuating = UtilityIFC.Options.ParseBool(strProperty[ipos++]);
+    string s = strProperty[ipos++];
     // A token that starts with the looked-up marker leaves the scale at NOTDEFINED.
     if (!s.StartsWith(ResourceStrings.LookupString(6139)))
       a.SoundScale = (IfcSoundScaleEnum)Enum.Parse(typeof(IfcSoundScaleEnum), s.Replace(".", ""));
-    a.SoundValues = UtilityIFC.Options.ParseReferenceList(strProperty[nAt++]);
+    a.SoundValues = UtilityIFC.Options.ParseReferenceList(strProperty[ipos++]);
   }
 
   /// <summary>

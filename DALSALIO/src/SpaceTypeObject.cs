@@ -22,7 +22,7 @@ internal class IfcSpaceType : IfcSpatialStructureElementType
     }
 
     internal IfcSpaceType() : base() { }
-    internal IfcSpaceType(IfcSpaceType be) : base(be) { PredefinedTypeValue = be.PredefinedTypeValue; }
+    internal IfcSpaceType(IfcSpaceType other) : base(other) { PredefinedTypeValue = other.PredefinedTypeValue; }
 
     internal IfcSpaceType(STPModelData m, string name, IfcSpaceTypeEnum pred, List<int> genData) : base(m, name, genData) { PredefinedTypeValue = pred; }
 

@@ -39,13 +39,13 @@ internal class IfcSphere : IfcCsgPrimitive3D
     /// <summary>
     /// Class Constructor.
     /// </summary>
-    /// <param name="sd">Source <c>STPModelData</c>.</param>
+    /// <param name="m">Source <c>STPModelData</c>.</param>
     /// <param name="center">Sphere Center Wcs <see cref="Point3d"/>.</param>
     /// <param name="radius">Sphere Radius.</param>
     /// <param name="genData">List of generic data.</param>
-    internal IfcSphere(STPModelData sd, Point3d center,
+    internal IfcSphere(STPModelData m, Point3d center,
                        double radius, List<int> genData)
-      : base(sd, new Plane(center, Vector3d.ZAxis), genData)
+      : base(m, new Plane(center, Vector3d.ZAxis), genData)
     {
         Radius = radius;
     }

@@ -25,8 +25,8 @@ internal class TypedProperty : IfcProperty
 
     internal TypedProperty(){}
 
-    internal TypedProperty(STPModelData au, string name, string desc, List<int> genData)
-        : base(au, name, desc, genData)
+    internal TypedProperty(STPModelData m, string name, string desc, List<int> genData)
+        : base(m, name, desc, genData)
     {
 
     }

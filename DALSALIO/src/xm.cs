@@ -35,7 +35,7 @@ internal class Valve : FlowElementSubType
 
     internal Valve() { }
     internal Valve(Valve i) : base(i) { this.predefinedTypeValue = i.predefinedTypeValue; }
-    internal Valve(IfcProduct container, ValveType type, IfcRepresentationItem optRep, IfcDistributionSystem dsOpt, List<int> ls) : base(container, type, optRep, dsOpt, ls)
+    internal Valve(IfcProduct container, ValveType type, IfcRepresentationItem optRep, IfcDistributionSystem dsOpt, List<int> genData) : base(container, type, optRep, dsOpt, genData)
     {
     }
 
@@ -96,7 +96,7 @@ internal class ValveType : DistributionFlowElementType
 
     internal ValveType() { }
     internal ValveType(ValveType a) : base(a) { predefinedTypeValue = a.predefinedTypeValue; }
-    internal ValveType(STPModelData db, string name, IfcValveTypeEnum t, List<int> ls) : base(db, name, ls) { predefinedTypeValue = t; }
+    internal ValveType(STPModelData m, string name, IfcValveTypeEnum t, List<int> genData) : base(m, name, genData) { predefinedTypeValue = t; }
 
     /// <summary>
     /// Unlike Valve, the type's predefined field is always read and parsed, so an unset "$" field
@@ -199,7 +199,7 @@ internal class VibrationIsolator : IfcElementComponent
 
     internal VibrationIsolator() { }
     internal VibrationIsolator(VibrationIsolator i) : base(i) { predefinedTypeValue = i.predefinedTypeValue; }
-    internal VibrationIsolator(IfcProduct container, VibrationIsolatorType type, IfcRepresentationItem optRep, List<int> ls) : base(container, type, optRep, ls)
+    internal VibrationIsolator(IfcProduct container, VibrationIsolatorType type, IfcRepresentationItem optRep, List<int> genData) : base(container, type, optRep, genData)
     {
     }
 
