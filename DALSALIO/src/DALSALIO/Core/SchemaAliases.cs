@@ -2,8 +2,6 @@
 global using Release = DALSALIO.IFC.Schema;
 global using IfcSPFFSchema = DALSALIO.IFC.Schema;
 global using IFC2x3Confomance = DALSALIO.IFC.ModelView;
-// The object definitions an IfcProject lists.
-global using yd = DALSALIO.IFC.IfcObjectDefinition;
 global using eIFCversion = DALSALIO.IFC.Schema;
 global using IfcSchemaStatus = DALSALIO.IFC.Schema;
 global using SchemaVersion = DALSALIO.IFC.Schema;

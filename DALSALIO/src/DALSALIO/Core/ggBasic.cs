@@ -11,7 +11,6 @@ namespace DALSALIO
     internal partial class ggBasic
     {
         internal static NumberFormatInfo NumberInfo = CultureInfo.InvariantCulture.NumberFormat;
-        internal static NumberFormatInfo ni { get { return NumberInfo; } }
         internal static NumberFormatInfo niDOT { get { return NumberInfo; } }
         internal const double TWOPI = 2.0 * Math.PI;
         internal const double DEGREES_TO_RADIANS = Math.PI / 180.0;

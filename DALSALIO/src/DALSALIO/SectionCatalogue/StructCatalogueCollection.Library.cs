@@ -45,7 +45,7 @@ namespace DALSALIO.SectionCatalogue
 
                     double[] dims = new double[cols.Length - 2];
                     for (int d = 0; d < dims.Length; d++)
-                        dims[d] = double.Parse(cols[d + 2], ggBasic.ni);
+                        dims[d] = double.Parse(cols[d + 2], ggBasic.NumberInfo);
                     Structure.Props.StructIProperties sP = new Structure.Props.StructIProperties(cols[1], dims);
                     sP.isEditable = true;
                     propCol.AddSection(sP);

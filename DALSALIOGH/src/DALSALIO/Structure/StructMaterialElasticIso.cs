@@ -42,7 +42,7 @@ namespace DALSALIO.Structure {
 			if (string.Compare(keyword, "STR_MAT_ELAST_ISO", true) == 0) {
 				// The tenth number is damping, so it goes to the last constructor argument, while
 				// the name comes from field 3.
-				StructMaterialElasticIso mat = new StructMaterialElasticIso(int.Parse(arrText[1]), arrText[3], double.Parse(arrText[4], ggBasic.ni), double.Parse(arrText[5], ggBasic.ni), double.Parse(arrText[6], ggBasic.ni), double.Parse(arrText[7], ggBasic.ni), double.Parse(arrText[8], ggBasic.ni), double.Parse(arrText[9], ggBasic.ni), double.Parse(arrText[10], ggBasic.ni), double.Parse(arrText[11], ggBasic.ni), double.Parse(arrText[12], ggBasic.ni), double.Parse(arrText[13], ggBasic.ni));
+				StructMaterialElasticIso mat = new StructMaterialElasticIso(int.Parse(arrText[1]), arrText[3], double.Parse(arrText[4], ggBasic.NumberInfo), double.Parse(arrText[5], ggBasic.NumberInfo), double.Parse(arrText[6], ggBasic.NumberInfo), double.Parse(arrText[7], ggBasic.NumberInfo), double.Parse(arrText[8], ggBasic.NumberInfo), double.Parse(arrText[9], ggBasic.NumberInfo), double.Parse(arrText[10], ggBasic.NumberInfo), double.Parse(arrText[11], ggBasic.NumberInfo), double.Parse(arrText[12], ggBasic.NumberInfo), double.Parse(arrText[13], ggBasic.NumberInfo));
 				// The description is set after construction because no constructor takes it.
 				mat.mDescription = arrText[2];
 				return mat;
@@ -51,23 +51,23 @@ namespace DALSALIO.Structure {
 		}
 		/// <summary>
 		/// Field order must stay in step with parseFields. Numbers use the invariant format
-		/// ggBasic.ni, so the record reads back the same on any locale.
+		/// ggBasic.NumberInfo, so the record reads back the same on any locale.
 		/// </summary>
 		public override string ToString() {
 			return STR.STR_MAT_ELAST_ISO + "(" + 
 				mID + "," +
 				mName + "," +
 				mDescription + "," +
-				mE.ToString(ggBasic.ni) + "," +
-				mPoisson.ToString(ggBasic.ni) + "," +
-				mG.ToString(ggBasic.ni) + "," +
-				mDensity.ToString(ggBasic.ni) + "," +
-				mAlpha.ToString(ggBasic.ni) + "," +
-				mYield.ToString(ggBasic.ni) + "," +
-				mUltimate.ToString(ggBasic.ni) + "," +
-				mHardeningModulus.ToString(ggBasic.ni) + "," +
-				mHardeningExponent.ToString(ggBasic.ni) + "," +
-				mDampingRatio.ToString(ggBasic.ni);
+				mE.ToString(ggBasic.NumberInfo) + "," +
+				mPoisson.ToString(ggBasic.NumberInfo) + "," +
+				mG.ToString(ggBasic.NumberInfo) + "," +
+				mDensity.ToString(ggBasic.NumberInfo) + "," +
+				mAlpha.ToString(ggBasic.NumberInfo) + "," +
+				mYield.ToString(ggBasic.NumberInfo) + "," +
+				mUltimate.ToString(ggBasic.NumberInfo) + "," +
+				mHardeningModulus.ToString(ggBasic.NumberInfo) + "," +
+				mHardeningExponent.ToString(ggBasic.NumberInfo) + "," +
+				mDampingRatio.ToString(ggBasic.NumberInfo);
 		}
 	}
 }

@@ -29,10 +29,10 @@ namespace DALSALIO.Structure {
 			return STR.STR_MAT_FABRIC + "(" +
 				mID + ",\'" +
 				mName + "\'," + arrInitStr +
-				mEx.ToString(ggBasic.ni) + "," +
-				mEy.ToString(ggBasic.ni) + "," +
-				mPoisson.ToString(ggBasic.ni) + "," +
-				mG.ToString(ggBasic.ni) + "," +
+				mEx.ToString(ggBasic.NumberInfo) + "," +
+				mEy.ToString(ggBasic.NumberInfo) + "," +
+				mPoisson.ToString(ggBasic.NumberInfo) + "," +
+				mG.ToString(ggBasic.NumberInfo) + "," +
 				(mCompression ? "COMPRESSION_ONLY" : "STRAIN_ONLY") + ");";
 		}
 	}

@@ -150,7 +150,7 @@ namespace DALSALIO.Structure.Props
         //--------------------------------------------------------------
         private static double ParseLength(string text, double scale)
         {
-            return double.Parse(text, ggBasic.ni) * scale;
+            return double.Parse(text, ggBasic.NumberInfo) * scale;
         }
 
         //--------------------------------------------------------------
@@ -907,7 +907,7 @@ namespace DALSALIO.Structure.Props
             // the last character that broke parsing, or -1.
             for (; nameIndex >= 0; nameIndex--)
             {
-                if (!double.TryParse(name.Substring(nameIndex, name.Length - nameIndex), NumberStyles.Any, ggBasic.ni, out value))
+                if (!double.TryParse(name.Substring(nameIndex, name.Length - nameIndex), NumberStyles.Any, ggBasic.NumberInfo, out value))
                     break;
                 nameNumber = value;
             }
@@ -916,7 +916,7 @@ namespace DALSALIO.Structure.Props
 
             for (; ownIndex >= 0; ownIndex--)
             {
-                if (!double.TryParse(mName.Substring(ownIndex, len - ownIndex), NumberStyles.Any, ggBasic.ni, out value))
+                if (!double.TryParse(mName.Substring(ownIndex, len - ownIndex), NumberStyles.Any, ggBasic.NumberInfo, out value))
                     break;
                 ownNumber = value;
             }
