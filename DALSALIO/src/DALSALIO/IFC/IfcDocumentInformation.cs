@@ -92,7 +92,7 @@ namespace DALSALIO.IFC
     /// Delimiter characters are removed from text inputs so a value cannot end its field early.
     /// Empty or null optional text keeps the null marker.
     /// </summary>
-    internal IfcDocumentInformation(STPModelData m, string id, string nm, string desc, string loc, string purp, string ue, string scp, string rev, IfcActorSelect own,
+    internal IfcDocumentInformation(STPModelData m, string id, string nm, string desc, string loc, string purp, string use, string scope, string rev, IfcActorSelect own,
       List<IfcActorSelect> eds, IfcDateTime creat, IfcDateTime last, string elecFmat, IfcDate validfr, IfcDate validt, IfcDocumentConfidentialityEnum conf, 
       IfcDocumentStatusEnum sts, List<int>  owners)
       : base(m, owners)
@@ -106,10 +106,10 @@ namespace DALSALIO.IFC
         Location = loc.Replace(UtilityIFC.delimiter, "");
       if (!string.IsNullOrEmpty(purp))
         Purpose = purp.Replace(UtilityIFC.delimiter, "");
-      if (!string.IsNullOrEmpty(ue))
-        Use = ue.Replace(UtilityIFC.delimiter, "");
-      if (!string.IsNullOrEmpty(scp))
-        Scope = scp.Replace(UtilityIFC.delimiter, "");
+      if (!string.IsNullOrEmpty(use))
+        Use = use.Replace(UtilityIFC.delimiter, "");
+      if (!string.IsNullOrEmpty(scope))
+        Scope = scope.Replace(UtilityIFC.delimiter, "");
       if (!string.IsNullOrEmpty(rev))
         Revision = rev.Replace(UtilityIFC.delimiter, "");
       if (own != null)

@@ -215,9 +215,9 @@ namespace DALSALIO.IFC {
       return relObjs;
     }
     protected virtual IfcMaterialSelect GetMaterialSelect() {
-      List<IfcRelAssociates> ria = HasAssociations;
+      List<IfcRelAssociates> associations = HasAssociations;
       IfcRelAssociatesMaterial irm;
-      foreach (IfcRelAssociates ira in ria) {
+      foreach (IfcRelAssociates ira in associations) {
         irm = ira as IfcRelAssociatesMaterial;
         if (irm != null) {
           return irm.SelectedMaterial;

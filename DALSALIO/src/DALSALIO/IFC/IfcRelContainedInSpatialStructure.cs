@@ -702,69 +702,68 @@ namespace DALSALIO.IFC
             {
                 for (int i = 0; i < a.RelatedIndices.Count; i++)
                 {
-                    IfcProduct boP = a.anr.Entities[a.RelatedIndices[i]] as IfcProduct;
-                    if (boP != null)
+                    IfcProduct product = a.anr.Entities[a.RelatedIndices[i]] as IfcProduct;
+                    if (product != null)
                     {
-                        IfcProduct build = boP;
-                        IfcBuildingElement be = build as IfcBuildingElement;
+                        IfcBuildingElement be = product as IfcBuildingElement;
                         if (be != null)
                         {
-                            IfcBeam beam = build as IfcBeam;
+                            IfcBeam beam = product as IfcBeam;
                             if (beam != null) { Beams.Add(beam); continue; }
-                            IfcColumn column = build as IfcColumn;
+                            IfcColumn column = product as IfcColumn;
                             if (column != null) { Columns.Add(column); continue; }
-                            IfcCovering cover = build as IfcCovering;
+                            IfcCovering cover = product as IfcCovering;
                             if (cover != null) { Coverings.Add(cover); continue; }
-                            IfcCurtainWall curWall = build as IfcCurtainWall;
+                            IfcCurtainWall curWall = product as IfcCurtainWall;
                             if (curWall != null) { CurtainWalls.Add(curWall); continue; }
-                            IfcDoor dor = build as IfcDoor;
-                            if (dor != null) { Doors.Add(dor); continue; }
-                            IfcFooting fot = build as IfcFooting;
-                            if (fot != null) { Footings.Add(fot); continue; }
-                            IfcMember member = build as IfcMember;
+                            IfcDoor door = product as IfcDoor;
+                            if (door != null) { Doors.Add(door); continue; }
+                            IfcFooting footing = product as IfcFooting;
+                            if (footing != null) { Footings.Add(footing); continue; }
+                            IfcMember member = product as IfcMember;
                             if (member != null) { Members.Add(member); continue; }
-                            IfcPile pile = build as IfcPile;
+                            IfcPile pile = product as IfcPile;
                             if (pile != null) { Piles.Add(pile); continue; }
-                            IfcPlate plate = build as IfcPlate;
+                            IfcPlate plate = product as IfcPlate;
                             if (plate != null) { Plates.Add(plate); continue; }
-                            IfcRailing rail = build as IfcRailing;
+                            IfcRailing rail = product as IfcRailing;
                             if (rail != null) { Railings.Add(rail); continue; }
-                            IfcRamp ramp = build as IfcRamp;
+                            IfcRamp ramp = product as IfcRamp;
                             if (ramp != null) { Ramps.Add(ramp); continue; }
-                            IfcRampFlight rampF = build as IfcRampFlight;
+                            IfcRampFlight rampF = product as IfcRampFlight;
                             if (rampF != null) { RampFlights.Add(rampF); continue; }
-                            IfcRoof roof = build as IfcRoof;
+                            IfcRoof roof = product as IfcRoof;
                             if (roof != null) { Roofs.Add(roof); continue; }
-                            IfcSlab slab = build as IfcSlab;
+                            IfcSlab slab = product as IfcSlab;
                             if (slab != null) { Slabs.Add(slab); continue; }
-                            IfcStair stair = build as IfcStair;
+                            IfcStair stair = product as IfcStair;
                             if (stair != null) { Stairs.Add(stair); continue; }
-                            IfcStairFlight stairF = build as IfcStairFlight;
+                            IfcStairFlight stairF = product as IfcStairFlight;
                             if (stairF != null) { StairFlights.Add(stairF); continue; }
-                            IfcWall wall = build as IfcWall;
-                            if (wall != null) { Walls.Add(build); continue; }
-                            IfcWindow win = build as IfcWindow;
-                            if (win != null) { Windows.Add(build); continue; }
+                            IfcWall wall = product as IfcWall;
+                            if (wall != null) { Walls.Add(product); continue; }
+                            IfcWindow win = product as IfcWindow;
+                            if (win != null) { Windows.Add(product); continue; }
                             // A building element that matches none of the listed types goes here
                             // rather than being dropped.
-                            UnclassifiedElements.Add(build);
+                            UnclassifiedElements.Add(product);
                             continue;
                         }
-                        IfcDistributionElement de = build as IfcDistributionElement;
-                        if (de != null) { DistributionElements.Add(build); continue; }
-                        FlowElement flow = build as FlowElement;
+                        IfcDistributionElement de = product as IfcDistributionElement;
+                        if (de != null) { DistributionElements.Add(product); continue; }
+                        FlowElement flow = product as FlowElement;
                         if (flow != null) { FlowElements.Add(flow); continue; }
-                        ControlElement control = build as ControlElement;
+                        ControlElement control = product as ControlElement;
                         if (control != null) { ControlElements.Add(control); continue; }
-                        IfcFeatureElement et = build as IfcFeatureElement;
+                        IfcFeatureElement et = product as IfcFeatureElement;
                         if (et != null) { FeatureElements.Add(et); continue; }
-                        IfcFurnishingElement generic = build as IfcFurnishingElement;
+                        IfcFurnishingElement generic = product as IfcFurnishingElement;
                         if (generic != null) { ProxyElements.Add(generic); continue; }
-                        IfcElementAssembly ea = build as IfcElementAssembly;
+                        IfcElementAssembly ea = product as IfcElementAssembly;
                         if (ea != null) { Assemblies.Add(ea); continue; }
                         // A product that matches none of the element families is kept as
                         // unclassified.
-                        UnclassifiedElements.Add(build);
+                        UnclassifiedElements.Add(product);
                     }
                 }
             }

@@ -142,13 +142,13 @@ namespace DALSALIO.IFC
 				return false;
 
 			List<IfcRepresentationItem> reps = Items;
-			List<IfcRepresentationItem> erps = ir.Items;
+			List<IfcRepresentationItem> otherItems = ir.Items;
 			// Items are compared pairwise by position, so the same items in a different order do
 			// not count as a duplicate.
 			for (int i = 0; i < reps.Count; i++)
 			{
 				IfcRepresentationItem ri1 = reps[i];
-				IfcRepresentationItem ri2 = erps[i];
+				IfcRepresentationItem ri2 = otherItems[i];
 				if (!ri1.isDuplicate(ri2))
 					return false;
 			}
@@ -338,7 +338,6 @@ namespace DALSALIO.IFC
 				{
 					Brep br = ifb.GetBrep(true);
 					VolumeMassProperties vol = VolumeMassProperties.Compute(br);
-					double vom = vol.Volume;
 					BoundingBox boxbr = br.GetBoundingBox(true);
 					double brdx = boxbr.Max.X - boxbr.Min.X,
 						brdy = boxbr.Max.Y - boxbr.Min.Y,
@@ -726,16 +725,16 @@ namespace DALSALIO.IFC
 			if (lu.Count > 1)
 				if (a.Name != "")
 				{
-					string nrm = a.Name;
-					int ibj = RhinoDoc.ActiveDoc.Groups.Find(nrm, false);
-					if (ibj >= 0)
+					string groupName = a.Name;
+					int groupIndex = RhinoDoc.ActiveDoc.Groups.Find(groupName, false);
+					if (groupIndex >= 0)
 					{
-						int kxm = 1;
-						while ((ibj = RhinoDoc.ActiveDoc.Groups.Find(nrm + "#" + kxm, false)) >= 0)
-							kxm = kxm + 1;
-						nrm = nrm + "#" + kxm;
+						int suffix = 1;
+						while ((groupIndex = RhinoDoc.ActiveDoc.Groups.Find(groupName + "#" + suffix, false)) >= 0)
+							suffix = suffix + 1;
+						groupName = groupName + "#" + suffix;
 					}
-					RhinoDoc.ActiveDoc.Groups.Add(nrm, lu);
+					RhinoDoc.ActiveDoc.Groups.Add(groupName, lu);
 				}
 
 			return lu;

@@ -291,8 +291,8 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             foreach (IfcRelCoversSpaces s in HasCoverings)
             {
-                List<IfcCovering> ves = s.Coverings;
-                foreach (IfcCovering c in ves)
+                List<IfcCovering> coverings = s.Coverings;
+                foreach (IfcCovering c in coverings)
                     c.RequestRootNode(node);
             }
             foreach (IfcRelSpaceBoundary s in BoundedBy)
