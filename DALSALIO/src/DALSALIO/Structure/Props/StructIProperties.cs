@@ -168,8 +168,8 @@ namespace DALSALIO.Structure.Props
             double ww = h/ 2;
             mm.max =  ww; 
             mm.min = -h/2;  
-            // v holds the inner faces of the two flanges.
-            mm.v = new double[] { h/ 2 - tf, -h/ 2 + tf };
+            // innerFaces holds the inner faces of the two flanges.
+            mm.innerFaces = new double[] { h/ 2 - tf, -h/ 2 + tf };
             return mm;
         }
 
@@ -178,8 +178,8 @@ namespace DALSALIO.Structure.Props
             double ww = b/ 2;
             mm.max =  ww; 
             mm.min = -b/2;
-            // v holds the two faces of the web.
-            mm.v = new double[] { tw /2, - tw  / 2 };
+            // innerFaces holds the two faces of the web.
+            mm.innerFaces = new double[] { tw /2, - tw  / 2 };
             return mm;
         }
         
