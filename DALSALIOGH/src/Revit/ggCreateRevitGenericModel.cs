@@ -234,15 +234,15 @@ namespace DALSALIO.GH.Revit
                         // the type's Guid, so when a list holds several referenced objects, the
                         // last one found sets the type's identity.
                         id = obj.ReferenceID;
-                        var oby = RhinoDoc.ActiveDoc.Objects.Find(id);
-                        if (oby != null)
+                        var rhinoObject = RhinoDoc.ActiveDoc.Objects.Find(id);
+                        if (rhinoObject != null)
                         {
-                            var dupli = oby.Geometry.Duplicate();
-                            var ifcR = ComponentDefaults.ModelToBuildWith.ConvertRhinoObjToIfcRepFastWay(oby, itemTolerance, null, addDHFork, "", log);
-                            if (ifcR != null)
+                            var dupli = rhinoObject.Geometry.Duplicate();
+                            var representationItem = ComponentDefaults.ModelToBuildWith.ConvertRhinoObjToIfcRepFastWay(rhinoObject, itemTolerance, null, addDHFork, "", log);
+                            if (representationItem != null)
                             {
-                                representationItems.Add(ifcR);
-                                ifcR.ExternalGeometryID = id;
+                                representationItems.Add(representationItem);
+                                representationItem.ExternalGeometryID = id;
                                 processed = true;
                             }
                         }
