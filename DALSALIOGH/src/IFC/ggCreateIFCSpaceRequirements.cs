@@ -142,7 +142,7 @@ namespace DALSALIO.GH.IFC
 
             // Wraps all collected properties in one named set. The same id list also receives the
             // set's own id.
-            var newProp = new IfcPropertySet(nameof(GHConstants.ifcModel), propertyList, outGuids);
+            var newProp = new IfcPropertySet("ggOccupancyRequirements", propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 
@@ -338,7 +338,7 @@ namespace DALSALIO.GH.IFC
             if (propertyList.Count == 0)
                 return;
 
-            var newProp = new IfcPropertySet(nameof(GHConstants.ifcModel), propertyList, outGuids);
+            var newProp = new IfcPropertySet("ggThermalRequirements", propertyList, outGuids);
 
             GH_IFCPropertySet gH_prop = new GH_IFCPropertySet(newProp);
 

@@ -143,7 +143,7 @@ namespace DALSALIO.GH.IFC
             // created without at least one property.
             if (properties.Count > 0)
             {
-                IfcPropertySet pset = new IfcPropertySet(nameof(GHConstants.ifcModel), properties, data1);
+                IfcPropertySet pset = new IfcPropertySet("Pset_WallCommon", properties, data1);
 
                 GH_IFCPropertySet goo = new GH_IFCPropertySet(pset);
                 // setData receives the list only after the set has been constructed with it.
