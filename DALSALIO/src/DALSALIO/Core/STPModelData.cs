@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
         internal IfcAxis2Placement3D originPlacement { get { return WorldCoordinateSystem; } }
         internal IfcAxis2Placement3D WorldXY { get { return WorldCoordinateSystem; } }
         internal IfcAxis2Placement3D DefaultLocalPlacement { get { return WorldCoordinateSystem; } }
-        internal IfcAxis2Placement3D localDefaultAxes, ahm;
+        internal IfcAxis2Placement3D localDefaultAxes, XYPlacement;
         private IfcDirection mX, mY, mZ;
         internal IfcDirection m_xAxisIsGlobalX { get { return mX ?? (mX = new IfcDirection(this, Vector3d.XAxis, new List<int>())); } }
         internal IfcDirection m_yAxisIsGlobalY { get { return mY ?? (mY = new IfcDirection(this, Vector3d.YAxis, new List<int>())); } }

@@ -103,12 +103,12 @@ namespace DALSALIO.IFC
         {
             get
             {
-                // The placements WorldCoordinateSystem and ahm always give world XY, whatever their stored fields
+                // The placements WorldCoordinateSystem and XYPlacement always give world XY, whatever their stored fields
                 // hold.
                 if (StepId == model.WorldCoordinateSystem.StepId)
                     return Plane.WorldXY;
 
-                IfcAxis2Placement3D xyPlacement = model.ahm;
+                IfcAxis2Placement3D xyPlacement = model.XYPlacement;
                 if (xyPlacement != null && StepId == xyPlacement.StepId)
                     return Plane.WorldXY;
 
