@@ -138,12 +138,12 @@ namespace DALSALIO.IFC
 			return new Interval(0, 0);
 		}
 
-		internal virtual Point3d __n54f6c2c8befae0d0c8ac7725(double parameter)
+		internal virtual Point3d PointAtParameter(double parameter)
 		{
 			return Point3d.Unset;
 		}
 		// The point at a parameter, under the names the subclasses use.
-		internal virtual Point3d PointAt(double t) { return __n54f6c2c8befae0d0c8ac7725(t); }
+		internal virtual Point3d PointAt(double t) { return PointAtParameter(t); }
 		internal virtual Point3d pointAt(double t) { return PointAt(t); }
 		internal virtual Point3d getPointAt(double t) { return PointAt(t); }
 		internal virtual Point3d PointAtNormalizedLength(double t) { return PointAt(t); }

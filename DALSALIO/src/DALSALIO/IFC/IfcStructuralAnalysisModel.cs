@@ -136,9 +136,9 @@ namespace DALSALIO.IFC
             List<IfcStructuralItem> lstItems = new List<IfcStructuralItem>();
 
             foreach (IfcRelAssignsToGroup rel in IsGroupedBy) 
-                foreach (IfcObjectDefinition oa in rel.RelatedObjects)
+                foreach (IfcObjectDefinition obj in rel.RelatedObjects)
                 {
-                    IfcStructuralItem sc = oa as IfcStructuralItem;
+                    IfcStructuralItem sc = obj as IfcStructuralItem;
                     if (sc == null) continue;
                     lstItems.Add(sc);
                 }
@@ -331,11 +331,11 @@ namespace DALSALIO.IFC
             // Members that already have a physical element are skipped, and only their geometry
             // ids are returned. Point connections are baked, but their ids are not returned.
             foreach (IfcRelAssignsToGroup rel in IsGroupedBy)
-                foreach (IfcObjectDefinition oa in rel.RelatedObjects)
+                foreach (IfcObjectDefinition obj in rel.RelatedObjects)
                 {
-                    IfcStructuralMember sm = oa as IfcStructuralMember;
+                    IfcStructuralMember sm = obj as IfcStructuralMember;
                     if (sm != null && sm.getPhysical() == null) newGuids.AddRange(sm.BakeIntoDocument(modelScale, lyParent, addRenderMaterial, ref rec));
-                    IfcStructuralPointConnection pc = oa as IfcStructuralPointConnection;
+                    IfcStructuralPointConnection pc = obj as IfcStructuralPointConnection;
                     if (pc == null) continue;
                     pc.BakeIntoDocument(modelScale, lyParent, addRenderMaterial, ref rec);
                 }
