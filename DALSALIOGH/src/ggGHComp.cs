@@ -43,7 +43,6 @@ namespace DALSALIO.GH
         internal static string IconBasePath = HiddenText.Of("IconBasePath");
         // Other names of the shared models used by the components (aDALSALIO by the Revit ones).
         protected STPModelData Study { get { return GHConstants.ifcModel; } }
-        protected STPModelData ifcSolver { get { return GHConstants.ifcModel; } }
         protected STPModelData aDALSALIO { get { return GHConstants.rvtModel; } }
         internal static string hidden_IfcProject = HiddenText.Of("hidden_IfcProject");
         internal static string hidden_IfcSite = HiddenText.Of("hidden_IfcSite");

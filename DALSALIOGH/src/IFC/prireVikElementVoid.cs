@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC {
       // Related elements are remembered so ClearData can hide them again on the next solution.
       elements.Add (relElement);
       // The related element is hidden only when the solver overwrites input elements.
-      if (ifcSolver.OverWriteInputElements) {
+      if (m_file.OverWriteInputElements) {
         relElement.Visible = false;
       }
       int type_int = 0;
@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC {
       List<int> index = new List<int> ();
 
       // Under IFC2x3 the opening type is written into ObjectType unless the caller set one.
-      if (ifcSolver.Schema == Schema.Ifc2x3 && string.IsNullOrEmpty (param.Value.ObjectType)) {
+      if (m_file.Schema == Schema.Ifc2x3 && string.IsNullOrEmpty (param.Value.ObjectType)) {
         param.Value.ObjectType = opening.ToString ();
       }
 
@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC {
         point.Transform (tra);
         pointX.Transform (tra);
         pointY.Transform (tra);
-        double tol = ifcSolver.Tolerance;
+        double tol = m_file.Tolerance;
         // Placement is linked to the element's only when the element's transform leaves the origin
         // and both unit axes within tolerance, so the opening keeps the same world position either
         // way.
@@ -214,7 +214,7 @@ namespace DALSALIO.GH.IFC {
       GH_IFCElement relVoid;
       // IFC2x3 has no IfcVoidingFeature, so an IfcOpeningElement of type NOTDEFINED is made and
       // the chosen voiding type survives only in ObjectType.
-      if (ifcSolver.Schema == Schema.Ifc2x3) {
+      if (m_file.Schema == Schema.Ifc2x3) {
         if (string.IsNullOrEmpty (param.Value.ObjectType)) {
           param.Value.ObjectType = opening.ToString ();
         }
@@ -428,7 +428,7 @@ namespace DALSALIO.GH.IFC {
         // Each bolt is a line in plane-local coordinates, going from the plane down along negative
         // Z by the fastener type's Length; a point at (u,v)=(3,4) with Length 10 gives (3,4,0) to
         // (3,4,-10).
-        IfcPolyline poly = new IfcPolyline (ifcSolver, new Line (new Point3d (p.X, p.Y, 0), new Point3d (p.X, p.Y, -height)), index);
+        IfcPolyline poly = new IfcPolyline (m_file, new Line (new Point3d (p.X, p.Y, 0), new Point3d (p.X, p.Y, -height)), index);
         items.Add (poly);
       }
 
@@ -442,7 +442,7 @@ namespace DALSALIO.GH.IFC {
 
       // Placement is relative to the reference element's containing structure when it has one,
       // else absolute.
-      IfcLocalPlacement place = new IfcLocalPlacement (ifcSolver, refEle.ContainedInStructure != null
+      IfcLocalPlacement place = new IfcLocalPlacement (m_file, refEle.ContainedInStructure != null
         ? refEle.ContainedInStructure.RelatingStructure : null,
         null, new Plane (origin, plane.XAxis, plane.YAxis), index);
 
