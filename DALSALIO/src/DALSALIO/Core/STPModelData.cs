@@ -133,7 +133,7 @@ namespace DALSALIO.IFC
         internal Schema FileSchema { get { return ExportFlag; } }
         // Ids of entities that are left out when written.
         internal HashSet<int> mSkipped = new HashSet<int>();
-        internal bool isSet(int id) { return mSkipped.Contains(id); }
+        internal bool IsSkipped(int id) { return mSkipped.Contains(id); }
         internal bool BakePlates = true, BakeRailings = true, BakeProxyElements = true, bCreateElement = true, IncludeFasteners = true;
 
         /// <summary>

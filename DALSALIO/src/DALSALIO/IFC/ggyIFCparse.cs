@@ -161,8 +161,8 @@ namespace DALSALIO.IFC
 
         internal override string STPData()
         {
-            // An entity already written (isSet) yields an empty string so it is not written twice.
-            return (m_IfcModel.isSet(lineNumber) ? "" : base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.Attribute(mCurveIndex));
+            // An entity already written (IsSkipped) yields an empty string so it is not written twice.
+            return (m_IfcModel.IsSkipped(lineNumber) ? "" : base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.Attribute(mCurveIndex));
         }
 
         internal override bool isDuplicate(STPEntity e)
@@ -363,7 +363,7 @@ internal class CompositeClosedProfileDef : IfcArbitraryClosedProfileDef
 
     internal override string STPData()
     {
-        if (m_IfcModel.isSet(lineNumber))
+        if (m_IfcModel.IsSkipped(lineNumber))
             return "";
         if (innerCurves.Count > 0)
         {
