@@ -239,10 +239,10 @@ namespace DALSALIO.IFC
             return new Point(Position3d);
         }
 
-        internal void TransformInPlace(Transform srt)
+        internal void TransformInPlace(Transform xform)
         {
             Point3d ptLocal = this.Position3d;
-            ptLocal.Transform(srt);
+            ptLocal.Transform(xform);
 
             // The point keeps its dimension; a 2D point drops whatever z the transform produced.
             if (this.coord2d.IsValid)

@@ -22,25 +22,25 @@ namespace DALSALIO.IFC
         {
             return null;
         }
-        internal static IfcGeometricRepresentationItem FromGeometry(STPModelData m, Rhino.Geometry.GeometryBase go, List<int> genData)
+        internal static IfcGeometricRepresentationItem FromGeometry(STPModelData m, Rhino.Geometry.GeometryBase geometry, List<int> genData)
         {
             // The surface tolerance defaults to one hundredth of the bounding box diagonal; a
             // 3-4-0 box with diagonal 5 gives 0.05.
-            return FromGeometryScaled(m, go, go.GetBoundingBox(false).Diagonal.Length / 100, genData);
+            return FromGeometryScaled(m, geometry, geometry.GetBoundingBox(false).Diagonal.Length / 100, genData);
         }
         /// <summary>
         /// Tried in order: extrusion, solid brep (extrusion recognition first, then a solid model),
         /// open brep as face-based surface, curve, then closed or open mesh. Any other geometry
         /// returns null.
         /// </summary>
-        internal static IfcGeometricRepresentationItem FromGeometryScaled(STPModelData m, Rhino.Geometry.GeometryBase go, double surTol, List<int> genData)
+        internal static IfcGeometricRepresentationItem FromGeometryScaled(STPModelData m, Rhino.Geometry.GeometryBase geometry, double surTol, List<int> genData)
         {
-            Rhino.Geometry.Extrusion extr = go as Rhino.Geometry.Extrusion;
+            Rhino.Geometry.Extrusion extr = geometry as Rhino.Geometry.Extrusion;
             if (extr != null)
             {
                 return IfcExtrudedAreaSolid.FromRhinoExtrusion(m, extr, genData);
             }
-            Rhino.Geometry.Brep Brep = go as Rhino.Geometry.Brep;
+            Rhino.Geometry.Brep Brep = geometry as Rhino.Geometry.Brep;
             if (Brep != null)
             {
                 if (Brep.IsSolid)
@@ -61,12 +61,12 @@ namespace DALSALIO.IFC
                     return new IfcFaceBasedSurfaceModel(IfcConnectedFaceSet.Convert(m, Brep, surTol, genData), genData);
                 }
             }
-            Rhino.Geometry.Curve c = go as Rhino.Geometry.Curve;
+            Rhino.Geometry.Curve c = geometry as Rhino.Geometry.Curve;
             if (c != null)
             {
                 return IfcBoundedCurve.CreateWithTolerance(m, c, m.Tolerance, genData);
             }
-            Rhino.Geometry.Mesh myMesh = go as Rhino.Geometry.Mesh;
+            Rhino.Geometry.Mesh myMesh = geometry as Rhino.Geometry.Mesh;
             if (myMesh != null)
             {
                 if (myMesh.IsClosed)
@@ -80,9 +80,9 @@ namespace DALSALIO.IFC
             }
             return null;
         }
-        internal static IfcShapeRepresentation ToShapeRepresentation(STPModelData m, Rhino.Geometry.GeometryBase go, double surTol, List<int> genData)
+        internal static IfcShapeRepresentation ToShapeRepresentation(STPModelData m, Rhino.Geometry.GeometryBase geometry, double surTol, List<int> genData)
         {
-            IfcGeometricRepresentationItem msi = FromGeometryScaled(m, go, surTol, genData);
+            IfcGeometricRepresentationItem msi = FromGeometryScaled(m, geometry, surTol, genData);
             if (msi != null)
             {
                 return new IfcShapeRepresentation(msi, genData);
@@ -93,9 +93,9 @@ namespace DALSALIO.IFC
         /// Falls back to a face-based surface model when no solid model can be made. The styled
         /// item is created for its attachment to the item; its local variable is otherwise unused.
         /// </summary>
-        internal static IfcRepresentationItem FromBrep(STPModelData m, Rhino.Geometry.Brep bre, double surTol, List<IfcStyleAssignmentSelect> stylesA, bool addToModel, string type, List<int> genData)
+        internal static IfcRepresentationItem FromBrep(STPModelData m, Rhino.Geometry.Brep brep, double surTol, List<IfcStyleAssignmentSelect> stylesA, bool addToModel, string type, List<int> genData)
         {
-            IfcGeometricRepresentationItem s = IfcSolidModel.CreateRepresentation(m, bre, surTol, addToModel, type, genData);
+            IfcGeometricRepresentationItem s = IfcSolidModel.CreateRepresentation(m, brep, surTol, addToModel, type, genData);
             if (s != null)
             {
                 if (stylesA != null)
@@ -107,7 +107,7 @@ namespace DALSALIO.IFC
 
             else
             {
-                IfcConnectedFaceSet cfs = IfcConnectedFaceSet.Convert(m, bre, surTol, genData);
+                IfcConnectedFaceSet cfs = IfcConnectedFaceSet.Convert(m, brep, surTol, genData);
                 if (cfs != null)
                 {
                     if (stylesA != null)
@@ -119,11 +119,11 @@ namespace DALSALIO.IFC
             }
             return null;
         }
-        internal static IfcRepresentationItem FromCurve(STPModelData m, Rhino.Geometry.Curve cu, double tol, List<IfcStyleAssignmentSelect> stylesA, List<int> genData)
+        internal static IfcRepresentationItem FromCurve(STPModelData m, Rhino.Geometry.Curve curve, double tol, List<IfcStyleAssignmentSelect> stylesA, List<int> genData)
         {
-            if (cu != null)
+            if (curve != null)
             {
-                IfcCurve iCurve = IfcBoundedCurve.CreateWithTolerance(m, cu, tol, genData);
+                IfcCurve iCurve = IfcBoundedCurve.CreateWithTolerance(m, curve, tol, genData);
                 if (stylesA != null)
                 {
                     IfcStyledItem iStyle = new IfcStyledItem(iCurve, stylesA, "", genData);

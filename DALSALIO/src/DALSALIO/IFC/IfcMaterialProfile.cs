@@ -91,15 +91,15 @@ namespace DALSALIO.IFC
         /// Builds a profile shifted so that the given cardinal point lies on the origin. The
         /// profile name gets the point name appended, and the result is cached for later calls.
         /// </summary>
-        internal IfcDerivedProfileDef GetDerivedProfile(IfcCardinalPointReference abc)
+        internal IfcDerivedProfileDef GetDerivedProfile(IfcCardinalPointReference cardinalPoint)
         {
-            if (mDerivedProfiles.ContainsKey(abc)) return mDerivedProfiles[abc];
+            if (mDerivedProfiles.ContainsKey(cardinalPoint)) return mDerivedProfiles[cardinalPoint];
             var positions = new List<int>();
             var p = Profile;
-            var pillarPosXY = IfcElement.PlaneAtCardinalPoint(Rhino.Geometry.Plane.WorldXY, p, abc, m.Tolerance);
+            var pillarPosXY = IfcElement.PlaneAtCardinalPoint(Rhino.Geometry.Plane.WorldXY, p, cardinalPoint, m.Tolerance);
             var tempMatrix = new CartesianTransform2D(m, null, null, new Rhino.Geometry.Point2d(pillarPosXY.OriginX, pillarPosXY.OriginY), 1, positions);
-            var peShp = new IfcDerivedProfileDef(m, p.Name + ResourceStrings.LookupString(6385) + abc.ToString(), p, tempMatrix, "", positions);
-            mDerivedProfiles.Add(abc, peShp);
+            var peShp = new IfcDerivedProfileDef(m, p.Name + ResourceStrings.LookupString(6385) + cardinalPoint.ToString(), p, tempMatrix, "", positions);
+            mDerivedProfiles.Add(cardinalPoint, peShp);
             return peShp;
         }
         public override void RequestRootNode(Forms.TreeNodeBase node, bool expand)

@@ -396,9 +396,9 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Define a brep from representation items.
 		/// </summary>
-		/// <param name="ign"></param>
+		/// <param name="precise"></param>
 		/// <returns>The brep if exactly one item yields one, otherwise null.</returns>
-		internal Brep GetSingleBrep(bool ign)
+		internal Brep GetSingleBrep(bool precise)
 		{
 			List<Brep> lb = new List<Brep>();
 			List<IfcRepresentationItem> reps = Items;
@@ -408,7 +408,7 @@ namespace DALSALIO.IFC
 				// The loop body runs at most once; each item adds no brep or exactly one.
 				while (ri != null)
 				{
-					Brep bgeom = ri.GetBrep(ign);
+					Brep bgeom = ri.GetBrep(precise);
 					if (bgeom == null)
 						break;
 					lb.Add(bgeom);
@@ -424,9 +424,9 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// Return the mesh for a given representation.
 		/// </summary>
-		/// <param name="iqb"></param>
+		/// <param name="meshOption"></param>
 		/// <returns>The mesh if exactly one item yields one, otherwise null.</returns>
-		internal Mesh GetSingleMesh(MeshBuilder.MeshOption iqb)
+		internal Mesh GetSingleMesh(MeshBuilder.MeshOption meshOption)
 		{
 			List<Mesh> lb = new List<Mesh>();
 			List<IfcRepresentationItem> reps = Items;
@@ -435,7 +435,7 @@ namespace DALSALIO.IFC
 				IfcRepresentationItem ri = ari;
 				while (ri != null)
 				{
-					Mesh bgeom = ri.getMesh(iqb);
+					Mesh bgeom = ri.getMesh(meshOption);
 					if (bgeom == null)
 						break;
 					lb.Add(bgeom);
