@@ -2497,7 +2497,7 @@ internal static class CurveUtilities
             return new Plane(pt0, m[1], m[2]);
         }
 
-        var tol10 = 5.0 * Math.PI / 180.0;
+        var angleTol = 5.0 * Math.PI / 180.0;
 
 
         var ln = new PolylineCurve(m);
@@ -2513,7 +2513,7 @@ internal static class CurveUtilities
 
             var lx = pt1 - pt0;
             var ly = pt2 - pt0;
-            if (lx.IsParallelTo(ly, tol10) == 0)
+            if (lx.IsParallelTo(ly, angleTol) == 0)
             {
                 var pln = pt0 + 0.5 * ly;
                 ly.Unitize();
@@ -2535,7 +2535,7 @@ internal static class CurveUtilities
                     var pt1 = m[i];
                     var lx = m[j] - pt1;
                     var ly = m[k] - pt1;
-                    if (lx.IsParallelTo(ly, tol10) == 0)
+                    if (lx.IsParallelTo(ly, angleTol) == 0)
                     {    
                         var pln = pt1 + 0.5 * ly;
                         ly.Unitize();
