@@ -74,9 +74,8 @@ namespace DALSALIO.GH.IFC
         {
             base.SolveInstance(DA);
 
-            GH_IFCActuatorType tIfcAlarmType = new GH_IFCActuatorType();
-            // The variable name says alarm, but it holds the actuator type read from input 0.
-            bool tSuccess = DA.GetData(0, ref tIfcAlarmType);
+            GH_IFCActuatorType tIfcActuatorType = new GH_IFCActuatorType();
+            bool tSuccess = DA.GetData(0, ref tIfcActuatorType);
             if (!tSuccess) return;
 
             GH_IFCRepresentationMap ghRprsMap = null;
@@ -102,7 +101,7 @@ namespace DALSALIO.GH.IFC
             // Filled by the IfcActuatorType constructor and handed to setData after construction,
             // so the order must stay: build, then setData, then output.
             List<int> indices = new List<int>();
-            var _IfcTypeProduct = new IfcActuatorType(GHConstants.ifcModel, gName, tIfcAlarmType.Value,indices)
+            var _IfcTypeProduct = new IfcActuatorType(GHConstants.ifcModel, gName, tIfcActuatorType.Value,indices)
             {
                 Guid = getGuid(aGuid),
                 Description = gDescr,

@@ -61,9 +61,8 @@ namespace DALSALIO.GH.IFC
         if (!DA.GetData(1, ref ifcparams))
           ifcparams.Value.Guid = getGuid("");
 
-        // This holds a GH_IFCPipeSegmentType despite its name.
-        GH_IFCPipeSegmentType ductType = null;
-        if (DA.GetData(2, ref ductType))
+        GH_IFCPipeSegmentType pipeType = null;
+        if (DA.GetData(2, ref pipeType))
         {
           Grasshopper.Kernel.Types.GH_Curve _ideacurve = null;
           if (DA.GetData(3, ref _ideacurve))
@@ -78,7 +77,7 @@ namespace DALSALIO.GH.IFC
             {
               // The line spans only the curve's start and end points.
               Rhino.Geometry.Line idealine = new Rhino.Geometry.Line(_ideacurve.Value.PointAtStart, _ideacurve.Value.PointAtEnd);
-              var ifc_segment = new IfcPipeSegment(hostProduct, ductType.Value as IfcPipeSegmentType, ifcDistributionSystem, idealine, segPlacement.Value, idstouse) 
+              var ifc_segment = new IfcPipeSegment(hostProduct, pipeType.Value as IfcPipeSegmentType, ifcDistributionSystem, idealine, segPlacement.Value, idstouse) 
                                 { Guid = ifcparams.Value.Guid, Name = ifcparams.Value.Name, Description = ifcparams.Value.Description, ObjectType = ifcparams.Value.ObjectType, Tag = ifcparams.Value.Tag };
 
               if (ifc_segment != null)
@@ -95,7 +94,7 @@ namespace DALSALIO.GH.IFC
               // Reached only when the curve is not linear within tolerance.
               if (_ideacurve.Value.TryGetArc(out idealarc, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
               {
-                var ifc_segment = new IfcPipeSegment(hostProduct, ductType.Value as IfcPipeSegmentType, ifcDistributionSystem, idealarc, segPlacement.Value, idstouse) 
+                var ifc_segment = new IfcPipeSegment(hostProduct, pipeType.Value as IfcPipeSegmentType, ifcDistributionSystem, idealarc, segPlacement.Value, idstouse) 
                                   { Guid = ifcparams.Value.Guid, Name = ifcparams.Value.Name, Description = ifcparams.Value.Description, ObjectType = ifcparams.Value.ObjectType, Tag = ifcparams.Value.Tag };
                 if (ifc_segment != null)
                 {
@@ -112,7 +111,7 @@ namespace DALSALIO.GH.IFC
                 {
                   // Polyline axes take no placement argument, so segPlacement is not used for
                   // them.
-                  var ifc_segment = new IfcPipeSegment(hostProduct, ductType.Value as IfcPipeSegmentType, ifcDistributionSystem, polyline, idstouse) 
+                  var ifc_segment = new IfcPipeSegment(hostProduct, pipeType.Value as IfcPipeSegmentType, ifcDistributionSystem, polyline, idstouse) 
                                     { Guid = ifcparams.Value.Guid, Name = ifcparams.Value.Name, Description = ifcparams.Value.Description, ObjectType = ifcparams.Value.ObjectType, Tag = ifcparams.Value.Tag };
                   if (ifc_segment != null)
                   {
@@ -127,7 +126,7 @@ namespace DALSALIO.GH.IFC
                   // A duplicate goes to the segment, so the input curve object is not shared with
                   // it.
                   var edgeCurve = _ideacurve.Value.DuplicateCurve();
-                  var ifc_segment = new IfcPipeSegment(hostProduct, ductType.Value as IfcPipeSegmentType, ifcDistributionSystem, edgeCurve, segPlacement.Value, idstouse) 
+                  var ifc_segment = new IfcPipeSegment(hostProduct, pipeType.Value as IfcPipeSegmentType, ifcDistributionSystem, edgeCurve, segPlacement.Value, idstouse) 
                                     { Guid = ifcparams.Value.Guid, Name = ifcparams.Value.Name, Description = ifcparams.Value.Description, ObjectType = ifcparams.Value.ObjectType, Tag = ifcparams.Value.Tag };
                   if (ifc_segment != null)
                   {
