@@ -35,7 +35,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
-            _isRepGeom = true;
+            mGeometryLoaded = true;
             try
             {
                 IfcRepresentationItem item = (IfcRepresentationItem)Value;
@@ -45,8 +45,8 @@ namespace DALSALIO.GH.IFC
                 if (meshSettings == MeshGenerator.MeshQuality.ExportMedium)
                 {
                     _isUnifiedGeom = true;
-                    _rb = item.GetBrep(true);
-                    if (_rb != null)
+                    mBrep = item.GetBrep(true);
+                    if (mBrep != null)
                         return;
                 }
 
@@ -75,11 +75,11 @@ namespace DALSALIO.GH.IFC
 
                         if (geometry is Brep)
                         {
-                            _rb = (Brep)geometry;
+                            mBrep = (Brep)geometry;
                         }
                         else if (geometry is Surface)
                         {
-                            _rb = ((Surface)geometry).ToBrep();
+                            mBrep = ((Surface)geometry).ToBrep();
                         }
                         else if (geometry is Mesh)
                         {

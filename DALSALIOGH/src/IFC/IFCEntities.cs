@@ -785,7 +785,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
-            bool done = base.done;
+            bool done = base.mHasGeometry;
             if (done && meshSettings != MeshGenerator.MeshQuality.GEOMETRY_DEPENDENT)
             {
                 return;
@@ -798,7 +798,7 @@ namespace DALSALIO.GH.IFC
             {
                 // done is set only on the face set path, so after a face set mesh a later call
                 // returns early unless the settings are GEOMETRY_DEPENDENT.
-                base.done = true;
+                base.mHasGeometry = true;
                 return;
             }
             base.setGeom(meshSettings);

@@ -140,25 +140,20 @@ namespace DALSALIO.GH.IFC
         internal Curve mCurve;
 
         internal bool mHasGeometry;
-        internal bool mReCalcGeometry;
+        internal bool mGeometryLoaded;
 
         // Other names of the fields above, used by the subclasses.
         internal Mesh _mesh { get { return mMesh; } set { mMesh = value; } }
-        internal Brep _rb { get { return mBrep; } set { mBrep = value; } }
         internal Curve _crv { get { return mCurve; } set { mCurve = value; } }
         internal Point3d _centre { get { return mPt; } set { mPt = value; } }
-        internal bool _isRepGeom { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
         internal bool _isUnifiedGeom { get { return mHasGeometry; } set { mHasGeometry = value; } }
-        internal bool done { get { return mHasGeometry; } set { mHasGeometry = value; } }
         internal Curve mCrv { get { return mCurve; } set { mCurve = value; } }
         internal Curve curve { get { return mCurve; } set { mCurve = value; } }
-        internal Mesh mGeom { get { return mMesh; } set { mMesh = value; } }
         internal Mesh mesh { get { return mMesh; } set { mMesh = value; } }
         internal Brep solid { get { return mBrep; } set { mBrep = value; } }
         internal Point3d location { get { return mPt; } set { mPt = value; } }
-        internal bool mClearGeom2Calc { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
-        internal bool geometryReady { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
-        internal bool geometryLoaded { get { return mReCalcGeometry; } set { mReCalcGeometry = value; } }
+        internal bool geometryReady { get { return mGeometryLoaded; } set { mGeometryLoaded = value; } }
+        internal bool geometryLoaded { get { return mGeometryLoaded; } set { mGeometryLoaded = value; } }
 
         public BoundingBox mBB = BoundingBox.Unset;
 
@@ -416,11 +411,11 @@ namespace DALSALIO.GH.IFC
 
         internal virtual void DrawVPMeshes(GH_PreviewMeshArgs args)
         {
-            // The name reads the wrong way round: geometry is rebuilt only while this flag is
+            // Geometry is rebuilt only while this flag is
             // false. GH_IFCProduct.setGeom sets it to true before any work, so a product builds
             // its preview geometry once per wrapper, on the first draw. The base setGeom is empty,
             // so for other types this call does nothing.
-            if (!mReCalcGeometry)
+            if (!mGeometryLoaded)
             {
                 setGeom(MeshSettings);
             }
@@ -444,7 +439,7 @@ namespace DALSALIO.GH.IFC
 
         internal virtual void DrawVPWires(GH_PreviewWireArgs args)
         {
-            if (!mReCalcGeometry)
+            if (!mGeometryLoaded)
             {
                 setGeom(MeshSettings);
             }
@@ -638,7 +633,7 @@ namespace DALSALIO.GH.IFC
         /// </summary>
         internal override void setGeom(MeshGenerator.MeshQuality meshSettings)
         {
-            mReCalcGeometry = true;
+            mGeometryLoaded = true;
 
             try
             {

@@ -422,10 +422,10 @@ namespace DALSALIO.GH.IFC
 		{
 			// The flag is set before meshing, so a failed getMesh is not retried on later calls.
 			// In that case the base class supplies the geometry instead.
-			mClearGeom2Calc = true;
+			mGeometryLoaded = true;
 			if (Value is DALSALIO.IFC.IfcFacetedBrep ifcFacetedBrep && ifcFacetedBrep.getMesh((MeshBuilder.MeshOption)meshSettings) is Rhino.Geometry.Mesh mesh)
 			{
-				mGeom = mesh;
+				mMesh = mesh;
 			}
 			else
 			{
@@ -611,7 +611,7 @@ namespace DALSALIO.GH.IFC
 		}
 
 		/// <summary>
-		/// Fills the three geometry lists from the map's geometry and sets mClearGeom2Calc first,
+		/// Fills the three geometry lists from the map's geometry and sets mGeometryLoaded first,
 		/// so callers that check the flag run this at most once. Nothing clears the lists here, so
 		/// a second call would append the same items again. A null list from getGeom leaves all
 		/// three lists empty but still marks them as computed. Null entries and any type other than
@@ -619,7 +619,7 @@ namespace DALSALIO.GH.IFC
 		/// </summary>
 		internal virtual void setGeom()
 		{
-			mClearGeom2Calc = true;
+			mGeometryLoaded = true;
 			System.Collections.Generic.List<Rhino.Geometry.GeometryBase> geom = ((DALSALIO.IFC.IfcRepresentationMap)Value).getGeom();
 			if (geom == null)
 			{
@@ -654,7 +654,7 @@ namespace DALSALIO.GH.IFC
 		{
 			// The lists are built lazily on first use. Preview, bounding-box and draw calls all
 			// take this same path, so whichever runs first builds them.
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				GH_IFCRepresentationMap gH_IFCRepresentationMap = this;
 				gH_IFCRepresentationMap.setGeom();
@@ -725,7 +725,7 @@ namespace DALSALIO.GH.IFC
 
 		public override Rhino.Geometry.BoundingBox CalculateBoundingBox(Rhino.Geometry.Transform tr)
 		{
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				GH_IFCRepresentationMap gH_IFCRepresentationMap = this;
 				gH_IFCRepresentationMap.setGeom();
@@ -784,7 +784,7 @@ namespace DALSALIO.GH.IFC
 
 		internal override void DrawVPMeshes(Grasshopper.Kernel.GH_PreviewMeshArgs args)
 		{
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				setGeom();
 			}
@@ -813,7 +813,7 @@ namespace DALSALIO.GH.IFC
 
 		internal override void DrawVPWires(Grasshopper.Kernel.GH_PreviewWireArgs args)
 		{
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				setGeom();
 			}
@@ -843,7 +843,7 @@ namespace DALSALIO.GH.IFC
 
 		protected virtual void DrawVPMeshes(Grasshopper.Kernel.GH_PreviewMeshArgs args, Rhino.Geometry.Transform tr)
 		{
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				setGeom();
 			}
@@ -877,7 +877,7 @@ namespace DALSALIO.GH.IFC
 
 		protected virtual void DrawVPWires(Grasshopper.Kernel.GH_PreviewWireArgs args, Rhino.Geometry.Transform tr)
 		{
-			if (!mClearGeom2Calc)
+			if (!mGeometryLoaded)
 			{
 				setGeom();
 			}
