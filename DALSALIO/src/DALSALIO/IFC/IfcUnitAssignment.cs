@@ -101,7 +101,7 @@ namespace DALSALIO.IFC
                 IfcSIUnit radian = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
                 // If anr.PlaneAngleFactor is not 1.0, angles are given in degrees: 1 degree =
                 // 0.017453292519943295 rad, i.e. pi/180.
-                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(0.017453292519943295), radian, references), references).StepId : radian.StepId);
+                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(ggBasic.DEGREES_TO_RADIANS), radian, references), references).StepId : radian.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
