@@ -167,9 +167,8 @@ internal class GeometryConverter
 
 	internal static OnNurbsSurface NurbsSurfaceToOn(NurbsSurface a)
 	{
-		// The double cast goes through object to upcast to Surface; the result must come back as
-		// an OnNurbsSurface or the cast throws.
-		return (OnNurbsSurface)Interop.ToOnSurface((Surface)(object)a);
+		// The result must come back as an OnNurbsSurface or the cast throws.
+		return (OnNurbsSurface)Interop.ToOnSurface(a);
 	}
 
 	internal static OnSurface SurfaceToOn(Surface a)

@@ -258,7 +258,7 @@ internal static class SurfaceIntersectionCommands
             {
                 // The face outline is broken into pieces, with polylines split into separate
                 // lines, so that the single edge being replaced can be swapped out by index.
-                curves1.AddRange((IEnumerable<Curve>)polyCurve.Explode());
+                curves1.AddRange(polyCurve.Explode());
             }
             else
             {
@@ -460,7 +460,7 @@ internal static class SurfaceIntersectionCommands
         curves1[num] = curve6;
         curves1[num1] = curve7;
         // Exactly one planar face is required. Anything else leaves the object unchanged.
-        Brep[] brepArray = Brep.CreatePlanarBreps((IEnumerable<Curve>)Curve.JoinCurves((IEnumerable<Curve>)curves1));
+        Brep[] brepArray = Brep.CreatePlanarBreps(Curve.JoinCurves(curves1));
         if (brepArray == null || brepArray.Length != 1)
         {
             return Result.Failure;
