@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using PrireVikM = DALSALIO.IFC.STPModelData;
 
-using SDR1 = System.Drawing.Bitmap;
-
 namespace DALSALIO.GH
 {
     public class sdrGHBanner : Grasshopper.Kernel.GH_AssemblyInfo
@@ -27,19 +25,19 @@ internal class GHConstants
 {
     internal static string categoryIfc = "qhs of prireVik";
     internal static string categoryRhino = "qhx of Rhino";
-    internal static SDR1 qefIcon = DALSALIO.Properties.Resources.qef;
-    internal static SDR1 qduIcon = DALSALIO.Properties.Resources.qdu;
-    internal static SDR1 qeaIcon = DALSALIO.Properties.Resources.qea;
-    internal static SDR1 qdzIcon = DALSALIO.Properties.Resources.qdz;
-    internal static SDR1 qeeIcon = DALSALIO.Properties.Resources.qee;
-    internal static SDR1 qegIcon = DALSALIO.Properties.Resources.qeg;
-    internal static SDR1 qehIcon = DALSALIO.Properties.Resources.qeh;
-    internal static SDR1 qecIcon = DALSALIO.Properties.Resources.qec;
-    internal static SDR1 qdtIcon = DALSALIO.Properties.Resources.qdt;
-    internal static SDR1 qdvIcon = DALSALIO.Properties.Resources.qdv;
-    internal static SDR1 qdwIcon = DALSALIO.Properties.Resources.qdw;
-    internal static SDR1 qdsIcon = DALSALIO.Properties.Resources.qds;
-    internal static SDR1 qgpIcon = DALSALIO.Properties.Resources.qgp;
+    internal static System.Drawing.Bitmap qefIcon = DALSALIO.Properties.Resources.qef;
+    internal static System.Drawing.Bitmap qduIcon = DALSALIO.Properties.Resources.qdu;
+    internal static System.Drawing.Bitmap qeaIcon = DALSALIO.Properties.Resources.qea;
+    internal static System.Drawing.Bitmap qdzIcon = DALSALIO.Properties.Resources.qdz;
+    internal static System.Drawing.Bitmap qeeIcon = DALSALIO.Properties.Resources.qee;
+    internal static System.Drawing.Bitmap qegIcon = DALSALIO.Properties.Resources.qeg;
+    internal static System.Drawing.Bitmap qehIcon = DALSALIO.Properties.Resources.qeh;
+    internal static System.Drawing.Bitmap qecIcon = DALSALIO.Properties.Resources.qec;
+    internal static System.Drawing.Bitmap qdtIcon = DALSALIO.Properties.Resources.qdt;
+    internal static System.Drawing.Bitmap qdvIcon = DALSALIO.Properties.Resources.qdv;
+    internal static System.Drawing.Bitmap qdwIcon = DALSALIO.Properties.Resources.qdw;
+    internal static System.Drawing.Bitmap qdsIcon = DALSALIO.Properties.Resources.qds;
+    internal static System.Drawing.Bitmap qgpIcon = DALSALIO.Properties.Resources.qgp;
     /// <summary>
     /// These initial models are used only until a document is added or its canvas is shown, when
     /// they are replaced.
