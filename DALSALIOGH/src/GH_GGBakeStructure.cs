@@ -69,12 +69,12 @@ namespace DALSALIO.GH
                 StreamWriter stp = null;
                 List<int> StreamedObjectIDs = new List<int>();
                 // all ifc inputs:
-                IfcProject Iter = Project as IfcProject;
+                IfcProject ifcProject = Project as IfcProject;
 
 
-                if (Iter != null)
+                if (ifcProject != null)
                 {
-                    IfcSpatialElement rootElement = Iter.RootElement;
+                    IfcSpatialElement rootElement = ifcProject.RootElement;
                     if (rootElement != null)
                     {
                         #region DELETE
