@@ -33,14 +33,14 @@ namespace DALSALIO.IFC
       bool forcedLayer, ref int errorCount)
     {
       Surface s = GetSurface(); // get srf
-      var gpr = new List<Guid>();
+      var guids = new List<Guid>();
       if (s != null)
       {
         // Transformation is applied before scaling, so translations in the transform are scaled
         // too.
         s.Transform(tr);
-        gpr.AddRange(AddRhino(s.ToBrep(), scale, atts, voids, forcedLayer, ref errorCount));
-        return gpr;
+        guids.AddRange(AddRhino(s.ToBrep(), scale, atts, voids, forcedLayer, ref errorCount));
+        return guids;
       }
 
       // Reached only when no surface is available; this brep is transformed but not scaled here,
@@ -49,24 +49,24 @@ namespace DALSALIO.IFC
       if (b != null)
       {
         b.Transform(tr);
-        gpr.AddRange(AddRhino(b, scale, atts, voids, forcedLayer, ref errorCount));
-        return gpr;
+        guids.AddRange(AddRhino(b, scale, atts, voids, forcedLayer, ref errorCount));
+        return guids;
       }
-      return gpr;
+      return guids;
     }
 
     internal override List<Guid> AddRhino(IfcProduct product, double scale, Transform tr,
       ObjectAttributes atts, bool forcedLayer, ref int errorCount)
     {
-      var gpr = new List<Guid>();
+      var guids = new List<Guid>();
       Surface s = GetSurface(); // get srf
       if (s != null)
       {
         s.Transform(tr);
         s.Scale(scale);
         // Objects are added to the active Rhino document, so one must be open.
-        gpr.Add(RhinoDoc.ActiveDoc.Objects.AddSurface(s, atts));
-        return gpr;
+        guids.Add(RhinoDoc.ActiveDoc.Objects.AddSurface(s, atts));
+        return guids;
       }
 
       Brep b = getBrep();
@@ -74,10 +74,10 @@ namespace DALSALIO.IFC
       {
         b.Transform(tr);
         b.Scale(scale);
-        gpr.Add(RhinoDoc.ActiveDoc.Objects.AddBrep(b, atts));
-        return gpr;
+        guids.Add(RhinoDoc.ActiveDoc.Objects.AddBrep(b, atts));
+        return guids;
       }
-      return gpr;
+      return guids;
     }
 
     internal static IfcSurface FromSurface(STPModelData m, Surface srf, double tol, System.Collections.Generic.List<int> genData)

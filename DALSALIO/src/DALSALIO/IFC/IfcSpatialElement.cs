@@ -362,17 +362,17 @@ namespace DALSALIO.IFC
             {
                 // An aggregate is treated as holding spaces only when its first id resolves to a
                 // space; an empty RelatedObjectIds list would throw here.
-                IfcSpace iis = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcSpace;
+                IfcSpace space = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcSpace;
 
-                if (iis != null)
+                if (space != null)
                 {
-                    l.Add(iis);
+                    l.Add(space);
                     for (int j = 1; j < Aggregates[i].RelatedObjectIds.Count; j++)
                     {
-                        iis = pModel.ObjDic[Aggregates[i].RelatedObjectIds[j]] as IfcSpace;
-                        if (iis != null)
+                        space = pModel.ObjDic[Aggregates[i].RelatedObjectIds[j]] as IfcSpace;
+                        if (space != null)
                         {
-                            l.Add(iis);
+                            l.Add(space);
                         }
                     }
                 }
@@ -384,8 +384,8 @@ namespace DALSALIO.IFC
         {
             for (int i = 0; i < Aggregates.Count; i++)
             {
-                IfcSpace iis = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcSpace;
-                if (iis != null)
+                IfcSpace first = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcSpace;
+                if (first != null)
                 {
                     if (Aggregates[i].RelatedObjectIds.Remove(s.Id))
                     {
@@ -457,8 +457,8 @@ namespace DALSALIO.IFC
 
             for (int i = 0; i < Aggregates.Count; i++)
             {
-                IfcBuilding iis = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcBuilding;
-                if (iis is IfcBuilding)
+                IfcBuilding first = pModel.ObjDic[Aggregates[i].RelatedObjectIds[0]] as IfcBuilding;
+                if (first is IfcBuilding)
                 {
                     if (Aggregates[i].RelatedObjectIds.Remove(s.Id))
                     {

@@ -53,14 +53,14 @@ namespace DALSALIO.IFC
         /// <param name="offset"></param>
         /// <param name="positive"></param>
         /// <param name="clippings"></param>
-        /// <param name="lsg"></param>
-        internal IfcWall(IfcProduct container, IfcWallType q, Line c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg) : base(container, q, null, lsg)
+        /// <param name="genData"></param>
+        internal IfcWall(IfcProduct container, IfcWallType q, Line c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData) : base(container, q, null, genData)
         {
-            CreateShape(container, q, new LineCurve(c), height, offset, positive, clippings, lsg);
+            CreateShape(container, q, new LineCurve(c), height, offset, positive, clippings, genData);
         }
-        internal IfcWall(IfcProduct container, IfcWallType q, Arc c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg) : base(container, q, null, lsg)
+        internal IfcWall(IfcProduct container, IfcWallType q, Arc c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData) : base(container, q, null, genData)
         {
-            CreateShape(container, q, new ArcCurve(c), height, offset, positive, clippings, lsg);
+            CreateShape(container, q, new ArcCurve(c), height, offset, positive, clippings, genData);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace DALSALIO.IFC
         /// extruded by the full layer set thickness, so the layers run perpendicular to the
         /// outline's plane.
         /// </summary>
-        internal IfcWall(IfcProduct container, IfcWallType q, Curve c, double height, bool positive, double tolerance, List<int> lsg) : base(container, q, null, lsg)
+        internal IfcWall(IfcProduct container, IfcWallType q, Curve c, double height, bool positive, double tolerance, List<int> genData) : base(container, q, null, genData)
         {
             IfcMaterialLayerSet ml = ((IfcTypeObject)q).GetMaterialLayerSet();
             if (ml == null) throw new Exception("Material set for wall not specified: " + q.ToString());
@@ -96,18 +96,18 @@ namespace DALSALIO.IFC
             // plane of the placement.
             c1.Transform(Transform.ChangeBasis(Plane.WorldXY, p));
 
-            IfcProfileDef profile = IfcProfileDef.FromCurve(anr, "wall", c1, tolerance, lsg);
+            IfcProfileDef profile = IfcProfileDef.FromCurve(anr, "wall", c1, tolerance, genData);
             if (profile == null) throw new Exception(ResourceStrings.LookupString(31529));
 
             // The extrusion depth is the sum of the layer thicknesses, not the height argument.
-            IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, ml.RecalculateThickness(), lsg);
-            Placement = new IfcLocalPlacement(anr, container, this, p, lsg);
-            new IfcProductDefinitionShape("", "", body, this, lsg);
+            IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, ml.RecalculateThickness(), genData);
+            Placement = new IfcLocalPlacement(anr, container, this, p, genData);
+            new IfcProductDefinitionShape("", "", body, this, genData);
         }
 
-        internal IfcWall(IfcProduct container, IfcWallType fullType, Curve c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg) : base(container, fullType, null, lsg)
+        internal IfcWall(IfcProduct container, IfcWallType fullType, Curve c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData) : base(container, fullType, null, genData)
         {
-            CreateShape(container, fullType, c, height, offset, positive, clippings, lsg);
+            CreateShape(container, fullType, c, height, offset, positive, clippings, genData);
 
         }
         /// <summary>
@@ -116,7 +116,7 @@ namespace DALSALIO.IFC
         /// representation, and then adds an extruded body made from the axis offset by the layers.
         /// Closed curves are rejected.
         /// </summary>
-        internal void CreateShape(IfcProduct container, IfcWallType fullType, Curve c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg)
+        internal void CreateShape(IfcProduct container, IfcWallType fullType, Curve c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData)
         {
             double tol = anr.Tolerance;
 
@@ -132,7 +132,7 @@ namespace DALSALIO.IFC
                 STPModelData sdb = fullType.anr;
                 // Layers run along local Y (AXIS2), starting at offset and growing in the positive
                 // or negative direction.
-                MaterialLayerSetUsage mlsUse = new MaterialLayerSetUsage(sdb, mlayers, IfcLayerSetDirectionEnum.AXIS2, (positive ? IfcDirectionSenseEnum.POSITIVE : IfcDirectionSenseEnum.NEGATIVE), offset, lsg);
+                MaterialLayerSetUsage mlsUse = new MaterialLayerSetUsage(sdb, mlayers, IfcLayerSetDirectionEnum.AXIS2, (positive ? IfcDirectionSenseEnum.POSITIVE : IfcDirectionSenseEnum.NEGATIVE), offset, genData);
                 AssignMaterial(mlsUse);
 
                 Vector3d v = c.TangentAtStart;
@@ -142,12 +142,12 @@ namespace DALSALIO.IFC
                 Vector3d v1 = Vector3d.CrossProduct(Vector3d.ZAxis, v);
                 Plane p = new Plane(c.PointAtStart, v, v1);
 
-                Placement = new IfcLocalPlacement(anr, container, this, p, lsg);
+                Placement = new IfcLocalPlacement(anr, container, this, p, genData);
                 Curve c1 = c.DuplicateCurve();
                 // The copy is expressed in placement coordinates, so it starts at the origin and
                 // runs along +X.
                 c1.Transform(Transform.ChangeBasis(Plane.WorldXY, p));
-                IfcShapeRepresentation shapeRep = IfcShapeRepresentation.FromCurve(sdb, c1, tol, lsg);
+                IfcShapeRepresentation shapeRep = IfcShapeRepresentation.FromCurve(sdb, c1, tol, genData);
 
                 List<IfcRepresentation> repItems = new List<IfcRepresentation>();
                 repItems.Add(shapeRep);
@@ -239,13 +239,13 @@ namespace DALSALIO.IFC
                 }
 
                 // The profile is named after the wall, or "Wall" if the wall has no name.
-                IfcProfileDef profileDef = IfcProfileDef.FromCurve(sdb, string.IsNullOrEmpty(Name) ? "Wall" : Name, c1, tol, lsg);
-                IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profileDef, Plane.WorldXY, height, lsg);
+                IfcProfileDef profileDef = IfcProfileDef.FromCurve(sdb, string.IsNullOrEmpty(Name) ? "Wall" : Name, c1, tol, genData);
+                IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profileDef, Plane.WorldXY, height, genData);
                 // The body is extruded by height and then clipped by the given planes before it is
                 // added after the axis representation.
-                repItems.Add(new IfcShapeRepresentation(new List<IfcRepresentationItem> { setClippings(body, clippings, lsg) }));
+                repItems.Add(new IfcShapeRepresentation(new List<IfcRepresentationItem> { setClippings(body, clippings, genData) }));
 
-                new IfcProductDefinitionShape(repItems, this, lsg);
+                new IfcProductDefinitionShape(repItems, this, genData);
             }
 
         }
@@ -345,10 +345,10 @@ namespace DALSALIO.IFC
         {
 
         }
-        internal IfcWallStandardCase(IfcProduct container, IfcWallType type, Line c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg) : base(container, type, c, height, offset, positive, clippings, lsg)
+        internal IfcWallStandardCase(IfcProduct container, IfcWallType type, Line c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData) : base(container, type, c, height, offset, positive, clippings, genData)
         {
         }
-        internal IfcWallStandardCase(IfcProduct container, IfcWallType type, Arc c, double height, double offset, bool positive, List<Plane> clippings, List<int> lsg) : base(container, type, c, height, offset, positive, clippings, lsg)
+        internal IfcWallStandardCase(IfcProduct container, IfcWallType type, Arc c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData) : base(container, type, c, height, offset, positive, clippings, genData)
         {
         }
 
