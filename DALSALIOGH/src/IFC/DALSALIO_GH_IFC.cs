@@ -91,7 +91,7 @@ namespace DALSALIO.GH.IFC
 
             // The constructor fills this list with the ids of the model entities it creates.
             // setData then records them for this component.
-            List<int> chainiID = new List<int>();
+            List<int> entityIds = new List<int>();
             GH_IFCProject inputProject = null;
             // The project is read last, so a missing project is only found after every other input
             // has been collected. If it is missing, nothing is created.
@@ -106,7 +106,7 @@ namespace DALSALIO.GH.IFC
                         inputIfcExceptionTimes.ConvertAll(i => (DALSALIO.IFC.IfcWorkTime)i.Value),
                         workCalendarType,
                         (DALSALIO.IFC.IfcProject)inputProject.Value,
-                        chainiID);
+                        entityIds);
             // Identity fields are set after construction. An empty GUID input is turned into a
             // generated id by getGuid.
             outputInstance.Guid = getGuid(inputGUID);
@@ -114,9 +114,9 @@ namespace DALSALIO.GH.IFC
             outputInstance.Description = inputDescription;
             outputInstance.ApplicableOccurrence = inputApplicableOccurrence;
 
-            // Must run after the constructor has filled chainiID, otherwise no created entities
+            // Must run after the constructor has filled entityIds, otherwise no created entities
             // are recorded.
-            setData(chainiID);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCWorkCalendar(outputInstance));
 
         }
@@ -221,7 +221,7 @@ namespace DALSALIO.GH.IFC
                 catch (Exception) { }
             }
 
-            List<int> chainiID = new List<int>();
+            List<int> entityIds = new List<int>();
             GH_IFCProject inputProject = null;
             if (!DA.GetData(0, ref inputProject)) { return; }
 
@@ -236,15 +236,15 @@ namespace DALSALIO.GH.IFC
                         inputScheduleDate.Value,
                         workPlanType,
                         (DALSALIO.IFC.IfcProject)inputProject.Value,
-                        chainiID);
+                        entityIds);
             outputInstance.Guid = getGuid(inputGUID);
             outputInstance.Name = inputName;
             outputInstance.Description = inputDescription;
             outputInstance.ApplicableOccurrence = inputApplicableOccurrence;
 
-            // Records the ids the constructor added to chainiID, in the same way as the calendar
+            // Records the ids the constructor added to entityIds, in the same way as the calendar
             // component.
-            setData(chainiID);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCWorkPlan(outputInstance));
         }
         public override Guid ComponentGuid
@@ -342,7 +342,7 @@ namespace DALSALIO.GH.IFC
                 catch (Exception) { }
             }
 
-            List<int> chainiID = new List<int>();
+            List<int> entityIds = new List<int>();
 
             DALSALIO.IFC.IfcWorkSchedule outputInstance = null;
             GH_IFCGEntity inputParent = null;
@@ -365,7 +365,7 @@ namespace DALSALIO.GH.IFC
                         inputScheduleDate.Value,
                         workScheduleType,
                         (DALSALIO.IFC.IfcProject)parentProject.Value,
-                        chainiID);
+                        entityIds);
             }
             else if (parentSchedule != null)
             {
@@ -379,7 +379,7 @@ namespace DALSALIO.GH.IFC
                         inputScheduleDate.Value,
                         workScheduleType,
                         (DALSALIO.IFC.IfcWorkSchedule)parentSchedule.Value,
-                        chainiID);
+                        entityIds);
             }
             else if (parentPlan != null)
             {
@@ -393,7 +393,7 @@ namespace DALSALIO.GH.IFC
                         inputScheduleDate.Value,
                         workScheduleType,
                         (DALSALIO.IFC.IfcWorkPlan)parentPlan.Value,
-                        chainiID);
+                        entityIds);
             }
             else
             {
@@ -406,7 +406,7 @@ namespace DALSALIO.GH.IFC
             outputInstance.Name = inputName;
             outputInstance.Description = inputDescription;
             outputInstance.ApplicableOccurrence = inputApplicableOccurrence;
-            setData(chainiID);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCWorkSchedule(outputInstance));
         }
         public override Guid ComponentGuid
@@ -500,7 +500,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(6, ref inputOccurrences_Position);
             DA.GetDataList(7, inputIfcTimePeriods);
 
-            List<int> chainiID = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The integer type is cast to the enum without a range check. The three lists are
             // passed as read, and an empty list stays empty.
@@ -515,9 +515,9 @@ namespace DALSALIO.GH.IFC
                     inputInterval_Position, 
                     inputOccurrences_Position,
                     inputIfcTimePeriods.ConvertAll(item => (DALSALIO.IFC.IfcTimePeriod)item.Value),
-                    chainiID);
+                    entityIds);
             // Records the entity ids the pattern constructor added, as the other components do.
-            setData(chainiID);
+            setData(entityIds);
 
             DA.SetData(0, new GH_IFCRecurrencePattern(io));
         }

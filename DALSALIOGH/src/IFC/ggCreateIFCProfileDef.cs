@@ -131,7 +131,7 @@ namespace DALSALIO.GH.IFC
         }
       }
 
-      List<int> ltuaIDs = new List<int>();
+      List<int> entityIds = new List<int>();
       // Geometry is examined only when no description was parsed.
       if (prof == null)
       {
@@ -144,12 +144,12 @@ namespace DALSALIO.GH.IFC
           // object handed to FromCurve.
           Rhino.Geometry.Curve crv = crv0.DuplicateCurve();  
 
-          IfcProfileDef pd3 = IfcProfileDef.FromCurve(IfcGHInfo.Database, name, crv, absTol, ltuaIDs);
+          IfcProfileDef pd3 = IfcProfileDef.FromCurve(IfcGHInfo.Database, name, crv, absTol, entityIds);
           if (pd3 != null)
           {
             pd3.ProfileType = profileType;
             DA.SetData(0, new GH_IFCProfileDef(pd3));
-            setData(ltuaIDs);
+            setData(entityIds);
             return;
           }
         }
@@ -163,12 +163,12 @@ namespace DALSALIO.GH.IFC
             Plane brepWcs = Plane.WorldXY;
             // Vector3d.ZAxis is passed as the direction for reading the brep.
             IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcGHInfo.Database, name, brp1, absTol,
-                                                    Vector3d.ZAxis, ltuaIDs, out brepWcs);
+                                                    Vector3d.ZAxis, entityIds, out brepWcs);
             if (pd3 != null)
             {
               pd3.ProfileType = profileType;
               DA.SetData(0, new GH_IFCProfileDef(pd3));
-              setData(ltuaIDs);
+              setData(entityIds);
               return;
             }
           }
@@ -189,12 +189,12 @@ namespace DALSALIO.GH.IFC
 
         // The last argument, 1, is passed unchanged to Create.
         IfcProfileDef pd4 = IfcProfileDef
-          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, ltuaIDs, 1);
+          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, entityIds, 1);
         if (pd4 != null)
         {
           pd4.ProfileType = profileType;
           DA.SetData(0, new GH_IFCProfileDef(pd4));
-          setData(ltuaIDs);
+          setData(entityIds);
           return;
         }
       }

@@ -148,7 +148,7 @@ namespace DALSALIO.GH.IFC
                         , StringPool.Get(188281));
       }
 
-      List<int> ltuaIDs = new List<int>();
+      List<int> entityIds = new List<int>();
       if (prof == null)
       {
         // The active document's absolute tolerance is used for both the curve and the brep
@@ -157,13 +157,13 @@ namespace DALSALIO.GH.IFC
         Rhino.Geometry.Curve crv0 = null;
         if (input.CastTo<Rhino.Geometry.Curve>(out crv0))
         {
-          IfcProfileDef pd3 = IfcProfileDef.FromCurve(IfcGHInfo.Database, name, crv0, absTol, ltuaIDs);
+          IfcProfileDef pd3 = IfcProfileDef.FromCurve(IfcGHInfo.Database, name, crv0, absTol, entityIds);
           if (pd3 != null)
           {
             // In this component the profile type is applied to curve-built profiles as well.
             pd3.ProfileType = profileType;
             DA.SetData(0, new GH_IFCProfileDef(pd3));
-            setData(ltuaIDs);
+            setData(entityIds);
             return;
           }
         }
@@ -176,12 +176,12 @@ namespace DALSALIO.GH.IFC
             // Vector3d.Unset is passed as the direction here, where the other component passes
             // ZAxis.
             IfcProfileDef pd3 = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcGHInfo.Database, name, brp1, absTol,
-                                                    Vector3d.Unset, ltuaIDs, out brepWcs);
+                                                    Vector3d.Unset, entityIds, out brepWcs);
             if (pd3 != null)
             {
               pd3.ProfileType = profileType;
               DA.SetData(0, new GH_IFCProfileDef(pd3));
-              setData(ltuaIDs);
+              setData(entityIds);
               return;
             }
           }
@@ -201,12 +201,12 @@ namespace DALSALIO.GH.IFC
 
         // The final argument, 1, goes unchanged to Create.
         IfcProfileDef pd4 = IfcProfileDef
-          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, ltuaIDs, 1);
+          .Create(IfcGHInfo.Database, name, prof as StructBaseProperties, entityIds, 1);
         if (pd4 != null)
         {
           pd4.ProfileType = profileType;
           DA.SetData(0, new GH_IFCProfileDef(pd4));
-          setData(ltuaIDs);
+          setData(entityIds);
           return;
         }
       }

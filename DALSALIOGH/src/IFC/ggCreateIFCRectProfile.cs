@@ -129,17 +129,17 @@ namespace DALSALIO.GH.IFC
       // gives 200 × 200.
       GH_Number ydim = new GH_Number(xdim.Value);
       DA.GetData(4, ref ydim);
-      List<int> ltuaIDs = new List<int>();
+      List<int> entityIds = new List<int>();
 
       IfcRectangleProfileDef p = new IfcRectangleProfileDef(IfcGHInfo.Database, name, ydim.Value, xdim.Value,
-              ltuaIDs)
+              entityIds)
       {
         ProfileType = isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
         Position = insertPointOffset
       };
       DA.SetData(0, new GH_IFCProfileDef(p));
       // IDs gathered during construction are handed on after the output is set.
-      setData(ltuaIDs);
+      setData(entityIds);
     }
   }
 }

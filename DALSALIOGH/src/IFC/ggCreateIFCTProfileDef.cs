@@ -172,7 +172,7 @@ namespace DALSALIO.GH.IFC
         GH_Boolean isArea = new GH_Boolean(true);
         // This collects the IDs of every entity created for this profile, placement included, and
         // is handed to setData once the profile exists.
-        List<int> ltuaIDs = new List<int>();
+        List<int> entityIds = new List<int>();
 
         DA.GetData(0, ref name);
         // Without a flange width nothing is built and the output stays empty.
@@ -188,7 +188,7 @@ namespace DALSALIO.GH.IFC
           insertPointOffset = new IfcAxis2Placement2D(IfcGHInfo.Database
                              , new Rhino.Geometry.Point2d(placementPlane.Value.Origin.X, placementPlane.Value.Origin.Y)
                              , new Rhino.Geometry.Vector2d(placementPlane.Value.XAxis.X, placementPlane.Value.XAxis.Y)
-                             , ltuaIDs);
+                             , entityIds);
         }
 
         // Any one of overall width, overall depth or web thickness missing ends the solve with no
@@ -205,7 +205,7 @@ namespace DALSALIO.GH.IFC
         // The four mandatory lengths go through the constructor. Radii, slopes, profile type and
         // position are assigned afterwards as properties.
         IfcTShapeProfileDef p = new IfcTShapeProfileDef(IfcGHInfo.Database, name, overallDepth, flangeWidth,
-                webThickness, overallWidth, ltuaIDs)
+                webThickness, overallWidth, entityIds)
         {
           ProfileType = (isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE),
           Position = insertPointOffset,
@@ -217,7 +217,7 @@ namespace DALSALIO.GH.IFC
         };
         DA.SetData(0, new GH_IFCProfileDef(p));
         // The IDs are passed on only after the output is set, and only when the profile was built.
-        setData(ltuaIDs);
+        setData(entityIds);
       }
       catch (Exception ex)
       {

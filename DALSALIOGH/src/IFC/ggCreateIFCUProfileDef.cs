@@ -156,7 +156,7 @@ namespace DALSALIO.GH.IFC
         GH_Boolean isArea = new GH_Boolean(true);
         // This holds the IDs of the entities created for this profile and is forwarded through
         // setData after a successful build.
-        List<int> ltuaIDs = new List<int>();
+        List<int> entityIds = new List<int>();
 
         DA.GetData(0, ref name);
         // Without a flange width the solve ends and nothing is output.
@@ -172,7 +172,7 @@ namespace DALSALIO.GH.IFC
           insertPointOffset = new IfcAxis2Placement2D(IfcGHInfo.Database
                              , new Rhino.Geometry.Point2d(placementPlane.Value.Origin.X, placementPlane.Value.Origin.Y)
                              , new Rhino.Geometry.Vector2d(placementPlane.Value.XAxis.X, placementPlane.Value.XAxis.Y)
-                             , ltuaIDs);
+                             , entityIds);
         }
 
         // Overall width, overall depth and web thickness are all required, and any one missing
@@ -187,13 +187,13 @@ namespace DALSALIO.GH.IFC
         // Unlike the T-profile, radius, edge radius and slope are passed to the constructor here,
         // and only profile type and position are set afterwards.
         IfcUShapeProfileDef p = new IfcUShapeProfileDef(IfcGHInfo.Database, name, overallDepth, flangeWidth,
-                webThickness, overallWidth, filletRadius, edgeRadius, flangeSlope, ltuaIDs)
+                webThickness, overallWidth, filletRadius, edgeRadius, flangeSlope, entityIds)
         {
           ProfileType = (isArea.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE),
           Position = insertPointOffset
         };
         DA.SetData(0, new GH_IFCProfileDef(p));
-        setData(ltuaIDs);
+        setData(entityIds);
       }
       catch (Exception ex)
       {
