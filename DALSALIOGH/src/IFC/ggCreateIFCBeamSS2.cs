@@ -83,9 +83,9 @@ namespace DALSALIO.GH.IFC
 					if (!(pBeamType.Value == IfcBeamTypeEnum.NOTDEFINED && mat == null)) // Type (to associate) & material is optional for beam
 					{
 						// Build relation
-						var sTaype = new IfcBeamType(GHConstants.ifcModel, name.Value, pBeamType.Value, relationships);
-						if (mat != null) mat.Associates.Add(sTaype); // Has material
-						sTaype.ObjectTypeOf.Add(nBeam);
+						var beamType = new IfcBeamType(GHConstants.ifcModel, name.Value, pBeamType.Value, relationships);
+						if (mat != null) mat.Associates.Add(beamType); // Has material
+						beamType.ObjectTypeOf.Add(nBeam);
 					}
 
 					var beam = new GH_IFCBeam(nBeam);

@@ -87,14 +87,14 @@ namespace DALSALIO.GH.IFC
    GH_String xName = new GH_String("");
    DA.GetData(0, ref xName);
    IfcDataOriginEnum xData = IfcDataOriginEnum.NOTDEFINED;
-   GH_Integer TSJSX = null;
+   GH_Integer xEnumIndex = null;
    // One holder is reused for both enum inputs; each read overwrites it before it is cast.
-   if (DA.GetData(1, ref TSJSX))
+   if (DA.GetData(1, ref xEnumIndex))
    {
     try
     {
      // An enum cast never throws, so unmapped numbers pass through unchanged.
-     xData = (IfcDataOriginEnum)TSJSX.Value;
+     xData = (IfcDataOriginEnum)xEnumIndex.Value;
     }
     catch (Exception)
     {
@@ -103,11 +103,11 @@ namespace DALSALIO.GH.IFC
    }
    GH_IFCDuration xDuration = null; DA.GetData(2, ref xDuration);
    IfcTaskDurationEnum xTaskEnum = IfcTaskDurationEnum.NOTDEFINED;
-   if (DA.GetData(3, ref TSJSX))
+   if (DA.GetData(3, ref xEnumIndex))
    {
     try
     {
-     xTaskEnum = (IfcTaskDurationEnum)TSJSX.Value;
+     xTaskEnum = (IfcTaskDurationEnum)xEnumIndex.Value;
     }
     catch (Exception)
     {

@@ -96,9 +96,9 @@ namespace DALSALIO.GH.IFC
 
                         // This variant has no site input, so the project is built around a fresh
                         // IfcSite created here.
-                        IfcSite blobbo = new IfcSite(ModelBuilder.ifcModel, "", usedIDs);
+                        IfcSite site = new IfcSite(ModelBuilder.ifcModel, "", usedIDs);
                         // Units come from the active Rhino document at the time of the solve.
-                        YMProject = new IfcProject(blobbo, name, GGRhino.ActiveUnits(), usedIDs) { Guid = getGuid(guid), Description = description, LongName = lname, Phase = phase };
+                        YMProject = new IfcProject(site, name, GGRhino.ActiveUnits(), usedIDs) { Guid = getGuid(guid), Description = description, LongName = lname, Phase = phase };
                         // Registering the project makes later solves stop at the check above.
                         ModelBuilder.ifcModel.Context = YMProject;                // Let the overmind (Model Builder) know about it
                         GH_IFCProject model = new GH_IFCProject(YMProject);      // Init. data, new project no user data

@@ -88,12 +88,12 @@ namespace DALSALIO.GH.IFC
    GH_String xName = new GH_String("");
    DA.GetData(0, ref xName);
    IfcDataOriginEnum xData = IfcDataOriginEnum.NOTDEFINED;
-   GH_Integer TSJSX = null;
-   if (DA.GetData(1, ref TSJSX))
+   GH_Integer xEnumIndex = null;
+   if (DA.GetData(1, ref xEnumIndex))
    {
     try
     {
-     xData = (IfcDataOriginEnum)TSJSX.Value;
+     xData = (IfcDataOriginEnum)xEnumIndex.Value;
     }
     catch (Exception)
     {

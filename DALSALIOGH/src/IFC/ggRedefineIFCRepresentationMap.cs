@@ -38,11 +38,11 @@ namespace DALSALIO.GH.IFC
             base.SolveInstance(DA);
             GH_IFCRepresentationMap map = null;
             if (!DA.GetData(0, ref map)) return;
-            List<GH_IFCRepresentationItem> itmes = new List<GH_IFCRepresentationItem>();
+            List<GH_IFCRepresentationItem> items = new List<GH_IFCRepresentationItem>();
             // With no items nothing is changed, so an existing map is never cleared to empty by
             // this tool.
-            if (!DA.GetDataList(1, itmes)) return;
-            (map.Value as IfcRepresentationMap).AddItems(itmes.ConvertAll(x => (IfcRepresentationItem)x.Value));
+            if (!DA.GetDataList(1, items)) return;
+            (map.Value as IfcRepresentationMap).AddItems(items.ConvertAll(x => (IfcRepresentationItem)x.Value));
         }
 
         public override Guid ComponentGuid
