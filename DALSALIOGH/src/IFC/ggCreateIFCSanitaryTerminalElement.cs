@@ -105,11 +105,11 @@ namespace DALSALIO.GH.IFC
         DA.GetData(3, ref elType);
 
         // Filled by the element constructor, then passed to setData once the element exists.
-        List<int> crumb_Cookies = new List<int>();
+        List<int> entityIds = new List<int>();
 
         // Each solve takes a Guid from an empty seed, and the Name input is used as the element
         // name.
-        IfcSanitaryTerminal new_Element = new IfcSanitaryTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, crumb_Cookies)
+        IfcSanitaryTerminal new_Element = new IfcSanitaryTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, entityIds)
         {
           Guid = getGuid(""),
           Name = guid.Value,
@@ -119,7 +119,7 @@ namespace DALSALIO.GH.IFC
         // Unlike the stack terminal, this element is not saved back into the spatial element.
         GH_IFCElement element = new GH_IFCElement(new_Element);
          
-        setData(crumb_Cookies);
+        setData(entityIds);
         DA.SetData(0, element);
       }
 

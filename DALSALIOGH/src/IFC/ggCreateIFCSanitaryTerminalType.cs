@@ -132,9 +132,9 @@ namespace DALSALIO.GH.IFC
         #region ---------------- Creates an IFCSanitaryTerminalType and feedbacks to gg Doc. ------------------
         // Filled by the type's constructor and handed to setData afterwards, so the order of these
         // two calls matters.
-        List<int> crumb_Cookies = new List<int>();
+        List<int> entityIds = new List<int>();
 
-        IfcSanitaryTerminalType new_TypeProduct = new IfcSanitaryTerminalType(GHConstants.ifcModel, typeName, typeEnum, crumb_Cookies);
+        IfcSanitaryTerminalType new_TypeProduct = new IfcSanitaryTerminalType(GHConstants.ifcModel, typeName, typeEnum, entityIds);
         new_TypeProduct.Guid = typeguid;
         new_TypeProduct.Description = description;
         new_TypeProduct.Tag = tag;
@@ -145,7 +145,7 @@ namespace DALSALIO.GH.IFC
         new_TypeProduct.RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)shape.Value };
 
         GH_IFCTypeProduct new_Element = new GH_IFCTypeProduct(new_TypeProduct);
-        setData(crumb_Cookies);
+        setData(entityIds);
         #endregion------------------ Creates an IFCSanitaryTerminalType and feedbacks to gg Doc. ------------------
 
         DA.SetData(0, new_Element);

@@ -104,10 +104,10 @@ namespace DALSALIO.GH.IFC
         DA.GetData(3, ref elType);
 
         // Collected by the constructor and passed to setData after the element is built.
-        List<int> crumb_Cookies = new List<int>();
+        List<int> entityIds = new List<int>();
 
         // Guid comes from an empty seed; the Name input becomes the element name.
-        var new_Element = new IfcStackTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, crumb_Cookies)
+        var new_Element = new IfcStackTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, null, entityIds)
         {
           Guid = getGuid(""),
           Name = guid.Value,
@@ -115,7 +115,7 @@ namespace DALSALIO.GH.IFC
         };
 
         GH_IFCElement element = new GH_IFCElement(new_Element);
-        setData(crumb_Cookies);
+        setData(entityIds);
         // The wrapped element is also saved into the spatial element it is placed in.
         panel.AddElm(element);
 

@@ -149,7 +149,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(13, ref gh_CompletionPercentage);
             // This list is handed to the entity constructor and then to setData. Both calls must
             // receive the same instance.
-            List<int> subtitute_shpfile = new List<int>();
+            List<int> entityIds = new List<int>();
             // The schema version is read from the shared model at solve time, not at
             // registration. Switching the version changes the output type on the next solve
             // without rewiring.
@@ -171,7 +171,7 @@ namespace DALSALIO.GH.IFC
                     gh_ActualTimeControlStart.Value.Start, gh_ActualTimeControlStart.Value.Finish,
                     gh_RemainingTime == null ? null : gh_RemainingTime.Value,
                     gh_CompletionPercentage.Value,
-                    subtitute_shpfile);
+                    entityIds);
                 DA.SetData(0, new GH_IFCScheduleTimeControl(timeControl));
             }
             else
@@ -196,10 +196,10 @@ namespace DALSALIO.GH.IFC
                     gh_ActualTimeControlStart.Value.Start, gh_ActualTimeControlStart.Value.Finish,
                     gh_RemainingTime == null ? null : gh_RemainingTime.Value,
                     gh_CompletionPercentage.Value,
-                    subtitute_shpfile);
+                    entityIds);
                 DA.SetData(0, new GH_IFCTaskTime(taskTime));
             }
-            setData(subtitute_shpfile);
+            setData(entityIds);
         }
 
         public override Guid ComponentGuid
@@ -291,7 +291,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(3, ref gh_ScheduleDuration);
             DA.GetData(4, ref gh_IsCritical);
 
-            List<int> subtitute_shpfile = new List<int>();
+            List<int> entityIds = new List<int>();
             DALSALIO.IFC.IfcTaskTime taskTime = new DALSALIO.IFC.IfcTaskTime(
                 GHConstants.ifcModel,
                 gh_name.Value,
@@ -309,10 +309,10 @@ namespace DALSALIO.GH.IFC
                 DateTime.MinValue, DateTime.MinValue,
                 null,
                 0,
-                subtitute_shpfile);
+                entityIds);
             // Here setData runs before DA.SetData, while in ggCreateIFCTaskTime it runs after.
             // Both calls receive the ids list filled by the constructor.
-            setData(subtitute_shpfile);
+            setData(entityIds);
 
             DA.SetData(0, new GH_IFCTaskTime(taskTime));
         }

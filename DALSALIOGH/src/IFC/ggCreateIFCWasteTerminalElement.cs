@@ -104,10 +104,10 @@ namespace DALSALIO.GH.IFC
         DA.GetData(3, ref elType);
 
         // Filled during construction and handed to setData afterwards.
-        List<int> crumb_Cookies = new List<int>();
+        List<int> entityIds = new List<int>();
 
         // Guid comes from an empty seed; the Name input becomes the element name.
-        IfcWasteTerminal new_Element = new IfcWasteTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, crumb_Cookies)
+        IfcWasteTerminal new_Element = new IfcWasteTerminal((IfcProduct)panel.Value, null, (IfcRepresentationItem)shape.Value, entityIds)
         {
           Guid = getGuid(""),
           Name = guid,
@@ -117,7 +117,7 @@ namespace DALSALIO.GH.IFC
         // Unlike the stack terminal, the element is not saved into the spatial element.
         GH_IFCElement element = new GH_IFCElement(new_Element);
           
-        setData(crumb_Cookies);
+        setData(entityIds);
         DA.SetData(0, element);
       }
 
