@@ -99,7 +99,6 @@ internal partial class ggGlobal
 internal partial class ggGlobals
 {
     internal static PrireVikM CurrentModel { get { return GHConstants.rvtModel; } }
-    internal static PrireVikM m_spatial { get { return GHConstants.rvtModel; } }
     internal static PrireVikM ActiveDatabase { get { return GHConstants.ifcModel; } }
 }
 internal partial class ggHouseInfo

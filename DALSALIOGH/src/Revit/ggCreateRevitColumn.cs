@@ -92,7 +92,7 @@ namespace DALSALIO.GH.Revit
 
                 // Create column
                 List<int> myResults = new List<int>();
-                IfcBuilding building = ggGlobals.m_spatial.Project.UppermostBuilding;
+                IfcBuilding building = GHConstants.rvtModel.Project.UppermostBuilding;
 
                 // Justification is always MID here; unlike the framing component, no CPR input
                 // exists.
@@ -127,7 +127,7 @@ namespace DALSALIO.GH.Revit
 
                 // Called after the column and any property set are built, so every id in myResults
                 // gets recorded for export.
-                setData(ggGlobals.m_spatial, myResults); // add this info to externally saved IFC objects
+                setData(GHConstants.rvtModel, myResults); // add this info to externally saved IFC objects
                 DA.SetData(0, column);
                 #endregion
             }

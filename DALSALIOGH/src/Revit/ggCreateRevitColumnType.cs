@@ -109,7 +109,7 @@ namespace DALSALIO.GH.Revit
                 if (!DA.GetData(2, ref material)) { DA.SetData(0, null); return; }
 
                 // The material profile and the column type share one name and description.
-                IfcMaterialProfile matpro = new IfcMaterialProfile(ggGlobals.m_spatial, n, material.Value as IfcMaterial,
+                IfcMaterialProfile matpro = new IfcMaterialProfile(GHConstants.rvtModel, n, material.Value as IfcMaterial,
                   profile.Value as IfcProfileDef, 0d, "", myResults);
                 matpro.Description = d;
                 IfcColumnType column = new IfcColumnType(n, matpro, IfcColumnTypeEnum.COLUMN,
@@ -135,7 +135,7 @@ namespace DALSALIO.GH.Revit
 
                 // Registers the material profile, column type and any property set collected in
                 // myResults.
-                setData(ggGlobals.m_spatial, myResults); // add this info to externally saved IFC objects
+                setData(GHConstants.rvtModel, myResults); // add this info to externally saved IFC objects
                 DA.SetData(0, new GH_RvtColumnType(column));
                 #endregion
             }

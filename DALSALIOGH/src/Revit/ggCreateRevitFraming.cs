@@ -215,7 +215,7 @@ namespace DALSALIO.GH.Revit
                 // one list.
                 List<int> myResults = new List<int>();
 
-                IfcBuilding building = ggGlobals.m_spatial.Project.UppermostBuilding;
+                IfcBuilding building = GHConstants.rvtModel.Project.UppermostBuilding;
                 // If the curve is linear, use the line form.
                 if (obj.IsLinear(RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
@@ -252,7 +252,7 @@ namespace DALSALIO.GH.Revit
 
                     // Registration runs only after the member and its property set exist, so both
                     // ids are already in myResults.
-                    setData(ggGlobals.m_spatial, myResults); // add this info to externally saved IFC objects
+                    setData(GHConstants.rvtModel, myResults); // add this info to externally saved IFC objects
                     DA.SetData(0, b);
                     return;
                 }
@@ -289,7 +289,7 @@ namespace DALSALIO.GH.Revit
                     }
                     #endregion
 
-                    setData(ggGlobals.m_spatial, myResults); // add this info to externally saved IFC objects
+                    setData(GHConstants.rvtModel, myResults); // add this info to externally saved IFC objects
                     DA.SetData(0, b);
                     return;
                 }
@@ -323,7 +323,7 @@ namespace DALSALIO.GH.Revit
                 }
                 #endregion
 
-                setData(ggGlobals.m_spatial, myResults); // add this info to externally saved IFC objects
+                setData(GHConstants.rvtModel, myResults); // add this info to externally saved IFC objects
                 DA.SetData(0, a);
                 #endregion
             }
