@@ -5,7 +5,7 @@ using Rhino.Geometry;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class IfcStructuralLoadSingleForce : StepEntity2
+internal class IfcStructuralLoadSingleForce : NamedStpEntity
 {
 	#region Name
 
@@ -73,7 +73,7 @@ internal class IfcStructuralLoadSingleForce : StepEntity2
 	/// </summary>
 	internal static void ParseAxisFields(IfcStructuralLoadSingleForce ent, List<string> arrFields, ref int ipos)
 	{
-		StepEntity2.ParseLabel(ent, arrFields, ref ipos);
+		NamedStpEntity.ParseLabel(ent, arrFields, ref ipos);
 		double x = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		double y = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		double z = DALSALIO.IFC.UtilityIFC.Options.ParseReal(arrFields[ipos++]);

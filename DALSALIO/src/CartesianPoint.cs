@@ -5,7 +5,7 @@ using Rhino.Geometry;
 /// <summary>
 /// An IfcSchemaEntity.
 /// </summary>
-internal class CartesianPoint : StepEntity2
+internal class CartesianPoint : NamedStpEntity
 {
 	#region Name
 
@@ -72,7 +72,7 @@ internal class CartesianPoint : StepEntity2
 	/// </summary>
 	internal static void ParsePointFields(CartesianPoint ent, List<string> arrFields, ref int ipos)
 	{
-		StepEntity2.ParseLabel(ent, arrFields, ref ipos);
+		NamedStpEntity.ParseLabel(ent, arrFields, ref ipos);
 		ent.X = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		ent.Y = UtilityIFC.Options.ParseReal(arrFields[ipos++]);
 		ent.Z = UtilityIFC.Options.ParseReal(arrFields[ipos++]);

@@ -354,20 +354,10 @@ internal partial class AppliedValueEntity : StepComplexEntity
 }
 
 /// <summary>
-/// The structural load base under its other name: a NamedStpEntity (Name), ParseLabel reading it.
-/// </summary>
-internal abstract partial class StepEntity2 : NamedStpEntity
-{
-    protected StepEntity2() { }
-    protected StepEntity2(StepEntity2 e) : base(e) { }
-    protected StepEntity2(STPModelData m, string name, List<int> genData) : base(m, name, genData) { }
-}
-
-/// <summary>
 /// IfcStructuralLoadOrResult, and the loads the reader names: their components follow the name,
 /// $ read as 0.
 /// </summary>
-internal abstract partial class PointEntity : StepEntity2
+internal abstract partial class PointEntity : NamedStpEntity
 {
     internal double[] Components;
 
