@@ -179,7 +179,7 @@ internal class GHDocumentReceptor
                 DocumentModelData RVTM = new DocumentModelData(rtID, GH_GGBakeRevit.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
                 GHConstants.rvtModel = RVTM.ModelData;
                 DALSALIO.IFC.IfcBuilding ifcBul = new DALSALIO.IFC.IfcBuilding(GHConstants.rvtModel, "Default Structure", (DALSALIO.IFC.IfcRepresentationItem)null);
-                DALSALIO.IFC.IfcProject ifcProj = new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
+                new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
                 GHConstants.rvtModel.isVirtualModel = GH_GGBakeRevit.bakeAPIparams_virtualFunctor;
                 GHConstants.rvtModel.modelInstructions = GH_GGBakeRevit.bakeAPIparams;
                 ggiGDistinctRVTDocuments.Add(rtID, RVTM);
@@ -230,7 +230,7 @@ internal class GHDocumentReceptor
             DocumentModelData RVTM = new DocumentModelData(runtimeID, GH_GGBakeRevit.bakeAPI ? DALSALIO.IFC.Schema.IFC4A1 : DALSALIO.IFC.Schema.IFC2x3);
             GHConstants.rvtModel = RVTM.ModelData;
             DALSALIO.IFC.IfcBuilding ifcBul = new DALSALIO.IFC.IfcBuilding(GHConstants.rvtModel, "Default Structure");
-            DALSALIO.IFC.IfcProject ifcProj = new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
+            new DALSALIO.IFC.IfcProject(ifcBul, "Default Project", DALSALIO.DALSALIORhino.GGRhino.ActiveUnits());
             GHConstants.rvtModel.isVirtualModel = GH_GGBakeRevit.bakeAPIparams_virtualFunctor;
             GHConstants.rvtModel.modelInstructions = GH_GGBakeRevit.bakeAPIparams;
             ggiGDistinctRVTDocuments.Add(runtimeID, RVTM);
