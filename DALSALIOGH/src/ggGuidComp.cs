@@ -124,28 +124,28 @@ namespace DALSALIO.GH
             {
                 base.Read(reader);
 
-                string _componentId_ = base.InstanceGuid.ToString();
+                string componentId = base.InstanceGuid.ToString();
                 if (reader.ChunkExists(ggStrings.elements_global_actions))
                 {
-                    GH_IO.Serialization.GH_IReader _chunk = reader.FindChunk(ggStrings.elements_global_actions);
-                    if (_chunk.ItemExists("m_components_id"))
+                    GH_IO.Serialization.GH_IReader chunk = reader.FindChunk(ggStrings.elements_global_actions);
+                    if (chunk.ItemExists("m_components_id"))
                     {
-                        string _write_id2str_ = _chunk.GetString("m_components_id");
-                        var _ids_2str_ = _write_id2str_.Split("\n".ToCharArray());
-                        var length = _ids_2str_.Length;
+                        string storedText = chunk.GetString("m_components_id");
+                        var storedLines = storedText.Split("\n".ToCharArray());
+                        var length = storedLines.Length;
 
                         // Any failure is only printed, and the read still reports success so the
                         // document opens.
-                        m_components_id = _ids_2str_[0];
-                        var match = (string.Compare(_componentId_, m_components_id, true) == 0);
+                        m_components_id = storedLines[0];
+                        var match = (string.Compare(componentId, m_components_id, true) == 0);
                         if (match)
                         {
                             m_ids.Clear();
                             m_ids_2str = "";
                             for (int i = 1; i < length; i++)
                             {
-                                m_ids.Add(_ids_2str_[i]);
-                                m_ids_2str += ((i == 1 ? "" : "\n") + _ids_2str_[i]);
+                                m_ids.Add(storedLines[i]);
+                                m_ids_2str += ((i == 1 ? "" : "\n") + storedLines[i]);
                             }
                         }
                     }
@@ -161,8 +161,8 @@ namespace DALSALIO.GH
         {
             if (m_ids_2str != "")
             {
-                GH_IO.Serialization.GH_IWriter _chunk_ = writer.CreateChunk(ggStrings.elements_global_actions);
-                _chunk_.SetString("m_components_id", base.InstanceGuid.ToString() + "\n" + m_ids_2str);
+                GH_IO.Serialization.GH_IWriter chunk = writer.CreateChunk(ggStrings.elements_global_actions);
+                chunk.SetString("m_components_id", base.InstanceGuid.ToString() + "\n" + m_ids_2str);
             }
             return base.Write(writer);
         }
