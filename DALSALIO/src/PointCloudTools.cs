@@ -266,22 +266,22 @@ static class PointCloudTools
     /// <summary>
     /// 基準面に対して対称な4つの位置の近くにある点を集めて一覧を出力し、対応する位置へ移動する
     /// </summary>
-    internal static Result GroupPointsBySymmetry(RhinoObject v, Point3d w, Point3d x, double y, Plane z)
+    internal static Result GroupPointsBySymmetry(RhinoObject reference, Point3d searchPoint, Point3d targetPoint, double radius, Plane plane)
     {
         {
             string an = "";
-            if (v != null) an = v.Attributes.Name;
+            if (reference != null) an = reference.Attributes.Name;
             if (String.IsNullOrEmpty(an)) an = ResourceStrings.LookupString(23474);
             // T takes world points into the plane's frame and T_ brings them back; the four mirror
             // positions are built by flipping the local X and Y signs of the point.
-            Transform T = Transform.ChangeBasis(Plane.WorldXY, z);
-            Transform T_ = Transform.ChangeBasis(z, Plane.WorldXY);
+            Transform T = Transform.ChangeBasis(Plane.WorldXY, plane);
+            Transform T_ = Transform.ChangeBasis(plane, Plane.WorldXY);
             List<PointObject>[] d = new List<PointObject>[4];
 
             for (int i = 0; i < 4; i++) d[i] = new List<PointObject>();
 
             //検索範囲
-            Point3d cP = w;
+            Point3d cP = searchPoint;
             cP.Transform(T);
             Point3d[] sP = new Point3d[4];
             // All four search centres are converted back to world, so they are compared in the
@@ -296,9 +296,9 @@ static class PointCloudTools
             sP[3].Transform(T_);
             //元の座標に変換
             Point3d[] ip = new Point3d[4];
-            ip[0] = x;
+            ip[0] = targetPoint;
             //回転ひねり正面
-            Point3d rp = x;
+            Point3d rp = targetPoint;
             rp.Transform(T);
             Point3d t1 = new Point3d(-rp.X, rp.Y, rp.Z);
             t1.Transform(T_);
@@ -321,7 +321,7 @@ static class PointCloudTools
             foreach (var pointObject in pointObjectsList)
             {
                 // The reference object itself is skipped when one is given.
-                if (v == null || pointObject.Id != v.Id)
+                if (reference == null || pointObject.Id != reference.Id)
                 {
                     PointObject pointObj = pointObject as PointObject;
                     //四角の範囲のやつを検索
@@ -329,9 +329,9 @@ static class PointCloudTools
                     {
                         //求める座標から判定
                         double distanceToPoint = sP[i].DistanceTo(pointObj.PointGeometry.Location);
-                        // A point within y of more than one centre is added to each matching group
+                        // A point within radius of more than one centre is added to each matching group
                         // and will be moved once per group.
-                        if (distanceToPoint < y)
+                        if (distanceToPoint < radius)
                         {
                             //物体の要素を4分割して判定
                             d[i].Add(pointObj);
@@ -351,7 +351,7 @@ static class PointCloudTools
             DALSALIO.ggBasic.printMessage(JoinNames(ResourceStrings.LookupString(116781), d[3]) + ResourceStrings.LookupString(24285));
 
             //推移
-            MoveQF(x, d[0]);
+            MoveQF(targetPoint, d[0]);
             MoveQF(ip[1], d[1]);
             MoveQF(ip[2], d[2]);
             MoveQF(ip[3], d[3]);
