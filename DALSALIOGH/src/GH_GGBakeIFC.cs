@@ -99,13 +99,13 @@ namespace DALSALIO.GH
             String[] strArray = System.Enum.GetNames(typeof(ExportTarget));
             EventHandler eventHandler = new EventHandler(this.SetTarget);
             int modelview = (int)GHConstants.ifcModel.Target;
-            int num1 = 0;
-            for (; num1 < strArray.Length; ++num1)
+            int index = 0;
+            for (; index < strArray.Length; ++index)
             {
                 // The check compares the enum's underlying value with its position in the names
                 // list. It only marks the right item while ExportTarget values run 0, 1, 2… in
                 // declaration order.
-                Menu_AppendItem(toolStripMenuItem3.DropDown, strArray[num1], eventHandler, true, modelview == num1);
+                Menu_AppendItem(toolStripMenuItem3.DropDown, strArray[index], eventHandler, true, modelview == index);
             }
             Menu_AppendSeparator(menu);
             Menu_AppendItem(menu, aab.hoc, new EventHandler(this.Menu_Clicked), true);

@@ -42,11 +42,11 @@ namespace DALSALIO.GH.Structure
         /// </summary>
         public override bool Read(GH_IO.Serialization.GH_IReader reader)
         {
-            GH_IO.Serialization.GH_IReader _chunk = reader.FindChunk(mName);
+            GH_IO.Serialization.GH_IReader chunk = reader.FindChunk(mName);
             try
             {
-                if (_chunk != null)
-                    Value = (T)Enum.Parse(typeof(T), _chunk.GetString(mName));
+                if (chunk != null)
+                    Value = (T)Enum.Parse(typeof(T), chunk.GetString(mName));
             }
             catch (Exception) { }
 
@@ -54,8 +54,8 @@ namespace DALSALIO.GH.Structure
         }
         public override bool Write(GH_IO.Serialization.GH_IWriter writer) 
         {
-            var _chunk = writer.CreateChunk(mName);
-            _chunk.SetString(mName, Value.ToString());
+            var chunk = writer.CreateChunk(mName);
+            chunk.SetString(mName, Value.ToString());
             return true;
         }
         #endregion
