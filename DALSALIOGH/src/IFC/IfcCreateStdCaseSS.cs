@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(3, ref h0);
             DA.GetData(4, ref isGn);
 
-            List<int> runtimeMsgCodes = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // Both the geometry and a host are required to build anything. If either is missing
             // the component finishes with no output and no runtime message, even though the host
@@ -112,7 +112,7 @@ namespace DALSALIO.GH.IFC
                     // overload below does not.
                     IfcSlabStandardCase ifcIfcSS = new IfcSlabStandardCase
                            ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, slabBrep, h0.Value, isGn.Value, adjPlnsUnref,
-                               RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, runtimeMsgCodes)
+                               RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds)
                     {
                         GlobalId = ip.Value.GlobalId,
                         Name = ip.Value.Name,
@@ -120,10 +120,8 @@ namespace DALSALIO.GH.IFC
                         ObjectType = ip.Value.ObjectType,
                         Tag = ip.Value.Tag
                     };
-                    // Collected message codes are reported before the output is set, so warnings
-                    // raised while building the slab appear even when the result is used
-                    // downstream.
-                    setData(runtimeMsgCodes);
+                    // The collected entity ids are recorded before the output is set.
+                    setData(entityIds);
 
                     GH_IFCSlab ifcS = new GH_IFCSlab(ifcIfcSS);
                     DA.SetData(0, ifcS);
@@ -143,7 +141,7 @@ namespace DALSALIO.GH.IFC
                     }
 
                     IfcSlabStandardCase ifcIfcSS = new IfcSlabStandardCase
-                        ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, srfCrv, h0.Value, isGn.Value, adjPlnsUnref, runtimeMsgCodes)
+                        ((IfcProduct)ifcHost.Value, (IfcSlabType)ifcST.Value, srfCrv, h0.Value, isGn.Value, adjPlnsUnref, entityIds)
                     {
                         GlobalId = ip.Value.GlobalId,
                         Name = ip.Value.Name,
@@ -154,7 +152,7 @@ namespace DALSALIO.GH.IFC
                     if (ifcIfcSS != null)
                     {
                         GH_IFCSlab ifcSlab = new GH_IFCSlab(ifcIfcSS);
-                        setData(runtimeMsgCodes);
+                        setData(entityIds);
 
                         DA.SetData(0, ifcSlab);
                     }
@@ -251,7 +249,7 @@ namespace DALSALIO.GH.IFC
                 return;
             }
 
-            List<int> runtimeMsgCodes = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The copy is what gets passed to every wall constructor; the original curve is used
             // only for the plane and closed checks.
@@ -272,7 +270,7 @@ namespace DALSALIO.GH.IFC
                     // Identity fields are assigned through the initializer after the constructor
                     // runs, so the constructor itself cannot depend on them.
                     IfcWall wl = new IfcWall(product, it, wallCurve, h0,
-                        gh_IsExt.Value, tol, runtimeMsgCodes)
+                        gh_IsExt.Value, tol, entityIds)
                     {
                         GlobalId = ip.Value.GlobalId,
                         Name = ip.Value.Name,
@@ -281,7 +279,7 @@ namespace DALSALIO.GH.IFC
                         Tag = ip.Value.Tag
                     };
                     GH_IFCWall ifcW = new GH_IFCWall(wl);
-                    setData(runtimeMsgCodes);
+                    setData(entityIds);
 
                     DA.SetData(0, ifcW);
                     return;
@@ -319,17 +317,17 @@ namespace DALSALIO.GH.IFC
                 wal = new IfcWallStandardCase(product, it,
                     new Line(wallCurve.PointAtStart, wallCurve.PointAtEnd),
                     gh_Height, h0, gh_IsExt.Value,  // required
-                    adjPlnsUnref, runtimeMsgCodes);   // optional
+                    adjPlnsUnref, entityIds);   // optional
 
             else if (!wallCurve.IsClosed && wallCurve.IsArc(tol))
                 wal = new IfcWallStandardCase(product, it,
                     new Arc(wallCurve.PointAtStart, wallCurve.PointAt(wallCurve.Domain.Mid), wallCurve.PointAtEnd),
                     gh_Height, h0, gh_IsExt.Value,  // required
-                    adjPlnsUnref, runtimeMsgCodes);   // optional
+                    adjPlnsUnref, entityIds);   // optional
             else
                 wal = new IfcWall(product, it, wallCurve,
                     gh_Height, h0, gh_IsExt.Value,  // required
-                    adjPlnsUnref, runtimeMsgCodes);   // optional
+                    adjPlnsUnref, entityIds);   // optional
 
             if (wal == null)
                 return;
@@ -343,8 +341,8 @@ namespace DALSALIO.GH.IFC
             wal.Tag = ip.Value.Tag;
 
             GH_IFCWall ifcWall = new GH_IFCWall(wal);
-            // Message codes are flushed before the output is set, matching the other components.
-            setData(runtimeMsgCodes);
+            // Entity ids are recorded before the output is set, matching the other components.
+            setData(entityIds);
 
             DA.SetData(0, ifcWall);
         }
@@ -424,11 +422,11 @@ namespace DALSALIO.GH.IFC
             DA.GetData(4, ref dir);
 
             // 4) Invoke proper constructor chain..
-            List<int> runtimeMsgCodes = new List<int>();
+            List<int> entityIds = new List<int>();
             // The host and type are downcast with "as"; a value of another type reaches the
             // constructor as null instead of throwing here.
             IfcPile pile = new IfcPile
-                (host.Value as IfcProduct, ifcPT.Value as IfcPileType, axis.Value, dir.Value, runtimeMsgCodes)
+                (host.Value as IfcProduct, ifcPT.Value as IfcPileType, axis.Value, dir.Value, entityIds)
             {
                 GlobalId = ip.Value.GlobalId,
                 Name = ip.Value.Name,
@@ -440,7 +438,7 @@ namespace DALSALIO.GH.IFC
             if (pile == null)
                 return;
 
-            setData(runtimeMsgCodes);
+            setData(entityIds);
             // The pile is wrapped as a generic building element, not a dedicated pile wrapper.
             GH_IFCBuildingElement ifcPS = new GH_IFCBuildingElement(pile);
             DA.SetData(0, ifcPS);
@@ -528,7 +526,7 @@ namespace DALSALIO.GH.IFC
             // 4) Invoke proper constructor chain.
             if (DA.GetData(5, ref geoGoo) && ifcHost != null)
             {
-                List<int> runtimeMsgCodes = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 List<GH_Plane> adj_planes = new List<GH_Plane>();
                 List<Plane> adjPlns = null;
@@ -556,17 +554,17 @@ namespace DALSALIO.GH.IFC
                     plt = isCrtPt ? new IfcPlateStandardCase
                         ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
                         h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
-                        scaling, runtimeMsgCodes)
+                        scaling, entityIds)
                     { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag }
                     : new IfcPlate
                         ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, b,
-                        adjPlns, scaling, runtimeMsgCodes)
+                        adjPlns, scaling, entityIds)
                     { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, Tag = ip.Value.Tag, ObjectType = ip.Value.ObjectType };
 
                     if (plt != null)
                     {
                         GH_IFCPlate ifcPl = new GH_IFCPlate(plt);
-                        setData(runtimeMsgCodes);
+                        setData(entityIds);
 
                         DA.SetData(0, ifcPl);
                     }
@@ -583,17 +581,17 @@ namespace DALSALIO.GH.IFC
                         plt = isCrtPt ? new IfcPlateStandardCase
                             ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
                             h0.Value, isGn.Value, Vector3d.Unset, adjPlns,
-                            scaling, runtimeMsgCodes)
+                            scaling, entityIds)
                         { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag }
                         : new IfcPlate
                             ((IfcProduct)ifcHost.Value, ifcPT.Value as IfcPlateType, crv,
-                            adjPlns, scaling, runtimeMsgCodes)
+                            adjPlns, scaling, entityIds)
                         { GlobalId = ip.Value.GlobalId, Name = ip.Value.Name, Description = ip.Value.Description, ObjectType = ip.Value.ObjectType, Tag = ip.Value.Tag };
 
                         if (plt != null)
                         {
                             GH_IFCPlate ifcPl = new GH_IFCPlate(plt);
-                            setData(runtimeMsgCodes);
+                            setData(entityIds);
 
                             DA.SetData(0, ifcPl);
                         }

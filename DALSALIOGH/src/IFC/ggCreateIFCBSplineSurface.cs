@@ -45,7 +45,7 @@ namespace DALSALIO.GH.IFC
                 // used.
                 DA.GetData(1, ref surfaceForm);
 
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
                 if (!surface.IsValid)
                     break;
                 // Only face 0 is converted; the other faces of a multi-face brep are ignored.
@@ -55,17 +55,17 @@ namespace DALSALIO.GH.IFC
                 // Rational surfaces carry weights, so they need the rational subtype to keep them.
                 if (nurbsSurface.IsRational)
                 { 
-                    IfcRationalBSplineSurfaceWithKnots result = new IfcRationalBSplineSurfaceWithKnots(IFCFile.File, nurbsSurface, surfaceForm.Value, errors);
+                    IfcRationalBSplineSurfaceWithKnots result = new IfcRationalBSplineSurfaceWithKnots(IFCFile.File, nurbsSurface, surfaceForm.Value, entityIds);
                     GH_IFCSurface returnValue = new GH_IFCSurface(result);
                     DA.SetData(0, returnValue);
                 }
                 else
                 {
-                    IfcBSplineSurfaceWithKnots result = new IfcBSplineSurfaceWithKnots(IFCFile.File, nurbsSurface, surfaceForm.Value, errors);
+                    IfcBSplineSurfaceWithKnots result = new IfcBSplineSurfaceWithKnots(IFCFile.File, nurbsSurface, surfaceForm.Value, entityIds);
                     GH_IFCSurface returnValue = new GH_IFCSurface(result);
                     DA.SetData(0, returnValue);
                 }
-                setData(errors);
+                setData(entityIds);
                 break;
             }
         }

@@ -42,13 +42,13 @@ namespace DALSALIO.GH.IFC
             // exit.
             while (DA.GetData(0, ref curve) && curve.IsValid)
             {
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 // The converter receives a duplicate, so the input curve stays untouched.
                 Curve curve_ = curve.Value.DuplicateCurve();
-                IfcBoundedCurve result = IfcBoundedCurve.Create(IFCFile.File, curve_, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, errors);
+                IfcBoundedCurve result = IfcBoundedCurve.Create(IFCFile.File, curve_, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
                 GH_IFCBoundedCurve returnValue = new GH_IFCBoundedCurve(result);
-                setData(errors);
+                setData(entityIds);
                 DA.SetData(0, returnValue);
                 break;
             }

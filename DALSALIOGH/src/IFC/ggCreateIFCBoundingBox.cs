@@ -48,14 +48,13 @@ namespace DALSALIO.GH.IFC
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Size need to be greater than 0.");
                     return;
                 }
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
                 Point3d value = gh_pnt.Value;
-                IfcBoundingBox bbox = new IfcBoundingBox(IFCFile.File, value, xDim.Value, yDim.Value, zDim.Value, errors);
+                IfcBoundingBox bbox = new IfcBoundingBox(IFCFile.File, value, xDim.Value, yDim.Value, zDim.Value, entityIds);
                 DA.SetData(0, new GH_IFCGeometricRepresentationItem(bbox));
 
-                // Errors are reported after the output is already set, so a box is still returned
-                // when codes are present.
-                setData(errors);
+                // The entity ids are recorded after the output is already set.
+                setData(entityIds);
             }
         }
 

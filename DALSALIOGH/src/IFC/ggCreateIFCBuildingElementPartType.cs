@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
           DA.GetData(5, ref tag);
           DA.GetData(6, ref elementType);
 
-          List<int> unknownEntities = new List<int>();
+          List<int> entityIds = new List<int>();
 
           // The cast gives null if the input is not a representation map, and the map list then
           // holds a null entry.
@@ -107,7 +107,7 @@ namespace DALSALIO.GH.IFC
           DALSALIO.IFC.IfcTypeProduct ifcType = new DALSALIO.IFC.IfcBuildingElementPartType(ggGlobal.CurrentIFCEditor,
             name,
             guiType.Value,
-            unknownEntities)
+            entityIds)
             {
               Guid = getGuid(globalId),
               Description = description,
@@ -116,8 +116,8 @@ namespace DALSALIO.GH.IFC
               RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap>() { ifcRepMap },
             };
 
-          // Reported only after construction, since the constructor fills unknownEntities.
-          setData(unknownEntities);
+          // Reported only after construction, since the constructor fills entityIds.
+          setData(entityIds);
 
           DA.SetData(0, new GH_IFCTypeProduct(ifcType));
         }

@@ -111,12 +111,12 @@ namespace DALSALIO.GH.IFC
           DA.GetData(5, ref tag);
           DA.GetData(6, ref elementType);
 
-          List<int> unknownEntities = new List<int>();
+          List<int> entityIds = new List<int>();
 
           DALSALIO.IFC.IfcTypeProduct ifcType = new DALSALIO.IFC.IfcBuildingElementProxyType(ggGlobal.CurrentIFCEditor,
             name,
             guiType.Value,
-            unknownEntities)
+            entityIds)
             {
               Guid = ifcGuid,
               Description = description,
@@ -125,7 +125,7 @@ namespace DALSALIO.GH.IFC
               RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap>() { ifcRepMap },
             };
 
-          setData(unknownEntities);
+          setData(entityIds);
 
           DA.SetData(0, new GH_IFCTypeProduct(ifcType));
         }

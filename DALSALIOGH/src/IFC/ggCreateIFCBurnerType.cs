@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 			DA.GetData<string>(3, ref description);
 			DA.GetData<string>(4, ref tag);
 			DA.GetData<string>(5, ref object_type);
-			List<int> attr_positions = new List<int>();
+			List<int> entityIds = new List<int>();
 			IfcTypeProduct apply_product = null;
 			// The burner entity is built only when the schema is not IFC2X3. IFC2X3 files get a
 			// gas terminal type instead.
@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
 				catch (Exception)
 				{
 				}
-				apply_product = new IfcGasTerminalType(IFCSingleFile.GetInstance(), name, apply_type, attr_positions)
+				apply_product = new IfcGasTerminalType(IFCSingleFile.GetInstance(), name, apply_type, entityIds)
 				{
 					Guid = getGuid(element_guid),
 					Description = description,
@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
 				// On newer schemas ObjectType is never parsed into the enum. It only decides
 				// between NOTDEFINED and USERDEFINED.
 				IfcBurnerTypeEnum apply_type2 = string.IsNullOrEmpty(object_type) ? IfcBurnerTypeEnum.NOTDEFINED : IfcBurnerTypeEnum.USERDEFINED;
-				apply_product = new IfcBurnerType(IFCSingleFile.GetInstance(), name, apply_type2, attr_positions)
+				apply_product = new IfcBurnerType(IFCSingleFile.GetInstance(), name, apply_type2, entityIds)
 				{
 					Guid = getGuid(element_guid),
 					Description = description,
@@ -130,7 +130,7 @@ namespace DALSALIO.GH.IFC
 				};
 			}
 			GH_IFCTypeProduct type_product = new GH_IFCTypeProduct(apply_product);
-			setData(attr_positions);
+			setData(entityIds);
 			DA.SetData(0, type_product);
 		}
 

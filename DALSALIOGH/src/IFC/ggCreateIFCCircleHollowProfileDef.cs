@@ -51,11 +51,11 @@ namespace DALSALIO.GH.IFC
                 GH_Number d_GH = null;
                 GH_Number t_GH = new GH_Number(0);
                 GH_Boolean pType_GH = new GH_Boolean(true);
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 #region get input
                 DA.GetData(0, ref guid);
-                // With no diameter the component outputs nothing and reports no errors.
+                // With no diameter the component outputs nothing and records no entity ids.
                 if (DA.GetData(1, ref d_GH))//Diameter
                 {
                     DA.GetData(3, ref pType_GH);
@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
                     // of the XY plane are dropped.
                     if (DA.GetData(4, ref plane))
                         placement2D = new IfcAxis2Placement2D(ComponentDefaults.Model, new Point2d(plane.Value.Origin.X, plane.Value.Origin.Y),
-                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), errors);
+                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), entityIds);
 
                     // A zero or negative thickness falls through to the solid circle rather than
                     // being reported.
@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
                     {
                         // The diameter is halved because the profile constructors take a radius,
                         // e.g. 200 gives 100.
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcCircleHollowProfileDef(ComponentDefaults.Model, guid, d_GH.Value / 2, t_GH.Value, errors)
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcCircleHollowProfileDef(ComponentDefaults.Model, guid, d_GH.Value / 2, t_GH.Value, entityIds)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
@@ -82,13 +82,13 @@ namespace DALSALIO.GH.IFC
                     }
                     else
                     {
-                        DA.SetData(0, new GH_IFCProfileDef(new IfcCircleProfileDef(ComponentDefaults.Model, guid, d_GH.Value / 2, errors)
+                        DA.SetData(0, new GH_IFCProfileDef(new IfcCircleProfileDef(ComponentDefaults.Model, guid, d_GH.Value / 2, entityIds)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
                         }));
                     }
-                    setData(errors);
+                    setData(entityIds);
                 }
                 #endregion
             }

@@ -70,14 +70,14 @@ namespace DALSALIO.GH.IFC
 			// The type is read here but not passed to the element.
 			GH_IFCControllerType element_type = new GH_IFCControllerType();
 			DA.GetData<GH_IFCControllerType>(3, ref element_type);
-			List<int> attr_positions = new List<int>();
-			IfcController ifc_element = new IfcController((IfcProduct)container_select.Value, null, (IfcRepresentationItem)representation_select.Value, null, attr_positions)
+			List<int> entityIds = new List<int>();
+			IfcController ifc_element = new IfcController((IfcProduct)container_select.Value, null, (IfcRepresentationItem)representation_select.Value, null, entityIds)
 			{
 				Guid = getGuid(""),
 				Name = name
 			};
 			GH_IFCElement element = new GH_IFCElement(ifc_element);
-			setData(attr_positions);
+			setData(entityIds);
 			DA.SetData(0, element);
 		}
 

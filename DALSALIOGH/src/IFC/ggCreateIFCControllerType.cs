@@ -101,8 +101,8 @@ namespace DALSALIO.GH.IFC
 				DA.GetData<string>(7, ref object_type);
 				// Filled in by the IFC constructor and then handed to setData, so it must be
 				// created fresh on each solve.
-				List<int> attr_positions = new List<int>();
-				GH_IFCTypeProduct type_product = new GH_IFCTypeProduct(new IfcControllerType(IFCSingleFile.GetInstance(), name, apply_type.Value, attr_positions)
+				List<int> entityIds = new List<int>();
+				GH_IFCTypeProduct type_product = new GH_IFCTypeProduct(new IfcControllerType(IFCSingleFile.GetInstance(), name, apply_type.Value, entityIds)
 				{
 					Guid = getGuid(element_guid),
 					Description = description,
@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
 				});
 				// Runs after the object is built so that the positions collected during
 				// construction are recorded.
-				setData(attr_positions);
+				setData(entityIds);
 				DA.SetData(0, type_product);
 			}
 		}

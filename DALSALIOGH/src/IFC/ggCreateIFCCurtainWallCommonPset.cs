@@ -56,38 +56,38 @@ namespace DALSALIO.GH.IFC
             DA.GetData(4, ref acoustic);
             DA.GetData(5, ref thermRating);
             DA.GetData(6, ref extern1);
-            List<int> lineage = new List<int>();
+            List<int> entityIds = new List<int>();
             List<IfcProperty> properties = new List<IfcProperty>();
             if (reference != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference.Value), null, entityIds));
             }
             if (finishsurface != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface.Value), null, entityIds));
             }
             if (fireRating != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating.Value), null, entityIds));
             }
             if (glare != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Glare Control", "", new IfcBoolean(glare.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Glare Control", "", new IfcBoolean(glare.Value), null, entityIds));
             }
             if (acoustic != null)
             {
                 // Acoustic rating is stored as a label here, not as an identifier as in the plate
                 // set.
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcLabel(acoustic.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcLabel(acoustic.Value), null, entityIds));
             }
             if (thermRating != null)
             {
                 // The number is stored as a positive ratio measure exactly as given.
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, entityIds));
             }
             if (extern1 != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(extern1.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(extern1.Value), null, entityIds));
             }
 
             // Nothing is output when no input was supplied, so an empty set is never emitted.
@@ -95,9 +95,9 @@ namespace DALSALIO.GH.IFC
             {
                 // The set keeps the plate set's name, so consumers cannot tell the two sets apart
                 // by name alone.
-                IfcPropertySet pset = new IfcPropertySet("Custom Plate Properties", properties, lineage);
+                IfcPropertySet pset = new IfcPropertySet("Custom Plate Properties", properties, entityIds);
                 GH_IFCPropertySet m = new GH_IFCPropertySet(pset);
-                setData(lineage);
+                setData(entityIds);
                 DA.SetData(0, m);
             }
         }

@@ -62,7 +62,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(3, ref Description);
                 DA.GetData(4, ref Tag);
                 DA.GetData(5, ref Const);
-                List<int> lineage = new List<int>();
+                List<int> entityIds = new List<int>();
                 // A non-empty Constructive text marks the type USERDEFINED and carries the text in
                 // ElementTypeName; empty or missing text gives NOTDEFINED.
                 IfcCurtainWallTypeEnum type = string.IsNullOrEmpty(Const) ? IfcCurtainWallTypeEnum.NOTDEFINED : IfcCurtainWallTypeEnum.USERDEFINED;
@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                     // no material is set.
                     if (goo is GH_IFCRepresentationMap)
                     {
-                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, entityIds)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
                     }
                     else if (goo is GH_IFCMaterialLayerSet)
                     {
-                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, entityIds)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -101,8 +101,8 @@ namespace DALSALIO.GH.IFC
                         // A single layer is wrapped in a new layer set that takes the type's name
                         // and description, because MaterialSelect is given a layer set.
                         GH_IFCMaterialLayer eMat = (GH_IFCMaterialLayer)goo;
-                        IfcMaterialLayerSet Mat = new IfcMaterialLayerSet(eMat.Value as IfcMaterialLayer, NomItem, Description, lineage);
-                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
+                        IfcMaterialLayerSet Mat = new IfcMaterialLayerSet(eMat.Value as IfcMaterialLayer, NomItem, Description, entityIds);
+                        wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, entityIds)
                         {
                             Guid = this.getGuid(sRef),
                             Description = Description,
@@ -121,7 +121,7 @@ namespace DALSALIO.GH.IFC
                 }
                 else
                 {
-                    wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, lineage)
+                    wt = new IfcCurtainWallType(GHConstants.ifcModel, NomItem, type, entityIds)
                     {
                         Guid = this.getGuid(sRef),
                         Description = Description,
@@ -135,7 +135,7 @@ namespace DALSALIO.GH.IFC
                 if (wt != null)
                 {
                     GH_IFCCurtainWallType m = new GH_IFCCurtainWallType(wt);
-                    setData(lineage);
+                    setData(entityIds);
                     DA.SetData(0, m);
                 }
             }

@@ -48,18 +48,18 @@ namespace DALSALIO.GH.IFC
                         continue;
                     curves.Add(item.Value);
                 }
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
                 // With no usable curves the output stays empty and no message is shown.
                 if (curves.Count > 0)
                 {
-                   IfcCurveBoundedPlane Plane =  IfcCurveBoundedPlane.FromCurves(IFCFile.File, curves, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, errors);
-                   // When Create returns null, nothing is output and the collected errors are not
-                   // reported.
+                   IfcCurveBoundedPlane Plane =  IfcCurveBoundedPlane.FromCurves(IFCFile.File, curves, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
+                   // When Create returns null, nothing is output and the collected entity ids are not
+                   // recorded.
                    if (Plane != null)
                    {
                         GH_IFCSurface returnValue = new GH_IFCSurface(Plane);
                         DA.SetData(0, returnValue);
-                        setData(errors);
+                        setData(entityIds);
                    }
                 }
             }

@@ -57,16 +57,16 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(3, ref widthd);
 			Color colD = Color.Empty;
 			DA.GetData(4, ref colD);
-            List<int> warnings = new List<int>();
+            List<int> entityIds = new List<int>();
             // Color.Empty is the "no colour" sentinel, and the style then gets a null colour.
-            var col = colD == Color.Empty  ? null : new ColourRgbItem(ModelFactory.Instance,Constants.DEFAULT,colD,warnings);
+            var col = colD == Color.Empty  ? null : new ColourRgbItem(ModelFactory.Instance,Constants.DEFAULT,colD,entityIds);
 			IMeasureSelect w = null;
 			// Only a positive width is set; zero or a negative value leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 
-			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, name, null, w, col, warnings));
+			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, name, null, w, col, entityIds));
 			DA.SetData(0, gps);
-            setData(warnings);
+            setData(entityIds);
 		}
 
 		#region Icon

@@ -41,16 +41,16 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(1, ref widthd);
 			Color colD = Color.Empty;
 			DA.GetData(2, ref colD);
-            List<int> warnings = new List<int>();
+            List<int> entityIds = new List<int>();
             // An empty colour means no colour is written to the style.
-            var col = colD == Color.Empty ? null : new ColourRgbItem(ModelFactory.Instance, Constants.DEFAULT, colD, warnings);
+            var col = colD == Color.Empty ? null : new ColourRgbItem(ModelFactory.Instance, Constants.DEFAULT, colD, entityIds);
 			IMeasureSelect w = null;
 			// For example, 0.5 gives a width of 0.5, while 0 leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 
-			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, "", null, w, col, warnings));
+			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, "", null, w, col, entityIds));
 			DA.SetData(0, gps);
-            setData(warnings);
+            setData(entityIds);
 		}
 
 		#region Icon

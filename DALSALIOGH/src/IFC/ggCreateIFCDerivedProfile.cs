@@ -43,11 +43,11 @@ namespace DALSALIO.GH.IFC
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            List<int> errors = new List<int>();
+            List<int> entityIds = new List<int>();
             base.SolveInstance(DA);
 
             GH_IFCProfileDef p_GH = null;
-            // Nothing is produced and no errors are reported until a parent profile arrives.
+            // Nothing is produced and no entity ids are recorded until a parent profile arrives.
             if (!DA.GetData(2, ref p_GH))
                 return;
             IfcProfileDef profile = p_GH.Value as IfcProfileDef;
@@ -71,11 +71,11 @@ namespace DALSALIO.GH.IFC
                     guid,
                     profile,
                     (IfcCartesianTransformationOperator2D)op_GH.Value,
-                    func_GH.Value, errors)
+                    func_GH.Value, entityIds)
                 { ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE };
 
                 DA.SetData(0, new GH_IFCProfileDef(d));
-                setData(errors);
+                setData(entityIds);
             }
         }
 

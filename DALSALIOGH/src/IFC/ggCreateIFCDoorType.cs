@@ -86,16 +86,16 @@ namespace DALSALIO.GH.IFC
             DA.GetData(11, ref ApplicableOccurrence);
             DA.GetData(12, ref ObjectType);
 
-            List<int> warnings = new List<int>();
+            List<int> entityIds = new List<int>();
             // The width and height go to the GH_IFCDoorType wrapper, not to the IfcDoorType
             // constructor.
             DA.SetData(
                 0, new GH_IFCDoorType(
-                    new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ObjectType, LiningProperties_GOO.Value as IfcDoorLiningProperties, PanelProperties_GOO.ConvertAll(obj => (IfcDoorPanelProperties)obj.Value), warnings)
+                    new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ObjectType, LiningProperties_GOO.Value as IfcDoorLiningProperties, PanelProperties_GOO.ConvertAll(obj => (IfcDoorPanelProperties)obj.Value), entityIds)
                     { Guid = getGuid(Name), Description = Description, Tag = Tag, ApplicableOccurrence = ApplicableOccurrence, MaterialSelect = MaterialSelect },W,H));
-            // Warnings collected while constructing the entity are handed to the base component
+            // Entity ids collected while constructing the entity are handed to the base component
             // after the output is set.
-            setData(warnings);
+            setData(entityIds);
         }
         public override Guid ComponentGuid => new Guid("{852a7029-7caf-4b55-9679-347795a9b322}");
         protected override System.Drawing.Bitmap Icon => Properties.Resources.qgk;

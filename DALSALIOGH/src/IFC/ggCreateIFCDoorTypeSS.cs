@@ -65,15 +65,15 @@ namespace DALSALIO.GH.IFC
             DA.GetData(7, ref Description);
             DA.GetData(8, ref Tag);
             DA.GetData(9, ref ApplicableOccurrence);
-            List<int> warnings = new List<int>();
+            List<int> entityIds = new List<int>();
             // The map is wrapped in a one-element list. If the goo does not hold an
             // IfcRepresentationMap, the list holds a single null.
             IfcRepresentationMap Map = MapGOO.Value as IfcRepresentationMap;
-            IfcDoorType doorstyle = new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ParameterTakesPrecedence.Value, warnings)
+            IfcDoorType doorstyle = new IfcDoorType(m_file, GUID, DoorTypeEnum.Value, DoorTypeOperationEnum.Value, ParameterTakesPrecedence.Value, entityIds)
             { Guid = getGuid(Name), Description = Description, Tag = Tag, ApplicableOccurrence = ApplicableOccurrence, MaterialSelect = MaterialSelect, RepresentationMaps = new List<IfcRepresentationMap>() { Map }};
-            // Unlike the other door type component, warnings are reported before the output is
+            // Unlike the other door type component, entity ids are recorded before the output is
             // set.
-            setData(warnings);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCTypeProduct((IfcTypeProduct)doorstyle));
         }
         public override Guid ComponentGuid => new Guid("{b298adfc-c15c-4f17-a34e-cad3f05b408c}");

@@ -78,40 +78,40 @@ namespace DALSALIO.GH.IFC
             DA.GetData(16, ref MaxSashWidth);
             DA.GetData(17, ref SashOperationWidth);
             DA.GetData(18, ref ShgpRestraint);
-            List<int> warnings = new List<int>();
+            List<int> entityIds = new List<int>();
             List<IfcProperty> props = new List<IfcProperty>();
             // The properties are added in input order, so the set's property order follows the
             // input order.
-            if (NumberOfPanels != null) props.Add(new IfcPropertySingleValue(m_file, "NumberOfPanels", "", new IfcCountMeasure(NumberOfPanels.Value), null, warnings));
-            if (FrameDepth != null) props.Add(new IfcPropertySingleValue(m_file, "FrameDepth", "", new IfcPositiveLengthMeasure(FrameDepth.Value), null, warnings));
-            if (FrameThickness != null) props.Add(new IfcPropertySingleValue(m_file, "FrameThickness", "", new IfcPositiveLengthMeasure(FrameThickness.Value), null, warnings));
+            if (NumberOfPanels != null) props.Add(new IfcPropertySingleValue(m_file, "NumberOfPanels", "", new IfcCountMeasure(NumberOfPanels.Value), null, entityIds));
+            if (FrameDepth != null) props.Add(new IfcPropertySingleValue(m_file, "FrameDepth", "", new IfcPositiveLengthMeasure(FrameDepth.Value), null, entityIds));
+            if (FrameThickness != null) props.Add(new IfcPropertySingleValue(m_file, "FrameThickness", "", new IfcPositiveLengthMeasure(FrameThickness.Value), null, entityIds));
             // The fraction is a ratio, so it is stored as a ratio measure.
-            if (GlazingAreaFraction != null) props.Add(new IfcPropertySingleValue(m_file, "GlazingAreaFraction", "", new IfcRatio(GlazingAreaFraction.Value), null, warnings));
-            if (GlassLayers != null) props.Add(new IfcPropertySingleValue(m_file, "GlassLayers", "", new IfcLabel(GlassLayers.Value), null, warnings));
-            if (GlassColor != null) props.Add(new IfcPropertySingleValue(m_file, "GlassColor", "", new IfcLabel(GlassColor.Value), null, warnings));
-            if (Glare != null) props.Add(new IfcPropertySingleValue(m_file, "Glare", "", new IfcBoolean(Glare.Value), null, warnings));
-            if (SmokeStop != null) props.Add(new IfcPropertySingleValue(m_file, "SmokeStop", "", new IfcBoolean(SmokeStop.Value), null, warnings));
-            if (FireExit != null) props.Add(new IfcPropertySingleValue(m_file, "FireExit", "", new IfcBoolean(FireExit.Value), null, warnings));
-            if (SelfClosing != null) props.Add(new IfcPropertySingleValue(m_file, "SelfClosing", "", new IfcBoolean(SelfClosing.Value), null, warnings));
-            if (SoundReductionByArea != null) props.Add(new IfcPropertySingleValue(m_file, "SoundReductionByArea", "", new IfcReal(SoundReductionByArea.Value), null, warnings));
-            if (SoundReductionByLayer != null) props.Add(new IfcPropertySingleValue(m_file, "SoundReductionByLayer", "", new IfcReal(SoundReductionByLayer.Value), null, warnings));
-            if (GlassThickness != null) props.Add(new IfcPropertySingleValue(m_file, "GlassThickness", "", new IfcReal(GlassThickness.Value), null, warnings));
-            if (MinSashDepth != null) props.Add(new IfcPropertySingleValue(m_file, "MinSashDepth", "", new IfcReal(MinSashDepth.Value), null, warnings));
-            if (MaxSashDepth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashDepth", "", new IfcReal(MaxSashDepth.Value), null, warnings));
-            if (MinSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MinSashWidth", "", new IfcReal(MinSashWidth.Value), null, warnings));
-            if (MaxSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashWidth", "", new IfcReal(MaxSashWidth.Value), null, warnings));
+            if (GlazingAreaFraction != null) props.Add(new IfcPropertySingleValue(m_file, "GlazingAreaFraction", "", new IfcRatio(GlazingAreaFraction.Value), null, entityIds));
+            if (GlassLayers != null) props.Add(new IfcPropertySingleValue(m_file, "GlassLayers", "", new IfcLabel(GlassLayers.Value), null, entityIds));
+            if (GlassColor != null) props.Add(new IfcPropertySingleValue(m_file, "GlassColor", "", new IfcLabel(GlassColor.Value), null, entityIds));
+            if (Glare != null) props.Add(new IfcPropertySingleValue(m_file, "Glare", "", new IfcBoolean(Glare.Value), null, entityIds));
+            if (SmokeStop != null) props.Add(new IfcPropertySingleValue(m_file, "SmokeStop", "", new IfcBoolean(SmokeStop.Value), null, entityIds));
+            if (FireExit != null) props.Add(new IfcPropertySingleValue(m_file, "FireExit", "", new IfcBoolean(FireExit.Value), null, entityIds));
+            if (SelfClosing != null) props.Add(new IfcPropertySingleValue(m_file, "SelfClosing", "", new IfcBoolean(SelfClosing.Value), null, entityIds));
+            if (SoundReductionByArea != null) props.Add(new IfcPropertySingleValue(m_file, "SoundReductionByArea", "", new IfcReal(SoundReductionByArea.Value), null, entityIds));
+            if (SoundReductionByLayer != null) props.Add(new IfcPropertySingleValue(m_file, "SoundReductionByLayer", "", new IfcReal(SoundReductionByLayer.Value), null, entityIds));
+            if (GlassThickness != null) props.Add(new IfcPropertySingleValue(m_file, "GlassThickness", "", new IfcReal(GlassThickness.Value), null, entityIds));
+            if (MinSashDepth != null) props.Add(new IfcPropertySingleValue(m_file, "MinSashDepth", "", new IfcReal(MinSashDepth.Value), null, entityIds));
+            if (MaxSashDepth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashDepth", "", new IfcReal(MaxSashDepth.Value), null, entityIds));
+            if (MinSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MinSashWidth", "", new IfcReal(MinSashWidth.Value), null, entityIds));
+            if (MaxSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashWidth", "", new IfcReal(MaxSashWidth.Value), null, entityIds));
             // These two values are stored as thermal transmittance measures.
-            if (SashOperationWidth != null) props.Add(new IfcPropertySingleValue(m_file, "SashOperationWidth", "", new IfcThermalTransmittanceMeasure(SashOperationWidth.Value), null, warnings));
-            if (ShgpRestraint != null) props.Add(new IfcPropertySingleValue(m_file, "ShgpRestraint", "", new IfcThermalTransmittanceMeasure(ShgpRestraint.Value), null, warnings));
-            // With no properties at all, no set is built, no warnings are reported and the output
+            if (SashOperationWidth != null) props.Add(new IfcPropertySingleValue(m_file, "SashOperationWidth", "", new IfcThermalTransmittanceMeasure(SashOperationWidth.Value), null, entityIds));
+            if (ShgpRestraint != null) props.Add(new IfcPropertySingleValue(m_file, "ShgpRestraint", "", new IfcThermalTransmittanceMeasure(ShgpRestraint.Value), null, entityIds));
+            // With no properties at all, no set is built, no entity ids are recorded and the output
             // stays empty.
             if (props.Count > 0)
             {
                 // The property set gets the fixed name "DoorWindowGlazingType" whatever inputs are
                 // present.
-                IfcPropertySet pset = new IfcPropertySet("DoorWindowGlazingType", props, warnings);
+                IfcPropertySet pset = new IfcPropertySet("DoorWindowGlazingType", props, entityIds);
                 var value = new GH_IFCPropertySet(pset);
-                setData(warnings);
+                setData(entityIds);
                 DA.SetData(0, value);
             }
             else return;

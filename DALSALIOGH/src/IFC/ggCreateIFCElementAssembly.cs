@@ -75,8 +75,8 @@ namespace DALSALIO.GH.IFC
 				{
 				}
 			}
-			List<int> equivalentTree = new List<int>();
-			IfcElementAssembly result = new IfcElementAssembly((IfcProduct)input.Value, input2 == null ? null : (IfcElementAssemblyType)input2.Value, IfcElementAssemblyTypeEnum.NOTDEFINED, equivalentTree)
+			List<int> entityIds = new List<int>();
+			IfcElementAssembly result = new IfcElementAssembly((IfcProduct)input.Value, input2 == null ? null : (IfcElementAssemblyType)input2.Value, IfcElementAssemblyTypeEnum.NOTDEFINED, entityIds)
 			{
 				AssemblyPlace = type,
 				Guid = gh.Value.GlobalId,
@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
 			};
 			if (result == null)
 				return;
-			this.setData(equivalentTree);
+			this.setData(entityIds);
 			DA.SetData(0, new GH_IFCElement(result));
 		}
 

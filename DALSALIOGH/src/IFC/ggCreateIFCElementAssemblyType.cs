@@ -77,15 +77,15 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(5, ref ElementType);
 			// This list is passed to the constructor before setData receives it, so keep this
 			// order.
-			List<int> equivalentTree = new List<int>();
-			IfcElementAssemblyType result = new IfcElementAssemblyType(GHConstants.ifcModel, Name, type, equivalentTree)
+			List<int> entityIds = new List<int>();
+			IfcElementAssemblyType result = new IfcElementAssemblyType(GHConstants.ifcModel, Name, type, entityIds)
 			{
 				Guid = getGuid(Guid),
 				Description = Description,
 				Tag = Tags,
 				ElementType = ElementType
 			};
-			this.setData(equivalentTree);
+			this.setData(entityIds);
 			DA.SetData(0, new GH_IFCElementAssemblyType(result));
 		}
 

@@ -96,8 +96,8 @@ namespace DALSALIO.GH.IFC
 				DA.GetData<string>(6, ref tag);
 				DA.GetData<string>(7, ref object_type);
 				// Filled in by the IFC constructor and then passed to setData after construction.
-				List<int> attr_positions = new List<int>();
-				GH_IFCTypeProduct type_product = new GH_IFCTypeProduct(new IfcFlowInstrumentType(IFCSingleFile.GetInstance(), name, apply_type.Value, attr_positions)
+				List<int> entityIds = new List<int>();
+				GH_IFCTypeProduct type_product = new GH_IFCTypeProduct(new IfcFlowInstrumentType(IFCSingleFile.GetInstance(), name, apply_type.Value, entityIds)
 				{
 					Guid = getGuid(element_guid),
 					Description = description,
@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
 						(IfcRepresentationMap)ifcrepresentationMap.Value
 					}
 				});
-				setData(attr_positions);
+				setData(entityIds);
 				DA.SetData(0, type_product);
 			}
 		}

@@ -90,15 +90,15 @@ namespace DALSALIO.GH.IFC
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "No valid data");
                 return;
             }
-            List<int> errors = new List<int>();
+            List<int> entityIds = new List<int>();
             IfcGeometricSet result;
             // With curvesOnly set, a list of only points and curves still yields the curve-set
             // subtype, which is also an IfcGeometricSet.
             if (curvesOnly)
-                result = new IfcGeometricCurveSet(IFCFile.File, models, errors);
+                result = new IfcGeometricCurveSet(IFCFile.File, models, entityIds);
             else
-                result = new IfcGeometricSet(IFCFile.File, models, errors);
-            setData(errors);
+                result = new IfcGeometricSet(IFCFile.File, models, entityIds);
+            setData(entityIds);
 
             DA.SetData(0, new GH_IFCGeometricRepresentationItem(result));
         }

@@ -61,7 +61,7 @@ namespace DALSALIO.GH.IFC
                 double FlangeSlope = 0;
 
                 GH_Boolean pType_GH = new GH_Boolean(true);
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 #region get input
                 DA.GetData(0, ref guid);
@@ -78,12 +78,12 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(9, ref plane))
                     {
                         placement2D = new IfcAxis2Placement2D(ComponentDefaults.Model, new Point2d(plane.Value.Origin.X, plane.Value.Origin.Y),
-                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), errors);
+                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), entityIds);
                     }
 
                     // All three of depth, flange thickness and web thickness must be present,
-                    // otherwise no profile is output and collected placement errors are not
-                    // reported.
+                    // otherwise no profile is output and collected entity ids are not
+                    // recorded.
                     if (DA.GetData(2, ref OverallDepth) && DA.GetData(3, ref FlangeThickness) && DA.GetData(4, ref WebThickness))
                     {
                         // A missing optional value leaves its variable at 0, which matches the
@@ -93,15 +93,15 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(6, ref FlangeEdgeRadius);
                         DA.GetData(7, ref FlangeSlope);
                         DA.SetData(0, new GH_IFCProfileDef(new IfcIShapeProfileDef(ComponentDefaults.Model, guid, OverallDepth, OverallWidth, WebThickness,
-                            FlangeThickness, FilletRadius, FlangeEdgeRadius, FlangeSlope, errors)
+                            FlangeThickness, FilletRadius, FlangeEdgeRadius, FlangeSlope, entityIds)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
                         }));
 
-                        // Errors from both the placement and the profile are reported together
+                        // Entity ids from both the placement and the profile are recorded together
                         // here.
-                        setData(errors);
+                        setData(entityIds);
                     }
                 }
                 #endregion

@@ -59,7 +59,7 @@ namespace DALSALIO.GH.IFC
                 double LegSlope = 0;
 
                 GH_Boolean pType_GH = new GH_Boolean(true);
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 #region get input
                 DA.GetData(0, ref guid);
@@ -76,11 +76,11 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(8, ref plane))
                     {
                         placement2D = new IfcAxis2Placement2D(ComponentDefaults.Model, new Point2d(plane.Value.Origin.X, plane.Value.Origin.Y),
-                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), errors);
+                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), entityIds);
                     }
 
                     // Depth and thickness must both be present, otherwise no profile is output and
-                    // any placement errors go unreported.
+                    // any entity ids go unrecorded.
                     if (DA.GetData(2, ref OverallDepth) && DA.GetData(3, ref Thickness))
                     {
                         // A missing optional value leaves its variable at 0, which matches the
@@ -90,15 +90,15 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(5, ref EdgeRadius);
                         DA.GetData(6, ref LegSlope);
                         DA.SetData(0, new GH_IFCProfileDef(new IfcLShapeProfileDef(ComponentDefaults.Model, guid, OverallDepth, OverallWidth,
-                            Thickness, FilletRadius, EdgeRadius, LegSlope, errors)
+                            Thickness, FilletRadius, EdgeRadius, LegSlope, entityIds)
                         {
                             ProfileType = pType_GH.Value ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
                         }));
 
-                        // Errors from both the placement and the profile are reported together
+                        // Entity ids from both the placement and the profile are recorded together
                         // here.
-                        setData(errors);
+                        setData(entityIds);
                     }
                 }
                 #endregion

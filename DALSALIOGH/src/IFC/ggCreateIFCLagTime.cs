@@ -114,11 +114,11 @@ namespace DALSALIO.GH.IFC
 
     }
    }
-   List<int> _Error = new List<int>();
+   List<int> entityIds = new List<int>();
    // The empty string goes to the user-defined origin argument; the lag value comes from the
    // required input 2.
-   var rValue = new IfcLagTime(GHConstants.ifcModel, xName.Value, xData, "", xDuration.Value, xTaskEnum, _Error);
-   setData(_Error);
+   var rValue = new IfcLagTime(GHConstants.ifcModel, xName.Value, xData, "", xDuration.Value, xTaskEnum, entityIds);
+   setData(entityIds);
    DA.SetData(0, new GH_IFCLagTime(rValue));
   }
   public override Guid ComponentGuid => new Guid("ded70f29-42c8-4f07-8040-bfb3dda64c50");

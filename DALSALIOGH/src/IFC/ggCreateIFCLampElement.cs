@@ -69,12 +69,12 @@ namespace DALSALIO.GH.IFC
                     GH_IFCLampType m_LampType = new GH_IFCLampType();
                     DA.GetData(3, ref m_LampType);
 
-                    // Collects error codes raised while the element is built; they are reported by
+                    // Collects the ids of entities created while the element is built; they are recorded by
                     // setData.
-                    List<int> iMemError = new List<int>();
+                    List<int> entityIds = new List<int>();
 
                     IfcLamp m_PureLamp = new IfcLamp((IfcProduct)m_PlaceRelTo.Value, null,
-                        (IfcRepresentationItem)m_RepItemShape.Value, null, iMemError)
+                        (IfcRepresentationItem)m_RepItemShape.Value, null, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,
@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
 
                     GH_IFCElement m_Goo = new GH_IFCElement(m_PureLamp);
 
-                    setData(iMemError);
+                    setData(entityIds);
                     // The new element is registered with its container before being output, so the
                     // container holds it too.
                     m_PlaceRelTo.SetSpatialStructureElement(m_Goo);

@@ -69,11 +69,11 @@ namespace DALSALIO.GH.IFC
                     GH_IFCLightFixtureType m_LampType = new GH_IFCLightFixtureType();
                     DA.GetData(3, ref m_LampType);
 
-                    // Receives error codes produced while the element is built.
-                    List<int> iMemError = new List<int>();
+                    // Receives the ids of entities created while the element is built.
+                    List<int> entityIds = new List<int>();
 
                     IfcLightFixture m_LightFixture = new IfcLightFixture((IfcProduct)m_PlaceRelTo.Value, null,
-                        (IfcRepresentationItem)m_RepItemShape.Value, null, iMemError)
+                        (IfcRepresentationItem)m_RepItemShape.Value, null, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,
@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC
 
                     GH_IFCElement m_Goo = new GH_IFCElement(m_LightFixture);
 
-                    setData(iMemError);
+                    setData(entityIds);
                     // Registers the element with its container before output, so the container
                     // references it.
                     m_PlaceRelTo.SetSpatialStructureElement(m_Goo);

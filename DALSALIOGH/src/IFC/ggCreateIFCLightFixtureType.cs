@@ -92,11 +92,11 @@ namespace DALSALIO.GH.IFC
                         DA.GetData(7, ref m_ElementId);
 
 
-                        List<int> iMemError = new List<int>();
+                        List<int> entityIds = new List<int>();
 
                         // The type is created against Tab.Database, the only place it is tied to a
                         // store here.
-                        IfcLightFixtureType m_LightFixtureType = new IfcLightFixtureType(Tab.Database, m_Name, m_LampType.Value, iMemError)
+                        IfcLightFixtureType m_LightFixtureType = new IfcLightFixtureType(Tab.Database, m_Name, m_LampType.Value, entityIds)
                         {
                             Guid = getGuid(m_GUID),
                             Description = m_Description,
@@ -110,9 +110,9 @@ namespace DALSALIO.GH.IFC
 
                         GH_IFCTypeProduct m_Goo = new GH_IFCTypeProduct(m_LightFixtureType);
 
-                        // Error codes gathered during construction are reported before the result
+                        // Entity ids gathered during construction are recorded before the result
                         // is output.
-                        setData(iMemError);
+                        setData(entityIds);
                         DA.SetData(0, m_Goo);
                     }
                 }

@@ -38,12 +38,12 @@ namespace DALSALIO.GH.IFC
             GH_IFCPoint dir = null;
             if (DA.GetData(0, ref point) && DA.GetData(1, ref dir))
             {
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
                 // Both casts throw if either input holds a point that is not an IfcCartesianPoint,
                 // such as a point on curve.
-                IfcPolyline line = new IfcPolyline((IfcCartesianPoint)point.Value, (IfcCartesianPoint)dir.Value, errors);
+                IfcPolyline line = new IfcPolyline((IfcCartesianPoint)point.Value, (IfcCartesianPoint)dir.Value, entityIds);
                 GH_IFCBoundedCurve gh_line = new GH_IFCBoundedCurve(line);
-                setData(errors);
+                setData(entityIds);
 
                 DA.SetData(0, gh_line);
             }

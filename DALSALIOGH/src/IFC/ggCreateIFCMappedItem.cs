@@ -39,12 +39,12 @@ namespace DALSALIO.GH.IFC
 				Rhino.Geometry.Plane loc = Plane.WorldXY;
 				// A failed read leaves loc at world XY.
 				DA.GetData(1, ref loc);
-                List<int> warnings = new List<int>();
+                List<int> entityIds = new List<int>();
 				loc.Origin = loc.Origin;
 				// The plane is turned into a relative placement that serves as the mapping target.
-				IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap,new IfcCartesianTransformationOperator3D(ModelFactory.Instance,loc,warnings),warnings);
+				IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap,new IfcCartesianTransformationOperator3D(ModelFactory.Instance,loc,entityIds),entityIds);
                 GH_IFCRepresentationItem gri = new GH_IFCRepresentationItem(mapped);
-                setData(warnings);
+                setData(entityIds);
                 DA.SetData(0, gri);
             }
 		}

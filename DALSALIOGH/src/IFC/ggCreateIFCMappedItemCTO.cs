@@ -39,12 +39,12 @@ namespace DALSALIO.GH.IFC
 				// is added.
 				if (DA.GetData(1, ref cto))
 				{
-					List<int> warnings = new List<int>();
+					List<int> entityIds = new List<int>();
 					// Both values are cast with as, so input of another type reaches the
 					// constructor as null.
-					IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap, cto.Value as IfcCartesianTransformationOperator, warnings);
+					IfcMappedItem mapped = new IfcMappedItem(map.Value as IfcRepresentationMap, cto.Value as IfcCartesianTransformationOperator, entityIds);
 					GH_IFCRepresentationItem gri = new GH_IFCRepresentationItem(mapped);
-					setData(warnings);
+					setData(entityIds);
 					DA.SetData(0, gri);
 				}
 			}

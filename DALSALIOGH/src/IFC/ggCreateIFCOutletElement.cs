@@ -69,11 +69,11 @@ namespace DALSALIO.GH.IFC
                     GH_IFCOutletType m_OutletType = new GH_IFCOutletType();
                     DA.GetData(3, ref m_OutletType);
 
-                    // Collects error codes raised by the element constructor.
-                    List<int> iMemError = new List<int>();
+                    // Collects the ids of entities created by the element constructor.
+                    List<int> entityIds = new List<int>();
 
                     IfcOutlet m_Outlet = new IfcOutlet((IfcProduct)m_PlaceRelTo.Value, null,
-                        (IfcRepresentationItem)m_RepItemShape.Value, iMemError)
+                        (IfcRepresentationItem)m_RepItemShape.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = m_Name.Value,
@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC
 
                     GH_IFCElement m_Goo = new GH_IFCElement(m_Outlet);
 
-                    setData(iMemError);
+                    setData(entityIds);
                     // Adds the element to its container before output, so the container also holds
                     // it.
                     m_PlaceRelTo.SetSpatialStructureElement(m_Goo);

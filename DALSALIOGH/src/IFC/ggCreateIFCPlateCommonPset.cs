@@ -64,48 +64,48 @@ namespace DALSALIO.GH.IFC
             DA.GetData(4, ref finishsurface);
             DA.GetData(5, ref fireRating);
             DA.GetData(6, ref thermRating);
-            // The same lineage list is handed to every created IFC object and then passed to
+            // The same entityIds list is handed to every created IFC object and then passed to
             // setData, so all of them share one record.
-            List<int> lineage = new List<int>();
+            List<int> entityIds = new List<int>();
             List<IfcProperty> properties = new List<IfcProperty>();
             // Each property is added only when its input was supplied; the order of these blocks
             // sets the order of properties in the set.
             if (reference != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcIdentifier(reference), null, entityIds));
             }
             if (acoustic != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcIdentifier(acoustic), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Acoustic Rating", "", new IfcIdentifier(acoustic), null, entityIds));
             }
             if (isExt != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExt.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExt.Value), null, entityIds));
             }
             if (loadBear != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBear.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBear.Value), null, entityIds));
             }
             if (finishsurface != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Finish Surface", "", new IfcLabel(finishsurface), null, entityIds));
             }
             if (fireRating != null)
             {
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Fire Rating", "", new IfcLabel(fireRating), null, entityIds));
             }
             if (thermRating != null)
             {
                 // The thermal value is stored as a positive ratio measure, so the number is passed
                 // through unchanged with no unit conversion.
-                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, lineage));
+                properties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Thermal Rating", "", new IfcPositiveRatioMeasure(thermRating.Value), null, entityIds));
             }
             // An empty property set is never built; zero properties means no output.
             if (properties.Count > 0)
             {
-                IfcPropertySet pset = new IfcPropertySet("Custom Plate Properties", properties, lineage);
+                IfcPropertySet pset = new IfcPropertySet("Custom Plate Properties", properties, entityIds);
                 GH_IFCPropertySet m = new GH_IFCPropertySet(pset);
-                setData(lineage);
+                setData(entityIds);
                 DA.SetData(0, m);
             }
         }

@@ -39,12 +39,12 @@ namespace DALSALIO.GH.IFC
             // An invalid point yields no output and no error message.
             if (DA.GetData(0, ref pnt) && pnt.IsValid)
             {
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
                 Point3d value = pnt.Value;
-                IfcCartesianPoint ifcPnt = new IfcCartesianPoint(IFCFile.File, value, errors);
-                // Error codes collected during construction are handed to the base component for
-                // reporting.
-                setData(errors);
+                IfcCartesianPoint ifcPnt = new IfcCartesianPoint(IFCFile.File, value, entityIds);
+                // Entity ids collected during construction are handed to the base component to
+                // record.
+                setData(entityIds);
                 DA.SetData(0, new GH_IFCPoint(ifcPnt));
             }
 

@@ -67,10 +67,10 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(1, ref gh_t))
                 return;
 
-            List<int> errors = new List<int>();
+            List<int> entityIds = new List<int>();
             // t is passed through as given, with no range check against the curve domain here.
-            CurvePoint result = new CurvePoint(IFCFile.File, crv, gh_t.Value, errors);
-            setData(errors);
+            CurvePoint result = new CurvePoint(IFCFile.File, crv, gh_t.Value, entityIds);
+            setData(entityIds);
 
             DA.SetData(0, new GH_IFCPoint(result));
         }

@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
                     DA.GetData(4, ref Description);
                     DA.GetData(5, ref Tag);
                     DA.GetData(6, ref Const);
-                    List<int> lineage = new List<int>();
+                    List<int> entityIds = new List<int>();
                     if (goo2 is GH_IFCMaterialProfile)
                     {
                         var m1 = (goo2 as GH_IFCMaterialProfile).Value as IfcMaterialProfile;
@@ -82,10 +82,10 @@ namespace DALSALIO.GH.IFC
                         // with the type's description.
                         Mat = new IfcMaterialProfileSet(Name,
                                                 m1,
-                                                lineage) { Description = Description };
+                                                entityIds) { Description = Description };
                         // This branch outputs and returns at once, so the shared output step at
                         // the end is reached only for a profile set.
-                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
+                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, entityIds)
                         {
                             Guid = this.getGuid(Guid),
                             Description = Description,
@@ -93,7 +93,7 @@ namespace DALSALIO.GH.IFC
                             ElementTypeName = Const,
                             MaterialSelect = Mat
                         }));
-                        setData(lineage);
+                        setData(entityIds);
                         return;
                     }
                     else if (goo2 is GH_IFCMaterialProfileSet)
@@ -106,7 +106,7 @@ namespace DALSALIO.GH.IFC
                     {
                         // A representation map is attached as the only representation map and no
                         // material is set.
-                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
+                        DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, entityIds)
                         {
                             Guid = this.getGuid(Guid),
                             Description = Description,
@@ -116,7 +116,7 @@ namespace DALSALIO.GH.IFC
                                 (IfcRepresentationMap)(goo2 as GH_IFCRepresentationMap).Value
                             }
                         }));
-                        setData(lineage);
+                        setData(entityIds);
                         return;
                     }
                     else
@@ -125,7 +125,7 @@ namespace DALSALIO.GH.IFC
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "MatSet goo is not a valid Input Value");
                         return;
                     }
-                    DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, lineage)
+                    DA.SetData(0, new GH_IFCRailingType(new IfcRail(GHConstants.ifcModel, Name, stairType.Value, entityIds)
                     {
                         Guid = this.getGuid(Guid),
                         Description = Description,
@@ -133,7 +133,7 @@ namespace DALSALIO.GH.IFC
                         ElementTypeName = Const,
                         MaterialSelect = Mat
                     }));
-                    setData(lineage);
+                    setData(entityIds);
                 }
             }
         }

@@ -58,7 +58,7 @@ namespace DALSALIO.GH.IFC
                 // A plain bool is read directly here, unlike the GH_Boolean used by the other
                 // profile components.
                 bool pType_GH = true;
-                List<int> errors = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 #region get input
                 DA.GetData(0, ref guid);
@@ -74,7 +74,7 @@ namespace DALSALIO.GH.IFC
                     if (DA.GetData(7, ref plane))
                     {
                         placement2D = new IfcAxis2Placement2D(ComponentDefaults.Model, new Point2d(plane.Value.Origin.X, plane.Value.Origin.Y),
-                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), errors);
+                            new Vector2d(plane.Value.XAxis.X, plane.Value.XAxis.Y), entityIds);
                     }
 
                     // A missing or non-positive Y dimension makes the rectangle square, e.g. X 300
@@ -99,13 +99,13 @@ namespace DALSALIO.GH.IFC
 
 
                         DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleHollowProfileDef(ComponentDefaults.Model, guid, YDim, XDim,
-                            WallThickness, OuterFilletRadius, InnerFilletRadius, errors)
+                            WallThickness, OuterFilletRadius, InnerFilletRadius, entityIds)
                         {
                             ProfileType = pType_GH ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
                         }));
 
-                        setData(errors);
+                        setData(entityIds);
                         // Returns so the solid rectangle branch cannot overwrite the hollow
                         // output.
                         return;
@@ -113,13 +113,13 @@ namespace DALSALIO.GH.IFC
                     else
                     {
                         DA.SetData(0, new GH_IFCProfileDef(new IfcRectangleProfileDef(ComponentDefaults.Model, guid, YDim, XDim
-                            , errors)
+                            , entityIds)
                         {
                             ProfileType = pType_GH ? IfcProfileTypeEnum.AREA : IfcProfileTypeEnum.CURVE,
                             Position = placement2D
                         }));
 
-                        setData(errors);
+                        setData(entityIds);
                     }
                 }
                 #endregion

@@ -40,7 +40,7 @@ namespace DALSALIO.GH.IFC
 			// Nothing is output when the input list cannot be read.
 			if (DA.GetDataList(0, geometry))
 			{
-				List<int> warnings = new List<int>();
+				List<int> entityIds = new List<int>();
 				List<IfcRepresentationItem> items = new List<IfcRepresentationItem>();
 				foreach (IGH_GeometricGoo goo in geometry)
 				{
@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
 							var rosObj = rhObj.Geometry.Duplicate();
 							// Under IFC2X3 the tolerance is scaled by 1000, for example 0.001
 							// becomes 1; under other schemas zero is passed.
-							IfcRepresentationItem item = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
+							IfcRepresentationItem item = ModelFactory.Instance.ConvertRhinoObject(rhObj, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", entityIds);
 							if (item != null)
 							{
 								items.Add(item);
@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
 					// Closed Breps become solid models; open ones become tessellated face sets.
 					if (brep.IsSolid)
 					{
-						IfcRepresentationItem item = IfcGeometricRepresentationItem.FromBrep(ModelFactory.Instance, brep, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", warnings);
+						IfcRepresentationItem item = IfcGeometricRepresentationItem.FromBrep(ModelFactory.Instance, brep, ModelFactory.Instance.IFCSchema == Schema.IFC2X3 ? 1000 * ModelFactory.Instance.Tolerance : 0, null, true, "", entityIds);
 						items.Add(item);
 						item.RhinoObjectId = objectId;
 						continue;
@@ -104,7 +104,7 @@ namespace DALSALIO.GH.IFC
 					{
 						// Unlike the solid path, this always uses the 1000-times tolerance,
 						// whatever the schema.
-						var faceSet = IfcTriangulatedFaceSet.FromMesh(ModelFactory.Instance, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(brep, 1000 * ModelFactory.Instance.Tolerance), warnings);
+						var faceSet = IfcTriangulatedFaceSet.FromMesh(ModelFactory.Instance, DALSALIO.DALSALIORhino.GGRhino.BrepToMesh(brep, 1000 * ModelFactory.Instance.Tolerance), entityIds);
 						items.Add(faceSet);
 						faceSet.RhinoObjectId = objectId;
 						continue;
@@ -113,9 +113,9 @@ namespace DALSALIO.GH.IFC
 				if (items.Count == 0)
 					return;
 				// A single item is wrapped directly, and several go through the factory.
-				IfcRepresentationMap map = items.Count > 1 ? IfcRepresentationMap.CreateFromItems(items, warnings) : new IfcRepresentationMap(items[0], warnings);
+				IfcRepresentationMap map = items.Count > 1 ? IfcRepresentationMap.CreateFromItems(items, entityIds) : new IfcRepresentationMap(items[0], entityIds);
                 GH_IFCRepresentationMap ghmap = new GH_IFCRepresentationMap(map);
-                setData(warnings);
+                setData(entityIds);
 
 				DA.SetData(0, ghmap);
 			}

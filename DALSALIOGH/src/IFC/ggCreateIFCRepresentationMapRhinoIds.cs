@@ -38,14 +38,14 @@ namespace DALSALIO.GH.IFC
 			// Without readable ids the component outputs nothing.
 			if (DA.GetDataList(0, geometry))
 			{
-				List<int> warnings = new List<int>();
+				List<int> entityIds = new List<int>();
 				// All resolution and conversion of the ids happens inside the factory, which
-				// reports through the warnings list.
+				// records into the entityIds list.
 				IfcRepresentationMap map = IfcRepresentationMap.FromObjects
-					(ModelFactory.Instance, geometry, warnings);
+					(ModelFactory.Instance, geometry, entityIds);
 				GH_IFCRepresentationMap ghmap = new GH_IFCRepresentationMap(map);
-				// Warnings are applied before the output is set, so messages show for this solve.
-				setData(warnings);
+				// Entity ids are recorded before the output is set.
+				setData(entityIds);
 				DA.SetData(0, ghmap);
 			}
 		}

@@ -68,9 +68,9 @@ namespace DALSALIO.GH.IFC
                     // project; if it is not a project, no site is produced.
                     if (DA.GetData(6, ref ihost))
                     {
-                        List<int> params_handle_table = new List<int>();
+                        List<int> entityIds = new List<int>();
 
-                        IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, params_handle_table) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
+                        IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, entityIds) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
 
                         //跟需要承接的父节点进行关联
                         IfcRelAggregates __aggregate = (ihost.Value as IfcProject).IsDecomposedBy[0];
@@ -83,7 +83,7 @@ namespace DALSALIO.GH.IFC
 
                         // Handles collected while building the site are passed to setData only
                         // after the object graph is complete.
-                        setData(params_handle_table);
+                        setData(entityIds);
 
                         DA.SetData(0, gIFCSite);
                     }

@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
                 // Without a host nothing is output, even though all other inputs were read.
                 if (DA.GetData(0, ref hostT))
                 {               
-                    List<int> params_handle_table = new List<int>();
+                    List<int> entityIds = new List<int>();
                     IfcSpace xresult = null;
 
                     IfcSpatialStructureElement host = (IfcSpatialStructureElement)hostT.Value;
@@ -107,12 +107,12 @@ namespace DALSALIO.GH.IFC
                     if (host is IfcSite)
                     {
                         IfcSite hostIfcSite = host as IfcSite;
-                        xresult = new IfcSpace(hostIfcSite, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
+                        xresult = new IfcSpace(hostIfcSite, name, (IfcSpaceType)space.Value, ifcRepItem, entityIds) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
                     }
                     else if (host is IfcBuildingStorey)
                     {
                         IfcBuildingStorey iStorey = host as IfcBuildingStorey;
-                        xresult = new IfcSpace(iStorey, name, (IfcSpaceType)space.Value, ifcRepItem, params_handle_table) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
+                        xresult = new IfcSpace(iStorey, name, (IfcSpaceType)space.Value, ifcRepItem, entityIds) { Guid = getGuid(guidStr), Description = description, LongName = longName, CompositionType = compositionType.Value, Elevation = ElevationWithFlooding };
                     }
                     else
                     {
@@ -123,7 +123,7 @@ namespace DALSALIO.GH.IFC
                     }
 
                     GH_IFCSpace gResult = new GH_IFCSpace(xresult);
-                    setData(params_handle_table);
+                    setData(entityIds);
 
                     DA.SetData(0, gResult);
                     

@@ -83,35 +83,35 @@ namespace DALSALIO.GH.IFC
                     factor = Units.getAreaUnitFactor(au.Value);
                 }
 
-                List<int> params_handle_table = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 List<IfcProperty> hasProperties = new List<IfcProperty>();
 
                 if (Reference != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(Reference.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(Reference.Value), null, entityIds));
                 }
                 if (pIsExternal != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(pIsExternal.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(pIsExternal.Value), null, entityIds));
                 }
                 if (pGrossPlannedArea != null)
                 {
                     // Example: 12 entered with a factor of 0.5 is stored as 6; the same factor is
                     // applied to net area.
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "GrossPlannedArea", "", new IfcAreaMeasure(pGrossPlannedArea.Value * factor), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "GrossPlannedArea", "", new IfcAreaMeasure(pGrossPlannedArea.Value * factor), null, entityIds));
                 }
                 if (pNetPlannedArea != null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NetPlannedArea", "", new IfcAreaMeasure(pNetPlannedArea.Value * factor), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "NetPlannedArea", "", new IfcAreaMeasure(pNetPlannedArea.Value * factor), null, entityIds));
                 }
                 if (pPubicOwned!=null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "PubicOwned", "", new IfcBoolean(pPubicOwned.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "PubicOwned", "", new IfcBoolean(pPubicOwned.Value), null, entityIds));
                 }
                 if (pAtmospericPressure!=null)
                 {
-                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "AtmospericPressure", "", new IfcBoolean(pAtmospericPressure.Value), null, params_handle_table));
+                    hasProperties.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "AtmospericPressure", "", new IfcBoolean(pAtmospericPressure.Value), null, entityIds));
                 }
 
                 // If no property was supplied, no set is created and the output is left empty.
@@ -119,9 +119,9 @@ namespace DALSALIO.GH.IFC
                 {
                     // The set name is fixed to Pset_SpaceCommon, so property names above must
                     // match that set's definitions.
-                    IfcPropertySet ifcPropertySet = new IfcPropertySet("Pset_SpaceCommon", hasProperties, params_handle_table);
+                    IfcPropertySet ifcPropertySet = new IfcPropertySet("Pset_SpaceCommon", hasProperties, entityIds);
                     GH_IFCPropertySet retObj = new GH_IFCPropertySet(ifcPropertySet);
-                    setData(params_handle_table);
+                    setData(entityIds);
 
                     DA.SetData(0, retObj);
                 }

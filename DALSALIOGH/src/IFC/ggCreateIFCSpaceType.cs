@@ -75,14 +75,14 @@ namespace DALSALIO.GH.IFC
                     DA.GetData(4, ref tag);
                     DA.GetData(5, ref et);
 
-                    List<int> params_handle_table = new List<int>();
+                    List<int> entityIds = new List<int>();
 
                     // Empty strings, not nulls, are stored for omitted description, tag and
                     // element type because of the "" defaults.
-                    IfcSpaceType retObj = new IfcSpaceType(GHConstants.ifcModel, name, st.Value, params_handle_table) { Guid=getGuid(guidStr), Description = description,Tag=tag,ElementType=et};
+                    IfcSpaceType retObj = new IfcSpaceType(GHConstants.ifcModel, name, st.Value, entityIds) { Guid=getGuid(guidStr), Description = description,Tag=tag,ElementType=et};
                     GH_IFCSpaceType sti = new GH_IFCSpaceType(retObj);
 
-                    setData(params_handle_table);
+                    setData(entityIds);
 
                     DA.SetData(0, sti);
                 }

@@ -63,10 +63,10 @@ namespace DALSALIO.GH.IFC
 			// A shading is required; without it, only a warning is raised and nothing is output.
 			if (DA.GetData(3, ref shading))
 			{
-                List<int> warnings = new List<int>();
+                List<int> entityIds = new List<int>();
                 // Only shading is passed; the other four style slots are always null.
-                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle(name, surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
-                setData(warnings);
+                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle(name, surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, entityIds)));
+                setData(entityIds);
                 return;
             }
             AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Invalid shading");

@@ -57,10 +57,10 @@ namespace DALSALIO.GH.IFC
 			GH_IFCSurfaceStyleShading shading = null;
             if (DA.GetData(1, ref shading))
             {
-                List<int> warnings = new List<int>();
+                List<int> entityIds = new List<int>();
                 // The style is always created with an empty name and with only the shading set.
-                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle("", surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, warnings)));
-                setData(warnings);
+                DA.SetData(0, new GH_IFCPresentationStyle(new IfcSurfaceStyle("", surfaceSide, shading.Value as IfcSurfaceStyleShading, null, null, null, null, entityIds)));
+                setData(entityIds);
 				return;
 			}
 			// Missing shading produces this warning and leaves the output empty.

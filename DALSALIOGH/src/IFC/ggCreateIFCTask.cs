@@ -143,7 +143,7 @@ namespace DALSALIO.GH.IFC
    {
     DA.GetData(8, ref TaskTime);
    }
-   List<int> _Error = new List<int>();
+   List<int> entityIds = new List<int>();
    IfcTask rs_value = null;
    GH_IFCGEntity genricEntity = null;
    // With no parent there is nothing to attach the task to, so the solve ends with an empty
@@ -164,22 +164,22 @@ namespace DALSALIO.GH.IFC
     {
      // IFC2x3 passes the schedule time control; the other schemas below pass the task time value
      // or null.
-     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, entityIds);
     }
     else
     {
-     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, _task.Value as IfcTask, xWorkCalendar == null ? null : xWorkCalendar.Value, entityIds);
     }
    }
    else if (genricEntity is GH_IFCWorkControl)
    {
     if (GHConstants.ifcModel.Schema == DALSALIO.IFC.Schema.IFC2x3)
     {
-     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, timeControl, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, entityIds);
     }
     else
     {
-     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, _Error);
+     rs_value = new IfcTask(GHConstants.ifcModel, name, taskType, xWorkMethod, xProMstone.Value, xPriority.Value, TaskTime == null ? null : TaskTime.Value, genricEntity.Value as IfcWorkControl, xWorkCalendar == null ? null : xWorkCalendar.Value, entityIds);
     }
    }
    else
@@ -202,7 +202,7 @@ namespace DALSALIO.GH.IFC
       if (tx != null)
       {
        // A plain process input becomes a finish-to-start link with no lag.
-       new IfcRelSequence(tx.Value, rs_value, null, IfcSequenceEnum.FINISH_START, "", _Error);
+       new IfcRelSequence(tx.Value, rs_value, null, IfcSequenceEnum.FINISH_START, "", entityIds);
       }
       else
       {
@@ -210,7 +210,7 @@ namespace DALSALIO.GH.IFC
        if (ty != null)
        {
         // A precedence record carries its own predecessor, lag and sequence type.
-        new IfcRelSequence(ty.Value.relatingProcess, rs_value, ty.Value.TimeLag, ty.Value.sequenceType, "", _Error);
+        new IfcRelSequence(ty.Value.relatingProcess, rs_value, ty.Value.TimeLag, ty.Value.sequenceType, "", entityIds);
        }
        else
        {
@@ -223,9 +223,9 @@ namespace DALSALIO.GH.IFC
      }
     }
    }
-   // Errors collected by the IFC constructors are handed to the component before the task is
+   // Entity ids collected by the IFC constructors are handed to the component before the task is
    // output.
-   this.setData(_Error);
+   this.setData(entityIds);
    DA.SetData(0, new GH_IFCTask(rs_value));
   }
 

@@ -133,9 +133,9 @@ namespace DALSALIO.GH.IFC
    DA.GetData(6, ref entryProAttPropProbability);
    DA.GetData(7, ref entryProAttPropTaskDuration);
 
-   List<int> _Error = new List<int>();
+   List<int> entityIds = new List<int>();
    IGH_DataAccess _DA_Change; _DA_Change = DA;
-   var rValue = new IfcTaskType(GHConstants.ifcModel, name, _type, _Error);
+   var rValue = new IfcTaskType(GHConstants.ifcModel, name, _type, entityIds);
    // The same Guid text feeds both the Guid and, below, the Identification.
    rValue.Guid = getGuid(goid);
    rValue.Description = Description;
@@ -143,8 +143,8 @@ namespace DALSALIO.GH.IFC
    // Input 4 fills ProcessType and input 7 fills WorkMethod.
    rValue.ProcessType = AttTEmperatura_N; rValue.WorkMethod = entryProAttPropTaskDuration;
    _DA_Change.SetData(0, new GH_IFCTaskType(rValue));
-   // The type is output first and the errors are reported after it.
-   setData(_Error);
+   // The type is output first and the entity ids are recorded after it.
+   setData(entityIds);
   }
 
   public override Guid ComponentGuid => new Guid("ca9e64e4-38c8-4b51-b355-01267a1fda73");

@@ -62,11 +62,11 @@ namespace DALSALIO.GH.IFC
    // missing one stops the solve before this runs.
    GH_Time xStart = new GH_Time(DateTime.MinValue); GH_Time xFinish = new GH_Time(DateTime.MinValue);
    DA.GetData(0, ref xStart); DA.GetData(1, ref xFinish);
-   List<int> _Error = new List<int>();
+   List<int> entityIds = new List<int>();
    // Both times are passed as given; any check on their order is left to the IfcTimePeriod
    // constructor and reported via the error list.
-   var rValue = new IfcTimePeriod(GHConstants.ifcModel, xStart.Value, xFinish.Value, _Error);
-   setData(_Error);
+   var rValue = new IfcTimePeriod(GHConstants.ifcModel, xStart.Value, xFinish.Value, entityIds);
+   setData(entityIds);
    DA.SetData(0, new GH_IFCTimePeriod(rValue));
   }
 

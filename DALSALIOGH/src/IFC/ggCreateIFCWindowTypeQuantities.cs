@@ -74,17 +74,17 @@ namespace DALSALIO.GH.IFC
         DA.GetData(3, ref overhangRight);
         DA.GetData(4, ref t);
 
-        List<int> unknownEntities = new List<int>();
+        List<int> entityIds = new List<int>();
 
         // The cast gives null if the wrapped value is not a window type, and the following call
         // would then throw.
         DALSALIO.IFC.IfcWindowType ifcWindowType = windowType.Value as DALSALIO.IFC.IfcWindowType;
 
-        // unknownEntities is filled by the call and handed to setData afterwards, so this order
+        // entityIds is filled by the call and handed to setData afterwards, so this order
         // must stay.
-        DA.SetData(0, new GH_IFCEntity(ifcWindowType.createQuantitySet(overhangDepth.Value, overhangLeft.Value, overhangRight.Value, t.Value, unknownEntities)));
+        DA.SetData(0, new GH_IFCEntity(ifcWindowType.createQuantitySet(overhangDepth.Value, overhangLeft.Value, overhangRight.Value, t.Value, entityIds)));
 
-        setData(unknownEntities);
+        setData(entityIds);
       }
     }
 

@@ -119,13 +119,13 @@ namespace DALSALIO.GH.IFC
           DA.GetData(5, ref tag);
           DA.GetData(6, ref elementType);
 
-          List<int> unknownEntities = new List<int>();
+          List<int> entityIds = new List<int>();
 
           DALSALIO.IFC.IfcTypeProduct ifcType = new DALSALIO.IFC.IfcWindowType(ggGlobal.CurrentIFCEditor,
             name,
             predefEl,
             DALSALIO.IFC.IfcWindowTypePartitioningEnum.NOTDEFINED, false,
-            unknownEntities)
+            entityIds)
             {
               Guid = ifcGuid,
               Description = description,
@@ -134,7 +134,7 @@ namespace DALSALIO.GH.IFC
               RepresentationMaps = new List<DALSALIO.IFC.IfcRepresentationMap>() { ifcRepMap },
             };
 
-          setData(unknownEntities);
+          setData(entityIds);
 
           DA.SetData(0, new GH_IFCTypeProduct(ifcType));
         }

@@ -105,16 +105,16 @@ namespace DALSALIO.GH.IFC
    // that value.
    GH_Time xStart = new GH_Time(DateTime.MinValue); GH_Time xFinish = new GH_Time(DateTime.MinValue);
    DA.GetData(3, ref xStart); DA.GetData(4, ref xFinish);
-   List<int> _Error = new List<int>();
+   List<int> entityIds = new List<int>();
    // A missing recurrence pattern is passed as null, and the empty string fills the user-defined
    // origin.
    var rValue = new IfcWorkTime(
     GHConstants.ifcModel, xName.Value,
     xData, "", entryIFC4RecurrencePattern == null ? null : entryIFC4RecurrencePattern.Value,
-    xStart.Value, xFinish.Value, _Error
+    xStart.Value, xFinish.Value, entityIds
     );
 
-   setData(_Error);
+   setData(entityIds);
    DA.SetData(0, new GH_IFCWorkTime(rValue));
   }
 

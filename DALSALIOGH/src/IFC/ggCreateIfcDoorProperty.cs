@@ -349,11 +349,11 @@ namespace DALSALIO.GH.IFC
 
             // The same list is passed into the lining object and then to setData, so both must
             // share this instance.
-            List<int> m_cached_data = new List<int>();
+            List<int> entityIds = new List<int>();
 
             DA.SetData(0, new GH_IFCDoorLiningProperties(new IfcDoorLiningProperties(GHConstants.ifcModel, name,
               LiningDepth, LiningThickness, ThresholdDepth, ThresholdThickness, TransomThickness,
-              TransomOffset, LiningOffset, ThresholdOffset, CasingThickness, CasingDepth, LiningToPanelOffsetX, LiningToPanelOffsetY, m_cached_data)
+              TransomOffset, LiningOffset, ThresholdOffset, CasingThickness, CasingDepth, LiningToPanelOffsetX, LiningToPanelOffsetY, entityIds)
             {
                 Guid = getGuid(globaID),
                 Description = description,
@@ -361,7 +361,7 @@ namespace DALSALIO.GH.IFC
             
             // Called after construction so it receives the list as populated during the
             // constructor call.
-            setData(m_cached_data);
+            setData(entityIds);
         }
 
         /// <summary>
@@ -501,15 +501,15 @@ namespace DALSALIO.GH.IFC
             DA.GetData(3, ref depth);
 
             // Shared with the panel object and then handed to setData, so it must be one instance.
-            List<int> m_cached_data = new List<int>();
+            List<int> entityIds = new List<int>();
 
             DA.SetData(0, new GH_IFCDoorPanelProperties(new IfcDoorPanelProperties(GHConstants.ifcModel, name, (depth).Value, 
                 OperationType,
-                (thickness).Value, PanelPosition, m_cached_data) { Guid = this.getGuid(globalID), Description = description }));
+                (thickness).Value, PanelPosition, entityIds) { Guid = this.getGuid(globalID), Description = description }));
             
             // Runs after the panel object is constructed, so the list has already passed through
             // the constructor.
-            setData(m_cached_data);
+            setData(entityIds);
         }
 
         /// <summary>
