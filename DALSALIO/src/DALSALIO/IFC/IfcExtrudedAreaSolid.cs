@@ -1564,8 +1564,7 @@ namespace DALSALIO.IFC
             // The plane's X axis is perpendicular to both the local Y image and the path. Its Y
             // axis is the local Y image.
             var plane2Z = Vector3d.CrossProduct(plane1X, plane1Y);
-            Plane basePlane = new Plane(basePoint, plane2Z, plane1X);
-            return basePlane;
+            return new Plane(basePoint, plane2Z, plane1X);
         }
         internal override Curve GetTransformedCurve(Transform transform)
         {

@@ -39,8 +39,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal override Curve getCurve()
     {
-      Curve c = null;
-      return c;
+      return null;
     }
   }// eoc
 }// eons

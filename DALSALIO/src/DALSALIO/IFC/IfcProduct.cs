@@ -714,8 +714,7 @@ namespace DALSALIO.IFC {
             int nerr = 0;
             // The scale turns the model units into SI and then into CAD units. Error counts are
             // discarded here.
-            List<Guid> lstID = BakeIntoDocument(m_Model.ScaleSI * GGRhino.mScaleToCAD, layer, false, ref nerr);
-            return lstID;
+            return BakeIntoDocument(m_Model.ScaleSI * GGRhino.mScaleToCAD, layer, false, ref nerr);
         }
 
         /// <summary>

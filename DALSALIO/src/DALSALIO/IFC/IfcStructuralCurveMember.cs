@@ -266,8 +266,7 @@ namespace DALSALIO.IFC
             // Now search for a profile layer
             if (profile != null)
                 layer2 = DALSALIO.DALSALIORhino.GGRhino.CreateLayer(profile.ProfileName, layer2, Color.Empty);
-            List<Guid> ids = base.BakeIntoDocument(tolerance, layer2, findLayers, ref counter);
-            return ids;
+            return base.BakeIntoDocument(tolerance, layer2, findLayers, ref counter);
         }
 
         public override void RequestRootNode(TreeNodeBase node, bool expand)
