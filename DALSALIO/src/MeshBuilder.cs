@@ -21,7 +21,7 @@ class MeshBuilder
 
     //from input brep "brep" and its boundary curves "crv1", "crv2", "crv3", create a mesh.
     internal static Mesh BuildMeshFromCurves(Brep brep, Curve crv1, Curve crv2, 
-                            Curve crv3, double ee)
+                            Curve crv3, double edgeLength)
     {
 
         // Lengths decide which edge is treated as the first side; they are read again after the
@@ -61,7 +61,7 @@ class MeshBuilder
 
 
         // div: tolerance for matching the end points of the curves.
-        double div = ee / 3;
+        double div = edgeLength / 3;
 
         Point3d p1 = crv1.PointAtStart;
         Point3d p2 = crv1.PointAtEnd;
@@ -121,14 +121,14 @@ class MeshBuilder
         Point3d[] ptsw = new Point3d[] { };
        
         // Each side gets at least 3 divisions, so each point array holds at least 2 interior
-        // points. For example l1 = 10 and ee = 3 gives 3 divisions.
-        int cnt = (int)Math.Max(l1 / ee, 3);
+        // points. For example l1 = 10 and edgeLength = 3 gives 3 divisions.
+        int cnt = (int)Math.Max(l1 / edgeLength, 3);
         // With includeEnds false the corner points are left out; p1, p2 and p3 are stored once as
         // vertices 0, 1 and 2.
         crv1.DivideByCount(cnt, false, out pts1);
-        cnt = (int)Math.Max(l3 / ee, 3);
+        cnt = (int)Math.Max(l3 / edgeLength, 3);
         crv3.DivideByCount(cnt, false, out pts3);
-        cnt = (int)Math.Max(l2 / ee, 3);
+        cnt = (int)Math.Max(l2 / edgeLength, 3);
         crv2.DivideByCount(cnt, false, out pts2);
 
         int num;
@@ -178,9 +178,9 @@ class MeshBuilder
             list = new List<int>();
             list.Add(pts1idx[ip]); 
             Curve c = new LineCurve(pts1[ip], pts3[ix]);
-            // Interior points are added only when the line is at least 2*ee long; shorter lines
+            // Interior points are added only when the line is at least 2*edgeLength long; shorter lines
             // give rows of only their two end points.
-            num = (int)(c.GetLength() / ee);
+            num = (int)(c.GetLength() / edgeLength);
             if(num > 1)
             {
                 c.DivideByCount(num, false, out ptsw);
@@ -207,7 +207,7 @@ class MeshBuilder
                 list = new List<int>();
                 list.Add(pts1idx[ip]);
                 Curve c = new LineCurve(pts1[ip], pts3[ix]);
-                num = (int)(c.GetLength() / ee);
+                num = (int)(c.GetLength() / edgeLength);
                 if (num > 1)
                 {
                     c.DivideByCount(num, false, out ptsw);
@@ -235,7 +235,7 @@ class MeshBuilder
                 list = new List<int>();
                 list.Add(pts1idx[ip]);
                 Curve c = new LineCurve(pts1[ip], pts3[ix]);
-                num = (int)(c.GetLength() / ee);
+                num = (int)(c.GetLength() / edgeLength);
                 if (num > 1)
                 {
                     c.DivideByCount(num, false, out ptsw);
@@ -310,14 +310,14 @@ class MeshBuilder
 
 
     //meshing for edged element whose edge count is 3 or 4
-    internal static Mesh MeshFromBrepEdges(Brep brep, double ee)
+    internal static Mesh MeshFromBrepEdges(Brep brep, double edgeLength)
     {
 
         int count = brep.Edges.Count;
         if ( count == 3)
         {
             return BuildMeshFromCurves(brep, brep.Edges[0].DuplicateCurve(), brep.Edges[1].DuplicateCurve(),
-                                        brep.Edges[2].DuplicateCurve(), ee);
+                                        brep.Edges[2].DuplicateCurve(), edgeLength);
         } 
         else if(count == 4)
         {
@@ -330,24 +330,24 @@ class MeshBuilder
             double l2 = c2.GetLength();
             double l3 = c3.GetLength();
             double l4 = c4.GetLength();
-            double div = ee / 3;
+            double div = edgeLength / 3;
             //if there is one very short curve, meshing with the other three curves. 
 
             if (l1 < RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)
             { 
-                return BuildMeshFromCurves(brep, c2, c3, c4, ee); 
+                return BuildMeshFromCurves(brep, c2, c3, c4, edgeLength); 
             }
             else if (l2 < RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)
             {
-                return BuildMeshFromCurves(brep, c, c3, c4, ee);
+                return BuildMeshFromCurves(brep, c, c3, c4, edgeLength);
             }
             else if(l3 < RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)
             {
-                return BuildMeshFromCurves(brep, c, c2, c4, ee);
+                return BuildMeshFromCurves(brep, c, c2, c4, edgeLength);
             }
             else if (l4 < RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)
             {
-                return BuildMeshFromCurves(brep, c, c2, c3, ee);
+                return BuildMeshFromCurves(brep, c, c2, c3, edgeLength);
             }
 
             //move the longest curve to c.
@@ -512,7 +512,7 @@ class MeshBuilder
                 // JoinCurves may return several pieces; only the first is used, so the two edges
                 // are expected to join into one curve.
                 c = Curve.JoinCurves(jc)[0];
-                return BuildMeshFromCurves(brep, c, c3, c4, ee);
+                return BuildMeshFromCurves(brep, c, c3, c4, edgeLength);
             }
             
             jc[0] = c2;
@@ -521,7 +521,7 @@ class MeshBuilder
             if (a3 < maxAng)
             {
                 c2 = Curve.JoinCurves(jc)[0];
-                return BuildMeshFromCurves(brep, c, c2, c4, ee);
+                return BuildMeshFromCurves(brep, c, c2, c4, edgeLength);
             }
 
             jc[0] = c3;
@@ -530,7 +530,7 @@ class MeshBuilder
             if (a3 < maxAng)
             {
                 c3 = Curve.JoinCurves(jc)[0];
-                return BuildMeshFromCurves(brep, c, c2, c3, ee);
+                return BuildMeshFromCurves(brep, c, c2, c3, edgeLength);
             }
 
             jc[0] = c4;
@@ -539,7 +539,7 @@ class MeshBuilder
             if (a3 < maxAng)
             {
                 c = Curve.JoinCurves(jc)[0];
-                return BuildMeshFromCurves(brep, c, c2, c3, ee);
+                return BuildMeshFromCurves(brep, c, c2, c3, edgeLength);
             }
 
             //initialize
@@ -559,24 +559,24 @@ class MeshBuilder
             Point3d[] ptsw = new Point3d[] { };
 
             // Unlike the three-sided case there is no minimum of 3 divisions here; an edge shorter
-            // than 2*ee is not divided, its point array stays empty and its upper bound is -1, so
+            // than 2*edgeLength is not divided, its point array stays empty and its upper bound is -1, so
             // the loops below add no vertices for it.
-            int cnt = (int)(l1 / ee);
+            int cnt = (int)(l1 / edgeLength);
             if (cnt > 1)
             {
                 c.DivideByCount(cnt, false, out pts1);
             }
-            cnt = (int)(l3 / ee);
+            cnt = (int)(l3 / edgeLength);
             if (cnt > 1)
             {
                 c3.DivideByCount(cnt, false, out pts3);
             }
-            cnt = (int)(l2 / ee);
+            cnt = (int)(l2 / edgeLength);
             if (cnt > 1)
             {
                 c2.DivideByCount(cnt, false, out pts2);
             }
-            cnt = (int)(l4 / ee);
+            cnt = (int)(l4 / edgeLength);
             if (cnt > 1)
             {
                 c4.DivideByCount(cnt, false, out pts4);
@@ -782,7 +782,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts4idx[tx]);
                         Curve lc1 = new LineCurve(pts4[tx], pts3[ty]);
-                        cnt = (int)(lc1.GetLength() / ee);
+                        cnt = (int)(lc1.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc1.DivideByCount(cnt, false, out ptsw);                                
@@ -807,7 +807,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts4idx[tx]);
                         Curve lc2 = new LineCurve(pts4[tx], pts3[num2]);
-                        cnt = (int)(lc2.GetLength() / ee);
+                        cnt = (int)(lc2.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc2.DivideByCount(cnt, false, out ptsw);
@@ -831,7 +831,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(oxn >= 0 ? pts4idx[0] : 0);
                         Curve lc3 = new LineCurve(oxn >= 0 ? pts4[0] : p1, pts3[ty]);
-                        cnt = (int)(lc3.GetLength() / ee);
+                        cnt = (int)(lc3.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc3.DivideByCount(cnt, false, out ptsw);
@@ -861,7 +861,7 @@ class MeshBuilder
                 // The first interior row starts at p1 and ends at the first c3 point that was not
                 // skipped.
                 Curve lc4 = new LineCurve(p1, pts3[ox2 + 1]);
-                cnt = (int)(lc4.GetLength() / ee);
+                cnt = (int)(lc4.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc4.DivideByCount(cnt, false, out ptsw);
@@ -902,7 +902,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts1idx[mincnt]);
                         Curve lc5 = new LineCurve(pts1[mincnt], pts4[c4Index]);
-                        cnt = (int)(lc5.GetLength() / ee);
+                        cnt = (int)(lc5.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc5.DivideByCount(cnt, false, out ptsw);
@@ -927,7 +927,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts1idx[mincnt]);
                         Curve lc6 = new LineCurve(pts1[mincnt], oxn >= 0 ? pts4[oxn] : p4);
-                        cnt = (int)(lc6.GetLength() / ee);
+                        cnt = (int)(lc6.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc6.DivideByCount(cnt, false, out ptsw);
@@ -951,7 +951,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts1idx[0]);
                         Curve lc7 = new LineCurve(pts1[0], pts4[c4Index]);
-                        cnt = (int)(lc7.GetLength() / ee);
+                        cnt = (int)(lc7.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc7.DivideByCount(cnt, false, out ptsw);
@@ -980,7 +980,7 @@ class MeshBuilder
                 // Row from the last skipped point of c to p4, so the fan meets the regular rows.
                 flist.Add(pts1idx[ox1 - 1]);
                 Curve lc8 = new LineCurve(pts1[ox1 - 1], p4);
-                cnt = (int)(lc8.GetLength() / ee);
+                cnt = (int)(lc8.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc8.DivideByCount(cnt, false, out ptsw);
@@ -1006,7 +1006,7 @@ class MeshBuilder
                 flist = new List<int>();
                 flist.Add(pts1idx[ox1]);
                 Curve lc9 = new LineCurve(pts1[ox1], pts3[ox2]);
-                cnt = (int)(lc9.GetLength() / ee);
+                cnt = (int)(lc9.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc9.DivideByCount(cnt, false, out ptsw);
@@ -1037,7 +1037,7 @@ class MeshBuilder
                 flist.Add(pts1idx[ox1]);
                 // when c3 has no points, the remaining points of c are joined to corner p4
                 Curve lc10 = new LineCurve(pts1[ox1], pts3.Length > 0 ? pts3[oy1] : p4);
-                cnt = (int)(lc10.GetLength() / ee);
+                cnt = (int)(lc10.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc10.DivideByCount(cnt, false, out ptsw);
@@ -1063,7 +1063,7 @@ class MeshBuilder
                 flist = new List<int>();
                 flist.Add(pts1idx[oy2]);
                 Curve lc11 = new LineCurve(pts1[oy2], pts3[ox2]);
-                cnt = (int)(lc11.GetLength() / ee);
+                cnt = (int)(lc11.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc11.DivideByCount(cnt, false, out ptsw);
@@ -1103,7 +1103,7 @@ class MeshBuilder
                 flist = new List<int>();
                 flist.Add(pts1idx[oy2 + 1]);
                 Curve lc12 = new LineCurve(pts1[oy2 + 1], p3);
-                cnt = (int)(lc12.GetLength() / ee);
+                cnt = (int)(lc12.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc12.DivideByCount(cnt, false, out ptsw);
@@ -1141,7 +1141,7 @@ class MeshBuilder
                         flist.Add(pts1idx[min2]);
 
                         Curve lc13 = new LineCurve(pts1[min2], pts2[c2Index]);
-                        cnt = (int)(lc13.GetLength() / ee);
+                        cnt = (int)(lc13.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc13.DivideByCount(cnt, false, out ptsw);
@@ -1170,7 +1170,7 @@ class MeshBuilder
                         flist.Add(pts1idx[min2]);
 
                         Curve lc14 = new LineCurve(pts1[min2], pts2[0]);
-                        cnt = (int)(lc14.GetLength() / ee);
+                        cnt = (int)(lc14.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc14.DivideByCount(cnt, false, out ptsw);
@@ -1197,7 +1197,7 @@ class MeshBuilder
                         flist.Add(pts1idx[num1]);
 
                         Curve lc15 = new LineCurve(pts1[num1], pts2[c2Index]);
-                        cnt = (int)(lc15.GetLength() / ee);
+                        cnt = (int)(lc15.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc15.DivideByCount(cnt, false, out ptsw);
@@ -1229,7 +1229,7 @@ class MeshBuilder
                 flist = new List<int>();
                 flist.Add(1);
                 Curve lc16 = new LineCurve(p2, pts3[oy1 - 1]);
-                cnt = (int)(lc16.GetLength() / ee);
+                cnt = (int)(lc16.GetLength() / edgeLength);
                 if (cnt > 1)
                 {
                     lc16.DivideByCount(cnt, false, out ptsw);
@@ -1265,7 +1265,7 @@ class MeshBuilder
                         flist = new List<int>();
                         flist.Add(pts2idx[c2Index3]);
                         Curve lc17 = new LineCurve(pts2[c2Index3], pts3[mincnt3]);
-                        cnt = (int)(lc17.GetLength() / ee);
+                        cnt = (int)(lc17.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc17.DivideByCount(cnt, false, out ptsw);
@@ -1293,7 +1293,7 @@ class MeshBuilder
                         flist.Add(pts2idx[c2Index3]);
 
                         Curve lc18 = new LineCurve(pts2[c2Index3], pts3[0]);
-                        cnt = (int)(lc18.GetLength() / ee);
+                        cnt = (int)(lc18.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc18.DivideByCount(cnt, false, out ptsw);
@@ -1319,7 +1319,7 @@ class MeshBuilder
                         flist.Add(pts2idx[num3]);
 
                         Curve lc19 = new LineCurve(pts2[num3], pts3[mincnt3]);
-                        cnt = (int)(lc19.GetLength() / ee);
+                        cnt = (int)(lc19.GetLength() / edgeLength);
                         if (cnt > 1)
                         {
                             lc19.DivideByCount(cnt, false, out ptsw);
