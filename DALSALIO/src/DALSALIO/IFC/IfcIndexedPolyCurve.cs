@@ -45,22 +45,22 @@ namespace DALSALIO.IFC
             double ati = Rhino.RhinoDoc.ActiveDoc.ModelAngleToleranceRadians;
             var subCurves = CurveUtilities.RebuildPolyCurve(segments, false, mti, ati, false).Explode();
             var curve = new PolyCurve();
-            foreach (var carre in subCurves)
+            foreach (var part in subCurves)
             {
                 // Every part is turned into an exact line or arc, so it can be written as a line
                 // index or an arc index.
-                if (carre.IsLinear(mti)) { curve.Append(new Line(carre.PointAtStart, carre.PointAtEnd)); }
+                if (part.IsLinear(mti)) { curve.Append(new Line(part.PointAtStart, part.PointAtEnd)); }
                 else
                 {
                     Arc arc = Arc.Unset;
-                    if (carre.TryGetArc(out arc, mti)) { curve.Append(arc); }
+                    if (part.TryGetArc(out arc, mti)) { curve.Append(arc); }
                     else
                     {
                         // The fallback arc goes through the start, the middle by length and the
                         // end; it is used only when its distance to the part is below the model
                         // tolerance.
-                        arc = new Arc(carre.PointAtStart, carre.PointAtNormalizedLength(0.5), carre.PointAtEnd);
-                        double l = CurveUtilities.GetMinimumCurveDistance(new ArcCurve(arc), carre, mti);
+                        arc = new Arc(part.PointAtStart, part.PointAtNormalizedLength(0.5), part.PointAtEnd);
+                        double l = CurveUtilities.GetMinimumCurveDistance(new ArcCurve(arc), part, mti);
                         if (l < mti) { curve.Append(arc); }
                         else { curve = null; break; }
                     }

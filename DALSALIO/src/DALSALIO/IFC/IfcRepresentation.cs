@@ -549,25 +549,25 @@ namespace DALSALIO.IFC
 			List<Mesh> lb = new List<Mesh>();
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				STPEntity ascs = anr.Entities[ItemIds[i]];
+				STPEntity entity = anr.Entities[ItemIds[i]];
 				IfcGeometricRepresentationItem igsi;
 				IfcTopologicalRepresentationItem itri;
 				IfcMappedItem mapped;
 				// Mapped items are tested first and can add several meshes. Items of any other
 				// type are skipped silently.
-				if ((mapped = (ascs as IfcMappedItem)) != null)
+				if ((mapped = (entity as IfcMappedItem)) != null)
 				{
 					List<Mesh> mappedMeshes = mapped.BuildMeshes(docScale, tr);
 					if (mappedMeshes != null)
 						lb.AddRange(mappedMeshes);
 				}
-				else if ((igsi = (ascs as IfcGeometricRepresentationItem)) != null)
+				else if ((igsi = (entity as IfcGeometricRepresentationItem)) != null)
 				{
 					Mesh gm = igsi.getMesh(docScale, tr);
 					if (gm != null)
 						lb.Add(gm);
 				}
-				else if ((itri = (ascs as IfcTopologicalRepresentationItem)) != null)
+				else if ((itri = (entity as IfcTopologicalRepresentationItem)) != null)
 				{
 					Mesh gm = itri.getMesh(docScale, tr);
 					if (gm != null)
