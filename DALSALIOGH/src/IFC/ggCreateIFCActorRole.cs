@@ -74,11 +74,11 @@ namespace DALSALIO.GH.IFC
             DA.GetData(1, ref gUserType);
             DA.GetData(2, ref gDescription);
 
-            var vCACRs = new List<int>();
+            var entityIds = new List<int>();
 
-            // The constructor fills vCACRs, which must happen before setData receives the list.
-            var actorRole = new IfcActorRole(GHConstants.ifcModel, (IfcRoleEnum)nRole, gUserType.Value, gDescription.Value, vCACRs);
-            setData(vCACRs);
+            // The constructor fills entityIds, which must happen before setData receives the list.
+            var actorRole = new IfcActorRole(GHConstants.ifcModel, (IfcRoleEnum)nRole, gUserType.Value, gDescription.Value, entityIds);
+            setData(entityIds);
 
 
 

@@ -67,15 +67,15 @@ namespace DALSALIO.GH.IFC
                     {
                         var pt = location.Value;
 
-                        List<int> export_keys1 = new List<int>();
+                        List<int> entityIds = new List<int>();
                         // Z is dropped from both the point and the direction; a point at (4, 5, 7)
                         // becomes (4, 5).
-                        IfcAxis2Placement2D entity = new IfcAxis2Placement2D(GHConstants.ifcModel, new Point2d(pt.X, pt.Y), new Vector2d(direction.Value.X, direction.Value.Y), export_keys1);
+                        IfcAxis2Placement2D entity = new IfcAxis2Placement2D(GHConstants.ifcModel, new Point2d(pt.X, pt.Y), new Vector2d(direction.Value.X, direction.Value.Y), entityIds);
 
                         DA.SetData(0, new GH_IFCAxis2Placement2D(entity));
                         // Here the output is set before the keys, in the reverse order from the
                         // other components.
-                        setData(export_keys1);
+                        setData(entityIds);
                     }
                 }
             }

@@ -59,30 +59,30 @@ namespace DALSALIO.GH.IFC
             DA.GetData(5, ref outsideSurfaceArea);
             DA.GetData(6, ref isExternal);
             DA.GetData(7, ref text);
-            List<int> batchId = new List<int>();
+            List<int> entityIds = new List<int>();
 
             List<IfcProperty> ps = new List<IfcProperty>();
             // Properties are added in input order, and only for inputs that carry a value.
-            if (reference != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(reference.Value),null,batchId));
+            if (reference != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Reference", "", new IfcText(reference.Value),null,entityIds));
             // The value is wrapped as a positive length measure without any range check, so zero
             // or negative input is passed through as is.
-            if (span != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Span", "", new IfcPositiveLengthMeasure(span.Value), null, batchId));
+            if (span != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Span", "", new IfcPositiveLengthMeasure(span.Value), null, entityIds));
             // The slope is stored as a plane angle in whatever unit the input uses; no conversion
             // is made.
-            if (slope != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Slope", "", new IfcPlaneAngleMeasure(slope.Value), null, batchId));
-            if (crossSectionalArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "CrossSectionalArea", "", new IfcAreaMeasure(crossSectionalArea.Value), null, batchId));
-            if (loadBearing != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBearing.Value), null, batchId));
-            if (outsideSurfaceArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "OutsideSurfaceArea", "", new IfcAreaMeasure(outsideSurfaceArea.Value), null, batchId));
-            if (isExternal != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExternal.Value), null, batchId));
-            if (text != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Text", "", new IfcLabel(text.Value), null, batchId));
+            if (slope != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Slope", "", new IfcPlaneAngleMeasure(slope.Value), null, entityIds));
+            if (crossSectionalArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "CrossSectionalArea", "", new IfcAreaMeasure(crossSectionalArea.Value), null, entityIds));
+            if (loadBearing != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "LoadBearing", "", new IfcBoolean(loadBearing.Value), null, entityIds));
+            if (outsideSurfaceArea != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "OutsideSurfaceArea", "", new IfcAreaMeasure(outsideSurfaceArea.Value), null, entityIds));
+            if (isExternal != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "IsExternal", "", new IfcBoolean(isExternal.Value), null, entityIds));
+            if (text != null) ps.Add(new IfcPropertySingleValue(GHConstants.ifcModel, "Text", "", new IfcLabel(text.Value), null, entityIds));
             // With no inputs set, nothing is output and setData is not called, so the output stays
             // empty.
             if (ps.Count > 0)
             {
-                // All properties and the set share batchId, so setData records them as one batch.
-                var pset = new IfcPropertySet("Pset_BeamCommon", ps, batchId);
+                // All properties and the set share entityIds, so setData records them as one batch.
+                var pset = new IfcPropertySet("Pset_BeamCommon", ps, entityIds);
                 var res = new GH_IFCPropertySet(pset);
-                setData(batchId);
+                setData(entityIds);
                 DA.SetData(0, res);
             }
         }

@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
 
                 // Shared by every IFC object made in this solve and passed to setData, which ties
                 // their ids to this run.
-                List<int> batchId = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 var igMatP = matGoo as GH_IFCMaterialProfile;
                 if (igMatP != null)
@@ -90,7 +90,7 @@ namespace DALSALIO.GH.IFC
                         ifcMatP = new IfcMaterialProfile(ifcMatP.Model, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.Priority, ifcMatP.Category);
                     // A single material profile is wrapped in a new set that takes the element
                     // name and description.
-                    ifcMp = new IfcMaterialProfileSet(name, ifcMatP, batchId) { Description = description };
+                    ifcMp = new IfcMaterialProfileSet(name, ifcMatP, entityIds) { Description = description };
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace DALSALIO.GH.IFC
                         {
                             // A representation-map input skips the material path entirely and
                             // builds the type with an explicit schema and a one-item map list.
-                            DA.SetData(0, new GH_IFCBeamType(new IfcBeamType(GHConstants.ifcModel, name, gH_IFCBeamTypeEnum.Value, batchId)
+                            DA.SetData(0, new GH_IFCBeamType(new IfcBeamType(GHConstants.ifcModel, name, gH_IFCBeamTypeEnum.Value, entityIds)
                             {
                                 Guid=getGuid(gid),
                                 Description=description,
@@ -113,7 +113,7 @@ namespace DALSALIO.GH.IFC
                                 ElementType = predefinedType,
                                 RepresentationMaps = new List<IfcRepresentationMap>() { igRepMap.Value as IfcRepresentationMap }
                             }));
-                            setData(batchId);
+                            setData(entityIds);
                             return;
                         }
                         else
@@ -124,7 +124,7 @@ namespace DALSALIO.GH.IFC
                         }
                     }
                 }
-                var element = new IfcBeamType(name, ifcMp, gH_IFCBeamTypeEnum.Value, batchId)
+                var element = new IfcBeamType(name, ifcMp, gH_IFCBeamTypeEnum.Value, entityIds)
                 {
                     Guid = getGuid(gid),
                     Description=description,
@@ -134,7 +134,7 @@ namespace DALSALIO.GH.IFC
 
                 // setData runs before the output is set here; the column component uses the
                 // opposite order.
-                setData(batchId);
+                setData(entityIds);
                 DA.SetData(0, new GH_IFCBeamType(element));
             }
         }

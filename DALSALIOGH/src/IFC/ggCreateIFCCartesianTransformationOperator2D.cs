@@ -83,11 +83,11 @@ namespace DALSALIO.GH.IFC
                 // An invalid location ends the solve after the scale has already been read.
                 if (!pLocation.IsValid) return;
                 {
-                    List<int> export_keys1 = new List<int>();
+                    List<int> entityIds = new List<int>();
                     Point3d p = pLocation.Value;
                     var entity = new IfcCartesianTransformationOperator2D(GHConstants.ifcModel, Origin, Direction,
-                                   new Point2d(p.X, p.Y), fac.Value, export_keys1);
-                    setData(export_keys1);
+                                   new Point2d(p.X, p.Y), fac.Value, entityIds);
+                    setData(entityIds);
 
                     DA.SetData(0, new GH_IFCCartesianTransformationOperator2D(entity));
                 }

@@ -51,15 +51,15 @@ namespace DALSALIO.GH.IFC
             // Both a missing line and an invalid line give no output.
             if (DA.GetData(0, ref Lo) && Lo.IsValid)
             {
-                List<int> export_keys1 = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 // Builds a new line from the input's endpoints, so the factory gets only the From
                 // and To points.
                 var l = new Line(Lo.From, Lo.To);
                 // GHConstants.ifcModel is passed to the factory along with the line, and the
                 // factory fills in the key list.
-                IfcCartesianTransformationOperator2D entity = IfcCartesianTransformationOperator2D.FromLine(GHConstants.ifcModel, l, export_keys1);
-                setData(export_keys1);
+                IfcCartesianTransformationOperator2D entity = IfcCartesianTransformationOperator2D.FromLine(GHConstants.ifcModel, l, entityIds);
+                setData(entityIds);
                 DA.SetData(0, new GH_IFCCartesianTransformationOperator2D(entity));
             }
 

@@ -51,7 +51,7 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(0, ref gh_Pln) || !gh_Pln.IsValid)
                 return;
 
-            List<int> export_keys1 = new List<int>();
+            List<int> entityIds = new List<int>();
             Point3d p = gh_Pln.Value.Origin;
 
             // A plane rebuilt from origin and normal; the input's X and Y axis directions are not
@@ -61,8 +61,8 @@ namespace DALSALIO.GH.IFC
             // GHConstants.ifcModel is passed to the factory together with the rebuilt plane, and
             // the factory fills in the key list.
             var entity = IfcCartesianTransformationOperator3D.FromMirror
-                (GHConstants.ifcModel, m, export_keys1);
-            setData(export_keys1);
+                (GHConstants.ifcModel, m, entityIds);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));
 
             #endregion

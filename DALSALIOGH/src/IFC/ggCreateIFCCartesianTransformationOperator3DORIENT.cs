@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(0, ref gh_Pln1) || !DA.GetData(1, ref gh_Pln2))
                 return;
 
-            List<int> export_keys1 = new List<int>();
+            List<int> entityIds = new List<int>();
             Point3d p = gh_Pln1.Value.Origin;
             Point3d P = gh_Pln2.Value.Origin;
             // Each plane is rebuilt from its origin and normal, so its in-plane X and Y directions
@@ -63,9 +63,9 @@ namespace DALSALIO.GH.IFC
             // The first plane goes in as m and the second as n; swapping the inputs swaps their
             // roles in the factory.
             var entity = IfcCartesianTransformationOperator3D.FromChangeBasis
-                (GHConstants.ifcModel, m, n, export_keys1);
+                (GHConstants.ifcModel, m, n, entityIds);
 
-            setData(export_keys1);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));
 
             #endregion

@@ -54,7 +54,7 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(0, ref gh_Pln) || !DA.GetData(1, ref gh_Ag))
                 return;
 
-            List<int> export_keys1 = new List<int>();
+            List<int> entityIds = new List<int>();
             Point3d p = gh_Pln.Value.Origin;
 
             // Only origin and normal are kept, so the rotation axis follows the plane's normal
@@ -62,9 +62,9 @@ namespace DALSALIO.GH.IFC
             var m = new Plane(p, gh_Pln.Value.ZAxis);
 
             // The angle is passed through unchanged, with no unit conversion.
-            var entity = IfcCartesianTransformationOperator3D.FromRotation(GHConstants.ifcModel, m, gh_Ag.Value, export_keys1);
+            var entity = IfcCartesianTransformationOperator3D.FromRotation(GHConstants.ifcModel, m, gh_Ag.Value, entityIds);
 
-            setData(export_keys1);
+            setData(entityIds);
             DA.SetData(0, new GH_IFCCartesianTransformationOperator3D(entity));
 
             #endregion

@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(5, ref tag);
                 DA.GetData(6, ref predefinedType);
 
-                List<int> batchId = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 var igMatP = matGoo as GH_IFCMaterialProfile;
                 if (igMatP != null)
@@ -89,7 +89,7 @@ namespace DALSALIO.GH.IFC
                         ifcMatP = new IfcMaterialProfile(ifcMatP.Model, ifcMatP.Name, ifcMatP.Material, ifcMatP.Profile, ifcMatP.Priority, ifcMatP.Category);
                     // A single material profile is wrapped in a new set that takes the element
                     // name and description.
-                    ifcMp = new IfcMaterialProfileSet(name, ifcMatP, batchId) { Description = description };
+                    ifcMp = new IfcMaterialProfileSet(name, ifcMatP, entityIds) { Description = description };
                 }
                 else
                 {
@@ -104,7 +104,7 @@ namespace DALSALIO.GH.IFC
                         return;
                     }
                 }
-                var element = new IfcColumnType(name, ifcMp, gH_IFCColumnTypeEnum.Value, batchId)
+                var element = new IfcColumnType(name, ifcMp, gH_IFCColumnTypeEnum.Value, entityIds)
                 {
                     Guid = getGuid(gid),
                     Description = description,
@@ -115,7 +115,7 @@ namespace DALSALIO.GH.IFC
                 // The output is set before setData, which is the reverse of the beam and slab
                 // components.
                 DA.SetData(0, new GH_IFCColumnType(element));
-                setData(batchId);
+                setData(entityIds);
             }
         }
 

@@ -53,10 +53,10 @@ namespace DALSALIO.GH.IFC
                 GH_IFCCurtainWallType inIfcType = null;
                 DA.GetData(2, ref inIfcType);
 
-                List<int> outIndexList = new List<int>();
+                List<int> entityIds = new List<int>();
                 // A missing type input or a type wrapper with a null Value both pass null as the
                 // type.
-                GH_IFCElement ifc = new GH_IFCElement (new IfcCurtainWall((IfcProduct)inProduct.Value, !(inIfcType == null || inIfcType.Value == null) ? (IfcCurtainWallType)inIfcType.Value : null, null, outIndexList)
+                GH_IFCElement ifc = new GH_IFCElement (new IfcCurtainWall((IfcProduct)inProduct.Value, !(inIfcType == null || inIfcType.Value == null) ? (IfcCurtainWallType)inIfcType.Value : null, null, entityIds)
                 {
                     GlobalId = inElemParam.Value.GlobalId,
                     Name = inElemParam.Value.Name,
@@ -67,7 +67,7 @@ namespace DALSALIO.GH.IFC
 
                 // Output is always set once input 0 is present; there is no null check on the
                 // built element.
-                setData(outIndexList);
+                setData(entityIds);
                 DA.SetData(0, ifc);
             }
         }

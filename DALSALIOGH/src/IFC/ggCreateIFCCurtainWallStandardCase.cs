@@ -70,14 +70,14 @@ namespace DALSALIO.GH.IFC
                 }
                 // The profile comes from input 5, not from the curve on input 0.
                 if (!DA.GetData(5, ref c)) { return; }
-                List<int> outIndexList = new List<int>();
+                List<int> entityIds = new List<int>();
                 Curve inCurve = c.Value.DuplicateCurve();
-                IfcCurtainWall ifc = new IfcCurtainWall(inProduct.Value, inIfcType.Value, inCurve, panel.Value, n.Value, keep.Value, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, outIndexList);
+                IfcCurtainWall ifc = new IfcCurtainWall(inProduct.Value, inIfcType.Value, inCurve, panel.Value, n.Value, keep.Value, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
 
                 if (ifc != null)
                 {
                     GH_IFCBuildingElement obj = new GH_IFCBuildingElement(ifc);
-                    setData(outIndexList);
+                    setData(entityIds);
                     DA.SetData(0, obj);
                 }
             }

@@ -50,13 +50,13 @@ namespace DALSALIO.GH.IFC
 
                 Grasshopper.Kernel.Types.GH_Curve c = null;
                 if (!DA.GetData(3, ref c)) { return; }
-                List<int> outIndexList = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 Polyline polyline = new Polyline();
                 // TryGetPolyline fails for any curve that is not made of straight segments, and
                 // the solve stops with an error.
                 if (!c.Value.TryGetPolyline(out polyline)) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve is not closed."); return; }
-                IfcCurtainWall ifc = new IfcCurtainWall((IfcProduct)inProduct.Value, (IfcCurtainWallType)inIfcType.Value, new IfcPolyline(inProduct.Value.Model, polyline, outIndexList), outIndexList) {
+                IfcCurtainWall ifc = new IfcCurtainWall((IfcProduct)inProduct.Value, (IfcCurtainWallType)inIfcType.Value, new IfcPolyline(inProduct.Value.Model, polyline, entityIds), entityIds) {
                     GlobalId = inElemParam.Value.GlobalId,
                     Name = inElemParam.Value.Name,
                     Description = inElemParam.Value.Description,
@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
                 if (ifc != null)
                 {
                     GH_IFCBuildingElement obj = new GH_IFCBuildingElement(ifc);
-                    setData(outIndexList);
+                    setData(entityIds);
                     DA.SetData(0, obj);
                 }
                 else { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Invalid brep geometry."); return; }

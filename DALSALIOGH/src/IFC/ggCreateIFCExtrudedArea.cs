@@ -49,15 +49,15 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(2, ref dHeight)) return;
             if (!DA.GetData(0, ref _Profile)) return;
 
-            List<int> oPropList = new List<int>(); // Property List.
+            List<int> entityIds = new List<int>();
 
             // A ready-made IfcProfileDef is used as given, with no re-basing; only raw geometry is
             // mapped into the plane below.
             GH_IFCProfileDef _IFCProfile = _Profile as GH_IFCProfileDef;
             if (_IFCProfile != null) // Item is an IFCProfileDef
             {
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, oPlane, dHeight, oPropList);
-                base.setData(oPropList);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, oPlane, dHeight, entityIds);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -82,7 +82,7 @@ namespace DALSALIO.GH.IFC
                 // createFromBrep writes its own plane into oPlane2, but the solid still uses
                 // oPlane as its placement.
                 IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "",
-                        brp, dTol, oPlane.ZAxis, oPropList, out oPlane2), oPlane, dHeight, oPropList);
+                        brp, dTol, oPlane.ZAxis, entityIds, out oPlane2), oPlane, dHeight, entityIds);
                 // A null result is reported as a non-closed or non-planar profile, and no output
                 // is set.
                 if (_IFCExtrudedAreaSolid == null)
@@ -90,7 +90,7 @@ namespace DALSALIO.GH.IFC
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -106,13 +106,13 @@ namespace DALSALIO.GH.IFC
                     crv.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane));
 
                 IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcProfileDef.createFromCurve(IfcDB.getInstance(), "",
-                        crv, dTol, oPropList), oPlane, dHeight, oPropList);
+                        crv, dTol, entityIds), oPlane, dHeight, entityIds);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }

@@ -39,7 +39,7 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(1, ref dLength)) return;
             if (!DA.GetData(0, ref _Profile)) return;
 
-            List<int> oPropList = new List<int>(); // Property List.
+            List<int> entityIds = new List<int>();
 
             GH_IFCProfileDef _IFCProfile = _Profile as GH_IFCProfileDef;
             if (_IFCProfile != null) // Item is an IFCProfileDef
@@ -47,10 +47,10 @@ namespace DALSALIO.GH.IFC
                 // Lowering the placement by half the length centres the solid: Length 4 runs from
                 // z=-2 to z=2.
                 IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value,
-                    new IfcAxis2Placement3D(IfcDB.getInstance(), new Plane(new Point3d(0.0, 0.0, -dLength / 2.0), Vector3d.XAxis, Vector3d.YAxis), oPropList),
-                    IfcDirection.createFromVector(IfcDB.getInstance(), new Vector3d(0.0, 0.0, 1.0), oPropList),
-                    dLength, oPropList);
-                base.setData(oPropList);
+                    new IfcAxis2Placement3D(IfcDB.getInstance(), new Plane(new Point3d(0.0, 0.0, -dLength / 2.0), Vector3d.XAxis, Vector3d.YAxis), entityIds),
+                    IfcDirection.createFromVector(IfcDB.getInstance(), new Vector3d(0.0, 0.0, 1.0), entityIds),
+                    dLength, entityIds);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -60,13 +60,13 @@ namespace DALSALIO.GH.IFC
                 Brep brp = _Brep.DuplicateBrep();
                 // Brep and curve profiles use the centred factories, which return null on an
                 // invalid profile; that case is reported and no output is set.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrep(IfcDB.getInstance(), brp, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrep(IfcDB.getInstance(), brp, dLength, entityIds, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -74,13 +74,13 @@ namespace DALSALIO.GH.IFC
             if (_Profile.CastTo(out _Curve))
             {
                 Curve crv = _Curve.DuplicateCurve();
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurve(IfcDB.getInstance(), crv, dLength, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurve(IfcDB.getInstance(), crv, dLength, entityIds, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }

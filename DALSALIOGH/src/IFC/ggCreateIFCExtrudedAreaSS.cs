@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
       GH_Curve curveGoo = null;
       if (DA.GetData(0, ref curveGoo))
       {
-        List<int> repsToCompile = new List<int>();
+        List<int> entityIds = new List<int>();
         if (curveGoo != null && curveGoo.IsValid)
         {
           // The curve is duplicated so the solid never holds the curve owned by the upstream
@@ -56,16 +56,16 @@ namespace DALSALIO.GH.IFC
           var curve = curveGoo.Value.DuplicateCurve();
           // The tolerance comes from the active Rhino document, so this needs an open document; a
           // null result is treated as a failed build.
-          var solid = IfcExtrudedAreaSolid.FromCurveAlongVector(GHConstants.ifcModel, curve, vec, "", repsToCompile, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+          var solid = IfcExtrudedAreaSolid.FromCurveAlongVector(GHConstants.ifcModel, curve, vec, "", entityIds, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
           if (solid == null)
           {
             AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Failed to create solid. Is the solid closed?");
             return;
           }
           var ghSolid = new GH_IFCSweptAreaSolid(solid);
-          // repsToCompile is filled by the builder call, so it is only handed on after the solid
+          // entityIds is filled by the builder call, so it is only handed on after the solid
           // exists.
-          setData(repsToCompile);
+          setData(entityIds);
           DA.SetData(0, ghSolid);
         }
         else

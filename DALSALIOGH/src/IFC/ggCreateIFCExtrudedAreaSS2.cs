@@ -41,15 +41,15 @@ namespace DALSALIO.GH.IFC
             if (!DA.GetData(1, ref oDirection)) return;
             if (!DA.GetData(0, ref _Profile)) return;
 
-            List<int> oPropList = new List<int>(); // Property List.
+            List<int> entityIds = new List<int>();
 
             GH_IFCProfileDef _IFCProfile = _Profile as GH_IFCProfileDef;
             if (_IFCProfile != null) // Item is an IFCProfileDef
             {
                 // A profile definition is placed at the shared WorldXY placement; only the
                 // direction is taken from the vector, so a zero vector gives zero depth.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, IfcDB.getInstance().WorldXY, IfcDirection.createFromVector(IfcDB.getInstance(), oDirection, oPropList), oDirection.Length, oPropList);
-                base.setData(oPropList);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid((IfcProfileDef)_IFCProfile.Value, IfcDB.getInstance().WorldXY, IfcDirection.createFromVector(IfcDB.getInstance(), oDirection, entityIds), oDirection.Length, entityIds);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -59,13 +59,13 @@ namespace DALSALIO.GH.IFC
                 Brep brp = _Brep.DuplicateBrep();
                 // For brep and curve profiles, the placement and direction are worked out by the
                 // factory, which returns null when the profile is not a closed planar shape.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrepAlongVector(IfcDB.getInstance(), brp, oDirection, oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromBrepAlongVector(IfcDB.getInstance(), brp, oDirection, entityIds, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }
@@ -73,13 +73,13 @@ namespace DALSALIO.GH.IFC
             if (_Profile.CastTo(out _Curve))
             {
                 Curve crv = _Curve.DuplicateCurve();
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurveAlongVector(IfcDB.getInstance(), crv, oDirection, "", oPropList, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = IfcExtrudedAreaSolid.FromCurveAlongVector(IfcDB.getInstance(), crv, oDirection, "", entityIds, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
                 if (_IFCExtrudedAreaSolid == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
-                base.setData(oPropList);
+                base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
             }

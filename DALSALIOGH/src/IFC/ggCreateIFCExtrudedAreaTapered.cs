@@ -48,7 +48,7 @@ namespace DALSALIO.GH.IFC
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Curve2 is not a valid type.");
                 return;
             }
-            List<int> oPropList = new List<int>(); // Property List.
+            List<int> entityIds = new List<int>();
             Brep _Brep2 = null, _BrepA2 = null;
             Curve _Curve2B = null, _Curve2BA = null;
             IfcProfileDef _IFCBaseProfileDef = null, _IFCBaseProfileDefA = null;
@@ -126,14 +126,14 @@ namespace DALSALIO.GH.IFC
                 _Brep2.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane));
                 // The profile is moved into world XY before conversion, so the profile definition
                 // is local to oPlane.
-                _IFCBaseProfileDef = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _Brep2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
+                _IFCBaseProfileDef = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _Brep2, oTol, Vector3d.ZAxis, entityIds, out oPlane3);
 
                 // The top plane is moved to the foot of the base origin on the top plane and given
                 // the base axes, so both profiles share one local frame and differ only by a shift
                 // along the normal.
                 oPlane2 = new Plane(oPlane2.ClosestPoint(oPlane.Origin), oPlane.XAxis, oPlane.YAxis);
                 _BrepA2.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane2));
-                _IFCBaseProfileDefA = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _BrepA2, oTol, Vector3d.ZAxis, oPropList, out oPlane3);
+                _IFCBaseProfileDefA = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "", _BrepA2, oTol, Vector3d.ZAxis, entityIds, out oPlane3);
             }
             else if (_Curve1.CastTo(out _Curve2B))
             {
@@ -159,12 +159,12 @@ namespace DALSALIO.GH.IFC
                     oPlane = new Plane(oPlane.Origin, oPlane.XAxis, -oPlane.YAxis);
                 _Curve2B.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane));
 
-                _IFCBaseProfileDef = IfcProfileDef.createFromCurve(IfcDB.getInstance(), "", _Curve2B, oTol, oPropList);
+                _IFCBaseProfileDef = IfcProfileDef.createFromCurve(IfcDB.getInstance(), "", _Curve2B, oTol, entityIds);
 
 
                 oPlane2 = new Plane(oPlane2.ClosestPoint(oPlane.Origin), oPlane.XAxis, oPlane.YAxis);
                 _Curve2BA.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane2));
-                _IFCBaseProfileDefA = IfcProfileDef.createFromCurve(IfcDB.getInstance(), "", _Curve2BA, oTol, oPropList);
+                _IFCBaseProfileDefA = IfcProfileDef.createFromCurve(IfcDB.getInstance(), "", _Curve2BA, oTol, entityIds);
             }
             else
             {
@@ -175,8 +175,8 @@ namespace DALSALIO.GH.IFC
             // straight along the normal, it equals the separation. For example, planes at z=0 and
             // z=3 give depth 3.
             IfcExtrudedAreaSolidTapered _IFCExtrudedAreaSolidTapered = new IfcExtrudedAreaSolidTapered(_IFCBaseProfileDef,
-                            oPlane, oPlane.Origin.DistanceTo(oPlane2.Origin), _IFCBaseProfileDefA, oPropList);
-            base.setData(oPropList);
+                            oPlane, oPlane.Origin.DistanceTo(oPlane2.Origin), _IFCBaseProfileDefA, entityIds);
+            base.setData(entityIds);
             DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolidTapered));
         }
 

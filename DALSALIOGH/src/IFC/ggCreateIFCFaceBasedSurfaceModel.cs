@@ -42,7 +42,7 @@ namespace DALSALIO.GH.IFC
 
             // Collects property ids filled in by the IFC constructors; it is handed to setData
             // only after a result is built, so a failed branch passes nothing on.
-            List<int> oPropList = new List<int>(); // Property List.
+            List<int> entityIds = new List<int>();
 
             // Mesh is tested before Brep and Surface, so a mesh input never reaches the
             // merge-distance path and input 1 is ignored for it.
@@ -52,10 +52,10 @@ namespace DALSALIO.GH.IFC
                 // The IFC objects are built from a duplicate, so any change they make to the
                 // geometry does not touch the upstream component's value.
                 Mesh msh = _GH_Mesh.Value.DuplicateMesh();
-                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(IfcDB.getInstance(), msh, oPropList);
+                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(IfcDB.getInstance(), msh, entityIds);
                 GH_IFCFaceBasedSurfaceModel GH_IFCFBSM = new GH_IFCFaceBasedSurfaceModel(_IFCFBSM0);
                 DA.SetData(0, GH_IFCFBSM);
-                base.setData(oPropList);    
+                base.setData(entityIds);    
                 return;
             }
             GH_Brep _GH_Brep = _Geometry as GH_Brep; // Convert to Goo
@@ -66,11 +66,11 @@ namespace DALSALIO.GH.IFC
                 // before .Value is read below.
                 DA.GetData(1, ref _GH_Val);
                 Brep brp = _GH_Brep.Value.DuplicateBrep();
-                IfcConnectedFaceSet _IFCCFS = IfcConnectedFaceSet.computeCFS(IfcDB.getInstance(), brp, _GH_Val.Value, oPropList);
-                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(new List<IfcConnectedFaceSet>() { _IFCCFS }, oPropList);
+                IfcConnectedFaceSet _IFCCFS = IfcConnectedFaceSet.computeCFS(IfcDB.getInstance(), brp, _GH_Val.Value, entityIds);
+                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(new List<IfcConnectedFaceSet>() { _IFCCFS }, entityIds);
                 GH_IFCFaceBasedSurfaceModel GH_IFCFBSM = new GH_IFCFaceBasedSurfaceModel(_IFCFBSM0);
                 DA.SetData(0, GH_IFCFBSM);
-                base.setData(oPropList);    
+                base.setData(entityIds);    
                 return;
             }
             GH_Surface _GH_Srf = _Geometry as GH_Surface; // Convert to Goo
@@ -81,11 +81,11 @@ namespace DALSALIO.GH.IFC
                 // A surface is turned into a one-face brep so that it can share the brep path
                 // through computeCFS.
                 Brep brp = _GH_Srf.Value.ToBrep();
-                IfcConnectedFaceSet _IFCCFS = IfcConnectedFaceSet.computeCFS(IfcDB.getInstance(), brp, _GH_Val.Value, oPropList);
-                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(new List<IfcConnectedFaceSet>() { _IFCCFS }, oPropList);
+                IfcConnectedFaceSet _IFCCFS = IfcConnectedFaceSet.computeCFS(IfcDB.getInstance(), brp, _GH_Val.Value, entityIds);
+                IfcFaceBasedSurfaceModel _IFCFBSM0 = new IfcFaceBasedSurfaceModel(new List<IfcConnectedFaceSet>() { _IFCCFS }, entityIds);
                 GH_IFCFaceBasedSurfaceModel GH_IFCFBSM = new GH_IFCFaceBasedSurfaceModel(_IFCFBSM0);
                 DA.SetData(0, GH_IFCFBSM);
-                base.setData(oPropList);    
+                base.setData(entityIds);    
                 return;
             }
         }

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
     protected override void SolveInstance(IGH_DataAccess DA)
     {
       base.SolveInstance(DA);
-      List<int> repsToCompile = new List<int>();
+      List<int> entityIds = new List<int>();
       IGH_GeometricGoo gooMesh = null;
       if (DA.GetData(0, ref gooMesh))
       {
@@ -81,25 +81,25 @@ namespace DALSALIO.GH.IFC
           if (brep.SolidOrientation == Rhino.Geometry.BrepSolidOrientation.Inward)
             brep.Flip();
 
-          var exShell = IfcClosedShell.FromBrep(GHConstants.ifcModel, brep, epsilon, repsToCompile);
+          var exShell = IfcClosedShell.FromBrep(GHConstants.ifcModel, brep, epsilon, entityIds);
           var voids = new List<GH_IFCClosedShell>();
           // GetDataList returns false when the optional voids input is empty, which selects the
           // plain faceted brep branch.
           if (DA.GetDataList<GH_IFCClosedShell>(1, voids))
           {
             var solid = new IfcFacetedBrepWithVoids(exShell, voids.ConvertAll(new Converter<GH_IFCClosedShell, IfcClosedShell>(ghToc)),
-             repsToCompile);
+             entityIds);
             var ghSolid = new GH_IFCSolidModel(solid);
             DA.SetData(0, ghSolid);
           }
           else
           {
-            var facetedBrep = new IfcFacetedBrep(exShell, repsToCompile);
+            var facetedBrep = new IfcFacetedBrep(exShell, entityIds);
             var ghfacetedBrep = new GH_IFCFacetedBrep(facetedBrep);
             DA.SetData(0, ghfacetedBrep);
           }
           // Called on both branches after output is set, passing whatever the constructors added.
-          setData(repsToCompile);
+          setData(entityIds);
         }
         else
         {
@@ -122,17 +122,17 @@ namespace DALSALIO.GH.IFC
                 // IfcClosedShell throws here.
                 converted.Add((IfcClosedShell)voids[i].Value);
               }
-              var solid = new IfcFacetedBrepWithVoids(GHConstants.ifcModel, meshc, converted, repsToCompile);
+              var solid = new IfcFacetedBrepWithVoids(GHConstants.ifcModel, meshc, converted, entityIds);
               var ghSolid = new GH_IFCSolidModel(solid);
               DA.SetData(0, ghSolid);
             }
             else
             {
-              var shell = new IfcFacetedBrep(GHConstants.ifcModel, meshc, repsToCompile);
+              var shell = new IfcFacetedBrep(GHConstants.ifcModel, meshc, entityIds);
               var ghShell = new GH_IFCFacetedBrep(shell);
               DA.SetData(0, ghShell);
             }
-            setData(repsToCompile);
+            setData(entityIds);
           }
         }
       }

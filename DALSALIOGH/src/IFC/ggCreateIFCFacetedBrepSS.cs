@@ -57,31 +57,31 @@ namespace DALSALIO.GH.IFC
       {
         return;
       }
-      List<int> repsToCompile = new List<int>();
+      List<int> entityIds = new List<int>();
 
       Rhino.Geometry.Brep brep = brepGoo.Value.DuplicateBrep();
       // Tolerance is fixed at 0.025 times mScaleToCAD, matching the default of the configurable
       // component.
       var exShell = IfcClosedShell.FromBrep(GHConstants.ifcModel, brep,
-        0.025 * GGRhino.mScaleToCAD, repsToCompile);
+        0.025 * GGRhino.mScaleToCAD, entityIds);
       var voids = new List<GH_IFCClosedShell>();
       // An empty or missing voids list falls through to a plain faceted brep.
       if (DA.GetDataList<GH_IFCClosedShell>(1, voids))
       {
         var solid = new IfcFacetedBrepWithVoids(exShell, voids.ConvertAll(new Converter<GH_IFCClosedShell, IfcClosedShell>(ghToc)),
-          repsToCompile);
+          entityIds);
         var ghSolid = new GH_IFCSolidModel(solid);
         DA.SetData(0, ghSolid);
       }
       else
       {
-        // Both branches share exShell and repsToCompile, so only one of the two IFC objects is
+        // Both branches share exShell and entityIds, so only one of the two IFC objects is
         // ever built per solve.
-        var shell = new IfcFacetedBrep(exShell, repsToCompile);
+        var shell = new IfcFacetedBrep(exShell, entityIds);
         var ghShell = new GH_IFCFacetedBrep(shell);
         DA.SetData(0, ghShell);
       }
-      setData(repsToCompile);
+      setData(entityIds);
     }
 
     public override Guid ComponentGuid

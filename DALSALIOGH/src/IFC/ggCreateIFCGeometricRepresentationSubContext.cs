@@ -84,7 +84,7 @@ namespace DALSALIO.GH.IFC
                 // Stays Plane.Unset when no plane is supplied, and that value is passed on
                 // unchanged.
                 worldCoordinateSystem = new GH_Plane(Plane.Unset);
-                List<int> export_keys1 = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 GH_Vector trueNorth;
                 DA.GetData(3, ref worldCoordinateSystem);
@@ -102,12 +102,12 @@ namespace DALSALIO.GH.IFC
                     GHConstants.ifcModel,
                     gh_String.Value, gh_Context.Value,
                     gh_int.Value, worldCoordinateSystem.Value, t,
-                    RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, export_keys1);
+                    RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
 
                 GH_IFCEntity result = new GH_IFCEntity(entity);
                 // Keys the entity constructor added to the list are handed to the base class after
                 // the entity is built.
-                setData(export_keys1);
+                setData(entityIds);
 
                 DA.SetData(0, result);
             }

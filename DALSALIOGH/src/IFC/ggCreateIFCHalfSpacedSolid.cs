@@ -53,14 +53,14 @@ namespace DALSALIO.GH.IFC
           // default of true.
           DA.GetData<GH_Boolean>(1, ref agree);
           o = flatGoo.Value.Origin;
-          List<int> repsToCompile = new List<int>();
+          List<int> entityIds = new List<int>();
           var hSpaceSolid = new IfcHalfSpaceSolid(GHConstants.ifcModel,
-            new Plane(o, flatGoo.Value.ZAxis), agree == null || agree.Value, repsToCompile);
+            new Plane(o, flatGoo.Value.ZAxis), agree == null || agree.Value, entityIds);
           GH_IFCHalfSpacedSolid ghHSpaceSolid = new GH_IFCHalfSpacedSolid(hSpaceSolid);
           DA.SetData(0, ghHSpaceSolid);
           // Called after output is set so the representations added by the constructor are
           // included.
-          setData(repsToCompile);
+          setData(entityIds);
         }
         else
         {

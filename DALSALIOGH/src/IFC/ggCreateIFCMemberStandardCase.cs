@@ -105,14 +105,14 @@ namespace DALSALIO.GH.IFC
                 // The curve is duplicated so later processing works on a private copy of the
                 // input.
                 Curve inCurve = c.Value.DuplicateCurve();
-                List<int> outIndexList = new List<int>();
+                List<int> entityIds = new List<int>();
 
                 // Order of checks: linear first, then arc, then the general curve; a line is never
                 // tested as an arc.
                 if (inCurve.IsLinear(Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
                     Line line = new Line(inCurve.PointAtStart, inCurve.PointAtEnd);
-                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, line, v.Value, cpr.Value, outAxis, outIndexList)
+                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, line, v.Value, cpr.Value, outAxis, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -123,13 +123,13 @@ namespace DALSALIO.GH.IFC
                     if (ifc != null)
                     {
                         GH_IFCBuildingElement obj = new GH_IFCBuildingElement(ifc);
-                        setData(outIndexList);
+                        setData(entityIds);
                         DA.SetData(0, obj);
                     }
                 }
                 else if (inCurve.TryGetArc(out Arc arc, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
-                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, arc, v.Value, cpr.Value, outAxis, outIndexList)
+                    IfcMemberStandardCase ifc = new IfcMemberStandardCase((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, arc, v.Value, cpr.Value, outAxis, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -140,7 +140,7 @@ namespace DALSALIO.GH.IFC
                     if (ifc != null)
                     {
                         GH_IFCBuildingElement obj = new GH_IFCBuildingElement(ifc);
-                        setData(outIndexList);
+                        setData(entityIds);
                         DA.SetData(0, obj);
                     }
                 }
@@ -148,7 +148,7 @@ namespace DALSALIO.GH.IFC
                 else
                 {
                     // Only the free-form branch passes the document tolerance to the constructor.
-                    IfcMember ifc = new IfcMember((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, inCurve, v.Value, cpr.Value, outAxis, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, outIndexList)
+                    IfcMember ifc = new IfcMember((IfcProduct)inProduct.Value, (IfcMemberType)inIfcType.Value, inCurve, v.Value, cpr.Value, outAxis, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -160,7 +160,7 @@ namespace DALSALIO.GH.IFC
                     if (ifc != null)
                     {
                         GH_IFCBuildingElement obj = new GH_IFCBuildingElement(ifc);
-                        setData(outIndexList);
+                        setData(entityIds);
                         DA.SetData(0, obj);
                     }
                 }

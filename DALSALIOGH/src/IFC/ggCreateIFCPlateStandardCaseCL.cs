@@ -67,7 +67,7 @@ namespace DALSALIO.GH.IFC
 
             if (DA.GetData(0, ref ifcProd))
             {
-                List<int> outIndexList = new List<int>();
+                List<int> entityIds = new List<int>();
                 IGH_GeometricGoo product = null;
                 List<GH_Plane> v = new List<GH_Plane>();
                 List<Plane> outAxis = null;
@@ -89,14 +89,14 @@ namespace DALSALIO.GH.IFC
                     // The Brep is duplicated so the IFC element never holds the upstream
                     // Grasshopper geometry instance.
                     brep = brep.DuplicateBrep();
-                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
+                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
                         Description = inElemParam.Value.Description,
                         ObjectType = inElemParam.Value.InternalObjectType,
                         Tag = inElemParam.Value.Tag
-                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, outIndexList)
+                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, brep, outAxis, tol, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -108,9 +108,9 @@ namespace DALSALIO.GH.IFC
                     if (ifc != null)
                     {
                         var obj = new GH_IFCPlate(ifc);
-                        // outIndexList is filled by the constructor and must be passed to setData
+                        // entityIds is filled by the constructor and must be passed to setData
                         // before the output is set.
-                        setData(outIndexList);
+                        setData(entityIds);
                         DA.SetData(0, obj);
                     }
                     return;
@@ -125,14 +125,14 @@ namespace DALSALIO.GH.IFC
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "The profile curve is not closed.");
                         return;
                     }
-                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
+                    IfcPlate ifc = isSC ? new IfcPlateStandardCase((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
                         Description = inElemParam.Value.Description,
                         ObjectType = inElemParam.Value.InternalObjectType,
                         Tag = inElemParam.Value.Tag
-                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, outIndexList)
+                    } : new IfcPlate((IfcProduct)ifcProd.Value, ifctype, curve, outAxis, tol, entityIds)
                     {
                         GlobalId = inElemParam.Value.GlobalId,
                         Name = inElemParam.Value.Name,
@@ -144,7 +144,7 @@ namespace DALSALIO.GH.IFC
                     if (ifc != null)
                     {
                         var obj = new GH_IFCPlate(ifc);
-                        setData(outIndexList);
+                        setData(entityIds);
                         DA.SetData(0, obj);
                     }
                     return;

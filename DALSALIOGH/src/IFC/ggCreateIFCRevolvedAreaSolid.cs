@@ -52,7 +52,7 @@ namespace DALSALIO.GH.IFC
           GH_Number angleGoo = null;
           if (DA.GetData(2, ref angleGoo))
           {
-            List<int> repsToCompile = new List<int>();
+            List<int> entityIds = new List<int>();
             // Tolerance comes from the active Rhino document and is used for the planarity test.
             double tol = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
             // Closure is checked before planarity, so an open curve reports only the closure
@@ -76,10 +76,10 @@ namespace DALSALIO.GH.IFC
             Line newGaxis = new Line(gaxis.Value.From, gaxis.Value.To);
 
             var solid = new IfcRevolvedAreaSolid(GHConstants.ifcModel,
-              newCPar, newGaxis, angleGoo.Value, repsToCompile);
+              newCPar, newGaxis, angleGoo.Value, entityIds);
             var ghSolid = new GH_IFCSolidModel(solid);
             DA.SetData(0, ghSolid);
-            setData(repsToCompile);
+            setData(entityIds);
           }
         }
       }

@@ -56,7 +56,7 @@ namespace DALSALIO.GH.IFC
             GH_Number angleGoo = null;
             if (DA.GetData(3, ref angleGoo))
             {
-              List<int> repsToCompile = new List<int>();
+              List<int> entityIds = new List<int>();
               double tol = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
               // Both axis ends must lie within document tolerance of the plane; otherwise the
               // solve stops with an error.
@@ -83,10 +83,10 @@ namespace DALSALIO.GH.IFC
 
               // A direct cast, so a profile goo whose value is not an IfcProfileDef throws here.
               var solid = new IfcRevolvedAreaSolid((IfcProfileDef)gprofileGoo.Value, newFlat,
-                newGaxis, angleGoo.Value, repsToCompile);
+                newGaxis, angleGoo.Value, entityIds);
               var ghSolid = new GH_IFCSolidModel(solid);
               DA.SetData(0, ghSolid);
-              setData(repsToCompile);
+              setData(entityIds);
             }
           }
         }

@@ -72,16 +72,16 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(4, ref Description);
 			DA.GetData(5, ref Tag);
 			DA.GetData(6, ref elementType);
-			//获取IFCStack
-			List<int> IFCStack = new List<int>();
+			//获取entityIds
+			List<int> entityIds = new List<int>();
 			//输出
 			IfcMaterialLayer activeLayer = material.Value as IfcMaterialLayer;
 			if (activeLayer != null)
 			{
 				// A single layer is wrapped into a layer set named after that layer, because the
 				// type takes a set rather than a bare layer.
-				IfcMaterialLayerSet layerSetSelect = new IfcMaterialLayerSet(activeLayer, activeLayer.Name, "", IFCStack);
-				IfcRoofType IfcWallType = new IfcRoofType(IFCCore.Instance, typeName, type.Value, IFCStack)
+				IfcMaterialLayerSet layerSetSelect = new IfcMaterialLayerSet(activeLayer, activeLayer.Name, "", entityIds);
+				IfcRoofType IfcWallType = new IfcRoofType(IFCCore.Instance, typeName, type.Value, entityIds)
 				{
 					Guid = getGuid(Name),
 					Description = Description,
@@ -90,16 +90,16 @@ namespace DALSALIO.GH.IFC
 					MaterialSelect = layerSetSelect
 				};
 				GH_IFCRoofType GH_IFCWallType = new GH_IFCRoofType(IfcWallType);
-				// setData receives the same IFCStack list that the constructors were given, after
+				// setData receives the same entityIds list that the constructors were given, after
 				// the type object is built.
-				setData(IFCStack);
+				setData(entityIds);
 				DA.SetData(0, GH_IFCWallType);
 				return;
 			}
 			IfcRepresentationMap activeRepMap = material.Value as IfcRepresentationMap;
 			if (activeRepMap != null)
 			{
-				IfcRoofType IfcWallType = new IfcRoofType(IFCCore.Instance, typeName, type.Value, IFCStack)
+				IfcRoofType IfcWallType = new IfcRoofType(IFCCore.Instance, typeName, type.Value, entityIds)
 				{
 					Guid = getGuid(Name),
 					Description = Description,
@@ -108,7 +108,7 @@ namespace DALSALIO.GH.IFC
 					RepresentationMaps = new List<IfcRepresentationMap> { activeRepMap }
 				};
 				GH_IFCRoofType GH_IFCWallType = new GH_IFCRoofType(IfcWallType);
-				setData(IFCStack);
+				setData(entityIds);
 				DA.SetData(0, GH_IFCWallType);
 				return;
 			}

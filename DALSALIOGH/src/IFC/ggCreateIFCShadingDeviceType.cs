@@ -74,11 +74,11 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(5, ref Description);
 			DA.GetData(6, ref Tag);
 			DA.GetData(4, ref elementType);
-			//获取IFCStack
-			List<int> IFCStack = new List<int>();
+			//获取entityIds
+			List<int> entityIds = new List<int>();
 			//输出
 			IfcRepresentationMap activeRepMap = IfcRepresentationMap.Value as IfcRepresentationMap;
-			IfcShadingDeviceType shadingDeviceType = new IfcShadingDeviceType(IFCCore.Instance, typeName, type.Value, IFCStack)
+			IfcShadingDeviceType shadingDeviceType = new IfcShadingDeviceType(IFCCore.Instance, typeName, type.Value, entityIds)
 			{
 				Guid = getGuid(Name),
 				Description = Description,
@@ -88,7 +88,7 @@ namespace DALSALIO.GH.IFC
 				RepresentationMaps = new List<IfcRepresentationMap> { activeRepMap }
 			};
 			// setData is called after construction with the list given to the constructor.
-			setData(IFCStack);
+			setData(entityIds);
 			// The output is wrapped as a generic type product rather than a type-specific goo.
 			DA.SetData(0, new GH_IFCTypeProduct(shadingDeviceType));
 		}

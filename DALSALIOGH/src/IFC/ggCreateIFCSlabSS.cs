@@ -109,11 +109,11 @@ namespace DALSALIO.GH.IFC
 
             // Filled by the IfcSlab constructor and handed to setData afterwards, so it must be
             // created fresh on every solve.
-            List<int> IfcJSONIndex = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The slab type is passed as null, so only the predefined type classifies the element;
             // each solve gets a new Guid from getGuid.
-            IfcSlab _slab = new IfcSlab((IfcProduct)_productSpatialStructureElement.Value, (IfcSlabType)null, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex)
+            IfcSlab _slab = new IfcSlab((IfcProduct)_productSpatialStructureElement.Value, (IfcSlabType)null, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds)
             {
                 Guid = getGuid(),
                 Name = Name.Value,
@@ -124,9 +124,9 @@ namespace DALSALIO.GH.IFC
                 return;
 
             GH_IFCBuildingElement Product = new GH_IFCBuildingElement(_slab);
-            // Runs after the constructor has filled IfcJSONIndex, so the recorded indices belong
+            // Runs after the constructor has filled entityIds, so the recorded indices belong
             // to this slab.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // Attaches the slab to its storey or space; each solve adds another product to that
             // element.

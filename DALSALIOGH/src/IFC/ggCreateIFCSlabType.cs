@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
                 // A missing material input ends the solve silently with no output.
                 if (!DA.GetData(1, ref matGoo)) { return; }
                 
-                List<int> batchId = new List<int>();
+                List<int> entityIds = new List<int>();
                 IfcMaterialLayerSet ifcMp = null;
                 
                 var igMatSet = matGoo as GH_IFCMaterialLayerSet;
@@ -80,7 +80,7 @@ namespace DALSALIO.GH.IFC
                 {
                     var igMat = matGoo as GH_IFCMaterialLayer;
                     if (igMat != null)
-                       ifcMp = new IfcMaterialLayerSet( ((IfcMaterialLayer)igMat.Value), name, description, batchId);
+                       ifcMp = new IfcMaterialLayerSet( ((IfcMaterialLayer)igMat.Value), name, description, entityIds);
                     else
                     {
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "input data should be IfcMaterial, or IfcMaterialLayerSet.");
@@ -93,7 +93,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(3, ref gid);
                 DA.GetData(5, ref tag);
                 DA.GetData(6, ref predefinedType);
-                var element = new IfcSlabType(name, ifcMp, gH_IFCSlabTypeEnum.Value, batchId)
+                var element = new IfcSlabType(name, ifcMp, gH_IFCSlabTypeEnum.Value, entityIds)
                 {
                     Guid = getGuid(gid),
                     Description = description,
@@ -101,9 +101,9 @@ namespace DALSALIO.GH.IFC
                     ElementType = predefinedType
                 };
                 var res=new GH_IFCSlabType(element);
-                // Records every object created with batchId for this solve before the type is
+                // Records every object created with entityIds for this solve before the type is
                 // output.
-                setData(batchId);
+                setData(entityIds);
                 DA.SetData(0, res);
             }
         }

@@ -106,11 +106,11 @@ namespace DALSALIO.GH.IFC
             { }
 
             // The IfcStair constructor fills this list, and setData consumes it afterwards.
-            List<int> IfcJSONIndex = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // This constructor takes no stair type object, only the parent, the geometry and the
             // index list.
-            IfcStair _stair = new IfcStair((IfcProduct)_productSpatialStructureElement.Value, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex)
+            IfcStair _stair = new IfcStair((IfcProduct)_productSpatialStructureElement.Value, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds)
             {
                 Guid = getGuid(),
                 Name = Name.Value,
@@ -119,7 +119,7 @@ namespace DALSALIO.GH.IFC
 
             GH_IFCBuildingElement Product = new GH_IFCBuildingElement(_stair);
             // Must follow construction so the indices filled by the constructor are recorded.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // Links the stair to its spatial element; repeated solves add further products.
             _productSpatialStructureElement.addIfcProduct(Product);

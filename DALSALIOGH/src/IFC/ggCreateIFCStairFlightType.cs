@@ -74,11 +74,11 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(5, ref Description);
 			DA.GetData(6, ref Tag);
 			DA.GetData(4, ref elementType);
-			//获取IFCStack
-			List<int> IFCStack = new List<int>();
+			//获取entityIds
+			List<int> entityIds = new List<int>();
 			//输出
 			IfcRepresentationMap activeRepMap = IfcRepresentationMap.Value as IfcRepresentationMap;
-			IfcStairFlightType IfcStairFlightType = new IfcStairFlightType(IFCCore.Instance, typeName, type.Value, IFCStack)
+			IfcStairFlightType IfcStairFlightType = new IfcStairFlightType(IFCCore.Instance, typeName, type.Value, entityIds)
 			{
 				Guid = getGuid(Name),
 				Description = Description,
@@ -87,8 +87,8 @@ namespace DALSALIO.GH.IFC
 				MaterialSelect = material,
 				RepresentationMaps = new List<IfcRepresentationMap> { activeRepMap }
 			};
-			// The stack passed to the constructor is handed to setData once the type exists.
-			setData(IFCStack);
+			// The id list passed to the constructor is handed to setData once the type exists.
+			setData(entityIds);
 			// Wrapped as GH_IFCTypeProduct, so downstream components see a generic type product.
 			DA.SetData(0, new GH_IFCTypeProduct(IfcStairFlightType));
 		}

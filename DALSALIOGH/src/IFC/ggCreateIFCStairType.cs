@@ -72,11 +72,11 @@ namespace DALSALIO.GH.IFC
 			DA.GetData(5, ref Description);
 			DA.GetData(6, ref Tag);
 			DA.GetData(4, ref elementType);
-			//获取IFCStack
-			List<int> IFCStack = new List<int>();
+			//获取entityIds
+			List<int> entityIds = new List<int>();
 			//输出
 			IfcRepresentationMap activeRepMap = IfcRepresentationMap.Value as IfcRepresentationMap;
-			IfcStairType IfcStairType = new IfcStairType(IFCCore.Instance, typeName, type.Value, IFCStack)
+			IfcStairType IfcStairType = new IfcStairType(IFCCore.Instance, typeName, type.Value, entityIds)
 			{
 				Guid = getGuid(Name),
 				Description = Description,
@@ -85,9 +85,9 @@ namespace DALSALIO.GH.IFC
 				MaterialSelect = material,
 				RepresentationMaps = new List<IfcRepresentationMap> { activeRepMap }
 			};
-			// setData gets the same stack list the constructor filled, after the object is
+			// setData gets the same id list the constructor filled, after the object is
 			// created.
-			setData(IFCStack);
+			setData(entityIds);
 			DA.SetData(0, new GH_IFCTypeProduct(IfcStairType));
 		}
 

@@ -122,8 +122,8 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData(4, ref wallMaterial))
                 _ifcMaterial = wallMaterial.Value as IfcMaterial;
 
-            List<int> IfcJSONIndex = new List<int>();
-            IfcWall wall = new IfcWall(_productSpatialStructureElement.Value as IfcProduct, _ifcWallType, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex);
+            List<int> entityIds = new List<int>();
+            IfcWall wall = new IfcWall(_productSpatialStructureElement.Value as IfcProduct, _ifcWallType, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds);
             
             // Identity fields are copied from the element parameters after construction, so they
             // replace anything the constructor set.
@@ -138,7 +138,7 @@ namespace DALSALIO.GH.IFC
 
             GH_IFCBuildingElement Wall = new GH_IFCBuildingElement((IfcBuildingElement)_wall);
             // Records the indices collected while the wall was constructed.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // This wall is output only; this component does not add it to the parent.
             DA.SetData(0, Wall);

@@ -107,16 +107,16 @@ namespace DALSALIO.GH.IFC
             if (DA.GetData(3, ref wPredefinedType))
             { }
 
-            List<int> IfcJSONIndex = new List<int>();
+            List<int> entityIds = new List<int>();
             // The wall type is passed as null, so only the predefined type classifies the wall;
             // each solve gets a new Guid.
-            IfcWall wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, (IfcWallType)null, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex)
+            IfcWall wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, (IfcWallType)null, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds)
             {Guid = getGuid(), Name = Name.Value, PredefinedType=wPredefinedType.Value
             };
 
             GH_IFCBuildingElement Wall = new GH_IFCBuildingElement((IfcBuildingElement)wall);
             // Records the indices collected while the wall was constructed.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // Registration comes before output, so the parent element holds the wall; repeated
             // solves add more walls.

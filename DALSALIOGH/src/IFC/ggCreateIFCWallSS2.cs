@@ -118,9 +118,9 @@ namespace DALSALIO.GH.IFC
             if(DA.GetData(4, ref wallMaterial))
                 _ifcMaterial = (IfcMaterial)wallMaterial.Value;
 
-            List<int> IfcJSONIndex = new List<int>();
+            List<int> entityIds = new List<int>();
             // Each solve gets a new Guid from getGuid.
-            IfcWall wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex)
+            IfcWall wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds)
             {
                 Guid = getGuid(),
                 Name = Name.Value,
@@ -140,7 +140,7 @@ namespace DALSALIO.GH.IFC
                     ((IfcPropertySetDefinition)_ifcPSet[i].Value).DefinesByProperties.AddRelatedObject(wall);
             }
             // Runs after the property sets are attached, just before output.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // The wall is output only and is not added to the placement product.
             DA.SetData(0, Wall);

@@ -115,9 +115,9 @@ namespace DALSALIO.GH.IFC
 
             #endregion    
 
-            List<int> IfcJSONIndex = new List<int>();
+            List<int> entityIds = new List<int>();
             // A null wall type is allowed when input 2 is empty.
-            IfcWall _wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, _ifcWallType, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex);
+            IfcWall _wall = new IfcWall((IfcProduct)_productSpatialStructureElement.Value, _ifcWallType, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds);
             
             // These values replace whatever the constructor assigned.
             _wall.GlobalId = _elemParams.Value.GlobalId;
@@ -129,7 +129,7 @@ namespace DALSALIO.GH.IFC
             // Wrapped as GH_IFCWall, unlike the sibling components that use GH_IFCBuildingElement.
             GH_IFCWall Wall = new GH_IFCWall(_wall);
             // Records the indices collected while the wall was constructed.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             DA.SetData(0, Wall);
         }

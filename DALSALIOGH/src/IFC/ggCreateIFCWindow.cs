@@ -90,10 +90,10 @@ namespace DALSALIO.GH.IFC
             }
 
 			// The IfcWindow constructor fills this list, and setData consumes it afterwards.
-			List<int> IfcJSONIndex = new List<int>();
+			List<int> entityIds = new List<int>();
             // The window type is passed as null, so only the geometry and the parent define the
             // window; each solve gets a new Guid.
-            IfcWindow wall = new IfcWindow((IfcProduct)_productSpatialStructureElement.Value, (IfcWindowType)null, (IfcRepresentationItem)ifcGeometricObject.Value, IfcJSONIndex)
+            IfcWindow wall = new IfcWindow((IfcProduct)_productSpatialStructureElement.Value, (IfcWindowType)null, (IfcRepresentationItem)ifcGeometricObject.Value, entityIds)
 			{
 				Guid = getGuid(),
 				Name = Name.Value
@@ -101,7 +101,7 @@ namespace DALSALIO.GH.IFC
 
             GH_IFCBuildingElement Window = new GH_IFCBuildingElement((IfcBuildingElement)wall);
             // Records the indices collected while the window was constructed.
-            setData(IfcJSONIndex);
+            setData(entityIds);
 
             // Attaches the window to its storey or space before it is output.
             _productSpatialStructureElement.addIfcProduct(Window);
