@@ -105,43 +105,43 @@ namespace DALSALIO.IFC
             {
                 // Connections are created for their effect; the constructors are expected to
                 // register them, since the local variables are not kept.
-                TargetedMemberConnection pcl = new TargetedMemberConnection((IfcStructuralMember)this, A,
+                TargetedMemberConnection connection = new TargetedMemberConnection((IfcStructuralMember)this, A,
                 new VectorEdge(ModelContext, (ConnectionGeometry)A.FindVertexPoint(), offA, owner),
                 owner);
-                pcl.Description = "Member offset";
-                pcl.BoundaryCondition = startParams.Condition;
-                pcl.Load = startParams.Stiffness;
-                pcl.Eccentricity = startParams.Value;
-                pcl.AxisPlacement = startParams.Placement;
+                connection.Description = "Member offset";
+                connection.BoundaryCondition = startParams.Condition;
+                connection.Load = startParams.Stiffness;
+                connection.Eccentricity = startParams.Value;
+                connection.AxisPlacement = startParams.Placement;
             }
             else
             {
-                MemberConnection pcl = new MemberConnection(this, A, owner);
-                pcl.Description = "Member offset";
-                pcl.BoundaryCondition = startParams.Condition;
-                pcl.Load = startParams.Stiffness;
-                pcl.Eccentricity = startParams.Value;
-                pcl.AxisPlacement = startParams.Placement;
+                MemberConnection connection = new MemberConnection(this, A, owner);
+                connection.Description = "Member offset";
+                connection.BoundaryCondition = startParams.Condition;
+                connection.Load = startParams.Stiffness;
+                connection.Eccentricity = startParams.Value;
+                connection.AxisPlacement = startParams.Placement;
             }
             if (offB.IsValid && offB.Length > 2 * ModelContext.Tolerance)
             {
-                TargetedMemberConnection pcl = new TargetedMemberConnection(this, B,
+                TargetedMemberConnection connection = new TargetedMemberConnection(this, B,
                     new VectorEdge(ModelContext, (ConnectionGeometry)B.FindVertexPoint(), offB, owner),
                     owner);
-                pcl.Description = "Member offset";
-                pcl.BoundaryCondition = endParams.Condition;
-                pcl.Load = endParams.Stiffness;
-                pcl.Eccentricity = endParams.Value;
-                pcl.AxisPlacement = endParams.Placement;
+                connection.Description = "Member offset";
+                connection.BoundaryCondition = endParams.Condition;
+                connection.Load = endParams.Stiffness;
+                connection.Eccentricity = endParams.Value;
+                connection.AxisPlacement = endParams.Placement;
             }
             else
             {
-                MemberConnection pcl = new MemberConnection(this, B, owner);
-                pcl.Description = "Member offset";
-                pcl.BoundaryCondition = endParams.Condition;
-                pcl.Load = endParams.Stiffness;
-                pcl.Eccentricity = endParams.Value;
-                pcl.AxisPlacement = endParams.Placement;
+                MemberConnection connection = new MemberConnection(this, B, owner);
+                connection.Description = "Member offset";
+                connection.BoundaryCondition = endParams.Condition;
+                connection.Load = endParams.Stiffness;
+                connection.Eccentricity = endParams.Value;
+                connection.AxisPlacement = endParams.Placement;
             }
             // DirectionIndex stays zero when no valid direction is given, and zero is read as no
             // direction elsewhere.
