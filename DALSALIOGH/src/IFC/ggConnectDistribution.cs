@@ -48,13 +48,13 @@ namespace DALSALIO.GH.IFC
             if ((oelement1.PortSrc == null)) return;
             if ((oelement2.PortDst == null)) return;
 
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The null third argument leaves the relation with no realizing element.
-            IfcRelConnectsPorts conn = new IfcRelConnectsPorts(oelement1.PortSrc, oelement2.PortDst, null, AdaptiveGuids);
+            IfcRelConnectsPorts conn = new IfcRelConnectsPorts(oelement1.PortSrc, oelement2.PortDst, null, entityIds);
 
             DA.SetData(0, new GH_IFCEntity(conn));
-            setData(AdaptiveGuids);
+            setData(entityIds);
         }
 
         public override Guid ComponentGuid { get { return new Guid("c29d6750-fe1b-11e4-b3fd-9b2b0916f01e"); } }

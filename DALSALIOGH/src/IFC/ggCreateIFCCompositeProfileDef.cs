@@ -56,13 +56,13 @@ namespace DALSALIO.GH.IFC
             GH_String dscr = new GH_String("");
             DA.GetData(2, ref dscr);
             //------------引き数---------------------
-            List<int> key = new List<int>();
+            List<int> entityIds = new List<int>();
             STPModelData tmdlBase = Methods.CURRENT_STP_DATA;
             IfcCompositeProfileDef comProfile = new IfcCompositeProfileDef(tmdlBase, name.Value,
                 profiles.ConvertAll((x) => { return (IfcProfileDef)x.Value; }), dscr.Value,
-                key);//グローバルキー
+                entityIds);//グローバルキー
             DA.SetData(0, new GH_IFCProfileDef(comProfile));
-            setData(key);
+            setData(entityIds);
 
         }
         protected override System.Drawing.Bitmap Icon

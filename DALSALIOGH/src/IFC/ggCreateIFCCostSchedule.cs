@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(4, ref valUserDefinedScheuleType);
                 DA.GetData(8, ref valSubmittedOn);
 
-                var requiredClasses = new List<int>();
+                var entityIds = new List<int>();
 
                 STPEntity entity = null;
 
@@ -109,7 +109,7 @@ namespace DALSALIO.GH.IFC
                 if (gIFCProject is GH_IFCProject)
                 {
                     var costOrSchedule = gIFCProject as GH_IFCProject;
-                    var schedule = new IfcCostSchedule(GHConstants.ifcModel, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, (IfcProject)costOrSchedule.Value, requiredClasses);
+                    var schedule = new IfcCostSchedule(GHConstants.ifcModel, scheduleType, valUserDefinedScheuleType, valSubmittedOn.Value, (IfcProject)costOrSchedule.Value, entityIds);
 
                     // getGuid derives the Guid from keyid, so an unchanged id should keep the same
                     // Guid across solutions.
@@ -127,7 +127,7 @@ namespace DALSALIO.GH.IFC
                 }
 
                 // Reported only after a schedule was built, so failed paths never call setData.
-                setData(requiredClasses);
+                setData(entityIds);
                 DA.SetData(0, new GH_IFCCostSchedule(entity as IfcCostSchedule));
 
             }

@@ -132,17 +132,17 @@ namespace DALSALIO.GH.IFC
                 // Sub-costs come from input 9. An empty or unconnected list gives an empty list,
                 // not null.
                 DA.GetDataList(9, icostValues);
-                // args is handed to the IfcCostValue constructor and then to setData, so setData
+                // entityIds is handed to the IfcCostValue constructor and then to setData, so setData
                 // only runs after construction.
-                List<int> args = new List<int>();
+                List<int> entityIds = new List<int>();
                 // The entity is created against the shared Grasshopper model.
                 DA.SetData(0, new GH_IFCCostValue(new global::DALSALIO.IFC.IfcCostValue(
                     GHConstants.ifcModel, name, element, inputcostValue,
                     unitBasis == null ? null : (IfcMeasureWithUnit)unitBasis.Value,
                     (DateTime)startDate.Value, (DateTime)endDate.Value, category, source, _operator,
-                    icostValues.ConvertAll<DALSALIO.IFC.IfcCostValue>(x => (DALSALIO.IFC.IfcCostValue)x.Value), args)));
+                    icostValues.ConvertAll<DALSALIO.IFC.IfcCostValue>(x => (DALSALIO.IFC.IfcCostValue)x.Value), entityIds)));
                 // Called after SetData, with the list the constructor received.
-                setData(args);
+                setData(entityIds);
             }
         }
         /// <summary>

@@ -60,11 +60,11 @@ namespace DALSALIO.GH.IFC
 
             // Filled by the IfcDuctFitting constructor and handed to setData afterwards, so it
             // must be created before the element and passed through unchanged.
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // An unconnected Name yields an empty string, and an unconnected Type leaves the
             // default-constructed wrapper's value.
-            IfcElement ifcEle = new IfcDuctFitting((IfcProduct)GH_SpatialStructure.Value, null, (IfcRepresentationItem)ghrep.Value, null, AdaptiveGuids)
+            IfcElement ifcEle = new IfcDuctFitting((IfcProduct)GH_SpatialStructure.Value, null, (IfcRepresentationItem)ghrep.Value, null, entityIds)
             {
                 Guid = getGuid(""),
                 Name = GH_Name.Value,
@@ -73,7 +73,7 @@ namespace DALSALIO.GH.IFC
             };
             GH_IFCElement ifcelem = new GH_IFCElement(ifcEle);
 
-            setData(AdaptiveGuids);
+            setData(entityIds);
             DA.SetData(0, ifcelem);
         }
 

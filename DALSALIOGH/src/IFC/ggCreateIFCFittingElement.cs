@@ -65,17 +65,17 @@ namespace DALSALIO.GH.IFC
 
             IfcPipeFittingType ifctypconn = connType.Value as IfcPipeFittingType;
 
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The fitting joins the first segment's source port to the second segment's
             // destination port and takes the distribution system of the first segment.
             IfcPipeFitting item = ifctypconn.CreateDistributionElement(oElement1.SourcePort, oElement2.SinkPort,
-                oElement1.getDistributionSystem(), AdaptiveGuids) as IfcPipeFitting;
+                oElement1.getDistributionSystem(), entityIds) as IfcPipeFitting;
 
             DA.SetData(0, new GH_IFCElement(item));
             // Output is set before the Guids are stored, which is the reverse of the order in the
             // other components here.
-            setData(AdaptiveGuids);
+            setData(entityIds);
         }
 
         public override Guid ComponentGuid { get { return new Guid("e07abe62-fe1f-11e4-b3fd-4f65af1d0c0b"); } }

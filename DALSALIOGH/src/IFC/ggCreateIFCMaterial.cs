@@ -61,10 +61,10 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(2, ref tag);
                 // The constructor fills this list with the keys of the entities it creates, and
                 // setData records them for this component.
-                List<int> key = new List<int>();
-                IfcMaterial mt = new IfcMaterial(Methods.CURRENT_STP_DATA, name, description, tag, key);
+                List<int> entityIds = new List<int>();
+                IfcMaterial mt = new IfcMaterial(Methods.CURRENT_STP_DATA, name, description, tag, entityIds);
             var tips = new GH_IFCMaterial(mt);
-            setData(key);
+            setData(entityIds);
             DA.SetData(0, tips);
             }
             catch (System.Exception ex)

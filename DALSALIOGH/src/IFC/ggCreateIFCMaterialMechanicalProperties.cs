@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
             if (!(DA.GetData(1, ref e) && DA.GetData(2, ref g) && DA.GetData(3, ref ts)
                  && DA.GetData(4, ref p) && DA.GetData(5, ref thct))) return;
 
-            List<int> key = new List<int>();//Constraint用
+            List<int> entityIds = new List<int>();//Constraint用
             // A tensile strength of 0 means none given, so G / (2 + Poisson ratio) is used
             // instead; with the defaults that is 2.05e11 / 2.3 ≈ 8.91e10.
             double gm = (ts.Value == 0.0) ? (g.Value / (2.0 + p.Value)) : ts.Value;
@@ -74,9 +74,9 @@ namespace DALSALIO.GH.IFC
           // SetMechanical call throws.
           IfcMaterial m =  im.Value as IfcMaterial;
             // No dynamic viscosity or mass density is given, so both are passed as 0.0.
-            var stpmat= m.SetMechanical(0.0, e.Value, g.Value, p.Value, thct.Value, 0.0,key);
+            var stpmat= m.SetMechanical(0.0, e.Value, g.Value, p.Value, thct.Value, 0.0,entityIds);
 
-            setData(key);
+            setData(entityIds);
 
             DA.SetData(0, new GH_IFCEntity(stpmat));
         }

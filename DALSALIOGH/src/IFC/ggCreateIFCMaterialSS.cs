@@ -49,13 +49,13 @@ namespace DALSALIO.GH.IFC
                 base.SolveInstance(DA);//大域変数作成	
                 string name = "";
                 if (!DA.GetData(0, ref name)) return;
-                List<int> key = new List<int>();
+                List<int> entityIds = new List<int>();
                 // Description and category are always passed as empty strings.
-                IfcMaterial mt = new IfcMaterial(Methods.CURRENT_STP_DATA, name,"","",key);
+                IfcMaterial mt = new IfcMaterial(Methods.CURRENT_STP_DATA, name,"","",entityIds);
             var tips = new GH_IFCMaterial(mt);
             // Keys are recorded before the output is set, in the same order as the full material
             // component.
-            setData(key);
+            setData(entityIds);
             DA.SetData(0, tips);
             }
             catch (System.Exception ex)

@@ -70,10 +70,10 @@ namespace DALSALIO.GH.IFC
             DA.GetDataList(5, listMiddleNames);
             DA.GetDataList(7, listLabel);
 
-            var requiredClasses = new List<int>();
+            var entityIds = new List<int>();
             // The constructor takes only id, family and given name; the list-valued fields are
             // assigned afterwards.
-            var person = new IfcPerson(GHConstants.ifcModel, keyCID, valFamilyName, valGivenName, requiredClasses);
+            var person = new IfcPerson(GHConstants.ifcModel, keyCID, valFamilyName, valGivenName, entityIds);
             person.PrefixTitles = listPrefix;
             person.MiddleNames = listMiddleNames;
             person.SuffixTitles = listSuffix;
@@ -81,9 +81,9 @@ namespace DALSALIO.GH.IFC
             // GetDataList skip or fail that item.
             person.Roles = listLabel.ConvertAll(role => (IfcActorRole)role.Value);
 
-            // Called after the person is built so the classes it added to requiredClasses are
-            // reported.
-            setData(requiredClasses);
+            // Called after the person is built so the entities it added to entityIds are
+            // recorded.
+            setData(entityIds);
             DA.SetData(0, new GH_IFCPerson(person));
         }
 

@@ -73,12 +73,12 @@ namespace DALSALIO.GH.IFC
             DA.GetData(5, ref Description);
             DA.GetData(6, ref Tag);
 
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             // The diameter/angle constructor overload selects the bend form; no predefined enum is
             // passed here.
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, ghdia.Value, ghang.Value, AdaptiveGuids)
+                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, ghdia.Value, ghang.Value, entityIds)
                 {
                     Guid = getGuid(GUID),
                     Description = Description,
@@ -88,7 +88,7 @@ namespace DALSALIO.GH.IFC
                 }
               );
 
-            setData(AdaptiveGuids);
+            setData(entityIds);
             DA.SetData(0, ghTypbend);
         }
 

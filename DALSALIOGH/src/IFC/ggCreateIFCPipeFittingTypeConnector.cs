@@ -66,10 +66,10 @@ namespace DALSALIO.GH.IFC
             DA.GetData(3, ref Description);
             DA.GetData(4, ref Tag);
 
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                  new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, IfcPipeFittingTypeEnum.CONNECTOR, AdaptiveGuids)
+                  new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, IfcPipeFittingTypeEnum.CONNECTOR, entityIds)
                   {
                       Guid = getGuid(GUID),
                       Description = Description,
@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
                   }
                 );
 
-            setData(AdaptiveGuids);
+            setData(entityIds);
             DA.SetData(0, ghTypbend);
         }
 

@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
                 EntityMat = (IfcMaterial)ghmat.Value;
             }
 
-            List<int> AdaptiveGuids = new List<int>();
+            List<int> entityIds = new List<int>();
 
             string GH_Name = "";
             string GUID = "";
@@ -87,7 +87,7 @@ namespace DALSALIO.GH.IFC
             DA.GetData(7, ref ElementType);
 
             GH_IFCPipeFittingType ghTypbend = new GH_IFCPipeFittingType(
-                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, PredefinedType.Value, AdaptiveGuids)
+                new IfcPipeFittingType(GHConstants.ifcModel, GH_Name, PredefinedType.Value, entityIds)
                 {
                     Guid = getGuid(GUID),
                     Description = Description,
@@ -99,7 +99,7 @@ namespace DALSALIO.GH.IFC
                 }
               );
 
-            setData(AdaptiveGuids);
+            setData(entityIds);
             DA.SetData(0, ghTypbend);
         }
 

@@ -98,7 +98,7 @@ namespace DALSALIO.GH.IFC
                         }
                     }          
             }
-            List<int> key = new List<int>();
+            List<int> entityIds = new List<int>();
             // Neither structural form matched, so the input is cast to a curve and turned into a
             // planar profile at the active document tolerance.
             if (sp2 == null)//エリアプロファイル
@@ -109,11 +109,11 @@ namespace DALSALIO.GH.IFC
                     // The curve is duplicated so the profile builder never works on the input
                     // geometry.
                     Curve crv = cv.DuplicateCurve();
-                    var profile = IfcProfileDef.CreateFromPlanarCurve(Methods.CURRENT_STP_DATA, name.Value, crv, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, key);
+                    var profile = IfcProfileDef.CreateFromPlanarCurve(Methods.CURRENT_STP_DATA, name.Value, crv, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
                     if (profile != null)
                     {
                         DA.SetData(0, new GH_IFCProfileDef(profile));
-                        setData(key);
+                        setData(entityIds);
                         // Returning here means a curve profile never reaches the
                         // section-properties branch.
                         return;
@@ -125,12 +125,12 @@ namespace DALSALIO.GH.IFC
             // message.
             if (sp2 != null)
             {
-                var ip = IfcProfileDef.CreateFromSProperties(Methods.CURRENT_STP_DATA, name.Value, sp2 as StructBaseProperties, key, 1);
+                var ip = IfcProfileDef.CreateFromSProperties(Methods.CURRENT_STP_DATA, name.Value, sp2 as StructBaseProperties, entityIds, 1);
                 if (ip != null)
                 {
                     ip.ProfileType = pt;
                     DA.SetData(0, new GH_IFCProfileDef(ip));
-                    setData(key);
+                    setData(entityIds);
                 } 
             }
 

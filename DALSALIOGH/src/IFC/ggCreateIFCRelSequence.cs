@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             var gRelatingProcess = null as GH_IFCProcess;
 
             // Both processes are required; if either is missing the component produces no output
-            // and reports no classes.
+            // and records no entity ids.
             if (DA.GetData(0, ref gRelatingProcess) && DA.GetData(1, ref gRelatedProcess))
             {
                 var gLagTime = null as GH_IFCLagTime;
@@ -81,12 +81,12 @@ namespace DALSALIO.GH.IFC
                     {
                     }
                 }
-                var requiredClasses = new List<int>();
+                var entityIds = new List<int>();
                 // An empty string is passed in the position after the sequence type, and the
-                // constructor fills requiredClasses.
-                DA.SetData(0, new GH_IFCEntity(new IfcRelSequence(gRelatingProcess.Value, (IfcProcess)gRelatedProcess.Value, (gLagTime == null)? null:gLagTime.Value, nType, "", requiredClasses)));
-                // Runs after construction so the classes added by the relation are included.
-                setData(requiredClasses);
+                // constructor fills entityIds.
+                DA.SetData(0, new GH_IFCEntity(new IfcRelSequence(gRelatingProcess.Value, (IfcProcess)gRelatedProcess.Value, (gLagTime == null)? null:gLagTime.Value, nType, "", entityIds)));
+                // Runs after construction so the entities added by the relation are included.
+                setData(entityIds);
             }
 
 

@@ -81,10 +81,10 @@ namespace DALSALIO.GH.IFC
                     if (!DA.GetData(5, ref param)) { param.Value.IFCGuid = GuidEncoder.Encode(getGuid(""));}
 
                     // Filled by the load case constructor and then handed to setData.
-                    var resultProduct = new List<int> { };
+                    var entityIds = new List<int> { };
                    // The 1.0 passed here is fixed and cannot be changed from any input.
-                   DA.SetData(0, (new GH_IFCStructuralLoadCase(new IfcStructuralLoadCase((IfcStructuralAnalysisModel)IFCModel.Value, Name, ActionType.Value, ActionSource.Value, 1.0, param.Value.OwnerHistoryIId, param.Value.OwnerHistoryGuid, resultProduct) { Description = param.Value.Description, ObjectType = param.Value.ObjectType })));
-                    setData(resultProduct);
+                   DA.SetData(0, (new GH_IFCStructuralLoadCase(new IfcStructuralLoadCase((IfcStructuralAnalysisModel)IFCModel.Value, Name, ActionType.Value, ActionSource.Value, 1.0, param.Value.OwnerHistoryIId, param.Value.OwnerHistoryGuid, entityIds) { Description = param.Value.Description, ObjectType = param.Value.ObjectType })));
+                    setData(entityIds);
                 }
             }
         }

@@ -67,10 +67,10 @@ namespace DALSALIO.GH.IFC
                         material = (IfcMaterial)ghIFCMaterial.Value;
                     // The constructor fills this list, and it is handed to setData only after the
                     // element has been built, so setData must not be called before construction.
-                    var styledItems = new List<int>();
+                    var entityIds = new List<int>();
                     // The element is created with a newly generated GUID on every solve, so
                     // recomputing yields a different GlobalId.
-                    IfcCovering ifcCovering = new IfcCovering((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
+                    IfcCovering ifcCovering = new IfcCovering((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
                     };
 
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcCovering);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
@@ -149,10 +149,10 @@ namespace DALSALIO.GH.IFC
                     IfcMaterial material = null;
                     if (DA.GetData(3, ref ghIFCMaterial))
                         material = (IfcMaterial)ghIFCMaterial.Value;
-                    var styledItems = new List<int>();
+                    var entityIds = new List<int>();
                     // The second constructor argument is passed as null, and the representation
                     // item supplies the geometry.
-                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
+                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
@@ -174,7 +174,7 @@ namespace DALSALIO.GH.IFC
                     // wall in the spatial structure. This must happen after the wrapper exists,
                     // because the storey receives the wrapper, not the raw IfcCurtainWall.
                     ifcStoreyProduct.AddIFCObject(ifcBuildingElement);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
@@ -239,17 +239,17 @@ namespace DALSALIO.GH.IFC
                 GH_IFCSpatialStructureElement ifcStoreyProduct = null;
                 if (DA.GetData(2, ref ifcStoreyProduct))
                 {
-                    var styledItems = new List<int>();
+                    var entityIds = new List<int>();
                     // This variant takes no material or property sets. Per its description, the
                     // representation input is expected to be an IfcGeometricCurveSet.
-                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
+                    IfcCurtainWall ifcElement = new IfcCurtainWall((IfcProduct)ifcStoreyProduct.Value, null, (IfcRepresentationItem)ifcRepresentationItem.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = name,
                     };
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcElement);
                     ifcStoreyProduct.AddIFCObject(ifcBuildingElement);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
@@ -312,14 +312,14 @@ namespace DALSALIO.GH.IFC
                 GH_IFCSpatialStructureElement ifcProduct = null;
                 if (DA.GetData(2, ref ifcProduct))
                 {
-                    var styledItems = new List<int>();
-                    IfcDoor ifcElement = new IfcDoor((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
+                    var entityIds = new List<int>();
+                    IfcDoor ifcElement = new IfcDoor((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
                     };
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcElement);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
@@ -374,15 +374,15 @@ namespace DALSALIO.GH.IFC
                 {
                     var footingType = new GH_IFCFootingType();
                     DA.GetData(3, ref footingType);
-                    var styledItems = new List<int>();
-                    IfcFooting ifcElement = new IfcFooting((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, styledItems)
+                    var entityIds = new List<int>();
+                    IfcFooting ifcElement = new IfcFooting((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, entityIds)
                     {
                         Guid = getGuid(""),
                         Name = name.Value,
                         PredefinedType = footingType.Value
                     };
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcElement);
-                    setData(styledItems);
+                    setData(entityIds);
                     // The footing is added to the storey after setData. The storey receives the
                     // wrapper, so the wrapper must exist before this call.
                     ifcProduct.AddIFCObject(ifcBuildingElement);
@@ -453,14 +453,14 @@ namespace DALSALIO.GH.IFC
                     // If GetData fails, the default enum from persistent data or construction is
                     // kept as the predefined type.
                     DA.GetData(3, ref memberType);
-                    var styledItems = new List<int>();
+                    var entityIds = new List<int>();
                     GH_IFCMaterial ghIFCMaterial = null;
                     IfcMaterial material = null;
                     // Material is optional, and a null material leaves MaterialSelect unset on the
                     // member.
                     if (DA.GetData(4, ref ghIFCMaterial))
                         material = (IfcMaterial)ghIFCMaterial.Value;
-                    IfcMember ifcElement = new IfcMember((IfcProduct)ifcStoreyProduct.Value, (IfcRepresentationItem)ifcRepresentation.Value, styledItems)
+                    IfcMember ifcElement = new IfcMember((IfcProduct)ifcStoreyProduct.Value, (IfcRepresentationItem)ifcRepresentation.Value, entityIds)
                     {
                         GlobalId = elemParams.Value.GlobalId,
                         Name = elemParams.Value.Name,
@@ -471,7 +471,7 @@ namespace DALSALIO.GH.IFC
                         MaterialSelect = material
                     };
                     GH_IFCBuildingElement ifcBuildingElement = new GH_IFCBuildingElement(ifcElement);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
@@ -534,10 +534,10 @@ namespace DALSALIO.GH.IFC
                 GH_IFCRepresentationItem ifcRepresentationItem = null;
                 if (DA.GetData(2, ref ifcRepresentationItem))
                 {
-                    var styledItems = new List<int>();
+                    var entityIds = new List<int>();
                     // The host comes from the generic IFC Product input rather than a storey, so
                     // this component accepts any product as the element the opening belongs to.
-                    IfcOpeningElement ifcElement = new IfcOpeningElement((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, IfcOpeningElementTypeEnum.USERDEFINED, styledItems)
+                    IfcOpeningElement ifcElement = new IfcOpeningElement((IfcProduct)ifcProduct.Value, (IfcRepresentationItem)ifcRepresentationItem.Value, IfcOpeningElementTypeEnum.USERDEFINED, entityIds)
                     {
                         GlobalId = elemParams.Value.GlobalId,
                         Name = elemParams.Value.Name,
@@ -549,7 +549,7 @@ namespace DALSALIO.GH.IFC
                     // GH_IFCBuildingElement, so downstream parameters expecting building elements
                     // may treat it differently from the other components in this file.
                     GH_IFCElement ifcBuildingElement = new GH_IFCElement(ifcElement);
-                    setData(styledItems);
+                    setData(entityIds);
 
                     //Set the data
                     DA.SetData(0, ifcBuildingElement);
