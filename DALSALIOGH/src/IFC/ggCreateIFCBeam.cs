@@ -66,7 +66,7 @@ namespace DALSALIO.GH.IFC
 				GH_IFCRepresentationItem pItem = null;
 				if (DA.GetData(2, ref pItem))
 				{
-					List<int> tmpRel = new List<int>();
+					List<int> entityIds = new List<int>();
 					
 					// NOTDEFINED together with no material is the signal to skip creating an
 					// IfcBeamType.
@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 					// IfcMaterial throws here instead of becoming null.
 					if (DA.GetData(4, ref pMat)) mat = (IfcMaterial)pMat.Value; // Element may have material without Type
 
-					var tmpElem = new IfcBeam((IfcProduct)pProd.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
+					var tmpElem = new IfcBeam((IfcProduct)pProd.Value, null, (IfcRepresentationItem)pItem.Value, entityIds)
 					{
 						GlobalId = pPar.Value.GlobalId,
 						Name = pPar.Value.Name,
@@ -95,7 +95,7 @@ namespace DALSALIO.GH.IFC
 						if (!(pBeamType.Value == IfcBeamTypeEnum.NOTDEFINED && mat == null)) // Type (to associate) & material is optional for beam
 						{
 							// Build relation
-							var sType = new IfcBeamType(GHConstants.ifcModel, pPar.Value.Name, pBeamType.Value, tmpRel);
+							var sType = new IfcBeamType(GHConstants.ifcModel, pPar.Value.Name, pBeamType.Value, entityIds);
 							if (mat != null) mat.Associates.Add(sType); // Has material
 							sType.ObjectTypeOf.Add(tmpElem);
 						}	
@@ -103,7 +103,7 @@ namespace DALSALIO.GH.IFC
 					var tmpBeam = new GH_IFCBeam(tmpElem);
 					// Relationship ids collected by the constructors are handed to the base class
 					// before the output is set.
-					setData(tmpRel);
+					setData(entityIds);
 					DA.SetData(0, tmpBeam);
 				}
 			}

@@ -69,11 +69,11 @@ namespace DALSALIO.GH.IFC
 					GH_IFCBeamTypeEnum pBeamType = new GH_IFCBeamTypeEnum(IfcBeamTypeEnum.BEAM);
 					DA.GetData(3, ref pBeamType);
 
-					List<int> tmpRel = new List<int>();
+					List<int> entityIds = new List<int>();
 
 					// The predefined type goes straight onto the beam. No IfcBeamType or material
 					// relation is made, and the beam is not added to the host's containment.
-					var tmpElem = new IfcBeam((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
+					var tmpElem = new IfcBeam((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, entityIds)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement
@@ -81,7 +81,7 @@ namespace DALSALIO.GH.IFC
 						PredefinedType = pBeamType.Value
 					};
 					var tmpBeam = new GH_IFCBeam(tmpElem);
-					setData(tmpRel);
+					setData(entityIds);
 					DA.SetData(0, tmpBeam);
 				}
 			}   

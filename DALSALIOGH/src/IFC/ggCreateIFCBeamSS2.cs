@@ -70,9 +70,9 @@ namespace DALSALIO.GH.IFC
 					// A direct cast, so a non-IfcMaterial value on this input throws.
 					if (DA.GetData(4, ref pMat)) mat = (IfcMaterial)pMat.Value; // Element may have material without Type
 
-					List<int> relationships = new List<int>();
+					List<int> entityIds = new List<int>();
 
-					var nBeam = new IfcBeam((IfcProduct)host.Value, null, (IfcRepresentationItem)shape.Value, relationships)
+					var nBeam = new IfcBeam((IfcProduct)host.Value, null, (IfcRepresentationItem)shape.Value, entityIds)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement
@@ -83,13 +83,13 @@ namespace DALSALIO.GH.IFC
 					if (!(pBeamType.Value == IfcBeamTypeEnum.NOTDEFINED && mat == null)) // Type (to associate) & material is optional for beam
 					{
 						// Build relation
-						var beamType = new IfcBeamType(GHConstants.ifcModel, name.Value, pBeamType.Value, relationships);
+						var beamType = new IfcBeamType(GHConstants.ifcModel, name.Value, pBeamType.Value, entityIds);
 						if (mat != null) mat.Associates.Add(beamType); // Has material
 						beamType.ObjectTypeOf.Add(nBeam);
 					}
 
 					var beam = new GH_IFCBeam(nBeam);
-					setData(relationships);
+					setData(entityIds);
 					// Unlike ggCreateIFCBeamSS, the beam is also registered in the host's spatial
 					// containment. This happens after setData and before output.
 					host.AddRelContainedInSpatialStructure(beam);

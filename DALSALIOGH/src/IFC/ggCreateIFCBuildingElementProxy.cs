@@ -71,9 +71,9 @@ namespace DALSALIO.GH.IFC
                 // placement input is present.
                 if (DA.GetData(2, ref pItem))
 				{
-					List<int> tmpRel = new List<int>();
+					List<int> entityIds = new List<int>();
 					// Build IfcBuildingElementProxy instance (Supertype)
-					var tmpProxy = new IfcBuildingElementProxy((IfcProduct)pProd.Value, (IfcRepresentationItem)pItem.Value, tmpRel)
+					var tmpProxy = new IfcBuildingElementProxy((IfcProduct)pProd.Value, (IfcRepresentationItem)pItem.Value, entityIds)
 					{
 						GlobalId = pPar.Value.GlobalId,
 						Name = pPar.Value.Name,
@@ -86,7 +86,7 @@ namespace DALSALIO.GH.IFC
 					// The proxy is wrapped as a generic building element, not as a beam-specific
 					// type.
 					var tmpElem = new GH_IFCBuildingElement(tmpProxy);
-					setData(tmpRel);
+					setData(entityIds);
 					DA.SetData(0, tmpElem);
 				}
 			}

@@ -66,9 +66,9 @@ namespace DALSALIO.GH.IFC
 					GH_IFCColumnTypeEnum pColumnType = new GH_IFCColumnTypeEnum(IfcColumnTypeEnum.NOTDEFINED);
 					// An unwired type leaves the column with NOTDEFINED.
 					DA.GetData(3, ref pColumnType);
-					List<int> tmpRel = new List<int>();
+					List<int> entityIds = new List<int>();
 					// *** Build IfcColumn supertype object
-					var tmpElem = new IfcColumn((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, tmpRel)
+					var tmpElem = new IfcColumn((IfcProduct)pSStruct.Value, null, (IfcRepresentationItem)pItem.Value, entityIds)
 					{
 						Guid = getGuid(""),
 						//Element is related to IfcSpatialStructureElement
@@ -77,7 +77,7 @@ namespace DALSALIO.GH.IFC
 					};
 
 					var tmpColumn = new GH_IFCBuildingElement(tmpElem);
-					setData(tmpRel);
+					setData(entityIds);
 					// The column is added to the host's spatial containment after setData and
 					// before output, as in ggCreateIFCBeamSS2.
 					pSStruct.AddRelContainedInSpatialStructure(tmpColumn);

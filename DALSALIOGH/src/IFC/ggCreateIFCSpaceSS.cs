@@ -76,8 +76,8 @@ namespace DALSALIO.GH.IFC {
 
                 // Collects the entity ids created while building the space; setData receives this
                 // list once the space is set up.
-                List<int> T = new List<int>();
-                IfcSpace space = new IfcSpace((IfcSpatialStructureElement)storey.Value, Name, null, SpaceSolidBRep, T);
+                List<int> entityIds = new List<int>();
+                IfcSpace space = new IfcSpace((IfcSpatialStructureElement)storey.Value, Name, null, SpaceSolidBRep, entityIds);
                 space.Guid = getGuid(guid);
                 space.Description = Description;
                 space.Elevation = ELEVATIONWITHFLOORING.Value;
@@ -85,7 +85,7 @@ namespace DALSALIO.GH.IFC {
 
                 // 出力
                 GH_IFCSpace Space = new GH_IFCSpace(space);
-                setData(T);
+                setData(entityIds);
                 DA.SetData(0, Space);
             }
         }
