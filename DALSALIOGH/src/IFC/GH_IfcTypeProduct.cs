@@ -155,28 +155,28 @@ namespace DALSALIO.GH.IFC
 namespace DALSALIO.GH.Revit
 {
     /// <summary>
-    /// Door type wrapper that also carries two size values, _rW and _rH, alongside the entity.
+    /// Door type wrapper that also carries two size values, width and height, alongside the entity.
     /// </summary>
     public class GH_RvtDoorType : GH.IFC.GH_IFCBuildingElementType
     {
-        internal double _rW;
-        internal double _rH;
+        internal double width;
+        internal double height;
         public GH_RvtDoorType()
         {
         }
 
-        internal GH_RvtDoorType(IfcDoorType a, double rW, double rH)
+        internal GH_RvtDoorType(IfcDoorType a, double width, double height)
             : base(a)
         {
-            this._rW = rW;
-            this._rH = rH;
+            this.width = width;
+            this.height = height;
         }
 
         /// <summary>
         /// The copy keeps the size values of the source.
         /// </summary>
         internal GH_RvtDoorType(GH_RvtDoorType a)
-            : this((IfcDoorType)a.Value, a._rW, a._rH)
+            : this((IfcDoorType)a.Value, a.width, a.height)
         {
         }
     }
@@ -270,26 +270,26 @@ namespace DALSALIO.GH.Revit
         }
     }
     /// <summary>
-    /// Window type wrapper that also carries the two size values _rW and _rH.
+    /// Window type wrapper that also carries the two size values width and height.
     /// </summary>
     public class GH_RvtWindowType : GH.IFC.GH_IFCBuildingElementType
     {
-        internal double _rW;
-        internal double _rH;
+        internal double width;
+        internal double height;
 
         public GH_RvtWindowType()
         {
         }
 
-        internal GH_RvtWindowType(IfcWindowType a, double rW, double rH)
+        internal GH_RvtWindowType(IfcWindowType a, double width, double height)
             : base(a)
         {
-            this._rW = rW;
-            this._rH = rH;
+            this.width = width;
+            this.height = height;
         }
 
         internal GH_RvtWindowType(GH_RvtWindowType a)
-            : this((IfcWindowType)a.Value, a._rW, a._rH)
+            : this((IfcWindowType)a.Value, a.width, a.height)
         {
         }
     }

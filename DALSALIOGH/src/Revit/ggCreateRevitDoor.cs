@@ -100,7 +100,7 @@ namespace DALSALIO.GH.Revit
 
                 double tol = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
                 // Width and height come from the door type wrapper, not from the wall.
-                IfcDoor door = new IfcDoor(ifcWall, typeg.Value as IfcDoorType, typeg._rW, typeg._rH, position_p, resultIdx)
+                IfcDoor door = new IfcDoor(ifcWall, typeg.Value as IfcDoorType, typeg.width, typeg.height, position_p, resultIdx)
                 { Guid = getGuid(""), Tag=v_tag };
                 #endregion
 
