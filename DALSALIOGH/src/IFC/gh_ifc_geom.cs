@@ -260,7 +260,7 @@ namespace DALSALIO.GH.IFC
 
 	public class GH_IFCPlacement : GH_IFCGeometricRepresentationItem
 	{
-		internal Rhino.Geometry.Plane mP = Rhino.Geometry.Plane.Unset;
+		internal Rhino.Geometry.Plane mPlane = Rhino.Geometry.Plane.Unset;
 
 		public GH_IFCPlacement()
 		{
@@ -271,13 +271,13 @@ namespace DALSALIO.GH.IFC
 		{
 			// The plane is read again from the entity, so the copy matches the entity's current
 			// placement.
-			mP = ((DALSALIO.IFC.IfcPlacement)a.Value).Plane;
+			mPlane = ((DALSALIO.IFC.IfcPlacement)a.Value).Plane;
 		}
 
 		internal GH_IFCPlacement(DALSALIO.IFC.IfcPlacement a)
 			: base(a)
 		{
-			mP = a.Plane;
+			mPlane = a.Plane;
 		}
 
 		public override Grasshopper.Kernel.Types.IGH_GeometricGoo DuplicateGeometry()
@@ -301,18 +301,18 @@ namespace DALSALIO.GH.IFC
 		{
 			// Both the plane and the base wires are drawn only for a valid plane. An Unset plane
 			// draws nothing at all.
-			if (mP.IsValid)
+			if (mPlane.IsValid)
 			{
 				double previewPlaneRadius = Grasshopper.CentralSettings.PreviewPlaneRadius;
 				// The colour 150,0,0 is treated as a special case and drawn with a gray plane.
 				// Every other colour is passed through to DrawPlane unchanged.
 				if (args.Color.R == 150 && args.Color.G == 0 && args.Color.B == 0)
 				{
-					Grasshopper.Kernel.Types.GH_Plane.DrawPlane(args.Pipeline, mP, previewPlaneRadius, 4, System.Drawing.Color.Gray, System.Drawing.Color.DarkRed, System.Drawing.Color.DarkGreen);
+					Grasshopper.Kernel.Types.GH_Plane.DrawPlane(args.Pipeline, mPlane, previewPlaneRadius, 4, System.Drawing.Color.Gray, System.Drawing.Color.DarkRed, System.Drawing.Color.DarkGreen);
 				}
 				else
 				{
-					Grasshopper.Kernel.Types.GH_Plane.DrawPlane(args.Pipeline, mP, previewPlaneRadius, 4, args.Color, System.Drawing.Color.DarkRed, System.Drawing.Color.DarkGreen);
+					Grasshopper.Kernel.Types.GH_Plane.DrawPlane(args.Pipeline, mPlane, previewPlaneRadius, 4, args.Color, System.Drawing.Color.DarkRed, System.Drawing.Color.DarkGreen);
 				}
 				base.DrawVPWires(args);
 			}
