@@ -39,7 +39,7 @@ public abstract partial class IfcBoundaryCondition
         {
             if (str.StartsWith(ResourceStrings.LookupString(16595)))
             {
-                return new IfcRotationalStiffOrF(((IfcBoolean)STPEntity.ParseInlineBoolean(str)).Flag);
+                return new IfcRotationalStiffOrF(STPEntity.ParseInlineBoolean(str).Flag);
             }
             if (str.StartsWith(ResourceStrings.LookupString(16603)))
             {

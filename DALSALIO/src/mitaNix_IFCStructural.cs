@@ -33,7 +33,7 @@ public abstract partial class IfcBoundaryCondition
             if (str == ResourceStrings.LookupString(6139))
                 return null;
             else if (str.StartsWith(ResourceStrings.LookupString(16595)))
-                return new IfcLinearStiffOrF(((IfcBoolean)STPEntity.ParseInlineBoolean(str)).Flag);
+                return new IfcLinearStiffOrF(STPEntity.ParseInlineBoolean(str).Flag);
             else if (str.StartsWith(ResourceStrings.LookupString(17438)))
                 return new IfcLinearStiffOrF((IfcLinearStiffnessMeasure)STPEntity.ParseStiffnessValue(str));
             else if (str.StartsWith(ResourceStrings.LookupString(8080)))

@@ -153,7 +153,7 @@ namespace DALSALIO.GH
         {
             GH_GGBakeIFC.useRadians = !GH_GGBakeIFC.useRadians;
             // Angle factor. 1 keeps radians; π/180 converts degrees, so 180 × 0.0174532… = π.
-            GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : 0.017453292519943295;
+            GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : ggBasic.DEGREES_TO_RADIANS;
             Instances.ActiveCanvas.Document.ExpireSolution();
             Instances.ActiveCanvas.Document.ScheduleSolution(1);
         }
@@ -209,7 +209,7 @@ namespace DALSALIO.GH
             // statics.
             if (GHConstants.ifcModel != null)
             {
-                GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : 0.017453292519943295;
+                GHConstants.ifcModel.PlaneAngleFactor = GH_GGBakeIFC.useRadians ? 1.0 : ggBasic.DEGREES_TO_RADIANS;
                 GHConstants.ifcModel.ExportFlag = flag ? Schema.IFC4 : Schema.IFC2x3;
                 GHConstants.ifcModel.IFCRhino_Accurate = AccuratePreview;
                 GHConstants.ifcModel.IFCRhino_Rep = GH_GGBakeIFC.cadExport;
