@@ -6,7 +6,7 @@ using Rhino.Geometry;
 namespace DALSALIO.IFC
 {
 /// <summary>
-/// Air terminal with a predefined type; when anr.ExportFlag is zero it is written and named as a plain
+/// Air terminal with a predefined type; when mModel.ExportFlag is zero it is written and named as a plain
 /// flow terminal.
 /// </summary>
 internal class IfcAirTerminal : IfcFlowTerminal
@@ -15,7 +15,7 @@ internal class IfcAirTerminal : IfcFlowTerminal
     {
         get
         {
-            if ((int)anr.ExportFlag != 0)
+            if ((int)mModel.ExportFlag != 0)
                 return AirTerminalKeyWord;
             return base.KeyWord;
         }
@@ -60,12 +60,12 @@ internal class IfcAirTerminal : IfcFlowTerminal
     }
 
     /// <summary>
-    /// Appends the predefined type only when anr.ExportFlag is nonzero; NOTDEFINED writes its own fixed
+    /// Appends the predefined type only when mModel.ExportFlag is nonzero; NOTDEFINED writes its own fixed
     /// text rather than the enum name.
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + ((int)anr.ExportFlag == 0 ? "" : PredefinedType == IfcAirTerminalTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedType + ResourceStrings.LookupString(8080));
+        return base.STPData() + ((int)mModel.ExportFlag == 0 ? "" : PredefinedType == IfcAirTerminalTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedType + ResourceStrings.LookupString(8080));
     }
 
     internal static string AirTerminalKeyWord = ResourceStrings.LookupString(2823);

@@ -4,7 +4,7 @@ using DALSALIO.IFC;
 using Rhino.Geometry;
 
 /// <summary>
-/// Air terminal box; its keyword and its extra type field both depend on anr.ExportFlag.
+/// Air terminal box; its keyword and its extra type field both depend on mModel.ExportFlag.
 /// </summary>
 internal class AirTerminalBox : FlowElementSubType
 {
@@ -12,7 +12,7 @@ internal class AirTerminalBox : FlowElementSubType
     {
         get
         {
-            if ((int)anr.ExportFlag != 0)
+            if ((int)mModel.ExportFlag != 0)
                 return AirTerminalBoxKeyWord;
             return base.KeyWord;
         }
@@ -59,12 +59,12 @@ internal class AirTerminalBox : FlowElementSubType
         return airTerminalBox;
     }
     /// <summary>
-    /// Must mirror the reader: the type field is written only when anr.ExportFlag is nonzero, and
+    /// Must mirror the reader: the type field is written only when mModel.ExportFlag is nonzero, and
     /// NOTDEFINED has its own text.
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + ((int)anr.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcAirTerminalBoxTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
+        return base.STPData() + ((int)mModel.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcAirTerminalBoxTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
     }
 
     internal static string AirTerminalBoxKeyWord = ResourceStrings.LookupString(2854);

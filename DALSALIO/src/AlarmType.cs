@@ -49,7 +49,7 @@ internal class IfcAlarmType : IfcDistributionControlElementType
     }
 
     /// <summary>
-    /// Always appends the type field, whatever anr.ExportFlag is.
+    /// Always appends the type field, whatever mModel.ExportFlag is.
     /// </summary>
     internal override string STPData()
     {

@@ -79,10 +79,10 @@ internal class AlignmentSegment : ProductBase
         base.RequestNodes(treeView, node);
         // Index zero or below means no link, so nothing is added to the tree for it.
         if (FirstNodeIndex > 0)
-            anr.Entities[FirstNodeIndex].RequestRootNode(node, false);
+            mModel.Entities[FirstNodeIndex].RequestRootNode(node, false);
 
         if (SecondNodeIndex > 0)
-            anr.Entities[SecondNodeIndex].RequestRootNode(node, false);
+            mModel.Entities[SecondNodeIndex].RequestRootNode(node, false);
     }
 
     internal static string AlignmentKeyword = ResourceStrings.LookupString(2631);

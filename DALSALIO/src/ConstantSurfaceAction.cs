@@ -44,7 +44,7 @@ internal class IfcStructuralPlanarAction : SurfaceLoadAction
 	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
 	{
 		// Both constructors reject IfcFinal export, like the base constructor does.
-		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+		if (mModel.ExportFlag == IfcSchemaStatus.IfcFinal)
 			throw new System.Exception(ConstantSurfaceActionKeyword + ResourceStrings.LookupString(17740));
 	}
 	internal IfcStructuralPlanarAction(DALSALIO.IFC.IfcStructuralLoadCase p, IStepObject o,
@@ -52,7 +52,7 @@ internal class IfcStructuralPlanarAction : SurfaceLoadAction
 		System.Collections.Generic.List<int> lines)
 	  : base(p, o, surf, bSelf, bLengthPlan, IfcStructuralSurfaceActivityTypeEnum.CONST, lines)
 	{
-		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+		if (mModel.ExportFlag == IfcSchemaStatus.IfcFinal)
 			throw new System.Exception(ConstantSurfaceActionKeyword + ResourceStrings.LookupString(17740));
 	}
 

@@ -26,7 +26,7 @@ internal class CoolingTower : IfcEnergyConversionDevice
         {
             // RhinoAssembly output falls back to the base keyword and leaves out the predefined
             // type.
-            if (anr.ExportFlag != STPWriteOptions.RhinoAssembly)
+            if (mModel.ExportFlag != STPWriteOptions.RhinoAssembly)
                 return CoolingTowerKeyWord;
             return base.KeyWord;
         }
@@ -53,7 +53,7 @@ internal class CoolingTower : IfcEnergyConversionDevice
     internal override string STPData()
     {
         // Matches KeyWord: no predefined field under RhinoAssembly, "$" for NOTDEFINED.
-        return base.STPData() + (anr.ExportFlag == STPWriteOptions.RhinoAssembly ? "" : (predefinedType == IfcCoolingTowerTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedType + "."));
+        return base.STPData() + (mModel.ExportFlag == STPWriteOptions.RhinoAssembly ? "" : (predefinedType == IfcCoolingTowerTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedType + "."));
     }
 
     // data

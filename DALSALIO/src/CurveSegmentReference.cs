@@ -14,7 +14,7 @@ internal class CurveSegmentReference : NamedEntityBase
     /// <summary>
     /// Gives null when the indexed record is not an IfcCurveSegment2D.
     /// </summary>
-    public IfcCurveSegment2D CurveSegment => anr.Entities[CurveIndex] as IfcCurveSegment2D;
+    public IfcCurveSegment2D CurveSegment => mModel.Entities[CurveIndex] as IfcCurveSegment2D;
 
     internal CurveSegmentReference() { }
 
@@ -23,7 +23,7 @@ internal class CurveSegmentReference : NamedEntityBase
         CurveIndex = a.CurveIndex;
     }
 
-    internal CurveSegmentReference(IfcCurveSegment2D a, bool b, string c, string d, List<int> e) : base(a.anr, b, c, d, e)
+    internal CurveSegmentReference(IfcCurveSegment2D a, bool b, string c, string d, List<int> e) : base(a.mModel, b, c, d, e)
     {
         // Takes the model and the index from the segment passed in, so the segment must already
         // belong to a model.
@@ -62,8 +62,8 @@ internal class CurveSegmentReference : NamedEntityBase
     public override void RequestNodes(TreeViewStrategy treeView = null, TreeNodeBase node = null)
     {
         base.RequestNodes(treeView, node);
-        // No guard for zero, unlike the alignment record; the index must exist in anr.Entities.
-        anr.Entities[CurveIndex].RequestRootNode(node, false);
+        // No guard for zero, unlike the alignment record; the index must exist in mModel.Entities.
+        mModel.Entities[CurveIndex].RequestRootNode(node, false);
     }
 
     internal static string CurveSegmentKeyword = ResourceStrings.LookupString(2582);

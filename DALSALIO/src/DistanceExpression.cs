@@ -58,9 +58,9 @@ internal class DistanceExpression : STPEntity
     public override void RequestNodes(TreeViewStrategy treeView = null, TreeNodeBase node = null)
     {
         base.RequestNodes(treeView, node);
-        // Every id must be a key present in anr.Entities, or the lookup fails.
+        // Every id must be a key present in mModel.Entities, or the lookup fails.
         for (int i = 0; i < ReferenceIds.Count; i++)
-            anr.Entities[ReferenceIds[i]].RequestRootNode(node, false);
+            mModel.Entities[ReferenceIds[i]].RequestRootNode(node, false);
     }
 
     internal static string DistanceKeyword = ResourceStrings.LookupString(2674);

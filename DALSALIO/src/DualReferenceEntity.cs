@@ -12,8 +12,8 @@ internal abstract class DualReferenceEntity : STPEntity
     /// <summary>
     /// Yields null when the id does not resolve to a reference holder.
     /// </summary>
-    public IReferenceHolder PrimaryEntity => anr.Entities[primaryId] as IReferenceHolder;
-    public IfcEntityBase SecondaryEntity => anr.Entities[secondaryId] as IfcEntityBase;
+    public IReferenceHolder PrimaryEntity => mModel.Entities[primaryId] as IReferenceHolder;
+    public IfcEntityBase SecondaryEntity => mModel.Entities[secondaryId] as IfcEntityBase;
 
     protected DualReferenceEntity()
     {
@@ -62,7 +62,7 @@ internal abstract class DualReferenceEntity : STPEntity
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
     {
         base.RequestNodes(treeView, node);
-        anr.Entities[primaryId].RequestRootNode(node, false);
-        anr.Entities[secondaryId].RequestRootNode(node, false);
+        mModel.Entities[primaryId].RequestRootNode(node, false);
+        mModel.Entities[secondaryId].RequestRootNode(node, false);
     }
 }

@@ -73,7 +73,7 @@ internal class ElementContainment
 	{
 		for (int i = 0; i < RelatedIds.Count; i++)
 		{
-			IfcElement element = anr.Entities[RelatedIds[i]] as IfcElement;
+			IfcElement element = mModel.Entities[RelatedIds[i]] as IfcElement;
 			if (element != null)
 				element.containments.Add(this);
 		}

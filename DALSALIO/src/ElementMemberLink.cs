@@ -19,8 +19,8 @@ internal class ElementMemberLink
 	/// </summary>
 	internal override void PreSaveProcessing()
 	{
-		(anr.Entities[ElementId] as IfcElement).memberLinks.Add(this);
-		(anr.Entities[MemberId] as IfcStructuralMember).PhysicalPart = this;
+		(mModel.Entities[ElementId] as IfcElement).memberLinks.Add(this);
+		(mModel.Entities[MemberId] as IfcStructuralMember).PhysicalPart = this;
 	}
 
 	internal ElementMemberLink() : base() { }
@@ -32,9 +32,9 @@ internal class ElementMemberLink
 	/// <summary>
 	/// Construction is refused unless the element's model has ExportFlag equal to zero.
 	/// </summary>
-	internal ElementMemberLink(IfcElement element, IfcStructuralMember member, List<int> ids) : base(element.anr, ids)
+	internal ElementMemberLink(IfcElement element, IfcStructuralMember member, List<int> ids) : base(element.mModel, ids)
 	{
-		if (element.anr.ExportFlag != 0)
+		if (element.mModel.ExportFlag != 0)
 			throw new Exception(ElementKeyword + ResourceStrings.LookupString(18604));
 		ElementId = element.StepId;
 		MemberId = member.StepId;
@@ -70,12 +70,12 @@ internal class ElementMemberLink
 
 	internal IfcElement GetElement()
 	{
-		return anr.Entities[ElementId] as IfcElement;
+		return mModel.Entities[ElementId] as IfcElement;
 	}
 
 	internal IfcStructuralMember GetStructuralMember()
 	{
-		return anr.Entities[MemberId] as IfcStructuralMember;
+		return mModel.Entities[MemberId] as IfcStructuralMember;
 	}
 
 	internal static string ElementKeyword = ResourceStrings.LookupString(19293);
@@ -92,8 +92,8 @@ internal class ElementMemberLink
 	public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView,
 		DALSALIO.Forms.TreeNodeBase node) //RequestChildren
 	{
-		anr.Entities[ElementId].RequestRootNode(node, false); //no expand
-		anr.Entities[MemberId].RequestRootNode(node, false); //no expand
+		mModel.Entities[ElementId].RequestRootNode(node, false); //no expand
+		mModel.Entities[MemberId].RequestRootNode(node, false); //no expand
 	} //RequestChildren
 
 } //class ElementMemberLink

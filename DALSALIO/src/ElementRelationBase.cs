@@ -17,7 +17,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		get
 		{
-			return anr.Entities[ConnectionSpecIndex] as StpEntityBase;
+			return mModel.Entities[ConnectionSpecIndex] as StpEntityBase;
 		}
 		set
 		{
@@ -25,9 +25,9 @@ internal class IfcRelConnectsElements : IfcRelConnects
 			ConnectionSpecIndex = ((value == null) ? 0 : value.StepId);
 		}
 	}
-	internal IfcElement RelatingElement => anr.Entities[RelatingElementIndex] as IfcElement;
+	internal IfcElement RelatingElement => mModel.Entities[RelatingElementIndex] as IfcElement;
 
-	internal IfcElement RelatedElement => anr.Entities[RelatedElementIndex] as IfcElement;
+	internal IfcElement RelatedElement => mModel.Entities[RelatedElementIndex] as IfcElement;
 
 	internal IfcRelConnectsElements()
 	{
@@ -46,7 +46,7 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	/// copy stays unregistered until LinkToElements runs.
 	/// </summary>
 	internal IfcRelConnectsElements(IfcElement i, IfcElement j, List<int> b)
-		: base(i.anr, b)
+		: base(i.mModel, b)
 	{
 		RelatingElementIndex = i.StepId;
 		i.connectedTo.Add(this);
@@ -93,8 +93,8 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	/// </summary>
 	internal override void LinkToElements()
 	{
-		IfcElement ifcElement = anr.Entities[RelatingElementIndex] as IfcElement;
-		IfcElement ifcElement2 = anr.Entities[RelatedElementIndex] as IfcElement;
+		IfcElement ifcElement = mModel.Entities[RelatingElementIndex] as IfcElement;
+		IfcElement ifcElement2 = mModel.Entities[RelatedElementIndex] as IfcElement;
 		if (ifcElement != null)
 		{
 			ifcElement.connectedTo.Add(this);
@@ -110,6 +110,6 @@ internal class IfcRelConnectsElements : IfcRelConnects
 	{
 		// Any element other than the relating one gives the relating element, even an element that
 		// is in neither slot.
-		return anr.Entities[((RelatingElementIndex == i.StepId) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
+		return mModel.Entities[((RelatingElementIndex == i.StepId) ? RelatedElementIndex : RelatingElementIndex)] as IfcElement;
 	}
 }

@@ -81,7 +81,7 @@ internal class Event : IfcProcess
         {
             // Under Ifc2x3Final this entity writes an empty string. The parsed fields are written
             // only for later schemas.
-            return anr.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(eventOccurrenceTime) : "";
+            return mModel.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(eventOccurrenceTime) : "";
         }
 
 

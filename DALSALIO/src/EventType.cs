@@ -110,7 +110,7 @@ internal class EventType : IfcTypeProcess
         {
             // Writes nothing under Ifc2x3Final. Unlike Event, no occurrence time follows the
             // trigger fields.
-            return anr.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) : "";
+            return mModel.ExportFlag != Schema.Ifc2x3Final ? base.STPData() + ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(10662) + eventTriggerType.ToString() + (userDefinedEventTriggerType == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(11119) : ResourceStrings.LookupString(5661) + userDefinedEventTriggerType + ResourceStrings.LookupString(6137)) : "";
         }
 
 

@@ -24,7 +24,7 @@ internal class IfcSurfaceOfLinearExtrusion : SweptSurface
 	{
 		get
 		{
-			return anr.Entities[DirectionId] as DALSALIO.IFC.IfcDirection;
+			return mModel.Entities[DirectionId] as DALSALIO.IFC.IfcDirection;
 		}
 	}
 

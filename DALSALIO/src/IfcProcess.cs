@@ -58,7 +58,7 @@ internal abstract class IfcProcess : IfcObject
 
         {
 
-            if (anr.CurrentModelView == ModelView.Ifc4NotAssigned)
+            if (mModel.CurrentModelView == ModelView.Ifc4NotAssigned)
 
             {
 
@@ -67,7 +67,7 @@ internal abstract class IfcProcess : IfcObject
 
             }
 
-            if (anr.CurrentModelView == ModelView.If2x3NotAssigned)
+            if (mModel.CurrentModelView == ModelView.If2x3NotAssigned)
 
             {
 
@@ -93,7 +93,7 @@ internal abstract class IfcProcess : IfcObject
 
         {
 
-            if (anr.CurrentModelView == ModelView.Ifc4NotAssigned)
+            if (mModel.CurrentModelView == ModelView.Ifc4NotAssigned)
 
             {
 
@@ -102,7 +102,7 @@ internal abstract class IfcProcess : IfcObject
 
             }
 
-            if (anr.CurrentModelView == ModelView.If2x3NotAssigned)
+            if (mModel.CurrentModelView == ModelView.If2x3NotAssigned)
 
             {
 
@@ -111,7 +111,7 @@ internal abstract class IfcProcess : IfcObject
 
             }
 
-            throw new System.Exception(ResourceStrings.LookupString(12128) + anr.IFCModelView.ToString());
+            throw new System.Exception(ResourceStrings.LookupString(12128) + mModel.IFCModelView.ToString());
         }
 
 
@@ -142,7 +142,7 @@ internal abstract class IfcProcess : IfcObject
 
         internal override string STPData()
         {
-            return base.STPData() + (anr.ExportFlag != Schema.Ifc2x3Final ? (identification == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + identification + ResourceStrings.LookupString(6068)) + (longDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + longDescription + ResourceStrings.LookupString(6137)) : "");
+            return base.STPData() + (mModel.ExportFlag != Schema.Ifc2x3Final ? (identification == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6073) : ResourceStrings.LookupString(6027) + identification + ResourceStrings.LookupString(6068)) + (longDescription == ResourceStrings.LookupString(6139) ? ResourceStrings.LookupString(6139) : ResourceStrings.LookupString(6137) + longDescription + ResourceStrings.LookupString(6137)) : "");
         }
 
 

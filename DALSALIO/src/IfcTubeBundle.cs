@@ -14,9 +14,9 @@ internal class IfcTubeBundle : IfcEnergyConversionDevice
     {
         get
         {
-            // When anr.ExportFlag is zero the base keyword is written instead, and STPData omits the
+            // When mModel.ExportFlag is zero the base keyword is written instead, and STPData omits the
             // extra field, keeping keyword and field count consistent.
-            if (anr.ExportFlag != 0)
+            if (mModel.ExportFlag != 0)
             {
                 return TubeBundleKeyword;
             }
@@ -65,8 +65,8 @@ internal class IfcTubeBundle : IfcEnergyConversionDevice
 
     internal override string STPData()
     {
-        // No trailing field when anr.ExportFlag is zero; NOTDEFINED is written with a separate fixed
+        // No trailing field when mModel.ExportFlag is zero; NOTDEFINED is written with a separate fixed
         // string rather than as a literal.
-        return base.STPData() + ((anr.ExportFlag == 0) ? "" : ((!(TubeBundleKind == IfcTubeBundleTypeEnum.NOTDEFINED)) ? (ResourceStrings.LookupString(5656) + TubeBundleKind.ToString() + ResourceStrings.LookupString(8080)) : ResourceStrings.LookupString(6051)));
+        return base.STPData() + ((mModel.ExportFlag == 0) ? "" : ((!(TubeBundleKind == IfcTubeBundleTypeEnum.NOTDEFINED)) ? (ResourceStrings.LookupString(5656) + TubeBundleKind.ToString() + ResourceStrings.LookupString(8080)) : ResourceStrings.LookupString(6051)));
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DALSALIO.IFC;
 
 /// <summary>
-/// Occurrence of unitary equipment; the predefined-type field is written only when anr.ExportFlag is
+/// Occurrence of unitary equipment; the predefined-type field is written only when mModel.ExportFlag is
 /// nonzero.
 /// </summary>
 internal class IfcUnitaryEquipment : IfcEnergyConversionDevice
@@ -18,9 +18,9 @@ internal class IfcUnitaryEquipment : IfcEnergyConversionDevice
     {
         get
         {
-            // Keyword and trailing field are switched together by anr.ExportFlag so the record stays
+            // Keyword and trailing field are switched together by mModel.ExportFlag so the record stays
             // consistent in both modes.
-            if (anr.ExportFlag != 0)
+            if (mModel.ExportFlag != 0)
             {
                 return UnitaryEquipmentKeyword;
             }
@@ -70,6 +70,6 @@ internal class IfcUnitaryEquipment : IfcEnergyConversionDevice
     internal override string STPData()
     {
         // NOTDEFINED is written as a fixed string, any other kind as a delimited enumeration name.
-        return base.STPData() + ((anr.ExportFlag == 0) ? "" : ((!(EquipmentKind == IfcUnitaryEquipmentTypeEnum.NOTDEFINED)) ? (ResourceStrings.LookupString(5656) + EquipmentKind.ToString() + ResourceStrings.LookupString(8080)) : ResourceStrings.LookupString(6051)));
+        return base.STPData() + ((mModel.ExportFlag == 0) ? "" : ((!(EquipmentKind == IfcUnitaryEquipmentTypeEnum.NOTDEFINED)) ? (ResourceStrings.LookupString(5656) + EquipmentKind.ToString() + ResourceStrings.LookupString(8080)) : ResourceStrings.LookupString(6051)));
     }
 }

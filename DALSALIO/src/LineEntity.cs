@@ -4,14 +4,14 @@ using Rhino.Geometry;
 using DALSALIO;
 
 /// <summary>
-/// Infinite line stored as a point id and a direction id; both must be registered in anr.Entities.
+/// Infinite line stored as a point id and a direction id; both must be registered in mModel.Entities.
 /// </summary>
 internal class LineEntity : DALSALIO.IFC.IfcCurve
 {
     static internal string LineKeyword = ResourceStrings.LookupString(14960); override public string KeyWord { get { return LineKeyword; } }
 
-    internal int PointId; internal DALSALIO.IFC.IfcCartesianPoint Point { get { return anr.Entities[PointId] as DALSALIO.IFC.IfcCartesianPoint; } }
-    internal int DirectionId; internal DirectionVector Direction { get { return anr.Entities[DirectionId] as DirectionVector; } }
+    internal int PointId; internal DALSALIO.IFC.IfcCartesianPoint Point { get { return mModel.Entities[PointId] as DALSALIO.IFC.IfcCartesianPoint; } }
+    internal int DirectionId; internal DirectionVector Direction { get { return mModel.Entities[DirectionId] as DirectionVector; } }
 
     internal LineEntity() : base() { }
     internal LineEntity(LineEntity a) : base(a) { PointId = a.PointId; DirectionId = a.DirectionId; }
@@ -41,7 +41,7 @@ internal class LineEntity : DALSALIO.IFC.IfcCurve
     /// </summary>
     internal override Curve getCurve()
     {
-        var orig = (anr.Entities[PointId] as DALSALIO.IFC.IfcCartesianPoint).Position3d; var vec = anr.Entities[DirectionId] as DirectionVector;
+        var orig = (mModel.Entities[PointId] as DALSALIO.IFC.IfcCartesianPoint).Position3d; var vec = mModel.Entities[DirectionId] as DirectionVector;
         return new Rhino.Geometry.LineCurve(orig, orig + vec.GetScaledDirection());
     }
 }

@@ -27,11 +27,11 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
         protected MaterialReferenceBase(DALSALIO.IFC.IfcMaterial a, System.Collections.Generic.List<int> b)
 
 
-        : base(a.anr, b)
+        : base(a.mModel, b)
 
         {
 
-            if (a.anr.ExportFlag == DALSALIO.IFC.Schema.Ifc2x3Final)
+            if (a.mModel.ExportFlag == DALSALIO.IFC.Schema.Ifc2x3Final)
             {
 
                 materialId = a.StepId;
@@ -69,7 +69,7 @@ internal abstract class MaterialReferenceBase : DALSALIO.IFC.STPEntity
         internal void RegisterWithMaterial()
         {
 
-            IfcMaterial mat = anr.Entities[materialId] as IfcMaterial;
+            IfcMaterial mat = mModel.Entities[materialId] as IfcMaterial;
 
             if (mat != null)
             {

@@ -18,21 +18,21 @@ internal class MemberConnection
 
 	internal IfcStructuralMember Member
 	{
-		get { return anr.Entities[MemberId] as IfcStructuralMember; }
+		get { return mModel.Entities[MemberId] as IfcStructuralMember; }
 	}
 	internal IfcStructuralConnection Connection
 	{
-		get { return anr.Entities[ConnectionId] as IfcStructuralConnection; }
+		get { return mModel.Entities[ConnectionId] as IfcStructuralConnection; }
 	}
 	internal IfcBoundaryCondition BoundaryCondition
 	{
-		get { return anr.Entities[BoundaryConditionId] as IfcBoundaryCondition; }
+		get { return mModel.Entities[BoundaryConditionId] as IfcBoundaryCondition; }
 		// Assigning null stores id 0, which RequestNodes treats as absent.
 		set { BoundaryConditionId = value == null ? 0 : value.StepId; }
 	}
 	internal StepStringEntity Load
 	{
-		get { return anr.Entities[LoadId] as StepStringEntity; }
+		get { return mModel.Entities[LoadId] as StepStringEntity; }
 		set { LoadId = value == null ? 0 : value.StepId; }
 	}
 	internal double Eccentricity
@@ -42,7 +42,7 @@ internal class MemberConnection
 	}
 	internal IfcAxis2Placement3D AxisPlacement
 	{
-		get { return anr.Entities[AxisPlacementId] as IfcAxis2Placement3D; }
+		get { return mModel.Entities[AxisPlacementId] as IfcAxis2Placement3D; }
 		set { AxisPlacementId = value == null ? 0 : value.StepId; }
 	}
 
@@ -52,10 +52,10 @@ internal class MemberConnection
 	/// </summary>
 	internal override void PreSaveProcessing()
 	{
-		IfcStructuralMember member = anr.Entities[MemberId] as IfcStructuralMember;
+		IfcStructuralMember member = mModel.Entities[MemberId] as IfcStructuralMember;
 		if (member != null)
 			member.Subordinates.Add(this);
-		IfcStructuralConnection connection = anr.Entities[ConnectionId] as IfcStructuralConnection;
+		IfcStructuralConnection connection = mModel.Entities[ConnectionId] as IfcStructuralConnection;
 		if (connection != null)
 			connection.ConnectedMembers.Add(this);
 	}
@@ -65,10 +65,10 @@ internal class MemberConnection
 	/// </summary>
 	public override bool Destruct(bool children)
 	{
-		IfcStructuralConnection connection = anr.Entities[ConnectionId] as IfcStructuralConnection;
+		IfcStructuralConnection connection = mModel.Entities[ConnectionId] as IfcStructuralConnection;
 		if (connection != null)
 			connection.ConnectedMembers.Remove(this);
-		IfcStructuralMember member = anr.Entities[MemberId] as IfcStructuralMember;
+		IfcStructuralMember member = mModel.Entities[MemberId] as IfcStructuralMember;
 		if (member != null)
 			member.Subordinates.Remove(this);
 		if (children && connection != null)
@@ -90,7 +90,7 @@ internal class MemberConnection
 	/// Registers with the member and the connection at once, so a new record needs no
 	/// PreSaveProcessing for its back-references.
 	/// </summary>
-	internal MemberConnection(IfcStructuralMember member, IfcStructuralConnection connection, List<int> ids) : base(member.anr, ids)
+	internal MemberConnection(IfcStructuralMember member, IfcStructuralConnection connection, List<int> ids) : base(member.mModel, ids)
 	{
 		MemberId = member.StepId;
 		member.Subordinates.Add(this);
@@ -147,14 +147,14 @@ internal class MemberConnection
 	{
 		// Member and connection are always listed. The other three are listed only when their id
 		// is above zero.
-		anr.Entities[MemberId].RequestRootNode(node, false); //no expand
-		anr.Entities[ConnectionId].RequestRootNode(node, false); //no expand
+		mModel.Entities[MemberId].RequestRootNode(node, false); //no expand
+		mModel.Entities[ConnectionId].RequestRootNode(node, false); //no expand
 		if (BoundaryConditionId > 0)
-			anr.Entities[BoundaryConditionId].RequestRootNode(node, false);
+			mModel.Entities[BoundaryConditionId].RequestRootNode(node, false);
 		if (LoadId > 0)
-			anr.Entities[LoadId].RequestRootNode(node, false);
+			mModel.Entities[LoadId].RequestRootNode(node, false);
 		if (AxisPlacementId > 0)
-			anr.Entities[AxisPlacementId].RequestRootNode(node, false);
+			mModel.Entities[AxisPlacementId].RequestRootNode(node, false);
 	} //RequestChildren
 
 } //class MemberConnection

@@ -14,7 +14,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
         get
         {
             // Every schema except IFC2x3 writes IFCMOTORCONNECTION. IFC2x3 keeps the base keyword.
-            if (anr.ExportFlag != Schema.IFC2x3) return MotorConnectionKeyWord;
+            if (mModel.ExportFlag != Schema.IFC2x3) return MotorConnectionKeyWord;
             return base.KeyWord;
         }
     }
@@ -56,7 +56,7 @@ internal class MotorConnection : IfcEnergyConversionDevice
     {
         // IFC2x3 writes no extra field. Later schemas write "$" for NOTDEFINED, so the field stays
         // optional.
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : (ConnectionKind == IfcMotorConnectionTypeEnum.NOTDEFINED ? ",$" : ",." + ConnectionKind.ToString() + "."));
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : (ConnectionKind == IfcMotorConnectionTypeEnum.NOTDEFINED ? ",$" : ",." + ConnectionKind.ToString() + "."));
     }
     #endregion
     #region "Data"

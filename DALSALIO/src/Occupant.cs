@@ -55,7 +55,7 @@ internal class Occupant : ActorSelection
     {
         // IFC2x3 always writes the dotted enumeration. Later schemas write "$" when the type is
         // NOTDEFINED.
-        return base.STPData() + ((anr.ExportFlag == Schema.IFC2x3) || (OccupantType != IfcOccupantTypeEnum.NOTDEFINED) ? ",." + OccupantType.ToString() + "." : ",$");
+        return base.STPData() + ((mModel.ExportFlag == Schema.IFC2x3) || (OccupantType != IfcOccupantTypeEnum.NOTDEFINED) ? ",." + OccupantType.ToString() + "." : ",$");
     }
     #endregion
     #region "Data"

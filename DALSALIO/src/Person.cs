@@ -44,9 +44,9 @@ internal class IfcPerson : STPEntity, IfcActorSelect, IfcResourceObjectSelect, I
   /// Roles and addresses are kept as record numbers and resolved through the model on read; setting
   /// them needs entities that already carry a number.
   /// </summary>
-  internal List<IfcActorRole> Roles { get { return roles.ConvertAll(a => anr.Entities[a] as IfcActorRole); } set { roles = value != null ? value.ConvertAll(a => a.StepId) : new List<int>(); } }
-  internal List<IfcAddress> Addresses { get { return addresses.ConvertAll(a => anr.Entities[a] as IfcAddress); } set { addresses = value != null ? value.ConvertAll(a => a.StepId) : new List<int>(); } }
-  STPModelData IfcActorSelect.Model => this.anr;
+  internal List<IfcActorRole> Roles { get { return roles.ConvertAll(a => mModel.Entities[a] as IfcActorRole); } set { roles = value != null ? value.ConvertAll(a => a.StepId) : new List<int>(); } }
+  internal List<IfcAddress> Addresses { get { return addresses.ConvertAll(a => mModel.Entities[a] as IfcAddress); } set { addresses = value != null ? value.ConvertAll(a => a.StepId) : new List<int>(); } }
+  STPModelData IfcActorSelect.Model => this.mModel;
 
   internal IfcPerson() { }
   /// <summary>

@@ -19,7 +19,7 @@ internal class PersonAndOrganization : STPEntity, IfcActorSelect, IfcResourceObj
   [System.ComponentModel.Browsable(false)]
   public List<IfcResourceConstraintRelationship> HasConstraintRelationships => constraintRelationships;
 
-  STPModelData IfcActorSelect.Model => this.anr;
+  STPModelData IfcActorSelect.Model => this.mModel;
 
   internal PersonAndOrganization() { }
   internal PersonAndOrganization(PersonAndOrganization a)

@@ -17,7 +17,7 @@ internal class IfcPipeFitting : PortedFlowElement
     /// <summary>
     /// IFC2X3 files take the base keyword, and every other schema uses altKeyWord.
     /// </summary>
-    public override string KeyWord { get { return (anr.ExportFlag != Schema.IFC2X3) ? altKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return (mModel.ExportFlag != Schema.IFC2X3) ? altKeyWord : base.KeyWord; } }
     public IfcPipeFittingTypeEnum PredefinedType { get { return predefinedType; } set { predefinedType = value; } }
     internal IfcPipeFittingTypeEnum predefinedType = IfcPipeFittingTypeEnum.NOTDEFINED;
     internal static String altKeyWord = ResourceStrings.LookupString(23471);
@@ -57,7 +57,7 @@ internal class IfcPipeFitting : PortedFlowElement
     /// IFC2X3 nothing is appended.
     /// </summary>
     internal override String STPData()
-    { return base.STPData() + ((anr.ExportFlag != Schema.IFC2X3) ? 
+    { return base.STPData() + ((mModel.ExportFlag != Schema.IFC2X3) ? 
         ((predefinedType == IfcPipeFittingTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : "");
     }
 }

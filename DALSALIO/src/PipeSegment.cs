@@ -13,7 +13,7 @@ using Rhino.DocObjects;
 /// </summary>
 internal class IfcPipeSegment : IfcFlowSegment
 {
-    public override string KeyWord { get { return (anr.ExportFlag != Schema.IFC2X3) ? altKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return (mModel.ExportFlag != Schema.IFC2X3) ? altKeyWord : base.KeyWord; } }
 
     public IfcPipeSegmentTypeEnum PredefinedType { get { return predefinedType; } set { predefinedType = value; } }
     internal IfcPipeSegmentTypeEnum predefinedType = IfcPipeSegmentTypeEnum.NOTDEFINED;
@@ -60,7 +60,7 @@ internal class IfcPipeSegment : IfcFlowSegment
     /// IFC2X3 nothing is appended.
     /// </summary>
     internal override String STPData()
-    { return base.STPData() + ((anr.ExportFlag != Schema.IFC2X3) ?
+    { return base.STPData() + ((mModel.ExportFlag != Schema.IFC2X3) ?
         ((predefinedType == IfcPipeSegmentTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : "");
     }
 }

@@ -23,7 +23,7 @@ internal abstract class PlacedElement : IfcProduct
     {
         get
         {
-            return anr.Entities[this.sourceItemIndex] as NamedStpEntity;
+            return mModel.Entities[this.sourceItemIndex] as NamedStpEntity;
         }
     }
 
@@ -96,10 +96,10 @@ internal abstract class PlacedElement : IfcProduct
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
     {
         base.RequestNodes(treeView, node);
-        anr.Entities[this.sourceItemIndex].RequestRootNode(node, false);
+        mModel.Entities[this.sourceItemIndex].RequestRootNode(node, false);
         if (this.localPlacement != null)
         {
-            anr.Entities[this.localPlacement.RelatingItem.Index].RequestRootNode(node, false);
+            mModel.Entities[this.localPlacement.RelatingItem.Index].RequestRootNode(node, false);
         }
     }
 }

@@ -14,11 +14,11 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	internal int RealizingElementIndex;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcPort RelatingPort => anr.Entities[RelatingPortIndex] as IfcPort;
+	internal IfcPort RelatingPort => mModel.Entities[RelatingPortIndex] as IfcPort;
 
-	internal IfcPort RelatedPort => anr.Entities[RelatedPortIndex] as IfcPort;
+	internal IfcPort RelatedPort => mModel.Entities[RelatedPortIndex] as IfcPort;
 
-	internal IfcElement Element => anr.Entities[RealizingElementIndex] as IfcElement;
+	internal IfcElement Element => mModel.Entities[RealizingElementIndex] as IfcElement;
 
 	internal IfcRelConnectsPorts()
 	{
@@ -37,7 +37,7 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	/// does that.
 	/// </summary>
 	internal IfcRelConnectsPorts(IfcPort a, IfcPort b, IfcElement c, List<int> d)
-		: base(a.anr, d)
+		: base(a.mModel, d)
 	{
 		RelatingPortIndex = a.StepId;
 		RelatedPortIndex = b.StepId;
@@ -84,6 +84,6 @@ internal class IfcRelConnectsPorts : IfcRelConnects
 	{
 		// Passing the related port returns the relating one. Any other port, even one in neither
 		// slot, returns the related port.
-		return anr.Entities[(RelatedPortIndex != a.StepId) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
+		return mModel.Entities[(RelatedPortIndex != a.StepId) ? RelatedPortIndex : RelatingPortIndex] as IfcPort;
 	}
 }

@@ -12,9 +12,9 @@ internal class PortLinkRecord : IfcRelConnects
 	internal int ElementIndex;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcPort Port => anr.Entities[PortIndex] as IfcPort;
+	internal IfcPort Port => mModel.Entities[PortIndex] as IfcPort;
 
-	internal IfcElement Element => anr.Entities[ElementIndex] as IfcElement;
+	internal IfcElement Element => mModel.Entities[ElementIndex] as IfcElement;
 
 	internal PortLinkRecord()
 	{
@@ -28,7 +28,7 @@ internal class PortLinkRecord : IfcRelConnects
 	}
 
 	internal PortLinkRecord(IfcPort a, IfcElement b, List<int> c)
-		: base(a.anr, c)
+		: base(a.mModel, c)
 	{
 		PortIndex = a.StepId;
 		// A port holds one such record, and a newer one replaces it. The element's hasPorts list gains
@@ -64,8 +64,8 @@ internal class PortLinkRecord : IfcRelConnects
 	/// </summary>
 	internal override void LinkToPortAndElement()
 	{
-		IfcPort ifcPort = anr.Entities[PortIndex] as IfcPort;
+		IfcPort ifcPort = mModel.Entities[PortIndex] as IfcPort;
 		ifcPort.PortLinkRecord = this;
-		(anr.Entities[ElementIndex] as IfcElement).hasPorts.Add(this);
+		(mModel.Entities[ElementIndex] as IfcElement).hasPorts.Add(this);
 	}
 }

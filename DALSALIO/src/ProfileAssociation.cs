@@ -19,7 +19,7 @@ internal class ProfileAssociation : IfcRelAssociates
 	private bool hasMeasureValue = true;
 
 	public override string KeyWord => TypeKeyword;
-	internal IfcProfileProperties ProfileProperties => anr.Entities[profilePropertiesIndex] as IfcProfileProperties;
+	internal IfcProfileProperties ProfileProperties => mModel.Entities[profilePropertiesIndex] as IfcProfileProperties;
 
 	internal ProfileAssociation()
 	{
@@ -38,9 +38,9 @@ internal class ProfileAssociation : IfcRelAssociates
 	/// This constructor only works in an IFC2x3 model; any other schema throws.
 	/// </summary>
 	internal ProfileAssociation(IfcProfileProperties a, List<int> b)
-		: base(a.anr, b)
+		: base(a.mModel, b)
 	{
-		if (a.anr.ExportFlag != Schema.IFC2x3)
+		if (a.mModel.ExportFlag != Schema.IFC2x3)
 		{
 			throw new Exception(TypeKeyword + "；");
 		}
@@ -105,10 +105,10 @@ internal class ProfileAssociation : IfcRelAssociates
 		base.RequestNodes(treeView, node);
 		// The profile properties child is always added. The auxiliary child is added only when its
 		// index is above 0.
-		anr.Entities[profilePropertiesIndex].RequestRootNode(node, expand: false);
+		mModel.Entities[profilePropertiesIndex].RequestRootNode(node, expand: false);
 		if (AuxiliaryIndex > 0)
 		{
-			anr.Entities[AuxiliaryIndex].RequestRootNode(node, expand: false);
+			mModel.Entities[AuxiliaryIndex].RequestRootNode(node, expand: false);
 		}
 	}
 }

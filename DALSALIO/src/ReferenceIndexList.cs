@@ -56,9 +56,9 @@ internal class ReferenceIndexList : STPEntity
     public override void RequestNodes(TreeViewStrategy treeView = null, TreeNodeBase node = null)
     {
         base.RequestNodes(treeView, node);
-        // Every index must be present in anr.Entities or the lookup throws.
+        // Every index must be present in mModel.Entities or the lookup throws.
         for (int i = 0; i < Indices.Count; i++)
-            anr.Entities[Indices[i]].RequestRootNode(node, false);
+            mModel.Entities[Indices[i]].RequestRootNode(node, false);
     }
 
     internal static string IndexSetKeyword = ResourceStrings.LookupString(2614);

@@ -8,7 +8,7 @@ namespace DALSALIO.IFC
 {
 /// <summary>
 /// Set of geometry items held by their model index; the items are looked up only when used, so each
-/// id must already be registered in anr.Entities before ItemList, AddRhino or the tree view run.
+/// id must already be registered in mModel.Entities before ItemList, AddRhino or the tree view run.
 /// </summary>
 internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
 {
@@ -21,7 +21,7 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
     /// Items that are not IfcGeometricSetSelect become null entries here, so the list keeps the same
     /// count and order as itemIds.
     /// </summary>
-    internal List<IfcGeometricSetSelect> ItemList { get { return itemIds.ConvertAll((int a) => anr.Entities[a] as IfcGeometricSetSelect); } }
+    internal List<IfcGeometricSetSelect> ItemList { get { return itemIds.ConvertAll((int a) => mModel.Entities[a] as IfcGeometricSetSelect); } }
     internal List<IfcGeometricSetSelect> Elements { get { return ItemList; } }
 
     internal IfcGeometricSet() : base() { }
@@ -65,7 +65,7 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
         {
             // Points, curves and surfaces are tried in that order; any other item only prints a
             // message and adds no objects, and the loop goes on.
-            var iG = anr.Entities[itemIds[i]];
+            var iG = mModel.Entities[itemIds[i]];
             DALSALIO.IFC.IfcPoint ifcPoint = iG as DALSALIO.IFC.IfcPoint;
             if (ifcPoint != null) { res.AddRange(ifcPoint.AddRhino(product, scale, tr, atts, forcedLayer, ref errorCount)); continue; }
             DALSALIO.IFC.IfcCurve ifcCurve = iG as DALSALIO.IFC.IfcCurve;
@@ -98,7 +98,7 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
         List<System.Guid> res = new List<System.Guid>();
         for (int i = 0; i < itemIds.Count; ++i)
         {
-            var iG = anr.Entities[itemIds[i]];
+            var iG = mModel.Entities[itemIds[i]];
             DALSALIO.IFC.IfcPoint ifcPoint = iG as DALSALIO.IFC.IfcPoint;
             if (ifcPoint != null) { res.AddRange(ifcPoint.AddRhino(product, scale, tr, atts, voids, forcedLayer, ref errorCount)); continue; }
             DALSALIO.IFC.IfcCurve ifcCurve = iG as DALSALIO.IFC.IfcCurve;
@@ -122,6 +122,6 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
     /// The node is expanded when the caller asks for it or when the set has at least one item.
     /// </summary>
     public override void RequestRootNode(TreeNodeBase node, bool expand) { base.RequestRootNode(node, expand || itemIds.Count > 0); }
-    public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) { base.RequestNodes(treeView, node); for (int i = 0; i < itemIds.Count; i++)anr.Entities[itemIds[i]].RequestRootNode(node, false); }
+    public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node) { base.RequestNodes(treeView, node); for (int i = 0; i < itemIds.Count; i++)mModel.Entities[itemIds[i]].RequestRootNode(node, false); }
 }
 }

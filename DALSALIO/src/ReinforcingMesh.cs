@@ -155,7 +155,7 @@ internal class ReinforcingMesh : IfcReinforcingElement
             UtilityIFC.Options.FormatReal(TransverseBarSpacing),    // Positive_Length   double   TransverseBarSpacing
 
             // The shape of the reinforcing mesh.
-            anr.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcReinforcingMeshTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080)    // OPTIONAL   IfcReinforcingMeshTypeEnum   PredefinedType
+            mModel.ExportFlag == 0 ? "" : PredefinedTypeValue == IfcReinforcingMeshTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080)    // OPTIONAL   IfcReinforcingMeshTypeEnum   PredefinedType
             );
     }
     #endregion

@@ -57,13 +57,13 @@ internal class IfcSurfaceOfRevolution : SweptSurface
 
 	internal IfcAxis1Placement GetAxis()
 	{
-		return anr.Entities[AxisId] as IfcAxis1Placement;
+		return mModel.Entities[AxisId] as IfcAxis1Placement;
 	}
 
 	internal override Surface GetSurface()
 	{
 		Curve curve = GetProfileCurve();
-		IfcAxis1Placement axis = anr.Entities[AxisId] as IfcAxis1Placement;
+		IfcAxis1Placement axis = mModel.Entities[AxisId] as IfcAxis1Placement;
 		// The full revolution is built in profile space and then moved by the placement; a missing
 		// or wrong-typed axis entity throws here.
 		Surface surface = RevSurface.Create(curve, axis.AxisLine());
@@ -79,6 +79,6 @@ internal class IfcSurfaceOfRevolution : SweptSurface
 	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 	{
 		base.RequestNodes(treeView, node);
-		anr.Entities[AxisId].RequestRootNode(node, expand: false);
+		mModel.Entities[AxisId].RequestRootNode(node, expand: false);
 	}
 }

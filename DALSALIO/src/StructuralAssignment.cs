@@ -15,9 +15,9 @@ internal class StructuralAssignment : IfcRelConnects
 	internal static string TypeKeyword = "IFCRELCONNECTSSTRUCTURALMEMBER";
 
 	public override string KeyWord => TypeKeyword;
-	internal IStepObject RelatingItem => anr.Entities[relatingItemIndex] as IStepObject;
+	internal IStepObject RelatingItem => mModel.Entities[relatingItemIndex] as IStepObject;
 
-	internal PlacedElement Related => anr.Entities[relatedIndex] as PlacedElement;
+	internal PlacedElement Related => mModel.Entities[relatedIndex] as PlacedElement;
 
 	internal StructuralAssignment()
 	{
@@ -35,7 +35,7 @@ internal class StructuralAssignment : IfcRelConnects
 	/// IStepObject.Index.
 	/// </summary>
 	internal StructuralAssignment(IStepObject a, PlacedElement b, List<int> c)
-		: base(b.anr, c)
+		: base(b.mModel, c)
 	{
 		relatingItemIndex = a.Index;
 		relatedIndex = b.StepId;
@@ -70,7 +70,7 @@ internal class StructuralAssignment : IfcRelConnects
 	{
 		PlacedElement related = Related;
 		related.LocalPlacement = this;
-		IfcStructuralItem ifcStructuralItem = anr.Entities[relatingItemIndex] as IfcStructuralItem;
+		IfcStructuralItem ifcStructuralItem = mModel.Entities[relatingItemIndex] as IfcStructuralItem;
 		if (ifcStructuralItem != null)
 		{
 			ifcStructuralItem.Assignments2.Add(this);

@@ -46,7 +46,7 @@ internal abstract class StructuralLoadItem : PlacedElement
     /// The element is always added to the first assignment of the load case, which must be a group
     /// relation.
     /// </summary>
-    protected StructuralLoadItem(IfcStructuralLoadCase loadCase, IStepObject assignedItem, NamedStpEntity item, bool global, List<int> ids) : base(loadCase.anr, assignedItem, item, global, (IfcRelAssignsToGroup)loadCase.Assignments[0], ids)
+    protected StructuralLoadItem(IfcStructuralLoadCase loadCase, IStepObject assignedItem, NamedStpEntity item, bool global, List<int> ids) : base(loadCase.mModel, assignedItem, item, global, (IfcRelAssignsToGroup)loadCase.Assignments[0], ids)
     {
     }
 
@@ -76,10 +76,10 @@ internal abstract class StructuralLoadItem : PlacedElement
         fields[0] = base.STPData();
         // The newer schema writes the separator with no value when the flag is implicit; the older
         // schema always writes both the flag and the ordinal.
-        fields[1] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : ResourceStrings.LookupString(6051));
-        fields[2] = (this.HasExplicitValue || anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatBool(this.Enabled) : "");
-        fields[3] = (anr.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : "");
-        fields[4] = (anr.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatRefValue(this.Ordinal) : "");
+        fields[1] = (this.HasExplicitValue || mModel.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : ResourceStrings.LookupString(6051));
+        fields[2] = (this.HasExplicitValue || mModel.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatBool(this.Enabled) : "");
+        fields[3] = (mModel.ExportFlag == Schema.IFC2X3 ? ResourceStrings.LookupString(5752) : "");
+        fields[4] = (mModel.ExportFlag == Schema.IFC2X3 ? UtilityIFC.Options.FormatRefValue(this.Ordinal) : "");
         return string.Concat(fields);
     }
 }

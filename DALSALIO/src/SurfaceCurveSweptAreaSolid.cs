@@ -31,7 +31,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	{
 		get
 		{
-			return anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
+			return mModel.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		}
 	}
 
@@ -39,7 +39,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	{
 		get
 		{
-			return anr.Entities[SurfaceId] as DALSALIO.IFC.IfcSurface;
+			return mModel.Entities[SurfaceId] as DALSALIO.IFC.IfcSurface;
 		}
 	}
 
@@ -62,7 +62,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		CurveId = directrix.StepId;
 		// The parameter bounds are filled only under this schema; otherwise they stay 0 and are
 		// still written as 0.
-		if (profile.anr.ExportFlag == DALSALIO.IFC.Schema.IFC2x3)
+		if (profile.mModel.ExportFlag == DALSALIO.IFC.Schema.IFC2x3)
 		{
 			Interval interval = directrix.domain();
 			if (interval.IsValid)
@@ -112,7 +112,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 
 	public override Brep GetBrep(bool precise)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = (DALSALIO.IFC.IfcCurve)anr.Entities[CurveId];
+		DALSALIO.IFC.IfcCurve ifcCurve = (DALSALIO.IFC.IfcCurve)mModel.Entities[CurveId];
 		DALSALIO.IFC.IfcPlane ifcPlane = SurfaceEntity as DALSALIO.IFC.IfcPlane;
 		// The rail is trimmed to StartParam..EndParam; with both at 0 this asks for an empty
 		// interval.
@@ -131,7 +131,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		// The document tolerance is swapped for the model's tolerance during sweeping and joining,
 		// and it must be put back on every exit path.
 		double modelAbsoluteTolerance = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
-		RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = anr.Tolerance;
+		RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = mModel.Tolerance;
 		try
 		{
 		Plane surfacePlane = ifcPlane.PlaneGeometry;
@@ -146,7 +146,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 			profileCurve.Transform(xform);
 			// Each profile curve, including inner loops, is swept on its own; a single failure
 			// aborts the whole solid.
-			brep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(rail, profileCurve, false, Vector3d.Unset, anr.Tolerance);
+			brep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(rail, profileCurve, false, Vector3d.Unset, mModel.Tolerance);
 			if (brep == null)
 			{
 				RhinoDoc.ActiveDoc.ModelAbsoluteTolerance = modelAbsoluteTolerance;
@@ -156,7 +156,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 			List<Curve> nakedEdgeCurves = DALSALIO.Geometry.BasicOpenNurbs.GetNakedEdgeCurves(brep);
 			if (nakedEdgeCurves != null)
 			{
-				Curve[] joinedCurves = Curve.JoinCurves(nakedEdgeCurves, anr.Tolerance);
+				Curve[] joinedCurves = Curve.JoinCurves(nakedEdgeCurves, mModel.Tolerance);
 				// The joined naked edges are taken as start cap then end cap; sweeps that yield
 				// fewer than two loops get no caps.
 				if (joinedCurves.Length >= 2)
@@ -184,7 +184,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 		// Join tolerance is a little over twice the model tolerance so that a cap and a sweep
 		// edge, each off by up to one tolerance, still meet. Only the first joined piece is
 		// returned.
-		Brep[] joinedBreps = Brep.JoinBreps(breps, 2.1 * anr.Tolerance);
+		Brep[] joinedBreps = Brep.JoinBreps(breps, 2.1 * mModel.Tolerance);
 		if (joinedBreps == null || joinedBreps.Length == 0)
 		{
 			return null;
@@ -207,7 +207,7 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 
 	internal DALSALIO.IFC.IfcCurve GetCurveEntity()
 	{
-		return anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
+		return mModel.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 	}
 
 	public override void RequestRootNode(TreeNodeBase node, bool expand)
@@ -218,13 +218,13 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 	{
 		base.RequestNodes(treeView, node);
-		anr.Entities[CurveId].RequestRootNode(node, expand: false);
-		anr.Entities[SurfaceId].RequestRootNode(node, expand: false);
+		mModel.Entities[CurveId].RequestRootNode(node, expand: false);
+		mModel.Entities[SurfaceId].RequestRootNode(node, expand: false);
 	}
 
 	internal override Curve GetTransformedCurve(Transform xform)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
+		DALSALIO.IFC.IfcCurve ifcCurve = mModel.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		if (ifcCurve != null)
 		{
 			Curve curve = ifcCurve.getCurve();
@@ -240,11 +240,11 @@ internal class IfcSurfaceCurveSweptAreaSolid : DALSALIO.IFC.IfcSweptAreaSolid
 	/// </summary>
 	internal override Plane GetStartProfilePlane(Transform xform)
 	{
-		DALSALIO.IFC.IfcCurve ifcCurve = anr.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
+		DALSALIO.IFC.IfcCurve ifcCurve = mModel.Entities[CurveId] as DALSALIO.IFC.IfcCurve;
 		Curve curve = ifcCurve.getCurve();
 		Point3d origin = curve.PointAtStart;
 		Vector3d tangent = curve.TangentAtStart;
-		DALSALIO.IFC.IfcPlane ifcPlane = anr.Entities[SurfaceId] as DALSALIO.IFC.IfcPlane;
+		DALSALIO.IFC.IfcPlane ifcPlane = mModel.Entities[SurfaceId] as DALSALIO.IFC.IfcPlane;
 		if (ifcPlane == null)
 		{
 			return new Plane(origin, tangent);

@@ -15,7 +15,7 @@ internal class SurfaceLoadAction : StructuralLoadItem
 		get
 		{
 			// The IfcFinal schema uses a different entity name for the same record.
-			if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+			if (mModel.ExportFlag == IfcSchemaStatus.IfcFinal)
 				return "IFCSTRUCTURALSURFACEACTION";
 			return SurfaceLoadActionKeyword;
 		}
@@ -51,7 +51,7 @@ internal class SurfaceLoadAction : StructuralLoadItem
 	{
 		// Creating this entity is refused under IfcFinal; only parsing and writing remain possible
 		// there.
-		if (anr.ExportFlag == IfcSchemaStatus.IfcFinal)
+		if (mModel.ExportFlag == IfcSchemaStatus.IfcFinal)
 			throw new System.Exception(SurfaceLoadActionKeyword + ResourceStrings.LookupString(17740));
 		// True means true length, false means projected length.
 		ProjectedOrTrueLength = bLengthPlan ? IfcProjectedOrTrueLengthEnum.TRUE_LENGTH : IfcProjectedOrTrueLengthEnum.PROJECTED_LENGTH;
@@ -99,7 +99,7 @@ internal class SurfaceLoadAction : StructuralLoadItem
 		// Under IFC2x3 only the length enumeration is closed; otherwise the activity type
 		// follows as a second enumeration.
 		return base.STPData() + ResourceStrings.LookupString(5656) + ProjectedOrTrueLength.ToString() +
-		   ((anr.ExportFlag == IfcSchemaStatus.IFC2x3) ? "." : 
+		   ((mModel.ExportFlag == IfcSchemaStatus.IFC2x3) ? "." : 
 		   ".,." + ActivityType.ToString() + ".");
 	}
 	#endregion

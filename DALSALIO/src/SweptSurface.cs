@@ -52,7 +52,7 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 
 	internal DALSALIO.IFC.IfcProfileDef GetProfile()
 	{
-		return anr.Entities[ProfileId] as DALSALIO.IFC.IfcProfileDef;
+		return mModel.Entities[ProfileId] as DALSALIO.IFC.IfcProfileDef;
 	}
 
 	internal override Plane GetPlane()
@@ -61,13 +61,13 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 		{
 			return Plane.WorldXY;
 		}
-		return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.Entities[PlacementId]).Plane;
+		return ((DALSALIO.IFC.IfcAxis2Placement3D)mModel.Entities[PlacementId]).Plane;
 	}
 
 	internal Curve GetProfileCurve()
 	{
 		// Only the outer profile loop is used; inner loops are ignored for swept surfaces.
-		return ((DALSALIO.IFC.IfcProfileDef)anr.Entities[ProfileId]).getOuterProfileCurve(true);
+		return ((DALSALIO.IFC.IfcProfileDef)mModel.Entities[ProfileId]).getOuterProfileCurve(true);
 	}
 
 	internal Transform GetPlacementTransform()
@@ -75,7 +75,7 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 		// Entity number 0 means no placement, and identity is used; GetPlane does the same.
 		if (PlacementId != 0)
 		{
-			return ((DALSALIO.IFC.IfcAxis2Placement3D)anr.Entities[PlacementId]).Transform;
+			return ((DALSALIO.IFC.IfcAxis2Placement3D)mModel.Entities[PlacementId]).Transform;
 		}
 		return Transform.Identity;
 	}
@@ -88,10 +88,10 @@ internal abstract class SweptSurface : DALSALIO.IFC.IfcSurface
 	public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 	{
 		base.RequestNodes(treeView, node);
-		anr.Entities[ProfileId].RequestRootNode(node, expand: false);
+		mModel.Entities[ProfileId].RequestRootNode(node, expand: false);
 		if (PlacementId != 0)
 		{
-			anr.Entities[PlacementId].RequestRootNode(node, expand: false);
+			mModel.Entities[PlacementId].RequestRootNode(node, expand: false);
 		}
 	}
 }

@@ -15,7 +15,7 @@ internal class TargetedMemberConnection
 
 	internal StpEntityBase Target
 	{
-		get { return anr.Entities[TargetId] as StpEntityBase; }
+		get { return mModel.Entities[TargetId] as StpEntityBase; }
 		// Unlike the inherited setters, null is not mapped to 0 here, so a target must be given.
 		set { TargetId = value.StepId; }
 	}

@@ -88,7 +88,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
             List<Rhino.Geometry.Brep> list = new List<Rhino.Geometry.Brep>(this.ShellIds.Count);
             for (int i = 0; i < this.ShellIds.Count; i++)
             {
-                Rhino.Geometry.Brep voidBrep = ((IfcClosedShell)anr.Entities[this.ShellIds[i]]).getBrep(0);
+                Rhino.Geometry.Brep voidBrep = ((IfcClosedShell)mModel.Entities[this.ShellIds[i]]).getBrep(0);
                 // Void shells that give no brep are skipped, not treated as errors.
                 if (voidBrep != null)
                 {
@@ -100,7 +100,7 @@ internal class IfcFacetedBrepWithVoids : IfcFacetedBrep
                 Rhino.Geometry.Brep[] array = Rhino.Geometry.Brep.CreateBooleanDifference(new Rhino.Geometry.Brep[]
                 {
                     this.mBrepPrecise
-                }, list, anr.Tolerance);
+                }, list, mModel.Tolerance);
                 // If the boolean difference fails, the solid without voids is kept; when it gives
                 // several pieces, only the first is used.
                 if (array != null)
@@ -142,14 +142,14 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     {
         get
         {
-            return anr.Entities[this.CurveId] as IfcCurve;
+            return mModel.Entities[this.CurveId] as IfcCurve;
         }
     }
     internal IfcDirection FixedReference
     {
         get
         {
-            return anr.Entities[this.DirectionId] as IfcDirection;
+            return mModel.Entities[this.DirectionId] as IfcDirection;
         }
     }
     #endregion
@@ -168,7 +168,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     /// Finds a matching direction or makes a new one, so the same reference vector can be shared
     /// instead of being written twice.
     /// </summary>
-    internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcBoundedCurve directrix, Vector3d fixedReference, List<int> genData) : this(profile, directrix, IfcDirection.FindOrCreate(profile.anr, fixedReference, genData), genData) { }
+    internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcBoundedCurve directrix, Vector3d fixedReference, List<int> genData) : this(profile, directrix, IfcDirection.FindOrCreate(profile.mModel, fixedReference, genData), genData) { }
     internal IfcFixedReferenceSweptAreaSolid(IfcProfileDef profile, IfcCurve directrix, IfcDirection fixedReference, List<int> genData) : base(profile, Rhino.Geometry.Plane.WorldXY, genData)
     {
         this.CurveId = directrix.StepId;
@@ -226,7 +226,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
         {
             curve = ifcCurve.getCurve(new Rhino.Geometry.Interval(this.StartParam, this.EndParam));
         }
-        Vector3d direction = (anr.Entities[this.DirectionId] as IfcDirection).DirectionVector;
+        Vector3d direction = (mModel.Entities[this.DirectionId] as IfcDirection).DirectionVector;
         Vector3d tangentAtStart = curve.TangentAtStart;
         // The profile plane has its X axis along the fixed reference and its Y axis along tangent
         // × reference; a reference parallel to the start tangent gives a zero Y axis and so an
@@ -249,7 +249,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
                 profile.Transform(transform);
                 // Each profile curve is swept on its own, and one failed sweep makes the whole
                 // solid fail.
-                brep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(curve, profile, false, vectorY, anr.Tolerance);
+                brep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(curve, profile, false, vectorY, mModel.Tolerance);
                 if (brep == null)
                 {
                     return null;
@@ -260,7 +260,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
                 List<Rhino.Geometry.Curve> nakedEdgeCurves = BasicOpenNurbs.GetNakedEdgeCurves(brep);
                 if (nakedEdgeCurves != null)
                 {
-                    Rhino.Geometry.Curve[] loops = Rhino.Geometry.Curve.JoinCurves(nakedEdgeCurves, anr.Tolerance);
+                    Rhino.Geometry.Curve[] loops = Rhino.Geometry.Curve.JoinCurves(nakedEdgeCurves, mModel.Tolerance);
                     int loopCount = loops.Length;
                     // The first two joined naked loops are taken as the start and end openings;
                     // sweeps that leave fewer than two loops get no caps.
@@ -288,7 +288,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
             }
             // Joining uses 2.1 × tolerance, so caps built at the model tolerance can still close
             // against the swept edges; e.g. a tolerance of 0.01 joins edges up to 0.021 apart.
-            Rhino.Geometry.Brep[] joined = Rhino.Geometry.Brep.JoinBreps(breps, 2.1 * anr.Tolerance);
+            Rhino.Geometry.Brep[] joined = Rhino.Geometry.Brep.JoinBreps(breps, 2.1 * mModel.Tolerance);
             if (joined != null && joined.Length == 1)
             {
                 brep = joined[0];
@@ -297,7 +297,7 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
             {
                 // When the pieces do not join into one, they are merged into a single brep that
                 // may be open.
-                brep = Rhino.Geometry.Brep.MergeBreps(joined, anr.Tolerance);
+                brep = Rhino.Geometry.Brep.MergeBreps(joined, mModel.Tolerance);
             }
             if (brep == null)
             {
@@ -327,8 +327,8 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
     {
         base.RequestNodes(treeView, node);
-        anr.Entities[this.CurveId].RequestRootNode(node, false);
-        anr.Entities[this.DirectionId].RequestRootNode(node, false);
+        mModel.Entities[this.CurveId].RequestRootNode(node, false);
+        mModel.Entities[this.DirectionId].RequestRootNode(node, false);
     }
 
     internal override Rhino.Geometry.Curve GetTransformedCurve(Rhino.Geometry.Transform xform)

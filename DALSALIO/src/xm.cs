@@ -20,7 +20,7 @@ internal class Valve : FlowElementSubType
     /// <summary>
     /// In the 2x3 schema the base class keyword is written; any other schema writes IFCVALVE.
     /// </summary>
-    public override string KeyWord => anr.ExportFlag != Schema.ifc2x3 ? KeyWordText : base.KeyWord;
+    public override string KeyWord => mModel.ExportFlag != Schema.ifc2x3 ? KeyWordText : base.KeyWord;
 
     /// <summary>
     /// The enumeration type of the valve assembly defined as PSET_Common within an IfcSpecifiedPropertySet as applicable for the type of valve defined.
@@ -67,7 +67,7 @@ internal class Valve : FlowElementSubType
     /// </summary>
     internal override string STPData()
     {
-        string vat = (Schema.ifc2x3 == anr.ExportFlag ? "" :
+        string vat = (Schema.ifc2x3 == mModel.ExportFlag ? "" :
             predefinedTypeValue == IfcValveTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue.ToString() + ".");
         return base.STPData() + vat;
     }
@@ -237,7 +237,7 @@ internal class VibrationIsolator : IfcElementComponent
     internal override string STPData()
     {
         return base.STPData() +
-            (Schema.ifc2x3 == anr.ExportFlag ? "" :
+            (Schema.ifc2x3 == mModel.ExportFlag ? "" :
             predefinedTypeValue == IfcVibrationIsolatorTypeEnum.NOTDEFINED ? ",$"
             : ",." + predefinedTypeValue + ".");
     }
@@ -359,7 +359,7 @@ internal class IfcVoidingFeature : IfcFeatureElementSubtraction
     /// </summary>
     internal override string STPData()
     {
-        return base.STPData() + (Schema.ifc2x3 == anr.ExportFlag ? "" : ",." + voidingFeatureTypeValue + ".");
+        return base.STPData() + (Schema.ifc2x3 == mModel.ExportFlag ? "" : ",." + voidingFeatureTypeValue + ".");
     }
     /// <summary>
     /// Voiding features add no objects to the document; an empty list is returned.

@@ -124,7 +124,7 @@ namespace DALSALIO.Tests
 			var s = (IfcCostSchedule)((GH_IFCCostSchedule)o.Single()).Value;
 			Assert.Equal(DALSALIO.IFC.IfcCostScheduleTypeEnum.BUDGET, s.PredefinedType);
 			Assert.Equal("Approved", s.Identifier);
-			Assert.IsType<StepDateReference>(s.anr.Entities[int.Parse(s.SubmittedOn.TrimStart('#'))]);
+			Assert.IsType<StepDateReference>(s.mModel.Entities[int.Parse(s.SubmittedOn.TrimStart('#'))]);
 		}
 
 		// Property sets and quantities: a length quantity takes the value and the model's length unit; an unknown type is an error.
@@ -133,7 +133,7 @@ namespace DALSALIO.Tests
 		{
 			var q = (DALSALIO.IFC.IfcQuantityLength)((GH_IFCEntity)Goo(new ggCreateIFCPhysicalQuantity(), "Len", null, "IfcQuantityLength", 3.5).Single()).Value;
 			Assert.Equal(3.5, q.Value);
-			Assert.Same(q.anr.LengthUnit, q.Unit);
+			Assert.Same(q.mModel.LengthUnit, q.Unit);
 			ggCreateIFCPhysicalQuantity c = new ggCreateIFCPhysicalQuantity();
 			Assert.Empty(Goo(c, "X", null, "IfcQuantityFoo", 1.0));
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));

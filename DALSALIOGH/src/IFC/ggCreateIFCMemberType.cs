@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 				// fields, so the member type does not receive the incoming instance.
 				if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.ExportFlag != 0)
 				{
-					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
+					ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.mModel, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 				}
 				// All three branches set the same identifier, description, tag and ElementTypeName; a change
 				// to one branch should be applied to the others.

@@ -79,7 +79,7 @@ namespace DALSALIO.GH.IFC
 					// fields when GHConstants.ifcModel.ExportFlag is non-zero.
 					if (ifcMaterialProfile.ProfileSet != null && (int)GHConstants.ifcModel.ExportFlag != 0)
 					{
-						ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.anr, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
+						ifcMaterialProfile = new DALSALIO.IFC.IfcMaterialProfile(ifcMaterialProfile.mModel, ifcMaterialProfile.Name, ifcMaterialProfile.Material, ifcMaterialProfile.Profile, ifcMaterialProfile.Priority, ifcMaterialProfile.Category);
 					}
 					// A single profile is wrapped in a new profile set named from input 3 and
 					// described from input 4; a given set keeps its own name and description.

@@ -76,7 +76,7 @@ namespace DALSALIO.GH.IFC
                         // its parts so the new set does not reuse the placed instance.
                         if (m1.ProfileSet != null && GHConstants.ifcModel.Release != Schema.IFC2x3)
                         {
-                            m1 = new IfcMaterialProfile(m1.anr, m1.Name, m1.Material, m1.Profile, m1.Priority, m1.Category);
+                            m1 = new IfcMaterialProfile(m1.mModel, m1.Name, m1.Material, m1.Profile, m1.Priority, m1.Category);
                         }
                         // A single profile is wrapped in a new profile set named after the type,
                         // with the type's description.

@@ -5,7 +5,7 @@ using DALSALIO.Forms;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Base of every STEP entity: its id in the model's table (StepId), the model (anr) and the
+    /// Base of every STEP entity: its id in the model's table (StepId), the model (mModel) and the
     /// written line "#id=KEYWORD(fields);". The other names are aliases of these two.
     /// </summary>
     public abstract partial class STPEntity : IfcInterface
@@ -15,7 +15,7 @@ namespace DALSALIO.IFC
         internal static string anq = "«anq»";
 
         internal int StepId;
-        internal STPModelData anr;
+        internal STPModelData mModel;
         // The field text the entity was read from.
         internal string args = "";
 
@@ -50,31 +50,30 @@ namespace DALSALIO.IFC
         internal int __ID { get { return StepId; } }
 
         // Aliases of the model.
-        public STPModelData Model { get { return anr; } }
-        internal STPModelData ModelContext { get { return anr; } set { anr = value; } }
-        internal STPModelData mModel { get { return anr; } set { anr = value; } }
-        internal STPModelData StpMdl { get { return anr; } set { anr = value; } }
-        internal STPModelData modelData { get { return anr; } set { anr = value; } }
-        internal STPModelData model { get { return anr; } set { anr = value; } }
-        internal STPModelData m { get { return anr; } }
-        internal STPModelData m_Model { get { return anr; } }
-        internal STPModelData m_IfcModel { get { return anr; } }
-        internal STPModelData ModelData { get { return anr; } }
-        internal STPModelData ifcStep { get { return anr; } }
-        internal STPModelData ifcProject { get { return anr; } }
-        internal STPModelData schema { get { return anr; } }
-        internal STPModelData pModel { get { return anr; } }
-        internal STPModelData stp { get { return anr; } }
-        internal STPModelData _model { get { return anr; } }
-        internal STPModelData mDoc { get { return anr; } }
-        internal STPModelData nTmodel { get { return anr; } }
-        internal STPModelData Parent { get { return anr; } }
+        public STPModelData Model { get { return mModel; } }
+        internal STPModelData ModelContext { get { return mModel; } set { mModel = value; } }
+        internal STPModelData StpMdl { get { return mModel; } set { mModel = value; } }
+        internal STPModelData modelData { get { return mModel; } set { mModel = value; } }
+        internal STPModelData model { get { return mModel; } set { mModel = value; } }
+        internal STPModelData m { get { return mModel; } }
+        internal STPModelData m_Model { get { return mModel; } }
+        internal STPModelData m_IfcModel { get { return mModel; } }
+        internal STPModelData ModelData { get { return mModel; } }
+        internal STPModelData ifcStep { get { return mModel; } }
+        internal STPModelData ifcProject { get { return mModel; } }
+        internal STPModelData schema { get { return mModel; } }
+        internal STPModelData pModel { get { return mModel; } }
+        internal STPModelData stp { get { return mModel; } }
+        internal STPModelData _model { get { return mModel; } }
+        internal STPModelData mDoc { get { return mModel; } }
+        internal STPModelData nTmodel { get { return mModel; } }
+        internal STPModelData Parent { get { return mModel; } }
         // True when the model is written in a schema newer than IFC2x3 (the later entities and
         // their predefined types are written then).
-        internal bool UseIfc2x3 { get { return anr != null && anr.ExportFlag != Schema.IFC2x3; } }
+        internal bool UseIfc2x3 { get { return mModel != null && mModel.ExportFlag != Schema.IFC2x3; } }
 
         protected STPEntity() { }
-        protected STPEntity(STPEntity e) { anr = e.anr; args = e.args; }
+        protected STPEntity(STPEntity e) { mModel = e.mModel; args = e.args; }
         /// <summary>
         /// Adds the new entity to the model's table under the next free id, and that id to genData
         /// (the ids a component made, removed again when its data is cleared).
@@ -140,8 +139,8 @@ namespace DALSALIO.IFC
         /// </summary>
         public virtual bool Destruct(bool children)
         {
-            if (anr == null || StepId <= 0 || StepId >= anr.Entities.Count || anr.Entities[StepId] != this) return false;
-            anr.Entities[StepId] = null;
+            if (mModel == null || StepId <= 0 || StepId >= mModel.Entities.Count || mModel.Entities[StepId] != this) return false;
+            mModel.Entities[StepId] = null;
             return true;
         }
 

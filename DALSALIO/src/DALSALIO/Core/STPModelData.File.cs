@@ -143,7 +143,7 @@ namespace DALSALIO.IFC
                     if (e == null || e.StepId <= 0) continue;
                     while (entities.Count <= e.StepId) entities.Add(null);
                     entities[e.StepId] = e;
-                    e.anr = this;
+                    e.mModel = this;
                     read.Add(e);
                 }
                 CurrentModelView = ExportFlag == Schema.IFC2x3 ? ModelView.If2x3NotAssigned : ModelView.Ifc4NotAssigned;

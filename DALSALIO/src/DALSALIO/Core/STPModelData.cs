@@ -141,7 +141,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal int AddEntity(STPEntity e)
         {
-            e.anr = this;
+            e.mModel = this;
             e.StepId = entities.Count;
             entities.Add(e);
             return e.StepId;

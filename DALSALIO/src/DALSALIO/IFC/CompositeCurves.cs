@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
         // reflects later replacements; an index whose entity is not a segment yields a null entry.
         return mSegments.ConvertAll<IfcCompositeCurveSegment>(delegate(int x)
         {
-          return anr.Entities[x] as IfcCompositeCurveSegment;
+          return mModel.Entities[x] as IfcCompositeCurveSegment;
         }); 
       }
     }
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
     /// The model is taken from the first segment, so the list must hold at least one segment or
     /// this throws.
     /// </summary>
-    internal IfcCompositeCurve(System.Collections.Generic.List<IfcCompositeCurveSegment> segs, System.Collections.Generic.List<int> genData) : base(segs[0].anr, genData)
+    internal IfcCompositeCurve(System.Collections.Generic.List<IfcCompositeCurveSegment> segs, System.Collections.Generic.List<int> genData) : base(segs[0].mModel, genData)
     {
       mSegments = segs.ConvertAll<int>(delegate(IfcCompositeCurveSegment x)
       {
@@ -128,11 +128,11 @@ namespace DALSALIO.IFC
     internal override void ConvertSchema(Schema schema)
     {
       if (schema == Schema.IFC2x3) return;
-      double t = anr.Tolerance;
+      double t = mModel.Tolerance;
 
       var c = getCurve();
       IfcIndexedPolyCurve pc = null;
-      if (c is PolyCurve crv) pc = IfcIndexedPolyCurve.FromPolyCurve(anr, crv, true, new List<int>());
+      if (c is PolyCurve crv) pc = IfcIndexedPolyCurve.FromPolyCurve(mModel, crv, true, new List<int>());
       else
       {
         Polyline pl = new Polyline();
@@ -151,8 +151,8 @@ namespace DALSALIO.IFC
           }
 
           IfcCartesianPointList pnts = null;
-          if (b2D) pnts = new IfcCartesianPointList2D(anr, pl.ConvertAll(x => { return new Point2d(x.X, x.Y); }));
-          else pnts = new IfcCartesianPointList3D(anr, pl);
+          if (b2D) pnts = new IfcCartesianPointList2D(mModel, pl.ConvertAll(x => { return new Point2d(x.X, x.Y); }));
+          else pnts = new IfcCartesianPointList3D(mModel, pl);
           pc = new IfcIndexedPolyCurve(pnts, mSelfIntersect);
         }
       }
@@ -162,10 +162,10 @@ namespace DALSALIO.IFC
       {
         // The new curve takes over this entity's index so existing references to it now resolve to
         // the replacement; its own freshly allocated slot is cleared first.
-        anr.Entities[pc.StepId] = null;
+        mModel.Entities[pc.StepId] = null;
         pc.StepId = StepId;
         Destruct(true);
-        anr.Entities[StepId] = pc;
+        mModel.Entities[StepId] = pc;
       }
     }
     internal override Curve getCurve()
@@ -177,7 +177,7 @@ namespace DALSALIO.IFC
       Curve crv = segments[0].getCurve();
       if (crv == null) return null;
       bool b = true;
-      double tolerance = anr.Tolerance;
+      double tolerance = mModel.Tolerance;
       // When every segment is linear the result is a single polyline built from the first start
       // point and each end point, e.g. three lines give four vertices.
       if (crv.IsLinear(tolerance))
@@ -237,7 +237,7 @@ namespace DALSALIO.IFC
       }
       // A single joined result is preferred; if joining gives several pieces or none, the curves
       // are assembled one by one into a poly curve.
-      var cv = Curve.JoinCurves(crvs, anr.Tolerance);
+      var cv = Curve.JoinCurves(crvs, mModel.Tolerance);
       if (cv != null && cv.Length == 1) return cv[0];
       return getPC(crvs);
     }
@@ -248,7 +248,7 @@ namespace DALSALIO.IFC
         System.Collections.Generic.List<Curve> crvs = new System.Collections.Generic.List<Curve>(mSegments.Count);
         for (int i = 0; i < mSegments.Count; i++)
         {
-          Curve crv = (anr.Entities[mSegments[i]] as IfcCompositeCurveSegment).getCurve();
+          Curve crv = (mModel.Entities[mSegments[i]] as IfcCompositeCurveSegment).getCurve();
           if (crv != null) crvs.Add(crv);
         }
         return getPC(crvs);
@@ -275,10 +275,10 @@ namespace DALSALIO.IFC
         {
           // If the last curve ends at the start of the chain, it is rebuilt to end exactly on that
           // start point so the poly curve closes.
-          if (cvl.PointAtEnd.DistanceTo(pc.PointAtStart) < anr.Tolerance)
+          if (cvl.PointAtEnd.DistanceTo(pc.PointAtStart) < mModel.Tolerance)
           {
-            if (cvl.IsLinear(anr.Tolerance)) pc.Append(new Line(cvl.PointAtStart, pc.PointAtStart));
-            else if (cvl.IsArc(anr.Tolerance) || cvl is ArcCurve) pc.Append(new Arc(cvl.PointAtStart, cvl.PointAt(cvl.Domain.Mid), pc.PointAtStart));
+            if (cvl.IsLinear(mModel.Tolerance)) pc.Append(new Line(cvl.PointAtStart, pc.PointAtStart));
+            else if (cvl.IsArc(mModel.Tolerance) || cvl is ArcCurve) pc.Append(new Arc(cvl.PointAtStart, cvl.PointAt(cvl.Domain.Mid), pc.PointAtStart));
             else pc.Append(cvl.DuplicateCurve());
           }
           else pc.Append(cvl.DuplicateCurve());
@@ -308,7 +308,7 @@ namespace DALSALIO.IFC
       double len = 0;
       for (int i = 0; i < mSegments.Count; i++)
       {
-        IfcCompositeCurveSegment seg = anr.Entities[mSegments[i]] as IfcCompositeCurveSegment;
+        IfcCompositeCurveSegment seg = mModel.Entities[mSegments[i]] as IfcCompositeCurveSegment;
         if (seg != null)
         {
           Interval iv = seg.domain();
@@ -350,7 +350,7 @@ namespace DALSALIO.IFC
       base.RequestNodes(treeView, node);
       for (int i = 0; i < mSegments.Count; i++)
       {
-        anr.Entities[mSegments[i]].RequestRootNode(node, false);
+        mModel.Entities[mSegments[i]].RequestRootNode(node, false);
       }
     }
     #endregion

@@ -14,10 +14,10 @@ class FurnitureElement : IfcFurnishingElement
   internal IfcFurnitureTypeEnum FurnitureTypeValue = IfcFurnitureTypeEnum.NOTDEFINED;
   internal static string FurnitureKeyWord = ResourceStrings.LookupString(8627);
   /// <summary>
-  /// When anr.ExportFlag is 0, this element is written under the generic element keyword and the furniture
+  /// When mModel.ExportFlag is 0, this element is written under the generic element keyword and the furniture
   /// type field is left off (see STPData).
   /// </summary>
-  public override string KeyWord { get { return anr.ExportFlag == 0 ? IfcFurnishingElement.ElementKeyWord : FurnitureKeyWord; } }
+  public override string KeyWord { get { return mModel.ExportFlag == 0 ? IfcFurnishingElement.ElementKeyWord : FurnitureKeyWord; } }
   internal static void ParseFurnitureFields(FurnitureElement c, List<string> strUsage, ref int pos)
   {
     IfcFurnishingElement.ReadElementFields(c, strUsage, ref pos);
@@ -30,7 +30,7 @@ class FurnitureElement : IfcFurnishingElement
     return;
   }
   internal static FurnitureElement Parse(string strDef) { FurnitureElement modelRep = new FurnitureElement(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseFurnitureFields(modelRep, fieldData, ref pos); return modelRep; }
-  internal override string STPData() { return base.STPData() + (anr.ExportFlag == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
+  internal override string STPData() { return base.STPData() + (mModel.ExportFlag == 0 ? "" : ResourceStrings.LookupString(5656) + FurnitureTypeValue + ResourceStrings.LookupString(8080)); }
 }
 
 class GenericEntity : IfcControl
@@ -50,9 +50,9 @@ class IfcFurnitureType : IfcFurnishingElementType
   internal IfcFurnitureType(STPModelData model, string name, IfcAssemblyPlaceEnum aPlace, IfcFurnitureTypeEnum fType, List<int> contextIds) : base(model, name, contextIds)
   {
     AssemblyPlace = aPlace; FurnitureKind = fType;
-    // When anr.ExportFlag is not 0 and no name was given, the type takes its name from the furniture
+    // When mModel.ExportFlag is not 0 and no name was given, the type takes its name from the furniture
     // kind, unless that kind is NOTDEFINED.
-    if (anr.ExportFlag != 0 && string.IsNullOrEmpty(ElementTypeName) && fType != IfcFurnitureTypeEnum.NOTDEFINED)
+    if (mModel.ExportFlag != 0 && string.IsNullOrEmpty(ElementTypeName) && fType != IfcFurnitureTypeEnum.NOTDEFINED)
       ElementTypeName = fType.ToString();
   }
   internal static string FurnitureTypeKeyWord = ResourceStrings.LookupString(8277);
@@ -75,14 +75,14 @@ class IfcFurnitureType : IfcFurnishingElementType
   }
   internal static IfcFurnitureType Parse(string strDef) { IfcFurnitureType modelRep = new IfcFurnitureType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseFurnitureTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   /// <summary>
-  /// When anr.ExportFlag is 0, the assembly place closes the record; otherwise the furniture kind follows
+  /// When mModel.ExportFlag is 0, the assembly place closes the record; otherwise the furniture kind follows
   /// it.
   /// </summary>
-  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (AssemblyPlace) + (anr.ExportFlag == 0 ? ResourceStrings.LookupString(8080) : ResourceStrings.LookupString(10662) + FurnitureKind + ResourceStrings.LookupString(8080)); }
+  internal override string STPData() { return base.STPData() + ResourceStrings.LookupString(5656) + (AssemblyPlace) + (mModel.ExportFlag == 0 ? ResourceStrings.LookupString(8080) : ResourceStrings.LookupString(10662) + FurnitureKind + ResourceStrings.LookupString(8080)); }
   /// <summary>
   /// This uses the first representation map, so at least one map must exist.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new FurnitureElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new FurnitureElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData), genData); }
 }
 
 class IfcGasTerminalType : IfcFlowTerminalType
@@ -105,7 +105,7 @@ class IfcGasTerminalType : IfcFlowTerminalType
   /// The new terminal is built with a null fourth argument and is mapped from the first
   /// representation map.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcFlowTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), null, genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcFlowTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData), null, genData); }
 }
 
 class MaterialColour : MaterialReferenceBase
@@ -133,10 +133,10 @@ namespace DALSALIO.IFC
     internal IfcGeographicElement(IfcGeographicElement p) : base((IfcElement)p) { GeographicKind = p.GeographicKind; }
     internal IfcGeographicElement(IfcProduct host, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)null, geometryOverride, genData) { }
     /// <summary>
-    /// This typed constructor refuses to build when anr.ExportFlag is 0. The untyped one above does not
+    /// This typed constructor refuses to build when mModel.ExportFlag is 0. The untyped one above does not
     /// check.
     /// </summary>
-    internal IfcGeographicElement(IfcProduct host, IfcGeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (anr.ExportFlag == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
+    internal IfcGeographicElement(IfcProduct host, IfcGeographicElementType mType, IfcRepresentationItem geometryOverride, List<int> genData) : base(host, (IfcElementType)mType, (IfcObjectPlacement)null, geometryOverride, genData) { if (mModel.ExportFlag == 0) throw new Exception(GeographicElementKeyWord + ResourceStrings.LookupString(12901)); }
 
     internal static string GeographicElementKeyWord = ResourceStrings.LookupString(8212);
     public override string KeyWord { get { return GeographicElementKeyWord; } }
@@ -151,9 +151,9 @@ namespace DALSALIO.IFC
       return;
     }
     /// <summary>
-    /// When anr.ExportFlag is 0, nothing is written for this entity.
+    /// When mModel.ExportFlag is 0, nothing is written for this entity.
     /// </summary>
-    internal override string STPData() { return anr.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicKind + ResourceStrings.LookupString(8080); }
+    internal override string STPData() { return mModel.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicKind + ResourceStrings.LookupString(8080); }
   }
 }
 
@@ -172,13 +172,13 @@ class IfcGeographicElementType : IfcElementType
   internal static IfcGeographicElementType Parse(string strDef) { IfcGeographicElementType modelRep = new IfcGeographicElementType(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeographicTypeFields(modelRep, fieldData, ref pos); return modelRep; }
   internal static void ParseGeographicTypeFields(IfcGeographicElementType t, List<string> strUsage, ref int pos) { IfcElementType.parseFields(t, strUsage, ref pos); string str = strUsage[pos++]; if (str.StartsWith(ResourceStrings.LookupString(8080))) t.GeographicElementKind = (IfcGeographicElementTypeEnum)Enum.Parse(typeof(IfcGeographicElementTypeEnum), str.Replace(ResourceStrings.LookupString(8080), "")); return; }
   /// <summary>
-  /// Writes nothing when anr.ExportFlag is 0, mirroring the constructor check.
+  /// Writes nothing when mModel.ExportFlag is 0, mirroring the constructor check.
   /// </summary>
-  internal override string STPData() { return anr.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicElementKind + ResourceStrings.LookupString(8080); }
+  internal override string STPData() { return mModel.ExportFlag == 0 ? "" : base.STPData() + ResourceStrings.LookupString(5656) + GeographicElementKind + ResourceStrings.LookupString(8080); }
   /// <summary>
-  /// This uses the first representation map; the element constructor throws if anr.ExportFlag is 0.
+  /// This uses the first representation map; the element constructor throws if mModel.ExportFlag is 0.
   /// </summary>
-  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcGeographicElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); }
+  internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData) { return new IfcGeographicElement(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData), genData); }
 }
 
 namespace DALSALIO.IFC
@@ -238,18 +238,18 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
   }
   internal IfcGeometricRepresentationContext(DALSALIO.IFC.STPModelData model, string name, string type, int cDim, Plane worldCoordSystem, Vector2d trueNorth, double precision, List<int> genData) : this(model, name, type, cDim, precision, genData)
   {
-    // The world coordinate system is written into the shared placement anr.WorldCoordinateSystem only when the plane
+    // The world coordinate system is written into the shared placement mModel.WorldCoordinateSystem only when the plane
     // is valid and differs from the world axes. That means the origin lies beyond the model
     // tolerance, or an axis is not parallel in the same direction. RhinoCommon's IsParallelTo
     // returns 1 only for same-direction parallels, so a flipped axis also counts as different.
-    if (worldCoordSystem.IsValid && (worldCoordSystem.Origin.DistanceTo(Point3d.Origin) > anr.Tolerance || worldCoordSystem.XAxis.IsParallelTo(Vector3d.XAxis) != 1 || worldCoordSystem.YAxis.IsParallelTo(Vector3d.YAxis) != 1))
+    if (worldCoordSystem.IsValid && (worldCoordSystem.Origin.DistanceTo(Point3d.Origin) > mModel.Tolerance || worldCoordSystem.XAxis.IsParallelTo(Vector3d.XAxis) != 1 || worldCoordSystem.YAxis.IsParallelTo(Vector3d.YAxis) != 1))
     {
-      DALSALIO.IFC.IfcAxis2Placement3D ifcCoordSys = anr.WorldCoordinateSystem;
+      DALSALIO.IFC.IfcAxis2Placement3D ifcCoordSys = mModel.WorldCoordinateSystem;
       ifcCoordSys.Location = new DALSALIO.IFC.IfcCartesianPoint(model, worldCoordSystem.Origin, genData);
       ifcCoordSys.Axis = new DALSALIO.IFC.IfcDirection(model, worldCoordSystem.ZAxis, genData);
       ifcCoordSys.RefDirection = new DALSALIO.IFC.IfcDirection(model, worldCoordSystem.XAxis, genData);
     }
-    DALSALIO.IFC.IfcAxis2Placement3D worldPlacement = anr.WorldCoordinateSystem;
+    DALSALIO.IFC.IfcAxis2Placement3D worldPlacement = mModel.WorldCoordinateSystem;
     // A zero-length true north falls back to (0,1), so a direction entity is always created and
     // ReferenceDirectionId is never 0 after this constructor.
     ReferenceDirectionId = new DALSALIO.IFC.IfcDirection(model, (trueNorth.Length > 0 ? trueNorth : new Vector2d(0, 1)), genData).StepId;
@@ -280,10 +280,10 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
     // system and true-north fields, then appends its own fields in its own STPData.
     if (this is IfcGeometricRepresentationSubContext)
       return base.STPData() + ResourceStrings.LookupString(8403);
-    // The world coordinate system is written from anr.WorldCoordinateSystem.StepId, not from a stored field. A zero
+    // The world coordinate system is written from mModel.WorldCoordinateSystem.StepId, not from a stored field. A zero
     // dimension, zero precision or zero ReferenceDirectionId is written as the omitted-value
     // token.
-    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatReal(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(anr.WorldCoordinateSystem.StepId) + ResourceStrings.LookupString(5752) +
+    return base.STPData() + ResourceStrings.LookupString(5752) + (CoordinateDimension == 0 ? ResourceStrings.LookupString(8410) : CoordinateDimension.ToString()) + ResourceStrings.LookupString(5752) + (Precision == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatReal(Precision)) + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(mModel.WorldCoordinateSystem.StepId) + ResourceStrings.LookupString(5752) +
       (ReferenceDirectionId == 0 ? ResourceStrings.LookupString(8410) : UtilityIFC.Options.FormatRefValue(ReferenceDirectionId));
   }
   internal static IfcGeometricRepresentationContext Parse(string strDef) { IfcGeometricRepresentationContext modelRep = new IfcGeometricRepresentationContext(); int pos = 0; List<string> fieldData = UtilityIFC.Options.Split(strDef); ParseGeometricContextFields(modelRep, fieldData, ref pos); return modelRep; }
@@ -302,13 +302,13 @@ class IfcGeometricRepresentationContext : DALSALIO.IFC.IfcRepresentationContext,
   public override void RequestNodes(DALSALIO.Forms.TreeViewStrategy treeView, DALSALIO.Forms.TreeNodeBase node)
   {
     base.RequestNodes(treeView, node);
-    // Node lookups index anr.Entities by entity number, so the world placement, true north and parent
+    // Node lookups index mModel.Entities by entity number, so the world placement, true north and parent
     // entries must exist there. Zero or null references are skipped.
-    anr.Entities[anr.WorldCoordinateSystem.StepId].RequestRootNode(node, false);
+    mModel.Entities[mModel.WorldCoordinateSystem.StepId].RequestRootNode(node, false);
     if (ReferenceDirectionId > 0)
-      anr.Entities[ReferenceDirectionId].RequestRootNode(node, false);
+      mModel.Entities[ReferenceDirectionId].RequestRootNode(node, false);
     if (mParent != null)
-      anr.Entities[mParent.Index].RequestRootNode(node, false);
+      mModel.Entities[mParent.Index].RequestRootNode(node, false);
   }
   /// <summary>
   /// Matching ignores case, and the first match wins. Returns null when no sub-context matches.
@@ -326,7 +326,7 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   /// <summary>
   /// Sub-contexts are built with an empty type, then take the parent's ContextType.
   /// </summary>
-  internal IfcGeometricRepresentationSubContext(string name, IfcGeometricRepresentationContext context, double scaleFac, IfcGeometricProjectionEnum representationType, string bimType, List<int> genData) : base(context.anr, name, genData)
+  internal IfcGeometricRepresentationSubContext(string name, IfcGeometricRepresentationContext context, double scaleFac, IfcGeometricProjectionEnum representationType, string bimType, List<int> genData) : base(context.mModel, name, genData)
   {
     // The parent is held by its entity number rather than by reference.
     ParentId = context.StepId;
@@ -352,7 +352,7 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   /// Registration silently does nothing if ParentId does not name a IfcGeometricRepresentationContext. Otherwise the
   /// active flag is copied from the parent, and calling this twice adds the sub-context twice.
   /// </summary>
-  internal void RegisterWithParent() { IfcGeometricRepresentationContext c = anr.Entities[ParentId] as IfcGeometricRepresentationContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
+  internal void RegisterWithParent() { IfcGeometricRepresentationContext c = mModel.Entities[ParentId] as IfcGeometricRepresentationContext; if (c != null) { Active = c.Active; c.SubContexts.Add(this); } }
   /// <summary>
   /// Base output already ends with the sub-context token; the parent id, scale, projection and
   /// label follow in that order.

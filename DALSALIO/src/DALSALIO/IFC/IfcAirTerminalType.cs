@@ -61,7 +61,7 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// Writes the predefined type on every call, whatever anr.ExportFlag is.
+        /// Writes the predefined type on every call, whatever mModel.ExportFlag is.
         /// </summary>
         internal override string STPData()
         {
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
         {
-            IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(anr, pln, genData);
+            IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(mModel, pln, genData);
             return new IfcAirTerminal(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
         }
         internal static string AirTerminalTypeKeyWord = ResourceStrings.LookupString(3022);

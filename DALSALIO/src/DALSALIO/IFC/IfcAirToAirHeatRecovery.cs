@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Heat recovery unit. When anr.ExportFlag is zero it reports the generic device keyword.
+    /// Heat recovery unit. When mModel.ExportFlag is zero it reports the generic device keyword.
     /// </summary>
     public class IfcAirToAirHeatRecovery : IfcEnergyConversionDevice
     {
@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if (anr.ExportFlag != Schema.IFC2x3)
+                if (mModel.ExportFlag != Schema.IFC2x3)
                     return AirToAirRecoveryKeyWord;
                 return IfcEnergyConversionDevice.EnergyConversionDeviceKeyWord;
             }
@@ -57,7 +57,7 @@ namespace DALSALIO.IFC
             return ifcAirToAirHeatRecovery;
         }
         /// <summary>
-        /// Unlike the other elements here, the type field is written even when anr.ExportFlag is zero, so
+        /// Unlike the other elements here, the type field is written even when mModel.ExportFlag is zero, so
         /// the record always has one more field.
         /// </summary>
         internal override string STPData()

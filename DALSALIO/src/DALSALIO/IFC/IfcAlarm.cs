@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DALSALIO.IFC
 {
     /// <summary>
-    /// Alarm, a control element. When anr.ExportFlag is zero it takes the base control keyword.
+    /// Alarm, a control element. When mModel.ExportFlag is zero it takes the base control keyword.
     /// </summary>
     public class IfcAlarm : IfcDistributionControlElement
     {
@@ -11,7 +11,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if (anr.ExportFlag != Schema.IFC2x3)
+                if (mModel.ExportFlag != Schema.IFC2x3)
                     return AlarmKeyWord;
                 return IfcDistributionControlElement.ControlElementKeyWord;
             }
@@ -56,12 +56,12 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// The type field is left out when anr.ExportFlag is zero, which keeps the record length matching
+        /// The type field is left out when mModel.ExportFlag is zero, which keeps the record length matching
         /// the base keyword.
         /// </summary>
         internal override string STPData()
         {
-            return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
+            return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedTypeValue == IfcAlarmTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
         }
 
         internal static string AlarmKeyWord = ResourceStrings.LookupString(2641);

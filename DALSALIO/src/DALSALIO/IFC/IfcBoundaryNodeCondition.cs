@@ -144,7 +144,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override string STPData()
         {
-            if (anr.ExportFlag != Schema.IFC2X3)
+            if (mModel.ExportFlag != Schema.IFC2X3)
             {
                 string[] fields = new string[13];
                 fields[0] = base.STPData();

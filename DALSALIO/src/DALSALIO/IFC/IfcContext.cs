@@ -51,7 +51,7 @@ namespace DALSALIO.IFC
         {
             // Yields null when the id does not resolve to a unit assignment, which callers check
             // for.
-            get { return anr.Entities[unitAssignmentId] as IfcUnitAssignment; }
+            get { return mModel.Entities[unitAssignmentId] as IfcUnitAssignment; }
         }
 
         public List<IfcRelDefinesByProperties> IsDefinedBy
@@ -66,7 +66,7 @@ namespace DALSALIO.IFC
 
         public STPModelData Model
         {
-            get { return anr; }
+            get { return mModel; }
         }
 
         // data
@@ -185,9 +185,9 @@ namespace DALSALIO.IFC
                 }
             // fallback is all
             if (typeProducts.Count == 0)
-                for (int i = 1; i < anr.Entities.Count; i++)
+                for (int i = 1; i < mModel.Entities.Count; i++)
                 {
-                    IfcTypeProduct typeProduct = anr.Entities[i] as IfcTypeProduct;
+                    IfcTypeProduct typeProduct = mModel.Entities[i] as IfcTypeProduct;
                     if (typeProduct != null)
                         typeProducts.Add(typeProduct);
                 }
@@ -197,9 +197,9 @@ namespace DALSALIO.IFC
         public List<IfcGroup> GetGroups()
         {
             List<IfcGroup> groups = new List<IfcGroup>();
-            for (int i = 1; i < anr.Entities.Count; i++)
+            for (int i = 1; i < mModel.Entities.Count; i++)
             {
-                IfcGroup group = anr.Entities[i] as IfcGroup;
+                IfcGroup group = mModel.Entities[i] as IfcGroup;
                 if (group != null)
                     groups.Add(group);
             }
@@ -245,10 +245,10 @@ namespace DALSALIO.IFC
             {
                 // The first geometric context found sets the model tolerance; later ones are
                 // ignored.
-                IfcGeometricRepresentationContext c = anr.Entities[representationContextIds[i]] as IfcGeometricRepresentationContext;
+                IfcGeometricRepresentationContext c = mModel.Entities[representationContextIds[i]] as IfcGeometricRepresentationContext;
                 if (c != null)
                 {
-                    anr.Tolerance = c.Precision;
+                    mModel.Tolerance = c.Precision;
                     break;
                 }
             }
@@ -261,7 +261,7 @@ namespace DALSALIO.IFC
             // separate materials.
             if (!Materials.ContainsKey(name))
             {
-                IfcMaterial o = new IfcMaterial(anr, name, "", "", new List<int>());
+                IfcMaterial o = new IfcMaterial(mModel, name, "", "", new List<int>());
                 // Stored under o.Name, which has to match name for the next lookup to find it.
                 Materials.Add(o.Name, o);
                 return o;
@@ -274,7 +274,7 @@ namespace DALSALIO.IFC
             if (!presentationLayers.ContainsKey(name))
             {
                 List<int> secondSetOfEntities = new List<int>();
-                SpaceGroup o = new SpaceGroup(anr, name, secondSetOfEntities);
+                SpaceGroup o = new SpaceGroup(mModel, name, secondSetOfEntities);
                 presentationLayers.Add(o.Name, o);
                 return o;
             }
@@ -285,7 +285,7 @@ namespace DALSALIO.IFC
         {
             if (!groups.ContainsKey(name))
             {
-                IfcGroup o = new IfcGroup(anr, name, new List<int>());
+                IfcGroup o = new IfcGroup(mModel, name, new List<int>());
                 groups.Add(o.Name, o);
                 return o;
             }
@@ -304,11 +304,11 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             for (int i = 0; i < representationContextIds.Count; i++)
             {
-                STPEntity o = anr.Entities[representationContextIds[i]];
+                STPEntity o = mModel.Entities[representationContextIds[i]];
                 o.RequestRootNode(node, false);
             }
             if (unitAssignmentId > 0)
-                anr.Entities[unitAssignmentId].RequestRootNode(node, false);
+                mModel.Entities[unitAssignmentId].RequestRootNode(node, false);
             if (definedByProperties.Count > 0)
                 for (int i = 0; i < definedByProperties.Count; i++)
                     definedByProperties[i].RelatingPropertyDefinition.RequestRootNode(node, false);
@@ -316,7 +316,7 @@ namespace DALSALIO.IFC
 
         private IfcRepresentationContext ToRepresentationContext(int i)
         {
-            return anr.Entities[i] as IfcRepresentationContext;
+            return mModel.Entities[i] as IfcRepresentationContext;
         }
         
         private static IfcPropertySetDefinition ToPropertySetDefinition(IfcRelDefinesByProperties i)

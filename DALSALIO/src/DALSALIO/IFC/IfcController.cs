@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
             {
                 // RhinoAssembly output writes the record under ControlElementKeyWord and leaves out the predefined
                 // type in STPData.
-                if (anr.ExportFlag != STPWriteOptions.RhinoAssembly)
+                if (mModel.ExportFlag != STPWriteOptions.RhinoAssembly)
                     return ControllerKeyWord;
                 return ControlElementKeyWord;
             }
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // NOTDEFINED is written as "$" and other values as ".VALUE.".
-            return base.STPData() + (anr.ExportFlag == STPWriteOptions.RhinoAssembly
+            return base.STPData() + (mModel.ExportFlag == STPWriteOptions.RhinoAssembly
                                          ? ""
                                          : (predefinedType == IfcControllerTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedType + "."));
         }

@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
     {
       for (int i = 0; i < polylineSizes.Count; i++)
       {
-        if (Math.Abs(polylineSizes[i].X - width) < anr.Tolerance && Math.Abs(polylineSizes[i].Y - height) < anr.Tolerance)
+        if (Math.Abs(polylineSizes[i].X - width) < mModel.Tolerance && Math.Abs(polylineSizes[i].Y - height) < mModel.Tolerance)
           return polylines[i];
       }
 
@@ -143,11 +143,11 @@ namespace DALSALIO.IFC
       List<IfcCartesianPoint> pts = new List<IfcCartesianPoint>(5);
       List<int> genData = new List<int>();
 
-      pts.Add(anr.InstanceZero); // cp0
-      pts.Add(new IfcCartesianPoint(anr, new Point3d(0.0, 0.0, height), genData)); // cpH
-      pts.Add(new IfcCartesianPoint(anr, new Point3d(width, 0.0, height), genData)); // cpW
-      pts.Add(new IfcCartesianPoint(anr, new Point3d(width, 0.0, 0.0), genData)); // cpW
-      pts.Add(anr.InstanceZero); // cp0
+      pts.Add(mModel.InstanceZero); // cp0
+      pts.Add(new IfcCartesianPoint(mModel, new Point3d(0.0, 0.0, height), genData)); // cpH
+      pts.Add(new IfcCartesianPoint(mModel, new Point3d(width, 0.0, height), genData)); // cpW
+      pts.Add(new IfcCartesianPoint(mModel, new Point3d(width, 0.0, 0.0), genData)); // cpW
+      pts.Add(mModel.InstanceZero); // cp0
 
       IfcPolyline polyline = new IfcPolyline(pts, genData);
       // Both lists grow together, so index i in polylineSizes always describes polylines[i].
@@ -161,7 +161,7 @@ namespace DALSALIO.IFC
     {
       // Only the first representation map is used, so the type needs at least one map before
       // mapped items are made.
-      IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(anr, pln, genData);
+      IfcCartesianTransformationOperator3D transform = new IfcCartesianTransformationOperator3D(mModel, pln, genData);
 
       return new IfcDoor(container, this, new IfcMappedItem(RepresentationMaps[0], transform, genData), genData);
     }

@@ -104,7 +104,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
                 return "";
 
             // Ifc2x3Final writes only the base data. The name, description and ids are left out.
-            if (anr.ExportFlag == Schema.Ifc2x3Final)
+            if (mModel.ExportFlag == Schema.Ifc2x3Final)
 
                 return base.STPData();
 
@@ -144,7 +144,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 			{
 
 
-			    return anr.Entities[a] as IfcProperty;
+			    return mModel.Entities[a] as IfcProperty;
 
 			});
         }
@@ -182,7 +182,7 @@ public abstract class IfcExtendedProperties : IfcPropertyAbstraction
 
             {
 
-                anr.Entities[propertyIds[i]].RequestRootNode(node, false);
+                mModel.Entities[propertyIds[i]].RequestRootNode(node, false);
 
             }
         }

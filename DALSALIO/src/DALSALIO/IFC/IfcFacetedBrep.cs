@@ -57,7 +57,7 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// When the anr.MeshOnly flag is set, the void subtractions are ignored and a single transformed
+        /// When the mModel.MeshOnly flag is set, the void subtractions are ignored and a single transformed
         /// and scaled mesh is added in their place; an empty list is returned if no mesh can be
         /// built.
         /// </summary>
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
         {
             List<Guid> gList = new List<Guid>();
 
-            if (anr.MeshOnly)
+            if (mModel.MeshOnly)
             {
                 Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.One);
                 if (mesh != null)
@@ -97,8 +97,8 @@ namespace DALSALIO.IFC
 
         internal override string STPData()
         {
-            // With anr.SuppressOutput set this entity writes no text at all, so it is left out of the output.
-            if (anr.SuppressOutput)
+            // With mModel.SuppressOutput set this entity writes no text at all, so it is left out of the output.
+            if (mModel.SuppressOutput)
             {
                 return "";
             }
@@ -107,7 +107,7 @@ namespace DALSALIO.IFC
 
         /// <summary>
         /// A stored mesh always comes first and is returned as a copy, so callers can change the
-        /// result without touching the cache; the built mesh is only tried when anr.MeshOnly is set.
+        /// result without touching the cache; the built mesh is only tried when mModel.MeshOnly is set.
         /// </summary>
         public override Rhino.Geometry.GeometryBase getGeom(bool precise)
         {
@@ -115,7 +115,7 @@ namespace DALSALIO.IFC
             {
                 return mMesh.DuplicateMesh();
             }
-            if (anr.MeshOnly)
+            if (mModel.MeshOnly)
             {
                 Rhino.Geometry.Mesh mesh = getMesh(MeshBuilder.MeshOption.One);
                 if (mesh != null)

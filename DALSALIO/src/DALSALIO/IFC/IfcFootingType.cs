@@ -55,7 +55,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
 		{
-			IfcCartesianTransformationOperator3D winGeom = new IfcCartesianTransformationOperator3D(anr, pln, genData);
+			IfcCartesianTransformationOperator3D winGeom = new IfcCartesianTransformationOperator3D(mModel, pln, genData);
 			return new IfcFooting(container, this,
 				new IfcMappedItem(RepresentationMaps[0], winGeom, genData)
 				, genData);

@@ -17,7 +17,7 @@ namespace DALSALIO.IFC
         override public string KeyWord { get { return IndexedKeyword; } }
 
         int pointListId;
-        internal IfcCartesianPointList PointList { get { return anr.Entities[pointListId] as IfcCartesianPointList; } }
+        internal IfcCartesianPointList PointList { get { return mModel.Entities[pointListId] as IfcCartesianPointList; } }
         internal List<IfcSegmentIndexSelect> Segments = new List<IfcSegmentIndexSelect>();
         internal IfcLogicalEnum SelfIntersection = IfcLogicalEnum.UNKNOWN;
 
@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, IfcLogicalEnum selfIntersect) : this(pointList, null, selfIntersect, new List<int>()) { }
         internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, List<IfcSegmentIndexSelect> segments, IfcLogicalEnum selfIntersect) : this(pointList, segments, selfIntersect, new List<int>()) { }
-        internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, List<IfcSegmentIndexSelect> segments, IfcLogicalEnum selfIntersect, List<int> ids) : base(pointList.anr, ids)
+        internal IfcIndexedPolyCurve(IfcCartesianPointList pointList, List<IfcSegmentIndexSelect> segments, IfcLogicalEnum selfIntersect, List<int> ids) : base(pointList.mModel, ids)
         {
             pointListId = pointList.StepId;
             if (segments != null) { Segments.AddRange(segments); }
@@ -242,7 +242,7 @@ namespace DALSALIO.IFC
         public override void RequestRootNode(TreeNodeBase node, bool expand) { base.RequestRootNode(node, true); }
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
         {
-            base.RequestNodes(treeView, node); anr.Entities[pointListId].RequestRootNode(node, false);
+            base.RequestNodes(treeView, node); mModel.Entities[pointListId].RequestRootNode(node, false);
         }
 
     }

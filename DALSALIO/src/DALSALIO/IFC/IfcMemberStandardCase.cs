@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
                 // Older-schema files and files with no model view assigned fall back to the base
                 // keyword, so the record stays readable where the standard-case entity is not
                 // defined.
-                if (anr.ExportFlag != Schema.IFC2x3 && anr.CurrentModelView != ModelView.NotAssigned) return MemberStandardCaseKeyWord;
+                if (mModel.ExportFlag != Schema.IFC2x3 && mModel.CurrentModelView != ModelView.NotAssigned) return MemberStandardCaseKeyWord;
                 return base.KeyWord;
             }
         }

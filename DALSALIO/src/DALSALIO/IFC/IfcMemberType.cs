@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// The model is taken from the profile set, so the profile set must not be null.
         /// </summary>
-        internal IfcMemberType(string a, IfcMaterialProfileSet d, IfcMemberTypeEnum b, List<int> c) : base(d.anr, a, c)
+        internal IfcMemberType(string a, IfcMaterialProfileSet d, IfcMemberTypeEnum b, List<int> c) : base(d.mModel, a, c)
         {
             MemberPredefinedType = b;
             MaterialSelect = d;
@@ -60,7 +60,7 @@ namespace DALSALIO.IFC
         {
             // This takes RepresentationMaps[0] without a check, so it throws if the type has no
             // representation map.
-            return new IfcMember(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData); 
+            return new IfcMember(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData), genData); 
         }
         #endregion
         #region "STEP Functions"

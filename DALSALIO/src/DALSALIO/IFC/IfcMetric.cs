@@ -21,12 +21,12 @@ namespace DALSALIO.IFC
         {
             // ValueSelect and Reference read from the model's entity table by index, so they
             // return null when the indexed entity is not of the expected type.
-            get { return anr.Entities[valueIndex] as IfcMetricValueSelect; }
+            get { return mModel.Entities[valueIndex] as IfcMetricValueSelect; }
         }
 
         internal IfcReference Reference
         {
-            get { return anr.Entities[referenceIndex] as IfcReference; }
+            get { return mModel.Entities[referenceIndex] as IfcReference; }
         }
         #endregion
 
@@ -133,8 +133,8 @@ namespace DALSALIO.IFC
         public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
         {
             base.RequestNodes(treeView, node);
-            if (valueIndex > 0) anr.Entities[valueIndex].RequestRootNode(node, false);
-            if (referenceIndex > 0) anr.Entities[referenceIndex].RequestRootNode(node, false);
+            if (valueIndex > 0) mModel.Entities[valueIndex].RequestRootNode(node, false);
+            if (referenceIndex > 0) mModel.Entities[referenceIndex].RequestRootNode(node, false);
         }
         #endregion
         #region "Data"

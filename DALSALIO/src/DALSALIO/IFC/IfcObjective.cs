@@ -124,12 +124,12 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
             for (int a = 0; a < this.BenchmarkIndices.Count; a++)
-                anr.Entities[this.BenchmarkIndices[a]].RequestRootNode(node, false);
+                mModel.Entities[this.BenchmarkIndices[a]].RequestRootNode(node, false);
         }
         #endregion
 
         #region Private Methods
-        private IfcConstraint GetConstraint(int a) { return anr.Entities[a] as IfcConstraint; }
+        private IfcConstraint GetConstraint(int a) { return mModel.Entities[a] as IfcConstraint; }
         #endregion
 
         #region "Data"

@@ -56,7 +56,7 @@ namespace DALSALIO.IFC
   public abstract class IfcPhysicalSimpleQuantity : IfcPhysicalQuantity
   { // instance attributes
     internal int unitId; // IfcNamedUnit
-    public IfcNamedUnit Unit { get { return anr.Entities[unitId] as IfcNamedUnit; } }
+    public IfcNamedUnit Unit { get { return mModel.Entities[unitId] as IfcNamedUnit; } }
 
     protected IfcPhysicalSimpleQuantity() { }
     protected IfcPhysicalSimpleQuantity(IfcPhysicalSimpleQuantity q) : base(q) 

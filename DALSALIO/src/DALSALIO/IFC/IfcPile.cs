@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
     internal override string STPData()
     {
       return base.STPData() +
-        (anr.ExportFlag != Schema.IFC2x3 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
+        (mModel.ExportFlag != Schema.IFC2x3 && pileKind == IfcPileTypeEnum.NOTDEFINED ? ",$" : ",." + pileKind.ToString() + ".") +
         (constructionType == IfcPileConstructionEnum.NOTDEFINED ? ",$" : ",." + constructionType.ToString() + ".");
     }
     // IFCPILE( 'network_158',#325,$,'0001B:394',#4643,#28959,$,$,$,.PILE.,.WRAPPED_DRIVEN.);

@@ -24,7 +24,7 @@ namespace DALSALIO.IFC
     /// Takes its model from the material profile set, so b must not be null.
     /// </summary>
     internal IfcPileType(string a, IfcMaterialProfileSet b, IfcPileTypeEnum c, List<int> d) : 
-      base(b.anr, a, d) 
+      base(b.mModel, a, d) 
     { pileTypeKind = c; MaterialSelect = b; }
     /// <summary>
     /// Places one instance of the type through its first representation map, which must exist,
@@ -32,7 +32,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
     {
-      IfcCartesianTransformationOperator3D iMap = new IfcCartesianTransformationOperator3D(this.anr, pln, genData);
+      IfcCartesianTransformationOperator3D iMap = new IfcCartesianTransformationOperator3D(this.mModel, pln, genData);
       return new IfcPile(container, this, new IfcMappedItem(RepresentationMaps[0], iMap, genData), genData);
     }
     // IfcPileType : IFCPILETYPE(#51,#48,#49,#50,#29,(#47),#54,'4764:1424',$,$,(#35),'0001B4764300000006164E44000004DC',.INSERT.);
@@ -54,7 +54,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal override string STPData()
     {
-      return anr.ExportFlag == Schema.IFC2x3 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
+      return mModel.ExportFlag == Schema.IFC2x3 ? "" : base.STPData() + "," + "." + pileTypeKind.ToString() + ".";
     }
   }
 }

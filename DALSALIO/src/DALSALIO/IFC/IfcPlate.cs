@@ -38,7 +38,7 @@ namespace DALSALIO.IFC
             Plane pln = Plane.WorldXY;
             if (brep.Faces[0].TryGetPlane(out pln, tol))
             {
-                IfcCurveBoundedPlane boundedPlane = IfcCurveBoundedPlane.FromBrep(anr, brep, tol, prevDef);
+                IfcCurveBoundedPlane boundedPlane = IfcCurveBoundedPlane.FromBrep(mModel, brep, tol, prevDef);
                 IfcShapeRepresentation shp = new IfcShapeRepresentation(boundedPlane, prevDef);
                 new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
             }
@@ -126,7 +126,7 @@ namespace DALSALIO.IFC
                 // them.
                 if (halfLoop.Count != 2)
                 {
-                    ConnectedFaceSetBrep faceSet = ConnectedFaceSetBrep.FromBrep(anr, brep, tol, prevDef);
+                    ConnectedFaceSetBrep faceSet = ConnectedFaceSetBrep.FromBrep(mModel, brep, tol, prevDef);
                     new IfcProductDefinitionShape(Name, Description, new IfcTopologyRepresentation(faceSet, "", prevDef), this, prevDef);
                 }
                 else
@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
                     // The second curve is reversed before the spine is built, as in the
                     // boundary-curve constructor.
                     halfLoop[1].Reverse();
-                    IfcSectionedSpine sctSpn = new IfcSectionedSpine(anr, halfLoop, false, prevDef);
+                    IfcSectionedSpine sctSpn = new IfcSectionedSpine(mModel, halfLoop, false, prevDef);
                     new IfcProductDefinitionShape(Name, Description, new IfcShapeRepresentation(sctSpn, prevDef), this, prevDef);
                 }
             }
@@ -145,7 +145,7 @@ namespace DALSALIO.IFC
             // A boundary that is planar within tol becomes one bounded plane.
             if (boundary.TryGetPlane(out pln, tol))
             {
-                IfcCurveBoundedPlane ep = IfcCurveBoundedPlane.FromCurve(anr, boundary, tol, prevDef);
+                IfcCurveBoundedPlane ep = IfcCurveBoundedPlane.FromCurve(mModel, boundary, tol, prevDef);
                 IfcShapeRepresentation shp = new IfcShapeRepresentation(ep, prevDef);
                 new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
             }
@@ -166,7 +166,7 @@ namespace DALSALIO.IFC
                         // Polycurve segments run head to tail, so opposite segments run opposite
                         // ways. Reversing the copy of the second lines it up with the first.
                         halfLoop[1].Reverse();
-                        IfcSectionedSpine sctSpn = new IfcSectionedSpine(anr, halfLoop, false, prevDef);
+                        IfcSectionedSpine sctSpn = new IfcSectionedSpine(mModel, halfLoop, false, prevDef);
                         IfcShapeRepresentation shp = new IfcShapeRepresentation(sctSpn, prevDef);
                         new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
                     }
@@ -177,7 +177,7 @@ namespace DALSALIO.IFC
                         halfLoop.Add(asPoly.SegmentCurve(0));
                         halfLoop.Add(asPoly.SegmentCurve(2).DuplicateCurve());
                         halfLoop[1].Reverse();
-                        IfcSectionedSpine sctSpn = new IfcSectionedSpine(anr, halfLoop, false, prevDef);
+                        IfcSectionedSpine sctSpn = new IfcSectionedSpine(mModel, halfLoop, false, prevDef);
                         IfcShapeRepresentation shp = new IfcShapeRepresentation(sctSpn, prevDef);
                         new IfcProductDefinitionShape(Name, Description, shp, this, prevDef);
                     }
@@ -215,13 +215,13 @@ namespace DALSALIO.IFC
         {
             // IFC2X3 writes no type field, matching ParsePlateFields. Elsewhere NOTDEFINED is
             // written as resource string 6051.
-            return (anr.ExportFlag != Schema.IFC2X3) ? base.STPData() + ((predefinedType == IfcPlateTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : base.STPData();
+            return (mModel.ExportFlag != Schema.IFC2X3) ? base.STPData() + ((predefinedType == IfcPlateTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + predefinedType.ToString() + ResourceStrings.LookupString(8080)) : base.STPData();
         }
 
         internal override List<Guid> BakeIntoDocument(double scale, Layer layer, bool obtainSolid, ref int cntr_rep)
         {
-            // When anr.BakePlates is false, nothing is baked and an empty list is returned.
-            return !anr.BakePlates ? new List<Guid>() : base.BakeIntoDocument(scale, layer, obtainSolid, ref cntr_rep);
+            // When mModel.BakePlates is false, nothing is baked and an empty list is returned.
+            return !mModel.BakePlates ? new List<Guid>() : base.BakeIntoDocument(scale, layer, obtainSolid, ref cntr_rep);
         }
         internal override List<Guid> BakeRepresentation(IfcProductRepresentation representation, Transform transform, double argRounding, ObjectAttributes argAttr, bool isCoarse, ref int idPropCounter)
         {

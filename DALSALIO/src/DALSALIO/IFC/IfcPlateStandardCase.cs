@@ -8,10 +8,10 @@ namespace DALSALIO.IFC
     public class IfcPlateStandardCase : IfcPlate
     {
         /// <summary>
-        /// The standard-case keyword is used only outside IFC2X3 and when anr.CurrentModelView is nonzero.
+        /// The standard-case keyword is used only outside IFC2X3 and when mModel.CurrentModelView is nonzero.
         /// Otherwise the plate keyword is used.
         /// </summary>
-        public override string KeyWord { get { return (anr.ExportFlag != Schema.IFC2X3 && anr.CurrentModelView != 0) ? standardCaseKeyWord : base.KeyWord; } }
+        public override string KeyWord { get { return (mModel.ExportFlag != Schema.IFC2X3 && mModel.CurrentModelView != 0) ? standardCaseKeyWord : base.KeyWord; } }
         internal static String standardCaseKeyWord = ResourceStrings.LookupString(23258);
 
         internal IfcPlateStandardCase() : base() { }
@@ -28,7 +28,7 @@ namespace DALSALIO.IFC
                 return;
             // The profile offset is minus half the recalculated layer thickness, so thickness 20
             // gives an offset of -10.
-            IfcProfileDef loop = getAreaProfile(anr, ResourceStrings.LookupString(23080), brep, -layerSet.RecalculateThickness() / 2f, ResourceStrings.LookupString(23252), tol, Vector3d.Unset, prevDef, ref pln);
+            IfcProfileDef loop = getAreaProfile(mModel, ResourceStrings.LookupString(23080), brep, -layerSet.RecalculateThickness() / 2f, ResourceStrings.LookupString(23252), tol, Vector3d.Unset, prevDef, ref pln);
             // pln is filled by getAreaProfile through ref. The profile must therefore be built
             // before the extrusion that is placed on pln.
             setStandardCaseAreaExtrusion(loop, plateType, 0.0, true, pln, planes, prevDef);
@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
             IfcMaterialLayerSet layerSet = ((IfcTypeObject)plateType).GetMaterialLayerSet();
             if (layerSet == null)
                 return;
-            IfcProfileDef loop = getAreaProfile(anr, ResourceStrings.LookupString(23080), boundary, -layerSet.RecalculateThickness() / 2f, ResourceStrings.LookupString(23252), tol, prevDef, ref pln);
+            IfcProfileDef loop = getAreaProfile(mModel, ResourceStrings.LookupString(23080), boundary, -layerSet.RecalculateThickness() / 2f, ResourceStrings.LookupString(23252), tol, prevDef, ref pln);
             setStandardCaseAreaExtrusion(loop, plateType, 0.0, true, pln, planes, prevDef);
         }
         /// <summary>
@@ -48,13 +48,13 @@ namespace DALSALIO.IFC
         internal IfcPlateStandardCase(IfcProduct container, IfcPlateType plateType, Brep brep, double offset, bool sense, Vector3d refDirection, List<Plane> planes, double tol, List<int> prevDef) : base(container, plateType, null, prevDef)
         {
             Plane pln = Plane.WorldXY;
-            IfcProfileDef loop = getAreaProfile(anr, ResourceStrings.LookupString(23080), brep, offset, ResourceStrings.LookupString(23252), tol, refDirection, prevDef, ref pln);
+            IfcProfileDef loop = getAreaProfile(mModel, ResourceStrings.LookupString(23080), brep, offset, ResourceStrings.LookupString(23252), tol, refDirection, prevDef, ref pln);
             setStandardCaseAreaExtrusion(loop, plateType, offset, sense, pln, planes, prevDef);
         }
         internal IfcPlateStandardCase(IfcProduct container, IfcPlateType plateType, Curve boundary, double offset, bool sense, Vector3d refDirection, List<Plane> planes, double tol, List<int> prevDef) : base(container, plateType, null, prevDef)
         {
             Plane pln = Plane.WorldXY;
-            IfcProfileDef loop = getAreaProfile(anr, ResourceStrings.LookupString(23080), boundary, offset, ResourceStrings.LookupString(23252), tol, prevDef, ref pln);
+            IfcProfileDef loop = getAreaProfile(mModel, ResourceStrings.LookupString(23080), boundary, offset, ResourceStrings.LookupString(23252), tol, prevDef, ref pln);
             setStandardCaseAreaExtrusion(loop, plateType, offset, sense, pln, planes, prevDef);
         }
 

@@ -22,9 +22,9 @@ namespace DALSALIO.IFC
         public IfcPlateType(STPModelData m, String name, IfcPlateTypeEnum type) : this(m, name, type, new List<int>()) { }
         internal IfcPlateType(STPModelData m, String name, IfcPlateTypeEnum type, List<int> prevDef) : base(m, name, prevDef) { predefinedType = type; }
         /// <summary>
-        /// Takes the model from the material's anr and assigns the layer set as MaterialSelect.
+        /// Takes the model from the material's model and assigns the layer set as MaterialSelect.
         /// </summary>
-        internal IfcPlateType(String name, IfcMaterialLayerSet material, IfcPlateTypeEnum type, List<int> prevDef) : this(material.anr,
+        internal IfcPlateType(String name, IfcMaterialLayerSet material, IfcPlateTypeEnum type, List<int> prevDef) : this(material.mModel,
             name, type, prevDef) { MaterialSelect = material; }
 
         internal static void ParseTypeFields(IfcPlateType plateType, List<String> fields, ref int index)
@@ -52,7 +52,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override IfcElement genMappedItemElement(IfcProduct container, Plane pln, List<int> genData)
         {
-            return new IfcPlate(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(anr, pln, genData), genData), genData);
+            return new IfcPlate(container, this, new IfcMappedItem(RepresentationMaps[0], new IfcCartesianTransformationOperator3D(mModel, pln, genData), genData), genData);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DALSALIO.IFC
     {
         internal static string KeyWordValue = "IFCPOLYLOOP";
         public override string KeyWord{get { return KeyWordValue;}}
-        internal List<IfcCartesianPoint> Points{get{return PointIds.ConvertAll(id => anr.Entities[id] as IfcCartesianPoint);}}
+        internal List<IfcCartesianPoint> Points{get{return PointIds.ConvertAll(id => mModel.Entities[id] as IfcCartesianPoint);}}
         internal List<int> PointIds = new List<int>();
 
         internal IfcPolyloop()
@@ -26,13 +26,13 @@ namespace DALSALIO.IFC
         }
 
         public IfcPolyloop(List<IfcCartesianPoint> polygon)
-            : base(polygon[0].anr, new List<int>())
+            : base(polygon[0].mModel, new List<int>())
         {
             PointIds = polygon.ConvertAll(a => a.StepId);
         }
 
         public IfcPolyloop(IfcCartesianPoint cp1, IfcCartesianPoint cp2, IfcCartesianPoint cp3)
-            : base(cp1.anr, new List<int>())
+            : base(cp1.mModel, new List<int>())
         {
             PointIds = new List<int> { cp1.StepId, cp2.StepId, cp3.StepId };
         }
@@ -50,7 +50,7 @@ namespace DALSALIO.IFC
                 PointIds.Add(p.StepId);
             }
             // last point
-            if (l[cnt].DistanceTo(l[0]) > anr.Tolerance)
+            if (l[cnt].DistanceTo(l[0]) > mModel.Tolerance)
             {
                 IfcCartesianPoint p = new IfcCartesianPoint(stpModel, l[cnt], anDuplicate);
                 PointIds.Add(p.StepId);
@@ -77,7 +77,7 @@ namespace DALSALIO.IFC
                 }
             }
             // last point
-            if (l[cnt].DistanceTo(l[0]) > anr.Tolerance)
+            if (l[cnt].DistanceTo(l[0]) > mModel.Tolerance)
             {
                 Point3d pt = l[cnt];
                 TreeNode nd = ocTree.FindNode(pt);
@@ -106,7 +106,7 @@ namespace DALSALIO.IFC
             }
 
             // last point
-            if (l[cnt].DistanceTo(l[0]) > anr.Tolerance)
+            if (l[cnt].DistanceTo(l[0]) > mModel.Tolerance)
             {
                 IfcCartesianPoint p = new IfcCartesianPoint(stpModel, l[cnt], anDuplicate);
                 PointIds.Add(p.StepId);
@@ -114,7 +114,7 @@ namespace DALSALIO.IFC
         }
 
         internal IfcPolyloop(List<IfcCartesianPoint> Pnts, List<int> anDuplicate)
-            : base(Pnts[0].anr, anDuplicate)
+            : base(Pnts[0].mModel, anDuplicate)
         {
             PointIds = Pnts.ConvertAll(a => a.StepId);
         }
@@ -144,7 +144,7 @@ namespace DALSALIO.IFC
 
             for (int i = 0; i < PointIds.Count; ++i)
             {
-                IfcCartesianPoint cp = anr.Entities[PointIds[i]] as IfcCartesianPoint;
+                IfcCartesianPoint cp = mModel.Entities[PointIds[i]] as IfcCartesianPoint;
                 pl.Add(cp.Position3d);
             }
             // The stored loop is implicitly closed. The first point is repeated here so the
@@ -167,10 +167,10 @@ namespace DALSALIO.IFC
             List<Rhino.Geometry.Curve> crvs = new List<Rhino.Geometry.Curve>(PointIds.Count);
             // Starting from the last point makes the first segment the closing edge, so n points
             // give n segments and the loop is fully closed.
-            Point3d pt1 = (anr.Entities[PointIds[PointIds.Count -1]] as IfcCartesianPoint).Position3d;
+            Point3d pt1 = (mModel.Entities[PointIds[PointIds.Count -1]] as IfcCartesianPoint).Position3d;
             for (int i = 0; i < PointIds.Count; ++i)
             {
-                Point3d pt2 = (anr.Entities[PointIds[i]] as IfcCartesianPoint).Position3d;
+                Point3d pt2 = (mModel.Entities[PointIds[i]] as IfcCartesianPoint).Position3d;
                 crvs.Add(new LineCurve(pt1, pt2));
                 pt1 = pt2;
             }
@@ -202,7 +202,7 @@ namespace DALSALIO.IFC
             List<Point3d> lstPnts = new List<Point3d>(cnt);
             Point3d pt, p;
             {// first point
-                var cp = anr.Entities[PointIds[0]] as IfcCartesianPoint;
+                var cp = mModel.Entities[PointIds[0]] as IfcCartesianPoint;
                 pt = cp.Position3d;
                 p = pt;
                 lstPnts.Add(p);
@@ -212,7 +212,7 @@ namespace DALSALIO.IFC
             int i;
             for (i = 1; i < PointIds.Count; i++)
             {
-                var cp = anr.Entities[PointIds[i]] as IfcCartesianPoint;
+                var cp = mModel.Entities[PointIds[i]] as IfcCartesianPoint;
                 var q = cp.Position3d;
                 if (q.DistanceTo(p) > tol)
                 {
@@ -379,7 +379,7 @@ namespace DALSALIO.IFC
             List<Point3d> lstPnts = new List<Point3d>(cnt);
             Point3d pt, p;
             {// first point
-                var cp = anr.Entities[PointIds[0]] as IfcCartesianPoint;
+                var cp = mModel.Entities[PointIds[0]] as IfcCartesianPoint;
                 pt = cp.Position3d;
                 p = pt;
                 lstPnts.Add(p);
@@ -389,10 +389,10 @@ namespace DALSALIO.IFC
             int i;
             for (i = 1; i < PointIds.Count; i++)
             {
-                var cp = anr.Entities[PointIds[i]] as IfcCartesianPoint;
+                var cp = mModel.Entities[PointIds[i]] as IfcCartesianPoint;
                 if (cp == null)
                 {
-                    var e = anr.Entities[PointIds[i]];
+                    var e = mModel.Entities[PointIds[i]];
                     ggBasic.printMessage("Failed to cast " + e.ToString() + " to IfcCartesianPoint.");
                     continue;
                 }
@@ -622,7 +622,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // When this flag is set, nothing is written for the entity.
-            if (anr.SuppressOutput)
+            if (mModel.SuppressOutput)
                 return "";
             // 'IFCPOLYLOOP(' +
 
@@ -672,7 +672,7 @@ namespace DALSALIO.IFC
             List<int> idx = new List<int>();
             for (i = 0; i < cnt; ++i)
             {
-                IfcCartesianPoint cp = anr.Entities[PointIds[i]] as IfcCartesianPoint;
+                IfcCartesianPoint cp = mModel.Entities[PointIds[i]] as IfcCartesianPoint;
                 Point3d p = cp.Position3d;
                 // Mesh vertices are shared through the octree, so adjacent faces reuse the same
                 // vertex index.
@@ -707,7 +707,7 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             for (int i = 0; i < PointIds.Count; ++i)
             {
-                anr.Entities[PointIds[i]].RequestRootNode(node, false);
+                mModel.Entities[PointIds[i]].RequestRootNode(node, false);
             }
         }
     }

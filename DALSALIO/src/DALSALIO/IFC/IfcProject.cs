@@ -28,17 +28,17 @@ namespace DALSALIO.IFC
         /// aggregate the element under it with entityId.
         /// </summary>
         internal IfcProject(IfcSite site, string name, Length length, List<int> entityId)
-            : this(site.anr, name, length, entityId)
-        { new IfcRelAggregates(site.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(23207), (IfcObjectDefinition)this, (IfcObjectDefinition)site, entityId); }
+            : this(site.mModel, name, length, entityId)
+        { new IfcRelAggregates(site.mModel, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(23207), (IfcObjectDefinition)this, (IfcObjectDefinition)site, entityId); }
         internal IfcProject(IfcSite site, string name, IfcUnitAssignment units, List<int> entityId)
-            : this(site.anr, name, units, entityId)
-        { new IfcRelAggregates(site.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(23207), (IfcObjectDefinition)this, (IfcObjectDefinition)site, entityId); }
+            : this(site.mModel, name, units, entityId)
+        { new IfcRelAggregates(site.mModel, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(23207), (IfcObjectDefinition)this, (IfcObjectDefinition)site, entityId); }
         internal IfcProject(IfcBuilding building, string name, Length length, List<int> entityId)
-            : this(building.anr, name, length, entityId)
-        { new IfcRelAggregates(building.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)building, entityId); }
+            : this(building.mModel, name, length, entityId)
+        { new IfcRelAggregates(building.mModel, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)building, entityId); }
         internal IfcProject(IfcBuilding building, string name, IfcUnitAssignment units, List<int> entityId)
-            : this(building.anr, name, units, entityId)
-        { new IfcRelAggregates(building.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)building, entityId); }
+            : this(building.mModel, name, units, entityId)
+        { new IfcRelAggregates(building.mModel, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)building, entityId); }
         /// <summary>
         /// Registers itself as the model's project, and falls back to the LookupString(23210) name
         /// when the base leaves Name empty.
@@ -112,7 +112,7 @@ namespace DALSALIO.IFC
             get
             {
                 if ((this.Aggregates.Count == 0)) { return null; }
-                STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
+                STPEntity entity = this.mModel.Entities[this.Aggregates[0].RelatedObjectIds[0]];
                 IfcBuilding building = entity as IfcBuilding;
                 if ((building != null)) { return building; }
                 IfcSite site = entity as IfcSite;
@@ -156,11 +156,11 @@ namespace DALSALIO.IFC
             if (this.Aggregates == null || this.Aggregates.Count == 0)
             {
                 List<int> entityId = new List<int>();
-                IfcBuilding created = new IfcBuilding(this.anr, name, (IfcRepresentationItem)null, entityId);
-                new IfcRelAggregates(this.anr, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)created, entityId);
+                IfcBuilding created = new IfcBuilding(this.mModel, name, (IfcRepresentationItem)null, entityId);
+                new IfcRelAggregates(this.mModel, ResourceStrings.LookupString(6209), ResourceStrings.LookupString(3614), (IfcObjectDefinition)this, (IfcObjectDefinition)created, entityId);
                 return created;
             }
-            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.mModel.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcBuilding building = entity as IfcBuilding;
             if (building != null) { return building; }
             return ((IfcSite)entity).FindOrCreateBuilding(name);
@@ -175,10 +175,10 @@ namespace DALSALIO.IFC
             get
             {
                 List<IfcObjectDefinition> res = new List<IfcObjectDefinition>();
-                int count = this.anr.Entities.Count;
+                int count = this.mModel.Entities.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    IfcObjectDefinition definition = this.anr.Entities[i] as IfcObjectDefinition;
+                    IfcObjectDefinition definition = this.mModel.Entities[i] as IfcObjectDefinition;
                     if ((definition != null)) { res.Add(definition); }
                 }
                 return res;
@@ -217,14 +217,14 @@ namespace DALSALIO.IFC
             if (defineTypes)
             {
                 Layer mapLayer = SolviFen.findLayer(ResourceStrings.LookupString(7544), (Layer)null, true);
-                List<IfcTypeProduct> types = this.anr.Project.GetDeclaredTypes();
+                List<IfcTypeProduct> types = this.mModel.Project.GetDeclaredTypes();
                 for (int p = 0; p < types.Count; p++)
                 {
-                    types[p].AddToLayer(projectLayer, this.anr.Tolerance);
+                    types[p].AddToLayer(projectLayer, this.mModel.Tolerance);
                 }
                 for (int q = 0; q < representationMaps.Count; q++)
                 {
-                    representationMaps[q].DefineInstance(mapLayer, "", "", this.anr.Tolerance);
+                    representationMaps[q].DefineInstance(mapLayer, "", "", this.mModel.Tolerance);
                 }
             }
             valleBex.printMessage(ResourceStrings.LookupString(23898) + Name + ResourceStrings.LookupString(3800));
@@ -268,7 +268,7 @@ namespace DALSALIO.IFC
         internal override int SelectObjects()
         {
             if ((this.Aggregates.Count == 0)) return 0;
-            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.mModel.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcSite site = entity as IfcSite;
             if ((site != null)) return site.SelectObjects();
             IfcBuilding building = entity as IfcBuilding;
@@ -278,7 +278,7 @@ namespace DALSALIO.IFC
         internal List<Mesh> GetMeshes(Transform transform)
         {
             if ((this.Aggregates.Count == 0)) return new List<Mesh>();
-            STPEntity entity = this.anr.Entities[this.Aggregates[0].RelatedObjectIds[0]];
+            STPEntity entity = this.mModel.Entities[this.Aggregates[0].RelatedObjectIds[0]];
             IfcSite site = entity as IfcSite;
             if ((site != null)) return site.getMesh(transform);
             IfcBuilding building = entity as IfcBuilding;
@@ -311,7 +311,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal void CleanAndSave()
         {
-            STPModelData model = this.anr;
+            STPModelData model = this.mModel;
             List<IfcMaterialLayerSet> layerSets = IfcSlab.msuls;
             layerSets.Clear();
             List<IfcRepresentationContext> contexts = RepresentationContexts;

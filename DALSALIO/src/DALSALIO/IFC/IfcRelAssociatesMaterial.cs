@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
 {
 	/// <summary>
 	/// Links one material definition to its related objects. The material is stored as an index
-	/// into anr.Entities and looked up again on each access.
+	/// into mModel.Entities and looked up again on each access.
 	/// </summary>
 	public class IfcRelAssociatesMaterial : IfcRelAssociates
 	{
@@ -22,7 +22,7 @@ namespace DALSALIO.IFC
 		private int materialIndex;
 
 		public override string KeyWord => TypeKeyword;
-		internal IfcMaterialSelect SelectedMaterial => anr.Entities[materialIndex] as IfcMaterialSelect;
+		internal IfcMaterialSelect SelectedMaterial => mModel.Entities[materialIndex] as IfcMaterialSelect;
 		// Other names of the material and of the related objects used by callers.
 		internal IfcMaterialSelect RelatingMaterial => SelectedMaterial;
 		internal List<int> HasAssociations => RelatedObjectIndices;
@@ -62,7 +62,7 @@ namespace DALSALIO.IFC
 		{
 			// Under IFC2x3, a material whose text is empty gives an empty string instead of a
 			// record.
-			if (anr.ExportFlag == Schema.IFC2x3 && string.IsNullOrEmpty(SelectedMaterial?.ToString()))
+			if (mModel.ExportFlag == Schema.IFC2x3 && string.IsNullOrEmpty(SelectedMaterial?.ToString()))
 			{
 				return "";
 			}
@@ -72,7 +72,7 @@ namespace DALSALIO.IFC
 		internal override void LinkToAssociates()
 		{
 			base.LinkToAssociates();
-			IfcMaterialSelect ifcMaterialSelect = anr.Entities[materialIndex] as IfcMaterialSelect;
+			IfcMaterialSelect ifcMaterialSelect = mModel.Entities[materialIndex] as IfcMaterialSelect;
 			if (ifcMaterialSelect != null)
 			{
 				ifcMaterialSelect.Associates = this;
@@ -157,7 +157,7 @@ namespace DALSALIO.IFC
 			base.RequestNodes(treeView, node);
 			if (materialIndex > 0)
 			{
-				anr.Entities[materialIndex].RequestRootNode(node, expand: false);
+				mModel.Entities[materialIndex].RequestRootNode(node, expand: false);
 			}
 		}
 	}

@@ -12,7 +12,7 @@ namespace DALSALIO.IFC
 {
     /// <summary>
     /// Links one spatial element, such as a building or storey, to the products it contains. Both
-    /// ends are stored as integer indices and resolved through anr.Entities whenever they are read.
+    /// ends are stored as integer indices and resolved through mModel.Entities whenever they are read.
     /// </summary>
     public class IfcRelContainedInSpatialStructure
         : IfcRelConnects
@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
         }
         public IfcSpatialElement RelatingStructure
         {
-            get { return anr.Entities[relatingIndex] as IfcSpatialElement; }
+            get { return mModel.Entities[relatingIndex] as IfcSpatialElement; }
         }
         public List<IfcProduct> RelatedElements
         {
@@ -73,7 +73,7 @@ namespace DALSALIO.IFC
         /// needed for relations built this way.
         /// </summary>
         internal IfcRelContainedInSpatialStructure(IfcSpatialElement a, List<int> b)
-            : base(a.anr, b)
+            : base(a.mModel, b)
         {
             string name = "";
             if (a as IfcBuilding != null) { name = ResourceStrings.LookupString(3614); }
@@ -112,7 +112,7 @@ namespace DALSALIO.IFC
                         // Entries whose entity renders to an empty string are left out of the
                         // list. The first entry that is written takes the opening prefix (string
                         // 23395), and every later one takes the separator (string 1242).
-                        if (!string.IsNullOrEmpty(anr.Entities[RelatedIndices[j]].ToString()))
+                        if (!string.IsNullOrEmpty(mModel.Entities[RelatedIndices[j]].ToString()))
                         {
                             sb.Append(ResourceStrings.LookupString(23395) + RelatedIndices[j]);
                             break;
@@ -123,7 +123,7 @@ namespace DALSALIO.IFC
                     j++;
                     for (; j < RelatedIndices.Count; j++)
                     {
-                        if (!string.IsNullOrEmpty(anr.Entities[RelatedIndices[j]].ToString()))
+                        if (!string.IsNullOrEmpty(mModel.Entities[RelatedIndices[j]].ToString()))
                         {
                             sb.Append(ResourceStrings.LookupString(1242) + RelatedIndices[j]);
                         }
@@ -137,7 +137,7 @@ namespace DALSALIO.IFC
                     {
                         // Example: for indices 5, 7 and 9 where entity 7 renders empty, the result
                         // is the prefix plus 5, then the separator plus 9.
-                        if (!string.IsNullOrEmpty(anr.Entities[RelatedIndices[k]].ToString()))
+                        if (!string.IsNullOrEmpty(mModel.Entities[RelatedIndices[k]].ToString()))
                         {
                             ownedElements = ResourceStrings.LookupString(23395) + RelatedIndices[k];
                             break;
@@ -147,7 +147,7 @@ namespace DALSALIO.IFC
                     k++;
                     for (; k < RelatedIndices.Count; k++)
                     {
-                        if (!string.IsNullOrEmpty(anr.Entities[RelatedIndices[k]].ToString()))
+                        if (!string.IsNullOrEmpty(mModel.Entities[RelatedIndices[k]].ToString()))
                         {
                             ownedElements = ownedElements + ResourceStrings.LookupString(1242) + RelatedIndices[k];
                         }
@@ -182,7 +182,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal override void LinkToElements()
         {
-            STPEntity red = anr.Entities[relatingIndex];
+            STPEntity red = mModel.Entities[relatingIndex];
             IfcSpatialElement et = red as IfcSpatialElement;
             if (et != null)
             {
@@ -190,7 +190,7 @@ namespace DALSALIO.IFC
             }
             for (int i = 0; i < RelatedIndices.Count; i++)
             {
-                IfcProduct obj = anr.Entities[RelatedIndices[i]] as IfcProduct;
+                IfcProduct obj = mModel.Entities[RelatedIndices[i]] as IfcProduct;
                 IfcElement ob = obj as IfcElement;
                 // If a product is not an IfcElement and the relating entity is a grid, the grid
                 // takes this relation as its container.
@@ -223,13 +223,13 @@ namespace DALSALIO.IFC
         }
         internal IfcStructuralAnalysisModel FindAnalysisModel()
         {
-            IfcSpatialElement spatial = anr.Entities[relatingIndex] as IfcSpatialElement;
+            IfcSpatialElement spatial = mModel.Entities[relatingIndex] as IfcSpatialElement;
             if (spatial != null) { return spatial.FindStructAnalysisModel(false); }
             return null;
         }
         internal IfcStructuralAnalysisModel GetOrCreateAnalysisModel()
         {
-            IfcSpatialElement spatial = anr.Entities[relatingIndex] as IfcSpatialElement;
+            IfcSpatialElement spatial = mModel.Entities[relatingIndex] as IfcSpatialElement;
             if (spatial != null) { return spatial.CreateOrFindStructAnalysisModel(); }
             return null;
         }
@@ -242,7 +242,7 @@ namespace DALSALIO.IFC
             int toInt = 0;
             for (int i = 0; i < RelatedIndices.Count; i++)
             {
-                IfcRoot root = anr.Entities[RelatedIndices[i]] as IfcRoot;
+                IfcRoot root = mModel.Entities[RelatedIndices[i]] as IfcRoot;
                 if (root != null) { toInt = toInt + root.CountContainedEntities(); }
             }
             return toInt;
@@ -366,8 +366,8 @@ namespace DALSALIO.IFC
                     guids.AddRange(lists.Plates[r].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
-            // Railings are baked only when the anr.BakeRailings flag is set.
-            if (lists.Railings.Count > 0 && anr.BakeRailings)
+            // Railings are baked only when the mModel.BakeRailings flag is set.
+            if (lists.Railings.Count > 0 && mModel.BakeRailings)
             {
                 if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5595), parentLayer, Color.Empty); }
                 for (int s = 0; s < lists.Railings.Count; s++)
@@ -472,8 +472,8 @@ namespace DALSALIO.IFC
                     guids.AddRange(lists.FeatureElements[ae].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
                 }
             }
-            // Proxy elements are baked only when the anr.BakeProxyElements flag is set.
-            if (lists.ProxyElements.Count > 0 && anr.BakeProxyElements)
+            // Proxy elements are baked only when the mModel.BakeProxyElements flag is set.
+            if (lists.ProxyElements.Count > 0 && mModel.BakeProxyElements)
             {
                 if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18988), parentLayer, Color.Empty); }
                 for (int af = 0; af < lists.ProxyElements.Count; af++)
@@ -650,7 +650,7 @@ namespace DALSALIO.IFC
         }
         private IfcProduct ProductAt(int a)
         {
-            return anr.Entities[a] as IfcProduct;
+            return mModel.Entities[a] as IfcProduct;
         }
         private static IfcProduct BeamToProduct(IfcBeam a)
         {
@@ -702,7 +702,7 @@ namespace DALSALIO.IFC
             {
                 for (int i = 0; i < a.RelatedIndices.Count; i++)
                 {
-                    IfcProduct product = a.anr.Entities[a.RelatedIndices[i]] as IfcProduct;
+                    IfcProduct product = a.mModel.Entities[a.RelatedIndices[i]] as IfcProduct;
                     if (product != null)
                     {
                         IfcBuildingElement be = product as IfcBuildingElement;

@@ -43,7 +43,7 @@ namespace DALSALIO.IFC
 		private int contextId;
 		internal IfcRepresentationContext Context
 		{
-			get { return anr.Entities[contextId] as IfcRepresentationContext; }
+			get { return mModel.Entities[contextId] as IfcRepresentationContext; }
 		}
 		/// <summary>
 		/// The set of the representation items used to build up the resulting representation.
@@ -104,12 +104,12 @@ namespace DALSALIO.IFC
 				return;
 			}
 		}
-		protected IfcRepresentation(IfcRepresentationItem ri, string identifier, string repType, List<int> genData) : this(ri.anr, identifier, repType, genData)
+		protected IfcRepresentation(IfcRepresentationItem ri, string identifier, string repType, List<int> genData) : this(ri.mModel, identifier, repType, genData)
 		{
 			if (ri != null)
 				ItemIds.Add(ri.StepId);
 		}
-		protected IfcRepresentation(List<IfcRepresentationItem> reps, string identifier, string repType, List<int> genData) : this(reps[0].anr, identifier, repType, genData)
+		protected IfcRepresentation(List<IfcRepresentationItem> reps, string identifier, string repType, List<int> genData) : this(reps[0].mModel, identifier, repType, genData)
 		{
 			if (reps != null)
 				if (reps.Count > 0)
@@ -183,7 +183,7 @@ namespace DALSALIO.IFC
 			if (children)
 				for (int i = 0; i < ItemIds.Count; i++)
 				{
-					IfcRepresentationItem ar = anr.Entities[ItemIds[i]] as IfcRepresentationItem;
+					IfcRepresentationItem ar = mModel.Entities[ItemIds[i]] as IfcRepresentationItem;
 					if (ar != null)
 						ar.Destruct(children);
 				}
@@ -293,7 +293,7 @@ namespace DALSALIO.IFC
 		{
 			// A context id of 0 means none was set, so the model default is filled in.
 			if (contextId == 0)
-				contextId = anr.RepresentationContext.StepId;
+				contextId = mModel.RepresentationContext.StepId;
 		}
 		/// <summary>
 		/// Register a Representation with the Representation Context
@@ -323,8 +323,8 @@ namespace DALSALIO.IFC
 			bool ret_val = false;
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				IfcRepresentationItem ari = anr.Entities[ItemIds[i]] as IfcRepresentationItem;
-				double tol = anr.Tolerance;
+				IfcRepresentationItem ari = mModel.Entities[ItemIds[i]] as IfcRepresentationItem;
+				double tol = mModel.Tolerance;
 				IfcExtrudedAreaSolid ira;
 				IfcMappedItem ii;
 				// Finding an extruded solid or a mapped item ends the scan at once and returns
@@ -353,14 +353,14 @@ namespace DALSALIO.IFC
 						{
 							Point3d pt = new Point3d(boxbr.Min.X, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, (boxbr.Min.Z + boxbr.Max.Z) / 2.0);
 							Plane pl = new Plane(pt, Vector3d.YAxis, Vector3d.ZAxis);
-							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pl, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdx, genData);
+							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(mModel, pl, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, mModel.ZAxis, brdx, genData);
 						}
 						else
 						{
 							Point3d pt = new Point3d((boxbr.Min.X + boxbr.Max.X) / 2.0, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, boxbr.Min.Z);
-							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pt, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdz, genData);
+							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(mModel, pt, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, mModel.ZAxis, brdz, genData);
 						}
 					else
 					{
@@ -370,22 +370,22 @@ namespace DALSALIO.IFC
 							// The plane axes are -X and Z, which give the profile a normal along
 							// +Y so the solid grows from min Y towards max Y.
 							Plane pl = new Plane(pt, -Vector3d.XAxis, Vector3d.ZAxis);
-							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pl, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, brdy, genData);
+							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(mModel, pl, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, mModel.ZAxis, brdy, genData);
 						}
 						else
 						{
 							Point3d pt = new Point3d((boxbr.Min.X + boxbr.Max.X) / 2.0, (boxbr.Min.Y + boxbr.Max.Y) / 2.0, boxbr.Min.Z);
-							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(anr, pt, genData);
-							ira = new IfcExtrudedAreaSolid(profile, p1, anr.ZAxis, boxbr.Max.Z - boxbr.Min.Z, genData);
+							IfcAxis2Placement3D p1 = new IfcAxis2Placement3D(mModel, pt, genData);
+							ira = new IfcExtrudedAreaSolid(profile, p1, mModel.ZAxis, boxbr.Max.Z - boxbr.Min.Z, genData);
 						}
 					}
 					// The new solid takes over the replaced item's id, so every reference to that
 					// item now resolves to the extrusion. The slot where the solid was first
 					// created is cleared.
-					anr.Entities[ira.StepId] = null;
+					mModel.Entities[ira.StepId] = null;
 					ira.StepId = ItemIds[i];
-					anr.Entities[ira.StepId] = ira;
+					mModel.Entities[ira.StepId] = ira;
 					// The type no longer describes the new geometry, so it is reset to unset.
 					RepTypeValue = ".UNDEFINED.";
 					ret_val = true;
@@ -454,7 +454,7 @@ namespace DALSALIO.IFC
 		/// <returns></returns>
 		internal List<GeometryBase> GetGeometries()
 		{
-			double tol = anr.Tolerance;
+			double tol = mModel.Tolerance;
 			List<GeometryBase> lb = new List<GeometryBase>();
 			List<IfcRepresentationItem> reps = Items;
 			foreach (IfcRepresentationItem ari in reps)
@@ -472,7 +472,7 @@ namespace DALSALIO.IFC
 					{
 						// When this model flag is set, a face-based model is added as one mesh
 						// when it can be built. Otherwise it falls back to its breps.
-						if (anr.MeshOnly)
+						if (mModel.MeshOnly)
 						{
 							Mesh fs1 = imsb.GetMesh();
 							if (fs1 != null)
@@ -545,11 +545,11 @@ namespace DALSALIO.IFC
 		/// <returns></returns>
 		internal List<Mesh> GetMeshes(double docScale, Transform tr)
 		{
-			double tol = anr.Tolerance;
+			double tol = mModel.Tolerance;
 			List<Mesh> lb = new List<Mesh>();
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				STPEntity entity = anr.Entities[ItemIds[i]];
+				STPEntity entity = mModel.Entities[ItemIds[i]];
 				IfcGeometricRepresentationItem igsi;
 				IfcTopologicalRepresentationItem itri;
 				IfcMappedItem mapped;
@@ -600,11 +600,11 @@ namespace DALSALIO.IFC
 		public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 		{
 			base.RequestNodes(treeView, node);
-			STPEntity pContext = anr.Entities[contextId];
+			STPEntity pContext = mModel.Entities[contextId];
 			pContext.RequestRootNode(node, false);
 			for (int i = 0; i < ItemIds.Count; i++)
 			{
-				STPEntity ari = anr.Entities[ItemIds[i]];
+				STPEntity ari = mModel.Entities[ItemIds[i]];
 				ari.RequestRootNode(node, false);
 			}
 			if (LayerAssignmentItems.Count > 0)
@@ -633,7 +633,7 @@ namespace DALSALIO.IFC
 					if (LayerAssignmentItems[0].RhinoLayer.LayerIndex >= 0)
 						x_copy.LayerIndex = LayerAssignmentItems[0].RhinoLayer.LayerIndex;
 			}
-			double tol = anr.Tolerance;
+			double tol = mModel.Tolerance;
 			List<Guid> lu = new List<Guid>();
 			List<IfcRepresentationItem> reps = Items;
 			foreach (IfcRepresentationItem ri in reps)
@@ -693,7 +693,7 @@ namespace DALSALIO.IFC
 				}
 			}
 
-			double tol = anr.Tolerance;
+			double tol = mModel.Tolerance;
 			List<Guid> lu = new List<Guid>();
 			List<IfcRepresentationItem> reps = Items;
 			foreach (var ari in reps)
@@ -739,7 +739,7 @@ namespace DALSALIO.IFC
 
 			return lu;
 		}
-		private IfcRepresentationItem converterEntity(int argument) { return anr.Entities[argument] as IfcRepresentationItem; }
+		private IfcRepresentationItem converterEntity(int argument) { return mModel.Entities[argument] as IfcRepresentationItem; }
 		private static int converterEntityInt(IfcRepresentationItem argument) { return argument.StepId; }
 		#region IfcRepresentation_Constants
 

@@ -55,8 +55,8 @@ namespace DALSALIO.IFC
         /// <summary>
         /// Null when the index does not point to an IfcAxis2Placement.
         /// </summary>
-        internal IfcAxis2Placement Placement => anr.Entities[PlacementIndex] as IfcAxis2Placement;
-        internal IfcRepresentation Representation => anr.Entities[RepresentationIndex] as IfcRepresentation;
+        internal IfcAxis2Placement Placement => mModel.Entities[PlacementIndex] as IfcAxis2Placement;
+        internal IfcRepresentation Representation => mModel.Entities[RepresentationIndex] as IfcRepresentation;
         internal IfcRepresentation MappedRepresentation => Representation;
 
         /// <summary>
@@ -83,11 +83,11 @@ namespace DALSALIO.IFC
         /// Precondition: item will be added to a *new* IfcShapeRepresentation (so conflicts cannot arise)
         /// </summary>
         /// <param name="item"></param>
-        public IfcRepresentationMap(IfcRepresentationItem item) : base(item.anr, new List<int>())
+        public IfcRepresentationMap(IfcRepresentationItem item) : base(item.mModel, new List<int>())
         {
             // A new default 3D placement serves as the mapping origin, and the item goes into its
             // own new shape representation.
-            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.anr, new List<int>());
+            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.mModel, new List<int>());
             IfcShapeRepresentation rep = new IfcShapeRepresentation(new List<IfcRepresentationItem> { item }, new List<int>());
             PlacementIndex = pfcs.StepId;
             RepresentationIndex = rep.StepId;
@@ -97,16 +97,16 @@ namespace DALSALIO.IFC
         /// </summary>
         /// <param name="placement"></param>
         /// <param name="representation"></param>
-        public IfcRepresentationMap(IfcAxis2Placement placement, IfcRepresentation representation) : base(representation.anr, new List<int>())
+        public IfcRepresentationMap(IfcAxis2Placement placement, IfcRepresentation representation) : base(representation.mModel, new List<int>())
         {
             // The placement is stored by its Index, while new entities elsewhere are stored by
             // StepId.
             PlacementIndex = placement.Index;
             RepresentationIndex = representation.StepId;
         }
-        internal IfcRepresentationMap(IfcRepresentation rep, List<int> auxInfo) : base(rep.anr, auxInfo)
+        internal IfcRepresentationMap(IfcRepresentation rep, List<int> auxInfo) : base(rep.mModel, auxInfo)
         {
-            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(anr, auxInfo);
+            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(mModel, auxInfo);
             PlacementIndex = pfcs.StepId;
             RepresentationIndex = rep.StepId;
         }
@@ -117,9 +117,9 @@ namespace DALSALIO.IFC
         /// </summary>
         /// <param name="item"></param>
         /// <param name="auxInfo"></param>
-        internal IfcRepresentationMap(IfcRepresentationItem item, List<int> auxInfo) : base(item.anr, auxInfo)
+        internal IfcRepresentationMap(IfcRepresentationItem item, List<int> auxInfo) : base(item.mModel, auxInfo)
         {
-            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.anr, auxInfo);
+            IfcAxis2Placement3D pfcs = new IfcAxis2Placement3D(item.mModel, auxInfo);
             IfcShapeRepresentation rep = new IfcShapeRepresentation(new List<IfcRepresentationItem> { item }, auxInfo);
             PlacementIndex = pfcs.StepId;
             RepresentationIndex = rep.StepId;
@@ -263,9 +263,9 @@ namespace DALSALIO.IFC
         internal Rhg.BoundingBox GetBoundingBox(bool deep)
         {
             Rhg.Transform rTr = Rhg.Transform.Identity;
-            IfcAxis2Placement placement = anr.Entities[PlacementIndex] as IfcAxis2Placement;
+            IfcAxis2Placement placement = mModel.Entities[PlacementIndex] as IfcAxis2Placement;
             if (placement != null) rTr = placement.Transform;
-            IfcRepresentation rep = anr.Entities[RepresentationIndex] as IfcRepresentation;
+            IfcRepresentation rep = mModel.Entities[RepresentationIndex] as IfcRepresentation;
             Rhg.BoundingBox bbox = rep.GetCombinedBounds(deep);
             bbox.Transform(rTr);
             return bbox;
@@ -282,7 +282,7 @@ namespace DALSALIO.IFC
             // Geometry is fetched only once, and a null result is fetched again on the next call.
             if (cachedGeometry == null)
             {
-                IfcRepresentation rep = (IfcRepresentation)anr.Entities[RepresentationIndex];
+                IfcRepresentation rep = (IfcRepresentation)mModel.Entities[RepresentationIndex];
                 cachedGeometry = rep.GetGeometries();
             }
             if (cachedGeometry == null)
@@ -310,7 +310,7 @@ namespace DALSALIO.IFC
         /// <param name="externalTransform"></param>
         internal List<Rhg.Mesh> GetMeshes(double outScaling, Rhg.Transform externalTransform)
         {
-            IfcRepresentation rep = anr.Entities[RepresentationIndex] as IfcRepresentation;
+            IfcRepresentation rep = mModel.Entities[RepresentationIndex] as IfcRepresentation;
             return rep.GetMeshes(outScaling, externalTransform);
         }
         internal void AddItems(List<IfcRepresentationItem> item)
@@ -411,8 +411,8 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Adds the placement and the representation as child nodes of this node, in that
             // order.
-            anr.Entities[PlacementIndex].RequestRootNode(node, false);
-            anr.Entities[RepresentationIndex].RequestRootNode(node, false);
+            mModel.Entities[PlacementIndex].RequestRootNode(node, false);
+            mModel.Entities[RepresentationIndex].RequestRootNode(node, false);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace DALSALIO.IFC
 
         #region IfcResourceConstraintRelationship properties
         public override string KeyWord => KeyWordText;
-        internal IfcConstraint Constraint => anr.Entities[ConstraintIndex] as IfcConstraint;
+        internal IfcConstraint Constraint => mModel.Entities[ConstraintIndex] as IfcConstraint;
         /// <summary>
         /// Builds a new list on each read. Entries whose entity is not an IfcResourceObjectSelect
         /// come back null.
@@ -83,7 +83,7 @@ namespace DALSALIO.IFC
         /// <param name="related"></param>
         /// <param name="auxInfo"></param>
         internal IfcResourceConstraintRelationship(string name, string description, IfcConstraint constraint, List<IfcResourceObjectSelect> related, List<int> auxInfo)
-         : base(constraint.anr, name, description, auxInfo)
+         : base(constraint.mModel, name, description, auxInfo)
         {
             //  ( $, $, #9632::IfcConstraint, (#17662::IfcResourceObjectSelect,
             //                                #17682::IfcResourceObjectSelect, ..., #17850::IfcResourceObjectSelect) )
@@ -163,7 +163,7 @@ namespace DALSALIO.IFC
 
         private IfcResourceObjectSelect GetRelatedObject(int i)
         {
-            return anr.Entities[i] as IfcResourceObjectSelect;
+            return mModel.Entities[i] as IfcResourceObjectSelect;
         }
 
         /// <summary>

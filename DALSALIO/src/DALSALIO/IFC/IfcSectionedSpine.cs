@@ -32,7 +32,7 @@ namespace DALSALIO.IFC
         /// Resolves the reference through the model's entity table on every read and yields null if
         /// that entry is not a composite curve.
         /// </summary>
-        internal IfcCompositeCurve SpineCurve => anr.Entities[CurveRef] as IfcCompositeCurve;
+        internal IfcCompositeCurve SpineCurve => mModel.Entities[CurveRef] as IfcCompositeCurve;
 
         internal List<int> ProfileIds = new List<int>();
         internal List<IfcProfileDef> Profiles => ProfileIds.ConvertAll<IfcProfileDef>(ProfileAt);
@@ -94,7 +94,7 @@ namespace DALSALIO.IFC
         }
         #endregion
 
-        internal IfcSectionedSpine(IfcCompositeCurve spine, List<IfcProfileDef> profiles, List<IfcAxis2Placement3D> placements, List<int> indices) : base(spine.anr, indices)
+        internal IfcSectionedSpine(IfcCompositeCurve spine, List<IfcProfileDef> profiles, List<IfcAxis2Placement3D> placements, List<int> indices) : base(spine.mModel, indices)
         {
             CurveRef = spine.StepId;
 
@@ -103,7 +103,7 @@ namespace DALSALIO.IFC
         }
 
         /// <remarks>Rhinoからの出力用として使われることを想定・・・・</remarks>
-        internal IfcSectionedSpine(List<IfcProfileDef> profiles, List<Rhino.Geometry.Plane> planes, List<int> indices) : base(profiles[0].anr, indices)
+        internal IfcSectionedSpine(List<IfcProfileDef> profiles, List<Rhino.Geometry.Plane> planes, List<int> indices) : base(profiles[0].mModel, indices)
         {
             var outer = new List<Curve>(profiles.Count);
             for (int i = 0; i < profiles.Count; ++i)
@@ -124,7 +124,7 @@ namespace DALSALIO.IFC
         /// </summary>
         void BuildSpine(List<IfcProfileDef> profiles, List<Rhino.Geometry.Curve> outlines, List<Rhino.Geometry.Plane> planes, List<int> indices)
         {
-            double tolerance = anr.Tolerance;
+            double tolerance = mModel.Tolerance;
 
             for (int i = 0; i < profiles.Count; ++i)
                 this.ProfileIds.Add(profiles[i].StepId);
@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
             {
                 var p = planes[i];
                 crv.Add(p.Origin);
-                var place = new IfcAxis2Placement3D(this.anr, p, indices);
+                var place = new IfcAxis2Placement3D(this.mModel, p, indices);
                 this.PlacementIds.Add(place.StepId);
             }
 
@@ -148,7 +148,7 @@ namespace DALSALIO.IFC
                 pline.Add(crv[1]);
                 Rhino.Geometry.PolyCurve segment = new Rhino.Geometry.PolyCurve();
                 segment.Append(new Rhino.Geometry.Line(pline[0], pline[1]));
-                this.CurveRef = new IfcCompositeCurve(profiles[0].anr, segment, false, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, indices).StepId;
+                this.CurveRef = new IfcCompositeCurve(profiles[0].mModel, segment, false, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, indices).StepId;
                 return;
             }
 
@@ -202,7 +202,7 @@ namespace DALSALIO.IFC
             // tolerance used above for the linearity tests.
             tolerance = Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
 
-            var spineCurve = new IfcCompositeCurve(profiles[0].anr, curves, false, tolerance, indices);
+            var spineCurve = new IfcCompositeCurve(profiles[0].mModel, curves, false, tolerance, indices);
             this.CurveRef = spineCurve.StepId;
         }
 
@@ -253,9 +253,9 @@ namespace DALSALIO.IFC
             var outer = new List<Curve>(ProfileIds.Count);
             for (int i = 0; i < ProfileIds.Count; ++i)
             {
-                IfcProfileDef prof = anr.Entities[ProfileIds[i]] as IfcProfileDef;
+                IfcProfileDef prof = mModel.Entities[ProfileIds[i]] as IfcProfileDef;
                 Curve c = prof.getOuterProfileCurve(true);
-                IfcAxis2Placement3D ax = anr.Entities[PlacementIds[i]] as IfcAxis2Placement3D;
+                IfcAxis2Placement3D ax = mModel.Entities[PlacementIds[i]] as IfcAxis2Placement3D;
                 var tr = ax.Transform;
                 c.Transform(tr);
                 c.Transform(trans);
@@ -274,7 +274,7 @@ namespace DALSALIO.IFC
             Curve spineCrv = SpineCurve.getCurve();
             // For two sections on a curved spine, a sweep is tried first. The loft below serves as
             // the fallback when the sweep returns null or an invalid body.
-            if (profile.Count == 2 && !spineCrv.IsLinear(anr.Tolerance))
+            if (profile.Count == 2 && !spineCrv.IsLinear(mModel.Tolerance))
             {
                 var outer1 = profile[0].getOuterProfileCurve(true);
                 var outer2 = profile[1].getOuterProfileCurve(true);
@@ -283,7 +283,7 @@ namespace DALSALIO.IFC
 
                 brep = DALSALIO.DALSALIORhino.GGRhino.mySweep1(spineCrv, new List<Curve>() { outer1, outer2 },
                                 profile[0].profileKind == IfcProfileTypeEnum.AREA,
-                                Vector3d.Unset, anr.Tolerance);
+                                Vector3d.Unset, mModel.Tolerance);
                 if (brep != null && brep.IsValid)
                     return brep;
             }
@@ -310,7 +310,7 @@ namespace DALSALIO.IFC
             if (sections.Count < 2)
                 return null;
 
-            brep = DALSALIO.DALSALIORhino.GGRhino.LoftCurves(sections, LoftType.Normal, spineCrv.IsClosed, this.anr.Tolerance);
+            brep = DALSALIO.DALSALIORhino.GGRhino.LoftCurves(sections, LoftType.Normal, spineCrv.IsClosed, this.mModel.Tolerance);
             if (brep == null)
                 return null;
 
@@ -326,7 +326,7 @@ namespace DALSALIO.IFC
                 // A failure while capping is swallowed, and the uncapped open body is returned.
                 try
                 {
-                    var tb = brep.CapPlanarHoles(anr.Tolerance);
+                    var tb = brep.CapPlanarHoles(mModel.Tolerance);
                     if (tb != null)
                         brep = tb;
                 }
@@ -403,22 +403,22 @@ namespace DALSALIO.IFC
         {
             base.RequestNodes(treeView, node);
 
-            anr.Entities[CurveRef].RequestRootNode(node, false);
+            mModel.Entities[CurveRef].RequestRootNode(node, false);
 
             for (int i = 0; i < ProfileIds.Count; ++i)
-                anr.Entities[ProfileIds[i]].RequestRootNode(node, false);
+                mModel.Entities[ProfileIds[i]].RequestRootNode(node, false);
             for (int i = 0; i < PlacementIds.Count; ++i)
-                anr.Entities[PlacementIds[i]].RequestRootNode(node, false);
+                mModel.Entities[PlacementIds[i]].RequestRootNode(node, false);
         }
 
         private IfcProfileDef ProfileAt(int index)
         {
-            return anr.Entities[index] as IfcProfileDef;
+            return mModel.Entities[index] as IfcProfileDef;
         }
 
         private IfcAxis2Placement3D PlacementAt(int index)
         {
-            return anr.Entities[index] as IfcAxis2Placement3D;
+            return mModel.Entities[index] as IfcAxis2Placement3D;
         }
 
         private static int ProfileId(IfcProfileDef profile)

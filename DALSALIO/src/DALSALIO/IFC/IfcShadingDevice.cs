@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
         /// IFC2X3 models are written with IfcBuildingElementProxy's keyword instead of
         /// IFCSHADINGDEVICE.
         /// </summary>
-        public override string KeyWord => anr.ExportFlag != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxy.buildingElementProxyKeyword;
+        public override string KeyWord => mModel.ExportFlag != Schema.IFC2X3 ? ShadingDeviceKeyWord : IfcBuildingElementProxy.buildingElementProxyKeyword;
         public IfcShadingDeviceTypeEnum PredefinedType { get => PredefinedTypeValue; set => PredefinedTypeValue = value; }
         internal IfcShadingDeviceTypeEnum PredefinedTypeValue = IfcShadingDeviceTypeEnum.NOTDEFINED;
         internal IfcShadingDevice()
@@ -76,7 +76,7 @@ namespace DALSALIO.IFC
         {
             // NOTDEFINED is written as "$", which Parse reads back as NOTDEFINED through the
             // default case. Under IFC2X3 the proxy record ends with its unset composition type.
-            return base.STPData() + (anr.ExportFlag != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : ",$");
+            return base.STPData() + (mModel.ExportFlag != Schema.IFC2X3 ? (PredefinedType == IfcShadingDeviceTypeEnum.NOTDEFINED ? ",$" : (",." + PredefinedType.ToString() + ".")) : ",$");
         }
     }
 
@@ -115,7 +115,7 @@ internal class IfcShadingDeviceType : DALSALIO.IFC.IfcBuildingElementType
     /// </summary>
     internal override DALSALIO.IFC.IfcElement genMappedItemElement(DALSALIO.IFC.IfcProduct container, Rhino.Geometry.Plane pln, System.Collections.Generic.List<int> genData)
     {
-        DALSALIO.IFC.IfcCartesianTransformationOperator3D transform = new DALSALIO.IFC.IfcCartesianTransformationOperator3D(anr, pln, genData);
+        DALSALIO.IFC.IfcCartesianTransformationOperator3D transform = new DALSALIO.IFC.IfcCartesianTransformationOperator3D(mModel, pln, genData);
         DALSALIO.IFC.IfcMappedItem mi = new DALSALIO.IFC.IfcMappedItem(RepresentationMaps[0], transform, genData);
         return new DALSALIO.IFC.IfcShadingDevice(container, this, mi, genData);
     }

@@ -95,7 +95,7 @@ namespace DALSALIO.IFC
         {
             get
             {
-                return anr.Entities[ProductRepresentationId] as IfcProductRepresentationSelect;
+                return mModel.Entities[ProductRepresentationId] as IfcProductRepresentationSelect;
             }
         }
 
@@ -181,12 +181,12 @@ namespace DALSALIO.IFC
         /// <summary>
         /// All models are expected to belong to the model of the first one. An empty list throws.
         /// </summary>
-        internal IfcShapeAspect(List<IfcShapeModel> models, string name, string desc, IfcProductRepresentationSelect pr, List<int> indices) : this(models[0].anr, name, desc, pr, indices)
+        internal IfcShapeAspect(List<IfcShapeModel> models, string name, string desc, IfcProductRepresentationSelect pr, List<int> indices) : this(models[0].mModel, name, desc, pr, indices)
         {
             RepresentationIds = models.ConvertAll<int>(ShapeModelId);
         }
 
-        internal IfcShapeAspect(IfcShapeModel model, string name, string desc,IfcProductRepresentationSelect pr, List<int> indices) : this(model.anr, name, desc, pr, indices)
+        internal IfcShapeAspect(IfcShapeModel model, string name, string desc,IfcProductRepresentationSelect pr, List<int> indices) : this(model.mModel, name, desc, pr, indices)
         {
             RepresentationIds.Add(model.StepId);
         }
@@ -219,7 +219,7 @@ namespace DALSALIO.IFC
 
         private IfcShapeModel ShapeModelAt(int index)
         {
-            return anr.Entities[index] as IfcShapeModel;
+            return mModel.Entities[index] as IfcShapeModel;
         }
 
         private static IfcRepresentationItem AsRepresentationItem(IfcGeometricRepresentationItem item)

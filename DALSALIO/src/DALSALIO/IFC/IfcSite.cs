@@ -25,9 +25,9 @@ namespace DALSALIO.IFC
 		internal double RefElevation { get { return RefElevationValue; } set { RefElevationValue = value; } }
 		internal int PostalAddressIndex;
 		/// <summary>
-		/// Index 0 means no address. The getter looks the address up in anr.Entities on every read.
+		/// Index 0 means no address. The getter looks the address up in mModel.Entities on every read.
 		/// </summary>
-		internal IfcPostalAddress PostalAddress { get { return anr.Entities[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.StepId); } }
+		internal IfcPostalAddress PostalAddress { get { return mModel.Entities[PostalAddressIndex] as IfcPostalAddress; } set { PostalAddressIndex = (value == null ? 0 : value.StepId); } }
 
         internal IfcSite()
         { }
@@ -48,11 +48,11 @@ namespace DALSALIO.IFC
         {
         }
 
-        internal IfcSite(string name,IfcRepresentationItem _optRep, List<int> ints) : base(_optRep.anr, name, _optRep, ints)
+        internal IfcSite(string name,IfcRepresentationItem _optRep, List<int> ints) : base(_optRep.mModel, name, _optRep, ints)
         {
 
         }
-        internal IfcSite(IfcSite a, string name, IfcRepresentationItem _optRep, List<int> ints) : base(a.anr, name, _optRep, ints)
+        internal IfcSite(IfcSite a, string name, IfcRepresentationItem _optRep, List<int> ints) : base(a.mModel, name, _optRep, ints)
         {
             if (a != null)
                 a.AddSubSite(this);
@@ -118,7 +118,7 @@ namespace DALSALIO.IFC
         
         /// <summary>
         /// Site data comes from the layer's user strings and a named construction plane. Each child
-        /// layer is passed to anr.makeContainer with this site as parent.
+        /// layer is passed to mModel.makeContainer with this site as parent.
         /// </summary>
         void import(Layer l, double zScale, Dictionary<System.Guid, IfcRepresentationMap> _id, Dictionary<string, IfcMaterial> _mats, HashSet<int> dupes)
         {
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
             {
                 foreach (Layer level in childLayers)
                 {
-                    anr.makeContainer(this, level, zScale, _id, _mats, dupes);
+                    mModel.makeContainer(this, level, zScale, _id, _mats, dupes);
                 }
             }
         }
@@ -167,7 +167,7 @@ namespace DALSALIO.IFC
 
                 if (lp != null)
                 {
-                    lp.AxisPlacement = new IfcAxis2Placement3D(anr, new List<int>());
+                    lp.AxisPlacement = new IfcAxis2Placement3D(mModel, new List<int>());
                 }
             }
 
@@ -187,7 +187,7 @@ namespace DALSALIO.IFC
             }
             // With no matching aggregate, a new one is created with description "BUILDING", and
             // the result is always true.
-            new IfcRelAggregates(anr, KeyWord, "BUILDING", this, sp, new List<int>());
+            new IfcRelAggregates(mModel, KeyWord, "BUILDING", this, sp, new List<int>());
             return true;
         }
 
@@ -210,7 +210,7 @@ namespace DALSALIO.IFC
                 }
                 else if (agg.RelatedObjectIds.Count > 0)
                 {
-                    IfcSite s = anr.Entities[agg.RelatedObjectIds[0]] as IfcSite;
+                    IfcSite s = mModel.Entities[agg.RelatedObjectIds[0]] as IfcSite;
                     if (s == null)
                         continue;
                     agg.AddRelatedObject(sp);
@@ -222,7 +222,7 @@ namespace DALSALIO.IFC
             List<int> intg = new List<int>();
             // The new aggregate's description is the same resource string BakeIntoDocument uses as
             // its last-resort layer name.
-            new IfcRelAggregates(anr, KeyWord, ResourceStrings.LookupString(23207), this, sp, intg);
+            new IfcRelAggregates(mModel, KeyWord, ResourceStrings.LookupString(23207), this, sp, intg);
             return true;
         }
 

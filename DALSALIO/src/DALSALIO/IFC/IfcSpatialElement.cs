@@ -531,7 +531,7 @@ namespace DALSALIO.IFC
         {
             for (int j = 0; j < servicesRelations.Count; j++)
             {
-                IfcStructuralAnalysisModel m = anr.Entities[servicesRelations[j].RelatingSystemIndex] as IfcStructuralAnalysisModel;
+                IfcStructuralAnalysisModel m = mModel.Entities[servicesRelations[j].RelatingSystemIndex] as IfcStructuralAnalysisModel;
 
                 if (m is IfcStructuralAnalysisModel)
                     return m;
@@ -580,7 +580,7 @@ namespace DALSALIO.IFC
 
             for (int i = 0; i < servicesRelations.Count; i++)
             {
-                IfcStructuralAnalysisModel m = anr.Entities[servicesRelations[i].RelatingSystemIndex] as IfcStructuralAnalysisModel;
+                IfcStructuralAnalysisModel m = mModel.Entities[servicesRelations[i].RelatingSystemIndex] as IfcStructuralAnalysisModel;
 
                 // Analysis model objects are baked first, then this product, then its contained
                 // elements, and the count advances in that order.

@@ -34,7 +34,7 @@ namespace DALSALIO.IFC
 		{
 			// Looks the id up in the model's entity table; yields null when the entity there is
 			// not an IfcAxis2Placement3D.
-			get { return anr.Entities[condCoord] as IfcAxis2Placement3D; }
+			get { return mModel.Entities[condCoord] as IfcAxis2Placement3D; }
 			// Assigning null clears the reference by storing the 0 sentinel rather than keeping
 			// the old id.
 			set { condCoord = value == null ? 0 : value.StepId; }
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
 		/// <summary>
 		/// STPEntity constructor: 
 		/// </summary>
-		internal IfcStructuralPointConnection(IfcStructuralAnalysisModel sm, Point3d pt, IfcBoundaryNodeCondition optBC, IfcAxis2Placement3D conditionCoord, int id, List<int> lines) : base(sm, new IfcVertexPoint(sm.anr, pt, lines), optBC, id, lines)
+		internal IfcStructuralPointConnection(IfcStructuralAnalysisModel sm, Point3d pt, IfcBoundaryNodeCondition optBC, IfcAxis2Placement3D conditionCoord, int id, List<int> lines) : base(sm, new IfcVertexPoint(sm.mModel, pt, lines), optBC, id, lines)
 		{
 			// Registers the connection with the model and adds a tree node before the coordinate
 			// id is stored, so the node exists for Destruct to remove.
@@ -103,7 +103,7 @@ namespace DALSALIO.IFC
 		{
 			// The condition coordinate is only written when the export schema is not IFC2x3; in
 			// that case a 0 id becomes "$", otherwise "#id", after a comma.
-			return base.STPData() + (anr.ExportFlag == IfcSchemaStatus.IFC2x3 ? "" : "," + UtilityIFC.Options.FormatRefValue(condCoord));
+			return base.STPData() + (mModel.ExportFlag == IfcSchemaStatus.IFC2x3 ? "" : "," + UtilityIFC.Options.FormatRefValue(condCoord));
 		}
 		#endregion
 
@@ -134,7 +134,7 @@ namespace DALSALIO.IFC
 			// Ids of zero or less mean no boundary condition is attached.
 			if (BoundaryConditionId <= 0)
 				return null;
-			return anr.Entities[BoundaryConditionId] as IfcBoundaryNodeCondition;
+			return mModel.Entities[BoundaryConditionId] as IfcBoundaryNodeCondition;
 		}
 
 		public override bool Destruct(bool children)
@@ -159,7 +159,7 @@ namespace DALSALIO.IFC
 		{
 			base.RequestNodes(treeView, node);
 			// The placement is attached as a collapsed child node under this connection.
-			if (condCoord > 0) anr.Entities[condCoord].RequestRootNode(node, false);
+			if (condCoord > 0) mModel.Entities[condCoord].RequestRootNode(node, false);
 		}
 
 		#endregion

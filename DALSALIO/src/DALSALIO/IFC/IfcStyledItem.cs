@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
 {
   /// <summary>
   /// Links one representation item to its presentation styles. Both are kept as integer indices and
-  /// looked up through anr.Entities each time they are read.
+  /// looked up through mModel.Entities each time they are read.
   /// </summary>
   public class IfcStyledItem : IfcRepresentationItem
   {
@@ -42,7 +42,7 @@ namespace DALSALIO.IFC
     {
       get
       {
-        return anr.Entities[item] as IfcRepresentationItem;
+        return mModel.Entities[item] as IfcRepresentationItem;
       }
       set
       {
@@ -56,7 +56,7 @@ namespace DALSALIO.IFC
       {
         // Keeps the order of styles. An index that does not resolve to an IfcStyleAssignmentSelect
         // becomes a null entry.
-        return styles.ConvertAll(x => anr.Entities[x] as IfcStyleAssignmentSelect);
+        return styles.ConvertAll(x => mModel.Entities[x] as IfcStyleAssignmentSelect);
       }
     }
 
@@ -120,19 +120,19 @@ namespace DALSALIO.IFC
     /// The model comes from the item, or else from the first style. A null item with an empty list
     /// throws.
     /// </summary>
-    internal IfcStyledItem(IfcRepresentationItem representationItem, List<IfcStyleAssignmentSelect> styleList, string styleName, List<int> ids) : this(representationItem != null ? representationItem.anr : styleList[0].Model, representationItem, styleName, ids)
+    internal IfcStyledItem(IfcRepresentationItem representationItem, List<IfcStyleAssignmentSelect> styleList, string styleName, List<int> ids) : this(representationItem != null ? representationItem.mModel : styleList[0].Model, representationItem, styleName, ids)
     {
       AssignStyles(styleList, ids);
     }
 
     /// <summary>
-    /// When anr.ExportFlag is 0, assignments are kept as they are, and bare presentation styles are
+    /// When mModel.ExportFlag is 0, assignments are kept as they are, and bare presentation styles are
     /// bundled into one new PresentationStyleAssignment added last. Example: [styleA, assignmentB,
     /// styleC] gives [B, new(A, C)].
     /// </summary>
     internal void AssignStyles(List<IfcStyleAssignmentSelect> styleList, List<int> ids)
     {
-      if (anr.ExportFlag == 0)
+      if (mModel.ExportFlag == 0)
       {
         List<IfcPresentationStyle> presentationStyles = new List<IfcPresentationStyle>();
         for (int i = 0; i < styleList.Count; i++)
@@ -151,7 +151,7 @@ namespace DALSALIO.IFC
           }
         }
         if (presentationStyles.Count > 0)
-          styles.Add(new PresentationStyleAssignment(anr, presentationStyles, ids).StepId);
+          styles.Add(new PresentationStyleAssignment(mModel, presentationStyles, ids).StepId);
       }
       else
       {
@@ -211,11 +211,11 @@ namespace DALSALIO.IFC
     }
 
     /// <summary>
-    /// Writes nothing while anr.SuppressOutput is set. Field order matches ReadAttributes.
+    /// Writes nothing while mModel.SuppressOutput is set. Field order matches ReadAttributes.
     /// </summary>
     internal override string STPData()
     {
-      if (anr.SuppressOutput)
+      if (mModel.SuppressOutput)
         return "";
 
       string result = base.STPData() + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(item);
@@ -243,7 +243,7 @@ namespace DALSALIO.IFC
     /// </summary>
     public override bool Destruct(bool children)
     {
-      IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
+      IfcRepresentationItem representationItem = mModel.Entities[item] as IfcRepresentationItem;
       if (representationItem != null)
         representationItem.Style = null;
       return base.Destruct(children);
@@ -257,7 +257,7 @@ namespace DALSALIO.IFC
     {
       if (item > 0)
       {
-        IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
+        IfcRepresentationItem representationItem = mModel.Entities[item] as IfcRepresentationItem;
         if (representationItem != null)
           return representationItem.AddRhino(product, scale, tr, atts, forcedLayer, ref errorCount);
       }
@@ -268,7 +268,7 @@ namespace DALSALIO.IFC
     {
       if (item > 0)
       {
-        IfcRepresentationItem representationItem = anr.Entities[item] as IfcRepresentationItem;
+        IfcRepresentationItem representationItem = mModel.Entities[item] as IfcRepresentationItem;
         if (representationItem != null)
           return representationItem.AddRhino(product, scale, tr, atts, voids, forcedLayer, ref errorCount);
       }
@@ -295,10 +295,10 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       if (item > 0)
-        anr.Entities[item].RequestRootNode(node, false);
+        mModel.Entities[item].RequestRootNode(node, false);
       foreach (int style in styles)
       {
-        anr.Entities[style].RequestRootNode(node, false);
+        mModel.Entities[style].RequestRootNode(node, false);
       }
     }
 

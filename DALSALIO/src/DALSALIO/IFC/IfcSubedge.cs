@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
 			base.RequestNodes(treeView, node);
 			// The parent edge is looked up by number, so it must already be in the model's entity
 			// table or this throws.
-			anr.Entities[ParentEdgeId].RequestRootNode(node, expand: false);
+			mModel.Entities[ParentEdgeId].RequestRootNode(node, expand: false);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace DALSALIO.IFC
 		{
 			get
 			{
-				return anr.Entities[DirectrixId] as IfcCurve;
+				return mModel.Entities[DirectrixId] as IfcCurve;
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace DALSALIO.IFC
 		}
 
 		public IfcSweptDiskSolid(IfcCurve directrix, double radius, double innerRadius)
-			: base(directrix.anr, new List<int>())
+			: base(directrix.mModel, new List<int>())
 		{
 			DirectrixId = directrix.StepId;
 			Radius = radius;
@@ -68,7 +68,7 @@ namespace DALSALIO.IFC
 			Radius = radius;
 			InnerRadius = innerRadius;
 			// Bounds are filled only for schema 0; for others they stay 0.
-			if (anr.ExportFlag == 0)
+			if (mModel.ExportFlag == 0)
 			{
 				Interval interval = ifcCurve.domain();
 				StartParam = interval.Min;
@@ -89,7 +89,7 @@ namespace DALSALIO.IFC
 			array[7] = ",";
 			// Schema 0 writes bounds with one formatter and other schemas with another, the same
 			// one used for the inner radius, so each schema's field rules are kept.
-			array[8] = ((anr.ExportFlag != 0) ? (UtilityIFC.Options.FormatDouble(StartParam) + "," + UtilityIFC.Options.FormatDouble(EndParam)) : (UtilityIFC.Options.FormatReal(StartParam) + "," + UtilityIFC.Options.FormatReal(EndParam)));
+			array[8] = ((mModel.ExportFlag != 0) ? (UtilityIFC.Options.FormatDouble(StartParam) + "," + UtilityIFC.Options.FormatDouble(EndParam)) : (UtilityIFC.Options.FormatReal(StartParam) + "," + UtilityIFC.Options.FormatReal(EndParam)));
 			return string.Concat(array);
 		}
 
@@ -117,7 +117,7 @@ namespace DALSALIO.IFC
 
 		public override Brep GetBrep(bool precise)
 		{
-			IfcCurve ifcCurve = anr.Entities[DirectrixId] as IfcCurve;
+			IfcCurve ifcCurve = mModel.Entities[DirectrixId] as IfcCurve;
 			if (ifcCurve != null)
 			{
 				Curve curve;
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
 				// section.
 				Plane plane = new Plane(curve.PointAtStart, curve.TangentAtStart);
 				profile.Transform(Transform.ChangeBasis(plane, Plane.WorldXY));
-				return DALSALIO.DALSALIORhino.GGRhino.mySweep1(curve, profile, true, Vector3d.Unset, anr.Tolerance);
+				return DALSALIO.DALSALIORhino.GGRhino.mySweep1(curve, profile, true, Vector3d.Unset, mModel.Tolerance);
 			}
 			return null;
 		}
@@ -155,7 +155,7 @@ namespace DALSALIO.IFC
 		public override void RequestNodes(TreeViewStrategy treeView, TreeNodeBase node)
 		{
 			base.RequestNodes(treeView, node);
-			anr.Entities[DirectrixId].RequestRootNode(node, expand: false);
+			mModel.Entities[DirectrixId].RequestRootNode(node, expand: false);
 		}
 	}
 }

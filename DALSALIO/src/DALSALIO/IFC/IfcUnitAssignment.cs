@@ -6,7 +6,7 @@ namespace DALSALIO.IFC
     using ModelUnits = Units;
 
     /// <summary>
-    /// List of unit entity indices for a model; units are stored as indices into anr.Entities and
+    /// List of unit entity indices for a model; units are stored as indices into mModel.Entities and
     /// resolved on each access.
     /// </summary>
     public class IfcUnitAssignment : STPEntity
@@ -55,30 +55,30 @@ namespace DALSALIO.IFC
         {
             if (length == ModelUnits.Length.mm)
             {
-                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).StepId);
+                unitIndices.Add(new IfcSIUnit(mModel, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.MILLI, IfcSIUnitName.METRE, references).StepId);
                 // Millimetre units give ScaleSI 0.001, so 2500 model units are 2.5 m.
-                anr.ScaleSI = 0.001;
+                mModel.ScaleSI = 0.001;
             }
             else if (length == ModelUnits.Length.cm)
             {
-                unitIndices.Add(new IfcSIUnit(anr, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).StepId);
-                anr.ScaleSI = 0.01;
+                unitIndices.Add(new IfcSIUnit(mModel, IfcUnitEnum.LENGTHUNIT, IfcSIPrefix.CENTI, IfcSIUnitName.METRE, references).StepId);
+                mModel.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.inch)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), anr.LengthUnit, references), references).StepId);
-                // Inch units define 1 inch as 0.0254 m against the length unit anr.LengthUnit.
-                anr.ScaleSI = 0.01;
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), mModel.LengthUnit, references), references).StepId);
+                // Inch units define 1 inch as 0.0254 m against the length unit mModel.LengthUnit.
+                mModel.ScaleSI = 0.01;
             }
             else if (length == ModelUnits.Length.ft)
             {
-                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), anr.LengthUnit, references), references).StepId);
-                anr.ScaleSI = 0.01;
+                unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), mModel.LengthUnit, references), references).StepId);
+                mModel.ScaleSI = 0.01;
             }
             else
             {
-                // Any other length uses the model's existing length unit anr.LengthUnit.
-                unitIndices.Add(anr.LengthUnit.StepId);
+                // Any other length uses the model's existing length unit mModel.LengthUnit.
+                unitIndices.Add(mModel.LengthUnit.StepId);
             }
             // Adds area, volume, angle and time only where none is present yet, so no unit type is
             // listed twice.
@@ -88,27 +88,27 @@ namespace DALSALIO.IFC
         internal void AddMissingBaseUnits(List<int> references)
         {
             // Area and volume are added only when the model already holds such units.
-            if (FindNamedUnit(IfcUnitEnum.AREAUNIT) == null && anr.mArea != null)
+            if (FindNamedUnit(IfcUnitEnum.AREAUNIT) == null && mModel.mArea != null)
             {
-                unitIndices.Add(anr.mArea.StepId);
+                unitIndices.Add(mModel.mArea.StepId);
             }
-            if (FindNamedUnit(IfcUnitEnum.VOLUMEUNIT) == null && anr.mVolume != null)
+            if (FindNamedUnit(IfcUnitEnum.VOLUMEUNIT) == null && mModel.mVolume != null)
             {
-                unitIndices.Add(anr.mVolume.StepId);
+                unitIndices.Add(mModel.mVolume.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT) == null)
             {
-                IfcSIUnit radian = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
-                // If anr.PlaneAngleFactor is not 1.0, angles are given in degrees: 1 degree =
+                IfcSIUnit radian = new IfcSIUnit(mModel, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
+                // If mModel.PlaneAngleFactor is not 1.0, angles are given in degrees: 1 degree =
                 // 0.017453292519943295 rad, i.e. pi/180.
-                unitIndices.Add((anr.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(ggBasic.DEGREES_TO_RADIANS), radian, references), references).StepId : radian.StepId);
+                unitIndices.Add((mModel.PlaneAngleFactor != 1.0) ? new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, ResourceStrings.LookupString(30942), new global::IfcMeasureWithUnit(new IfcPlaneAngleMeasure(ggBasic.DEGREES_TO_RADIANS), radian, references), references).StepId : radian.StepId);
             }
             if (FindNamedUnit(IfcUnitEnum.TIMEUNIT) == null)
             {
-                IfcSIUnit second = new IfcSIUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
-                // With anr.TimeInDays set, time is in days defined as 86400 seconds; otherwise plain
+                IfcSIUnit second = new IfcSIUnit(mModel, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
+                // With mModel.TimeInDays set, time is in days defined as 86400 seconds; otherwise plain
                 // seconds.
-                if (anr.TimeInDays)
+                if (mModel.TimeInDays)
                 {
                     global::IfcMeasureWithUnit day = new global::IfcMeasureWithUnit(new IfcTimeMeasure(86400.0), second, references);
                     unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.TIMEUNIT, ResourceStrings.LookupString(30919), day, references).StepId);
@@ -129,7 +129,7 @@ namespace DALSALIO.IFC
                 return;
             }
             DefaultUnitsCreated = true;
-            STPModelData model = anr;
+            STPModelData model = mModel;
             List<int> references = new List<int>();
             // The force unit found or created here is reused as the base for torque, force per
             // length, per area, stiffness.
@@ -160,9 +160,9 @@ namespace DALSALIO.IFC
             IfcNamedUnit timeUnit = FindNamedUnit(IfcUnitEnum.TIMEUNIT);
             // An existing time unit with factor 1 is replaced in the derivation by a fresh second;
             // a scaled one is used as is.
-            if (timeUnit == null || Math.Abs(timeUnit.GetFactor() - 1.0) < anr.Tolerance)
+            if (timeUnit == null || Math.Abs(timeUnit.GetFactor() - 1.0) < mModel.Tolerance)
             {
-                timeUnit = new IfcSIUnit(anr, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
+                timeUnit = new IfcSIUnit(mModel, IfcUnitEnum.TIMEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.SECOND, references);
             }
             // Acceleration is length x time^-2, e.g. m/s². These units are added even if already
             // present.
@@ -180,7 +180,7 @@ namespace DALSALIO.IFC
             }
             if (FindDerivedUnit(IfcDerivedUnitEnum.MASSDENSITYUNIT) == null)
             {
-                // Density is mass x volume^-1 and uses anr.mVolume as the volume unit.
+                // Density is mass x volume^-1 and uses mModel.mVolume as the volume unit.
                 unitIndices.Add(new DerivedUnit(new DerivedUnitElement(massUnit, 1, references), new DerivedUnitElement(model.mVolume, -1, references), IfcDerivedUnitEnum.MASSDENSITYUNIT, references).StepId);
             }
             IfcNamedUnit temperatureUnit = FindNamedUnit(IfcUnitEnum.THERMODYNAMICTEMPERATUREUNIT) as IfcSIUnit;
@@ -198,9 +198,9 @@ namespace DALSALIO.IFC
             IfcNamedUnit angleUnit = FindNamedUnit(IfcUnitEnum.PLANEANGLEUNIT);
             // As for time: a found angle unit with factor 1 is replaced by a fresh radian for the
             // derivation.
-            if (angleUnit == null || Math.Abs(angleUnit.GetFactor() - 1.0) < anr.Tolerance)
+            if (angleUnit == null || Math.Abs(angleUnit.GetFactor() - 1.0) < mModel.Tolerance)
             {
-                angleUnit = new IfcSIUnit(anr, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
+                angleUnit = new IfcSIUnit(mModel, IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN, references);
             }
             // Rotational stiffness is force x length x angle^-1, e.g. N·m/rad.
             unitIndices.Add(new DerivedUnit(new DerivedUnitElement(forceUnit, 1, references), new DerivedUnitElement(model.LengthUnit, 1, references), new DerivedUnitElement(angleUnit, -1, references), IfcDerivedUnitEnum.ROTATIONALSTIFFNESSUNIT, references).StepId);
@@ -277,7 +277,7 @@ namespace DALSALIO.IFC
             // unchanged.
             for (int i = 0; i < unitIndices.Count; i++)
             {
-                IfcNamedUnit ifcNamedUnit = anr.Entities[unitIndices[i]] as IfcNamedUnit;
+                IfcNamedUnit ifcNamedUnit = mModel.Entities[unitIndices[i]] as IfcNamedUnit;
                 if (ifcNamedUnit != null && ifcNamedUnit.UnitEnum == ((IfcNamedUnit)unit).UnitEnum)
                 {
                     unitIndices[i] = unit.StepId;
@@ -287,8 +287,8 @@ namespace DALSALIO.IFC
         }
 
         /// <summary>
-        /// Reading this property has side effects: it updates anr.ScaleSI, anr.Tolerance and
-        /// anr.PlaneAngleFactor from the units found.
+        /// Reading this property has side effects: it updates mModel.ScaleSI, mModel.Tolerance and
+        /// mModel.PlaneAngleFactor from the units found.
         /// </summary>
         internal double LengthScale
         {
@@ -303,13 +303,13 @@ namespace DALSALIO.IFC
                         if (ifcNamedUnit.UnitEnum == IfcUnitEnum.LENGTHUNIT)
                         {
                             double num = ifcNamedUnit.GetFactor();
-                            anr.ScaleSI = num;
+                            mModel.ScaleSI = num;
                             // Tolerance becomes the document's absolute tolerance converted to
                             // metres, times the length factor.
                             if (VersionInfo.Options.RhinoDocTolerance)
                             {
                                 double num2 = Rhino.RhinoMath.UnitScale(Rhino.UnitSystem.Meters, Rhino.RhinoDoc.ActiveDoc.ModelUnitSystem);
-                                anr.Tolerance = num2 * Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance * num;
+                                mModel.Tolerance = num2 * Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance * num;
                             }
                             // If several length units exist, the last one wins; with none the
                             // result is 1.0.
@@ -320,7 +320,7 @@ namespace DALSALIO.IFC
                             continue;
                         }
                         double num3 = ifcNamedUnit.GetFactor();
-                        anr.PlaneAngleFactor = num3;
+                        mModel.PlaneAngleFactor = num3;
                     }
                 }
                 return result;
@@ -374,13 +374,13 @@ namespace DALSALIO.IFC
             for (int i = 0; i < unitIndices.Count; i++)
             {
                 // Each unit is added as a collapsed child in list order.
-                anr.Entities[unitIndices[i]].RequestRootNode(node, false);
+                mModel.Entities[unitIndices[i]].RequestRootNode(node, false);
             }
         }
 
         private IfcUnit ResolveUnit(int index)
         {
-            return anr.Entities[index] as IfcUnit;
+            return mModel.Entities[index] as IfcUnit;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace DALSALIO.IFC
 {
     /// <summary>
     /// Occurrence of a unitary control element; whether its own keyword and trailing field appear
-    /// depends on anr.ExportFlag.
+    /// depends on mModel.ExportFlag.
     /// </summary>
     public class IfcUnitaryControlElement : IfcDistributionControlElement
     {
@@ -19,11 +19,11 @@ namespace DALSALIO.IFC
         {
             get
             {
-                if (anr.ExportFlag != 0)
+                if (mModel.ExportFlag != 0)
                 {
                     return ControlElementKeyword;
                 }
-                // With anr.ExportFlag zero the record is written under the parent keyword, and STPData
+                // With mModel.ExportFlag zero the record is written under the parent keyword, and STPData
                 // adds no extra field to match.
                 return IfcDistributionControlElement.ControlElementKeyWord;
             }
@@ -72,9 +72,9 @@ namespace DALSALIO.IFC
         {
             string baseData = base.STPData();
             string text = baseData;
-            // Three cases: anr.ExportFlag zero adds nothing, NOTDEFINED adds a fixed string, any other
+            // Three cases: mModel.ExportFlag zero adds nothing, NOTDEFINED adds a fixed string, any other
             // kind adds the delimited name.
-            string text2 = ((anr.ExportFlag != 0) ? (ControlElementKind.Equals(IfcUnitaryControlElementTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : (ResourceStrings.LookupString(5656) + ControlElementKind.ToString() + ResourceStrings.LookupString(8080))) : "");
+            string text2 = ((mModel.ExportFlag != 0) ? (ControlElementKind.Equals(IfcUnitaryControlElementTypeEnum.NOTDEFINED) ? ResourceStrings.LookupString(6051) : (ResourceStrings.LookupString(5656) + ControlElementKind.ToString() + ResourceStrings.LookupString(8080))) : "");
             return text + text2;
         }
     }

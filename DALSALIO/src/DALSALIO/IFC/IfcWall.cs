@@ -96,12 +96,12 @@ namespace DALSALIO.IFC
             // plane of the placement.
             c1.Transform(Transform.ChangeBasis(Plane.WorldXY, p));
 
-            IfcProfileDef profile = IfcProfileDef.FromCurve(anr, "wall", c1, tolerance, genData);
+            IfcProfileDef profile = IfcProfileDef.FromCurve(mModel, "wall", c1, tolerance, genData);
             if (profile == null) throw new Exception(ResourceStrings.LookupString(31529));
 
             // The extrusion depth is the sum of the layer thicknesses, not the height argument.
             IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, ml.RecalculateThickness(), genData);
-            Placement = new IfcLocalPlacement(anr, container, this, p, genData);
+            Placement = new IfcLocalPlacement(mModel, container, this, p, genData);
             new IfcProductDefinitionShape("", "", body, this, genData);
         }
 
@@ -118,7 +118,7 @@ namespace DALSALIO.IFC
         /// </summary>
         internal void CreateShape(IfcProduct container, IfcWallType fullType, Curve c, double height, double offset, bool positive, List<Plane> clippings, List<int> genData)
         {
-            double tol = anr.Tolerance;
+            double tol = mModel.Tolerance;
 
             if (c.IsClosed) // closed signifies that the IfcWall is a non-axis oriented closed curve, for example, a closed polyline.
             {
@@ -129,7 +129,7 @@ namespace DALSALIO.IFC
                 IfcMaterialLayerSet mlayers = ((IfcTypeObject)fullType).GetMaterialLayerSet();
                 if (mlayers == null) throw new Exception("Material set for wall not specified: " + fullType.ToString());
 
-                STPModelData sdb = fullType.anr;
+                STPModelData sdb = fullType.mModel;
                 // Layers run along local Y (AXIS2), starting at offset and growing in the positive
                 // or negative direction.
                 MaterialLayerSetUsage mlsUse = new MaterialLayerSetUsage(sdb, mlayers, IfcLayerSetDirectionEnum.AXIS2, (positive ? IfcDirectionSenseEnum.POSITIVE : IfcDirectionSenseEnum.NEGATIVE), offset, genData);
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC
                 Vector3d v1 = Vector3d.CrossProduct(Vector3d.ZAxis, v);
                 Plane p = new Plane(c.PointAtStart, v, v1);
 
-                Placement = new IfcLocalPlacement(anr, container, this, p, genData);
+                Placement = new IfcLocalPlacement(mModel, container, this, p, genData);
                 Curve c1 = c.DuplicateCurve();
                 // The copy is expressed in placement coordinates, so it starts at the origin and
                 // runs along +X.
@@ -176,7 +176,7 @@ namespace DALSALIO.IFC
                 {
                     // For curved axes, the axis is first moved by offset to become the face the
                     // layers start from; the test point at y=offset chooses the side.
-                    if (Math.Abs(offset) > anr.Tolerance)
+                    if (Math.Abs(offset) > mModel.Tolerance)
                     {
                         Curve[] curves = c1.Offset(new Point3d(0, offset, 0), Vector3d.ZAxis, Math.Abs(offset), tol, CurveOffsetCornerStyle.None);
                         if (curves.Length == 0) throw new Exception("Offset failed in IfcWall.");
@@ -280,7 +280,7 @@ namespace DALSALIO.IFC
         }
         internal override string STPData()
         {
-            return base.STPData() + (anr.ExportFlag == Schema.ifc2x3 ? "" :
+            return base.STPData() + (mModel.ExportFlag == Schema.ifc2x3 ? "" :
                 predefinedTypeValue == IfcWallTypeEnum.NOTDEFINED ? ",$" : ",." + predefinedTypeValue + ".");
         }
         /// <summary>

@@ -56,11 +56,11 @@ namespace DALSALIO.IFC
         public IfcWallType(string name, IfcMaterialLayerSet ls, IfcWallTypeEnum type) : this(name, ls, type, new List<int>()) { }
 
         /// <summary>
-        /// The base constructor takes the layer set's anr and the given id list; the same layer set
+        /// The base constructor takes the layer set's model and the given id list; the same layer set
         /// then becomes MaterialSelect.
         /// </summary>
         internal IfcWallType(string a, IfcMaterialLayerSet b, IfcWallTypeEnum c, List<int> d)
-            : base(b.anr, a, d)
+            : base(b.mModel, a, d)
         {
             this.WallTypeValue = c;
             this.MaterialSelect = b;

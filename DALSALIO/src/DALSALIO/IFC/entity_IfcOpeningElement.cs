@@ -58,7 +58,7 @@ namespace DALSALIO.IFC
         internal override string STPData()
         {
             // IFC2x3 records end without the type field. NOTDEFINED is written as "$".
-            return base.STPData() + ((anr.ExportFlag == Schema.IFC2x3) ? "" : (OpeningElementType == IfcOpeningElementTypeEnum.NOTDEFINED ? ",$" : ",." + OpeningElementType + "."));
+            return base.STPData() + ((mModel.ExportFlag == Schema.IFC2x3) ? "" : (OpeningElementType == IfcOpeningElementTypeEnum.NOTDEFINED ? ",$" : ",." + OpeningElementType + "."));
         }
         #endregion
         #region "Geometry"
@@ -96,7 +96,7 @@ namespace DALSALIO.IFC
             {
                 // IFC2x3 has no standard-case opening, so it is written under the plain opening
                 // keyword.
-                if (anr.ExportFlag != Schema.IFC2x3)
+                if (mModel.ExportFlag != Schema.IFC2x3)
                     return OpeningStandardCaseKeyWord;
                 else
                     return IfcOpeningElement.OpeningKeyWord;
@@ -113,7 +113,7 @@ namespace DALSALIO.IFC
         /// <summary>
         /// The placement is attached to the product before the void relation is created.
         /// </summary>
-        public IfcOpeningStandardCase(IfcElement host, IfcObjectPlacement placement, IfcExtrudedAreaSolid eas) : this(host.anr, placement, eas, new List<int>()) { new IfcRelVoidsElement(host, (IfcFeatureElementSubtraction)this, new List<int>()); }
+        public IfcOpeningStandardCase(IfcElement host, IfcObjectPlacement placement, IfcExtrudedAreaSolid eas) : this(host.mModel, placement, eas, new List<int>()) { new IfcRelVoidsElement(host, (IfcFeatureElementSubtraction)this, new List<int>()); }
 
         /// <summary>
         /// Standard-case openings are always typed OPENING. A null placement is allowed and is

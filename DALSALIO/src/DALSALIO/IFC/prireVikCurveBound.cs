@@ -31,7 +31,7 @@ namespace DALSALIO.IFC{
         /// The segment belongs to the same model as its start point entity.
         /// </summary>
         protected IfcCurveSegment2D(IfcCartesianPoint start, double startDirection, double length, List<int> genData)
-            : base(start.anr, genData)
+            : base(start.mModel, genData)
         {
             startPointIndex = start.Index;
             this.startDirection = startDirection;

@@ -41,7 +41,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcColumnTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcColumnTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -74,7 +74,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (PredefinedType == IfcRoofTypeEnum.NOTDEFINED && anr.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (PredefinedType == IfcRoofTypeEnum.NOTDEFINED && mModel.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -107,7 +107,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (PredefinedType == IfcStairTypeEnum.NOTDEFINED && anr.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (PredefinedType == IfcStairTypeEnum.NOTDEFINED && mModel.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -140,7 +140,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (PredefinedType == IfcRailingTypeEnum.NOTDEFINED && anr.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (PredefinedType == IfcRailingTypeEnum.NOTDEFINED && mModel.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -173,7 +173,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (PredefinedType == IfcRampTypeEnum.NOTDEFINED && anr.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (PredefinedType == IfcRampTypeEnum.NOTDEFINED && mModel.ExportFlag != Schema.IFC2x3 ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -208,7 +208,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcRampFlightTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcRampFlightTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -243,7 +243,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCurtainWallTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+      return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCurtainWallTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 

@@ -43,7 +43,7 @@ internal class IfcRelAssociatesClassification : IfcRelAssociates
 
   internal IfcRelAssociatesClassification() { }
   internal IfcRelAssociatesClassification(IfcRelAssociatesClassification r) : base(r) { RelatingClassificationIndex = r.RelatingClassificationIndex; }
-  internal IfcRelAssociatesClassification(IfcClassification classification, List<int> genData) : base(classification.anr, genData)
+  internal IfcRelAssociatesClassification(IfcClassification classification, List<int> genData) : base(classification.mModel, genData)
   {
     RelatingClassificationIndex = classification.Index;
     classification.Associations.Add(this);

@@ -12,7 +12,7 @@ namespace DALSALIO.IFC
     internal static string ColumnStandardCaseKeyWord = "IFCCOLUMNSTANDARDCASE";
     public override string KeyWord
     {
-      get { return anr.ExportFlag != Schema.IFC2x3 && anr.CurrentModelView != 0 ? ColumnStandardCaseKeyWord : base.KeyWord; }
+      get { return mModel.ExportFlag != Schema.IFC2x3 && mModel.CurrentModelView != 0 ? ColumnStandardCaseKeyWord : base.KeyWord; }
     }
 
     internal IfcColumnStandardCase() { }
@@ -82,7 +82,7 @@ namespace DALSALIO.IFC
     {
       return base.STPData() + (NumberOfRiser == 0 ? ",$" : "," + NumberOfRiser) + (NumberOfTreads == 0 ? ",$" : "," + NumberOfTreads)
         + (RiserHeight == 0 ? ",$" : "," + UtilityIFC.Options.FormatDouble(RiserHeight)) + (TreadLength == 0 ? ",$" : "," + UtilityIFC.Options.FormatDouble(TreadLength))
-        + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcStairFlightTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcStairFlightTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
   }
 
@@ -92,7 +92,7 @@ namespace DALSALIO.IFC
   public partial class DoorStandardCase : IfcDoor
   {
     internal static string DoorStandardCaseKeyWord = "IFCDOORSTANDARDCASE";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? DoorStandardCaseKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? DoorStandardCaseKeyWord : base.KeyWord; } }
 
     internal DoorStandardCase() { }
 

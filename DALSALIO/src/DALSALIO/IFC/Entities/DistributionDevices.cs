@@ -8,7 +8,7 @@ using DALSALIO.IFC;
 internal partial class IfcActuator : IfcDistributionControlElement
 {
     internal static string ActuatorKeyWord = "IFCACTUATOR";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? ActuatorKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? ActuatorKeyWord : base.KeyWord; } }
     internal IfcActuatorTypeEnum PredefinedType = IfcActuatorTypeEnum.NOTDEFINED;
 
     internal IfcActuator() { }
@@ -32,14 +32,14 @@ internal partial class IfcActuator : IfcDistributionControlElement
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcActuatorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcActuatorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class AudioVisualAppliance : IfcFlowTerminal
 {
     internal static string ApplianceKeyWord = "IFCAUDIOVISUALAPPLIANCE";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? ApplianceKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? ApplianceKeyWord : base.KeyWord; } }
     internal IfcAudioVisualApplianceTypeEnum PredefinedType = IfcAudioVisualApplianceTypeEnum.NOTDEFINED;
 
     internal AudioVisualAppliance() { }
@@ -63,14 +63,14 @@ internal partial class AudioVisualAppliance : IfcFlowTerminal
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcAudioVisualApplianceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcAudioVisualApplianceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class CoilDevice : IfcEnergyConversionDevice
 {
     internal static string CoilKeyWord = "IFCCOIL";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? CoilKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? CoilKeyWord : base.KeyWord; } }
     internal IfcCoilTypeEnum PredefinedType = IfcCoilTypeEnum.NOTDEFINED;
 
     internal CoilDevice() { }
@@ -94,14 +94,14 @@ internal partial class CoilDevice : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCoilTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCoilTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class CompressorDevice : FlowMovingElement
 {
     internal static string CompressorKeyWord = "IFCCOMPRESSOR";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? CompressorKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? CompressorKeyWord : base.KeyWord; } }
     internal IfcCompressorTypeEnum PredefinedType = IfcCompressorTypeEnum.NOTDEFINED;
 
     internal CompressorDevice() { }
@@ -125,14 +125,14 @@ internal partial class CompressorDevice : FlowMovingElement
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCompressorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCompressorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class CondenserDevice : IfcEnergyConversionDevice
 {
     internal static string CondenserKeyWord = "IFCCONDENSER";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? CondenserKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? CondenserKeyWord : base.KeyWord; } }
     internal IfcCondenserTypeEnum PredefinedType = IfcCondenserTypeEnum.NOTDEFINED;
 
     internal CondenserDevice() { }
@@ -156,14 +156,14 @@ internal partial class CondenserDevice : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCondenserTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcCondenserTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class DamperDevice : FlowElementSubType
 {
     internal static string DamperKeyWord = "IFCDAMPER";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? DamperKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? DamperKeyWord : base.KeyWord; } }
     internal IfcDamperTypeEnum PredefinedType = IfcDamperTypeEnum.NOTDEFINED;
 
     internal DamperDevice() { }
@@ -187,14 +187,14 @@ internal partial class DamperDevice : FlowElementSubType
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcDamperTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcDamperTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class ElectricDistributionBoard : FlowElementSubType
 {
     internal static string DistributionBoardKeyWord = "IFCELECTRICDISTRIBUTIONBOARD";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? DistributionBoardKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? DistributionBoardKeyWord : base.KeyWord; } }
     internal IfcElectricDistributionBoardTypeEnum PredefinedType = IfcElectricDistributionBoardTypeEnum.NOTDEFINED;
 
     internal ElectricDistributionBoard() { }
@@ -218,14 +218,14 @@ internal partial class ElectricDistributionBoard : FlowElementSubType
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricDistributionBoardTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricDistributionBoardTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class ElectricFlowStorageDevice : DistributionElement
 {
     internal static string StorageDeviceKeyWord = "IFCELECTRICFLOWSTORAGEDEVICE";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? StorageDeviceKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? StorageDeviceKeyWord : base.KeyWord; } }
     internal IfcElectricFlowStorageDeviceTypeEnum PredefinedType = IfcElectricFlowStorageDeviceTypeEnum.NOTDEFINED;
 
     internal ElectricFlowStorageDevice() { }
@@ -249,14 +249,14 @@ internal partial class ElectricFlowStorageDevice : DistributionElement
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricFlowStorageDeviceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricFlowStorageDeviceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class ElectricGenerator : IfcEnergyConversionDevice
 {
     internal static string GeneratorKeyWord = "IFCELECTRICGENERATOR";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? GeneratorKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? GeneratorKeyWord : base.KeyWord; } }
     internal IfcElectricGeneratorTypeEnum PredefinedType = IfcElectricGeneratorTypeEnum.NOTDEFINED;
 
     internal ElectricGenerator() { }
@@ -280,14 +280,14 @@ internal partial class ElectricGenerator : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricGeneratorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricGeneratorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class ElectricMotor : IfcEnergyConversionDevice
 {
     internal static string MotorKeyWord = "IFCELECTRICMOTOR";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? MotorKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? MotorKeyWord : base.KeyWord; } }
     internal IfcElectricMotorTypeEnum PredefinedType = IfcElectricMotorTypeEnum.NOTDEFINED;
 
     internal ElectricMotor() { }
@@ -311,14 +311,14 @@ internal partial class ElectricMotor : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricMotorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricMotorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class ElectricTimeControl : FlowElementSubType
 {
     internal static string TimeControlKeyWord = "IFCELECTRICTIMECONTROL";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? TimeControlKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? TimeControlKeyWord : base.KeyWord; } }
     internal IfcElectricTimeControlTypeEnum PredefinedType = IfcElectricTimeControlTypeEnum.NOTDEFINED;
 
     internal ElectricTimeControl() { }
@@ -342,14 +342,14 @@ internal partial class ElectricTimeControl : FlowElementSubType
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricTimeControlTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcElectricTimeControlTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class EngineDevice : IfcEnergyConversionDevice
 {
     internal static string EngineKeyWord = "IFCENGINE";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? EngineKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? EngineKeyWord : base.KeyWord; } }
     internal IfcEngineTypeEnum PredefinedType = IfcEngineTypeEnum.NOTDEFINED;
 
     internal EngineDevice() { }
@@ -373,14 +373,14 @@ internal partial class EngineDevice : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEngineTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEngineTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class EvaporativeCooler : IfcEnergyConversionDevice
 {
     internal static string CoolerKeyWord = "IFCEVAPORATIVECOOLER";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? CoolerKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? CoolerKeyWord : base.KeyWord; } }
     internal IfcEvaporativeCoolerTypeEnum PredefinedType = IfcEvaporativeCoolerTypeEnum.NOTDEFINED;
 
     internal EvaporativeCooler() { }
@@ -404,14 +404,14 @@ internal partial class EvaporativeCooler : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEvaporativeCoolerTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEvaporativeCoolerTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class EvaporatorDevice : IfcEnergyConversionDevice
 {
     internal static string EvaporatorDeviceKeyWord = "IFCEVAPORATOR";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? EvaporatorDeviceKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? EvaporatorDeviceKeyWord : base.KeyWord; } }
     internal IfcEvaporatorTypeEnum PredefinedType = IfcEvaporatorTypeEnum.NOTDEFINED;
 
     internal EvaporatorDevice() { }
@@ -435,14 +435,14 @@ internal partial class EvaporatorDevice : IfcEnergyConversionDevice
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEvaporatorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcEvaporatorTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class JunctionBox : IfcDistributionFlowElement
 {
     internal static string JunctionBoxKeyWord = "IFCJUNCTIONBOX";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? JunctionBoxKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? JunctionBoxKeyWord : base.KeyWord; } }
     internal IfcJunctionBoxTypeEnum PredefinedType = IfcJunctionBoxTypeEnum.NOTDEFINED;
 
     internal JunctionBox() { }
@@ -466,14 +466,14 @@ internal partial class JunctionBox : IfcDistributionFlowElement
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcJunctionBoxTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcJunctionBoxTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class IfcLamp : IfcFlowTerminal
 {
     internal static string LampKeyWord = "IFCLAMP";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? LampKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? LampKeyWord : base.KeyWord; } }
     internal IfcLampTypeEnum PredefinedType = IfcLampTypeEnum.NOTDEFINED;
 
     internal IfcLamp() { }
@@ -497,14 +497,14 @@ internal partial class IfcLamp : IfcFlowTerminal
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcLampTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcLampTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class IfcStackTerminal : IfcFlowTerminal
 {
     internal static string StackTerminalKeyWord = "IFCSTACKTERMINAL";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? StackTerminalKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? StackTerminalKeyWord : base.KeyWord; } }
     internal IfcStackTerminalTypeEnum PredefinedType = IfcStackTerminalTypeEnum.NOTDEFINED;
 
     internal IfcStackTerminal() { }
@@ -528,14 +528,14 @@ internal partial class IfcStackTerminal : IfcFlowTerminal
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcStackTerminalTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcStackTerminalTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 
 internal partial class SwitchingDevice : FlowElementSubType
 {
     internal static string SwitchingDeviceKeyWord = "IFCSWITCHINGDEVICE";
-    public override string KeyWord { get { return anr.ExportFlag != Schema.IFC2x3 ? SwitchingDeviceKeyWord : base.KeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag != Schema.IFC2x3 ? SwitchingDeviceKeyWord : base.KeyWord; } }
     internal IfcSwitchingDeviceTypeEnum PredefinedType = IfcSwitchingDeviceTypeEnum.NOTDEFINED;
 
     internal SwitchingDevice() { }
@@ -559,7 +559,7 @@ internal partial class SwitchingDevice : FlowElementSubType
     }
     internal override string STPData()
     {
-        return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcSwitchingDeviceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
+        return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedType == IfcSwitchingDeviceTypeEnum.NOTDEFINED ? ",$" : ",." + PredefinedType.ToString() + ".");
     }
 }
 

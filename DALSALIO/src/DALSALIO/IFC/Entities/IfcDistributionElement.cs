@@ -14,7 +14,7 @@ namespace DALSALIO.IFC {
     /// <summary>
     /// True when the model is not written as IFC2x3, so the IFC4 keywords and types apply.
     /// </summary>
-    internal bool UseIfc2x3 { get { return anr.ExportFlag != Schema.IFC2x3; } }
+    internal bool UseIfc2x3 { get { return mModel.ExportFlag != Schema.IFC2x3; } }
 
     internal IfcDistributionElement() : base() { }
     internal IfcDistributionElement(IfcDistributionElement e) : base(e) { }
@@ -85,7 +85,7 @@ namespace DALSALIO.IFC {
     internal static void ReadControlElementFields(IfcDistributionControlElement e, List<string> arrFields, ref int ipos) { parseFields(e, arrFields, ref ipos); }
     internal static void ParseControlElementFields(IfcDistributionControlElement e, List<string> arrFields, ref int ipos) { parseFields(e, arrFields, ref ipos); }
     internal override string STPData() {
-      return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? ",$" : "");
+      return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? ",$" : "");
     }
   }
 }

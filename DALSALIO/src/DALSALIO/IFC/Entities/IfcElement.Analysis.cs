@@ -64,10 +64,10 @@ namespace DALSALIO.IFC {
       List<IfcCartesianPoint> points = new List<IfcCartesianPoint>();
       foreach (Point3d p in outline) {
         nodes.Add(sam.CreatePointConnection(p, null, ModelContext.Tolerance, index, genData));
-        points.Add(new IfcCartesianPoint(anr, p, genData));
+        points.Add(new IfcCartesianPoint(mModel, p, genData));
       }
       IfcFaceOuterBound bound = new IfcFaceOuterBound(new IfcPolyloop(points, genData), true, genData);
-      IfcFace face = planar ? new IfcFaceSurface(bound, new IfcPlane(anr, pln, genData), true, genData) : new IfcFace(bound, genData);
+      IfcFace face = planar ? new IfcFaceSurface(bound, new IfcPlane(mModel, pln, genData), true, genData) : new IfcFace(bound, genData);
       MaterialLayerSetUsage usage = MaterialSelect as MaterialLayerSetUsage;
       IfcStructuralSurfaceMember m = usage != null ? new IfcStructuralSurfaceMember(sam, face, type, usage, index, genData)
         : new IfcStructuralSurfaceMember(sam, face, type, e.Depth, MaterialSelect as IfcMaterial, index, genData);

@@ -84,14 +84,14 @@ namespace DALSALIO.IFC {
         solid = new IfcExtrudedAreaSolid(prof, Plane.WorldXY, dir.Length, genData);
       }
       else
-        solid = new IfcFixedReferenceSweptAreaSolid(prof, IfcBoundedCurve.CreateWithTolerance(anr, c, tol, genData), orient, genData);
+        solid = new IfcFixedReferenceSweptAreaSolid(prof, IfcBoundedCurve.CreateWithTolerance(mModel, c, tol, genData), orient, genData);
       new IfcProductDefinitionShape(Name, Description, body(solid, pln, clippings, genData), this, genData);
       IfcObjectPlacement op = Placement;
       if (op != null) {
         op.Products.Remove(this);
         op.Destruct(true);
       }
-      Placement = new IfcLocalPlacement(anr, container, this, pln, genData);
+      Placement = new IfcLocalPlacement(mModel, container, this, pln, genData);
     }
 
     private void addTo(IfcProduct container) {
@@ -112,7 +112,7 @@ namespace DALSALIO.IFC {
         p1.Transform(trn);
         p2.Transform(trn);
         p3.Transform(trn);
-        IfcHalfSpaceSolid h = new IfcHalfSpaceSolid(anr, new Plane(p1, p2, p3), false, genData);
+        IfcHalfSpaceSolid h = new IfcHalfSpaceSolid(mModel, new Plane(p1, p2, p3), false, genData);
         d = d == null ? new IfcBooleanClippingResult(solid, h, genData) : new IfcBooleanClippingResult(d, h, genData);
       }
       return new IfcShapeRepresentation(d, genData);

@@ -59,7 +59,7 @@ namespace DALSALIO.IFC {
     public override string KeyWord { get { return GroupKeyWord; } }
 
     internal int RelatingGroupIndex;
-    internal IfcGroup RelatingGroup { get { return anr.Entities[RelatingGroupIndex] as IfcGroup; } }
+    internal IfcGroup RelatingGroup { get { return mModel.Entities[RelatingGroupIndex] as IfcGroup; } }
     public override IfcDistributionSystem getDistributionSystem() { return RelatingGroup as IfcDistributionSystem; }
 
     internal IfcRelAssignsToGroup() : base() { }

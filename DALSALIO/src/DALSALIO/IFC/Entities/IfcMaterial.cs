@@ -61,7 +61,7 @@ namespace DALSALIO.IFC {
     }
     internal override string STPData() {
       string s = "'" + mName + "'";
-      if (anr.ExportFlag == Schema.IFC2x3)
+      if (mModel.ExportFlag == Schema.IFC2x3)
         return s;
       return s + (mDescription == "$" ? ",$" : ",'" + mDescription + "'") + (mCategory == "$" ? ",$" : ",'" + mCategory + "'");
     }

@@ -16,7 +16,7 @@ namespace DALSALIO.IFC
     internal int ProfileSetIndex;
     internal IfcCardinalPointReference mCardinalPoint = IfcCardinalPointReference.DEFAULT;
     internal double mReferenceExtent;
-    public IfcMaterialProfileSet ForProfileSet { get { return anr.Entities[ProfileSetIndex] as IfcMaterialProfileSet; } }
+    public IfcMaterialProfileSet ForProfileSet { get { return mModel.Entities[ProfileSetIndex] as IfcMaterialProfileSet; } }
     public override IfcMaterial Material { get { IfcMaterialProfileSet s = ForProfileSet; return s == null ? null : s.Material; } }
 
     internal IfcMaterialProfileSetUsage() { }
@@ -63,7 +63,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       if (ProfileSetIndex > 0)
-        anr.Entities[ProfileSetIndex].RequestRootNode(node, false);
+        mModel.Entities[ProfileSetIndex].RequestRootNode(node, false);
     }
   }
 
@@ -77,7 +77,7 @@ namespace DALSALIO.IFC
 
     internal int EndSetIndex;
     internal IfcCardinalPointReference mCardinalEndPoint = IfcCardinalPointReference.DEFAULT;
-    public IfcMaterialProfileSet ForProfileEndSet { get { return anr.Entities[EndSetIndex] as IfcMaterialProfileSet; } }
+    public IfcMaterialProfileSet ForProfileEndSet { get { return mModel.Entities[EndSetIndex] as IfcMaterialProfileSet; } }
 
     internal IfcMaterialProfileSetUsageTapering() { }
     internal IfcMaterialProfileSetUsageTapering(IfcMaterialProfileSetUsageTapering u) : base(u)

@@ -12,7 +12,7 @@ namespace DALSALIO.IFC {
 
     internal int MaterialIndex;
     internal double DynamicViscosity, YoungModulus, ShearModulus, PoissonRatio, ThermalExpansionCoefficient;
-    internal IfcMaterial Material { get { return anr.Entities[MaterialIndex] as IfcMaterial; } }
+    internal IfcMaterial Material { get { return mModel.Entities[MaterialIndex] as IfcMaterial; } }
 
     internal IfcMechanicalMaterialProperties() : base() { }
     internal IfcMechanicalMaterialProperties(IfcMechanicalMaterialProperties p) : base(p) {

@@ -151,7 +151,7 @@ namespace DALSALIO.IFC {
       if (b == null)
         return null;
       if (ProfileType == IfcProfileTypeEnum.AREA)
-        b = b.CapPlanarHoles(anr.Tolerance) ?? b;
+        b = b.CapPlanarHoles(mModel.Tolerance) ?? b;
       b.Transform(tr);
       return b;
     }

@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return mKW; } }
 
     internal int ProfileIndex;
-    internal IfcProfileDef ProfileDefinition { get { return anr.Entities[ProfileIndex] as IfcProfileDef; } }
+    internal IfcProfileDef ProfileDefinition { get { return mModel.Entities[ProfileIndex] as IfcProfileDef; } }
     private ProfileAssociation associates;
     internal ProfileAssociation mAssociates
     {
@@ -23,7 +23,7 @@ namespace DALSALIO.IFC
         // The association is an IFC2x3 relationship; under IFC4 it is kept off the model, so
         // it is never written.
         if (associates == null)
-          associates = anr.ExportFlag == Schema.IFC2x3 ? new ProfileAssociation(this, new List<int>()) : new ProfileAssociation();
+          associates = mModel.ExportFlag == Schema.IFC2x3 ? new ProfileAssociation(this, new List<int>()) : new ProfileAssociation();
         return associates;
       }
     }

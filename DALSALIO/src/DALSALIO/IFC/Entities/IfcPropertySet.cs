@@ -14,7 +14,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return PropertySetKeyWord; } }
 
     internal List<int> PropertyIndices = new List<int>();
-    public List<IfcProperty> HasProperties { get { return PropertyIndices.ConvertAll(i => anr.Entities[i] as IfcProperty); } }
+    public List<IfcProperty> HasProperties { get { return PropertyIndices.ConvertAll(i => mModel.Entities[i] as IfcProperty); } }
     // Other names of the set's defines-by-properties relation and of linking a type to the set.
     internal IfcRelDefinesByProperties DefinesOccurrence { get { return DefinesByProperties; } }
     internal IfcRelDefinesByProperties IfcProperties { get { return DefinesByProperties; } }
@@ -71,7 +71,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       foreach (int i in PropertyIndices)
-        anr.Entities[i].RequestRootNode(node, false);
+        mModel.Entities[i].RequestRootNode(node, false);
     }
   }
 
@@ -86,7 +86,7 @@ namespace DALSALIO.IFC
     internal IfcValue NominalValue;
     internal string identifier { get { return propertyName; } set { propertyName = value; } }
     internal int UnitIndex;
-    public IfcUnit Unit { get { return anr.Entities[UnitIndex] as IfcUnit; } }
+    public IfcUnit Unit { get { return mModel.Entities[UnitIndex] as IfcUnit; } }
 
     internal IfcPropertySingleValue() { }
     internal IfcPropertySingleValue(IfcPropertySingleValue p) : base(p)
@@ -162,7 +162,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + "," + UtilityIFC.Options.FormatDouble(Value) + (anr.ExportFlag == Schema.IFC2x3 ? "" : Formula == "$" ? ",$" : ",'" + Formula + "'");
+      return base.STPData() + "," + UtilityIFC.Options.FormatDouble(Value) + (mModel.ExportFlag == Schema.IFC2x3 ? "" : Formula == "$" ? ",$" : ",'" + Formula + "'");
     }
   }
 

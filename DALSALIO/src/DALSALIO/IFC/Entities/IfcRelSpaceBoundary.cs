@@ -17,7 +17,7 @@ namespace DALSALIO.IFC
     internal int ConnectionGeometryIndex;
     internal IfcPhysicalOrVirtualEnum physical = IfcPhysicalOrVirtualEnum.NOTDEFINED;
     internal IfcInternalOrExternalEnum internalOrExternal = IfcInternalOrExternalEnum.NOTDEFINED;
-    internal IfcElement mRelatedBuildingElement { get { return anr.Entities[RelatedElementIndex] as IfcElement; } }
+    internal IfcElement mRelatedBuildingElement { get { return mModel.Entities[RelatedElementIndex] as IfcElement; } }
     internal IfcElement relatedBuildingElement { get { return mRelatedBuildingElement; } }
 
     internal IfcRelSpaceBoundary() { }
@@ -65,7 +65,7 @@ namespace DALSALIO.IFC
     }
     internal override void LinkToElements()
     {
-      IfcSpace s = anr.Entities[RelatingSpaceIndex] as IfcSpace;
+      IfcSpace s = mModel.Entities[RelatingSpaceIndex] as IfcSpace;
       if (s != null && !s.BoundaryRelations.Contains(this))
         s.BoundaryRelations.Add(this);
     }

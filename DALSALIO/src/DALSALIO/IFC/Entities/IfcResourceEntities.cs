@@ -166,7 +166,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       if (CreatingActorIndex > 0)
-        anr.Entities[CreatingActorIndex].RequestRootNode(node, false);
+        mModel.Entities[CreatingActorIndex].RequestRootNode(node, false);
     }
   }
 }

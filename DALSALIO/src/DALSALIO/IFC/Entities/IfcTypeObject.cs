@@ -17,7 +17,7 @@ namespace DALSALIO.IFC {
     // Setting the sets links each one to this type, as AddTypeObject does.
     internal List<IfcPropertySetDefinition> HasPropertySets
     {
-      get { return hasPropertySets.ConvertAll(i => anr.Entities[i] as IfcPropertySetDefinition); }
+      get { return hasPropertySets.ConvertAll(i => mModel.Entities[i] as IfcPropertySetDefinition); }
       set { hasPropertySets.Clear(); if (value != null) foreach (IfcPropertySetDefinition p in value) if (p != null) p.AddTypeObject(this); }
     }
     /// <summary>

@@ -10,7 +10,7 @@ namespace DALSALIO.IFC
     {
       List<IfcPhysicalQuantity> q = new List<IfcPhysicalQuantity>();
       foreach (double v in new double[] { depth, left, right, thickness })
-        q.Add(new IfcQuantityLength(anr, "«createQuantitySet." + q.Count + "»", "", null, v, "", genData));
+        q.Add(new IfcQuantityLength(mModel, "«createQuantitySet." + q.Count + "»", "", null, v, "", genData));
       IfcElementQuantity set = new IfcElementQuantity("«createQuantitySet»", "", q, genData);
       set.AddTypeObject(this);
       return set;

@@ -16,7 +16,7 @@ namespace DALSALIO.IFC
     internal string NameValue = "$", DescriptionValue = "$", Category = "$";
     internal int MaterialIndex;
     internal double Fraction;
-    public override IfcMaterial Material { get { return anr.Entities[MaterialIndex] as IfcMaterial; } }
+    public override IfcMaterial Material { get { return mModel.Entities[MaterialIndex] as IfcMaterial; } }
     public override string Name
     {
       get { return NameValue == "$" ? "" : UtilityIFC.Options.DecodeString(NameValue); }
@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
 
     internal string NameValue = "$", DescriptionValue = "$";
     internal List<int> ConstituentIndices = new List<int>();
-    internal List<IfcMaterialConstituent> MaterialConstituents { get { return ConstituentIndices.ConvertAll(i => anr.Entities[i] as IfcMaterialConstituent); } }
+    internal List<IfcMaterialConstituent> MaterialConstituents { get { return ConstituentIndices.ConvertAll(i => mModel.Entities[i] as IfcMaterialConstituent); } }
     /// <summary>
     /// The material of the first constituent, or null.
     /// </summary>
@@ -121,7 +121,7 @@ namespace DALSALIO.IFC
     {
       base.RequestNodes(treeView, node);
       foreach (int i in ConstituentIndices)
-        anr.Entities[i].RequestRootNode(node, false);
+        mModel.Entities[i].RequestRootNode(node, false);
     }
   }
 }

@@ -72,7 +72,7 @@ internal abstract partial class IfcWorkControl : IfcControl
     /// </summary>
     internal DateTime GetStartTime()
     {
-        int i = anr.ExportFlag == Schema.IFC2x3 ? 5 : 6;
+        int i = mModel.ExportFlag == Schema.IFC2x3 ? 5 : 6;
         DateTime t;
         if (i < ControlFields.Count && DateTime.TryParse(ControlFields[i].Replace("'", ""), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out t))
             return t;
@@ -167,7 +167,7 @@ internal partial class IfcRelSequence : IfcRelConnects
         UserDefinedSequenceType = r.UserDefinedSequenceType;
     }
 
-    internal IfcProcess GetRelatingProcess() { return anr.Entities[RelatingProcessIndex] as IfcProcess; }
+    internal IfcProcess GetRelatingProcess() { return mModel.Entities[RelatingProcessIndex] as IfcProcess; }
     /// <summary>
     /// A lag written as a number of seconds (IFC2x3); a lag entity or none gives zero.
     /// </summary>
@@ -194,12 +194,12 @@ internal partial class IfcRelSequence : IfcRelConnects
     internal override string STPData()
     {
         return base.STPData() + "," + UtilityIFC.Options.FormatId(RelatingProcessIndex) + "," + UtilityIFC.Options.FormatId(RelatedProcessIndex)
-            + "," + TimeLag + ",." + SequenceType.ToString() + "." + (anr.ExportFlag == Schema.IFC2x3 ? "" : UserDefinedSequenceType == "$" ? ",$" : ",'" + UserDefinedSequenceType + "'");
+            + "," + TimeLag + ",." + SequenceType.ToString() + "." + (mModel.ExportFlag == Schema.IFC2x3 ? "" : UserDefinedSequenceType == "$" ? ",$" : ",'" + UserDefinedSequenceType + "'");
     }
     internal override void LinkToElements()
     {
         IfcProcess a = GetRelatingProcess();
-        IfcProcess b = anr.Entities[RelatedProcessIndex] as IfcProcess;
+        IfcProcess b = mModel.Entities[RelatedProcessIndex] as IfcProcess;
         if (a != null && !a.Successors.Contains(this)) a.Successors.Add(this);
         if (b != null && !b.Predecessors.Contains(this)) b.Predecessors.Add(this);
     }
@@ -240,7 +240,7 @@ internal partial class ProcessAssignment : IfcRelAssigns
     }
     internal override void RegisterReferences()
     {
-        IfcProcess p = anr.Entities[RelatingProcessIndex] as IfcProcess;
+        IfcProcess p = mModel.Entities[RelatingProcessIndex] as IfcProcess;
         if (p != null && !p.Assignments3.Contains(this))
             p.Assignments3.Add(this);
         base.RegisterReferences();
@@ -339,7 +339,7 @@ internal partial class StepComplexEntity : STPEntity
     internal override string STPData()
     {
         string s = NameValue + "," + DescriptionValue + "," + AppliedValue + "," + UtilityIFC.Options.FormatId(UnitBasisIndex) + "," + ApplicableDate + "," + FixedUntilDate;
-        if (anr.ExportFlag == Schema.IFC2x3)
+        if (mModel.ExportFlag == Schema.IFC2x3)
             return s;
         string c = "";
         for (int i = 0; i < ComponentIndices.Count; i++)

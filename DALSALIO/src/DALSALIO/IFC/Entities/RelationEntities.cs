@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return AssignsToProductKeyWord; } }
 
     internal int RelatingProductIndex;
-    internal IfcProductSelect RelatingProduct { get { return anr.Entities[RelatingProductIndex] as IfcProductSelect; } }
+    internal IfcProductSelect RelatingProduct { get { return mModel.Entities[RelatingProductIndex] as IfcProductSelect; } }
 
     internal IfcRelAssignsToProduct() { }
     internal IfcRelAssignsToProduct(IfcRelAssignsToProduct r) : base(r) { RelatingProductIndex = r.RelatingProductIndex; }
@@ -59,7 +59,7 @@ namespace DALSALIO.IFC
     public override string KeyWord { get { return DocumentKeyWord; } }
 
     internal int RelatingDocumentIndex;
-    internal IfcDocumentSelect RelatingDocument { get { return anr.Entities[RelatingDocumentIndex] as IfcDocumentSelect; } }
+    internal IfcDocumentSelect RelatingDocument { get { return mModel.Entities[RelatingDocumentIndex] as IfcDocumentSelect; } }
 
     internal IfcRelAssociatesDocument() { }
     internal IfcRelAssociatesDocument(IfcRelAssociatesDocument r) : base(r) { RelatingDocumentIndex = r.RelatingDocumentIndex; }
@@ -132,7 +132,7 @@ namespace DALSALIO.IFC
     }
     internal override void LinkRelations()
     {
-      IfcFeatureElementAddition f = anr.Entities[RelatedFeatureIndex] as IfcFeatureElementAddition;
+      IfcFeatureElementAddition f = mModel.Entities[RelatedFeatureIndex] as IfcFeatureElementAddition;
       if (f != null && !f.projectedBy.Contains(this))
         f.projectedBy.Add(this);
     }
@@ -167,7 +167,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal IfcSystem getLoadingModel()
     {
-      return anr.Entities[RelatingSystemIndex] as IfcSystem;
+      return mModel.Entities[RelatingSystemIndex] as IfcSystem;
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ namespace DALSALIO.IFC
     /// </summary>
     internal IfcSpatialElement getRelatingElement()
     {
-      return RelatedBuildingIndices.Count == 0 ? null : anr.Entities[RelatedBuildingIndices[0]] as IfcSpatialElement;
+      return RelatedBuildingIndices.Count == 0 ? null : mModel.Entities[RelatedBuildingIndices[0]] as IfcSpatialElement;
     }
 
     internal static IfcRelServicesBuildings Parse(string strDef)
@@ -200,12 +200,12 @@ namespace DALSALIO.IFC
     }
     internal override void LinkToElements()
     {
-      IfcSystem sys = anr.Entities[RelatingSystemIndex] as IfcSystem;
+      IfcSystem sys = mModel.Entities[RelatingSystemIndex] as IfcSystem;
       if (sys != null)
         sys.ServicesRelation = this;
       foreach (int i in RelatedBuildingIndices)
       {
-        IfcSpatialElement b = anr.Entities[i] as IfcSpatialElement;
+        IfcSpatialElement b = mModel.Entities[i] as IfcSpatialElement;
         if (b != null && !b.servicesRelations.Contains(this))
           b.servicesRelations.Add(this);
       }
@@ -214,7 +214,7 @@ namespace DALSALIO.IFC
     {
       foreach (int i in RelatedBuildingIndices)
       {
-        IfcSpatialElement b = anr.Entities[i] as IfcSpatialElement;
+        IfcSpatialElement b = mModel.Entities[i] as IfcSpatialElement;
         if (b != null)
           b.servicesRelations.Remove(this);
       }
@@ -321,7 +321,7 @@ namespace DALSALIO.IFC
   public partial class IfcStructuralLoadCase : IfcStructuralLoadGroup
   {
     internal static string LoadCaseKeyWord = "IFCSTRUCTURALLOADCASE";
-    public override string KeyWord { get { return anr.ExportFlag == Schema.IFC2x3 ? LoadGroupKeyWord : LoadCaseKeyWord; } }
+    public override string KeyWord { get { return mModel.ExportFlag == Schema.IFC2x3 ? LoadGroupKeyWord : LoadCaseKeyWord; } }
     internal string SelfWeightCoefficients = "$";
 
     internal IfcStructuralLoadCase() { }
@@ -341,7 +341,7 @@ namespace DALSALIO.IFC
     }
     internal override string STPData()
     {
-      return base.STPData() + (anr.ExportFlag == Schema.IFC2x3 ? "" : "," + SelfWeightCoefficients);
+      return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : "," + SelfWeightCoefficients);
     }
   }
 }

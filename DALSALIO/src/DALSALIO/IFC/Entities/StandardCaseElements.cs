@@ -37,10 +37,10 @@ namespace DALSALIO.IFC
         v.Unitize();
         p = new Plane(p.Origin + offset * v, p.XAxis, p.YAxis);
       }
-      IfcProfileDef profile = IfcProfileDef.FromCurve(anr, "CurtainWall", c1, tol, genData);
+      IfcProfileDef profile = IfcProfileDef.FromCurve(mModel, "CurtainWall", c1, tol, genData);
       if (profile == null) throw new Exception(ResourceStrings.LookupString(31529));
       IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(profile, Plane.WorldXY, panel, genData);
-      Placement = new IfcLocalPlacement(anr, (IfcProduct)container, this, p, genData);
+      Placement = new IfcLocalPlacement(mModel, (IfcProduct)container, this, p, genData);
       new IfcProductDefinitionShape("", "", body, this, genData);
     }
   }

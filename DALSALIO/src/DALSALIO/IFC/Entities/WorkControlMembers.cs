@@ -42,7 +42,7 @@ internal abstract partial class IfcWorkControl
     protected void AddType(string type)
     {
         ControlFields.Add("." + type + ".");
-        if (anr.ExportFlag == Schema.IFC2x3) ControlFields.Add("$");
+        if (mModel.ExportFlag == Schema.IFC2x3) ControlFields.Add("$");
     }
 }
 
@@ -177,11 +177,11 @@ internal partial class IfcRelSequence
     /// The related process follows the relating one; the lag is an IfcLagTime (IFC4) or none.
     /// </summary>
     internal IfcRelSequence(STPEntity relating, IfcProcess related, STPEntity lag, IfcSequenceEnum type, string userDefinedType, List<int> genData)
-        : base(related.anr, genData)
+        : base(related.mModel, genData)
     {
         RelatingProcessIndex = relating.StepId;
         RelatedProcessIndex = related.StepId;
-        TimeLag = lag == null ? (anr.ExportFlag == Schema.IFC2x3 ? "0." : "$") : UtilityIFC.Options.FormatRefValue(lag.StepId);
+        TimeLag = lag == null ? (mModel.ExportFlag == Schema.IFC2x3 ? "0." : "$") : UtilityIFC.Options.FormatRefValue(lag.StepId);
         SequenceType = type;
         if (!string.IsNullOrEmpty(userDefinedType)) UserDefinedSequenceType = userDefinedType.Replace("'", "");
         LinkToElements();
