@@ -14,7 +14,7 @@ internal class IfcFireSuppressionTerminal : IfcFlowTerminal
 	{
 		get
 		{
-			return UseIfc2x3 ? FireSuppressionKeyWord : base.KeyWord;
+			return UseIfc4 ? FireSuppressionKeyWord : base.KeyWord;
 		}
 	}
 	public IfcFireSuppressionTerminalTypeEnum PredefinedType
@@ -75,7 +75,7 @@ internal class IfcFireSuppressionTerminal : IfcFlowTerminal
 	{
 		// NOTDEFINED is written as its own token instead of a dotted name, which the '.' check
 		// reads back as NOTDEFINED.
-		return base.STPData() + (UseIfc2x3 == false ? "" :
+		return base.STPData() + (UseIfc4 == false ? "" :
 			(FireSuppressionKind == IfcFireSuppressionTerminalTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) :
 			ResourceStrings.LookupString(5656) + FireSuppressionKind.ToString() + ResourceStrings.LookupString(8080)));
 	}

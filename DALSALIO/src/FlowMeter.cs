@@ -11,7 +11,7 @@ internal class FlowMeter : FlowElementSubType
 	{
 		get
 		{
-			return UseIfc2x3 ? FlowMeterKeyWord : base.KeyWord;
+			return UseIfc4 ? FlowMeterKeyWord : base.KeyWord;
 		}
 	}
 
@@ -66,7 +66,7 @@ internal class FlowMeter : FlowElementSubType
 	{
 		// NOTDEFINED is written as a separate token, and nothing is written at all outside 2x3
 		// mode.
-		return base.STPData() + (UseIfc2x3 == false ? "" : (FlowMeterKind == IfcFlowMeterTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FlowMeterKind.ToString() + ResourceStrings.LookupString(8080)));
+		return base.STPData() + (UseIfc4 == false ? "" : (FlowMeterKind == IfcFlowMeterTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FlowMeterKind.ToString() + ResourceStrings.LookupString(8080)));
 	}
 	#endregion
 

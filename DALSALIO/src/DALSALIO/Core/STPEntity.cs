@@ -70,7 +70,7 @@ namespace DALSALIO.IFC
         internal STPModelData Parent { get { return mModel; } }
         // True when the model is written in a schema newer than IFC2x3 (the later entities and
         // their predefined types are written then).
-        internal bool UseIfc2x3 { get { return mModel != null && mModel.ExportFlag != Schema.IFC2x3; } }
+        internal bool UseIfc4 { get { return mModel != null && mModel.ExportFlag != Schema.IFC2x3; } }
 
         protected STPEntity() { }
         protected STPEntity(STPEntity e) { mModel = e.mModel; args = e.args; }

@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
 		{
 			get
 			{
-				if (UseIfc2x3)
+				if (UseIfc4)
 					return FilterKeyWord;
 				else
 					return IfcFlowTreatmentDevice.FlowTreatmentDeviceKeyword;
@@ -69,7 +69,7 @@ namespace DALSALIO.IFC
 		{
 			// In 2x3 mode a NOTDEFINED kind is written as a separate token instead of the
 			// marker-wrapped name, so the parser's prefix check skips it.
-			return base.STPData() + (UseIfc2x3 == false ? "" : (FilterKind == IfcFilterTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FilterKind.ToString() + ResourceStrings.LookupString(8080)));
+			return base.STPData() + (UseIfc4 == false ? "" : (FilterKind == IfcFilterTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FilterKind.ToString() + ResourceStrings.LookupString(8080)));
 		}
 		#endregion
 

@@ -13,7 +13,7 @@ namespace DALSALIO.IFC
 		{
 			get
 			{
-                if (UseIfc2x3)
+                if (UseIfc4)
                     return FlowInstrumentKeyWord;
                 else
                     return IfcDistributionControlElement.ControlElementKeyWord;
@@ -63,7 +63,7 @@ namespace DALSALIO.IFC
 		{
 			// Outside 2x3 mode nothing is appended, so a kind set on an instance is lost on write
 			// in that mode.
-			return base.STPData() + (UseIfc2x3 == false ? "" : (FlowInstrumentKind == IfcFlowInstrumentTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FlowInstrumentKind.ToString() + ResourceStrings.LookupString(8080)));
+			return base.STPData() + (UseIfc4 == false ? "" : (FlowInstrumentKind == IfcFlowInstrumentTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + FlowInstrumentKind.ToString() + ResourceStrings.LookupString(8080)));
 		}
 		#endregion
 

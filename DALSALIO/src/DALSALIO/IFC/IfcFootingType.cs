@@ -83,9 +83,9 @@ namespace DALSALIO.IFC
 
 		internal override string STPData()
 		{
-			// In 2x3 mode (UseIfc2x3 is false there) the whole entity is written as an empty
+			// In 2x3 mode (UseIfc4 is false there) the whole entity is written as an empty
 			// string, base fields included, not just the kind.
-			return UseIfc2x3 == false ? "" : base.STPData() + ResourceStrings.LookupString(5656) + FootingTypeKind.ToString() + ResourceStrings.LookupString(8080);
+			return UseIfc4 == false ? "" : base.STPData() + ResourceStrings.LookupString(5656) + FootingTypeKind.ToString() + ResourceStrings.LookupString(8080);
 		}
 		#endregion
 

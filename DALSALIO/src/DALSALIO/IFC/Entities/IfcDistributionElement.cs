@@ -14,7 +14,7 @@ namespace DALSALIO.IFC {
     /// <summary>
     /// True when the model is not written as IFC2x3, so the IFC4 keywords and types apply.
     /// </summary>
-    internal bool UseIfc2x3 { get { return mModel.ExportFlag != Schema.IFC2x3; } }
+    internal bool UseIfc4 { get { return mModel.ExportFlag != Schema.IFC2x3; } }
 
     internal IfcDistributionElement() : base() { }
     internal IfcDistributionElement(IfcDistributionElement e) : base(e) { }
