@@ -85,12 +85,12 @@ internal class IfcStructuralSurfaceMember : IfcStructuralMember
         // Adds a material layer under the target layer, so surfaces end up grouped by material,
         // then by thickness.
         if (material != null)
-            targetLayer = DALSALIO.DALSALIORhino.SolviFen.CreateLayer(material.Name, targetLayer, Color.Empty);
+            targetLayer = DALSALIO.DALSALIORhino.GGRhino.CreateLayer(material.Name, targetLayer, Color.Empty);
         // Thicknesses above 1.0 are rounded to whole numbers and smaller ones to three decimals,
         // so 12.6 becomes "13" and 0.0254 becomes "0.025"; different thicknesses can share a layer
         // after rounding.
         string thicknessName = Thickness > 1.0 ? Math.Round(Thickness, 0).ToString() : Math.Round(Thickness, 3).ToString();
-        targetLayer = DALSALIO.DALSALIORhino.SolviFen.CreateLayer(thicknessName, targetLayer, Color.Empty);
+        targetLayer = DALSALIO.DALSALIORhino.GGRhino.CreateLayer(thicknessName, targetLayer, Color.Empty);
         return base.BakeIntoDocument(scale, targetLayer, flag, ref errCount);
     }
 }

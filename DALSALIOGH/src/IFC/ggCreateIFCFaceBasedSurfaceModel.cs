@@ -25,7 +25,7 @@ namespace DALSALIO.GH.IFC
             int iGeometry = pManager.AddGeometryParameter("Item", "Item", "Mesh, Brep or Surface to write. Meshes must be composed of triangles, that are either closed planar polygons, or triangulated polygons.", GH_ParamAccess.item);
             // The default merge distance is 0.025 model units scaled by mScaleToCAD, so it follows
             // the document's unit scale rather than staying a fixed number.
-            pManager.AddNumberParameter("Merge Distance", "MergeDist", "Merging distance for creating ConnectedFaceSets from Breps and Surfaces.", GH_ParamAccess.item, 0.025 * DALSALIO.DALSALIORhino.SolviFen.mScaleToCAD);
+            pManager.AddNumberParameter("Merge Distance", "MergeDist", "Merging distance for creating ConnectedFaceSets from Breps and Surfaces.", GH_ParamAccess.item, 0.025 * DALSALIO.DALSALIORhino.GGRhino.mScaleToCAD);
             pManager[1].Optional = true;
         }
 

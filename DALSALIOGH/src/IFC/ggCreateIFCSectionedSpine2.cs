@@ -68,7 +68,7 @@ namespace DALSALIO.GH.IFC
                 {
                     // The loft is given the duplicated curves, and the sections it puts out
                     // replace the raw inputs.
-                    DALSALIORhino.SolviFen.LoftCurves(curves, LoftType.Normal, false, tol, out sections);
+                    DALSALIORhino.GGRhino.LoftCurves(curves, LoftType.Normal, false, tol, out sections);
                 }
                 else
                 {

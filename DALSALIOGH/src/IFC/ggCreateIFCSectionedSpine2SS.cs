@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
                 double tol = RhinoDoc.ActiveDoc.ModelAbsoluteTolerance;
                 // Always lofts; this matches ggCreateIFCSectionedSpine2 with its solid option set
                 // to true.
-                DALSALIORhino.SolviFen.LoftCurves(curves, LoftType.Normal, false, tol, out sections);
+                DALSALIORhino.GGRhino.LoftCurves(curves, LoftType.Normal, false, tol, out sections);
                 List<int> bits = new List<int>();
                 IfcSectionedSpine ifcSectionedSpine = new IfcSectionedSpine(GHConstants.ifcModel, sections, bl.Value, bits);
                 GH_IFCSectionedSpine ghSectionedSpine = new GH_IFCSectionedSpine(ifcSectionedSpine);

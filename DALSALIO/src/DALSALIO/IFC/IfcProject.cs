@@ -199,7 +199,7 @@ namespace DALSALIO.IFC
             {
                 pair.Value.createOrFindMaterial();
             }
-            double scaleToCad = SolviFen.mScaleToCAD;
+            double scaleToCad = GGRhino.mScaleToCAD;
             double scale = scaleToCad * GetUnitScale();
             string layerName = Name;
             // The layer name falls back from Name to LongName to a fixed default, so the layer
@@ -212,11 +212,11 @@ namespace DALSALIO.IFC
             {
                 layerName = ResourceStrings.LookupString(6240);
             }
-            Layer projectLayer = SolviFen.findLayer(layerName, parentLayer, true);
+            Layer projectLayer = GGRhino.findLayer(layerName, parentLayer, true);
             projectLayer.SetUserString(ResourceStrings.LookupString(7407), ResourceStrings.LookupString(6240));
             if (defineTypes)
             {
-                Layer mapLayer = SolviFen.findLayer(ResourceStrings.LookupString(7544), (Layer)null, true);
+                Layer mapLayer = GGRhino.findLayer(ResourceStrings.LookupString(7544), (Layer)null, true);
                 List<IfcTypeProduct> types = this.mModel.Project.GetDeclaredTypes();
                 for (int p = 0; p < types.Count; p++)
                 {

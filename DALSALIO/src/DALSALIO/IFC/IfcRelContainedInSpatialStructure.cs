@@ -293,7 +293,7 @@ namespace DALSALIO.IFC
             {
                 if (layerPerCategory)
                 {
-                    layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19344), parentLayer, Color.Empty);
+                    layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19344), parentLayer, Color.Empty);
                     // Only the beam layer is tagged with this user string.
                     layer.SetUserString(ResourceStrings.LookupString(7407), ResourceStrings.LookupString(19350));
                 }
@@ -304,7 +304,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Columns.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19358), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19358), parentLayer, Color.Empty); }
                 for (int k = 0; k < lists.Columns.Count; k++)
                 {
                     guids.AddRange(lists.Columns[k].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -312,7 +312,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Coverings.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19334), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19334), parentLayer, Color.Empty); }
                 for (int l = 0; l < lists.Coverings.Count; l++)
                 {
                     guids.AddRange(lists.Coverings[l].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -320,7 +320,7 @@ namespace DALSALIO.IFC
             }
             if (lists.CurtainWalls.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19376), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19376), parentLayer, Color.Empty); }
                 for (int m = 0; m < lists.CurtainWalls.Count; m++)
                 {
                     guids.AddRange(lists.CurtainWalls[m].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -328,7 +328,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Doors.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19390), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19390), parentLayer, Color.Empty); }
                 for (int n = 0; n < lists.Doors.Count; n++)
                 {
                     guids.AddRange(lists.Doors[n].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -336,7 +336,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Footings.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19364), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19364), parentLayer, Color.Empty); }
                 for (int o = 0; o < lists.Footings.Count; o++)
                 {
                     guids.AddRange(lists.Footings[o].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -344,7 +344,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Members.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19375), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19375), parentLayer, Color.Empty); }
                 for (int p = 0; p < lists.Members.Count; p++)
                 {
                     guids.AddRange(lists.Members[p].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -352,7 +352,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Piles.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19031), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19031), parentLayer, Color.Empty); }
                 for (int q = 0; q < lists.Piles.Count; q++)
                 {
                     guids.AddRange(lists.Piles[q].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -360,7 +360,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Plates.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5979), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(5979), parentLayer, Color.Empty); }
                 for (int r = 0; r < lists.Plates.Count; r++)
                 {
                     guids.AddRange(lists.Plates[r].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -369,7 +369,7 @@ namespace DALSALIO.IFC
             // Railings are baked only when the mModel.BakeRailings flag is set.
             if (lists.Railings.Count > 0 && mModel.BakeRailings)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(5595), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(5595), parentLayer, Color.Empty); }
                 for (int s = 0; s < lists.Railings.Count; s++)
                 {
                     guids.AddRange(lists.Railings[s].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -377,7 +377,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Ramps.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19037), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19037), parentLayer, Color.Empty); }
                 for (int t = 0; t < lists.Ramps.Count; t++)
                 {
                     guids.AddRange(lists.Ramps[t].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -385,7 +385,7 @@ namespace DALSALIO.IFC
             }
             if (lists.RampFlights.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19011), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19011), parentLayer, Color.Empty); }
                 for (int u = 0; u < lists.RampFlights.Count; u++)
                 {
                     guids.AddRange(lists.RampFlights[u].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -393,7 +393,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Roofs.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19022), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19022), parentLayer, Color.Empty); }
                 for (int v = 0; v < lists.Roofs.Count; v++)
                 {
                     guids.AddRange(lists.Roofs[v].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -401,7 +401,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Slabs.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19060), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19060), parentLayer, Color.Empty); }
                 for (int w = 0; w < lists.Slabs.Count; w++)
                 {
                     guids.AddRange(lists.Slabs[w].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -409,7 +409,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Stairs.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19066), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19066), parentLayer, Color.Empty); }
                 for (int x = 0; x < lists.Stairs.Count; x++)
                 {
                     guids.AddRange(lists.Stairs[x].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -417,7 +417,7 @@ namespace DALSALIO.IFC
             }
             if (lists.StairFlights.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19043), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19043), parentLayer, Color.Empty); }
                 for (int y = 0; y < lists.StairFlights.Count; y++)
                 {
                     guids.AddRange(lists.StairFlights[y].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -425,7 +425,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Walls.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(7366), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(7366), parentLayer, Color.Empty); }
                 for (int z = 0; z < lists.Walls.Count; z++)
                 {
                     guids.AddRange(lists.Walls[z].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -433,7 +433,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Windows.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18961), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(18961), parentLayer, Color.Empty); }
                 for (int aa = 0; aa < lists.Windows.Count; aa++)
                 {
                     guids.AddRange(lists.Windows[aa].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -442,7 +442,7 @@ namespace DALSALIO.IFC
 
             if (lists.DistributionElements.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18969), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(18969), parentLayer, Color.Empty); }
                 for (int ab = 0; ab < lists.DistributionElements.Count; ab++)
                 {
                     guids.AddRange(lists.DistributionElements[ab].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -450,7 +450,7 @@ namespace DALSALIO.IFC
             }
             if (lists.FlowElements.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18951), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(18951), parentLayer, Color.Empty); }
                 for (int ac = 0; ac < lists.FlowElements.Count; ac++)
                 {
                     guids.AddRange(lists.FlowElements[ac].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -458,7 +458,7 @@ namespace DALSALIO.IFC
             }
             if (lists.ControlElements.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19003), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19003), parentLayer, Color.Empty); }
                 for (int ad = 0; ad < lists.ControlElements.Count; ad++)
                 {
                     guids.AddRange(lists.ControlElements[ad].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -466,7 +466,7 @@ namespace DALSALIO.IFC
             }
             if (lists.FeatureElements.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18981), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(18981), parentLayer, Color.Empty); }
                 for (int ae = 0; ae < lists.FeatureElements.Count; ae++)
                 {
                     guids.AddRange(lists.FeatureElements[ae].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -475,7 +475,7 @@ namespace DALSALIO.IFC
             // Proxy elements are baked only when the mModel.BakeProxyElements flag is set.
             if (lists.ProxyElements.Count > 0 && mModel.BakeProxyElements)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(18988), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(18988), parentLayer, Color.Empty); }
                 for (int af = 0; af < lists.ProxyElements.Count; af++)
                 {
                     guids.AddRange(lists.ProxyElements[af].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -483,7 +483,7 @@ namespace DALSALIO.IFC
             }
             if (lists.Assemblies.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19160), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19160), parentLayer, Color.Empty); }
                 for (int ag = 0; ag < lists.Assemblies.Count; ag++)
                 {
                     guids.AddRange(lists.Assemblies[ag].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));
@@ -491,7 +491,7 @@ namespace DALSALIO.IFC
             }
             if (lists.UnclassifiedElements.Count > 0)
             {
-                if (layerPerCategory) { layer = SolviFen.CreateLayer(ResourceStrings.LookupString(19146), parentLayer, Color.Empty); }
+                if (layerPerCategory) { layer = GGRhino.CreateLayer(ResourceStrings.LookupString(19146), parentLayer, Color.Empty); }
                 for (int ah = 0; ah < lists.UnclassifiedElements.Count; ah++)
                 {
                     guids.AddRange(lists.UnclassifiedElements[ah].BakeIntoDocument(scale, layer, layerPerCategory, ref counter));

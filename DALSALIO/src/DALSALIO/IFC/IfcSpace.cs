@@ -137,11 +137,11 @@ namespace DALSALIO.IFC
 			Layer l = layer;
 			if (containsRelations.Count > 0) {
 				valleBex.printMessage("creating layer: " + name + " for IfcAttributes");
-				l = DALSALIO.DALSALIORhino.SolviFen.findLayer(name, layer, true);
+				l = DALSALIO.DALSALIORhino.GGRhino.findLayer(name, layer, true);
 				l.SetUserString(Conversion.ifcGuidKey, Conversion.ifcIfcSpaceGuid);
 			}
 			else if (bMesh) // use space color for mesh
-				l = DALSALIO.DALSALIORhino.SolviFen.findLayer("space color", layer, true);
+				l = DALSALIO.DALSALIORhino.GGRhino.findLayer("space color", layer, true);
 
 			return base.BakeIntoDocument(docScale, l, bMesh, ref nGeomCount);
         }
@@ -153,7 +153,7 @@ namespace DALSALIO.IFC
         internal void AddQuantities(List<GeometryBase> geometry)
         {
             List<IfcPhysicalQuantity> qtys = new List<IfcPhysicalQuantity>();
-            double scale = DALSALIO.DALSALIORhino.SolviFen.mScaleFromCAD;
+            double scale = DALSALIO.DALSALIORhino.GGRhino.mScaleFromCAD;
             double areaScale = scale * scale;
             double volumeScale = areaScale * scale;
 

@@ -260,7 +260,7 @@ namespace DALSALIO.IFC
                 name = "BUILDING";
             }
             valleBex.printMessage("renriBex Building Name:" + name + "\n");
-            Rhino.DocObjects.Layer _layer = DALSALIO.DALSALIORhino.SolviFen.findLayer(name, layer, true);
+            Rhino.DocObjects.Layer _layer = DALSALIO.DALSALIORhino.GGRhino.findLayer(name, layer, true);
             _layer.SetUserString("ggStage", "BUILDING");
             return base.BakeIntoDocument(scale, _layer, convertBlocks, ref errorCode);
         }

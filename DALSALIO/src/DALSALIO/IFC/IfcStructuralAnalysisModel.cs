@@ -324,7 +324,7 @@ namespace DALSALIO.IFC
 
         internal List<Guid> CreateRhinoObjects(double modelScale, Rhino.DocObjects.Layer lyParent, bool addRenderMaterial, ref int rec)
         {
-            ModelLayer = DALSALIORhino.SolviFen.CreateLayer(string.IsNullOrEmpty(Name) ? "|Layer -3DSolid" : Name, lyParent, System.Drawing.Color.Empty);
+            ModelLayer = DALSALIORhino.GGRhino.CreateLayer(string.IsNullOrEmpty(Name) ? "|Layer -3DSolid" : Name, lyParent, System.Drawing.Color.Empty);
 
             List<Guid> newGuids = new List<Guid>();
 

@@ -234,7 +234,7 @@ namespace DALSALIO.IFC
     internal override List<System.Guid> BakeIntoDocument(double a, Rhino.DocObjects.Layer b, bool c, ref int d)
     {
       string ifcClass = this.Name + ResourceStrings.LookupString(8329);
-      Rhino.DocObjects.Layer layer = DALSALIO.DALSALIORhino.SolviFen.findLayer(ifcClass, b, true, System.Drawing.Color.White);
+      Rhino.DocObjects.Layer layer = DALSALIO.DALSALIORhino.GGRhino.findLayer(ifcClass, b, true, System.Drawing.Color.White);
       List<System.Guid> guidList = new List<System.Guid>();
       foreach (IfcGridAxis gridLine in UAxes)
         guidList.AddRange(gridLine.BakeCurve(a, layer));
