@@ -45,7 +45,7 @@ class AsymmetricIShapeProfile : IfcIShapeProfileDef
     internal static void ParseAsymmetricFields(AsymmetricIShapeProfile p, List<string> arrFields, ref int ipos)
     {
         IfcIShapeProfileDef.parseFields(p, arrFields, ref ipos);
-        p.TopFlangeWidth = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
+        p.TopFlangeWidth = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
         p.TopFlangeThickness = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
         p.TopFlangeFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 

@@ -65,10 +65,10 @@ class CShapeProfile : IfcParameterizedProfileDef
     internal static void ParseCShapeFields(CShapeProfile p, List<string> arrFields, ref int ipos)
     {
         IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
-        p.Depth = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
-        p.Width = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
-        p.WallThickness = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
-        p.Girth = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
+        p.Depth = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
+        p.Width = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
+        p.WallThickness = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
+        p.Girth = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
         p.InternalFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 
         // With ExportFlag 0 the record carries one more trailing field, so it is skipped to keep

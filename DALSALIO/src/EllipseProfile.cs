@@ -45,8 +45,8 @@ class EllipseProfile : IfcParameterizedProfileDef
     internal static void ParseEllipseFields(EllipseProfile p, List<string> arrFields, ref int ipos)
     {
         IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
-        p.SemiAxis1 = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
-        p.SemiAxis2 = Double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
+        p.SemiAxis1 = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
+        p.SemiAxis2 = Double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
     }
 
     internal static EllipseProfile Parse(string strDef)

@@ -18,7 +18,7 @@ internal class IfcGeometricCurveSet : DALSALIO.IFC.IfcGeometricSet
         // each surface item, and surfaces stay in the set.
         for (int i = 0; i < items.Count; i++) {
             DALSALIO.IFC.IfcSurface ifcSurface = items[i] as DALSALIO.IFC.IfcSurface;
-            if (ifcSurface != null) { DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(15357) + StepId); } } }
+            if (ifcSurface != null) { DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(15357) + StepId); } } }
 
     internal static void ParseSurfaceFields(IfcGeometricCurveSet a, List<string> fields, ref int pos)
     {

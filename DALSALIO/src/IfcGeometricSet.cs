@@ -72,7 +72,7 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
             if (ifcCurve != null) { res.AddRange(ifcCurve.AddRhino(product, scale, tr, atts, forcedLayer, ref errorCount)); continue; }
             DALSALIO.IFC.IfcSurface ifcSurface = iG as DALSALIO.IFC.IfcSurface;
             if (ifcSurface != null) { res.AddRange(ifcSurface.AddRhino(product, scale, tr, atts, forcedLayer, ref errorCount)); continue; }
-            DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(15137) + iG.ToString() + ResourceStrings.LookupString(6385) + ToString()); }
+            DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(15137) + iG.ToString() + ResourceStrings.LookupString(6385) + ToString()); }
         // The current layer is switched to the target layer while the group is made and switched
         // back afterwards, so the user's layer is the same after import.
         int clIdx = Rhino.RhinoDoc.ActiveDoc.Layers.CurrentLayerIndex;
@@ -105,7 +105,7 @@ internal class IfcGeometricSet : DALSALIO.IFC.IfcGeometricRepresentationItem
             if (ifcCurve != null) { res.AddRange(ifcCurve.AddRhino(product, scale, tr, atts, voids, forcedLayer, ref errorCount)); continue; }
             DALSALIO.IFC.IfcSurface ifcSurface = iG as DALSALIO.IFC.IfcSurface;
             if (ifcSurface != null) { res.AddRange(ifcSurface.AddRhino(product, scale, tr, atts, voids, forcedLayer, ref errorCount)); continue; }
-            DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(15137) + iG.ToString() + ResourceStrings.LookupString(6385) + ToString()); }
+            DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(15137) + iG.ToString() + ResourceStrings.LookupString(6385) + ToString()); }
         int clIdx = Rhino.RhinoDoc.ActiveDoc.Layers.CurrentLayerIndex;
         Rhino.RhinoDoc.ActiveDoc.Layers.SetCurrentLayerIndex(atts.LayerIndex, true);
         string groupName = atts.Name;

@@ -47,9 +47,9 @@ internal class IfcLShapeProfileDef : IfcParameterizedProfileDef
     internal static void ParseFields(IfcLShapeProfileDef p, List<string> arrFields, ref int ipos)
     {
         IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
-        p.Depth = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-        p.Width = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-        p.Thickness = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+        p.Depth = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+        p.Width = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+        p.Thickness = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
         p.FilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
         p.EdgeRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
         p.LegSlope = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);

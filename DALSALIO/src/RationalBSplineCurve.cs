@@ -55,7 +55,7 @@ internal class RationalBSplineCurve : NonRationalBSplineCurve
 		lstrs = UtilityIFC.Options.SplitParameters(str);
 		for (int i = 0; i < lstrs.Count; i++)
 		{
-			curve.Weights.Add(double.Parse(lstrs[i], valleBex.NumberInfo));
+			curve.Weights.Add(double.Parse(lstrs[i], ggBasic.NumberInfo));
 		}
 	}
 

@@ -98,12 +98,4 @@ namespace DALSALIO.GH
         internal static void SetupEditorInterface(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { AddNamedValues(pptr, names); }
         internal static void setTipsByArray(this Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { AddNamedValues(pptr, names); }
     }
-
-    /// <summary>
-    /// Another name of ggGHBasic for the hint helpers.
-    /// </summary>
-    internal static class valroLixBasic
-    {
-        internal static void setHintValues(Grasshopper.Kernel.Parameters.Param_Integer pptr, IEnumerable<string> names) { ggGHBasic.AddNamedValues(pptr, names); }
-    }
 }

@@ -398,16 +398,4 @@ namespace DALSALIO.GH
         }
         #endregion
     }
-
-    /// <summary>
-    /// Base of the resource components: a ggGHComp, so the items they add are destructed when
-    /// their data is cleared.
-    /// </summary>
-    public class valroLixComp : ggGHComp
-    {
-        public valroLixComp(string sName, string sAbbreviation, string sDescription, string sCategory, string sSubCategory)
-            : base(sName, sAbbreviation, sDescription, sCategory, sSubCategory)
-        {
-        }
-    }
 }

@@ -15,7 +15,7 @@ namespace DALSALIO.GH.IFC
     /// Grasshopper component that builds one IfcCostValue from its inputs and outputs it wrapped in
     /// GH_IFCCostValue.
     /// </summary>
-    public class ggCreateIFCCostValue : valroLixComp
+    public class ggCreateIFCCostValue : ggGHComp
     {
         /// <summary>
         /// Constructor to expose this component to the grasshopper
@@ -60,7 +60,7 @@ namespace DALSALIO.GH.IFC
             pManager.AddIntegerParameter("ArithmeticOperator", "AO", "ArithmeticOperator : " + string.Join(", ", arithemeticEnums), GH_ParamAccess.item, 4);
             // Index 8 is the ArithmeticOperator input only while the eight inputs above keep their
             // order.
-            valroLixBasic.setHintValues(pManager[8] as Param_Integer, arithemeticEnums);
+            ggGHBasic.AddNamedValues(pManager[8] as Param_Integer, arithemeticEnums);
 
             pManager.AddGenericParameter("CostValues", "CVs", "List of cost items either simple or complex", GH_ParamAccess.list);
             pManager.AddGenericParameter("IFCObjectReference", "IFC", "Allows cost items to be attached to base or kernel of other IFC elements.", GH_ParamAccess.list);

@@ -42,9 +42,4 @@ namespace DALSALIO
             return true;
         }
     }
-
-    /// <summary>
-    /// Another name of <see cref="ggBasic"/>.
-    /// </summary>
-    internal class valleBex : ggBasic { }
 }

@@ -58,7 +58,7 @@ namespace DALSALIO.IFC
       ref int ipos)
     {
       IfcCircleProfileDef.parseFields(p, arrFields, ref ipos);
-      p.mWallThickness = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+      p.mWallThickness = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
     }
 
     internal static IfcCircleHollowProfileDef Parse(string strDef)

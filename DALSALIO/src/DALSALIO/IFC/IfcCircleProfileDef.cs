@@ -46,7 +46,7 @@ namespace DALSALIO.IFC
     {
       IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
       // Radius follows the placement field and is read with the fixed number format.
-      p.mRadius = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+      p.mRadius = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
     }
 
     internal override string STPData()

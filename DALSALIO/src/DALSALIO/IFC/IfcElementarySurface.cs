@@ -112,10 +112,10 @@ internal class IfcEllipse : Conic {
 
 		// The two semi-axes follow the conic fields in this order, matching STPData.
 		ent.SemiAxis1 =
-		  double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
+		  double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
 
 		ent.SemiAxis2 =
-		  double.Parse(arrFields[ipos++], DALSALIO.valleBex.NumberInfo);
+		  double.Parse(arrFields[ipos++], DALSALIO.ggBasic.NumberInfo);
 	}
 
 	internal static IfcEllipse Parse(string strDef) {

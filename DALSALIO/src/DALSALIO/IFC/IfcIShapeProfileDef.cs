@@ -94,10 +94,10 @@ namespace DALSALIO.IFC
         internal static void parseFields(IfcIShapeProfileDef p, List<string> arrFields, ref int ipos)
         {
             IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
-            p.mOverallWidth = Double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-            p.mOverallDepth = Double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-            p.mWebThickness = Double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-            p.mFlangeThickness = Double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+            p.mOverallWidth = Double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+            p.mOverallDepth = Double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+            p.mWebThickness = Double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+            p.mFlangeThickness = Double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
             p.mFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 
             // With ExportFlag 0 the record still holds the flange edge radius and slope slots, so

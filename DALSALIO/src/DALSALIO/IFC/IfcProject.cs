@@ -227,7 +227,7 @@ namespace DALSALIO.IFC
                     representationMaps[q].DefineInstance(mapLayer, "", "", this.mModel.Tolerance);
                 }
             }
-            valleBex.printMessage(ResourceStrings.LookupString(23898) + Name + ResourceStrings.LookupString(3800));
+            ggBasic.printMessage(ResourceStrings.LookupString(23898) + Name + ResourceStrings.LookupString(3800));
             // Returns false before any structural item or spatial element is baked when there is
             // no aggregate, but types and maps have already been placed by then.
             if (this.Aggregates.Count == 0)

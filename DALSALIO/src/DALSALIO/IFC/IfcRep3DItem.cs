@@ -288,7 +288,7 @@ internal partial class IfcHalfSpaceSolid : IfcGeometricRepresentationItem
 		Rhino.Geometry.Brep[] breps = brep.Split(planeBrepBig, tol);
 		if (breps == null)
 		{
-			DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(703) + ID);
+			DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(703) + ID);
 			return brep;
 		}
 		int n = breps.Length;
@@ -341,7 +341,7 @@ internal partial class IfcHalfSpaceSolid : IfcGeometricRepresentationItem
 		
 		if (idx >= 0) return breps[idx];
 
-		DALSALIO.valleBex.printMessage(ResourceStrings.LookupString(1352) + ToString());
+		DALSALIO.ggBasic.printMessage(ResourceStrings.LookupString(1352) + ToString());
 		return brep;
 	}
 

@@ -136,7 +136,7 @@ namespace DALSALIO.IFC
 				name = "space";
 			Layer l = layer;
 			if (containsRelations.Count > 0) {
-				valleBex.printMessage("creating layer: " + name + " for IfcAttributes");
+				ggBasic.printMessage("creating layer: " + name + " for IfcAttributes");
 				l = DALSALIO.DALSALIORhino.GGRhino.findLayer(name, layer, true);
 				l.SetUserString(Conversion.ifcGuidKey, Conversion.ifcIfcSpaceGuid);
 			}

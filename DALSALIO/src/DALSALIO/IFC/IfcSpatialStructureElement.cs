@@ -259,7 +259,7 @@ namespace DALSALIO.IFC
             {
                 name = "BUILDING";
             }
-            valleBex.printMessage("renriBex Building Name:" + name + "\n");
+            ggBasic.printMessage("renriBex Building Name:" + name + "\n");
             Rhino.DocObjects.Layer _layer = DALSALIO.DALSALIORhino.GGRhino.findLayer(name, layer, true);
             _layer.SetUserString("ggStage", "BUILDING");
             return base.BakeIntoDocument(scale, _layer, convertBlocks, ref errorCode);

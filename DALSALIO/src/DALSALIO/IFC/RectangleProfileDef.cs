@@ -49,8 +49,8 @@ namespace DALSALIO.IFC
         internal static new void parseFields(IfcRectangleProfileDef p, List<string> arrFields, ref int ipos)
         {
             IfcParameterizedProfileDef.parseFields(p, arrFields, ref ipos);
-            p.mXDim = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
-            p.mYDim = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+            p.mXDim = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
+            p.mYDim = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
         }
         internal override string STPData()
         {
@@ -155,7 +155,7 @@ namespace DALSALIO.IFC
         internal static new void parseFields(IfcRectangleHollowProfileDef p, List<string> arrFields, ref int ipos)
         {
             IfcRectangleProfileDef.parseFields(p, arrFields, ref ipos);
-            p.mWallThickness = double.Parse(arrFields[ipos++], valleBex.NumberInfo);
+            p.mWallThickness = double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
             p.mInnerFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
             p.mOuterFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
         }

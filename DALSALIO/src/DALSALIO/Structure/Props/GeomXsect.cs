@@ -702,7 +702,7 @@ namespace DALSALIO.Structure.Props
                 {
                     // When area properties fail, the centroid keeps its previous value and only a
                     // message is printed.
-                    valleBex.printMessage(ResourceStrings.LookupString(119557));
+                    ggBasic.printMessage(ResourceStrings.LookupString(119557));
                 }
                 box = outerSection.GetBoundingBox(true);
             }

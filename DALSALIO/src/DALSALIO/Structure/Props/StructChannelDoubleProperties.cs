@@ -133,10 +133,10 @@ namespace DALSALIO.Structure.Props
       else
       {
         return "C " +
-                this.h.ToString(valleBex.NumberInfo) + "x" +
-                this.b.ToString(valleBex.NumberInfo) + "x" +
-                this.WebThickness.ToString(valleBex.NumberInfo) + "x" +
-                this.FlangeThickness.ToString(valleBex.NumberInfo);
+                this.h.ToString(ggBasic.NumberInfo) + "x" +
+                this.b.ToString(ggBasic.NumberInfo) + "x" +
+                this.WebThickness.ToString(ggBasic.NumberInfo) + "x" +
+                this.FlangeThickness.ToString(ggBasic.NumberInfo);
       }
     }
 
