@@ -133,6 +133,19 @@ namespace DALSALIO.Tests
 			Assert.Contains(",140.,120.,11.,121.,", t);
 		}
 
+		// An adaptive family type takes the shape given as its representation map, and the
+		// description given.
+		[Fact]
+		public void RevitAdaptiveFamily_ShapeAndDescription()
+		{
+			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
+			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitArchAdaptiveComponentFamily"), 7, "Fam1", shape, "T1", "Desc1"); }).Single().ScriptVariable();
+			Assert.Single(t.RepresentationMaps);
+			Assert.Equal("Desc1", t.Description);
+			Assert.Equal("T1", t.Tag);
+		}
+
 		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves
 		// exactly that value.
 		[Fact]

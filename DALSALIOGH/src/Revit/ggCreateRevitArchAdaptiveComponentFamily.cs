@@ -73,12 +73,14 @@ namespace DALSALIO.GH.Revit
 
         string name = "";
         string tag = "";
+        string description = "";
         // Output is cleared to null on a missing name so stale data from an earlier solve is not
         // passed on.
         if (!DA.GetData(1, ref name) || string.IsNullOrEmpty(name)) { DA.SetData(0, null); return; }
 
         var integrationList = new List<int>();
         DA.GetData(3, ref tag);
+        DA.GetData(4, ref description);
 
 
         IfcElementType iftype = null;
@@ -93,8 +95,14 @@ namespace DALSALIO.GH.Revit
 
         if (iftype != null)
         {
-          iftype.Guid = getGuid("");
+          Guid repID = getGuid("");
+          // The shape, when given, becomes the type's representation map; a referenced shape
+          // gives the type its id, as in the mass component.
+          List<IGH_GeometricGoo> shape = new List<IGH_GeometricGoo>();
+          if (DA.GetDataList(2, shape)) iftype.RepresentationMaps = new List<IfcRepresentationMap> { ggCreateRevitArchGenericModel.ProcessRepresentationMap(shape, ref repID, true, integrationList) };
+          iftype.Guid = repID;
           iftype.Tag = tag;
+          iftype.Description = description;
           // The output is set before the property set is attached, so downstream reads see the
           // same type object once the pset is linked to it.
           DA.SetData(0, new GH_RvtTypeProduct(iftype));
