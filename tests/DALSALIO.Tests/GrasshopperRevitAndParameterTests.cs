@@ -146,6 +146,17 @@ namespace DALSALIO.Tests
 			Assert.Equal("T1", t.Tag);
 		}
 
+		// The hidden generic-model component writes the tag and the description each where given.
+		[Fact]
+		public void RevitGenericModelSS_TagAndDescription()
+		{
+			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
+			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitArchGenericModelSS"), 8, "GM1", shape, "T1", "Desc1"); }).Single().ScriptVariable();
+			Assert.Equal("T1", t.Tag);
+			Assert.Equal("Desc1", t.Description);
+		}
+
 		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves
 		// exactly that value.
 		[Fact]

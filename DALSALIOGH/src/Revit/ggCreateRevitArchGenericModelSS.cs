@@ -92,6 +92,8 @@ namespace DALSALIO.GH.Revit
         return;
       }
       DA.GetData(3, ref tag);
+      string description = "";
+      DA.GetData(4, ref description);
 
       List<GH_RvtParameter> ghparams = new List<GH_RvtParameter>();
       List<IfcPropertySetDefinition> properties = new List<IfcPropertySetDefinition>();
@@ -107,11 +109,12 @@ namespace DALSALIO.GH.Revit
 
       try
       {
-        // The tag goes in as descript; intList collects the entity ids that BuildGenericModel and
-        // the property set register.
+        // The tag goes in through Create's description argument, which fills the type's Tag;
+        // intList collects the entity ids that Create and the property set register.
         IfcTypeProduct gm = ggCreateRevitArchGenericModel.Create(getGuid(""), name, tag, "", geom, null, cat, properties, intList) ;
         if (gm != null)
         {
+          gm.Description = description;
           // The collected ids are handed to the document only after a type was built, so a null
           // result leaves the document untouched.
           setData(ggLibIFC.Cons_RevitDoc, intList);
