@@ -157,6 +157,29 @@ namespace DALSALIO.Tests
 			Assert.Equal("Desc1", t.Description);
 		}
 
+		// A roof solved anew from a closed curve leaves only the new solve's property set.
+		[Fact]
+		public void RevitRoofFromCurve_ResolveDropsOldParameters()
+		{
+			InDocument(doc =>
+			{
+				GH_Component mat = new ggCreateRevitMaterial(), layer = New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMaterialLayer"), type = New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitRoofType"),
+					parameter = New<GH_Component>("DALSALIO.GH.Revit.ggCreateParameterBoolean"), roof = New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitRoof");
+				var outline = new Grasshopper.Kernel.Parameters.Param_Curve();
+				SetPersistent(outline, new GH_Curve(new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(4, 3, 0), new Point3d(0, 0, 0) })));
+				doc.AddObject(outline, false);
+				Goo(doc, mat, "Concrete", "Structure", (int)RevitMaterialClass.Concrete);
+				Goo(doc, layer, mat, 200.0);
+				Goo(doc, type, "R1", layer);
+				Goo(doc, parameter, "P", true);
+				int first = GHConstants.rvtModel.Entities.Count;
+				Goo(doc, roof, type, outline, "Roof1", parameter);
+				STPEntity set = GHConstants.rvtModel.Entities.Skip(first).OfType<IfcPropertySet>().Single();
+				Goo(doc, roof);
+				Assert.DoesNotContain(set, GHConstants.rvtModel.Entities);
+			});
+		}
+
 		// Enum-picker controls: picking an entry in the parameter's menu and pressing Enter leaves
 		// exactly that value.
 		[Fact]

@@ -106,16 +106,13 @@ namespace DALSALIO.GH.Revit
 
                 GH_RvtElement w = new GH_RvtElement(door);
 
-                // Registration happens before the property set is built, so the property set's
-                // entities added to resultIdx afterwards are not part of this setData call.
-                setData(ggGlobals.CurrentModel, resultIdx);
-
                 List<GH_RvtParameter> par_lst = new List<GH_RvtParameter>();
                 if (DA.GetDataList(4, par_lst))
                 {
                     string propName0 = ggStrings.Get(158522);
                     new IfcPropertySet(propName0, par_lst.ConvertAll(a => a.Value as IfcProperty), resultIdx).DefinesByProperties.Assign(door);
                 }
+                setData(ggGlobals.CurrentModel, resultIdx);
 
                 #region 出力
                 DA.SetData(0, w);

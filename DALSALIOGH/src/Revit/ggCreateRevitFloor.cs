@@ -112,7 +112,6 @@ namespace DALSALIO.GH.Revit
                     IfcSlabStandardCase element = new IfcSlabStandardCase(fl, t, c, lt, true, null, glist ) { Guid = getGuid(""), Tag = name };
                     if (element == null) return;
                     GH_RvtSlab rvt_element = new GH_RvtSlab(element);
-                    setData(aDALSALIO, glist);
 
                     {
                         var rvt_param = new List<GH_RvtParameter>();
@@ -122,6 +121,7 @@ namespace DALSALIO.GH.Revit
                             ps.DefinesByProperties.AddRelatedObject(element);
                         }
                     }
+                    setData(aDALSALIO, glist);
 
                     DA.SetData(0, rvt_element);
                     return;
