@@ -157,6 +157,16 @@ namespace DALSALIO.Tests
 			Assert.Equal("Desc1", t.Description);
 		}
 
+		// A mass type takes the description given.
+		[Fact]
+		public void RevitMass_Description()
+		{
+			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
+			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMass"), "Mass1", shape, null, "T1", "Desc1"); }).Single().ScriptVariable();
+			Assert.Equal("Desc1", t.Description);
+		}
+
 		// A roof solved anew from a closed curve leaves only the new solve's property set.
 		[Fact]
 		public void RevitRoofFromCurve_ResolveDropsOldParameters()

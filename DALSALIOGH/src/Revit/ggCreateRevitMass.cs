@@ -89,7 +89,7 @@ namespace DALSALIO.GH.Revit
           IfcRepresentationMap gm1 = ggCreateRevitArchGenericModel.ProcessRepresentationMap(geom, ref repID, true, integrationList);
 
           // The enum is USERDEFINED while PredefinedType is the text NOTDEFINED.
-          var gm = new IfcBuildingElementProxyType(ggLibIFC.Cons_RevitDoc, name, IfcBuildingElementProxyTypeEnum.USERDEFINED) { Guid = repID, Tag = tag, MaterialSelect = mat };
+          var gm = new IfcBuildingElementProxyType(ggLibIFC.Cons_RevitDoc, name, IfcBuildingElementProxyTypeEnum.USERDEFINED) { Guid = repID, Tag = tag, Description = desc, MaterialSelect = mat };
           ((IfcElementType)gm).PredefinedType = "NOTDEFINED";
           gm.RepresentationMaps = new List<IfcRepresentationMap> { gm1 };
           // Custom parameters replace any property sets already on the type.
