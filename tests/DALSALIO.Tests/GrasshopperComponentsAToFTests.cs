@@ -297,5 +297,17 @@ namespace DALSALIO.Tests
 			var op = (DALSALIO.IFC.IfcCartesianTransformationOperator3D)((GH_IFCCartesianTransformationOperator3D)Goo(new ggCreateIFCCartesianTransformationOperator3DORIENT(), Rhino.Geometry.Plane.WorldXY, new Rhino.Geometry.Plane(new Point3d(1, 2, 3), Vector3d.ZAxis)).Single()).Value;
 			Assert.Equal(new Point3d(1, 2, 3), op.LocationPoint.Location);
 		}
+
+		// Property sets and quantities: the Length input of the L*W*H element quantity is a length quantity.
+		[Fact]
+		public void ElementQuantitySS_LengthIsLengthQuantity()
+		{
+			InDocument(doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); Goo(doc, b, "B1");
+				var q = (DALSALIO.IFC.IfcElementQuantity)((GH_IFCEntity)Goo(doc, new ggCreateIFCElementQuantitySS(), "Q", null, 2.0, null, null, null, b.Params.Output[0]).Single()).Value;
+				Assert.IsType<DALSALIO.IFC.IfcQuantityLength>(q.mModel.Entities[q.QuantityIndices.Single()]);
+			});
+		}
 	}
 }

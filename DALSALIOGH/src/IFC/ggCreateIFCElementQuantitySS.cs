@@ -106,7 +106,7 @@ namespace DALSALIO.GH.IFC
                 {
                     sumLength += gh_Length.Value;
 
-                    var value = new IfcQuantityArea(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "長度加總",
+                    var value = new IfcQuantityLength(GHConstants.ifcModel, gh_Name.Value, gh_Description.Value + "長度加總",
                         null, gh_Length.Value, "", ids);
                     quantities.Add(value);
                 }
