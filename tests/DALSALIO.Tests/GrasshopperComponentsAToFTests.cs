@@ -298,6 +298,20 @@ namespace DALSALIO.Tests
 			Assert.Equal(new Point3d(1, 2, 3), op.LocationPoint.Location);
 		}
 
+		// Documents/classification/presentation: a curve font given to the unnamed curve style is the style's font.
+		[Fact]
+		public void CurveStyleSS_KeepsGivenFont()
+		{
+			InDocument(doc =>
+			{
+				var font = new PresentationNamedItem(GHConstants.ifcModel, new System.Collections.Generic.List<int>());
+				var c = new ggCreateIFCCurveStyleSS();
+				typeof(GH_Param<IGH_Goo>).GetMethod("AppendPersistent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c.Params.Input[0], new object[] { new GH_IFCEntity(font) });
+				var s = (IfcCurveStyle)((GH_IFCPresentationStyle)Goo(doc, c).Single()).Value;
+				Assert.Equal(font.Index, s.SourceIndex);
+			});
+		}
+
 		// Property sets and quantities: the Length input of the L*W*H element quantity is a length quantity.
 		[Fact]
 		public void ElementQuantitySS_LengthIsLengthQuantity()

@@ -51,9 +51,9 @@ namespace DALSALIO.GH.IFC
             // Visibility is read here, yet it plays no part in the style that is built.
             DA.GetData(1, ref vis);
 
+			GH_IFCEntity font = null;
+			DA.GetData(2, ref font);
 			double widthd = 0;
-			// Input 2, the predefined font, is never read; the style is always created with a null
-			// font.
 			DA.GetData(3, ref widthd);
 			Color colD = Color.Empty;
 			DA.GetData(4, ref colD);
@@ -64,7 +64,7 @@ namespace DALSALIO.GH.IFC
 			// Only a positive width is set; zero or a negative value leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 
-			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, name, null, w, col, entityIds));
+			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, name, font == null ? null : font.Value as IColoured, w, col, entityIds));
 			DA.SetData(0, gps);
             setData(entityIds);
 		}

@@ -36,8 +36,9 @@ namespace DALSALIO.GH.IFC
 		{
 			base.SolveInstance(DA);
 
+			GH_IFCEntity font = null;
+			DA.GetData(0, ref font);
 			double widthd = 0;
-			// Input 0, the font, is never read.
 			DA.GetData(1, ref widthd);
 			Color colD = Color.Empty;
 			DA.GetData(2, ref colD);
@@ -48,7 +49,7 @@ namespace DALSALIO.GH.IFC
 			// For example, 0.5 gives a width of 0.5, while 0 leaves the width unset.
 			if (widthd > 0) w = new IfcPositiveLengthMeasure(widthd);
 
-			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, "", null, w, col, entityIds));
+			GH_IFCPresentationStyle gps = new GH_IFCPresentationStyle(new IfcCurveStyle(ModelFactory.Instance, "", font == null ? null : font.Value as IColoured, w, col, entityIds));
 			DA.SetData(0, gps);
             setData(entityIds);
 		}
