@@ -312,6 +312,17 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Documents: purpose, scope, creation time, confidentiality and status come from their inputs.
+		[Fact]
+		public void DocumentInformation_ReadsPurposeScopeTimeAndEnums()
+		{
+			var d = (DALSALIO.IFC.IfcDocumentInformation)((GH_IFCDocumentInformation)Goo(new ggCreateIFCDocumentInformation(), "D1", "Doc", null, null, "Pu", null, "Sc",
+				null, null, new GH_Time(new System.DateTime(2024, 3, 5)), null, null, null, null, 2, 1).Single()).Value;
+			Assert.Equal(new[] { "Pu", "Sc", "'2024-03-05T00:00:00'" }, new[] { d.Purpose, d.Scope, d.CreationTime });
+			Assert.Equal(DALSALIO.IFC.IfcDocumentConfidentialityEnum.CONFIDENTIAL, d.Confidentiality);
+			Assert.Equal(DALSALIO.IFC.IfcDocumentStatusEnum.FINALDRAFT, d.Status);
+		}
+
 		// Property sets and quantities: the Length input of the L*W*H element quantity is a length quantity.
 		[Fact]
 		public void ElementQuantitySS_LengthIsLengthQuantity()

@@ -16,9 +16,8 @@ namespace DALSALIO.GH.IFC
     public class ggCreateIFCDocumentInformation : ggGHComp
     {
         /// <summary>
-        /// Component that builds an IfcDocumentInformation from the inputs; only DocumentId, Name,
-        /// Description and Location are read, and every other field is passed as an empty or
-        /// default value.
+        /// Component that builds an IfcDocumentInformation from the inputs; the other lifecycle
+        /// milestone and the authority list are not read, and their fields stay empty.
         /// </summary>
         public ggCreateIFCDocumentInformation() : base(ComponentDefaults.NamePrefix + "IFCDocumentInformation", "CreateIFCDocInfo", "Create an IFC Document Information.", ComponentDefaults.Category, ComponentDefaults.SubCategory) { }
         public override GH_Exposure Exposure { get { return GH_Exposure.quinary; } }
@@ -47,7 +46,7 @@ namespace DALSALIO.GH.IFC
 
             names = Enum.GetNames(typeof(IfcDocumentStatusEnum));
             // The default 4 and the Confidentiality default 5 are enum positions that go with the
-            // names listed in the description; the solve step does not read either input.
+            // names listed in the description; both are NOTDEFINED.
             pManager.AddIntegerParameter("Status ", "St", "The status given as an enumeration value." + ggGHBasic.List2String(names), GH_ParamAccess.item, 4);
             // Index 15 is the Status input, so it has the same dependence on registration order as
             // index 14.
@@ -73,8 +72,6 @@ namespace DALSALIO.GH.IFC
                 string documentId = ""; string name = ""; string description = ""; string location = ""; string purpose = ""; string intendedUse = ""; string scope = ""; string revision = "";
                 IfcActorSelect owningUser = null; List<IfcActorSelect> owningApplication = new List<IfcActorSelect>();
                 IfcDateTime lifeCycleCreationTime = null; IfcDateTime lifceCycleUpdateTime = null; IfcDate validityBeginning = null; IfcDate validityEnd = null;
-                // Confidentiality and status are always NOTDEFINED here, whatever the integer
-                // inputs hold.
                 IfcDocumentConfidentialityEnum confidentiality = IfcDocumentConfidentialityEnum.NOTDEFINED;
                 IfcDocumentStatusEnum status = IfcDocumentStatusEnum.NOTDEFINED;
 
@@ -88,12 +85,25 @@ namespace DALSALIO.GH.IFC
                 // receives null for them.
                 if (!DA.GetData(2, ref description)) description = "";
                 if (!DA.GetData(3, ref location)) location = "";
+                DA.GetData(4, ref purpose);
+                DA.GetData(5, ref intendedUse);
+                DA.GetData(6, ref scope);
+                DateTime time = DateTime.MinValue;
+                if (DA.GetData(9, ref time)) lifeCycleCreationTime = new IfcDateTime(time);
+                if (DA.GetData(10, ref time)) lifceCycleUpdateTime = new IfcDateTime(time);
+                string electronicFormat = "";
+                DA.GetData(11, ref electronicFormat);
+                if (DA.GetData(12, ref time)) validityBeginning = new IfcDate(time);
+                if (DA.GetData(13, ref time)) validityEnd = new IfcDate(time);
+                int enumIndex = 0;
+                if (DA.GetData(14, ref enumIndex)) confidentiality = (IfcDocumentConfidentialityEnum)enumIndex;
+                if (DA.GetData(15, ref enumIndex)) status = (IfcDocumentStatusEnum)enumIndex;
 
 
                 List<int> entityIds = new List<int>();
                 // The model constructor fills entityIds, which setData then uses, so the list has
                 // to be created before this call and passed after it.
-                GH_IFCDocumentInformation information = new GH_IFCDocumentInformation(new IfcDocumentInformation(ComponentDefaults.ActiveModel, documentId, name, description, location, purpose, intendedUse, scope, revision, owningUser, owningApplication, lifeCycleCreationTime, lifceCycleUpdateTime, "", validityBeginning, validityEnd, confidentiality, status, entityIds));
+                GH_IFCDocumentInformation information = new GH_IFCDocumentInformation(new IfcDocumentInformation(ComponentDefaults.ActiveModel, documentId, name, description, location, purpose, intendedUse, scope, revision, owningUser, owningApplication, lifeCycleCreationTime, lifceCycleUpdateTime, electronicFormat, validityBeginning, validityEnd, confidentiality, status, entityIds));
                 DA.SetData(0, information);
                 setData(entityIds);
             }
