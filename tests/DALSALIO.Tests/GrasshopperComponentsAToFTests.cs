@@ -334,5 +334,19 @@ namespace DALSALIO.Tests
 				Assert.IsType<DALSALIO.IFC.IfcQuantityLength>(q.mModel.Entities[q.QuantityIndices.Single()]);
 			});
 		}
+
+		// IFC types: the element type takes its predefined type from the predefined tag input and its description from the description input.
+		[Fact]
+		public void ElementType_PredefinedTypeFromTagInput()
+		{
+			InDocument(doc =>
+			{
+				var cyl = new ggCreateIFCRightCircularCylinder(); Goo(doc, cyl, null, 3.0);
+				var map = new ggCreateIFCRepresentationMap(); Goo(doc, map, cyl.Params.Output[0]);
+				var t = (DALSALIO.IFC.IfcWallType)((GH_IFCElementType)Goo(doc, new ggCreateIFCElementType(), "IfcWall", map.Params.Output[0], null, "About", null, null, null, "SHEAR").Single()).Value;
+				Assert.Equal(DALSALIO.IFC.IfcWallTypeEnum.SHEAR, t.PredefinedType);
+				Assert.Equal("About", t.Description);
+			});
+		}
 	}
 }

@@ -72,10 +72,10 @@ namespace DALSALIO.GH.IFC
             index = pManager.AddGenericParameter(DALSALIOLocale.ElementTypePredefinedTagKey,
                 DALSALIOLocale.PredefinedTypeTagNicknameKey, DALSALIOLocale.PredefinedTypeTagDesc, GH_ParamAccess.item);
 
-            // Only inputs 1 and 3 stay required. Inputs 1 and 3 must both be present or no output
+            // Only inputs 1 and 7 stay required. Inputs 1 and 7 must both be present or no output
             // is produced.
             pManager[0].Optional = pManager[2].Optional
-                = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = pManager[7].Optional = true;
+                = pManager[3].Optional = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
         }
 
         public override void AppendAdditionalMenuItems(ToolStripDropDown menu)
@@ -123,9 +123,9 @@ namespace DALSALIO.GH.IFC
             DA.GetData(0, ref name);
             if(String.IsNullOrEmpty(name))
                 name = this._name;
-            // The value read from input 3 is passed to IfcElementType.Create as its third
-            // argument. Without it, nothing is output.
-            if (DA.GetData(3, ref predType))
+            // The predefined type read from input 7 is passed to IfcElementType.Create as its
+            // third argument. Without it, nothing is output.
+            if (DA.GetData(7, ref predType))
             {
                 var idxs = new List<int>();
                 IfcElementType et = IfcElementType.Create(GHConstants.ifcModel, name, predType, idxs);
@@ -149,9 +149,9 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(2, ref guid))
                     if (!String.IsNullOrEmpty(guid))
                         et.GlobalId = guid;
-                // Input 4 goes to Description, input 5 to Tag, and input 6 to ElementType. Empty
+                // Input 3 goes to Description, input 5 to Tag, and input 6 to ElementType. Empty
                 // strings leave the existing value untouched.
-                if (DA.GetData(4, ref desc))
+                if (DA.GetData(3, ref desc))
                     if (!String.IsNullOrEmpty(desc))
                         et.Description = desc;
 
