@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DALSALIO.IFC;
+using DALSALIO.Structure;
 using DALSALIO.Structure.Props;
 using Rhino.Geometry;
 using Xunit;
@@ -32,6 +33,14 @@ namespace DALSALIO.Tests
 			STPModelData read = new STPModelData();
 			read.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;", line });
 			Assert.Equal(line, read.Entities[heater.StepId].ToString());
+		}
+
+		[Fact]
+		public void ElasticMaterialRecordReadsBackWithItsNameAndDescription()
+		{
+			StructMaterialElasticIso steel = new StructMaterialElasticIso(3, "S355", 2.1e11, 0.3, 8e10, 7850, 1.2e-5, 0.02) { mDescription = "Grade" };
+			string record = steel.ToString();
+			Assert.Equal(record, StructMaterialElasticIso.parseFields(record.Replace('(', ',').Split(',')).ToString());
 		}
 
 		[Fact]

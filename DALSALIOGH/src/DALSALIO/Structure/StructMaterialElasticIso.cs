@@ -40,11 +40,10 @@ namespace DALSALIO.Structure {
 			// after translation.
 			string keyword = StructModelBase.mKeywords.Translate(arrText[0]);
 			if (string.Compare(keyword, "STR_MAT_ELAST_ISO", true) == 0) {
-				// The tenth number is damping, so it goes to the last constructor argument, while
-				// the name comes from field 3.
-				StructMaterialElasticIso mat = new StructMaterialElasticIso(int.Parse(arrText[1]), arrText[3], double.Parse(arrText[4], ggBasic.NumberInfo), double.Parse(arrText[5], ggBasic.NumberInfo), double.Parse(arrText[6], ggBasic.NumberInfo), double.Parse(arrText[7], ggBasic.NumberInfo), double.Parse(arrText[8], ggBasic.NumberInfo), double.Parse(arrText[9], ggBasic.NumberInfo), double.Parse(arrText[10], ggBasic.NumberInfo), double.Parse(arrText[11], ggBasic.NumberInfo), double.Parse(arrText[12], ggBasic.NumberInfo), double.Parse(arrText[13], ggBasic.NumberInfo));
+				// The tenth number is damping, so it goes to the last constructor argument.
+				StructMaterialElasticIso mat = new StructMaterialElasticIso(int.Parse(arrText[1]), arrText[2], double.Parse(arrText[4], ggBasic.NumberInfo), double.Parse(arrText[5], ggBasic.NumberInfo), double.Parse(arrText[6], ggBasic.NumberInfo), double.Parse(arrText[7], ggBasic.NumberInfo), double.Parse(arrText[8], ggBasic.NumberInfo), double.Parse(arrText[9], ggBasic.NumberInfo), double.Parse(arrText[10], ggBasic.NumberInfo), double.Parse(arrText[11], ggBasic.NumberInfo), double.Parse(arrText[12], ggBasic.NumberInfo), double.Parse(arrText[13], ggBasic.NumberInfo));
 				// The description is set after construction because no constructor takes it.
-				mat.mDescription = arrText[2];
+				mat.mDescription = arrText[3];
 				return mat;
 			}
 			return null;
