@@ -4,6 +4,7 @@ using DALSALIO.GH.IFC;
 using DALSALIO.IFC;
 using Grasshopper;
 using Grasshopper.Kernel;
+using Rhino.Geometry;
 using Xunit;
 using static DALSALIO.Tests.GrasshopperSolve;
 
@@ -96,6 +97,19 @@ namespace DALSALIO.Tests
 			Assert.Same(made, ((GH_IFCBuildingElement)wall.Params.Output[0].VolatileData.AllData(true).Single()).Value);
 			Assert.StartsWith("#" + made.Index + "=IFCWALL(", made.ToString());
 			Assert.Same(((GH_IFCProject)project.Params.Output[0].VolatileData.AllData(true).Single()).Value, model.Context);
+		}
+
+		[Fact]
+		public void WallInfoGivesTheWallsThicknessNotItsHeight()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			var m = new ggCreateIFCMaterial(); Goo(doc, m, "Brick", "", "");
+			var l = new ggCreateIFCMaterialLayer(); Goo(doc, l, m.Params.Output[0], 0.25);
+			var set = new ggCreateIFCMaterialLayerSet(); Goo(doc, set, l.Params.Output[0], "LS");
+			var type = new ggCreateIFCWallType(); Goo(doc, type, null, set.Params.Output[0], null, "WT");
+			var wall = new ggCreateIFCWallStandardCase(); Goo(doc, wall, StoreyInBuilding(doc).Params.Output[0], null, type.Params.Output[0], null, null, new LineCurve(new Point3d(0, 0, 0), new Point3d(5, 0, 0)), 3.0);
+			var info = new prireVikWall(); Goo(doc, info, wall.Params.Output[0]);
+			Assert.Equal("0.25", info.Params.Output[6].VolatileData.AllData(false).Single().ToString());
 		}
 
 		[Fact]

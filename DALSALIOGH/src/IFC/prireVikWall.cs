@@ -85,9 +85,7 @@ namespace DALSALIO.GH.IFC
                 if (axis != null)
                 {
                     DA.SetData(5, axis);
-                    // Output 6 is registered as Thickness but receives the height returned by
-                    // GetBaseCurve.
-                    DA.SetData(6, height);
+                    DA.SetData(6, thickness);
                 }
                 else
                 {
