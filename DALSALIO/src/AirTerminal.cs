@@ -28,7 +28,7 @@ internal class IfcAirTerminal : IfcFlowTerminal
     }
     internal IfcAirTerminalTypeEnum PredefinedTypeValue = IfcAirTerminalTypeEnum.NOTDEFINED;
 
-    internal IfcAirTerminal(IfcAirTerminal a) : base(a) { }
+    internal IfcAirTerminal(IfcAirTerminal a) : base(a) { PredefinedTypeValue = a.PredefinedTypeValue; }
     internal IfcAirTerminal() { }
 
     internal IfcAirTerminal(IfcProduct a, IfcAirTerminalType b,

@@ -54,6 +54,16 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void CopiedAirTerminalKeepsItsPredefinedType()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcAirTerminal diffuser = new IfcAirTerminal(storey, null, new IfcPolyline(m, new Line(0, 0, 0, 0.6, 0, 0), new List<int>()), new List<int>()) { PredefinedType = IfcAirTerminalTypeEnum.DIFFUSER };
+			Assert.Contains("DIFFUSER", new IfcAirTerminal(diffuser).STPData());
+		}
+
+		[Fact]
 		public void SpineThroughTwoSectionsIsACompositeCurve()
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
