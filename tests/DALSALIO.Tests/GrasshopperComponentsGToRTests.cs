@@ -242,5 +242,17 @@ namespace DALSALIO.Tests
 			Assert.Single(o);
 			Assert.Contains("A", o[0]);
 		}
+
+		// Spatial structure and project: solved again with a new name, the project is made anew with that name.
+		[Fact]
+		public void ProjectSS_SolvedAgainTakesNewName()
+		{
+			GrasshopperSolve.InDocument(doc =>
+			{
+				var p = new ggCreateIFCProjectSS();
+				GrasshopperSolve.Goo(doc, p, "Prj1");
+				Assert.Contains("'Prj2'", GrasshopperSolve.Solve(doc, p, "Prj2").Single());
+			});
+		}
 	}
 }

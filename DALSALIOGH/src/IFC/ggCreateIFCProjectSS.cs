@@ -13,6 +13,8 @@ namespace DALSALIO.GH.IFC
     /// </summary>
     public class ggCreateIFCProjectSS : ggGuidComp
     {
+        internal IfcProject project;
+
         /// <summary>
         /// constructor
         /// </summary>
@@ -99,8 +101,9 @@ namespace DALSALIO.GH.IFC
                         IfcSite site = new IfcSite(ModelBuilder.ifcModel, "", usedIDs);
                         // Units come from the active Rhino document at the time of the solve.
                         YMProject = new IfcProject(site, name, GGRhino.ActiveUnits(), usedIDs) { Guid = getGuid(guid), Description = description, LongName = lname, Phase = phase };
-                        // Registering the project makes later solves stop at the check above.
-                        ModelBuilder.ifcModel.Context = YMProject;                // Let the overmind (Model Builder) know about it
+                        // Registering the project makes later solves stop at the check above until
+                        // ClearData resets it.
+                        ModelBuilder.ifcModel.Context = project = YMProject;                // Let the overmind (Model Builder) know about it
                         GH_IFCProject model = new GH_IFCProject(YMProject);      // Init. data, new project no user data
                         // usedIDs is filled by the constructor call above, so setData must follow
                         // it.
@@ -110,6 +113,20 @@ namespace DALSALIO.GH.IFC
                 }
             }
             catch (Exception e) { AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "DALSALIO (#17) Project >> " + e.Message + e.StackTrace); }
+        }
+
+        /// <summary>
+        /// Frees the model's context when this component made it, so the next solve can create the
+        /// project again.
+        /// </summary>
+        public override void ClearData()
+        {
+            base.ClearData();
+            if (project != null)
+            {
+                project = null;
+                ModelBuilder.ifcModel.Context = null;
+            }
         }
 
         /// <summary>
