@@ -254,5 +254,17 @@ namespace DALSALIO.Tests
 				Assert.Contains("'Prj2'", GrasshopperSolve.Solve(doc, p, "Prj2").Single());
 			});
 		}
+
+		// Structural analysis: the analysis model takes the type given on its type input.
+		[Fact]
+		public void StructuralAnalysisModel_TakesGivenType()
+		{
+			GrasshopperSolve.InDocument(doc =>
+			{
+				var b = new ggCreateIFCBuildingSS(); GrasshopperSolve.Goo(doc, b, "B1");
+				var m = (DALSALIO.IFC.IfcStructuralAnalysisModel)((GH_IFCStructuralAnalysisModel)GrasshopperSolve.Goo(doc, new ggCreateIFCStructuralAnalysisModel(), "IN_PLANE_LOADING_2D", "M", null, Out(b)).Single()).Value;
+				Assert.Equal(DALSALIO.IFC.IfcAnalysisModelTypeEnum.IN_PLANE_LOADING_2D, m.AnalysisModelType);
+			});
+		}
 	}
 }

@@ -50,7 +50,8 @@ namespace DALSALIO.GH.IFC
         protected override System.Drawing.Bitmap Icon { get { return DALSALIO.Properties.Resources.qgh; } }
     }
     /// <summary>
-    /// Builds a new LOADING_3D analysis model whose Guid is derived from the description input.
+    /// Builds a new analysis model of the given type (LOADING_3D when the text names none) whose
+    /// Guid is derived from the description input.
     /// </summary>
     public class ggCreateIFCStructuralAnalysisModel : ggGuidComp
     {
@@ -91,9 +92,10 @@ namespace DALSALIO.GH.IFC
                 if (DA.GetData(3, ref gH_IfcB))
                     ifcB = (IfcBuilding)gH_IfcB.Value;
 
-                // The model type is always LOADING_3D here; the text read from input 0 only gates
-                // whether the component runs.
-                var sam = new IfcStructuralAnalysisModel(ifcB, name, IfcAnalysisModelTypeEnum.LOADING_3D, deltaIds);
+                // Text that names no model type gives LOADING_3D.
+                IfcAnalysisModelTypeEnum analysisModelType;
+                if (!Enum.TryParse(analysisModelTypeStr, true, out analysisModelType)) analysisModelType = IfcAnalysisModelTypeEnum.LOADING_3D;
+                var sam = new IfcStructuralAnalysisModel(ifcB, name, analysisModelType, deltaIds);
                 // The Guid comes from the description text through getGuid, so the description
                 // must be read before this line.
                 sam.Guid = getGuid(description);
