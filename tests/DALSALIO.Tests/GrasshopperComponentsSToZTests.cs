@@ -306,5 +306,21 @@ namespace DALSALIO.Tests
 				Assert.Equal(new[] { wall }, Solve(doc, f, w.Params.Output[0], "w1"));
 			});
 		}
+
+		// IFC types: the sanitary terminal type takes its Guid from the GUID input, and the element
+		// name as the occurrence it applies to.
+		[Fact]
+		public void SanitaryTerminalType_GuidFromGuidInput()
+		{
+			InDocument(doc =>
+			{
+				Guid g = new Guid("0f1e2d3c-4b5a-6978-8796-a5b4c3d2e1f0");
+				GH_Component cyl = new ggCreateIFCRightCircularCylinder(), map = new ggCreateIFCRepresentationMap();
+				Solve(doc, cyl, null, 3.0);
+				Solve(doc, map, cyl.Params.Output[0]);
+				string o = Solve(doc, new ggCreateIFCSanitaryTerminalType(), null, map.Params.Output[0], null, "N1", "TN", "", "", g.ToString()).Single();
+				Assert.Contains("IFCSANITARYTERMINALTYPE('" + GuidEncoder.Encode(g) + "',$,'TN',$,'N1',", o);
+			});
+		}
 	}
 }

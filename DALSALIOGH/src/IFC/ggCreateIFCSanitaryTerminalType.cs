@@ -120,14 +120,12 @@ namespace DALSALIO.GH.IFC
         string tag = "";
         string guid = "";
         DA.GetData(3, ref name);
-        // The type's Guid comes from the Name input, read before Type Name so even an empty name
-        // gives a Guid.
-        System.Guid typeguid = getGuid(name);
-
         if (!DA.GetData(4, ref typeName)) return;
         DA.GetData(5, ref description);
         DA.GetData(6, ref tag);
         DA.GetData(7, ref guid);
+        // The type's Guid comes from the GUID input; an empty one leaves the choice to getGuid.
+        System.Guid typeguid = getGuid(guid);
         #endregion ------------- Prepare Variables for an IFCSanitaryTerminalType.         ------------------
         #region ---------------- Creates an IFCSanitaryTerminalType and feedbacks to gg Doc. ------------------
         // Filled by the type's constructor and handed to setData afterwards, so the order of these
@@ -138,8 +136,8 @@ namespace DALSALIO.GH.IFC
         new_TypeProduct.Guid = typeguid;
         new_TypeProduct.Description = description;
         new_TypeProduct.Tag = tag;
-        // The GUID input is stored as ApplicableOccurrence, not as the type's Guid.
-        new_TypeProduct.ApplicableOccurrence = guid;
+        // The element name is the occurrence this type applies to.
+        new_TypeProduct.ApplicableOccurrence = name;
         new_TypeProduct.MaterialSelect = material;
         // Exactly one representation map is attached, the required Geometry input.
         new_TypeProduct.RepresentationMaps = new List<IfcRepresentationMap>() { (IfcRepresentationMap)shape.Value };
