@@ -322,5 +322,24 @@ namespace DALSALIO.Tests
 				Assert.Contains("IFCSANITARYTERMINALTYPE('" + GuidEncoder.Encode(g) + "',$,'TN',$,'N1',", o);
 			});
 		}
+
+		// Spatial structure: an element solved again stands once, not twice, in the preview and
+		// bake list of the storey it was added to.
+		[Fact]
+		public void ElementsSS_SolvedAgainStandOnceInStorey()
+		{
+			InDocument(doc =>
+			{
+				GH_Component st = StoreyInBuilding(doc), c = new ggCreateIFCRightCircularCylinder();
+				Solve(doc, c, null, 3.0);
+				GH_Component[] elements = { new ggCreateIFCWallSS(), new ggCreateIFCSlabSS(), new ggCreateIFCStair(), new ggCreateIFCWindow() };
+				foreach (GH_Component e in elements)
+				{
+					Solve(doc, e, c.Params.Output[0], "E1", st.Params.Output[0]);
+					Solve(doc, e, null, "E2");
+				}
+				Assert.Equal(elements.Length, ((GH_IFCSpatialStructureElement)st.Params.Output[0].VolatileData.AllData(true).Single()).mElements.Count);
+			});
+		}
 	}
 }
