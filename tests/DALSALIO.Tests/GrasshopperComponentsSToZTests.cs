@@ -341,5 +341,14 @@ namespace DALSALIO.Tests
 				Assert.Equal(elements.Length, ((GH_IFCSpatialStructureElement)st.Params.Output[0].VolatileData.AllData(true).Single()).mElements.Count);
 			});
 		}
+
+		// Presentation: the reflectance and diffuse transmission colours reach their own fields.
+		[Fact]
+		public void SurfaceStyleRendering_WritesReflectanceColour()
+		{
+			string o = Solve(new ggCreateIFCSurfaceStyleRendering(), "255,0,0", null, null, null, "0,255,0", null, "0,0,255").Single();
+			// Diffuse transmission is written before reflectance.
+			Assert.InRange(o.IndexOf(new MeasureValue05(System.Drawing.Color.Blue).ToString()), 0, o.IndexOf(new MeasureValue05(System.Drawing.Color.Lime).ToString()));
+		}
 	}
 }

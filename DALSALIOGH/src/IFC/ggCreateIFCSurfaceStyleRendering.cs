@@ -128,7 +128,7 @@ namespace DALSALIO.GH.IFC
                 // The rendering is wrapped as IfcSurfaceStyleShading so both branches produce the
                 // same Goo type for downstream inputs.
                 if (flag)
-                    DA.SetData(0, new GH_IFCSurfaceStyleShading((IfcSurfaceStyleShading)new IfcSurfaceStyleRendering(ComponentSettings.ActiveModel, surf, trans, diff, tran, spec, diffTran, specularHighlight, reflectanceMethod, pIndList)));
+                    DA.SetData(0, new GH_IFCSurfaceStyleShading((IfcSurfaceStyleShading)new IfcSurfaceStyleRendering(ComponentSettings.ActiveModel, surf, trans, diff, tran, ref_, spec, specularHighlight, reflectanceMethod, pIndList) { DiffuseTransmissionColour = diffTran.IsEmpty ? null : new MeasureValue05(diffTran) }));
                 else
                     DA.SetData(0, new GH_IFCSurfaceStyleShading(new IfcSurfaceStyleShading(ComponentSettings.ActiveModel, surf, pIndList)));
                 // setData is called after the entity is built, so it receives the pIndList as
