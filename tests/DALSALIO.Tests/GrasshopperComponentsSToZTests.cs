@@ -350,5 +350,21 @@ namespace DALSALIO.Tests
 			// Diffuse transmission is written before reflectance.
 			Assert.InRange(o.IndexOf(new MeasureValue05(System.Drawing.Color.Blue).ToString()), 0, o.IndexOf(new MeasureValue05(System.Drawing.Color.Lime).ToString()));
 		}
+
+		// Geometry: the fixed-reference swept solid is placed on the Position plane given.
+		[Fact]
+		public void FixedReferenceSweptAreaSolid_TakesPosition()
+		{
+			InDocument(doc =>
+			{
+				GHConstants.ifcModel.ExportFlag = Schema.IFC4;
+				GH_Component rect = new ggCreateIFCRectProfile(), solid = new ggCreateIFCFixedReferenceSweptAreaSolid();
+				Solve(doc, rect, "R", null, null, 0.4, 0.3);
+				Solve(doc, solid, rect.Params.Output[0], new Line(0, 0, 0, 0, 0, 3), new GH_Vector(Vector3d.XAxis), new Plane(new Point3d(1, 2, 0), Vector3d.ZAxis));
+				IfcSweptAreaSolid made = (IfcSweptAreaSolid)((GH_IFCSweptAreaSolid)solid.Params.Output[0].VolatileData.AllData(true).Single()).Value;
+				Assert.NotNull(made.Position);
+				Assert.Equal(new Point3d(1, 2, 0), made.Position.Origin);
+			});
+		}
 	}
 }

@@ -146,6 +146,10 @@ namespace DALSALIO.GH.IFC
             Rhino.Geometry.Curve curve = Directrix.Value.DuplicateCurve();
 
             IfcFixedReferenceSweptAreaSolid es = new IfcFixedReferenceSweptAreaSolid((IfcProfileDef)Profile.Value, IfcBoundedCurve.Create(ggGH.mDatabase, curve, components), IfcDirection.FindOrCreate(ggGH.mDatabase, FixedReference.Value, components), components);
+            // The solid is made on world XY; any other Position plane becomes its placement.
+            GH_Plane Position = new GH_Plane(Plane.WorldXY);
+            if (DA.GetData(3, ref Position) && Position.Value != Plane.WorldXY)
+                es.Position = new IfcAxis2Placement3D(ggGH.mDatabase, Position.Value, components);
             setData(components);
             DA.SetData(0, new GH_IFCSweptAreaSolid(es));
         }
