@@ -366,5 +366,14 @@ namespace DALSALIO.Tests
 				Assert.Equal(new Point3d(1, 2, 0), made.Position.Origin);
 			});
 		}
+
+		// Process: a task type's Identification is the text at input 5, not its Guid.
+		[Fact]
+		public void TaskType_IdentificationFromInputFive()
+		{
+			string o = Solve(new ggCreateIFCTaskType(), null, "0f1e2d3c-4b5a-6978-8796-a5b4c3d2e1f0", "T1", null, null, "ID-7").Single();
+			Assert.Contains("ID-7", o);
+			Assert.DoesNotContain("0f1e2d3c", o);
+		}
 	}
 }

@@ -136,10 +136,10 @@ namespace DALSALIO.GH.IFC
    List<int> entityIds = new List<int>();
    IGH_DataAccess _DA_Change; _DA_Change = DA;
    var rValue = new IfcTaskType(GHConstants.ifcModel, name, _type, entityIds);
-   // The same Guid text feeds both the Guid and, below, the Identification.
    rValue.Guid = getGuid(goid);
    rValue.Description = Description;
-   ((IfcTypeProcess)rValue).Identifier = goid; rValue.LongDescription = entryProAttPropProbability;
+   // Input 5 fills Identification and input 6 fills LongDescription.
+   ((IfcTypeProcess)rValue).Identifier = entryProAttPropPriority; rValue.LongDescription = entryProAttPropProbability;
    // Input 4 fills ProcessType and input 7 fills WorkMethod.
    rValue.ProcessType = AttTEmperatura_N; rValue.WorkMethod = entryProAttPropTaskDuration;
    _DA_Change.SetData(0, new GH_IFCTaskType(rValue));
