@@ -140,6 +140,19 @@ namespace DALSALIO.Tests
 			Assert.Empty(Solve(new ggCreateIFCWallCommonPset()));
 		}
 
+		// Spatial structure: the hidden site component under a project keeps the latitude given.
+		[Fact]
+		public void SiteSS_KeepsRefLatitude()
+		{
+			InDocument(doc =>
+			{
+				var s = new ggCreateIFCSite(); Goo(doc, s, null, "S0");
+				var p = new ggCreateIFCProject(); Goo(doc, p, s.Params.Output[0], "P");
+				IGH_Goo site = Goo(doc, new ggCreateIFCSiteSS(), "S", null, null, 51.5, null, null, p.Params.Output[0]).Single();
+				Assert.Equal("(51,30,0,0)", ((IfcSite)((GH_IFCSite)site).Value).RefLatitudeText);
+			});
+		}
+
 		// Spatial structure: a space is made in a storey; a building is refused as its parent.
 		[Fact]
 		public void SpaceSS2_InStoreyOnly()

@@ -71,6 +71,8 @@ namespace DALSALIO.GH.IFC
                         List<int> entityIds = new List<int>();
 
                         IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, entityIds) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
+                        double refLatitude = 0;
+                        if (DA.GetData(3, ref refLatitude)) siteResult.RefLatitude = new IfcCompoundPlaneAngle(refLatitude);
 
                         //跟需要承接的父节点进行关联
                         IfcRelAggregates __aggregate = (ihost.Value as IfcProject).IsDecomposedBy[0];
