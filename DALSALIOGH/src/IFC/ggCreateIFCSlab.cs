@@ -91,8 +91,8 @@ namespace DALSALIO.GH.IFC
 
                 List<GH_IFCPropertySet> ifcPropertySet = new List<GH_IFCPropertySet>();
 
-                // Every property set in the list gets this slab added to its HasAssociations. This
-                // runs on each solve, so repeated solves can add more entries.
+                // Every property set in the list gets this slab added to its HasAssociations. The
+                // slab that ClearData destroys before a new solve leaves them again.
                 if (DA.GetDataList(5, ifcPropertySet))
                 {
                     for (int i = 0; i < ifcPropertySet.Count; i++)
