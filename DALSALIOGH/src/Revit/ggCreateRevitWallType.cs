@@ -32,8 +32,8 @@ namespace DALSALIO.GH.Revit
             pManager.AddGenericParameter("Inner Side", "ISide", "伝達のための内側材料レイヤ", GH_ParamAccess.list);
             pManager.AddGenericParameter("Core Layers", "Core", "伝達のためのコア材料レイヤ", GH_ParamAccess.list);
 
-            // Defaults to true when the input is left empty, so the core side is flipped unless
-            // the user turns it off.
+            // Defaults to true when the input is left empty. The wall type built from it keeps no
+            // core side, so the value changes nothing.
             pManager.AddBooleanParameter("Reverse Core Side", "Flp", "コアレイヤ側を反転", GH_ParamAccess.item, true);
             // Empty default means no reference core is named; the text is stored as the wall
             // type's Tag.
