@@ -10,6 +10,12 @@ namespace DALSALIO.Tests
 {
 	public class CoreStructureTests
 	{
+		// The structure records are part of the Grasshopper plug-in, which is found by name.
+		static CoreStructureTests()
+		{
+			GrasshopperHostLoad.FindGhaByName();
+		}
+
 		[Fact]
 		public void CopiedSectionKeepsItsCappedMeshes()
 		{
