@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Grasshopper.Kernel;
 using System.Collections.Concurrent;
 using DALSALIO.IFC;
@@ -26,6 +27,29 @@ namespace DALSALIO.GH.IFC
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             base.SolveInstance(DA);
+        }
+
+        /// <summary>
+        /// The spatial elements an element was added to through addIfcProduct, with that element,
+        /// so ClearData can take each out again.
+        /// </summary>
+        List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>> addedElements = new List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>>();
+
+        /// <summary>
+        /// Adds the element to the storey or space until ClearData takes it out again.
+        /// </summary>
+        protected void addIfcProduct(GH_IFCSpatialStructureElement container, GH_IFCElement element)
+        {
+            container.addIfcProduct(element);
+            addedElements.Add(new KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>(container, element));
+        }
+
+        public override void ClearData()
+        {
+            base.ClearData();
+            foreach (var added in addedElements)
+                added.Key.RemoveElm(added.Value);
+            addedElements.Clear();
         }
         
      }

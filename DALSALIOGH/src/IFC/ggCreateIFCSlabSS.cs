@@ -129,24 +129,9 @@ namespace DALSALIO.GH.IFC
             setData(entityIds);
 
             // Attaches the slab to its storey or space until ClearData takes it out again.
-            _productSpatialStructureElement.addIfcProduct(Product);
-            addedElements.Add(new KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>(_productSpatialStructureElement, Product));
+            addIfcProduct(_productSpatialStructureElement, Product);
 
             DA.SetData(0, Product);
-        }
-
-        /// <summary>
-        /// The spatial elements this component added its slabs to, with the slab added to
-        /// each, so ClearData can take them out again.
-        /// </summary>
-        List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>> addedElements = new List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>>();
-
-        public override void ClearData()
-        {
-            base.ClearData();
-            foreach (var added in addedElements)
-                added.Key.RemoveElm(added.Value);
-            addedElements.Clear();
         }
 
         /// <summary>

@@ -120,23 +120,8 @@ namespace DALSALIO.GH.IFC
 
             // Registration comes before output, so the parent element holds the wall until
             // ClearData takes it out again.
-            _productSpatialStructureElement.addIfcProduct(Wall);
-            addedElements.Add(new KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>(_productSpatialStructureElement, Wall));
+            addIfcProduct(_productSpatialStructureElement, Wall);
             DA.SetData(0, Wall);
-        }
-
-        /// <summary>
-        /// The spatial elements this component added its walls to, with the wall added to
-        /// each, so ClearData can take them out again.
-        /// </summary>
-        List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>> addedElements = new List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>>();
-
-        public override void ClearData()
-        {
-            base.ClearData();
-            foreach (var added in addedElements)
-                added.Key.RemoveElm(added.Value);
-            addedElements.Clear();
         }
 
         /// <summary>

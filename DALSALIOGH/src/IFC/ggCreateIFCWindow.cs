@@ -104,24 +104,9 @@ namespace DALSALIO.GH.IFC
             setData(entityIds);
 
             // Attaches the window to its storey or space before it is output.
-            _productSpatialStructureElement.addIfcProduct(Window);
-            addedElements.Add(new KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>(_productSpatialStructureElement, Window));
+            addIfcProduct(_productSpatialStructureElement, Window);
 
             DA.SetData(0, Window);
-		}
-
-		/// <summary>
-		/// The spatial elements this component added its windows to, with the window added to
-		/// each, so ClearData can take them out again.
-		/// </summary>
-		List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>> addedElements = new List<KeyValuePair<GH_IFCSpatialStructureElement, GH_IFCElement>>();
-
-		public override void ClearData()
-		{
-			base.ClearData();
-			foreach (var added in addedElements)
-				added.Key.RemoveElm(added.Value);
-			addedElements.Clear();
 		}
 
 		/// <summary>
