@@ -34,6 +34,14 @@ namespace DALSALIO.Tests
 			GrasshopperHostLoad.PriorityLoadOnce();
 		}
 
+		/// <summary>A brep parameter holding a 1 by 2 by 3 box, the shape given to the type components.</summary>
+		static Grasshopper.Kernel.Parameters.Param_Brep BoxShape()
+		{
+			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
+			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			return shape;
+		}
+
 		/// <summary>An instance of the plug-in's class of that full name.</summary>
 		static T New<T>(string name)
 		{
@@ -138,8 +146,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void RevitAdaptiveFamily_ShapeAndDescription()
 		{
-			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
-			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			var shape = BoxShape();
 			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitArchAdaptiveComponentFamily"), 7, "Fam1", shape, "T1", "Desc1"); }).Single().ScriptVariable();
 			Assert.Single(t.RepresentationMaps);
 			Assert.Equal("Desc1", t.Description);
@@ -150,8 +157,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void RevitGenericModelSS_TagAndDescription()
 		{
-			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
-			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			var shape = BoxShape();
 			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitArchGenericModelSS"), 8, "GM1", shape, "T1", "Desc1"); }).Single().ScriptVariable();
 			Assert.Equal("T1", t.Tag);
 			Assert.Equal("Desc1", t.Description);
@@ -161,8 +167,7 @@ namespace DALSALIO.Tests
 		[Fact]
 		public void RevitMass_Description()
 		{
-			var shape = new Grasshopper.Kernel.Parameters.Param_Brep();
-			SetPersistent(shape, new GH_Brep(new Box(new BoundingBox(0, 0, 0, 1, 2, 3)).ToBrep()));
+			var shape = BoxShape();
 			IfcTypeProduct t = (IfcTypeProduct)InDocument(doc => { doc.AddObject(shape, false); return Goo(doc, New<GH_Component>("DALSALIO.GH.Revit.ggCreateRevitMass"), "Mass1", shape, null, "T1", "Desc1"); }).Single().ScriptVariable();
 			Assert.Equal("Desc1", t.Description);
 		}
