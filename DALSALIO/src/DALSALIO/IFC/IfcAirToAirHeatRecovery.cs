@@ -57,12 +57,11 @@ namespace DALSALIO.IFC
             return ifcAirToAirHeatRecovery;
         }
         /// <summary>
-        /// Unlike the other elements here, the type field is written even when mModel.ExportFlag is zero, so
-        /// the record always has one more field.
+        /// The type field is left out when mModel.ExportFlag is zero, matching the generic keyword.
         /// </summary>
         internal override string STPData()
         {
-            return base.STPData() + (PredefinedTypeValue == IfcAirToAirHeatRecoveryTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
+            return base.STPData() + (mModel.ExportFlag == Schema.IFC2x3 ? "" : PredefinedTypeValue == IfcAirToAirHeatRecoveryTypeEnum.NOTDEFINED ? ResourceStrings.LookupString(6051) : ResourceStrings.LookupString(5656) + PredefinedTypeValue + ResourceStrings.LookupString(8080));
         }
 
         internal static string AirToAirRecoveryKeyWord = ResourceStrings.LookupString(2973);
