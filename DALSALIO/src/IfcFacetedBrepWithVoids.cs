@@ -399,9 +399,8 @@ internal class IfcFixedReferenceSweptAreaSolid : IfcSweptAreaSolid
     #region Object Model
 
     /// <summary>
-    /// This class writes and reads itself under this keyword, so the output uses the same name as
-    /// plain extruded area solids.
+    /// This class writes and reads itself under this keyword.
     /// </summary>
-    internal static string FixedReferenceKeyword = "IFCEXTRUDEDAREASOLID";
+    internal static string FixedReferenceKeyword = "IFCFIXEDREFERENCESWEPTAREASOLID";
     #endregion
 }

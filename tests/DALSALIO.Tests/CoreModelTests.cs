@@ -308,6 +308,23 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void RecordsAreWrittenWithTheKeywordTheirFieldsBelongTo()
+		{
+			// A fixed-reference swept solid reads back as itself, not as an extruded solid.
+			string line = "#5=IFCFIXEDREFERENCESWEPTAREASOLID(#1,$,#2,0.,1.,#3);";
+			STPModelData m = new STPModelData();
+			m.decode(new List<string> { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;", line });
+			Assert.IsType<IfcFixedReferenceSweptAreaSolid>(m.Entities[5]);
+			Assert.Equal(line, m.Entities[5].ToString());
+			// Under IFC2x3 a heat recovery unit is written as a generic device, with its fields only.
+			STPModelData old = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = old;
+			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(old, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcAirToAirHeatRecovery unit = new IfcAirToAirHeatRecovery(storey, null, null, null, new List<int>());
+			Assert.Equal(new IfcEnergyConversionDevice(unit) { GlobalId = unit.GlobalId }.STPData(), unit.STPData());
+		}
+
+		[Fact]
 		public void MaterialLayerSetWritesItsLayersAsOneListAndReadsThemBack()
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
