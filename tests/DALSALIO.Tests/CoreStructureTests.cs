@@ -64,5 +64,13 @@ namespace DALSALIO.Tests
 			foreach (IfcProfileDef p in profiles)
 				Assert.Equal(0.3 / Math.Sqrt(2), p.GetBoundingBox(false, quarter).Max.X, 9);
 		}
+
+		[Fact]
+		public void Ifc2x3ProfileRecordsReadTheirLastFields()
+		{
+			UtilityIFC.ModelData = new STPModelData(true, Schema.IFC2x3);
+			// An IFC2x3 I-shape has no flange edge radius or slope, so the top flange comes next.
+			Assert.Equal(0.15, AsymmetricIShapeProfile.Parse(".AREA.,'A',#5,0.2,0.4,0.01,0.02,0.005,0.15,0.015,0.004").TopFlangeWidth);
+		}
 	}
 }

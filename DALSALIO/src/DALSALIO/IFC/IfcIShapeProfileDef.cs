@@ -100,12 +100,10 @@ namespace DALSALIO.IFC
             p.mFlangeThickness = Double.Parse(arrFields[ipos++], ggBasic.NumberInfo);
             p.mFilletRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
 
-            // With ExportFlag 0 the record still holds the flange edge radius and slope slots, so
-            // both are skipped unread to keep ipos aligned for subclasses. The two fields then
-            // keep their defaults.
+            // With ExportFlag 0 the record has no flange edge radius and slope fields, so ipos
+            // stays on the first subclass field and the two keep their defaults.
             if (UtilityIFC.ModelData.ExportFlag == 0)
             {
-                ipos += 2;
                 return;
             }
             p.mFlangeEdgeRadius = UtilityIFC.Options.ParseDouble(arrFields[ipos++]);
