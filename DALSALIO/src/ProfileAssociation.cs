@@ -62,7 +62,7 @@ internal class ProfileAssociation : IfcRelAssociates
 		profileAssociation.AuxiliaryIndex = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]);
 		// The last field is either a prefixed measure value or a plain reference. hasMeasureValue
 		// records which one was read, so STPData writes the same form back.
-		if (arrFields[ipos].StartsWith("IFCDRAUGHTINGORHARCHITECTUREDMATERIAL", true, CultureInfo.CurrentCulture))
+		if (arrFields[ipos].StartsWith("IFCPLANEANGLEMEASURE", true, CultureInfo.CurrentCulture))
 		{
 			string text = arrFields[ipos++];
 			profileAssociation.Magnitude = double.Parse(text.Substring(21, text.Length - 22), DALSALIO.ggBasic.NumberInfo);
@@ -89,7 +89,7 @@ internal class ProfileAssociation : IfcRelAssociates
 			{
 				return text + "$";
 			}
-			return text + "IFCDRAUGHTINGORHARCHITECTUREDMATERIAL(" + UtilityIFC.Options.FormatReal(Magnitude) + ")";
+			return text + "IFCPLANEANGLEMEASURE(" + UtilityIFC.Options.FormatReal(Magnitude) + ")";
 		}
 		return text + UtilityIFC.Options.FormatRefValue((int)Magnitude);
 	}

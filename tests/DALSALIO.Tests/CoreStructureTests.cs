@@ -71,6 +71,7 @@ namespace DALSALIO.Tests
 			UtilityIFC.ModelData = new STPModelData(true, Schema.IFC2x3);
 			// An IFC2x3 I-shape has no flange edge radius or slope, so the top flange comes next.
 			Assert.Equal(0.15, AsymmetricIShapeProfile.Parse(".AREA.,'A',#5,0.2,0.4,0.01,0.02,0.005,0.15,0.015,0.004").TopFlangeWidth);
+			Assert.Equal(90.0, ProfileAssociation.Parse("'0a',#2,$,$,(#5),#6,$,IFCPLANEANGLEMEASURE(90.)").Magnitude);
 		}
 	}
 }
