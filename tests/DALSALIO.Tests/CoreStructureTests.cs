@@ -73,5 +73,16 @@ namespace DALSALIO.Tests
 			Assert.Equal(0.15, AsymmetricIShapeProfile.Parse(".AREA.,'A',#5,0.2,0.4,0.01,0.02,0.005,0.15,0.015,0.004").TopFlangeWidth);
 			Assert.Equal(90.0, ProfileAssociation.Parse("'0a',#2,$,$,(#5),#6,$,IFCPLANEANGLEMEASURE(90.)").Magnitude);
 		}
+
+		[Fact]
+		public void ProfileSetFromAListOwnsItsProfiles()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcMaterialProfile p = new IfcMaterialProfile(m, "P", null, null, 0, "");
+			IfcMaterialProfileSet s = new IfcMaterialProfileSet("S", new List<IfcMaterialProfile> { p }, new List<int>());
+			Assert.Same(s, p.ProfileSet);
+			Assert.ThrowsAny<Exception>(() => new IfcMaterialProfileSet("T", new List<IfcMaterialProfile> { p }, new List<int>()));
+		}
 	}
 }

@@ -30,10 +30,12 @@ namespace DALSALIO.IFC
         /// </summary>
         internal IfcMaterialProfileSet(string name, IfcMaterialProfile profile, List<int> genData) : this(profile.m, name, genData) { if (profile != null) { if (profile.ProfileSet != null) throw new Exception(ResourceStrings.LookupString(10083)); profile.ProfileSet = this; mMaterialProfiles.Add(profile.mid); } }
         /// <summary>
-        /// Profiles without a shape are still listed but give nothing to the composite. A composite
-        /// is made only when at least one shape exists. An empty list throws at profiles[0].
+        /// As with a single profile, a profile that already has a set throws; the others get this
+        /// set as theirs. Profiles without a shape are still listed but give nothing to the
+        /// composite. A composite is made only when at least one shape exists. An empty list throws
+        /// at profiles[0].
         /// </summary>
-        internal IfcMaterialProfileSet(string name, List<IfcMaterialProfile> profiles, List<int> genData) : this(profiles[0].m, name, genData) { var geoData = new List<IfcProfileDef>(profiles.Count); for (var i = 0; i < profiles.Count; ++i) { var p1 = profiles[i]; mMaterialProfiles.Add(p1.mid); if (p1.ProfileIndex > 0) geoData.Add(m.Entities[p1.ProfileIndex] as IfcProfileDef); }if (geoData.Count > 0) mCompositeProfile = new IfcCompositeProfileDef(profiles[0].m, name, geoData, "", genData).mid; }
+        internal IfcMaterialProfileSet(string name, List<IfcMaterialProfile> profiles, List<int> genData) : this(profiles[0].m, name, genData) { if (profiles.Exists(p => p.ProfileSet != null)) throw new Exception(ResourceStrings.LookupString(10083)); var geoData = new List<IfcProfileDef>(profiles.Count); for (var i = 0; i < profiles.Count; ++i) { var p1 = profiles[i]; p1.ProfileSet = this; mMaterialProfiles.Add(p1.mid); if (p1.ProfileIndex > 0) geoData.Add(m.Entities[p1.ProfileIndex] as IfcProfileDef); }if (geoData.Count > 0) mCompositeProfile = new IfcCompositeProfileDef(profiles[0].m, name, geoData, "", genData).mid; }
         internal static IfcMaterialProfileSet Parse(string strDef) { IfcMaterialProfileSet m = new IfcMaterialProfileSet(); int iPos = 0; parseFields(m, UtilityIFC.Options.Split(strDef), ref iPos); return m; }
         internal static void parseFields(IfcMaterialProfileSet m, List<string> arrFields, ref int ipos) { IfcMaterialDefinition.parseFields(m, arrFields, ref ipos); m.mName = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mDescription = arrFields[ipos++].Replace(ResourceStrings.LookupString(6137), ""); m.mMaterialProfiles = UtilityIFC.Options.ParseRefs(arrFields[ipos++]); m.mCompositeProfile = UtilityIFC.Options.ParseRefValue(arrFields[ipos++]); }
         internal override string STPData()
