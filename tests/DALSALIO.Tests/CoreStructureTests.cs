@@ -84,5 +84,13 @@ namespace DALSALIO.Tests
 			Assert.Same(s, p.ProfileSet);
 			Assert.ThrowsAny<Exception>(() => new IfcMaterialProfileSet("T", new List<IfcMaterialProfile> { p }, new List<int>()));
 		}
+
+		[Fact]
+		public void SectionsInterpolateTowardASecondSection()
+		{
+			StructChannelProperties c = (StructChannelProperties)new StructChannelProperties("", 0.25, 0.125, 0.006, 0.01).extrapSect2d(new StructChannelProperties("", 0.5, 0.25, 0.006, 0.01), 0.5);
+			StructZProperties z = (StructZProperties)new StructZProperties("", 0.25, 0.125, 0.006, 0.01, 0, 0).extrapSect2d(new StructZProperties("", 0.5, 0.25, 0.006, 0.01, 0, 0), 0.5);
+			Assert.Equal(new[] { 0.375, 0.1875, 0.375, 0.1875 }, new[] { c.h, c.b, z.h, z.b });
+		}
 	}
 }

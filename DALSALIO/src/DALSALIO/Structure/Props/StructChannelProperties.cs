@@ -61,9 +61,9 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 	#region Methods
 	public override StructBaseProperties extrapSect2d(StructBaseProperties sect2,double scale){
 		StructChannelProperties sect=(StructChannelProperties)sect2;
-		// Depth and width become the ratio of this section to sect2 times scale, not an
-		// interpolation; thicknesses are kept unchanged.
-		double depth,width;depth=h/sect.h*scale;width=b/sect.b*scale;
+		// Depth and width are interpolated towards sect2: scale 0 keeps this section, 1 gives
+		// sect2's; thicknesses are kept unchanged.
+		double depth,width;depth=h+(sect.h-h)*scale;width=b+(sect.b-b)*scale;
 		return new StructChannelProperties("",depth,width,WebThickness,FlangeThickness);
 	}
 	public override StructBaseProperties extrapSect2d(double scale){

@@ -46,15 +46,15 @@ namespace DALSALIO.Structure.Props
         #endregion
         #region virtuals
         /// <summary>
-        /// Depth and width become the ratio of this section to sect2, times scale, so equal
-        /// sections give scale itself. Thicknesses and radii are carried over unscaled. sect2 must
+        /// Depth and width are interpolated towards sect2: scale 0 keeps this section, 1 gives
+        /// sect2's. Thicknesses and radii are carried over unscaled. sect2 must
         /// be a StructZProperties or the cast throws.
         /// </summary>
         public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             StructZProperties other = (StructZProperties)sect2;
-            double depth = h / other.h * scale;
-            double width = b / other.b * scale;
+            double depth = h + (other.h - h) * scale;
+            double width = b + (other.b - b) * scale;
 
             return new StructZProperties("", depth, width, tw, tf, RootRadius, ToeRadius);
         }
