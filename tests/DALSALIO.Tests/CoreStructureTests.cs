@@ -92,5 +92,11 @@ namespace DALSALIO.Tests
 			StructZProperties z = (StructZProperties)new StructZProperties("", 0.25, 0.125, 0.006, 0.01, 0, 0).extrapSect2d(new StructZProperties("", 0.5, 0.25, 0.006, 0.01, 0, 0), 0.5);
 			Assert.Equal(new[] { 0.375, 0.1875, 0.375, 0.1875 }, new[] { c.h, c.b, z.h, z.b });
 		}
+
+		[Fact]
+		public void MembraneStress2DRecordCarriesItsOwnTag()
+		{
+			Assert.StartsWith("STRESS:SOAP:2D\t", new StructSoapStress2D(1, "S", 2, 3).ToString());
+		}
 	}
 }

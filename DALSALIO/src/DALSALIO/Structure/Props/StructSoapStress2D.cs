@@ -20,8 +20,8 @@ namespace DALSALIO.Structure.Props
 
         public override string ToString()
         {
-            // The record is tagged "STRESS" followed by id, name, X stress and Y stress.
-            return "STRESS\t" + mID + "\t" + mName + "\t" + mStressX.ToString(ggBasic.NumberInfo) + "\t" + mStressY.ToString(ggBasic.NumberInfo);
+            // The record is tagged "STRESS:SOAP:2D" followed by id, name, X stress and Y stress.
+            return "STRESS:SOAP:2D\t" + mID + "\t" + mName + "\t" + mStressX.ToString(ggBasic.NumberInfo) + "\t" + mStressY.ToString(ggBasic.NumberInfo);
         }
     }
 }
