@@ -44,6 +44,8 @@ namespace DALSALIO.Tests
 			Assert.Equal(39.3700787 * 39.3700787, Units.getAreaUnitFactor(Units.Area.inch2), 3);
 			Assert.Equal(1.0e-6, Units.GetPressureUnitFactor(Units.Stress.MPa));
 			Assert.Equal(1.0 / Units.MetreToFeet, Units.FeetToMetre, 12);
+			// The user mass unit has its own slot.
+			Assert.Equal(0, Units.getMassFactor(Units.Mass.user));
 		}
 
 		[Fact]

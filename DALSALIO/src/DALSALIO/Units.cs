@@ -52,10 +52,9 @@ namespace DALSALIO
         static internal double[] mAreaConversion = new double[] { 1.0, 1.0e+6, 10.7639111056, 1550.0031, 1.19599005, 1.0e+4};
         static internal double[] mVolumeConversion = new double[] { 1.0, 1.0e+6, 1.0e+9, 1.30795062, 3.53146667e+1, 6.10237441e+4, 1.0e+3, 2.64172052e+2 };
         /// <summary>
-        /// Array has one more entry than Mass has members, so the last value is never reached by
-        /// getMassFactor.
+        /// The last entry is the user slot and stays 0 unless something sets it.
         /// </summary>
-        static internal double[] mMassConversion = new double[] { 1.0, 1.0E-3, 1.0E-6, 1000.0, 2.20462262185, 984.207E-6, 68.5401E-3, 68.5218E-6, 5710.04E-9, 68.5218E-3, 5.71004E-3, 0.00220462 };
+        static internal double[] mMassConversion = new double[] { 1.0, 1.0E-3, 1.0E-6, 1000.0, 2.20462262185, 984.207E-6, 68.5401E-3, 68.5218E-6, 5710.04E-9, 68.5218E-3, 5.71004E-3, 0.00220462, 0 };
 
         /// <summary>
         /// Nm2 maps to 1 like Pa, and Nmm2 to 1.0e-6 like MPa, since these are the same units.
