@@ -48,6 +48,18 @@ namespace DALSALIO.Tests
 			Assert.Equal(0, Units.getMassFactor(Units.Mass.user));
 		}
 
+		// A model in inches or feet scales its lengths to metres by the unit's own factor.
+		[Fact]
+		public void InchAndFootLengthUnitsSetTheModelScaleToMetres()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			new IfcUnitAssignment(m).AddLengthUnit(Units.Length.inch, new System.Collections.Generic.List<int>());
+			Assert.Equal(0.0254, m.ScaleSI, 12);
+			new IfcUnitAssignment(m).AddLengthUnit(Units.Length.ft, new System.Collections.Generic.List<int>());
+			Assert.Equal(0.3048, m.ScaleSI, 6);
+		}
+
 		[Fact]
 		public void IfcLengthUnitNamesGiveFactorsToMetres()
 		{

@@ -68,12 +68,12 @@ namespace DALSALIO.IFC
             {
                 unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30930), new global::IfcMeasureWithUnit(new IfcLengthMeasure(0.0254), mModel.LengthUnit, references), references).StepId);
                 // Inch units define 1 inch as 0.0254 m against the length unit mModel.LengthUnit.
-                mModel.ScaleSI = 0.01;
+                mModel.ScaleSI = 0.0254;
             }
             else if (length == ModelUnits.Length.ft)
             {
                 unitIndices.Add(new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, ResourceStrings.LookupString(30939), new global::IfcMeasureWithUnit(new IfcLengthMeasure(ModelUnits.FeetToMetre), mModel.LengthUnit, references), references).StepId);
-                mModel.ScaleSI = 0.01;
+                mModel.ScaleSI = ModelUnits.FeetToMetre;
             }
             else
             {
