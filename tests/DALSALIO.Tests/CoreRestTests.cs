@@ -60,6 +60,18 @@ namespace DALSALIO.Tests
 			Assert.Equal(0.3048, m.ScaleSI, 6);
 		}
 
+		// A space extruded straight up gets its floor area from its profile.
+		[Fact]
+		public void VerticallyExtrudedSpaceGetsAFloorArea()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new System.Collections.Generic.List<int>()), "Building"), "Level 1", 0.0);
+			IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "Room", 4.0, 5.0), Plane.WorldXY, 3.0, new System.Collections.Generic.List<int>());
+			new IfcSpace(storey, "Room", null, body, new System.Collections.Generic.List<int>()).AddQuantities(new System.Collections.Generic.List<GeometryBase>());
+			Assert.Contains("=IFCQUANTITYAREA('NetFloorArea'", m.ToString());
+		}
+
 		[Fact]
 		public void IfcLengthUnitNamesGiveFactorsToMetres()
 		{

@@ -170,7 +170,7 @@ namespace DALSALIO.IFC
                     // Skips extrusions whose axis is not vertical, within 0.1 degree (0.00174
                     // rad). Only vertical extrusions give a floor area from the profile times
                     // depth.
-                    if (Vector3d.ZAxis.IsParallelTo(axis.To - axis.From, 0.0017453292519943296) != 0)
+                    if (Vector3d.ZAxis.IsParallelTo(axis.To - axis.From, 0.0017453292519943296) == 0)
                         continue;
                     Brep[] breps = Brep.CreatePlanarBreps(extrusion.GetProfileCurves(true));
                     // A profile that yields no planar brep, or more than one, is skipped rather
