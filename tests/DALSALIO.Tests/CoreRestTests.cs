@@ -72,6 +72,17 @@ namespace DALSALIO.Tests
 			Assert.Contains("=IFCQUANTITYAREA('NetFloorArea'", m.ToString());
 		}
 
+		// A shading with no colour leaves the colour the object was given.
+		[Fact]
+		public void ShadingWithNoColourKeepsTheObjectsColour()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			Rhino.DocObjects.ObjectAttributes atts = new Rhino.DocObjects.ObjectAttributes();
+			new IfcSurfaceStyleShading(m, System.Drawing.Color.Empty).setAtts(atts);
+			Assert.Equal(Rhino.DocObjects.ObjectColorSource.ColorFromLayer, atts.ColorSource);
+		}
+
 		[Fact]
 		public void IfcLengthUnitNamesGiveFactorsToMetres()
 		{

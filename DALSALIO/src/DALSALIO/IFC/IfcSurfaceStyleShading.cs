@@ -87,9 +87,11 @@ namespace DALSALIO.IFC
         #region custom
         public virtual void setAtts(ObjectAttributes atts)
         {
+            // With no colour record (an empty colour) the attributes are left as they are.
+            if (SurfaceColour == null)
+                return;
             // Switches the object to its own colour so the surface colour is used when drawn.
             atts.ColorSource = ObjectColorSource.ColorFromObject;
-            // Throws if SurfaceColour resolves to null.
             atts.ObjectColor = SurfaceColour.Colour; 
 
         }
@@ -104,7 +106,8 @@ namespace DALSALIO.IFC
             base.RequestNodes(treeView, node);
             // Adds the colour record as one collapsed child node.
             var att = (Model.Entities[this.SurfaceColourIndex]);
-            att.RequestRootNode(node, false);
+            if (att != null)
+                att.RequestRootNode(node, false);
         }
     }
 }
