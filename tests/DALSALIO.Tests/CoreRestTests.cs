@@ -83,6 +83,23 @@ namespace DALSALIO.Tests
 			Assert.Equal(Rhino.DocObjects.ObjectColorSource.ColorFromLayer, atts.ColorSource);
 		}
 
+		// A wall whose representation and body sit on a layer assignment with no document layer
+		// yet is drawn with cutouts on the layer it was given.
+		[Fact]
+		public void WallOnALayerWithNoDocumentLayerIsDrawnWithCutouts()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC2x3);
+			UtilityIFC.ModelData = m;
+			Rhino.RhinoDoc.ActiveDoc = new Rhino.RhinoDoc();
+			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new System.Collections.Generic.List<int>()), "Building"), "Level 1", 0.0);
+			IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "Wall", 0.2, 5.0), Plane.WorldXY, 3.0, new System.Collections.Generic.List<int>());
+			IfcWall wall = new IfcWall(storey, body);
+			IfcRepresentation rep = wall.Representation.Representations[0];
+			new IfcPresentationLayerAssignment(m, "Layer A", "", new System.Collections.Generic.List<IfcLayeredItem> { rep, body }, "", new System.Collections.Generic.List<int>()).RegisterAssignments();
+			int err = 0;
+			Assert.NotEmpty(rep.AddToDocumentWithCutouts(wall, 1.0, Transform.Identity, new Rhino.DocObjects.ObjectAttributes(), new System.Collections.Generic.List<IfcFeatureElementSubtraction>(), false, ref err));
+		}
+
 		[Fact]
 		public void IfcLengthUnitNamesGiveFactorsToMetres()
 		{

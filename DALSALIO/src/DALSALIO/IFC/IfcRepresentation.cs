@@ -686,7 +686,7 @@ namespace DALSALIO.IFC
 			ObjectAttributes x_copy = a.Duplicate();
 			if (!incremental)
 			{
-				if (LayerAssignmentItems.Count > 0)
+				if (LayerAssignmentItems.Count > 0 && LayerAssignmentItems[0].RhinoLayer != null)
 				{
 					if (LayerAssignmentItems[0].RhinoLayer.LayerIndex >= 0)
 						x_copy.LayerIndex = LayerAssignmentItems[0].RhinoLayer.LayerIndex;

@@ -103,7 +103,7 @@ namespace DALSALIO.IFC
         {
             IfcStyledItem s = Style;
             if (s != null) { Style.SetAtts(atts); }
-            if (LayerAssignmentList.Count > 0) { atts.LayerIndex = LayerAssignmentList[0].RhinoLayer.LayerIndex; }
+            if (LayerAssignmentList.Count > 0 && LayerAssignmentList[0].RhinoLayer != null) { atts.LayerIndex = LayerAssignmentList[0].RhinoLayer.LayerIndex; }
         }
 
         /// <summary>
