@@ -876,7 +876,7 @@ namespace DALSALIO.IFC
                         return HeatExchangerType.Parse(_args);
                     else if (String.Compare(_ent, Humidifier.HumidifierKeyWord, true) == 0)
                         return Humidifier.Parse(_args);
-                    else if (String.Compare(_ent, HeatExchangerType.HeatExchangerTypeKeyWord, true) == 0)
+                    else if (String.Compare(_ent, HumidifierType.HumidifierTypeKeyWord, true) == 0)
                         return HumidifierType.Parse(_args);
                     break;
 
