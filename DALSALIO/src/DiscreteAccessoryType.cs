@@ -38,11 +38,9 @@ internal class IfcDiscreteAccessoryType : IfcElementComponentType
     {
     }
 
-    /// <summary>
-    /// The copy keeps the default NOTDEFINED; the source's predefined type is not carried over.
-    /// </summary>
     internal IfcDiscreteAccessoryType(IfcDiscreteAccessoryType p) : base(p)
     {
+        PredefinedTypeValue = p.PredefinedTypeValue;
     }
 
     internal IfcDiscreteAccessoryType(STPModelData m, string name, IfcDiscreteAccessoryTypeEnum predefinedType, List<int> genData) : base(m, name, genData)

@@ -23,14 +23,11 @@ internal partial class IfcMechanicalFastener : IfcElementComponent
     internal IfcMechanicalFastener()
     {
     }
-    /// <summary>
-    /// The copy constructor copies the nominal length and diameter but not fastenerKind, so a copy
-    /// starts as NOTDEFINED.
-    /// </summary>
     internal IfcMechanicalFastener(IfcMechanicalFastener c) : base(c)
     {
         NominalLength = c.NominalLength;
         NominalDiameter = c.NominalDiameter;
+        fastenerKind = c.fastenerKind;
     }
     internal IfcMechanicalFastener(IfcProduct container, IfcRepresentationItem optRep, List<int> owners) :
         base(container, (IfcElementComponentType)null, optRep, owners) { }
@@ -142,9 +139,9 @@ internal class IfcMechanicalFastenerType : IfcElementComponentType
     internal IfcShapeRepresentation ShapeRepresentation;
     internal IfcMechanicalFastenerType() { }
     /// <summary>
-    /// The copy constructor copies none of Depth, Length, the kind or ShapeRepresentation.
+    /// The copy constructor does not copy ShapeRepresentation.
     /// </summary>
-    internal IfcMechanicalFastenerType(IfcMechanicalFastenerType c) : base(c) { }
+    internal IfcMechanicalFastenerType(IfcMechanicalFastenerType c) : base(c) { fastenerKind = c.fastenerKind; Depth = c.Depth; Length = c.Length; }
 
     internal IfcMechanicalFastenerType(STPModelData doc, string name, double depth, double length, IfcMechanicalFastenerTypeEnum pdt, List<int> owners) : base(doc, name, owners)
     {
