@@ -24,7 +24,7 @@ internal class IfcPipeFitting : PortedFlowElement
 
     internal IfcPipeFitting() { }
     internal IfcPipeFitting(IfcPipeFitting fitting) : base(fitting)
-    { }
+    { predefinedType = fitting.predefinedType; }
     internal IfcPipeFitting(IfcDistributionSystem system, IfcPipeFittingType fittingType, IfcDistributionPort sourcePort, IfcDistributionPort targetPort, List<int> prevDef) : 
         base(system.GetSpatialElement(), fittingType, sourcePort, targetPort, system, prevDef)
     { }

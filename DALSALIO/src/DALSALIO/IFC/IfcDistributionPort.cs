@@ -29,10 +29,7 @@ namespace DALSALIO.IFC
     internal static string PressureName = "StaticAirPressure";
 
     internal IfcDistributionPort() : base() { }
-    /// <summary>
-    /// The copy keeps only FlowDirection; PortType and SystemType fall back to NOTDEFINED.
-    /// </summary>
-    internal IfcDistributionPort(IfcDistributionPort d) : base(d) { FlowDirection = d.FlowDirection; }
+    internal IfcDistributionPort(IfcDistributionPort d) : base(d) { FlowDirection = d.FlowDirection; PortType = d.PortType; SystemType = d.SystemType; }
 
     public IfcDistributionPort(IfcFlowDirectionEnum fd, IfcDistributionPortTypeEnum pt, IfcDistributionSystemEnum ds, IfcDistributionElementType t, Plane location)
   : this(fd, pt, ds, t, location, new List<int>()) { }
