@@ -28,7 +28,7 @@ internal class ReferenceIndexList : STPEntity
     {
         // Indices[0] is read unchecked, so writing an empty list throws.
         string a = base.STPData()
-            + ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Indices[0]);
+            + ResourceStrings.LookupString(2240) + UtilityIFC.Options.FormatRefValue(Indices[0]);
 
         for (int i = 1; i < Indices.Count; i++)
             a += ResourceStrings.LookupString(5752) + UtilityIFC.Options.FormatRefValue(Indices[i]);
