@@ -20,6 +20,8 @@ internal class ElementContainment
 		ConnectionSpecIndex = p.ConnectionSpecIndex;
 		RelatingElementIndex = p.RelatingElementIndex;
 		RelatedElementIndex = p.RelatedElementIndex;
+		RelatedIds = new List<int>(p.RelatedIds);
+		Label = p.Label;
 	}
 	/// <summary>
 	/// Starts with the single element given; a label that is null or empty leaves the default. Any
@@ -43,7 +45,7 @@ internal class ElementContainment
 
 	internal static void ParseFields(ElementContainment ptr, List<string> lststr, ref int ipos)
 	{
-		IfcRelConnects.parseFields(ptr, lststr, ref ipos);
+		IfcRelConnectsElements.ParseFields(ptr, lststr, ref ipos);
 		ptr.RelatedIds = UtilityIFC.Options.ParseRefs(lststr[ipos++]);
 		// The 6137 text is removed on read and added back on write, so a load and save round trip
 		// gives the same label.

@@ -54,13 +54,40 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
-		public void CopiedAirTerminalKeepsItsPredefinedType()
+		public void CopiesKeepTheirPredefinedType()
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC4);
 			UtilityIFC.ModelData = m;
 			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building"), "Level 1", 0.0);
 			IfcAirTerminal diffuser = new IfcAirTerminal(storey, null, new IfcPolyline(m, new Line(0, 0, 0, 0.6, 0, 0), new List<int>()), new List<int>()) { PredefinedType = IfcAirTerminalTypeEnum.DIFFUSER };
 			Assert.Contains("DIFFUSER", new IfcAirTerminal(diffuser).STPData());
+			IfcDiscreteAccessoryType plate = new IfcDiscreteAccessoryType(m, "Plate", IfcDiscreteAccessoryTypeEnum.ANCHORPLATE, new List<int>());
+			Assert.Contains(".ANCHORPLATE.", new IfcDiscreteAccessoryType(plate).STPData());
+			IfcMechanicalFastenerType bolt = new IfcMechanicalFastenerType(m, "Bolt", 0.012, 0.05, IfcMechanicalFastenerTypeEnum.BOLT, new List<int>());
+			string copied = new IfcMechanicalFastenerType(bolt).STPData();
+			Assert.Equal(bolt.STPData().Substring(24), copied.Substring(24)); // all but the new GlobalId
+			Assert.Equal(IfcMechanicalFastenerTypeEnum.BOLT, new IfcMechanicalFastener(new IfcMechanicalFastener { PredefinedType = IfcMechanicalFastenerTypeEnum.BOLT }).PredefinedType);
+			Assert.Equal(IfcPipeFittingTypeEnum.BEND, new IfcPipeFitting(new IfcPipeFitting { PredefinedType = IfcPipeFittingTypeEnum.BEND }).PredefinedType);
+			IfcDistributionPort port = new IfcDistributionPort(new IfcDistributionPort { PortType = IfcDistributionPortTypeEnum.DUCT, SystemType = IfcDistributionSystemEnum.VENTILATION });
+			Assert.Equal(IfcDistributionPortTypeEnum.DUCT, port.PortType);
+			Assert.Equal(IfcDistributionSystemEnum.VENTILATION, port.SystemType);
+		}
+
+		[Fact]
+		public void ContainmentRecordReadsItsElementsAfterTheConnectionFields()
+		{
+			ElementContainment c = ElementContainment.Parse("'2Xq$lVzPz1kA3uHc0QWc8o',#1,$,$,#2,#3,#4,(#5,#6),'Bay'");
+			Assert.Equal(new[] { 2, 3, 4 }, new[] { c.ConnectionSpecIndex, c.RelatingElementIndex, c.RelatedElementIndex });
+			Assert.Equal(new List<int> { 5, 6 }, c.RelatedIds);
+			ElementContainment copy = new ElementContainment(c);
+			Assert.Equal(c.RelatedIds, copy.RelatedIds);
+			Assert.Equal(c.Label, copy.Label);
+		}
+
+		[Fact]
+		public void IndexListIsWrittenAsAList()
+		{
+			Assert.StartsWith(ResourceStrings.LookupString(2240) + "#3", new ReferenceIndexList { Indices = { 3, 4 } }.STPData());
 		}
 
 		[Fact]
