@@ -44,7 +44,7 @@ namespace DALSALIO.Tests
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
 			UtilityIFC.ModelData = m;
-			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcBuildingStorey storey = TestModel.Storey(m);
 			IfcShadingDevice shade = new IfcShadingDevice(storey, new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "S", 1.0, 0.1), Plane.WorldXY, 2.0, new List<int>()));
 			string line = shade.ToString();
 			Assert.Contains("=IFCBUILDINGELEMENTPROXY(", line);
@@ -58,7 +58,7 @@ namespace DALSALIO.Tests
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC4);
 			UtilityIFC.ModelData = m;
-			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcBuildingStorey storey = TestModel.Storey(m);
 			IfcAirTerminal diffuser = new IfcAirTerminal(storey, null, new IfcPolyline(m, new Line(0, 0, 0, 0.6, 0, 0), new List<int>()), new List<int>()) { PredefinedType = IfcAirTerminalTypeEnum.DIFFUSER };
 			Assert.Contains("DIFFUSER", new IfcAirTerminal(diffuser).STPData());
 			IfcDiscreteAccessoryType plate = new IfcDiscreteAccessoryType(m, "Plate", IfcDiscreteAccessoryTypeEnum.ANCHORPLATE, new List<int>());

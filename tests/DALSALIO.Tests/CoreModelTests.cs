@@ -319,7 +319,7 @@ namespace DALSALIO.Tests
 			// Under IFC2x3 a heat recovery unit is written as a generic device, with its fields only.
 			STPModelData old = new STPModelData(true, Schema.IFC2x3);
 			UtilityIFC.ModelData = old;
-			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(old, "Site", new List<int>()), "Building"), "Level 1", 0.0);
+			IfcBuildingStorey storey = TestModel.Storey(old);
 			IfcAirToAirHeatRecovery unit = new IfcAirToAirHeatRecovery(storey, null, null, null, new List<int>());
 			Assert.Equal(new IfcEnergyConversionDevice(unit) { GlobalId = unit.GlobalId }.STPData(), unit.STPData());
 		}

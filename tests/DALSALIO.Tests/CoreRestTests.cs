@@ -66,7 +66,7 @@ namespace DALSALIO.Tests
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
 			UtilityIFC.ModelData = m;
-			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new System.Collections.Generic.List<int>()), "Building"), "Level 1", 0.0);
+			IfcBuildingStorey storey = TestModel.Storey(m);
 			IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "Room", 4.0, 5.0), Plane.WorldXY, 3.0, new System.Collections.Generic.List<int>());
 			new IfcSpace(storey, "Room", null, body, new System.Collections.Generic.List<int>()).AddQuantities(new System.Collections.Generic.List<GeometryBase>());
 			Assert.Contains("=IFCQUANTITYAREA('NetFloorArea'", m.ToString());
@@ -91,7 +91,7 @@ namespace DALSALIO.Tests
 			STPModelData m = new STPModelData(true, Schema.IFC2x3);
 			UtilityIFC.ModelData = m;
 			Rhino.RhinoDoc.ActiveDoc = new Rhino.RhinoDoc();
-			IfcBuildingStorey storey = new IfcBuildingStorey(new IfcBuilding(new IfcSite(m, "Site", new System.Collections.Generic.List<int>()), "Building"), "Level 1", 0.0);
+			IfcBuildingStorey storey = TestModel.Storey(m);
 			IfcExtrudedAreaSolid body = new IfcExtrudedAreaSolid(new IfcRectangleProfileDef(m, "Wall", 0.2, 5.0), Plane.WorldXY, 3.0, new System.Collections.Generic.List<int>());
 			IfcWall wall = new IfcWall(storey, body);
 			IfcRepresentation rep = wall.Representation.Representations[0];
