@@ -106,10 +106,9 @@ internal class MeasureDefinition : ParametricValueSelect, IfcInterface
         ent.Name5 = param[pos++].Replace(ResourceStrings.LookupString(6137), "");
         ent.Description = param[pos++].Replace(ResourceStrings.LookupString(6137), "");
         ent.ReferenceIndex = UtilityIFC.Options.ParseIfcEntity(param[pos++]);
-        // The dimension token is held until after Tag is consumed because Tag follows it in the
-        // line. It is parsed only afterwards.
-        string dimension = param[pos++];
+        // Tag precedes the dimension token in the line; the token is parsed after it.
         ent.Tag = param[pos++].Replace(ResourceStrings.LookupString(6137), "");
+        string dimension = param[pos++];
         // When the token equals the 6139 string, the Dimension keeps its default of 0. Any other
         // value must be a whole number, or int.Parse throws FormatException and the record is
         // lost.

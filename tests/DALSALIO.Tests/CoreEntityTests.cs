@@ -126,6 +126,14 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void MeasureDefinitionReadsItsTagBeforeItsDimension()
+		{
+			MeasureDefinition d = MeasureDefinition.Parse("'Span','Clear span',#3,'T1',2,.T.,.T.,.F.,.T.");
+			Assert.Equal(2, d.Dimension);
+			Assert.Contains("T1", d.Tag);
+		}
+
+		[Fact]
 		public void BcfArchiveIsReleasedOnceRead()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "entity_test_" + Guid.NewGuid().ToString("N") + ".bcfzip");
