@@ -134,6 +134,15 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void TypedSpaceReadsBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcSpace space = new IfcSpace(TestModel.Storey(m), "Room", null, null, new List<int>()) { PredefinedType = IfcSpaceTypeEnum.INTERNAL };
+			Assert.Equal(IfcSpaceTypeEnum.INTERNAL, ((IfcSpace)ReadBack("IFC4", space.ToString())).PredefinedType);
+		}
+
+		[Fact]
 		public void BcfArchiveIsReleasedOnceRead()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "entity_test_" + Guid.NewGuid().ToString("N") + ".bcfzip");

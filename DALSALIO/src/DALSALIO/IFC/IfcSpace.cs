@@ -85,7 +85,7 @@ namespace DALSALIO.IFC
             IfcSpatialStructureElement.parseFields(s, arrFields, ref ipos);
             string t = arrFields[ipos++];
             if (t[0] == '.')
-                s.PredefinedTypeValue = (IfcSpaceTypeEnum)Enum.Parse(typeof(IfcSpaceTypeEnum), t.Replace("\'", ""));
+                s.PredefinedTypeValue = (IfcSpaceTypeEnum)Enum.Parse(typeof(IfcSpaceTypeEnum), t.Replace(".", ""));
             s.Elevation = UtilityIFC.Options.ConvertToDoubleInvariant(arrFields[ipos++]);
         }
 
