@@ -13,7 +13,7 @@ internal class StructuralCurveMemberEntity : IfcStructuralCurveMember
     internal StructuralCurveMemberEntity() { }
 
     /// <summary>
-    /// Copies through the curve member copy constructor, which carries the curve type but not the
+    /// Copies through the curve member copy constructor, which carries the curve type and the
     /// direction index.
     /// </summary>
     internal StructuralCurveMemberEntity(StructuralCurveMemberEntity source) : base(source) { }

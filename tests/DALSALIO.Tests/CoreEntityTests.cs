@@ -158,6 +158,18 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void CopiedCurveMemberKeepsItsDirection()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcStructuralAnalysisModel sm = new IfcStructuralAnalysisModel(TestModel.Storey(m), "M", IfcAnalysisModelTypeEnum.IN_PLANE_LOADING_2D, new List<int>());
+			IfcStructuralCurveMember member = new IfcStructuralCurveMember(sm, null, new IfcStructuralPointConnection(sm, "A", Point3d.Origin, null, null, 1),
+				new Vector3d(), new IfcStructuralPointConnection(sm, "B", new Point3d(3, 0, 0), null, null, 2), new Vector3d(), IfcStructuralCurveTypeEnum.RIGID_JOINED_MEMBER, Vector3d.ZAxis, null, null, 3);
+			Assert.NotEqual(0, member.DirectionIndex);
+			Assert.Equal(member.DirectionIndex, new IfcStructuralCurveMember(member).DirectionIndex);
+		}
+
+		[Fact]
 		public void BcfArchiveIsReleasedOnceRead()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "entity_test_" + Guid.NewGuid().ToString("N") + ".bcfzip");

@@ -22,11 +22,12 @@ namespace DALSALIO.IFC
         internal IfcStructuralCurveMember() { }
 
         /// <summary>
-        /// Copies the curve type only; DirectionIndex stays zero.
+        /// Copies the curve type and the direction index.
         /// </summary>
         internal IfcStructuralCurveMember(IfcStructuralCurveMember source) : base(source)
         {
             CurveType = source.CurveType;
+            DirectionIndex = source.DirectionIndex;
         }
 
 
