@@ -170,6 +170,16 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void CopiedShadingKeepsItsColour()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			Rhino.DocObjects.ObjectAttributes atts = new Rhino.DocObjects.ObjectAttributes();
+			new IfcSurfaceStyleShading(new IfcSurfaceStyleShading(m, System.Drawing.Color.Red)).setAtts(atts);
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), atts.ObjectColor.ToArgb());
+		}
+
+		[Fact]
 		public void BcfArchiveIsReleasedOnceRead()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "entity_test_" + Guid.NewGuid().ToString("N") + ".bcfzip");

@@ -36,10 +36,9 @@ namespace DALSALIO.IFC
         internal IfcSurfaceStyleShading() : base() { }
 
         /// <summary>
-        /// Does not chain to a base constructor with the source, so only the colour index is
-        /// copied.
+        /// Takes the model from the source through the base, and copies the colour index.
         /// </summary>
-        internal IfcSurfaceStyleShading(IfcSurfaceStyleShading i)
+        internal IfcSurfaceStyleShading(IfcSurfaceStyleShading i) : base(i)
         {
             this.SurfaceColourIndex = i.SurfaceColourIndex;
         }
