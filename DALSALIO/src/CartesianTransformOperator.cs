@@ -124,10 +124,10 @@ internal abstract class IfcCartesianTransformationOperator : IfcGeometricReprese
 
             Point3d pt0 = o.Position3d;
 
-            // Scaling is done about the location first, then rotation, then translation by the
+            // Scaling is done about the origin first, then rotation, then translation by the
             // location.
             return Transform.Translation(pt0.X, pt0.Y, pt0.Z)
-                 * BuildAxisRotation() * ScaleAround(pt0);
+                 * BuildAxisRotation() * ScaleAround(Point3d.Origin);
         }
     }
 

@@ -373,5 +373,15 @@ namespace DALSALIO.Tests
 			PointCloudTools.GroupPointsBySymmetry(Rhino.RhinoDoc.ActiveDoc.Objects.Find(reference), new Point3d(6, 1, 0), new Point3d(7, 2, 0), 0.5, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis));
 			Assert.Equal(new Point3d(7, 2, 0), ((Rhino.DocObjects.PointObject)Rhino.RhinoDoc.ActiveDoc.Objects.Find(id)).PointGeometry.Location);
 		}
+
+		// A scaled transform operator maps the origin to its location and scales offsets from there.
+		[Fact]
+		public void ScaledTransformOperatorMapsTheOriginToItsLocation()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			Transform t = new IfcCartesianTransformationOperator3D(m, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, new Point3d(10, 0, 0), 2.0, new System.Collections.Generic.List<int>()).Transformation;
+			Assert.Equal(new Point3d(12, 0, 0), t * new Point3d(1, 0, 0));
+		}
 	}
 }
