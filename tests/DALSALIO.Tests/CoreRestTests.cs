@@ -383,5 +383,18 @@ namespace DALSALIO.Tests
 			Transform t = new IfcCartesianTransformationOperator3D(m, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, new Point3d(10, 0, 0), 2.0, new System.Collections.Generic.List<int>()).Transformation;
 			Assert.Equal(new Point3d(12, 0, 0), t * new Point3d(1, 0, 0));
 		}
+
+		// A layer assignment listing an entity that is no layered item still registers the rest.
+		[Fact]
+		public void LayerAssignmentSkipsAnEntryThatIsNoLayeredItem()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			IfcCartesianPoint p = new IfcCartesianPoint(m, 0, 0, 0);
+			IfcPresentationLayerAssignment la = new IfcPresentationLayerAssignment(m, "L", "", null, "", new System.Collections.Generic.List<int>());
+			la.ItemIndices = new System.Collections.Generic.List<int> { la.StepId, p.StepId };
+			la.RegisterAssignments();
+			Assert.Contains(la, p.LayerAssignments);
+		}
 	}
 }

@@ -236,12 +236,13 @@ namespace DALSALIO.IFC {
         /// Registers this layer assignment with each of its assigned items.
         /// </summary>
         internal void RegisterAssignments() {
-            // Items that do not resolve come back as null from AssignedItems.
+            // Items that do not resolve come back as null from AssignedItems and are skipped.
             List<IfcLayeredItem> allAssignedItems = this.AssignedItems;
             foreach (IfcLayeredItem current in allAssignedItems) {
                 // Gives each item a back-reference to this layer. Calling this twice adds the
                 // layer twice.
-                current.LayerAssignments.Add(this);
+                if (current != null)
+                    current.LayerAssignments.Add(this);
             }
         }
         #endregion
