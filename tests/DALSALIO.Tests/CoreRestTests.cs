@@ -396,5 +396,19 @@ namespace DALSALIO.Tests
 			la.RegisterAssignments();
 			Assert.Contains(la, p.LayerAssignments);
 		}
+
+		// An IFC4 solid at world XY has no position; it is compared with a placed one and
+		// destructed with its children.
+		[Fact]
+		public void SolidAtWorldXYIsComparedAndDestructedWithItsChildren()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			m.CurrentModelView = ModelView.Ifc4Reference;
+			UtilityIFC.ModelData = m;
+			IfcRectangleProfileDef r = new IfcRectangleProfileDef(m, "R", 0.4, 0.2, new System.Collections.Generic.List<int>());
+			IfcExtrudedAreaSolid s = new IfcExtrudedAreaSolid(r, Plane.WorldXY, 1.0, new System.Collections.Generic.List<int>());
+			Assert.False(s.isDuplicate(new IfcExtrudedAreaSolid(r, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis), 1.0, new System.Collections.Generic.List<int>())));
+			Assert.True(s.Destruct(true));
+		}
 	}
 }

@@ -124,7 +124,7 @@ namespace DALSALIO.IFC {
 				IfcAxis2Placement3D pl0 = model.IFCObjects[this.positionId] as IfcAxis2Placement3D;
 				IfcAxis2Placement3D pl1 = model.IFCObjects[swas.positionId] as IfcAxis2Placement3D;
 
-				if (!pl0.isDuplicate(pl1))
+				if (pl0 == null || !pl0.isDuplicate(pl1))
 					return false;
 			}
 
@@ -142,7 +142,7 @@ namespace DALSALIO.IFC {
 				if (positionId != model.originPlacement.lid) {
 					IfcAxis2Placement3D pl = this.Position;
 
-					pl.Destruct(false);
+					if (pl != null) pl.Destruct(false);
 				}
 			}
 			return base.Destruct(children);
