@@ -410,5 +410,18 @@ namespace DALSALIO.Tests
 			Assert.False(s.isDuplicate(new IfcExtrudedAreaSolid(r, new Plane(new Point3d(5, 0, 0), Vector3d.ZAxis), 1.0, new System.Collections.Generic.List<int>())));
 			Assert.True(s.Destruct(true));
 		}
+
+		// A triangulated face set with several triangles and normals reads back as written.
+		[Fact]
+		public void TriangulatedFaceSetWithSeveralTrianglesReadsBack()
+		{
+			STPModelData m = new STPModelData(true, Schema.IFC4);
+			UtilityIFC.ModelData = m;
+			var tris = new[] { System.Tuple.Create(1, 2, 3), System.Tuple.Create(1, 3, 4) };
+			IfcTriangulatedFaceSet f = new IfcTriangulatedFaceSet(m, new IfcCartesianPointList3D(m, new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0), new Point3d(0, 1, 0) }, new System.Collections.Generic.List<int>()), null, true, tris, tris);
+			STPModelData read = new STPModelData();
+			read.decode(new System.Collections.Generic.List<string> { "HEADER;", "FILE_SCHEMA(('IFC4'));", "ENDSEC;", "DATA;", f.ToString() });
+			Assert.Equal(f.ToString(), read.Entities[f.StepId].ToString());
+		}
 	}
 }

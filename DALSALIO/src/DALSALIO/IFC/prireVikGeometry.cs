@@ -171,8 +171,8 @@ namespace DALSALIO.IFC
         {
             IfcTriangulatedFaceSet ifctri = new IfcTriangulatedFaceSet();
 
-            // The definition holds a coordinate list and a normal list, each opening with ",(".
-            // The first ",(" marks the coordinates, and a second one after it marks the normals.
+            // The definition holds a coordinate list and a normal list, each opening with ",((".
+            // The first ",(" marks the coordinates, and a ",((" after it marks the normals.
             int ipos = strDef.IndexOf(",(");
             {
                 // Length cut from the end of the string before the coordinate list is taken. It
@@ -182,18 +182,17 @@ namespace DALSALIO.IFC
                 // for.
                 if (!strDef.EndsWith("()"))
                 {
-                    int faceStart = strDef.IndexOf(",(", ipos + 1);
+                    int faceStart = strDef.IndexOf(",((", ipos + 1);
                     if (faceStart > ipos)
                     {
-                        // Counts everything from the second ",(" to the end, less one character.
+                        // Counts everything from the ",((" to the end, less one character.
                         // The coordinate substring below leaves this span out.
                         normEnd = strDef.Length - faceStart - 1;
                         ifctri.Normals = UtilityIFC.Options.ParseIntTriples(strDef.Substring(faceStart, normEnd));
                     }
                 }
-                // Fields come before the first ",(". The ipos - 1 drops the character just in
-                // front of it.
-                string fields = strDef.Substring(0, ipos - 1);
+                // Fields come before the first ",(".
+                string fields = strDef.Substring(0, ipos);
                 int i = 0;
                 parseFields(ifctri, UtilityIFC.Options.Split(fields), ref i);
                 // Coordinate triples run from the first ",(" up to where the normals begin.
