@@ -98,5 +98,13 @@ namespace DALSALIO.Tests
 		{
 			Assert.StartsWith("STRESS:SOAP:2D\t", new StructSoapStress2D(1, "S", 2, 3).ToString());
 		}
+
+		[Fact]
+		public void CopiedChannelKeepsItsSlopedFlanges()
+		{
+			StructChannelProperties c = new StructChannelProperties("U200", new[] { 0.2, 0.075, 0.0085, 0.0115, 0.0115, 0.006, 8.0, 0.04 });
+			StructChannelProperties copy = (StructChannelProperties)c.Duplicate();
+			Assert.Equal(new[] { 8.0, 0.04 }, new[] { copy.flangeSlope, copy.slopeOriginY });
+		}
 	}
 }

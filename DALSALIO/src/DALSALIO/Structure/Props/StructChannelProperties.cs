@@ -25,7 +25,7 @@ public class StructChannelProperties : StructBasePropertiesTypPerim,IStructChann
 		h=depth;b=width;tw=webThick;tf=flangeThick;
 	}
 	internal StructChannelProperties(StructChannelProperties c):base(c){
-		this.tw=c.WebThickness;this.tf=c.FlangeThickness;this.toeRadius=c.toeRadius;this.rootRadius=c.rootRadius;
+		this.tw=c.WebThickness;this.tf=c.FlangeThickness;this.toeRadius=c.toeRadius;this.rootRadius=c.rootRadius;this.flangeSlope=c.flangeSlope;this.slopeOriginY=c.slopeOriginY;
 	}
 	#region Derived versions
 	internal StructChannelProperties(string name,double depth,double width,double webThick,double flangeThick,double fiA,double fiB)
