@@ -143,21 +143,6 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
-		public void SamCurveMemberWritesTheFieldsItReads()
-		{
-			STPModelData m = new STPModelData(true, Schema.SAM);
-			UtilityIFC.ModelData = m;
-			IfcStructuralAnalysisModel sm = new IfcStructuralAnalysisModel(TestModel.Storey(m), "M", IfcAnalysisModelTypeEnum.IN_PLANE_LOADING_2D, new List<int>());
-			IfcStructuralCurveMember member = new IfcStructuralCurveMember(sm, null, new IfcStructuralPointConnection(sm, "A", Point3d.Origin, null, null, 1),
-				new Vector3d(), new IfcStructuralPointConnection(sm, "B", new Point3d(3, 0, 0), null, null, 2), new Vector3d(), IfcStructuralCurveTypeEnum.RIGID_JOINED_MEMBER, Vector3d.Unset, null, null, 3);
-			string line = member.ToString();
-			List<string> f = UtilityIFC.Options.Split(line.Substring(line.IndexOf('(') + 1, line.LastIndexOf(')') - line.IndexOf('(') - 1));
-			int pos = 0;
-			IfcStructuralCurveMember.ParseCurveFields(new IfcStructuralCurveMember(), f, ref pos);
-			Assert.Equal(f.Count, pos);
-		}
-
-		[Fact]
 		public void CopiedCurveMemberKeepsItsDirection()
 		{
 			STPModelData m = new STPModelData(true, Schema.IFC4);

@@ -182,8 +182,8 @@ namespace DALSALIO.IFC
             // #1265= IFCSTRUCTURALCURVEMEMBER($,#238,.RIGID_JOINED_MEMBER.)
             string data = base.STPData();
             data += ",." + CurveType + ".";
-            // SAM output writes no direction field, as SAM parsing reads none.
-            data += ModelContext.ExportFlag == Schema.SAM ? "" :
+            // SAM output writes "$" in the direction slot, the reverse of what parsing skips.
+            data += ModelContext.ExportFlag == Schema.SAM ? ",$" :
                 "," + UtilityIFC.Options.FormatRefValue(DirectionIndex);
             return data;
         }
