@@ -177,6 +177,16 @@ namespace DALSALIO.Tests
 			Assert.Contains("SHEET", o[0]);
 		}
 
+		// IFC types: a mechanical fastener type takes its kind from its type input, NOTDEFINED by default.
+		[Fact]
+		public void MechanicalFastenerType_TakesKind()
+		{
+			var t = (global::IfcMechanicalFastenerType)((GH_IFCMechanicalFastenerType)GrasshopperSolve.Goo(new ggCreateIFCMechanicalFastenerType(), null, null, null, null, null, "MF1").Single()).Value;
+			Assert.Equal(DALSALIO.IFC.IfcMechanicalFastenerTypeEnum.NOTDEFINED, t.PredefinedType);
+			t = (global::IfcMechanicalFastenerType)((GH_IFCMechanicalFastenerType)GrasshopperSolve.Goo(new ggCreateIFCMechanicalFastenerType(), new GH_IFCMechanicalFastenerTypeEnum(DALSALIO.IFC.IfcMechanicalFastenerTypeEnum.BOLT), null, null, null, null, "MF2").Single()).Value;
+			Assert.Equal(DALSALIO.IFC.IfcMechanicalFastenerTypeEnum.BOLT, t.PredefinedType);
+		}
+
 		// Spatial structure and project: a project is made around a fresh site in the document's model.
 		[Fact]
 		public void ProjectSS_MakesProject()

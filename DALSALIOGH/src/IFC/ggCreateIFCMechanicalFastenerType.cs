@@ -54,13 +54,12 @@ namespace DALSALIO.GH.IFC
         {
             #region 输入参数
 
-            // The type input is declared as a plate-type parameter, with a default enum value
-            // placed in its persistent data, while SolveInstance reads it as a mechanical fastener
-            // type enum.
-            ParamIfcPlateType plateType_ = new ParamIfcPlateType();
-            plateType_.PersistentData.Append(new GH_IFCPlateTypeEnum());
+            // The type input is a mechanical fastener type parameter, with a default enum value
+            // placed in its persistent data.
+            ParamIfcMechanicalFastenerType fastenerType_ = new ParamIfcMechanicalFastenerType();
+            fastenerType_.PersistentData.Append(new GH_IFCMechanicalFastenerTypeEnum());
 
-            pManager.AddParameter(plateType_, "IfcElementType", "type", "IfcElementType", GH_ParamAccess.item);
+            pManager.AddParameter(fastenerType_, "IfcElementType", "type", "IfcElementType", GH_ParamAccess.item);
 
 
             pManager.AddNumberParameter("NominalWidth", "w", "NominalWidth", GH_ParamAccess.item);
