@@ -177,6 +177,21 @@ namespace DALSALIO.Tests
 			Assert.Contains("SHEET", o[0]);
 		}
 
+		// Geometric models: a sub-context takes the projection and scale given on its inputs.
+		[Fact]
+		public void GeometricRepresentationSubContext_TakesProjectionAndScale()
+		{
+			GrasshopperSolve.InDocument(doc =>
+			{
+				var pr = new ParamIfcGeometricProjection();
+				pr.PersistentData.Append(new GH_IFCGeometricProjection(DALSALIO.IFC.IfcGeometricProjectionEnum.PLAN_VIEW));
+				doc.AddObject(pr, false);
+				var c = (global::IfcGeometricRepresentationSubContext)((GH_IFCEntity)GrasshopperSolve.Goo(doc, new ggCreateIFCGeometricRepresentationSubContext(), "Body", null, null, null, null, pr, 0.5).Single()).Value;
+				Assert.Equal(DALSALIO.IFC.IfcGeometricProjectionEnum.PLAN_VIEW, c.Projection);
+				Assert.Equal(0.5, c.ScaleFactor);
+			});
+		}
+
 		// IFC types: a mechanical fastener type takes its kind from its type input, NOTDEFINED by default.
 		[Fact]
 		public void MechanicalFastenerType_TakesKind()

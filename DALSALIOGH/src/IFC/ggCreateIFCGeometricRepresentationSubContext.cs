@@ -44,8 +44,6 @@ namespace DALSALIO.GH.IFC
                 pManager[0].Optional = pManager[1].Optional = pManager[3].Optional = pManager[4].Optional = true;
             }
             {
-                // The projection input is registered but never read in SolveInstance, and neither
-                // is Scale.
                 pManager.AddGenericParameter("IfcGeometricProjectionEnum", "IfcGeometricProjectionEnum", "IfcGeometricProjectionEnum", GH_ParamAccess.item);
             }
             pManager.AddNumberParameter("Scale", "Scale", "Scale", GH_ParamAccess.item, 1.0);
@@ -95,6 +93,12 @@ namespace DALSALIO.GH.IFC
                 // Only X and Y are kept; a vector (1, 2, 5) becomes (1, 2).
                 var t = new Vector2d(trueNorth.Value.X, trueNorth.Value.Y);
 
+                GH_IFCGeometricProjection projection = null;
+                if (!DA.GetData(5, ref projection))
+                    return;
+                GH_Number scale = new GH_Number(1.0);
+                DA.GetData(6, ref scale);
+
                 #endregion
 
                 IfcGeometricRepresentationSubContext entity = new
@@ -102,7 +106,8 @@ namespace DALSALIO.GH.IFC
                     GHConstants.ifcModel,
                     gh_String.Value, gh_Context.Value,
                     gh_int.Value, worldCoordinateSystem.Value, t,
-                    RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
+                    RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds)
+                    { Projection = projection.Value, ScaleFactor = scale.Value };
 
                 GH_IFCEntity result = new GH_IFCEntity(entity);
                 // Keys the entity constructor added to the list are handed to the base class after

@@ -337,7 +337,7 @@ partial class IfcGeometricRepresentationSubContext : IfcGeometricRepresentationC
   }
   internal static string GeometricSubContextKeyWord = ResourceStrings.LookupString(8418);
   public override string KeyWord { get { return GeometricSubContextKeyWord; } }
-  internal IfcGeometricProjectionEnum Projection { get { return mProjection; } }
+  internal IfcGeometricProjectionEnum Projection { get { return mProjection; } set { mProjection = value; } }
   internal int ParentId;
   internal double ScaleFactor;
   private IfcGeometricProjectionEnum mProjection;
