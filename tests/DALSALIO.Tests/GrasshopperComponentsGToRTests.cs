@@ -202,6 +202,22 @@ namespace DALSALIO.Tests
 			Assert.Equal(DALSALIO.IFC.IfcMechanicalFastenerTypeEnum.BOLT, t.PredefinedType);
 		}
 
+		// Wall info: the Angle output gives the wall's layer offset, not its thickness.
+		[Fact]
+		public void WallInfo_AngleIsLayerOffset()
+		{
+			GrasshopperSolve.InDocument(doc =>
+			{
+				var m = new ggCreateIFCMaterial(); GrasshopperSolve.Goo(doc, m, "Brick", "", "");
+				var l = new ggCreateIFCMaterialLayer(); GrasshopperSolve.Goo(doc, l, Out(m), 0.25);
+				var set = new ggCreateIFCMaterialLayerSet(); GrasshopperSolve.Goo(doc, set, Out(l), "LS");
+				var type = new ggCreateIFCWallType(); GrasshopperSolve.Goo(doc, type, null, Out(set), null, "WT");
+				var wall = new ggCreateIFCWallStandardCase(); GrasshopperSolve.Goo(doc, wall, Out(GrasshopperSolve.StoreyInBuilding(doc)), null, Out(type), -0.1, null, new LineCurve(new Point3d(0, 0, 0), new Point3d(5, 0, 0)), 3.0);
+				var info = new prireVikWall(); GrasshopperSolve.Goo(doc, info, Out(wall));
+				Assert.Equal("-0.1", info.Params.Output[7].VolatileData.AllData(false).Single().ToString());
+			});
+		}
+
 		// Spatial structure and project: a project is made around a fresh site in the document's model.
 		[Fact]
 		public void ProjectSS_MakesProject()

@@ -94,7 +94,7 @@ namespace DALSALIO.GH.IFC
                     // Returning here leaves Thickness and Flip unset whenever no axis is found.
                     return;
                 }
-                DA.SetData(7, thickness);
+                DA.SetData(7, angle);
                 DA.SetData(8, flip);
             }
         }
