@@ -202,6 +202,22 @@ namespace DALSALIO.Tests
 			Assert.Equal(DALSALIO.IFC.IfcMechanicalFastenerTypeEnum.BOLT, t.PredefinedType);
 		}
 
+		// Property sets: a bounded value keeps the unit wired to its unit input.
+		[Fact]
+		public void PropertyBoundedValue_KeepsUnit()
+		{
+			var u = new ggCreateIFCSIUnit();
+			var m = new ggCreateIFCPositiveLengthMeasure();
+			var b = new ggCreateIFCPropertyBoundedValue();
+			GrasshopperSolve.InDocument(doc =>
+			{
+				GrasshopperSolve.Goo(doc, u, (int)DALSALIO.IFC.IfcUnitEnum.LENGTHUNIT, (int)DALSALIO.IFC.IfcSIPrefix.MILLI, (int)DALSALIO.IFC.IfcSIUnitName.METRE);
+				GrasshopperSolve.Goo(doc, m, 3.5);
+				var v = (DALSALIO.IFC.IfcPropertyBoundedValue)((GH_IFCPropertyBoundedValue)GrasshopperSolve.Goo(doc, b, "Width", null, null, Out(m), null, Out(u)).Single()).Value;
+				Assert.Equal(DALSALIO.IFC.UtilityIFC.Options.FormatRefValue(((DALSALIO.IFC.STPEntity)((GH_IFCNamedUnit)Out(u).VolatileData.AllData(false).Single()).Value).StepId), v.Fields[2]);
+			});
+		}
+
 		// Wall info: the Angle output gives the wall's layer offset, not its thickness.
 		[Fact]
 		public void WallInfo_AngleIsLayerOffset()

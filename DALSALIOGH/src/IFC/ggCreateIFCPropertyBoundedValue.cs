@@ -59,15 +59,16 @@ namespace DALSALIO.GH.IFC
                 DA.GetData(2, ref setTingV);
                 DA.GetData(3, ref highV);
                 DA.GetData(4, ref lowerV);
+                GH_IFCUnit unitG = null;
+                DA.GetData(5, ref unitG);
 
                 List<int> ints = new List<int>();
 
-                // Argument order is set-point, upper, null, lower. The unit input (parameter 5) is
-                // never read, and a null goes in a separate slot.
+                // Argument order is set-point, upper, unit, lower.
                 IfcPropertyBoundedValue bv =
                     new IfcPropertyBoundedValue(GHConstants.ifcModel, nameG.Value, idG.Value,
                     setTingV==null?null:setTingV.IfcValue, highV == null ? null : highV.IfcValue,
-                    null,
+                    unitG == null ? null : unitG.IfcUnit,
                     lowerV == null ? null : lowerV.IfcValue,
                     ints);
                 // Here the output is set before setData, so the ids follow the entity.
