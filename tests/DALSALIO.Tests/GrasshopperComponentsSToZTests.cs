@@ -153,6 +153,20 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Spatial structure: the hidden site component keeps the land title given as its land title,
+		// not as its GlobalId.
+		[Fact]
+		public void SiteSS_KeepsLandTitle()
+		{
+			InDocument(doc =>
+			{
+				var s = new ggCreateIFCSite(); Goo(doc, s, null, "S0");
+				var p = new ggCreateIFCProject(); Goo(doc, p, s.Params.Output[0], "P");
+				IGH_Goo site = Goo(doc, new ggCreateIFCSiteSS(), "S", null, null, null, null, "LT-7", p.Params.Output[0]).Single();
+				Assert.Equal("'LT-7'", ((IfcSite)((GH_IFCSite)site).Value).LandTitleNumber);
+			});
+		}
+
 		// Spatial structure: a space is made in a storey; a building is refused as its parent.
 		[Fact]
 		public void SpaceSS2_InStoreyOnly()

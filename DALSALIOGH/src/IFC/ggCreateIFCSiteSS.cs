@@ -52,6 +52,7 @@ namespace DALSALIO.GH.IFC
                 string name = null; 
                 string description = "";
                 string guidStr = "";
+                string landTitle = "";
 
                 if (DA.GetData(0, ref name))
                 {
@@ -60,8 +61,7 @@ namespace DALSALIO.GH.IFC
                     // Index 4 is RefElevation, and it sets the site's RefElevation (there is no flooding
                     // elevation on a site); it defaults to 0.
                     DA.GetData(4, ref eleveationWithFlooding);
-                    // Index 5 is LandTitleID, so that text feeds getGuid as the GUID string.
-                    DA.GetData(5, ref guidStr);
+                    DA.GetData(5, ref landTitle);
 
                     GH_IFCProject ihost = null;
                     // Index 6 is the "Representation" geometry input, read here as the host
@@ -70,7 +70,7 @@ namespace DALSALIO.GH.IFC
                     {
                         List<int> entityIds = new List<int>();
 
-                        IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, entityIds) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding };                   
+                        IfcSite siteResult = new IfcSite(GHConstants.ifcModel, name, entityIds) { Guid = getGuid(guidStr), Description = description, RefElevation = eleveationWithFlooding, LandTitleNumber = landTitle == "" ? "$" : UtilityIFC.Options.WrapBString(landTitle) };                   
                         double refLatitude = 0;
                         if (DA.GetData(3, ref refLatitude)) siteResult.RefLatitude = new IfcCompoundPlaneAngle(refLatitude);
 
