@@ -348,5 +348,23 @@ namespace DALSALIO.Tests
 				Assert.Equal("About", t.Description);
 			});
 		}
+
+		// MEP elements: a flow segment of a duct type along an arc is made, instead of failing for want of a pipe type.
+		[Fact]
+		public void FlowSegment_DuctTypeAlongArc()
+		{
+			InDocument(doc =>
+			{
+				var st = StoreyInBuilding(doc);
+				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
+				var r = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, r, "CH", 0.2, 0.01);
+				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
+				var dt = new ggCreateIFCDuctSegmentType(); Goo(doc, dt, null, mp.Params.Output[0], null, "DST");
+				var c = new ggCreateIFCFlowSegment();
+				IGH_Goo[] o = Goo(doc, c, st.Params.Output[0], null, dt.Params.Output[0], new ArcCurve(new Arc(new Point3d(0, 0, 0), new Point3d(1, 1, 0), new Point3d(2, 0, 0))));
+				Assert.Empty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+				Assert.IsType<GH_IFCFlowSegment>(o.Single());
+			});
+		}
 	}
 }

@@ -98,11 +98,11 @@ namespace DALSALIO.GH.IFC
                 Arc arc = Arc.Unset;
                 if (curveGoo.Value.TryGetArc(out arc, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance))
                 {
-                    // The arc, polyline and general curve branches cast the type to
-                    // IfcPipeSegmentType, so they only accept pipe segment types; the line branch
-                    // accepts any flow segment type.
-                    IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, arc, cardinalPoint.Value, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
-                    GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                    // The arc, polyline and general curve branches make a pipe segment for a pipe
+                    // segment type and a plain flow segment for any other, as the line branch does.
+                    IfcFlowSegment pipe = segmentType is IfcPipeSegmentType ? new IfcPipeSegment(host, (IfcPipeSegmentType)segmentType, distributionSystem, arc, cardinalPoint.Value, entityIds) : new IfcFlowSegment(host, segmentType, distributionSystem, arc, cardinalPoint.Value, entityIds);
+                    pipe.Guid = elemParams.Value.Guid; pipe.Name = elemParams.Value.Name; pipe.Description = elemParams.Value.Description; pipe.ObjectType = elemParams.Value.ObjectType; pipe.Tag = elemParams.Value.Tag;
+                    GH_IFCFlowSegment pipeGoo = GH_IFCFlowSegment.Create(pipe);
                     setData(entityIds);
                     DA.SetData(0, pipeGoo);
                 }
@@ -114,8 +114,9 @@ namespace DALSALIO.GH.IFC
                     {
                         // Unlike the arc and curve branches, the polyline constructor takes no
                         // cardinal point reference.
-                        IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, polyline, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
-                        GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                        IfcFlowSegment pipe = segmentType is IfcPipeSegmentType ? new IfcPipeSegment(host, (IfcPipeSegmentType)segmentType, distributionSystem, polyline, entityIds) : new IfcFlowSegment(host, segmentType, distributionSystem, polyline, entityIds);
+                        pipe.Guid = elemParams.Value.Guid; pipe.Name = elemParams.Value.Name; pipe.Description = elemParams.Value.Description; pipe.ObjectType = elemParams.Value.ObjectType; pipe.Tag = elemParams.Value.Tag;
+                        GH_IFCFlowSegment pipeGoo = GH_IFCFlowSegment.Create(pipe);
                         setData(entityIds);
                         DA.SetData(0, pipeGoo);
                     }
@@ -123,9 +124,10 @@ namespace DALSALIO.GH.IFC
                     {
                         Curve crv = curveGoo.Value;
                         // Fallback for curves that are neither linear, an arc nor a polyline.
-                        IfcPipeSegment pipe = new IfcPipeSegment(host, (IfcPipeSegmentType)typeGoo.Value, distributionSystem, crv, cardinalPoint.Value, entityIds) { Guid = elemParams.Value.Guid, Name = elemParams.Value.Name, Description = elemParams.Value.Description, ObjectType = elemParams.Value.ObjectType, Tag = elemParams.Value.Tag, };
+                        IfcFlowSegment pipe = segmentType is IfcPipeSegmentType ? new IfcPipeSegment(host, (IfcPipeSegmentType)segmentType, distributionSystem, crv, cardinalPoint.Value, entityIds) : new IfcFlowSegment(host, segmentType, distributionSystem, crv, cardinalPoint.Value, entityIds);
+                        pipe.Guid = elemParams.Value.Guid; pipe.Name = elemParams.Value.Name; pipe.Description = elemParams.Value.Description; pipe.ObjectType = elemParams.Value.ObjectType; pipe.Tag = elemParams.Value.Tag;
 
-                        GH_IFCPipeSegment pipeGoo = new GH_IFCPipeSegment(pipe);
+                        GH_IFCFlowSegment pipeGoo = GH_IFCFlowSegment.Create(pipe);
                         setData(entityIds);
                         DA.SetData(0, pipeGoo);
                     }
