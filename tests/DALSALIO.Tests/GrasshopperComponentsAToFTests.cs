@@ -349,6 +349,17 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Geometry and representation items: a brep of more than one face is no profile; that error is shown and nothing is output.
+		[Fact]
+		public void ExtrudedArea_BoxIsNoProfile()
+		{
+			Param_Brep box = new Param_Brep();
+			box.PersistentData.Append(new GH_Brep(new BoundingBox(new Point3d(0, 0, 0), new Point3d(1, 1, 1)).ToBrep()));
+			ggCreateIFCExtrudedArea c = new ggCreateIFCExtrudedArea();
+			Assert.Empty(Goo(c, box, Rhino.Geometry.Plane.WorldXY, 2.0));
+			Assert.Contains("Profile is not a Closed Planar Curve/Brep Polygon.", c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+		}
+
 		// MEP elements: a flow segment of a duct type along an arc is made, instead of failing for want of a pipe type.
 		[Fact]
 		public void FlowSegment_DuctTypeAlongArc()

@@ -81,15 +81,16 @@ namespace DALSALIO.GH.IFC
                 }
                 // createFromBrep writes its own plane into oPlane2, but the solid still uses
                 // oPlane as its placement.
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "",
-                        brp, dTol, oPlane.ZAxis, entityIds, out oPlane2), oPlane, dHeight, entityIds);
-                // A null result is reported as a non-closed or non-planar profile, and no output
+                IfcProfileDef _IFCBrepProfile = IfcArbitraryClosedProfileDef.CreateFromBrep(IfcDB.getInstance(), "",
+                        brp, dTol, oPlane.ZAxis, entityIds, out oPlane2);
+                // A null profile is reported as a non-closed or non-planar profile, and no output
                 // is set.
-                if (_IFCExtrudedAreaSolid == null)
+                if (_IFCBrepProfile == null)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(_IFCBrepProfile, oPlane, dHeight, entityIds);
                 base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
