@@ -349,6 +349,21 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Spatial structure: a building put under a project joins the project's site there, also when solved anew.
+		[Fact]
+		public void BuildingSS2_UnderProjectKeepsItsSite()
+		{
+			InDocument(doc =>
+			{
+				var p = new ggCreateIFCProjectSS(); Goo(doc, p, "P1");
+				var rel = ((DALSALIO.IFC.IfcProject)((GH_IFCProject)p.Params.Output[0].VolatileData.AllData(false).Single()).Value).IsDecomposedBy[0];
+				int site = rel.RelatedObjectIds.Single();
+				var b = new ggCreateIFCBuildingSS2(); Goo(doc, b, "B1", null, null, p.Params.Output[0]);
+				var building = (DALSALIO.IFC.IfcBuilding)((GH_IFCBuilding)Goo(doc, b).Single()).Value;
+				Assert.Equal(new[] { site, building.StepId }, rel.RelatedObjectIds);
+			});
+		}
+
 		// Geometry and representation items: a brep of more than one face is no profile; that error is shown and nothing is output.
 		[Fact]
 		public void ExtrudedArea_BoxIsNoProfile()

@@ -82,13 +82,12 @@ namespace DALSALIO.GH.IFC
                             GH_IFCProject proj = root as GH_IFCProject;
                             if (proj != null)
                             {
-                                // For a project, the first aggregation relation is emptied and
-                                // then holds only this building. Any earlier children are dropped,
-                                // and a project without relations throws, which ends up in the
-                                // catch.
+                                // For a project, the building joins the first aggregation
+                                // relation beside any earlier children, and a solve anew drops the
+                                // building it replaces; a project without relations throws, which
+                                // ends up in the catch.
                                 IfcRelAggregates rel = ((IfcObjectDefinition)proj.Value).Aggregates[0];
-                                rel.RelatedObjectIds.Clear();
-                                rel.RelatedObjectIds.Add(building.id);
+                                rel.AddRelatedObject(building);
                             }
                             else
                             {
