@@ -364,6 +364,21 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// IFC building elements: a standard-case curtain wall takes the name and tag of its element parameters.
+		[Fact]
+		public void CurtainWallStandardCase_TakesElementParameters()
+		{
+			InDocument(doc =>
+			{
+				var st = StoreyInBuilding(doc);
+				var t = new ggCreateIFCCurtainWallType(); Goo(doc, t, null, "CWT", "");
+				var ep = new ggCreateIFCElementParameters(); Goo(doc, ep, null, "CW1", null, null, "T1");
+				var w = (DALSALIO.IFC.IfcCurtainWall)((GH_IFCBuildingElement)Goo(doc, new ggCreateIFCCurtainWallStandardCase(), st.Params.Output[0], ep.Params.Output[0], t.Params.Output[0], null, null,
+					CurveParam(new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(4, 0, 3), new Point3d(0, 0, 3), new Point3d(0, 0, 0)), 0.05).Single()).Value;
+				Assert.Equal(new[] { "CW1", "T1" }, new[] { w.Name, w.Tag });
+			});
+		}
+
 		// Geometry and representation items: a brep of more than one face is no profile; that error is shown and nothing is output.
 		[Fact]
 		public void ExtrudedArea_BoxIsNoProfile()

@@ -72,7 +72,13 @@ namespace DALSALIO.GH.IFC
                 if (!DA.GetData(5, ref c)) { return; }
                 List<int> entityIds = new List<int>();
                 Curve inCurve = c.Value.DuplicateCurve();
-                IfcCurtainWall ifc = new IfcCurtainWall(inProduct.Value, inIfcType.Value, inCurve, panel.Value, n.Value, keep.Value, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds);
+                IfcCurtainWall ifc = new IfcCurtainWall(inProduct.Value, inIfcType.Value, inCurve, panel.Value, n.Value, keep.Value, Rhino.RhinoDoc.ActiveDoc.ModelAbsoluteTolerance, entityIds) {
+                    GlobalId = inElemParam.Value.GlobalId,
+                    Name = inElemParam.Value.Name,
+                    Description = inElemParam.Value.Description,
+                    ObjectType = inElemParam.Value.InternalObjectType,
+                    Tag = inElemParam.Value.Tag
+                };
 
                 if (ifc != null)
                 {
