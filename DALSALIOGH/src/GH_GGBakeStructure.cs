@@ -173,12 +173,13 @@ namespace DALSALIO.GH
                             if (prog.cancel == true)
                             {
                                 // On cancel the writer and archive are closed before File.Delete,
-                                // and the method returns without restoring canvas modifiers.
+                                // and canvas modifiers are restored before the method returns.
                                 prog.Close();
                                 stp.Close();
                                 if (SaveAsIFCZIP == true)
                                     ifcZipArchive.Dispose();
                                 File.Delete(path);
+                                Grasshopper.Instances.ActiveCanvas.ModifiersEnabled = true;
                                 return;
                             }
                             prog.Update();
@@ -299,7 +300,7 @@ namespace DALSALIO.GH
                             if (prog.cancel == true)
                             {
                                 prog.Close();
-                                // Cancelling here returns without restoring canvas modifiers.
+                                Grasshopper.Instances.ActiveCanvas.ModifiersEnabled = true;
                                 return;
                             }
                             prog.Update();
