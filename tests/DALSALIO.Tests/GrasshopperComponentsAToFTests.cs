@@ -379,6 +379,15 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Property sets: a sash operation width is kept as a positive length measure.
+		[Fact]
+		public void DoorWindowGlazingTypePset_SashOperationWidthIsLength()
+		{
+			object[] inputs = new object[18]; inputs[17] = 0.6;
+			var ps = (DALSALIO.IFC.IfcPropertySet)((GH_IFCPropertySet)Goo(new ggCreateIFCDoorWindowGlazingTypePset(), inputs).Single()).Value;
+			Assert.IsType<DALSALIO.IFC.IfcPositiveLengthMeasure>(((DALSALIO.IFC.IfcPropertySingleValue)ps.FindProperty("SashOperationWidth")).NominalValue);
+		}
+
 		// Geometry and representation items: a brep of more than one face is no profile; that error is shown and nothing is output.
 		[Fact]
 		public void ExtrudedArea_BoxIsNoProfile()

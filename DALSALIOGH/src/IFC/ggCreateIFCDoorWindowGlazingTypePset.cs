@@ -100,8 +100,8 @@ namespace DALSALIO.GH.IFC
             if (MaxSashDepth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashDepth", "", new IfcReal(MaxSashDepth.Value), null, entityIds));
             if (MinSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MinSashWidth", "", new IfcReal(MinSashWidth.Value), null, entityIds));
             if (MaxSashWidth != null) props.Add(new IfcPropertySingleValue(m_file, "MaxSashWidth", "", new IfcReal(MaxSashWidth.Value), null, entityIds));
-            // These two values are stored as thermal transmittance measures.
-            if (SashOperationWidth != null) props.Add(new IfcPropertySingleValue(m_file, "SashOperationWidth", "", new IfcThermalTransmittanceMeasure(SashOperationWidth.Value), null, entityIds));
+            // The operation width is a length; the restraint is stored as a thermal transmittance measure.
+            if (SashOperationWidth != null) props.Add(new IfcPropertySingleValue(m_file, "SashOperationWidth", "", new IfcPositiveLengthMeasure(SashOperationWidth.Value), null, entityIds));
             if (ShgpRestraint != null) props.Add(new IfcPropertySingleValue(m_file, "ShgpRestraint", "", new IfcThermalTransmittanceMeasure(ShgpRestraint.Value), null, entityIds));
             // With no properties at all, no set is built, no entity ids are recorded and the output
             // stays empty.
