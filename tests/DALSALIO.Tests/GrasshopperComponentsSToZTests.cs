@@ -167,6 +167,22 @@ namespace DALSALIO.Tests
 			});
 		}
 
+		// Spatial structure: the hidden site component puts its site beside the project's other
+		// children, and a solve anew replaces only its own site.
+		[Fact]
+		public void SiteSS_KeepsProjectsOtherChildren()
+		{
+			InDocument(doc =>
+			{
+				var s = new ggCreateIFCSite(); IGH_Goo s0 = Goo(doc, s, null, "S0").Single();
+				var p = new ggCreateIFCProject(); Goo(doc, p, s.Params.Output[0], "P");
+				var ss = new ggCreateIFCSiteSS(); Goo(doc, ss, "S", null, null, null, null, null, p.Params.Output[0]);
+				IGH_Goo site = Goo(doc, ss, "S2").Single();
+				IfcProject project = (IfcProject)((GH_IFCProject)p.Params.Output[0].VolatileData.AllData(false).Single()).Value;
+				Assert.Equal(new[] { ((GH_IFCSite)s0).Value.Index, ((GH_IFCSite)site).Value.Index }, project.IsDecomposedBy[0].RelatedObjectIds);
+			});
+		}
+
 		// Spatial structure: a space is made in a storey; a building is refused as its parent.
 		[Fact]
 		public void SpaceSS2_InStoreyOnly()

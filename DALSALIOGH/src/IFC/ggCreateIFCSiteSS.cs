@@ -76,10 +76,9 @@ namespace DALSALIO.GH.IFC
 
                         //跟需要承接的父节点进行关联
                         IfcRelAggregates __aggregate = (ihost.Value as IfcProject).IsDecomposedBy[0];
-                        // Clearing first means each solve replaces the project's previous child
-                        // rather than accumulating sites; the first aggregate is assumed to exist.
-                        __aggregate.RelatedObjectIds.Clear();
-                        __aggregate.RelatedObjectIds.Add(siteResult.Index);
+                        // The site joins the project's children; a solve anew drops the site it
+                        // replaces. The first aggregate is assumed to exist.
+                        __aggregate.AddRelatedObject(siteResult);
 
                         GH_IFCSite gIFCSite = new GH_IFCSite(siteResult);
 
