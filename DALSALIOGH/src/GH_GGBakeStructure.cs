@@ -80,9 +80,8 @@ namespace DALSALIO.GH
                         #region DELETE
                         IfcBuildingElementProxyType DeleteType = null;
                         // The two branches differ in which component type supplies the IDs and in
-                        // the proxy constructor used. Only the Revit branch passes
-                        // StreamedObjectIDs, so only it fills that list for the cleanup after
-                        // writing.
+                        // the proxy constructor used. Both pass StreamedObjectIDs, so the proxies
+                        // are listed for the cleanup after writing.
                         if (data == MyPlugIn.STPRevit)
                         {
                             foreach (var o in Grasshopper.Instances.ActiveCanvas.Document.Objects)
@@ -117,7 +116,7 @@ namespace DALSALIO.GH
                                     {
                                         var IDs = IFCComp.GetExportIds();
                                         foreach (var id in IDs)
-                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).StepId;
+                                            new IfcBuildingElementProxy(rootElement, (IfcRepresentationItem)null, StreamedObjectIDs) { GlobalId = id }.OwnerHistoryIndex = data.GetOwnerHistory(IfcChangeActionEnum.DELETED).StepId;
                                     }
 
                                 }

@@ -102,6 +102,28 @@ namespace DALSALIO.Tests
 			File.Delete(path);
 		}
 
+		// An id a wall no longer uses is written as one deleted proxy, also when baked a second time.
+		[Fact]
+		public void IfcBakeTwiceWritesAnUnusedIdOnce()
+		{
+			GH_Document doc = LoadAndAddDocument();
+			var wall = (ggCreateIFCWall)GrasshopperSolve.WallInBuilding(doc, out _);
+			doc.NewSolution(true);
+			var ep = new ggCreateIFCElementParameters();
+			doc.AddObject(ep, false);
+			wall.Params.Input[1].AddSource(ep.Params.Output[0]);
+			doc.NewSolution(true);
+			string id = wall.GetExportIds().Single();
+			var bake = new GH_GGBakeIFC();
+			doc.AddObject(bake, false);
+			string path = Path.Combine(Path.GetTempPath(), "bake_" + Guid.NewGuid().ToString("N") + ".ifc");
+			DoubleClickAndSave(bake, path);
+			DoubleClickAndSave(bake, path);
+			string text = File.ReadAllText(path);
+			File.Delete(path);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, "IFCBUILDINGELEMENTPROXY\\('" + System.Text.RegularExpressions.Regex.Escape(id) + "'"));
+		}
+
 		[Fact]
 		public void IfcBakeSwitchReadSetsTheStoredAngleUnit()
 		{
