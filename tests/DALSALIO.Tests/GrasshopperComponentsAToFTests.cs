@@ -139,6 +139,16 @@ namespace DALSALIO.Tests
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 
+		// A duct segment type of a steel circular hollow profile.
+		static GH_Component DuctSegmentType(GH_Document doc)
+		{
+			var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
+			var c = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, c, "CH", 0.2, 0.01);
+			var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], c.Params.Output[0]);
+			var dt = new ggCreateIFCDuctSegmentType(); Goo(doc, dt, null, mp.Params.Output[0], null, "DST");
+			return dt;
+		}
+
 		static Param_Curve CurveParam(params Point3d[] points)
 		{
 			Param_Curve c = new Param_Curve();
@@ -196,10 +206,7 @@ namespace DALSALIO.Tests
 			InDocument(doc =>
 			{
 				var st = StoreyInBuilding(doc);
-				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
-				var c = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, c, "CH", 0.2, 0.01);
-				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], c.Params.Output[0]);
-				var dt = new ggCreateIFCDuctSegmentType(); Goo(doc, dt, null, mp.Params.Output[0], null, "DST");
+				var dt = DuctSegmentType(doc);
 				var ep = new ggCreateIFCElementParameters(); Goo(doc, ep, null, "Duct1");
 				string o = Goo(doc, new ggCreateIFCDuctSegmentSS(), st.Params.Output[0], ep.Params.Output[0], dt.Params.Output[0], CurveParam(new Point3d(0, 0, 0), new Point3d(5, 0, 0))).Single().ToString();
 				Assert.DoesNotContain("'" + new string('0', 22) + "'", o);
@@ -406,10 +413,7 @@ namespace DALSALIO.Tests
 			InDocument(doc =>
 			{
 				var st = StoreyInBuilding(doc);
-				var m = new ggCreateIFCMaterial(); Goo(doc, m, "Steel", "", "");
-				var r = new ggCreateIFCCircleHollowProfileDef(); Goo(doc, r, "CH", 0.2, 0.01);
-				var mp = new ggCreateIFCMaterialProfile(); Goo(doc, mp, "MP", "d", m.Params.Output[0], r.Params.Output[0]);
-				var dt = new ggCreateIFCDuctSegmentType(); Goo(doc, dt, null, mp.Params.Output[0], null, "DST");
+				var dt = DuctSegmentType(doc);
 				var c = new ggCreateIFCFlowSegment();
 				IGH_Goo[] o = Goo(doc, c, st.Params.Output[0], null, dt.Params.Output[0], new ArcCurve(new Arc(new Point3d(0, 0, 0), new Point3d(1, 1, 0), new Point3d(2, 0, 0))));
 				Assert.Empty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
