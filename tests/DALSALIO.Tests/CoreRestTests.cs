@@ -163,6 +163,16 @@ namespace DALSALIO.Tests
 			Assert.Equal("R200x300", rect.ToString());
 		}
 
+		// A section's secondary depth is its width, not its depth again.
+		[Fact]
+		public void SectionSecondaryDepthIsItsWidth()
+		{
+			Rhino.RhinoDoc.ActiveDoc = new Rhino.RhinoDoc();
+			StructPropSec sec = new StructPropSec(1, "S") { Def = "R200x300" };
+			Assert.Equal(0.3, sec.GetDepth(), 9);
+			Assert.Equal(0.2, sec.GetSecondaryDepth(), 9);
+		}
+
 		[Fact]
 		public void BcfArchiveOpensWithItsProjectFile()
 		{

@@ -583,7 +583,7 @@ namespace DALSALIO.Structure.Props
 
             if (BaseProperties != null)
             {
-                cachedSecondaryDepth = BaseProperties.getDepth();
+                cachedSecondaryDepth = BaseProperties.getWidth();
             }
 
             return cachedSecondaryDepth;
