@@ -406,6 +406,21 @@ namespace DALSALIO.Tests
 			Assert.Contains("Profile is not a Closed Planar Curve/Brep Polygon.", c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 
+		// An open curve, or a closed one off its plane, is no profile either: the same error is shown and nothing is output.
+		[Fact]
+		public void ExtrudedArea_OpenOrNonPlanarCurveIsNoProfile()
+		{
+			foreach (Curve crv in new Curve[] { new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(4, 2, 0) }),
+				new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(4, 2, 1), new Point3d(0, 2, 0), new Point3d(0, 0, 0) }) })
+			{
+				Param_Curve profile = new Param_Curve();
+				profile.PersistentData.Append(new GH_Curve(crv));
+				ggCreateIFCExtrudedArea c = new ggCreateIFCExtrudedArea();
+				Assert.Empty(Goo(c, profile, Rhino.Geometry.Plane.WorldXY, 2.0));
+				Assert.Contains("Profile is not a Closed Planar Curve/Brep Polygon.", c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+			}
+		}
+
 		// MEP elements: a flow segment of a duct type along an arc is made, instead of failing for want of a pipe type.
 		[Fact]
 		public void FlowSegment_DuctTypeAlongArc()

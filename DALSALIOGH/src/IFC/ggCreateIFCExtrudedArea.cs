@@ -101,18 +101,20 @@ namespace DALSALIO.GH.IFC
                 Curve crv = _Curve.DuplicateCurve();
                 Plane oPlane2 = Plane.WorldXY;
                 // Same re-basing rule as the brep branch; a non-planar curve skips the transform
-                // and is left to createFromCurve to reject.
+                // and is rejected below.
                 if (crv.TryGetPlane(out oPlane2, dTol) &&
                     (Math.Abs(oPlane2.Origin.Z) < dTol || oPlane2.ZAxis.IsParallelTo(Vector3d.ZAxis, Rhino.RhinoDoc.ActiveDoc.ModelAngleToleranceRadians) == 0))
                     crv.Transform(Transform.ChangeBasis(Plane.WorldXY, oPlane));
 
-                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcProfileDef.createFromCurve(IfcDB.getInstance(), "",
-                        crv, dTol, entityIds), oPlane, dHeight, entityIds);
-                if (_IFCExtrudedAreaSolid == null)
+                // createFromCurve makes a curve profile of an open curve and keeps a non-planar one
+                // as it is, so both are rejected before any entity is made.
+                if (!crv.IsClosed || !crv.IsPlanar(dTol))
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Profile is not a Closed Planar Curve/Brep Polygon.");
                     return;
                 }
+                IfcExtrudedAreaSolid _IFCExtrudedAreaSolid = new IfcExtrudedAreaSolid(IfcProfileDef.createFromCurve(IfcDB.getInstance(), "",
+                        crv, dTol, entityIds), oPlane, dHeight, entityIds);
                 base.setData(entityIds);
                 DA.SetData(0, new GH_IFCSweptAreaSolid(_IFCExtrudedAreaSolid));
                 return;
