@@ -111,13 +111,13 @@ namespace DALSALIO.Structure.Props
             // outline through the same points goes in innerJoints.
             if (RootRadius > 0 || ToeRadius > 0)
             {
-                // Each arc's midpoint is set back from the corner by radius times this factor on
-                // both axes, which fixes a three-point arc through it.
+                // Each arc's midpoint is set from the arc's centre towards the corner by radius
+                // times this factor on both axes, which fixes a three-point arc through it.
                 double minAngleChord = 1.0 - MathConstants.SqrtTwoReciprocalGap;
-                double zy = lenZ - ToeRadius * minAngleChord;
-                double zt = lenX - ToeRadius * minAngleChord;
+                double zy = toeY + ToeRadius * minAngleChord;
+                double zt = toeZ - ToeRadius * minAngleChord;
                 double ryt = ryc - RootRadius * minAngleChord;
-                double ztrfr = flangeZ - RootRadius * minAngleChord;
+                double ztrfr = rootZ + RootRadius * minAngleChord;
 
                 // Each segment starts where the previous one ended, so the PolyCurve stays joined.
                 // The last line returns to the first point, which closes it.
