@@ -94,6 +94,21 @@ namespace DALSALIO.Tests
 		}
 
 		[Fact]
+		public void InterpolatedInuFlangeSectionsHaveClosedOutlines()
+		{
+			// Square flanges: fillet point 1 ends the root arc, 2 ends the flange's inner face, 3 and 4
+			// are the middle and end of the toe arc on the flange tip.
+			StructINUFlange a = new StructINUFlange(0.2, 0.1, 0.01, 0.015, 0.01, 0.005, 0.15, 0.0225) { FilletPointY1 = 0.015, FilletPointZ1 = 0.085, FilletPointY2 = 0.045, FilletPointZ2 = 0.085, FilletPointY3 = 0.0485355, FilletPointZ3 = 0.0864645, FilletPointY4 = 0.05, FilletPointZ4 = 0.09 };
+			StructINUFlange b = new StructINUFlange(0.3, 0.15, 0.01, 0.015, 0.01, 0.005, 0.25, 0.035) { FilletPointY1 = 0.015, FilletPointZ1 = 0.135, FilletPointY2 = 0.07, FilletPointZ2 = 0.135, FilletPointY3 = 0.0735355, FilletPointZ3 = 0.1364645, FilletPointY4 = 0.075, FilletPointZ4 = 0.14 };
+			foreach (StructBaseProperties s in new[] { a.extrapSect2d(b, 0.5), a.extrapSect2d(1.5) })
+			{
+				s.genGeomXSect(0.0001);
+				Assert.True(s.mGeom.OuterCurves[0].IsValid && s.mGeom.OuterCurves[0].IsClosed);
+			}
+			Assert.Equal(0.0575, ((StructINUFlange)a.extrapSect2d(b, 0.5)).FilletPointY2, 9);
+		}
+
+		[Fact]
 		public void MembraneStress2DRecordCarriesItsOwnTag()
 		{
 			Assert.StartsWith("STRESS:SOAP:2D\t", new StructSoapStress2D(1, "S", 2, 3).ToString());

@@ -93,23 +93,45 @@ namespace DALSALIO.Structure.Props
 
 		public override StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
 		{
-			// Only depth and width blend with sect2; thicknesses, radii and web depth stay those
-			// of this section. The fillet points are not passed on and keep their default of zero.
+			// Depth and width blend with sect2, and so do the web depth and fillet points that the
+			// outline joins when sect2 is an INU flange too (else this section's are kept);
+			// thicknesses and radii stay those of this section.
 			var _sect2 = (StructIProperties)sect2;
+			var _inu = sect2 as StructINUFlange ?? this;
 
 			var depth = h + (_sect2.h - h) * scale;
 			var width = b + (_sect2.b - b) * scale;
 
 			// The flange location is reset to a quarter of the outstand, e.g. width 200 and web 10
 			// give 47.5.
-			return new StructINUFlange(depth, width, tw, tf, RootRadius, ToeRadius, WebDepth, (width - tw) / 4);
+			return new StructINUFlange(depth, width, tw, tf, RootRadius, ToeRadius, WebDepth + (_inu.WebDepth - WebDepth) * scale, (width - tw) / 4)
+			{
+				FilletPointY1 = FilletPointY1 + (_inu.FilletPointY1 - FilletPointY1) * scale,
+				FilletPointZ1 = FilletPointZ1 + (_inu.FilletPointZ1 - FilletPointZ1) * scale,
+				FilletPointY2 = FilletPointY2 + (_inu.FilletPointY2 - FilletPointY2) * scale,
+				FilletPointZ2 = FilletPointZ2 + (_inu.FilletPointZ2 - FilletPointZ2) * scale,
+				FilletPointY3 = FilletPointY3 + (_inu.FilletPointY3 - FilletPointY3) * scale,
+				FilletPointZ3 = FilletPointZ3 + (_inu.FilletPointZ3 - FilletPointZ3) * scale,
+				FilletPointY4 = FilletPointY4 + (_inu.FilletPointY4 - FilletPointY4) * scale,
+				FilletPointZ4 = FilletPointZ4 + (_inu.FilletPointZ4 - FilletPointZ4) * scale
+			};
 		}
 
 		public override StructBaseProperties extrapSect2d(double scale)
 		{
-			// Only depth and width scale here; unlike scale(), plate thicknesses and radii are
-			// kept.
-			return new StructINUFlange(h * scale, b * scale, tw, tf, RootRadius, ToeRadius, WebDepth, (b * scale - tw) / 4);
+			// Depth, width and the web depth and fillet points of the outline scale here; unlike
+			// scale(), plate thicknesses and radii are kept.
+			return new StructINUFlange(h * scale, b * scale, tw, tf, RootRadius, ToeRadius, WebDepth * scale, (b * scale - tw) / 4)
+			{
+				FilletPointY1 = FilletPointY1 * scale,
+				FilletPointZ1 = FilletPointZ1 * scale,
+				FilletPointY2 = FilletPointY2 * scale,
+				FilletPointZ2 = FilletPointZ2 * scale,
+				FilletPointY3 = FilletPointY3 * scale,
+				FilletPointZ3 = FilletPointZ3 * scale,
+				FilletPointY4 = FilletPointY4 * scale,
+				FilletPointZ4 = FilletPointZ4 * scale
+			};
 		}
 
 		public override StructBaseProperties scale(double scale)
