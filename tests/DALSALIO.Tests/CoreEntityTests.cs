@@ -182,13 +182,5 @@ namespace DALSALIO.Tests
 				File.Delete(path);
 			}
 		}
-
-		[Fact]
-		public void ZSectionFilletsAreArcsOfTheirRadii()
-		{
-			DALSALIO.Structure.Props.StructZProperties z = new DALSALIO.Structure.Props.StructZProperties("", 0.2, 0.1, 0.01, 0.01, 0.012, 0.005);
-			z.genGeomXSect(0.0001);
-			Assert.Equal(new[] { 0.012, 0.005, 0.012, 0.005 }, ((PolyCurve)z.mGeom.OuterCurves[0]).Explode().OfType<ArcCurve>().Select(a => Math.Round(a.Radius, 9)));
-		}
 	}
 }

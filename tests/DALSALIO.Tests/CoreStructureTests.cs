@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DALSALIO.IFC;
 using DALSALIO.Structure;
 using DALSALIO.Structure.Props;
@@ -106,6 +107,14 @@ namespace DALSALIO.Tests
 				Assert.True(s.mGeom.OuterCurves[0].IsValid && s.mGeom.OuterCurves[0].IsClosed);
 			}
 			Assert.Equal(0.0575, ((StructINUFlange)a.extrapSect2d(b, 0.5)).FilletPointY2, 9);
+		}
+
+		[Fact]
+		public void ZSectionFilletsAreArcsOfTheirRadii()
+		{
+			StructZProperties z = new StructZProperties("", 0.2, 0.1, 0.01, 0.01, 0.012, 0.005);
+			z.genGeomXSect(0.0001);
+			Assert.Equal(new[] { 0.012, 0.005, 0.012, 0.005 }, ((PolyCurve)z.mGeom.OuterCurves[0]).Explode().OfType<ArcCurve>().Select(a => Math.Round(a.Radius, 9)));
 		}
 
 		[Fact]
